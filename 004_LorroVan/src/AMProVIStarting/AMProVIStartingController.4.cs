@@ -1,0 +1,459 @@
+using LorroVan.Medium;
+using QuareLia;
+using QuareLia.Arithmetic;
+using QuareLia.ComponentModel;
+using QuareLia.DataManager;
+using QuareLia.DataManager.Trigger;
+using QuareLia.Extra;
+using QuareLia.Rio;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Runtime.CompilerServices;
+
+namespace LorroVan.AMProVIStarting
+{
+	public partial class AMProVIStartingController : MediumController, IDisposable
+	{
+		/// <summary>
+		/// Returns null whenever the base cursor holds another element type.
+		/// </summary>
+		public VIStartingTestPointElement MagneticCursor
+		{
+			get
+			{
+				return base.MagneticCursor as VIStartingTestPointElement;
+			}
+			set
+			{
+				base.MagneticCursor = value;
+			}
+		}
+
+		/// <summary>
+		/// Returns null whenever the base check line holds another element type.
+		/// </summary>
+		public VIStartingTestLineElement MagneticCheckLine
+		{
+			get
+			{
+				return base.MagneticCheckLine as VIStartingTestLineElement;
+			}
+			set
+			{
+				base.MagneticCheckLine = value;
+			}
+		}
+
+		/// <summary>
+		/// Returns null whenever the base search line holds another element type.
+		/// </summary>
+		public VIStartingTestLineElement MagneticSearchLine
+		{
+			get
+			{
+				return base.MagneticSearchLine as VIStartingTestLineElement;
+			}
+			set
+			{
+				base.MagneticSearchLine = value;
+			}
+		}
+
+		/// <summary>
+		/// Returns null whenever the base temporary line holds another element type.
+		/// </summary>
+		public VIStartingTestLineElement MagneticTempLine
+		{
+			get
+			{
+				return base.MagneticTempLine as VIStartingTestLineElement;
+			}
+			set
+			{
+				base.MagneticTempLine = value;
+			}
+		}
+
+		/// <summary>
+		/// This count sizes the shot, check and search table lists and the manual selection list in
+		/// InitDataSourcesAndVariables. Changing it changes how many of each are built.
+		/// </summary>
+		public override int FaultTypeCount
+		{
+			get
+			{
+				return 7;
+			}
+		}
+
+		public List<double> AllPoints
+		{
+			get;
+			set;
+		}
+
+		public override void InitialData(NewArgumentParameters newArgument)
+		{
+			// Type and the global setting must be set before the base initialisation, which works
+			// from them.
+			this.Type = ControllerRoomTypes.VIStarting;
+			this.UpdateGlobalSetting(newArgument.GlobalSetting);
+			base.InitialData(newArgument);
+		}
+
+		protected override void UpdateGlobalSetting(bool byTemplate)
+		{
+			// A first call creates the setting, either cloned from the template or fresh. Later
+			// calls copy the template into the existing object, keeping its reference, and only
+			// when byTemplate is set.
+			if (this.GlobalSetting == null)
+			{
+				this.GlobalSetting = (byTemplate ? (Global.SWS.Settings.GlobalSettingsPackage.VIStartingGlobalSettings.Clone() as GlobalSetting) : new GlobalSetting(ReportAndSettingTypes.VIStarting));
+			}
+			else if (byTemplate)
+			{
+				this.GlobalSetting.Copy(Global.SWS.Settings.GlobalSettingsPackage.VIStartingGlobalSettings);
+			}
+		}
+
+		protected override void InitHardwareConfiguration()
+		{
+			base.InitHardwareConfiguration();
+			// Both current and voltage outputs use single-channel mode. Of the six channels per
+			// table, three are mapped and three are left unused.
+			this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes.Single;
+			this.HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType = AnalogVoltageOutputTypes.Single;
+			this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.Voltage;
+			this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target = AnalogOutputV.Current;
+			this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target = AnalogOutputV.PreFault;
+			this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target = AnalogOutputV.NoOut;
+			this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[4].Target = AnalogOutputV.NoOut;
+			this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[5].Target = AnalogOutputV.NoOut;
+			this.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.Voltage;
+			this.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.Current;
+			this.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.PreFault;
+			this.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.NoOut;
+			this.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.NoOut;
+			this.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.NoOut;
+			this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Label = AnalogOutputV.Voltage.GetDescription(0);
+			this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Label = AnalogOutputV.Current.GetDescription(0);
+			this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Label = AnalogOutputV.PreFault.GetDescription(0);
+			this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Label = AnalogOutputV.NoOut.GetDescription(0);
+			this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[4].Label = AnalogOutputV.NoOut.GetDescription(0);
+			this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[5].Label = AnalogOutputV.NoOut.GetDescription(0);
+			this.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Label = AnalogOutputI.Voltage.GetDescription(0);
+			this.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Label = AnalogOutputI.Current.GetDescription(0);
+			this.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Label = AnalogOutputI.PreFault.GetDescription(0);
+			this.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Label = AnalogOutputI.NoOut.GetDescription(0);
+			this.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Label = AnalogOutputI.NoOut.GetDescription(0);
+			this.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Label = AnalogOutputI.NoOut.GetDescription(0);
+			// Binary input 0 is the external fault contact. Binary output 0 is the trip contact,
+			// and the other three are unassigned.
+			this.HardwareData.BinaryInputConfig.ContactDataList[0].Label = BinaryInputContactTargets.Ext_Fault.GetDescription(0);
+			this.HardwareData.BinaryInputConfig.ContactDataList[0].Target = BinaryInputContactTargets.Ext_Fault;
+			this.HardwareData.BinaryInputConfig.ContactDataList[0].Type = BinaryInputContactTypes.N;
+			this.HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.Trip;
+			this.HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.None;
+			this.HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.None;
+			this.HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.None;
+			this.HardwareData.BinaryOutputConfig.ContactDataList[0].Label = BinaryOutputContactTargets.Trip.GetDescription(0);
+			this.HardwareData.BinaryOutputConfig.ContactDataList[1].Label = BinaryOutputContactTargets.None.GetDescription(0);
+			this.HardwareData.BinaryOutputConfig.ContactDataList[2].Label = BinaryOutputContactTargets.None.GetDescription(0);
+			this.HardwareData.BinaryOutputConfig.ContactDataList[3].Label = BinaryOutputContactTargets.None.GetDescription(0);
+			// Runs after every target and label is set, so the channel mapping is built from the
+			// final configuration.
+			this.HardwareData.AnalogOutputConfig.UpdateSoftwareHardwawreChannel();
+		}
+
+		protected override void InitRioObjects(NewArgumentParameters newArgument)
+		{
+			base.InitRioObjects(newArgument);
+			// The room type is set before the blocks are ordered.
+			this.RioData.RoomRioType = RioTypes.VIStarting;
+			this.RioData.OrderBlocks();
+		}
+
+		protected override void InitTestNear()
+		{
+			this.TestNear.HavePreFault = true;
+			_Frame frame = new _Frame("Prefault", this.XRioData, this.HardwareData, this.GlobalSetting, this.CharacteristicViewData);
+			this.TestNear.AddFrame(frame);
+			_BaseFrag item = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, true);
+			frame.AddFrag(item);
+			// The prefault and post-fault states end on time alone, after 0.1 s.
+			frame.TriggerSetting.TimeOut.Value = 0.1;
+			frame.TriggerSetting.StateTerminationType = StateTerminationTypes.State;
+			frame.TriggerSetting.Logic = TriggerLogics.OR;
+			_Frame frame2 = new _Frame("Fault", this.XRioData, this.HardwareData, this.GlobalSetting, this.CharacteristicViewData);
+			this.TestNear.AddFrame(frame2);
+			_BaseFrag baseFrag = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, true);
+			baseFrag.AnalogeOutputMode = AnalogOutputModes.VIStarting;
+			frame2.AddFrag(baseFrag);
+			// The fault state ends at the first trip, or at 1.5 s if no trip comes.
+			frame2.TriggerSetting.TimeOut.Value = 1.5;
+			frame2.TriggerSetting.StateTerminationType = StateTerminationTypes.FirstConditionEvent;
+			frame2.TriggerSetting.Conditions[0] = TriggerConditions.Trip;
+			frame2.TriggerSetting.Logic = TriggerLogics.OR;
+			// After the trigger, the fault state is held for a delay linked to the XRIO trip-time
+			// parameter.
+			frame2.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME", 1.0, 0.0);
+			// Every vector view entry gets the same differential flag and values. The loop runs
+			// before baseFrag.UpdateValue below, so that update follows these settings.
+			for (int i = 0; i < this.VectorViewData.Count; i++)
+			{
+				for (int j = 0; j < this.VectorViewData[i].Count; j++)
+				{
+					this.VectorViewData[i][j].Menue_Differential = true;
+					this.VectorViewData[i][j].txt_V = 80.0;
+					this.VectorViewData[i][j].txt_A = 1E-07;
+				}
+			}
+			baseFrag.UpdateValue(null, false, TransducerMeterChangedRefrences.TestPoint);
+			// The fault frame holds three frags. Only the first uses the VIStarting output mode
+			// and the true flag; the other two are built with false.
+			_BaseFrag item2 = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, false);
+			frame2.AddFrag(item2);
+			_BaseFrag item3 = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, false);
+			frame2.AddFrag(item3);
+			_Frame frame3 = new _Frame("Post Fault", this.XRioData, this.HardwareData, this.GlobalSetting, this.CharacteristicViewData);
+			this.TestNear.AddFrame(frame3);
+			_BaseFrag item4 = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, true);
+			frame3.AddFrag(item4);
+			frame3.TriggerSetting.TimeOut.Value = 0.1;
+			frame3.TriggerSetting.StateTerminationType = StateTerminationTypes.State;
+			frame3.TriggerSetting.Logic = TriggerLogics.OR;
+			// MagneticCursor is null if the base cursor is not a VIStartingTestPointElement, so
+			// this call needs one set by now. Both test-info loads come after all three frames are
+			// added, so they see the full prefault, fault and post-fault sequence.
+			this.MagneticCursor.TestInfo.Load(this.TestNear, this.FragNew, this.FragDelta, this.FragFinal, this.Type, this.Communication.AMTData, this.TesterSampleRate, this.TurnOffRelayForWinding);
+			this.FinalTestInfo.Load(this.TestNear, this.FragNew, this.FragDelta, this.FragFinal, ControllerRoomTypes.VIStarting, this.Communication.AMTData, this.TesterSampleRate, this.TurnOffRelayForWinding);
+		}
+
+		public override void InitSignalViewSaveLoad()
+		{
+			this.SignalViewData = new SaveAndLoadSignalView(this.GlobalSetting, this.XRioData);
+			this.ValidationSignalViewData();
+			// The window runs from 0.1 before to 0.1 after the fault frame's 1.5 s timeout. That
+			// timeout is set on frame2.TriggerSetting.TimeOut in InitTestNear.
+			this.SignalViewData.Tmin = -0.1;
+			this.SignalViewData.Tmax = 1.6;
+			this.SignalViewData.C1Time = -0.1;
+			this.SignalViewData.C2Time = 1.6;
+			this.SignalViewData.C3Time = -0.1;
+			// These are differences of the cursor times set above, so they must come after C1 to
+			// C3. With C1 = -0.1, C2 = 1.6 and C3 = -0.1: C4 = 1.7, C5 = -1.7 and C6 = 0.
+			this.SignalViewData.C4Time = this.SignalViewData.C2Time - this.SignalViewData.C1Time;
+			this.SignalViewData.C5Time = this.SignalViewData.C3Time - this.SignalViewData.C2Time;
+			this.SignalViewData.C6Time = this.SignalViewData.C1Time - this.SignalViewData.C3Time;
+			SaveAndLoadZedGraphs saveAndLoadZedGraphs = this.SignalViewData.ZedgraphData[SignalViewDiagrams.Vamp];
+			// A diagram may be missing from ZedgraphData, so each one is checked for null before
+			// its range is set.
+			if (saveAndLoadZedGraphs != null)
+			{
+				saveAndLoadZedGraphs.Ymin = -98.79609;
+				saveAndLoadZedGraphs.Ymax = 99.24516;
+				saveAndLoadZedGraphs.Visibility = true;
+			}
+			saveAndLoadZedGraphs = this.SignalViewData.ZedgraphData[SignalViewDiagrams.Iamp];
+			if (saveAndLoadZedGraphs != null)
+			{
+				saveAndLoadZedGraphs.Ymin = -0.0055;
+				saveAndLoadZedGraphs.Ymax = 0.00552;
+				saveAndLoadZedGraphs.Visibility = true;
+			}
+			saveAndLoadZedGraphs = this.SignalViewData.ZedgraphData[SignalViewDiagrams.Fault];
+			if (saveAndLoadZedGraphs != null)
+			{
+				saveAndLoadZedGraphs.Visibility = true;
+			}
+			// All signal titles are reset first, then the first two are named. This requires at
+			// least two entries.
+			for (int i = 0; i < this.SignalViewData.ShowActualSignalsInDiagrams.Count; i++)
+			{
+				this.SignalViewData.ShowActualSignalsInDiagrams[i].SignalTitle = "Not Used";
+			}
+			this.SignalViewData.ShowActualSignalsInDiagrams[0].SignalTitle = "Trip";
+			this.SignalViewData.ShowActualSignalsInDiagrams[1].SignalTitle = "Start";
+		}
+
+		protected override void InitDataSourcesAndVariables()
+		{
+			base.InitDataSourcesAndVariables();
+			this.AbsoluteSearchResolution.FormatType = FormatTypes.DoubleMiliSecond;
+			this.AbsoluteSearchResolution.Value = 0.5;
+			this.RelativeSearchResolution.FormatType = FormatTypes.Percent;
+			this.SearchInterval.FormatType = FormatTypes.DoubleMiliSecond;
+			this.SearchInterval.Value = 0.2;
+			this.ILoadAmplitude.FormatType = FormatTypes.Auto;
+			this.DtblShot = new List<DataTable>();
+			this.DtblCheck = new List<DataTable>();
+			this.DtblSearch = new List<DataTable>();
+			// One table per fault type, named DTBLShot0 to DTBLShot6, and likewise for Check and
+			// Search.
+			for (int i = 0; i < this.FaultTypeCount; i++)
+			{
+				this.DtblShot.Add(new DataTable("DTBLShot" + i));
+				this.DtblCheck.Add(new DataTable("DTBLCheck" + i));
+				this.DtblSearch.Add(new DataTable("DTBLSearch" + i));
+			}
+			// The column order differs per table kind. Check adds angle and length after phi.
+			// Search adds those plus pickup, deviation, drop-off, reset ratio, ignore and reach.
+			// Code that reads columns by position depends on this order.
+			foreach (DataTable current in this.DtblShot)
+			{
+				current.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+				current.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
+				current.Columns.Add(MutualShotCheckSearchTableColumnNames.colVoltage.ToString(), typeof(object));
+				current.Columns.Add(MutualShotCheckSearchTableColumnNames.colCurrent.ToString(), typeof(object));
+				current.Columns.Add(MutualShotCheckSearchTableColumnNames.colPhi.ToString(), typeof(object));
+				current.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
+				current.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
+			}
+			foreach (DataTable current2 in this.DtblCheck)
+			{
+				current2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+				current2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
+				current2.Columns.Add(MutualShotCheckSearchTableColumnNames.colVoltage.ToString(), typeof(object));
+				current2.Columns.Add(MutualShotCheckSearchTableColumnNames.colCurrent.ToString(), typeof(object));
+				current2.Columns.Add(MutualShotCheckSearchTableColumnNames.colPhi.ToString(), typeof(object));
+				current2.Columns.Add(MutualCheckSearchTableColumns.colAngle.ToString(), typeof(object));
+				current2.Columns.Add(MutualCheckSearchTableColumns.colLength.ToString(), typeof(object));
+				current2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
+				current2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
+			}
+			foreach (DataTable current3 in this.DtblSearch)
+			{
+				current3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+				current3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
+				current3.Columns.Add(MutualShotCheckSearchTableColumnNames.colVoltage.ToString(), typeof(object));
+				current3.Columns.Add(MutualShotCheckSearchTableColumnNames.colCurrent.ToString(), typeof(object));
+				current3.Columns.Add(MutualShotCheckSearchTableColumnNames.colPhi.ToString(), typeof(object));
+				current3.Columns.Add(MutualCheckSearchTableColumns.colAngle.ToString(), typeof(object));
+				current3.Columns.Add(MutualCheckSearchTableColumns.colLength.ToString(), typeof(object));
+				current3.Columns.Add(SearchTableColumnNames.colPickup.ToString(), typeof(object));
+				current3.Columns.Add(SearchTableColumnNames.colDeviation.ToString(), typeof(object));
+				current3.Columns.Add(SearchTableColumnNames.colDropOff.ToString(), typeof(object));
+				current3.Columns.Add(SearchTableColumnNames.colResetRatio.ToString(), typeof(object));
+				current3.Columns.Add(MutualCheckSearchTableColumns.colIgnore.ToString(), typeof(object));
+				current3.Columns.Add(MutualCheckSearchTableColumns.colReach.ToString(), typeof(object));
+				current3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
+				current3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
+			}
+			this.SequenceFaultTypeManualSelection = new List<bool>();
+			// One manual-selection flag per fault type, all off at start.
+			for (int j = 0; j < this.FaultTypeCount; j++)
+			{
+				this.SequenceFaultTypeManualSelection.Add(false);
+			}
+			// Accepts signed values from -1E16 to 1E16 and can be linked to XRIO.
+			this.ITest = new Content(this.GlobalSetting, FormatTypes.Auto, this.XRioData, TypeOfTextNumbers.SignedDeciaml, 0.0, 1E+16, -1E+16, false, "na", "na", "", false)
+			{
+				CanLinkToXRIO = true,
+				DefaultSelectionBackColor = System.Drawing.Color.White,
+				MenuItemNames = Constants.LinkToXrioContexMenuItems,
+				Tag = "ITest"
+			};
+			// The min and max limits are set before the fixed-prefault flags and links below are
+			// applied.
+			this.SetMinMaxOfContet();
+			this.PreFaultCurrentAmplitudeIsFixedCurrent = true;
+			this.PreFaultCurrentAngleIsFixedAngle = true;
+			this.MaxFaultTimeType = MaxFaultTimeTypes.Absolute;
+			this.UpdateLinks();
+			// -1 lies outside any row index, so no shot, PD, check, search or stability row starts
+			// selected.
+			this.ShotSelectedIndex = -1;
+			this.PDSelectedIndex = -1;
+			this.CheckSelectedIndex = -1;
+			this.SearchSelectedIndex = -1;
+			this.StabilitySelectedIndex = -1;
+			// This list always holds fifteen entries in a fixed order. Code that indexes into it
+			// relies on both the count and the positions.
+			this.AddfaultTypeAndAngle = new List<double>();
+			this.AddfaultTypeAndAngle.Add(0.0);
+			this.AddfaultTypeAndAngle.Add(0.0);
+			this.AddfaultTypeAndAngle.Add(0.0);
+			this.AddfaultTypeAndAngle.Add(0.0);
+			this.AddfaultTypeAndAngle.Add(0.0);
+			this.AddfaultTypeAndAngle.Add(0.0);
+			this.AddfaultTypeAndAngle.Add(0.0);
+			this.AddfaultTypeAndAngle.Add(0.0);
+			this.AddfaultTypeAndAngle.Add(75.0);
+			this.AddfaultTypeAndAngle.Add(75.0);
+			this.AddfaultTypeAndAngle.Add(0.0);
+			this.AddfaultTypeAndAngle.Add(1.0);
+			this.AddfaultTypeAndAngle.Add(0.0);
+			this.AddfaultTypeAndAngle.Add(1.0);
+			this.AddfaultTypeAndAngle.Add(0.0);
+		}
+
+		protected override void UpdateLinks()
+		{
+			Utilities.UpdateValueByLink(this, null);
+		}
+
+		public override void AfterLoad(bool forReport)
+		{
+			// The view type is set before the ignore characteristic is loaded and before the base
+			// load runs.
+			this.CharacteristicViewData.Type = CharacteristicViewTypes.SingleZValue;
+			this.LoadIgnoreCharacteristic();
+			base.AfterLoad(forReport);
+		}
+
+		public override void LoadMagneticCursorToFaultFrag()
+		{
+			// FrameList[1] is the "Fault" frame only because InitTestNear adds Prefault, Fault and
+			// Post Fault in that order. Reordering those frames would feed the cursor into the
+			// wrong state.
+			_BaseFrag fragMain = this.TestNear.FrameList[1].FragMain;
+			// The cursor's Y coordinate is taken as voltage and its X coordinate as current.
+			fragMain.Voltage_VIStarting.Value = this.MagneticCursor.Position.Y;
+			fragMain.Current_VIStarting.Value = this.MagneticCursor.Position.X;
+			base.LoadMagneticCursorToFaultFrag();
+		}
+
+		protected override void RefreshAllAfterHardwareConfigChange()
+		{
+			base.RefreshAllAfterHardwareConfigChange();
+		}
+
+		public override void RefreshAll()
+		{
+			base.RefreshAll();
+		}
+
+		protected override void SaveShotPrimitives(int colIndex)
+		{
+		}
+
+		protected override void SaveCheckPrimitives(int colIndex)
+		{
+		}
+
+		protected override void SaveSearchPrimitives(int colIndex)
+		{
+		}
+
+		public override void SetMagneticCursorExtraData(BaseTestPointElement tpe)
+		{
+			base.SetMagneticCursorExtraData(tpe);
+			// This method requires tpe to be a VIStartingTestPointElement. With any other type the
+			// cast gives null and the reads below throw, after the base call has already run.
+			VIStartingTestPointElement vIStartingTestPointElement = tpe as VIStartingTestPointElement;
+			this.MagneticCursor.OutputNom.ReadOnlyColor = tpe.OutputNom.ReadOnlyColor;
+			this.MagneticCursor.Voltage.Value = vIStartingTestPointElement.Voltage.Value;
+			this.MagneticCursor.Current.Value = vIStartingTestPointElement.Current.Value;
+			this.MagneticCursor.Phi.Value = vIStartingTestPointElement.Phi.Value;
+		}
+
+		public override void SetMagneticCheckLineExtraData(BaseTestLineElement tle)
+		{
+		}
+
+		public override void SetMagneticSearchLineExtraData(BaseTestLineElement tle)
+		{
+		}
+	}
+}

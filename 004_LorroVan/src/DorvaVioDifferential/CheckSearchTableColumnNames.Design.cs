@@ -1,0 +1,13 @@
+namespace LorroVan.DorvaVioDifferential
+{
+    /// <summary>
+    /// Member names read as column names; renaming one changes the column it refers to.
+    /// </summary>
+    public enum CheckSearchTableColumnNames
+    {
+        colIdiff,
+        colIxfIdiff,
+        colIxfIdiffAngle,
+        colIxfIdiffPercent
+    }
+}

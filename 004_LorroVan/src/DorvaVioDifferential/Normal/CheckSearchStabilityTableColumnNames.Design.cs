@@ -1,0 +1,11 @@
+namespace LorroVan.DorvaVioDifferential.Normal
+{
+    /// <summary>
+    /// Same leading names as ShotTableColumnNames in this namespace, but a separate type.
+    /// </summary>
+    public enum CheckSearchStabilityTableColumnNames
+    {
+        colIdiff,
+        colIbias
+    }
+}

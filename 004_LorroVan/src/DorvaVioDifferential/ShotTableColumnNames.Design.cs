@@ -1,0 +1,13 @@
+namespace LorroVan.DorvaVioDifferential
+{
+    /// <summary>
+    /// Same members as CheckSearchTableColumnNames, but a separate type.
+    /// </summary>
+    public enum ShotTableColumnNames
+    {
+        colIdiff,
+        colIxfIdiff,
+        colIxfIdiffAngle,
+        colIxfIdiffPercent
+    }
+}

@@ -1,0 +1,18 @@
+namespace LorroVan.DorvaVioOvercurrent
+{
+    /// <summary>
+    /// Member names read as column names; keep order when adding entries.
+    /// </summary>
+    public enum OvercurrentPDTableColumns
+    {
+        colTargetType,
+        colITest,
+        colAngle,
+        colDTPickup,
+        colDTDropoff,
+        colDVar,
+        colStart,
+        colEndPickup,
+        colEndDropoff
+    }
+}

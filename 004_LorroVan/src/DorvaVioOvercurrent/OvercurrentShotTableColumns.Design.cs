@@ -1,0 +1,14 @@
+namespace LorroVan.DorvaVioOvercurrent
+{
+    /// <summary>
+    /// Declaration order sets the underlying values; append new columns at the end.
+    /// </summary>
+    public enum OvercurrentShotTableColumns
+    {
+        colITest,
+        colAngle,
+        colIsRelative,
+        colFactor,
+        colUnit
+    }
+}

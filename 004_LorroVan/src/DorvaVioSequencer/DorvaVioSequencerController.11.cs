@@ -1,0 +1,796 @@
+using QuareLia;
+using QuareLia.DataManager;
+using QuareLia.DataManager.Trigger;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using static LorroVan.DorvaVioSequencer.DorvaVioSequencerView;
+using QuareLia.ComponentModel;
+using LorroVan.Master;
+
+namespace LorroVan.DorvaVioSequencer
+{
+    public partial class DorvaVioSequencerController : MasterController
+    {
+        /// <summary>             اطلاعات گزارش حالت - نمایش کامل همه ی حالت ها
+        /// </summary>
+        public void __________Show_All_State_Data()
+        {
+            // Clear any leftover rows so the first table does not include data from an earlier
+            // report.
+            RA_inputData.Clear();
+
+            List<int> ColumnWidth = new List<int> { };
+
+            // Number of checked states, and so state columns, per table. Every row loop below
+            // stops at this count so that all rows of a table have the same number of cells.
+            var RowLimit = 4;/*ثبت تعداد حالت در هر جدول*/
+            // line counts the checked states seen by the current row loop. Each row resets it to
+            // zero before its own loop, and its value after the last row loop gives how far
+            // counter advances.
+            int line = 0;
+
+            // The first frame's FragMain decides which analog rows appear and what their labels
+            // are, for every table. FrameList must therefore hold at least one frame before this
+            // method is called.
+            var FragTestRateWidth = TestNear.FrameList[0].FragMain;
+
+            // Each pass of this loop builds one table of up to RowLimit checked states, starting
+            // at frame index counter. Frames whose State_Group is unchecked get no column and do
+            // not count toward the limit. The loop ends through the break below or when counter
+            // reaches the frame count.
+            for (int counter = 0; counter < TestNear.FrameList.Count();)
+            {
+                // شماره خط ادرس دهی جدول مورد نظر
+
+                line = 0;
+
+                #region Row 1 [Header]
+                List<string> Row1Colum = new List<string>() { };
+                Row1Colum.Clear();
+                Row1Colum.Add("State");
+                line = 0;
+
+                // The header row sets the column set that every later row must match: one cell per
+                // checked state, in frame order.
+                for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                {
+                    if (TestNear.FrameList[i].Test_Settings.State_Group._checked)
+                    {
+                        Row1Colum.Add(TestNear.FrameList[i].Header);
+                    }
+                    // Only checked states count toward the limit, so unchecked frames are skipped
+                    // without using up one of the table's columns.
+                    line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                }
+
+                RA_inputData.Add(Row1Colum);
+                #endregion
+
+                #region Row 2 [State type]
+                List<string> Row2Colum = new List<string>() { };
+                Row2Colum.Clear();
+                Row2Colum.Add("State type");
+                line = 0;
+                for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                {
+                    if (TestNear.FrameList[i].Test_Settings.State_Group._checked)
+                        Row2Colum.Add(TestNear.FrameList[i].Type.ToString());
+
+                    line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                }
+                RA_inputData.Add(Row2Colum);
+                #endregion
+
+                #region output analog row
+                // The whole analog block is governed by the report-wide setting. The per-state
+                // Analog_Outputs flag below only decides between a value and the "-" placeholder.
+                if (ReportForm.Test_Settings.State_Group.Analog_Outputs)
+                {
+                    #region Analog Out Mode
+                    List<string> Row1Colum_ = new List<string>() { };
+                    Row1Colum_.Clear();
+                    Row1Colum_.Add("Analog Output Mode");
+                    line = 0;
+
+                    for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                    {
+                        if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
+                        {
+                            // A state with analog output enabled but an empty FragList adds no
+                            // cell, so this row can then be one cell shorter than the header.
+                            if (TestNear.FrameList[i].FragList.Count > 0)
+                                Row1Colum_.Add(TestNear.FrameList[i].FragMain.AnalogeOutputMode.ToString());
+                        }
+                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_.Add("-");
+                        line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                    }
+                    RA_inputData.Add(Row1Colum_);
+                    #endregion
+
+                    #region  Va1 Row
+                    // The first frame's ShowInReport cell decides whether this channel's row
+                    // appears in every table. The cell must hold a boxed bool, or the cast throws.
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Va1][FragDTBLColumn.ShowInReport.ToString()]))
+                    {
+                        List<string> Row1Colum_1 = new List<string>() { };
+                        Row1Colum_1.Clear();
+                        Row1Colum_1.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Va1][FragDTBLColumn.Label.ToString()].ToString());
+                        line = 0;
+                        for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                        {
+                            if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
+                            {
+                                // For a Comtrade state the cell shows the name of the recorded
+                                // analog signal instead of amplitude, phase and frequency. Rows 0,
+                                // 1, 2 of DTBLAnalogSignal feed Va1 to Va3, row 3 feeds Vb1, and
+                                // rows 6 to 11 feed Ia1 to Ib3. The signal table must have at
+                                // least as many rows as the highest index used.
+                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                {
+                                    Row1Colum_1.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[0][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                }
+                                else if (TestNear.FrameList[i].FragList.Count > 0)
+                                {
+                                    // Once results are ready, Common and ReplayTest states read
+                                    // fragment 4 instead of fragment 0, so FragList must then hold
+                                    // at least five fragments. All other state types always read
+                                    // fragment 0.
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    // Amplitude, phase and frequency are stacked in one cell, one
+                                    // per line.
+                                    Row1Colum_1.Add(TestNear.FrameList[i].FragList[index].Va1_Amplitude +
+                                                  "\n" + TestNear.FrameList[i].FragList[index].Va1_Phase +
+                                                  "\n" + TestNear.FrameList[i].FragList[index].Va1_Frequency);
+                                }
+                            }
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_1.Add("-");
+                            line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                        }
+                        RA_inputData.Add(Row1Colum_1);
+                    }
+                    #endregion
+
+                    #region  Va2 Row
+
+                    // Same rule as the Va1 row, using the Va2 entry of the first frame's table and
+                    // Comtrade signal row 1.
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Va2][FragDTBLColumn.ShowInReport.ToString()]))
+                    {
+                        List<string> Row2Colum_1 = new List<string>() { };
+                        Row2Colum_1.Clear();
+                        Row2Colum_1.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Va2][FragDTBLColumn.Label.ToString()].ToString());
+                        line = 0;
+                        for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                        {
+                            if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
+                            {
+                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                {
+                                    Row2Colum_1.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[1][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                }
+                                else if (TestNear.FrameList[i].FragList.Count > 0)
+                                {
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    Row2Colum_1.Add(TestNear.FrameList[i].FragList[index].Va2_Amplitude +
+                                                    "\n" + TestNear.FrameList[i].FragList[index].Va2_Phase +
+                                                    "\n" + TestNear.FrameList[i].FragList[index].Va2_Frequency);
+                                }
+                            }
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row2Colum_1.Add("-");
+                            line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                        }
+                        RA_inputData.Add(Row2Colum_1);
+                    }
+                    #endregion
+
+                    #region  Va3 Row
+                    // Same rule as the Va1 row, using the Va3 entry and Comtrade signal row 2.
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Va3][FragDTBLColumn.ShowInReport.ToString()]))
+                    {
+                        List<string> Row3Colum_1 = new List<string>() { };
+                        Row3Colum_1.Clear();
+                        Row3Colum_1.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Va3][FragDTBLColumn.Label.ToString()].ToString());
+                        line = 0;
+                        for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                        {
+                            if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
+                            {
+                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                {
+                                    Row3Colum_1.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[2][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                }
+                                else if (TestNear.FrameList[i].FragList.Count > 0)
+                                {
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    Row3Colum_1.Add(TestNear.FrameList[i].FragList[index].Va3_Amplitude +
+                                                     "\n" + TestNear.FrameList[i].FragList[index].Va3_Phase +
+                                                     "\n" + TestNear.FrameList[i].FragList[index].Va3_Frequency);
+                                }
+                            }
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row3Colum_1.Add("-");
+                            line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                        }
+                        RA_inputData.Add(Row3Colum_1);
+                    }
+                    #endregion
+
+                    #region  Vb1 Row
+                    // Same rule as the Va1 row, using the Vb1 entry and Comtrade signal row 3.
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Vb1][FragDTBLColumn.ShowInReport.ToString()]))
+                    {
+                        List<string> Row1Colum_2 = new List<string>() { };
+                        Row1Colum_2.Clear();
+                        Row1Colum_2.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Vb1][FragDTBLColumn.Label.ToString()].ToString());
+                        line = 0;
+                        for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                        {
+                            if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
+                            {
+                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                {
+                                    Row1Colum_2.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[3][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                }
+                                else if (TestNear.FrameList[i].FragList.Count > 0)
+                                {
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    Row1Colum_2.Add(TestNear.FrameList[i].FragList[index].Vb1_Amplitude +
+                                                    "\n" + TestNear.FrameList[i].FragList[index].Vb1_Phase +
+                                                    "\n" + TestNear.FrameList[i].FragList[index].Vb1_Frequency);
+                                }
+                            }
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_2.Add("-");
+                            line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                        }
+                        RA_inputData.Add(Row1Colum_2);
+                    }
+                    #endregion
+
+                    #region  Ia1 Row
+                    // Same rule as the Va1 row, using the Ia1 entry and Comtrade signal row 6.
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ia1][FragDTBLColumn.ShowInReport.ToString()]))
+                    {
+                        List<string> Row1Colum_6 = new List<string>() { };
+                        Row1Colum_6.Clear();
+                        Row1Colum_6.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ia1][FragDTBLColumn.Label.ToString()].ToString());
+                        line = 0;
+                        for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                        {
+                            if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
+                            {
+                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                {
+                                    Row1Colum_6.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[6][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                }
+                                else if (TestNear.FrameList[i].FragList.Count > 0)
+                                {
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    Row1Colum_6.Add(TestNear.FrameList[i].FragList[index].Ia1_Amplitude +
+                                                    "\n" + TestNear.FrameList[i].FragList[index].Ia1_Phase +
+                                                    "\n" + TestNear.FrameList[i].FragList[index].Ia1_Frequency);
+                                }
+                            }
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_6.Add("-");
+                            line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                        }
+                        RA_inputData.Add(Row1Colum_6);
+                    }
+                    #endregion
+
+                    #region  Ia2 Row
+                    // Same rule as the Va1 row, using the Ia2 entry and Comtrade signal row 7.
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ia2][FragDTBLColumn.ShowInReport.ToString()]))
+                    {
+                        List<string> Row1Colum_7 = new List<string>() { };
+                        Row1Colum_7.Clear();
+                        Row1Colum_7.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ia2][FragDTBLColumn.Label.ToString()].ToString());
+                        line = 0;
+                        for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                        {
+                            if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
+                            {
+                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                {
+                                    Row1Colum_7.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[7][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                }
+                                else if (TestNear.FrameList[i].FragList.Count > 0)
+                                {
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    Row1Colum_7.Add(TestNear.FrameList[i].FragList[index].Ia2_Amplitude +
+                                                    "\n" + TestNear.FrameList[i].FragList[index].Ia2_Phase +
+                                                    "\n" + TestNear.FrameList[i].FragList[index].Ia2_Frequency);
+                                }
+                            }
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_7.Add("-");
+                            line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                        }
+                        RA_inputData.Add(Row1Colum_7);
+                    }
+                    #endregion
+
+                    #region  Ia3 Row
+                    // Same rule as the Va1 row, using the Ia3 entry and Comtrade signal row 8.
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ia3][FragDTBLColumn.ShowInReport.ToString()]))
+                    {
+                        List<string> Row1Colum_8 = new List<string>() { };
+                        Row1Colum_8.Clear();
+                        Row1Colum_8.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ia3][FragDTBLColumn.Label.ToString()].ToString());
+                        line = 0;
+                        for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                        {
+                            if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
+                            {
+                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                {
+                                    Row1Colum_8.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[8][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                }
+                                else if (TestNear.FrameList[i].FragList.Count > 0)
+                                {
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    Row1Colum_8.Add(TestNear.FrameList[i].FragList[index].Ia3_Amplitude +
+                                                   "\n" + TestNear.FrameList[i].FragList[index].Ia3_Phase +
+                                                    "\n" + TestNear.FrameList[i].FragList[index].Ia3_Frequency);
+                                }
+                            }
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_8.Add("-");
+                            line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                        }
+                        RA_inputData.Add(Row1Colum_8);
+                    }
+                    #endregion
+
+                    #region  Ib1 Row
+                    // Same rule as the Va1 row, using the Ib1 entry and Comtrade signal row 9.
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ib1][FragDTBLColumn.ShowInReport.ToString()]))
+                    {
+                        List<string> Row1Colum_9 = new List<string>() { };
+                        Row1Colum_9.Clear();
+                        Row1Colum_9.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ib1][FragDTBLColumn.Label.ToString()].ToString());
+                        line = 0;
+                        for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                        {
+                            if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
+                            {
+                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                {
+                                    Row1Colum_9.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[9][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                }
+                                else if (TestNear.FrameList[i].FragList.Count > 0)
+                                {
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    Row1Colum_9.Add(TestNear.FrameList[i].FragList[index].Ib1_Amplitude +
+                                                    "\n" + TestNear.FrameList[i].FragList[index].Ib1_Phase +
+                                                    "\n" + TestNear.FrameList[i].FragList[index].Ib1_Frequency);
+                                }
+                            }
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_9.Add("-");
+                            line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                        }
+                        RA_inputData.Add(Row1Colum_9);
+                    }
+                    #endregion
+
+                    #region  Ib2 Row
+                    // Same rule as the Va1 row, using the Ib2 entry and Comtrade signal row 10.
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ib2][FragDTBLColumn.ShowInReport.ToString()]))
+                    {
+                        List<string> Row1Colum_10 = new List<string>() { };
+                        Row1Colum_10.Clear();
+                        Row1Colum_10.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ib2][FragDTBLColumn.Label.ToString()].ToString());
+                        line = 0;
+                        for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                        {
+                            if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
+                            {
+                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                {
+                                    Row1Colum_10.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[10][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                }
+                                else if (TestNear.FrameList[i].FragList.Count > 0)
+                                {
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    Row1Colum_10.Add(TestNear.FrameList[i].FragList[index].Ib2_Amplitude +
+                                                    "\n" + TestNear.FrameList[i].FragList[index].Ib2_Phase +
+                                                    "\n" + TestNear.FrameList[i].FragList[index].Ib2_Frequency);
+                                }
+                            }
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_10.Add("-");
+                            line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                        }
+                        RA_inputData.Add(Row1Colum_10);
+                    }
+                    #endregion
+
+                    #region  Ib3 Row
+                    // Same rule as the Va1 row, using the Ib3 entry and Comtrade signal row 11.
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ib3][FragDTBLColumn.ShowInReport.ToString()]))
+                    {
+                        List<string> Row1Colum_11 = new List<string>() { };
+                        Row1Colum_11.Clear();
+                        Row1Colum_11.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ib3][FragDTBLColumn.Label.ToString()].ToString());
+                        line = 0;
+                        for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                        {
+                            if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
+                            {
+                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                {
+                                    Row1Colum_11.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[11][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                }
+                                else if (TestNear.FrameList[i].FragList.Count > 0)
+                                {
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    Row1Colum_11.Add(TestNear.FrameList[i].FragList[index].Ib3_Amplitude +
+                                                    "\n" + TestNear.FrameList[i].FragList[index].Ib3_Phase +
+                                                    "\n" + TestNear.FrameList[i].FragList[index].Ib3_Frequency);
+                                }
+                            }
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_11.Add("-");
+                            line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                        }
+                        RA_inputData.Add(Row1Colum_11);
+                    }
+                    #endregion
+                }
+                #endregion
+
+                #region  Binary outputs
+                bool checker_Binary_Out = false;
+                // The loop has an empty body. The update step records the Binary_Outputs flag of
+                // frame i before moving on, so the scan stops just after the first state that has
+                // binary outputs enabled. The condition tests line without resetting it, so it
+                // uses the count left by the last row loop.
+                for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit && !checker_Binary_Out; checker_Binary_Out = TestNear.FrameList[i].Test_Settings.State_Group.Binary_Outputs, i++) { }
+                // The binary-output row needs both the report-wide setting and at least one state
+                // with binary outputs enabled.
+                if (ReportForm.Test_Settings.State_Group.Binary_Outputs & checker_Binary_Out)
+                {
+                    // The row appears only if at least one of the first four output contacts is
+                    // set to something other than NoTriggerListening. ContactDataList must
+                    // therefore hold at least four entries.
+                    if (HardwareData.BinaryOutputConfig.ContactDataList[0].Target != BinaryOutputContactTargets.NoTriggerListening ||
+                        HardwareData.BinaryOutputConfig.ContactDataList[1].Target != BinaryOutputContactTargets.NoTriggerListening ||
+                        HardwareData.BinaryOutputConfig.ContactDataList[2].Target != BinaryOutputContactTargets.NoTriggerListening ||
+                        HardwareData.BinaryOutputConfig.ContactDataList[3].Target != BinaryOutputContactTargets.NoTriggerListening
+                        )
+                    {
+                        List<string> Row4Colum = new List<string>() { };
+                        Row4Colum.Clear();
+                        // The header cell lists only the labels of the contacts that take part,
+                        // one per line. The per-state cells below use the same contact filter, so
+                        // their lines line up with these labels.
+                        var BinOut = "Binary Output\n\n" + (HardwareData.BinaryOutputConfig.ContactDataList[0].Target != BinaryOutputContactTargets.NoTriggerListening ?
+                                            HardwareData.BinaryOutputConfig.ContactDataList[0].Label + "\n" : "") +
+                                            (HardwareData.BinaryOutputConfig.ContactDataList[1].Target != BinaryOutputContactTargets.NoTriggerListening ?
+                                            HardwareData.BinaryOutputConfig.ContactDataList[1].Label + "\n" : "") +
+                                            (HardwareData.BinaryOutputConfig.ContactDataList[2].Target != BinaryOutputContactTargets.NoTriggerListening ?
+                                            HardwareData.BinaryOutputConfig.ContactDataList[2].Label + "\n" : "") +
+                                            (HardwareData.BinaryOutputConfig.ContactDataList[3].Target != BinaryOutputContactTargets.NoTriggerListening ?
+                                            HardwareData.BinaryOutputConfig.ContactDataList[3].Label + "\n" : "");
+                        // Removes the trailing newline left by the last contact. At least one
+                        // contact passed the check above, so the string always ends in "\n".
+                        Row4Colum.Add(BinOut.Substring(0, BinOut.Length - 1));
+
+                        line = 0;
+                        for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                        {
+                            if (TestNear.FrameList[i].Test_Settings.State_Group.Binary_Outputs)
+                            {
+                                // The leading blank lines match the "Binary Output" title and the
+                                // empty line after it in the header cell, so each status sits
+                                // level with its contact label.
+                                BinOut = "\n\n" + (HardwareData.BinaryOutputConfig.ContactDataList[0].Target == BinaryOutputContactTargets.NoTriggerListening ?
+                                    "" : TestNear.FrameList[i].BinOutConfig.BinaryOutputContacts[0].Status.ToString() + "\n") +
+                                    (HardwareData.BinaryOutputConfig.ContactDataList[1].Target == BinaryOutputContactTargets.NoTriggerListening ?
+                                    "" : TestNear.FrameList[i].BinOutConfig.BinaryOutputContacts[1].Status.ToString() + "\n") +
+                                    (HardwareData.BinaryOutputConfig.ContactDataList[2].Target == BinaryOutputContactTargets.NoTriggerListening ?
+                                    "" : TestNear.FrameList[i].BinOutConfig.BinaryOutputContacts[2].Status.ToString() + "\n") +
+                                    (HardwareData.BinaryOutputConfig.ContactDataList[3].Target == BinaryOutputContactTargets.NoTriggerListening ?
+                                    "" : TestNear.FrameList[i].BinOutConfig.BinaryOutputContacts[3].Status.ToString() + "\n");
+                                // The string ends in "\n" because at least one contact is
+                                // listening, so dropping the last character is safe here.
+                                Row4Colum.Add(BinOut.Substring(0, BinOut.Length - 1));
+                            }
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row4Colum.Add("-");
+                            line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                        }
+                        RA_inputData.Add(Row4Colum);
+                    }
+                }
+                #endregion
+
+                #region  Trigger rows
+                // The trigger rows are governed by the report-wide flag. The per-state
+                // Trigger_Details flag chooses between a value and "-".
+                if (ReportForm.Test_Settings.State_Group.Trigger_Details)
+                {
+                    #region  Max. State Time Row
+                    List<string> Row1Colum_12 = new List<string>() { };
+                    Row1Colum_12.Clear();
+                    Row1Colum_12.Add("Max. State Time");
+                    line = 0;
+                    for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                    {
+                        if (TestNear.FrameList[i].Test_Settings.State_Group.Trigger_Details)
+                        {
+                            // A state without a timeout gets an empty cell instead of "-". The
+                            // cell still counts as a column.
+                            Row1Colum_12.Add(TestNear.FrameList[i].TriggerSetting.IncludeTimeOut ? TestNear.FrameList[i].TriggerSetting.TimeOut.ToString() : "");
+                        }
+                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_12.Add("-");
+                        line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                    }
+                    RA_inputData.Add(Row1Colum_12);
+                    #endregion
+
+                    #region  Trigger Termination Type Row
+                    List<string> Row1Colum_13 = new List<string>() { };
+                    Row1Colum_13.Clear();
+                    Row1Colum_13.Add("Trigger Termination Type");
+                    line = 0;
+                    for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                    {
+                        if (TestNear.FrameList[i].Test_Settings.State_Group.Trigger_Details)
+                        {
+                            Row1Colum_13.Add(TestNear.FrameList[i].TriggerSetting.StateTerminationType.GetDescription());
+                        }
+                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_13.Add("-");
+                        line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                    }
+                    RA_inputData.Add(Row1Colum_13);
+                    #endregion
+
+                    #region  Trigger Logic Row
+                    List<string> Row1Colum_14 = new List<string>() { };
+                    Row1Colum_14.Clear();
+                    Row1Colum_14.Add("Trigger Logic");
+                    line = 0;
+                    for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                    {
+                        if (TestNear.FrameList[i].Test_Settings.State_Group.Trigger_Details)
+                        {
+                            // A non-breaking space marks a state with no binary trigger. It keeps
+                            // the cell non-blank, unlike the "-" used for states whose trigger
+                            // details are off.
+                            Row1Colum_14.Add(!TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger ? "\u00A0" : TestNear.FrameList[i].TriggerSetting.Logic.ToString());
+                        }
+                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_14.Add("-");
+                        line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                    }
+                    RA_inputData.Add(Row1Colum_14);
+                    #endregion
+
+                    #region  Binary input rows
+                    // The binary-input rows need at least one of the eight input contacts set to
+                    // something other than NoTriggerListening. ContactDataList must hold at least
+                    // eight entries.
+                    if (HardwareData.BinaryInputConfig.ContactDataList[0].Target != BinaryInputContactTargets.NoTriggerListening ||
+                        HardwareData.BinaryInputConfig.ContactDataList[1].Target != BinaryInputContactTargets.NoTriggerListening ||
+                        HardwareData.BinaryInputConfig.ContactDataList[2].Target != BinaryInputContactTargets.NoTriggerListening ||
+                        HardwareData.BinaryInputConfig.ContactDataList[3].Target != BinaryInputContactTargets.NoTriggerListening ||
+                        HardwareData.BinaryInputConfig.ContactDataList[4].Target != BinaryInputContactTargets.NoTriggerListening ||
+                        HardwareData.BinaryInputConfig.ContactDataList[5].Target != BinaryInputContactTargets.NoTriggerListening ||
+                        HardwareData.BinaryInputConfig.ContactDataList[6].Target != BinaryInputContactTargets.NoTriggerListening ||
+                        HardwareData.BinaryInputConfig.ContactDataList[7].Target != BinaryInputContactTargets.NoTriggerListening
+                       )
+                    {
+                        List<string> Row1Colum_15 = new List<string>() { };
+                        Row1Colum_15.Clear();
+                        // Each flag ends up true if its contact is listening and either the report
+                        // shows "X" conditions or some state in this table's range has a condition
+                        // other than X on that contact. One flag per contact keeps the header
+                        // lines and the per-state lines in step.
+                        bool ShowBinaryInputTriggerC1 = false,
+                            ShowBinaryInputTriggerC2 = false,
+                            ShowBinaryInputTriggerC3 = false,
+                            ShowBinaryInputTriggerC4 = false,
+                            ShowBinaryInputTriggerC5 = false,
+                            ShowBinaryInputTriggerC6 = false,
+                            ShowBinaryInputTriggerC7 = false,
+                            ShowBinaryInputTriggerC8 = false;
+                        // The scan starts at counter but does not reset line, so its bound uses
+                        // the count left by the previous row loop.
+                        for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                        {
+                            ShowBinaryInputTriggerC1 = ShowBinaryInputTriggerC1 || (HardwareData.BinaryInputConfig.ContactDataList[0].Target != BinaryInputContactTargets.NoTriggerListening &&
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[0] != TriggerConditions.X));
+                            ShowBinaryInputTriggerC2 = ShowBinaryInputTriggerC2 || (HardwareData.BinaryInputConfig.ContactDataList[1].Target != BinaryInputContactTargets.NoTriggerListening &&
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[1] != TriggerConditions.X));
+                            ShowBinaryInputTriggerC3 = ShowBinaryInputTriggerC3 || (HardwareData.BinaryInputConfig.ContactDataList[2].Target != BinaryInputContactTargets.NoTriggerListening &&
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[2] != TriggerConditions.X));
+                            ShowBinaryInputTriggerC4 = ShowBinaryInputTriggerC4 || (HardwareData.BinaryInputConfig.ContactDataList[3].Target != BinaryInputContactTargets.NoTriggerListening &&
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[3] != TriggerConditions.X));
+                            ShowBinaryInputTriggerC5 = ShowBinaryInputTriggerC5 || (HardwareData.BinaryInputConfig.ContactDataList[4].Target != BinaryInputContactTargets.NoTriggerListening &&
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[4] != TriggerConditions.X));
+                            ShowBinaryInputTriggerC6 = ShowBinaryInputTriggerC6 || (HardwareData.BinaryInputConfig.ContactDataList[5].Target != BinaryInputContactTargets.NoTriggerListening &&
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[5] != TriggerConditions.X));
+                            ShowBinaryInputTriggerC7 = ShowBinaryInputTriggerC7 || (HardwareData.BinaryInputConfig.ContactDataList[6].Target != BinaryInputContactTargets.NoTriggerListening &&
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[6] != TriggerConditions.X));
+                            ShowBinaryInputTriggerC8 = ShowBinaryInputTriggerC8 || (HardwareData.BinaryInputConfig.ContactDataList[7].Target != BinaryInputContactTargets.NoTriggerListening &&
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[7] != TriggerConditions.X));
+                        }
+                        // The bold tags are written into the cell text for the report renderer.
+                        // The title plus a blank line sit above the contact lines.
+                        var BinIn = "<b>Binary Input</b>\n\n" + (ShowBinaryInputTriggerC1 ?
+                                    "C1: " + HardwareData.BinaryInputConfig.ContactDataList[0].Label + "\n" : "") +
+                                    (ShowBinaryInputTriggerC2 ?
+                                    "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + "\n" : "") +
+                                    (ShowBinaryInputTriggerC3 ?
+                                    "C3: " + HardwareData.BinaryInputConfig.ContactDataList[2].Label + "\n" : "") +
+                                    (ShowBinaryInputTriggerC4 ?
+                                    "C4: " + HardwareData.BinaryInputConfig.ContactDataList[3].Label + "\n" : "") +
+                                    (ShowBinaryInputTriggerC5 ?
+                                    "C5: " + HardwareData.BinaryInputConfig.ContactDataList[4].Label + "\n" : "") +
+                                    (ShowBinaryInputTriggerC6 ?
+                                    "C6: " + HardwareData.BinaryInputConfig.ContactDataList[5].Label + "\n" : "") +
+                                    (ShowBinaryInputTriggerC7 ?
+                                    "C7: " + HardwareData.BinaryInputConfig.ContactDataList[6].Label + "\n" : "") +
+                                    (ShowBinaryInputTriggerC8 ?
+                                    "C8: " + HardwareData.BinaryInputConfig.ContactDataList[7].Label + "\n" : "");
+                        // Assumes at least one contact flag is true. If none is, BinIn ends in the
+                        // blank line after the title, and cutting its last character still leaves
+                        // a valid string.
+                        Row1Colum_15.Add(BinIn.Substring(0, BinIn.Length - 1));
+                        line = 0;
+                        for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                        {
+                            if (TestNear.FrameList[i].Test_Settings.State_Group.Trigger_Details)
+                            {
+                                // Contacts are filtered with the same flags as the header, so line
+                                // n of each state cell belongs to contact n of the header. "-"
+                                // fills in where the state has no binary trigger or the condition
+                                // is X.
+                                BinIn = "\n\n" + (ShowBinaryInputTriggerC1 ?
+                                    (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[0] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[0].GetDescription() : "-") + "\n" : "") +
+                                    (ShowBinaryInputTriggerC2 ?
+                                    (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[1] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[1].GetDescription() : "-") + "\n" : "") +
+                                    (ShowBinaryInputTriggerC3 ?
+                                    (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[2] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[2].GetDescription() : "-") + "\n" : "") +
+                                    (ShowBinaryInputTriggerC4 ?
+                                    (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[3] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[3].GetDescription() : "-") + "\n" : "") +
+                                    (ShowBinaryInputTriggerC5 ?
+                                    (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[4] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[4].GetDescription() : "-") + "\n" : "") +
+                                    (ShowBinaryInputTriggerC6 ?
+                                    (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[5] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[5].GetDescription() : "-") + "\n" : "") +
+                                    (ShowBinaryInputTriggerC7 ?
+                                    (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[6] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[6].GetDescription() : "-") + "\n" : "") +
+                                    (ShowBinaryInputTriggerC8 ?
+                                    (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[7] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[7].GetDescription() : "-") + "\n" : "");
+                                // The string always ends in "\n", either from the leading pair or
+                                // from the last contact, so this removes exactly that character.
+                                Row1Colum_15.Add(BinIn.Substring(0, BinIn.Length - 1));
+                            }
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_15.Add("-");
+                            line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                        }
+                        RA_inputData.Add(Row1Colum_15);
+                    }
+                    #endregion
+
+                    #region  Delay After Tr. Row
+                    List<string> Row1Colum_16 = new List<string>() { };
+                    Row1Colum_16.Clear();
+                    Row1Colum_16.Add("Delay After Tr.");
+                    line = 0;
+                    for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                    {
+                        if (TestNear.FrameList[i].Test_Settings.State_Group.Trigger_Details)
+                        {
+                            Row1Colum_16.Add(TestNear.FrameList[i].TriggerSetting.DelayAfterTrigger.ToString());
+                        }
+                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_16.Add("-");
+                        line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                    }
+                    RA_inputData.Add(Row1Colum_16);
+                    #endregion
+
+                    #region  Trigger Logic Minimum Time Row
+                    List<string> Row1Colum_17 = new List<string>() { };
+                    Row1Colum_17.Clear();
+                    Row1Colum_17.Add("Trigger Logic Minimum Time");
+                    line = 0;
+                    for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                    {
+                        if (TestNear.FrameList[i].Test_Settings.State_Group.Trigger_Details)
+                        {
+                            Row1Colum_17.Add(TestNear.FrameList[i].TriggerSetting.TriggerLogicMinimumTime.ToString());
+                        }
+                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_17.Add("-");
+                        line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                    }
+                    RA_inputData.Add(Row1Colum_17);
+                    #endregion
+                }
+                #endregion
+
+                #region comment
+                bool C_Text = false;
+                // Only the first RowLimit frames from counter are checked, whether they are
+                // checked states or not. The comment row is added if any of them has non-empty
+                // text.
+                for (int i = counter; i < counter + RowLimit && !C_Text; i++)
+                {
+                    if (i < TestNear.FrameList.Count())
+                    {
+                        // C_Text is overwritten on each frame, but the loop stops at the first
+                        // non-empty comment, so a later empty one cannot clear it.
+                        C_Text = !string.IsNullOrEmpty(TestNear.FrameList[i].TriggerSetting.CommentForSpaceKey.SText.ToString());
+                    }
+                }
+                if (C_Text)
+                {
+                    List<string> Row_C = new List<string>() { };
+                    Row_C.Clear();
+                    Row_C.Add("Comment");
+                    line = 0;/*setting contecnt with selected fram data*/
+                    for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                    {
+                        // This filter reads Test_Settings._checked, while line is advanced by
+                        // State_Group._checked. The number of comment cells follows the first
+                        // flag.
+                        if (line < RowLimit && TestNear.FrameList[i].Test_Settings._checked)
+                        {
+                            Row_C.Add(TestNear.FrameList[i].TriggerSetting.CommentForSpaceKey.SText.ToString());
+                        }
+                        line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                    }
+                    RA_inputData.Add(Row_C);
+                }
+                #endregion
+
+                #region Column Width
+                // The width list is rebuilt for every table, so its length is one for the
+                // row-header column plus one per checked state in this table.
+                ColumnWidth.Clear();
+                // Fixed width of the row-header column.
+                ColumnWidth.Add(150);
+                line = 0;
+                for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
+                {
+                    if (line < RowLimit && TestNear.FrameList[i].Test_Settings.State_Group._checked)
+                    {
+                        // One entry per state column, in the same order as the header cells. The
+                        // negative value is passed to the table builder unchanged.
+                        ColumnWidth.Add(-150);
+                    }
+                    line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
+                }
+                #endregion
+
+                // در مرحله ی زیر همه ی جدول رابسته و در متغییر جدول مجازی ذخیره میکنیم
+                if (RA_inputData.Count > 0)
+                    Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeader1(RA_inputData, ColumnWidth.ToArray()));
+
+                //الگوریتم ثبت داده های همه ی حالت به جدول مجازی در مرحله ی بالا انجام شده
+                RA_inputData.Clear();
+
+                //در مرحله ی زیر با جمع متغییر کانتر و خط عمل جلو رفتن در حلقه برای جدول های بعدی محاسبه میشه
+                counter += line;
+
+                // در مرحله ی زیر بعد از ساخت جدول و خالی شدن متغییر جدول مجازی 
+                // اگر شرط خط کوچکتر از حالت ادرس دهی جدول های فوق باشد حلقه تمام و از
+                //حلقه فو بیرون میرویم
+                if (line < RowLimit)
+                    break;
+            }
+
+
+        }
+    }
+}

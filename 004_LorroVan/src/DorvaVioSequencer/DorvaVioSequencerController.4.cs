@@ -1,0 +1,262 @@
+using QuareLia;
+using LorroVan.ViewModels.Sequencer;
+using ZedGraph;
+using DorvaVioCode.Drawing;
+using QuareLia.DataManager;
+using QuareLia.SubAdminstrator;
+using QuareLia.DataManager.Trigger;
+using QuareLia.Arithmetic;
+
+namespace LorroVan.DorvaVioSequencer
+{
+    public partial class DorvaVioSequencerController
+    {
+        public TestTemplates TestTemplate { get; set; }
+        /// <summary>
+        /// Adds up to three frames to TestNear, in this order: the check frame (when CG or
+        /// Corresponding check is on), the SC check frame, then the Min Voltage frame, which is
+        /// either a ramp or a fixed-voltage state. The order of AddFrame calls is the order of the
+        /// steps.
+        /// </summary>
+        private void InsertMinVoltageCB()
+        {
+
+            if (TestTemplate.CBtest.MinimumVoltage.Corresponding_Check || TestTemplate.CBtest.MinimumVoltage.DCG_Check)
+            {
+                _Frame NewFrame = new _Frame("N" + 1, XRioData, this.HardwareData, GlobalSetting);
+                TestNear.AddFrame(NewFrame);
+                NewFrame.HaveUserHeader = true;
+                InitialFrame(NewFrame, "CG and Corresponding Check");
+                NewFrame.ChangeType(FrameType.Binary_Type_1);
+                // Amplitude, phase and frequency are all zero, so this frame applies no voltage.
+                // DisableRelay is 33 and the binary overvoltage error stays enabled.
+                NewFrame.FragMain.Va1AmplitudeDoub = 0;
+                NewFrame.FragMain.Va1PhaseDoub = 0;
+                NewFrame.FragMain.Va1FrequencyDoub = 0;
+                NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.StateTime;
+                NewFrame.TriggerSetting.Logic = TriggerLogics.OR;
+                NewFrame.DisableRelay = 33;
+                NewFrame.DisableErrorOvervoltageOfBinary = false;
+                NewFrame.FragMain.UpdateRowVisiblity();
+                NewFrame.FragMain.UpdateValue();
+            }
+            if (TestTemplate.CBtest.MinimumVoltage.SC_Check)
+            {
+                _Frame NewFrame = new _Frame("N" + 1, XRioData, this.HardwareData, GlobalSetting);
+                TestNear.AddFrame(NewFrame);
+                NewFrame.HaveUserHeader = true;
+                InitialFrame(NewFrame, " SC Check");
+                NewFrame.ChangeType(FrameType.Binary_Type_1);
+                NewFrame.FragMain.Va1AmplitudeDoub = (TestTemplate.CBtest.MinimumVoltage.SC_Check) ? TestTemplate.CBtest.MinimumVoltage.SC_Vtest : 0;
+                NewFrame.FragMain.Va1PhaseDoub = 0;
+                // The frequency is zero for a DC test object. Otherwise it is the test object's
+                // frequency. The same rule is used for every frequency set in this file.
+                NewFrame.FragMain.Va1FrequencyDoub = (TestTemplate.CBtest.TestObject.IsDC) ? 0 : TestTemplate.CBtest.TestObject.Freq;
+                NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.StateTime;
+                NewFrame.TriggerSetting.Logic = TriggerLogics.OR;
+                NewFrame.FragMain.UpdateRowVisiblity();
+                NewFrame.FragMain.UpdateValue();
+            }
+            // A ramp steps Va1 from StartValue by DeltaValue every DeltaT until EndValue. For
+            // example, start 20, delta 5, end 60 gives at most 9 levels: 20, 25 and so on up to
+            // 60. The frame is meant to end as soon as the triggers fire.
+            if ((TestTemplate.CBtest.MinimumVoltage.StateType==CB_MinVoltage_StateType.Ramp))
+            {
+                _Frame NewFrame = new _Frame("N" + 1, XRioData, this.HardwareData, GlobalSetting);
+                TestNear.AddFrame(NewFrame);
+                NewFrame.HaveUserHeader = true;
+                InitialFrame(NewFrame, "Min Voltage");
+                NewFrame.ChangeType(FrameType.Ramp_Type_1);
+                // In easy mode the serial command is written to the shared HardwareData, so it is
+                // set on the hardware config itself, not on the frame. A later
+                // InsertContactResistance call in easy mode overwrites it.
+                if (TestTemplate.CBtest.TestObject.EasyMode)
+                {
+                    if (TestTemplate.CBtest.MinimumVoltage.BinType == InprogressBinaryType.Dry)
+                    {
+                        // Open and Close_Before_Trip start with the breaker closed, so the command
+                        // sent is the CLOSE variant. Every other status sends OPEN. The same
+                        // grouping chooses falling edges below.
+                        if ((TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Open) || (TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Close_Before_Trip))
+                        {
+                            this.HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CB_MINVOLTAGE_CLOSE_DRY#";
+                        }
+                        else
+                        {
+                            this.HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CB_MINVOLTAGE_OPEN_DRY#";
+                        }
+                    }
+                    else
+                    {
+                        if ((TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Open) || (TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Close_Before_Trip))
+                        {
+                            this.HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CB_MINVOLTAGE_CLOSE_WET#";
+                        }
+                        else
+                        {
+                            this.HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CB_MINVOLTAGE_OPEN_WET#";
+                        }
+                    }
+                }
+
+                NewFrame.FragMain.Va1AmplitudeDoub = TestTemplate.CBtest.MinimumVoltage.StartValue;
+                NewFrame.FragMain.Va1PhaseDoub = 0;
+                NewFrame.FragMain.Va1FrequencyDoub = (TestTemplate.CBtest.TestObject.IsDC) ? 0 : TestTemplate.CBtest.TestObject.Freq;
+
+                NewFrame.FragDelta.Va1AmplitudeDoub = TestTemplate.CBtest.MinimumVoltage.DeltaValue;
+                NewFrame.FragDelta.Va1PhaseDoub = 0;
+                NewFrame.FragDelta.Va1FrequencyDoub = (TestTemplate.CBtest.TestObject.IsDC) ? 0 : TestTemplate.CBtest.TestObject.Freq;
+
+                // The reset amplitude is written through Va1_Amplitude.Value, while the other
+                // fragments use Va1AmplitudeDoub.
+                NewFrame.FragReset.Va1_Amplitude.Value = TestTemplate.CBtest.MinimumVoltage.ResetValue;
+                NewFrame.FragReset.Va1PhaseDoub = 0;
+                NewFrame.FragReset.Va1FrequencyDoub = (TestTemplate.CBtest.TestObject.IsDC) ? 0 : TestTemplate.CBtest.TestObject.Freq;
+
+                NewFrame.FragFinal.Va1AmplitudeDoub = TestTemplate.CBtest.MinimumVoltage.EndValue;
+                NewFrame.FragFinal.Va1PhaseDoub = 0;
+                NewFrame.FragFinal.Va1FrequencyDoub = (TestTemplate.CBtest.TestObject.IsDC) ? 0 : TestTemplate.CBtest.TestObject.Freq;
+
+                NewFrame.FragDelta.RampTime.Value = (TestTemplate.CBtest.MinimumVoltage.DeltaT);
+                NewFrame.FragReset.EnableResetTime = true;
+                NewFrame.FragReset.RampTime.Value = TestTemplate.CBtest.MinimumVoltage.ResetTime;
+
+                // Trigger termination is set before the contact conditions. AND is the default
+                // logic, and the branches below may replace it.
+                NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.Trigger;
+                NewFrame.TriggerSetting.Logic = TriggerLogics.AND;
+                if (TestTemplate.CBtest.MinimumVoltage.CBTrigger == CB_MinVoltage_Trigger.Contact_Trigger)
+                {
+
+                    // Only binary inputs 0, 2 and 4 are set. Each status branch sets its own
+                    // slots, so any slot it leaves alone keeps the value InitialFrame gave it.
+                    if ((TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Open) || (TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Close_Before_Trip))
+                    {
+                        NewFrame.TriggerSetting.Conditions[0] = TriggerConditions.Falling;
+                        NewFrame.TriggerSetting.Conditions[2] = TriggerConditions.Falling;
+                        NewFrame.TriggerSetting.Conditions[4] = TriggerConditions.Falling;
+                        if (TestTemplate.CBtest.MinimumVoltage.CBTriggerLogic == CB_MinVoltage_Triggerlogic.AND)
+                        {
+                            NewFrame.TriggerSetting.Logic = TriggerLogics.AND;
+                        }
+                        else
+                        {
+                            NewFrame.TriggerSetting.Logic = TriggerLogics.OR; ;
+                        }
+
+                    }
+                    else if ((TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Close) || (TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Open_Before_Reclose))
+                    {
+                        if (TestTemplate.CBtest.MinimumVoltage.CBTriggerLogic == CB_MinVoltage_Triggerlogic.AND)
+                        {
+                            NewFrame.TriggerSetting.Conditions[0] = TriggerConditions.Rising;
+                            NewFrame.TriggerSetting.Conditions[2] = TriggerConditions.Rising;
+                            NewFrame.TriggerSetting.Conditions[4] = TriggerConditions.Rising;
+                            NewFrame.TriggerSetting.Logic = TriggerLogics.AND;
+                        }
+                        else
+                        {
+                            // With OR logic on a closing status, only input 0 is armed for a
+                            // rising edge. Inputs 2 and 4 keep their earlier condition.
+                            NewFrame.TriggerSetting.Conditions[0] = TriggerConditions.Rising;
+                            NewFrame.TriggerSetting.Logic = TriggerLogics.OR; ;
+                        }
+                    }
+                }
+                else
+                {
+                    // Without contact triggers, all three inputs are cleared. With Trigger
+                    // termination and no conditions, the frame depends on the ramp reaching its
+                    // end.
+                    NewFrame.TriggerSetting.Conditions[0] = TriggerConditions.NONE;
+                    NewFrame.TriggerSetting.Conditions[2] = TriggerConditions.NONE;
+                    NewFrame.TriggerSetting.Conditions[4] = TriggerConditions.NONE;
+
+                }
+                NewFrame.FragMain.UpdateRowVisiblity();
+
+            }
+            else
+            {
+                // Fixed-voltage case: nominal voltage is held as one binary state, and the frame
+                // ends on a timeout of 0.3.
+                _Frame NewFrame = new _Frame("N" + 1, XRioData, this.HardwareData, GlobalSetting);
+                TestNear.AddFrame(NewFrame);
+                NewFrame.HaveUserHeader = true;
+                InitialFrame(NewFrame, "Min Voltage");
+                NewFrame.ChangeType(FrameType.Binary_Type_1);
+                NewFrame.FragMain.Va1AmplitudeDoub = TestTemplate.CBtest.MinimumVoltage.StateType_Vnom;
+                NewFrame.FragMain.Va1PhaseDoub = 0;
+                NewFrame.FragMain.Va1FrequencyDoub = (TestTemplate.CBtest.TestObject.IsDC) ? 0 : TestTemplate.CBtest.TestObject.Freq;
+                NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.StateTime;
+                NewFrame.TriggerSetting.Logic = TriggerLogics.OR;
+                // The second ChangeType call and the TimeOut setting come after the StateTime
+                // line. The last value written is the one the frame keeps, so this frame uses
+                // TimeOut.
+                NewFrame.ChangeType(FrameType.Binary_Type_1);
+                NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                NewFrame.TriggerSetting.TimeOut.Value = 0.3;
+                NewFrame.FragMain.UpdateRowVisiblity();
+                NewFrame.FragMain.UpdateValue();
+            }
+
+        }
+        /// <summary>
+        /// Adds two frames with the same header. The first has zero current and ends on a StateTime
+        /// timeout, so the circuit settles with no injection. The second injects Itest as DC
+        /// current (frequency 0).
+        /// </summary>
+        private void InsertContactResistance(string header)
+        {
+
+            _Frame NewFrame = new _Frame("N" + 1, XRioData, this.HardwareData, GlobalSetting);
+            TestNear.AddFrame(NewFrame);
+            InitialFrame(NewFrame, header);
+            NewFrame.HaveUserHeader = true;
+            NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+            NewFrame.TriggerSetting.TimeOut.Value = TestTemplate.CBtest.ContactResistance.StateTime;
+            NewFrame.FragMain.Ia1AmplitudeDoub = 0;
+            NewFrame.FragMain.Ia1PhaseDoub = 0;
+            NewFrame.FragMain.Ia1FrequencyDoub = 0;
+            NewFrame.FragMain.UpdateRowVisiblity();
+            NewFrame.TriggerSetting.Logic = TriggerLogics.AND;
+            // Each frame has a 0.05 minimum trigger-logic time and clears inputs 0, 2, 3 and 4.
+            // Input 1 is the only binary slot this method leaves alone.
+            NewFrame.TriggerSetting.TriggerLogicMinimumTime.Value = 0.05;
+            NewFrame.TriggerSetting.Conditions[0] = TriggerConditions.NONE;
+            NewFrame.TriggerSetting.Conditions[2] = TriggerConditions.NONE;
+            NewFrame.TriggerSetting.Conditions[3] = TriggerConditions.NONE;
+            NewFrame.TriggerSetting.Conditions[4] = TriggerConditions.NONE;
+            // The 10 VDC measurement mode selects the BIN10 command. Any other mode selects BIN1.
+            if (TestTemplate.CBtest.TestObject.EasyMode)
+            {
+               if (TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == CBResistanceVMM.Voltage10VDC)
+                {
+                    this.HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CB_CONTACT_RES_BIN10#";
+                }
+                else
+                {
+                    this.HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CB_CONTACT_RES_BIN1#";
+                }
+            }
+            _Frame NewFrame2 = new _Frame("N" + 1, XRioData, this.HardwareData, GlobalSetting);
+            TestNear.AddFrame(NewFrame2);
+            InitialFrame(NewFrame2, header);
+            NewFrame2.HaveUserHeader = true;
+            // This frame ends on a trigger but also sets a StateTime timeout. If the shown
+            // conditions never fire, the timeout is the only limit on how long Itest is injected.
+            NewFrame2.TriggerSetting.StateTerminationType = StateTerminationTypes.Trigger;
+            NewFrame2.TriggerSetting.TimeOut.Value = TestTemplate.CBtest.ContactResistance.StateTime;
+            NewFrame2.FragMain.Ia1AmplitudeDoub = TestTemplate.CBtest.ContactResistance.Itest;
+            NewFrame2.FragMain.Ia1PhaseDoub = 0;
+            NewFrame2.FragMain.Ia1FrequencyDoub = 0;
+            NewFrame2.FragMain.UpdateRowVisiblity();
+            NewFrame2.TriggerSetting.Logic = TriggerLogics.AND;
+            NewFrame2.TriggerSetting.TriggerLogicMinimumTime.Value = 0.05;
+            NewFrame2.TriggerSetting.Conditions[0] = TriggerConditions.NONE;
+            NewFrame2.TriggerSetting.Conditions[2] = TriggerConditions.NONE;
+            NewFrame2.TriggerSetting.Conditions[3] = TriggerConditions.NONE;
+            NewFrame2.TriggerSetting.Conditions[4] = TriggerConditions.NONE;
+        }
+    }
+}

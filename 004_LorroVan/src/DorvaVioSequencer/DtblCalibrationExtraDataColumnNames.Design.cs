@@ -1,0 +1,11 @@
+namespace LorroVan.DorvaVioSequencer
+{
+    /// <summary>
+    /// Member names read as column names of a two-column table.
+    /// </summary>
+    public enum DtblCalibrationExtraDataColumnNames
+    {
+        colName,
+        colValue
+    }
+}

@@ -1,0 +1,19 @@
+namespace LorroVan.DorvaVioSequencer
+{
+    /// <summary>
+    /// Member names read as column names; declaration order sets the underlying values.
+    /// </summary>
+    public enum DtblTransientAssessmentColumnNames
+    {
+        colName,
+        colTransientState,
+        colSignal,
+        colReferenceSignal,
+        colTdevMinus,
+        colTdevPlus,
+        colAssessment,
+        colResult,
+        colComment,
+        colObj
+    }
+}

@@ -1,0 +1,11 @@
+namespace LorroVan.DorvaVioSequencer
+{
+	/// <summary>
+	/// AllState has value 0, so it is the default.
+	/// </summary>
+	public enum StateType
+	{
+		AllState,
+		CurrentState
+	}
+}

@@ -1,0 +1,7 @@
+namespace LorroVan.General
+{
+    /// <summary>
+    /// There are different types of logins
+    /// </summary>
+    public enum PermissionTypes { FullPermission, ReadonlyWithTest, ReadonlyWithoutTest }
+}

@@ -1,0 +1,11 @@
+namespace QuareLia
+{
+    /// <summary>
+    /// Zero is External, so a default value selects an external supply.
+    /// </summary>
+    public enum CBTimingPowerSupply
+    {
+        External = 0,
+        AMT = 1,
+    }
+}

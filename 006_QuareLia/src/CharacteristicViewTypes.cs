@@ -1,0 +1,13 @@
+namespace QuareLia
+{
+    /// <summary>
+    /// Zero is Distance, so a default value selects the distance view.
+    /// </summary>
+    public enum CharacteristicViewTypes
+    {
+        Distance = 0,
+        Differential = 1,
+        Overcurrent = 2,
+        Other = 3,
+    }
+}

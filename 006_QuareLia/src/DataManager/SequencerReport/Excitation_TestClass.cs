@@ -1,0 +1,180 @@
+#define Trace
+
+using System;
+using System.Collections.Generic;
+using System.Xml.Linq;
+
+namespace QuareLia.DataManager.SequencerReport
+{
+    /// <summary>
+    /// Excitation_TestClass class is used to hold Excitation_Test  
+    /// that is both Excitation 1 and Excitation 2 node 
+    /// </summary>
+	public  class Excitation_TestClass : IDisposable
+    {
+        #region Public Constructor
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public Excitation_TestClass()
+        {
+            // Starts with no warnings and every section flag false, so a new selection shows
+            // nothing until flags are set or loaded.
+            ErrorWarnings = new List<ErrorWarning>();
+        }
+
+        /// <summary>
+        /// Copy Constructor
+        /// </summary>
+        public Excitation_TestClass(Excitation_TestClass other)
+        {
+            // The warnings list is copied, so clearing or adding warnings on the copy leaves the
+            // source's list as it was.
+            this.ErrorWarnings = QuareLia.Utilities.Clone(other.ErrorWarnings);
+            Test_Setting=other.Test_Setting;
+            Wiring=other.Wiring;
+            Assessment=other.Assessment;
+            Signal_View=other.Signal_View;
+            Table_Of_Point=other.Table_Of_Point;
+            Lissajous=other.Lissajous;
+        }
+        #endregion
+
+        #region Destructor
+        /// <summary>
+        /// Destructor
+        /// </summary>
+        ~Excitation_TestClass()
+        {
+        }
+        #endregion
+
+        #region Public properties
+
+        /// <summary>
+        /// The root element name that GetXml writes and LoadXml requires. Renaming it makes files
+        /// saved earlier load only as an "Invalid element" warning.
+        /// </summary>
+        public string TagName { get { return "Excitation_TestClass"; } }//Do not remove the comment.
+
+        public List<ErrorWarning> ErrorWarnings { get; set; }
+        public bool Test_Setting { get; set; }
+        public bool Wiring { get; set; }
+        public bool Assessment { get; set; }
+        public bool Signal_View { get; set; }
+        public bool Table_Of_Point { get; set; }
+        public bool Lissajous { get; set; }
+        /// <summary>
+        /// True when at least one of the six sections is selected. Setting it to true or false
+        /// selects or clears all six at once.
+        /// </summary>
+        public bool _checked 
+        {
+			get
+			{
+				return Test_Setting || Wiring || Assessment || Signal_View || Table_Of_Point || Lissajous ;
+			}
+			internal set 
+			{
+				Test_Setting = Wiring = Assessment = Signal_View = Table_Of_Point = Lissajous = value;
+			}
+		}
+        #endregion
+
+        #region Public methods
+        public Excitation_TestClass Clone()
+        {
+            return new Excitation_TestClass(this);
+        }
+        /// <summary>
+        /// Writes the six flags as child elements with "true"/"false" text. forReport does not
+        /// change the output here.
+        /// </summary>
+        public XElement GetXml(bool forReport=false)
+        {
+            XElement xElement = new XElement(XName.Get(TagName));
+            xElement.Add(new XElement(XName.Get("Test_Setting"),Test_Setting));
+            xElement.Add(new XElement(XName.Get("Wiring"),Wiring));
+            xElement.Add(new XElement(XName.Get("Assessment"),Assessment));
+            xElement.Add(new XElement(XName.Get("Signal_View"),Signal_View));
+            xElement.Add(new XElement(XName.Get("Table_Of_Point"),Table_Of_Point));
+            xElement.Add(new XElement(XName.Get("Lissajous"),Lissajous));
+            return xElement;
+        }
+        public void LoadXml(XElement xElement)
+        {
+            try
+            {
+                // Covers both a null element and a wrong root name. Nothing is changed, and one
+                // warning is recorded.
+                if (xElement?.Name != XName.Get(TagName))
+                {
+                    ErrorWarnings.Add(new ErrorWarning("Invalid element", TagName, xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : Utilities.GetPath(xElement), ErrorWarningTypes.Warning));
+                    return;
+                }
+                // Each child node is cast to XElement. A text or comment child throws, and the
+                // catch below ends the loop. Flags read before that point keep their new values.
+                for (XElement xElement1 = (XElement)xElement.FirstNode; xElement1 != null; xElement1 = (XElement)xElement1.NextNode)
+                {
+                    switch (xElement1.Name.LocalName)
+                    {
+                        case "Test_Setting":
+                            // bool.Parse accepts "true"/"false" in any case. Any other text throws
+                            // and is reported by the catch. A flag with no element keeps its
+                            // current value.
+                            Test_Setting = bool.Parse(xElement1.Value);
+                            break;
+                        case "Wiring":
+                            Wiring = bool.Parse(xElement1.Value);
+                            break;
+                        case "Assessment":
+                            Assessment = bool.Parse(xElement1.Value);
+                            break;
+                        case "Signal_View":
+                            Signal_View = bool.Parse(xElement1.Value);
+                            break;
+                        case "Table_Of_Point":
+                            Table_Of_Point = bool.Parse(xElement1.Value);
+                            break;
+                        case "Lissajous":
+                            Lissajous = bool.Parse(xElement1.Value);
+                            break;
+                        default:
+                            // An unknown child is reported but does not stop the remaining
+                            // children from loading.
+                            ErrorWarnings.Add(new ErrorWarning("Unknown element", TagName, xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : Utilities.GetPath(xElement1), ErrorWarningTypes.Warning));
+                            break;
+                    }
+                }
+            }
+            catch
+            {
+                ErrorWarnings.Add(new ErrorWarning("Invalid element", TagName, xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : Utilities.GetPath(xElement), ErrorWarningTypes.Warning));
+            }
+        }
+        public void ClearErrors()
+        {
+            ErrorWarnings.Clear();
+        }
+        public List<ErrorWarning> GetErrors()
+        {
+            // Returns a copy, so callers cannot change this object's list through it.
+            return new List<ErrorWarning>(ErrorWarnings);
+        }
+
+        /// <summary>
+        /// After this, ErrorWarnings is null, so ClearErrors, GetErrors and LoadXml throw if
+        /// called.
+        /// </summary>
+        public void Dispose()
+        {
+            try
+            {
+                ErrorWarnings?.Clear();
+                ErrorWarnings = null;
+            }
+            catch { }
+        }
+        #endregion
+   }
+}

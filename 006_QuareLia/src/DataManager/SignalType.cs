@@ -1,0 +1,11 @@
+namespace QuareLia.DataManager
+{
+    /// <summary>
+    /// Analog is 0 and Digital is 1.
+    /// </summary>
+    public enum SignalType
+    {
+        Analog,
+        Digital
+    }
+}

@@ -1,0 +1,11 @@
+namespace QuareLia
+{
+    /// <summary>
+    /// Dry has the value 0 and is the default.
+    /// </summary>
+    public enum InprogressBinaryType
+    {
+        Dry,
+        Wet
+    }
+}

@@ -1,0 +1,17 @@
+namespace QuareLia
+{
+    /// <summary>
+    /// Protection function kinds; None is last, so it keeps the highest ordinal only while nothing
+    /// is appended.
+    /// </summary>
+    public enum OvercurrentTypes
+    {
+        OverUnderVoltage,
+        Overcurrent,
+        DirectinalOvercurrent,
+        EarthFault,
+        DirectinalEarthFault,
+        Instantaneous,
+        None
+    }
+}

@@ -1,0 +1,9 @@
+namespace QuareLia;
+/// <summary>
+/// Manual is 0, so an unset operation type reads as Manual.
+/// </summary>
+public enum TapOperationType
+    {
+        Manual = 0,
+        Automatic = 1
+    }

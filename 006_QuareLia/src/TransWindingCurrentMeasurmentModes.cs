@@ -1,0 +1,13 @@
+using QuareLia.ComponentModel;
+ 
+namespace QuareLia;
+/// <summary>
+/// ActualCurrent is 0 and is the default.
+/// </summary>
+public enum TransWindingCurrentMeasurmentModes
+    {
+        [EnumDescription("Actual Current")]
+        ActualCurrent = 0,
+        [EnumDescription("Analog Input")]
+        AnalogInput = 1
+    }
