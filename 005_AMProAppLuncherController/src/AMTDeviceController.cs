@@ -5,7 +5,6 @@ using QuareLia.DataManager;
 using QuareLia.ConnectionManager;
 using QuareLia.Global;
 using QuareLia;
-using MySystem;
 
 namespace AMProAppLuncherController
 {
@@ -321,7 +320,7 @@ namespace AMProAppLuncherController
 
                 if (recivedPacket != null)
                 {
-                    if (recivedPacket.Type == SendAndRecievePacketTypes.SyncCommand)
+                    if (recivedPacket.Type == SendAndRecievePacketTypes.Sync)
                     {
                         RecivePacketData.AnalyzeSync(recivedPacket, AMTData);
                         OnChanged(new AMTDeviceControllerChangeEventArgs()
@@ -329,7 +328,7 @@ namespace AMProAppLuncherController
                             Type = AMTDeviceControllerChangeEventArgs.Types.SyncRecieved
                         });
                     }
-                    else if (recivedPacket.Type == SendAndRecievePacketTypes.GetIpConfig)
+                    else if (recivedPacket.Type == SendAndRecievePacketTypes.ReadIpConfig)
                     {
                         RecivePacketData.AnalyzeIpConfig(recivedPacket);
                         // After the first IP-config reply the loop switches to sync commands.

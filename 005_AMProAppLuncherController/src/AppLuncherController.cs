@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Concurrent;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 
 namespace AMProAppLuncherController
 {
@@ -32,7 +32,7 @@ namespace AMProAppLuncherController
             Communication.Change += Communication_Change;
 
             EventQueue = new ConcurrentQueue<AppLuncherControllerChangeEventArgs>();
-            // The Timer from MySystem.Windows.Forms is created in the constructor, so Instance
+            // The Timer from System.Windows.Forms is created in the constructor, so Instance
             // should first be read from the UI thread.
             EventTimer = new Timer();
             EventTimer.Interval = 10;
@@ -155,7 +155,13 @@ namespace AMProAppLuncherController
             NeedVersionUpdate,
             ErrorFromDevice,
             OpenAboutUs,
-            SettingChange
+            SettingChange,
+            ServerStatusErrorMessageText,
+            ServerInductionCodeText,
+            ServerConnectButtonCaption,
+            LatestProductVersion,
+            EducationStartLINKCaption,
+            CurrentVersionInfo
         }
 
         public Types Type { get; set; }

@@ -7,7 +7,6 @@ using QuareLia.DataManager;
 using QuareLia.ConnectionManager;
 using QuareLia.Global;
 using QuareLia;
-using MySystem;
 using System.Linq;
 
 namespace AMProAppLuncherController
@@ -25,7 +24,7 @@ namespace AMProAppLuncherController
             Change?.Invoke(this, e);
         }
 
-        string MyID = KnownAppIDs.Local.ToString();
+        string MyID = KnownAppIDs.CommunicationController.ToString();
 
         #region Constructors
 
@@ -229,30 +228,30 @@ namespace AMProAppLuncherController
                 Enum.TryParse(rqst, out InterCommunicationCommands InterCommCommand);
                 switch (InterCommCommand)
                 {
-                    case InterCommunicationCommands.CONNECT:
+                    case InterCommunicationCommands.Connect:
                         AMTDevices[opt].Connect();
                         break;
-                    case InterCommunicationCommands.DISCONNECT:
+                    case InterCommunicationCommands.Disconnect:
                         AMTDevices[opt].Disconnect();
                         break;
-                    case InterCommunicationCommands.RENT:
+                    case InterCommunicationCommands.Rent:
                         AMTDevices[opt].Rent(sourceID);
                         break;
-                    case InterCommunicationCommands.GIVEBACK:
+                    case InterCommunicationCommands.GiveBack:
                         AMTDevices[opt].GiveBack();
                         break;
-                    case InterCommunicationCommands.SETVDC_CTRLD:
+                    case InterCommunicationCommands.SetVDC:
                         AMTDevices[opt].SetVDC_CtrlD();
                         break;
-                    case InterCommunicationCommands.SILENTOFF:
+                    case InterCommunicationCommands.IsSilentFalse:
                         // Changes the AMTData last placed in LiveData, which is the shared device
                         // data, not a copy; this throws until a live-data request has set it.
                         LiveData.AMTData.IsSilent = false;
                         break;
-                    case InterCommunicationCommands.SILENTON:
+                    case InterCommunicationCommands.IsSilentTrue:
                         LiveData.AMTData.IsSilent = true;
                         break;
-                    case InterCommunicationCommands.GETLIVEDATAPACKET:
+                    case InterCommunicationCommands.LiveData:
                         UpdateLiveDeviceInfos(sourceID);
                         LiveData.LastChangedDateTime = DateTimeOfChangeSWS;
                         LiveData.AMTData = AMTDevices[opt].AMTData;
@@ -262,23 +261,23 @@ namespace AMProAppLuncherController
                         LiveData.AMTDeviceInfoList = SynchronizedCollectionOfAMTDevicInfo.ToList();
                         res = LiveData.GetXml(false).ToString();
                         break;
-                    case InterCommunicationCommands.OPENSETTING:
+                    case InterCommunicationCommands.OpenPreferences:
                         this.OnChange(new DeviceCommunicationControllerChangeEventArgs()
                         {
                             Type = DeviceCommunicationControllerChangeEventArgs.Types.OpenPreferences,
                             Option = option
                         });
                         break;
-                    case InterCommunicationCommands.ABOUTUS:
+                    case InterCommunicationCommands.OnOpenAboutUs:
                         this.OnChange(new DeviceCommunicationControllerChangeEventArgs()
                         {
                             Type = DeviceCommunicationControllerChangeEventArgs.Types.OpenAboutUs
                         });
                         break;
-                    case InterCommunicationCommands.REQUESTSYNC:
+                    case InterCommunicationCommands.StartSendSync:
                         AMTDevices[opt].StartSendSync = true;
                         break;
-                    case InterCommunicationCommands.NOTIFYSETTINGCHANGE:
+                    case InterCommunicationCommands.SettingChange:
                         this.OnChange(new DeviceCommunicationControllerChangeEventArgs()
                         {
                             Type = DeviceCommunicationControllerChangeEventArgs.Types.SettingChange,

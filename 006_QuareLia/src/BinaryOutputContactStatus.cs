@@ -12,5 +12,6 @@ namespace QuareLia
         OpenCircuit = 0,
         [EnumDescription("Short Circuit")]
         ShortCircuit = 1,
+        HW
     }
 }

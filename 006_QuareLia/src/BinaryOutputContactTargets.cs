@@ -44,5 +44,18 @@ namespace QuareLia
         CB52b = 13,
         [EnumDescription("Ext. Zone Active")]
         ExtZoneActive = 14,
+        Null,
+        NoTriggerListening,
+        VcPlus,
+        VoPlus,
+        FirstOutput,
+        NinthOutput,
+        Out1,
+        Out2,
+        Out3,
+        Out4,
+        e01_PlusOut,
+        e02_MinusOut,
+        TestStart
     }
 }

@@ -13,5 +13,8 @@ namespace QuareLia
         block_MeanseYouCanNotSendNewQuick = 1,
         [EnumDescription("?????")]
         releaseAuto_MeansInNextEventAutoUpDowmMustBeShoutDown = 2,
+        None,
+        AutoWithQuick,
+        FromTestAsistant
     }
 }

@@ -7,5 +7,8 @@ namespace QuareLia
     {
         none = -1,
         all = 4,
+        AVR,
+        INS,
+        RMS
     }
 }

@@ -29,5 +29,7 @@ namespace QuareLia
         [EnumDescription("background-color: #555555; border: none; color: white; padding: 0px 5px; " +
                                 "text-align: center; text-decoration: none; display: inline-block; font-size: 11px; margin: 2px; cursor: pointer;")]
         Black = 5,
+        Varmint,
+        Orange
     }
 }

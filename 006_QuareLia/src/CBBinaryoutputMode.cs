@@ -22,5 +22,19 @@ namespace QuareLia
         bin3_bin4 = 5,
         [EnumDescription("Series")]
         Series = 6,
+        _1and2and3and4,
+        OneVC_OneVO,
+        OneVC_OneVOn,
+        SingleVCVO,
+        Single_VC_VO,
+        TwoCrossNodeCase,
+        TwoVC_OneVO,
+        TwoVC_OneVOn,
+        _1_and_2,
+        _1_and_3,
+        _1_and_4,
+        _2_and_3,
+        _2_and_4,
+        _3_and_4
     }
 }

@@ -15,6 +15,14 @@ namespace QuareLia
         [EnumDescription("Bin 01_188V")]
         Bin1_188V = 2,
         [EnumDescription("Bin 10_200mV")]
-        Bin10_200mV = 3
+        Bin10_200mV = 3,
+        e00_150mV,
+        e01_450mV,
+        e03_Ext,
+        Differentialy_Input_CBVoltmeter,
+        OneSingalEndedCBVoltmeter,
+        SeparateVoltmeter,
+        Voltage10VDC,
+        e02_1000mV
     }
 }

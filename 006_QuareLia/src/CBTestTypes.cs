@@ -15,5 +15,9 @@ namespace QuareLia
         MinVoltageCB = 2,
         [EnumDescription("Megger")]
         Megger = 3,
+        AutoUpDownCBSW100,
+        ColdLoad,
+        On,
+        NarmalCBTest
     }
 }

@@ -7,5 +7,12 @@ namespace QuareLia
     {
         External = 0,
         AMT = 1,
+        CircuitbreakerPowersupply,
+        BMS,
+        ExternalPowerSupply,
+        ExternalPowersupply,
+        AC,
+        Both,
+        DC
     }
 }

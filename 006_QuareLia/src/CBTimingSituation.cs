@@ -20,5 +20,11 @@ namespace QuareLia
         Open_Close_Open = 4,
         [EnumDescription("Open - Close - Open - 2")]
         Open_Close_Open_2 = 5,
+        CO1,
+        OC1,
+        OpenAndCloseCloseOpen,
+        OpenAndCloseNotOpen,
+        OpenAndCloseOpenClose,
+        OpenNotClose
     }
 }

@@ -23,6 +23,10 @@ namespace QuareLia
         /// continue Pulses after timing
         /// </summary>
         Open2 = 3,
+        Close_Before_Trip,
+        Open,
+        Close,
+        Open_Before_Reclose
     }
     /// <summary>
     /// The display text for QuamevexDevice is "Test Module", so the member name and the label
@@ -34,6 +38,8 @@ namespace QuareLia
         AMT105 = 0,
         [EnumDescription("Test Module")]
         QuamevexDevice = 1,
+        AtTheEnd,
+        OperationAndNonOperationCloseAC_5A
     }
     /// <summary>
     /// Zero is PulseRamp, so a default value selects the pulse-ramp state type.
@@ -44,6 +50,8 @@ namespace QuareLia
         PulseRamp = 0,
         [EnumDescription("Normal")]
         Normal = 1,
+        Ramp,
+        Rise_OperationState
     }
     /// <summary>
     /// Chooses whether operation is detected from a contact or from current.
@@ -54,6 +62,10 @@ namespace QuareLia
         Conntact = 0,
         [EnumDescription("Current")]
         Current = 1,
+        SinglePhase,
+        Contact_Trigger,
+        Operation_ByBinaryOutput,
+        Yes
     }
     /// <summary>
     /// Zero is ThreePole, so a default value selects three-pole trip logic.
@@ -64,5 +76,6 @@ namespace QuareLia
         ThreePole = 0,
         [EnumDescription("1 pole")]
         SinglePole = 1,
+        AND
     }
 }

@@ -10,6 +10,11 @@ namespace QuareLia
         [EnumDescription("Low Current")]
         LowCurrent = 0,
         [EnumDescription("High Current")]
-        HighCurrent = 1
+        HighCurrent = 1,
+        High,
+        Low,
+        Digital,
+        V7_1_1,
+        e00_Shunt
     }
 }

@@ -7,5 +7,6 @@ namespace QuareLia
     {
         Manual = 0,
         Automatic = 1,
+        e01_ClampOnMeter
     }
 }

@@ -24,6 +24,17 @@ namespace QuareLia
         SecondaryBurden_WithCurrent = 6,
         [EnumDescription("Megger")]
         Megger = 7,
+        SecondaryBurden_WithVoltage,
+        AccuracyTest,
+        BurdenMeasurement,
+        BurrdenTest,
+        LowBurden,
+        Polarity,
+        Ratio,
+        Resistance_Iexc,
+        Resistance_Iprim,
+        Simple_Excitation_Test,
+        VK_Test
 
     }
 }

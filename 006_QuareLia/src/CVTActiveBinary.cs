@@ -28,6 +28,16 @@ namespace QuareLia
         _10,
         [EnumDescription("none")]
         _09,
+        NONE,
+        CL1,
+        CL2,
+        CL3,
+        CL4,
+        DA1,
+        DA2,
+        DA3,
+        DA4,
+        Ftarget
     
     
     }

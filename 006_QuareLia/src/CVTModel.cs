@@ -11,5 +11,7 @@ namespace QuareLia
         VT = 0,
         [EnumDescription("CVT/CCVT")]
         CVT = 1,
+        _1050,
+        _35450
     }
 }

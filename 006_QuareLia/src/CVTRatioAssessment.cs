@@ -13,5 +13,8 @@ namespace QuareLia
         Measurning,
         [EnumDescription("Pro. / Meas.")]
         PM,
+        AvgTest,
+        FullTest,
+        IEC
     }
 }

@@ -19,5 +19,10 @@ namespace QuareLia
         Ratio_and_Polarity = 4,
         [EnumDescription("Megger")]
         Megger = 5,
+        Magnetization_2kVStd,
+        Magnetization_9kVStd,
+        Magnetization_Custom,
+        Continuity_Check,
+        Ratio_and_Polarity_Test_with_LMU
     }
 }

@@ -48,5 +48,9 @@ namespace QuareLia
         Calculated_19 = 18,
         [EnumDescription("Calculated 20")]
         Calculated_20 = 19,
+        P,
+        Power,
+        Q,
+        Z
     }
 }

@@ -7,6 +7,7 @@ namespace QuareLia
     {
         New =0,
         Old = 1,
-        None = 2
+        None = 2,
+        WetCalibration
     }
 }

@@ -13,5 +13,13 @@ namespace QuareLia
         BinaryInputAC = 4,
         AnalogInputAC = 5,
         AnalogOutputTime = 6,
+        Actual,
+        ActualMore,
+        CalibNORMAL,
+        CalibOTHERS,
+        CalibrateExternalCurrent,
+        CalibrationAnalogCurrent,
+        CalibrationBinaryInputs,
+        CalibrationAnalog
     }
 }

@@ -9,5 +9,7 @@ namespace QuareLia
         Differential = 1,
         Overcurrent = 2,
         Other = 3,
+        None,
+        StaticElements
     }
 }

@@ -7,6 +7,8 @@ namespace QuareLia
     {
         Orange = 0,
         Blue = 1,
-        Green = 2
+        Green = 2,
+        N_120,
+        N_60
     }
 }

@@ -19,6 +19,8 @@ namespace QuareLia
         coldt, 
         coldtDropoff,
         coldv, 
-        colObject
+        colObject,
+        FunctionResult,
+        UO_Threhold_Setting_Data
     }
 }

@@ -18,6 +18,9 @@ namespace QuareLia
         colResetRatio,
         colTolTime,
         colTolV,
-        colObject
+        colObject,
+        FaultSetting,
+        T,
+        TestType
     }
 }

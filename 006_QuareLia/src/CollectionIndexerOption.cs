@@ -6,6 +6,7 @@ namespace QuareLia
     public enum CollectionIndexerOption
     {
         AllItems = 0,
-        OnlyEnabledItems = 1
+        OnlyEnabledItems = 1,
+        Test_GroupIndex
     }
 }

@@ -1,7 +1,5 @@
-using QuareLia.CoreClass;
 
-using MySystem;
-using MySystem.NetConnection;
+using System;
 
 namespace QuareLia
 {
@@ -15,7 +13,10 @@ namespace QuareLia
         [ComponentModel.EnumDescription("LV")]
         S2 = 1,
         [ComponentModel.EnumDescription("TV")]
-        S3 = 2
+        S3 = 2,
+        HV,
+        LV,
+        TV
     }
 
     /// <summary>
@@ -558,7 +559,75 @@ namespace QuareLia
         [ComponentModel.EnumDescription("Z Signals", "Impedance")]
         ZgcSignals_Z,
         [ComponentModel.EnumDescription("Current Differential Signals", "Current_Differential")]
-        ZgcSignals_CurrentDifferential
+        ZgcSignals_CurrentDifferential,
+        EXTRAAG1,
+        EXTRAAG2,
+        EXTRAAG3,
+        EXTRAAG4,
+        EXTRAAG5,
+        EXTRAAG6,
+        EXTRAAG7,
+        EXTRAAG8,
+        EXTRAAG9,
+        FirstMainLineGraphForI,
+        FirstMainLineGraphForU,
+        MainLineAmountForBinaryInput,
+        MainLineAmountForBinaryOutput,
+        MainLineAmountTransientCurrent,
+        MainLineAmountTransientCurrentU,
+        MainLineAmountTransientVoltage,
+        MainLineAmountTransientVoltageU,
+        SecondMainLineGraphForI,
+        SecondMainLineGraphForU,
+        ThirdMainLineGraphForU,
+        ActVolPriBin1Analog,
+        TTR,
+        ActVolPriBin10Analog,
+        Binary,
+        Grr_Ifault,
+        LoadCurrents,
+        Main,
+        TTRU1,
+        TTRVR,
+        Grr_Resistance,
+        Ia1,
+        TRWCurrent,
+        TTRU2,
+        TTRU3,
+        TTRU4,
+        TTRU5,
+        TTRU6,
+        v123a,
+        ActCurrentCLAMPMETERBin9Analog,
+        CalSecRecv,
+        DI_dt,
+        LB_Current,
+        ResistanceValue,
+        Times,
+        TransitionVoltages,
+        Va1,
+        VoltageAnalogAndCurrentAnalog,
+        i123,
+        ActSecondaryVoltage,
+        CalibrationAnalogI123RMSbyCirclsec,
+        CalibrationAnalogV123RMSbyCirclsec,
+        Coil1_Current_Voltage,
+        Coil2_Current_Voltage,
+        Coil3_Current_Voltage,
+        Coil4_Current_Voltage,
+        Current_Analog,
+        Grr_ResistanceWithVoltage,
+        Id1Id2,
+        Iout_Vout,
+        NameBtNo,
+        Output_Iout_Iset_I_VLX,
+        PowerSupply,
+        ResistanceInValueAssessment,
+        TRWCurrentADC,
+        TRWVoltage,
+        Vr,
+        i456,
+        v123b
     }
 
     /// <summary>
@@ -572,7 +641,39 @@ namespace QuareLia
         Calculated,
         Normal,
         Transient,
-        Signal
+        Signal,
+        ActualData,
+        Analog,
+        AnalogActualValue,
+        AnalogOutputSignal,
+        AnalogSignal,
+        Binaries,
+        BinaryInput,
+        CalculateSignalValueByTime,
+        CalculatedByFormula,
+        Comtrade,
+        Digital,
+        DigitalActualData,
+        DigitalSignal,
+        FL,
+        Frequency,
+        Graph,
+        InMiddleOfOperation,
+        MeasuredValue,
+        NCycleP2P,
+        Operation,
+        Power,
+        RMS,
+        Voltage,
+        VoltageVSLocation,
+        NMode_GenDC,
+        NMode_MeasDC,
+        U1U2U3,
+        TwoMeasurement,
+        BaseOnSetup,
+        InA,
+        InV,
+        InstantAnyIndex
     }
 
     /// <summary>
@@ -587,7 +688,8 @@ namespace QuareLia
         colSlope,
         colValueSig1,
         colValueSig2,
-        colObject
+        colObject,
+        Data
     }
 
     /// <summary>

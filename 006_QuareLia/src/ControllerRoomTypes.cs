@@ -17,6 +17,27 @@ namespace QuareLia
         [EnumDescription("Meter")] Meter,
         [EnumDescription("Transducer")] Transducer,
         [EnumDescription("Synchronizer")] Synchronizer,
-        [EnumDescription("VCC")] VCC
+        [EnumDescription("VCC")] VCC,
+        Directional,
+        Function,
+        Hub,
+        Location,
+        Master,
+        Medium,
+        ModelControllerRoom,
+        PickUP_DropOut,
+        PickUpDropOff,
+        ServiceControllerRoom,
+        ShotIncrementYT,
+        Stability,
+        TransformerOvercurrent,
+        WiggleControllerRoom,
+        C01_AMP_ITF,
+        AMP,
+        AMTester,
+        Abstract,
+        Unknown,
+        General,
+        HardWareTest
     }
 }

@@ -8,6 +8,10 @@ namespace QuareLia
     public enum CoreTypes
     {
         [EnumDescription("Measuring")] Measuring,
-        [EnumDescription("Protection")] Protection
+        [EnumDescription("Protection")] Protection,
+        Protective_Class_X,
+        MeasureCore,
+        Measurement,
+        PT
     }
 }

@@ -16,6 +16,7 @@ namespace QuareLia
         colRelativeEngineeringFactor,
         colRelativeDisplay,
         colVisible,
-        colObject
+        colObject,
+        PrimaryBaseValue
     }
 }

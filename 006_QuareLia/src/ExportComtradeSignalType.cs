@@ -12,6 +12,7 @@ namespace QuareLia
         ActualVoltage,
         CurrentVoltage,
         ActualCurrent,
-        ActualBinaryInput
+        ActualBinaryInput,
+        AnalogVoltageOutputPhase
     }
 }

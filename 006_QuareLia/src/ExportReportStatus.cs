@@ -9,6 +9,7 @@ namespace QuareLia
         /// </summary>
         [EnumDescription("Export Finished")] ExportFinished,
         [EnumDescription("Report can not save")] CanNotSave,
-        [EnumDescription("File did not create")] FileDidNotCreate
+        [EnumDescription("File did not create")] FileDidNotCreate,
+        UpdateReportByAutoReport
     }
 }

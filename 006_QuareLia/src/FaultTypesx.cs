@@ -21,6 +21,15 @@ namespace QuareLia
         [EnumDescription("L3")] L3,
         [EnumDescription("I2")] I2,
         [EnumDescription("3I0")] _3I0,
+        Phase,
+        PhaseToPhase,
+        PhaseToPhaseToG,
+        ABCG,
+        AG,
+        BG,
+        CG,
+        A_G_Sym,
+        A_G_Z0_Adaptation
     }
 
 

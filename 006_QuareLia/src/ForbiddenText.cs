@@ -36,6 +36,10 @@ namespace QuareLia
         /// <summary>
         /// This is the last member, so it has the highest value in the list.
         /// </summary>
-        [EnumDescription("Small zoom!!!!!! It Fixed")] SmallzoomItFixed
+        [EnumDescription("Small zoom!!!!!! It Fixed")] SmallzoomItFixed,
+        PD9,
+        Read_Error_TCA_and_Stop_Test,
+        f0909_Characteristicxbbc_InternalError,
+        ReadingComtrade
     }
 }

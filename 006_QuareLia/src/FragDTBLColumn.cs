@@ -20,6 +20,13 @@ namespace QuareLia
         colVisibleDetailView,
         colColorArrow,
         colRowIndex,
-        colSortIndex
+        colSortIndex,
+        Label,
+        ShowInReport,
+        Scale,
+        FragLine,
+        ChannelName,
+        RowColor,
+        colSN
     }
 }

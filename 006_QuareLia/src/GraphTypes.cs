@@ -10,5 +10,6 @@ namespace QuareLia
         Element,
         Supervised,
         All,
+        ToleranceRange,
     }
 }

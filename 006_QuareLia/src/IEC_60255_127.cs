@@ -11,5 +11,7 @@ namespace QuareLia
         [EnumDescription("Accuracy Of Setting Value 127")] AccuracyOfSettingValue_127,
         [EnumDescription("Reset Ratio 127")] ResetRatio_127,
         [EnumDescription("Start And Operate Time 127")] StartAndOperateTime_127,
+        ClassE1,
+        ClassE3
     }
 }

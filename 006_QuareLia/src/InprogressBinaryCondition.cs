@@ -9,6 +9,7 @@ namespace QuareLia
         /// state.
         /// </summary>
         [EnumDescription("Normal State: 0")] No,
-        [EnumDescription("Normal State: 1")] Yes
+        [EnumDescription("Normal State: 1")] Yes,
+        Low
     }
 }

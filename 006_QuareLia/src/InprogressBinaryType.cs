@@ -6,6 +6,11 @@ namespace QuareLia
     public enum InprogressBinaryType
     {
         Dry,
-        Wet
+        Wet,
+        Breaker,
+        Commissioned,
+        State,
+        Test,
+        Value
     }
 }

@@ -9,6 +9,7 @@ namespace QuareLia
     {
         [EnumDescription("All")] All,
         [EnumDescription("Specific")] Specific,
-        [EnumDescription("In range")] InRange
+        [EnumDescription("In range")] InRange,
+        DoNotSort
     }
 }

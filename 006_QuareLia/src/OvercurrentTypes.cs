@@ -12,6 +12,12 @@ namespace QuareLia
         EarthFault,
         DirectinalEarthFault,
         Instantaneous,
-        None
+        None,
+        RestPotential,
+        Supervision,
+        Ansi,
+        Directional_Overcurrent_Directional_Earth_Fault,
+        Timedelay_Overcurrent_Earth_Fault,
+        Transformer
     }
 }

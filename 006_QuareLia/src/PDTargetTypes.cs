@@ -6,6 +6,7 @@ namespace QuareLia
     public enum PDTargetTypes
     {
         Current,
-        Angle
+        Angle,
+        OFF
     }
 }

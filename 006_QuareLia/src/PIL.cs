@@ -1,6 +1,4 @@
 using System;
-using MySystem;
-using QuareLia.Models;
 using QuareLia.ComponentModel;
 
 namespace QuareLia
@@ -44,7 +42,8 @@ namespace QuareLia
         [EnumDescription("2")]
         _2 = 2,
         [EnumDescription("4")]
-        _4 = 4
+        _4 = 4,
+        Two
     };
     public enum LevelAssessmentTriggerConditions
     {
@@ -53,7 +52,10 @@ namespace QuareLia
         [EnumDescription("1")]
         _1,
         [EnumDescription("X")]
-        _X
+        _X,
+        DontCare,
+        NotTriggered,
+        Positive_Edge
     }
 
     /// <summary>
@@ -137,7 +139,15 @@ namespace QuareLia
         /// <summary>
         ///  Show Notification and hide by space key
         /// </summary>
-        ShowNotification_HideBySpaceKey
+        ShowNotification_HideBySpaceKey,
+        Boom,
+        DataProcess,
+        Detailed,
+        DetailedIcon,
+        FormatError,
+        General,
+        Ok,
+        OneTime
     }
 
     /// <summary>
@@ -148,7 +158,8 @@ namespace QuareLia
         None,
         Error,
         Warning,
-        Information
+        Information,
+        Wait
     }
 
     /// <summary>
@@ -178,7 +189,8 @@ namespace QuareLia
         H17,
         H18,
         H19,
-        H20
+        H20,
+        Hidden
     }
 
     public enum OC_QuickTestTypes

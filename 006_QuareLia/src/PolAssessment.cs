@@ -9,6 +9,7 @@ namespace QuareLia
     {
         [EnumDescription("Not Tested")] Not_Tested,
         [EnumDescription("Ok")] Passed,
-        [EnumDescription("Failed")] Failed
+        [EnumDescription("Failed")] Failed,
+        [EnumDescription("Manual Pass")] ManualPass
     }
 }

@@ -218,6 +218,7 @@ namespace QuareLia
         /// </summary>
         [EnumDescription("Energy from Binary")] Erms_Meter,
         [EnumDescription("Energy from Pulse")] E_Pulse,
-        [EnumDescription("Injected Energy")] E_Injected
+        [EnumDescription("Injected Energy")] E_Injected,
+        ResistancePower
     }
 }

@@ -12,6 +12,11 @@ namespace QuareLia
 		UpdteValue = 3,
 		StepUpAuto = 4,
 		StepDownAuto = 5,
-		Reset = 6
+		Reset = 6,
+		Disable,
+		ResetQuick,
+		RunningQuick,
+		StartEndTogether,
+		Default
 	}
 }

@@ -7,6 +7,7 @@ namespace QuareLia
 	{
 		RTD,
 
-		Megger
+		Megger,
+		Instrument
 	}
 }

@@ -17,6 +17,8 @@ namespace QuareLia
 		/// مشخصات ورودی ولتاژ ثانویه به ازای همان نمونه در تب های قبلی
 		/// </summary>
 		[EnumDescription("Actual", null)]
-		Actual
+		Actual,
+		Normal,
+		e00_Ext
 	}
 }

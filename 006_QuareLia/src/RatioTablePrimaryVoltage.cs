@@ -14,6 +14,7 @@ namespace QuareLia
 		Wet4_5v,
 
 		[EnumDescription("Analog Input 10", null)]
-		Bin10
+		Bin10,
+		e01_Ext
 	}
 }

@@ -17,6 +17,10 @@ namespace QuareLia
 		Wet4_5v,
 
 		[EnumDescription("Actual", null)]
-		Actual
+		Actual,
+		e01_ThreasholdVoltage30,
+		e02_Analog5V,
+		Direct,
+		e00_ThreasholdVoltage188
 	}
 }

@@ -12,6 +12,7 @@ namespace QuareLia
 		Actual,
 		[EnumDescription("Binary Input", null)]
 		BinaryInput,
+		Analog
 
 
 	}

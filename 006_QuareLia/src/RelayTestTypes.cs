@@ -25,5 +25,7 @@ namespace QuareLia
 		/// </summary>
 		[EnumDescription("IEC 60255-127", null)]
 		IEC_60255_127,
+		Elvotec,
+		Miscellaneous
 	}
 }

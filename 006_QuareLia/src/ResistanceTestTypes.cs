@@ -17,6 +17,8 @@ namespace QuareLia
 		/// M3
 		/// </summary>
 		[EnumDescription("Megger", null)]
-		Megger
+		Megger,
+		Continuity_Check,
+		Home
 	}
 }

@@ -43,5 +43,17 @@ namespace QuareLia
 		Result_Reason_Binary4ON = 28,
 		Result_Reason_Binary4OFF = 29,
 		Result_Reason_StopTest = 30,
+		Binary9_Of,
+		Binary_Close_Not_Opened_In_PDMode,
+		Binary_OV_And_InternalFault,
+		Binary_OV_Of,
+		Binray_Close_Not_Opened,
+		ExteranlFault,
+		Frequency_Activation_Of,
+		MaxCurrentInTestWire_Of_Or_DeviceOverLoad,
+		MaximumCurrent_Of,
+		MaximumTemperature_Of,
+		OpenCikt,
+		StopByUSer
 	}
 }

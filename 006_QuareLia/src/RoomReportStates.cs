@@ -12,6 +12,7 @@ namespace QuareLia
 		ExportFinished,
 		ExportFailed,
 		Failure,
-		ReportIsReady
+		ReportIsReady,
+		ReportInitialized
 	}
 }

@@ -12,6 +12,7 @@ namespace QuareLia
 		Stoping,
 		Stopped,
 		TestEnded,
-		Closing
+		Closing,
+		Initialized
 	}
 }

@@ -7,6 +7,9 @@ namespace QuareLia
 	{
 		Unknown,
 		SelectedStates,
-		UnSelectedStates
+		UnSelectedStates,
+		ByCurrentFrameIndex,
+		Normal,
+		betweenStates
 	}
 }

@@ -64,5 +64,9 @@ namespace QuareLia
 		ADDebug = 65539, //استفاده تکاملی
 
 		StartFlash = 123456123,  // فقط در خود دستگاه استفاده می شوند
+		Insulation_Loss,
+		Old_Active_Reaction,
+		Readout_Status,
+		Start_Active_Reaction
 	}
 }

@@ -19,6 +19,9 @@ namespace QuareLia
 		/// <summary>
 		/// پر کردن اطلاعات گزارش بلافاصله پس از ارسال دستور و قبل از دریافت جوابیه
 		/// </summary>
-		AfterSendBeforeAnswer
+		AfterSendBeforeAnswer,
+		Sent_Sync_To_Quick_StartTest,
+		WillSendQuickStopTest_5,
+		FromQuick
 	}
 }

@@ -1,10 +1,7 @@
 using System;
 
-using MySystem.NetConnection;
-using QuareLia.Packets;
-using QuareLia.NetConnection;
 using System.Collections.Concurrent;
-using MySystem.Threading;
+using System.Threading;
 
 namespace QuareLia
 {

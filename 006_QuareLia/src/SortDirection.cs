@@ -5,5 +5,7 @@ namespace QuareLia;
 public enum SortDirection
     {
         Up = 0,
-        Down = 1
+        Down = 1,
+        Lower_High,
+        High_Lower
     }

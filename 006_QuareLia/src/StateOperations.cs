@@ -12,5 +12,22 @@ public enum StateOperations
         Header = 5,
         Hardware = 6,
         FrameType = 7,
-        AnalogOutputMode = 8
+        AnalogOutputMode = 8,
+        InsertMultiState,
+        Load,
+        MoveState,
+        New,
+        ReplaceState,
+        ClearSignal,
+        ClearState,
+        Copied,
+        FrameEdited,
+        ImportToProject,
+        MoveStateByThreeUp,
+        Null,
+        NullState,
+        PasteContent,
+        Replaced,
+        StateChanged,
+        Update
     }

@@ -9,5 +9,7 @@ public enum TTRDirection
         [EnumDescription("Prim-Sec")]
         PriSec = 0,
         [EnumDescription("Prim-Tert")]
-        PriTert = 1
+        PriTert = 1,
+        Backward,
+        Forward
     }

@@ -9,5 +9,7 @@ public enum TapChangerType
         [EnumDescription("OLTC")]
         OLTC = 0,
         [EnumDescription("DETC")]
-        DETC = 1
+        DETC = 1,
+        Contactable,
+        TapChanger
     }

@@ -5,5 +5,7 @@ namespace QuareLia;
 public enum TapOperationAutomatic
     {
         Inprogress = 0,
-        Time = 1
+        Time = 1,
+        Manual,
+        Binary
     }

@@ -5,5 +5,11 @@ namespace QuareLia;
 public enum TapOperationType
     {
         Manual = 0,
-        Automatic = 1
+        Automatic = 1,
+        TapChanger,
+        IHV,
+        MotorDriven,
+        TimeOut,
+        FRL_RRL,
+        OperationAutomatic
     }

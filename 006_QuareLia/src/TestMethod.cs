@@ -5,5 +5,7 @@ namespace QuareLia;
 public enum TestMethod
     {
         SinglePhase = 0,
-        ThreePhase = 1
+        ThreePhase = 1,
+        TwoPhase,
+        Manuall
     }

@@ -17,5 +17,13 @@ public enum TestTypes
         [EnumDescription("Stability")]
         Stability = 4,
         [EnumDescription("Synchronizer")]
-        Function = 5
+        Function = 5,
+        F,
+        N,
+        O,
+        Predefined_Fault,
+        RealRio,
+        Single,
+        Distance,
+        no
     }

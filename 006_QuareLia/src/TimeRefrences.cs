@@ -5,5 +5,6 @@ namespace QuareLia;
 public enum TimeRefrences
     {
         FaultInception = 0,
-        Starting = 1
+        Starting = 1,
+        Contact
     }

@@ -9,5 +9,11 @@ public enum TrackingTableColumns
         colNumberOfStep = 2,
         colActiveRow = 3,
         colRowIndex = 4,
-        colObject = 5
+        colObject = 5,
+        CalculatingIbiasIdiff,
+        ColumnData,
+        Fault_Impedance,
+        Itest,
+        Time,
+        TrippingTime
     }

@@ -5,5 +5,6 @@ namespace QuareLia;
 public enum TransMBDisplayValue
     {
         Relative = 0,
-        Absolute = 1
+        Absolute = 1,
+        ABS
     }

@@ -6,5 +6,7 @@ public enum TransNextTap
     {
         Nothing = 0,
         Up = 1,
-        Down = 2
+        Down = 2,
+        Lower,
+        Raise
     }

@@ -6,5 +6,8 @@ public enum TransSelectionPhases
     {
         A = 0,
         B = 1,
-        C = 2
+        C = 2,
+        T1,
+        T2,
+        T3
     }

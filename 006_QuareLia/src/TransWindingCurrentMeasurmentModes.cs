@@ -9,5 +9,8 @@ public enum TransWindingCurrentMeasurmentModes
         [EnumDescription("Actual Current")]
         ActualCurrent = 0,
         [EnumDescription("Analog Input")]
-        AnalogInput = 1
+        AnalogInput = 1,
+        InternalShunt,
+        Ia1,
+        None
     }

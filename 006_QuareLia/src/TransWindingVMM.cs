@@ -13,5 +13,13 @@ public enum TransWindingVMM
         [EnumDescription("Bin 01_188V")]
         Bin1_188V = 2,
         [EnumDescription("Bin 10_200mV")]
-        Bin10_200mV = 3
+        Bin10_200mV = 3,
+        DC,
+        DCPowerSupply,
+        DCPowerSupplyExternalSensor,
+        ExternalSensor,
+        HVing,
+        U1,
+        U2,
+        U3
     }

@@ -4,5 +4,6 @@ namespace QuareLia;
 /// </summary>
 public enum Trans_Continuity_Signal
     {
-        Voltage = 0
+        Voltage = 0,
+        HighVoltage
     }

@@ -22,5 +22,17 @@ public enum TransducerMeterChangedRefrences
         /// <summary>
         /// WaveForm, 14, comes after all the power entries.
         /// </summary>
-        WaveForm = 14
+        WaveForm = 14,
+        Harmonic1,
+        manual,
+        FragmentValueChange,
+        Model,
+        XRIO,
+        None,
+        SET,
+        TransducerMeterTemplateField,
+        TransducerValueChange,
+        User,
+        CurrentFrag,
+        HardwareChange
     }

@@ -21,5 +21,10 @@ public enum TransformerTestTypes
         [EnumDescription("Megger")]
         Megger = 6,
         [EnumDescription("VectorGroupCheck")]
-        VectorGroupCheck = 7
+        VectorGroupCheck = 7,
+        Magnetization,
+        SinglePhase,
+        ManualWindingResistance,
+        BatchWindingResistance,
+        TapChanger
     }

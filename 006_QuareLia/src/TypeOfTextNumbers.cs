@@ -8,5 +8,9 @@ public enum TypeOfTextNumbers
         NumberWithoutEmptyAndNowIsTextAndReadOnly = 1,
         NumberWithEmptyandNowIsEmpty = 2,
         NumberWithEmptyandNowIsNumber = 3,
-        Text = 4
+        Text = 4,
+        Dot,
+        OnlyShowWithFiveNumbers,
+        Angle,
+        Textremovedomain
     }

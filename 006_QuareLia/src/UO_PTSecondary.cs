@@ -9,5 +9,6 @@ public enum UO_PTSecondary
         [EnumDescription("100")]
         PT100 = 0,
         [EnumDescription("110")]
-        PT110 = 1
+        PT110 = 1,
+        _100V
     }

@@ -11,5 +11,13 @@ public enum UO_StartTrigget
         [EnumDescription("Space Key (LED)")]
         SpaceKey = 1,
         [EnumDescription("Trip contact (C1)")]
-        TripContact = 2
+        TripContact = 2,
+        BinaryInput0FallingEdge,
+        BinaryInput1FallingEdge,
+        All,
+        C1,
+        C2,
+        ManualAndTrigger,
+        Manualy,
+        TimeElapsed
     }

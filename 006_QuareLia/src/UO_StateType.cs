@@ -9,5 +9,7 @@ public enum UO_StateType
         [EnumDescription("Continuous Ramp")]
         ContinuousRamp = 0,
         [EnumDescription("Step Ramp")]
-        StepRamp = 1
+        StepRamp = 1,
+        RampingMethod,
+        StationaryMethod
     }

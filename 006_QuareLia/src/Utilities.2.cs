@@ -3,8 +3,8 @@ using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.Rio;
 using QuareLia.Rio.ObjectModel;
-using MySystem.Drawing;
-using MySystem.Drawing.Imaging;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -101,7 +101,7 @@ namespace QuareLia
         {
             if (stream != null)
             {
-                var img = MySystem.Drawing.Image.FromStream(stream);
+                var img = System.Drawing.Image.FromStream(stream);
                 img.Save(FileName);
             }
 
@@ -156,7 +156,7 @@ namespace QuareLia
             }
         }
 
-        public static MemoryStream ImageToStream(this MySystem.Drawing.Image image, ImageFormat format = null)
+        public static MemoryStream ImageToStream(this System.Drawing.Image image, ImageFormat format = null)
         {
             var stream = new MemoryStream();
             if (image != null)
@@ -168,7 +168,7 @@ namespace QuareLia
             return stream;
         }
 
-        public static MySystem.Drawing.Image ScaleImage(this MySystem.Drawing.Image image, int maxWidth, int maxHeight)
+        public static System.Drawing.Image ScaleImage(this System.Drawing.Image image, int maxWidth, int maxHeight)
         {
             // The smaller ratio fits both bounds. For example, 400x200 into 100x100 gives a ratio
             // of 0.25 and an image of 100x50. Images may also be scaled up.
@@ -186,9 +186,9 @@ namespace QuareLia
 
             return newImage;
         }
-        public static MySystem.Drawing.Image ScaleImage(this MemoryStream image, int maxWidth, int maxHeight)
+        public static System.Drawing.Image ScaleImage(this MemoryStream image, int maxWidth, int maxHeight)
         {
-            return MySystem.Drawing.Image.FromStream(image).ScaleImage(maxWidth, maxHeight);
+            return System.Drawing.Image.FromStream(image).ScaleImage(maxWidth, maxHeight);
         }
         #endregion
         #region For Report
@@ -286,20 +286,37 @@ namespace QuareLia
         {
             // Created hidden, with a blank title. Callers set the position and text and then make
             // it visible.
-            ArrowObj arrow = new ArrowObj(color, 10, 0, 0, 0, 0);
+            VectorViewArrowObj arrow = new VectorViewArrowObj(color, 10, 0, 0, 0, 0);
             arrow.Line.Width = 2;
             arrow.Title = new TextObj(" ", 0, 0);
 
             arrow.Title.FontSpec.Border.IsVisible = false;
             arrow.Title.FontSpec.Fill.IsVisible = false;
-            arrow.Title.FontSpec.MinFontSize = 13;
-            arrow.Title.FontSpec.MaxFontSize = 13;
+            // Fixed at 13 pt (ZedGraph 5.2.1 keeps one size, no min/max).
+            arrow.Title.FontSpec.Size = 13;
             arrow.DoChangeSizeScale = false;
 
             arrow.IsVisible = false;
             arrow.Title.IsVisible = false;
 
             return arrow;
+        }
+
+        /// <summary>
+        /// A cell of a fragment table as the Content it holds (null for any other cell).
+        /// </summary>
+        internal static Content Asm(this object cell)
+        {
+            return cell as Content;
+        }
+
+        /// <summary>
+        /// Appends every point of the list to the curve, in order.
+        /// </summary>
+        public static void AddPoint(this CurveItem curve, IPointList points)
+        {
+            for (int i = 0; i < points.Count; i++)
+                curve.AddPoint(points[i]);
         }
         #endregion
 
@@ -418,7 +435,7 @@ namespace QuareLia
             using (Content c =
                 new Content(globalSetting,
                             FormatType, null,
-                            TypeOfTextNumbers.NumberWithoutEmpty, x, 1E+16, -1E+16, false, Infinity: positiveInfinityValue, Forbidden: "na"))
+                            TypeOfTextNumbers.NumberWithoutEmpty, x, 1E+16, -1E+16, false, positiveInfinityValue: positiveInfinityValue, negativeInfinityValue: "na"))
             {
                 c.Tag = "ToContentString";
                 return c.ToString();
@@ -446,7 +463,7 @@ namespace QuareLia
                 using (Content c =
                     new Content(globalSettingTemp,
                                 FormatType, null, TypeOfTextNumbers.NumberWithoutEmpty,
-                                x, 1E+16, -1E+16, false, Infinity: "na", Forbidden: "na"))
+                                x, 1E+16, -1E+16, false, positiveInfinityValue: "na", negativeInfinityValue: "na"))
                 {
                     c.Tag = "ToContentString";
                     var result = c.ToString();
@@ -459,7 +476,7 @@ namespace QuareLia
         {
             using (Content c =
                 new Content(FormatType, customrio_Unit, customrio_EngineeringFactor, customrio_Accuracy,
-                            TypeOfTextNumbers.NumberWithoutEmpty, x, 1E+16, -1E+16, false, Infinity: positiveInfinityValue, Forbidden: "na"))
+                            TypeOfTextNumbers.NumberWithoutEmpty, x, 1E+16, -1E+16, false, positiveInfinityValue: positiveInfinityValue, negativeInfinityValue: "na"))
             {
                 c.Tag = "ToContentString";
                 return c.ToString();
@@ -760,7 +777,7 @@ namespace QuareLia
                                             }
                                             else
                                             {
-                                                errorWarnings.Add(new ErrorWarning("The value change of another parameter would have violated the value limits.", "RunFormula", pTemp.Name, pTemp.GetFullNamePath(delimitier: "/"), ErrorWarningTypes.Warning));
+                                                errorWarnings.Add(new ErrorWarning("The value change of another parameter would have violated the value limits.", "RunFormula", pTemp.Name, pTemp.GetFullNamePath(seperator: "/"), ErrorWarningTypes.Warning));
                                                 sucsses = false;
                                             }
 
@@ -787,7 +804,7 @@ namespace QuareLia
                         {
                             if (!Utilities.TryCorectEnumAnswer(pTemp, ref Answer))
                             {
-                                errorWarnings.Add(new ErrorWarning(Answer + " is not declared.", "RunFormula", pTemp.Name, pTemp.GetFullNamePath(delimitier: "/"), ErrorWarningTypes.Warning));
+                                errorWarnings.Add(new ErrorWarning(Answer + " is not declared.", "RunFormula", pTemp.Name, pTemp.GetFullNamePath(seperator: "/"), ErrorWarningTypes.Warning));
                             }
                         }
                         pTemp.Data.TemporaryDisableFormula = tempDisableFormula;

@@ -240,7 +240,7 @@ namespace QuareLia
                 {
                     err += "\r\n\r\n\r\n" + s.ToString();
                 }
-                MySystem.Windows.Forms.MessageBox.Show(err, "Error Compile Code", MySystem.Windows.Forms.MessageBoxButtons.OK, MySystem.Windows.Forms.MessageBoxIcon.Error);
+                System.Windows.Forms.MessageBox.Show(err, "Error Compile Code", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 successfull = false;
                 return testt;
             }
@@ -254,7 +254,7 @@ namespace QuareLia
             }
             catch (Exception ex)
             {
-                MySystem.Windows.Forms.MessageBox.Show(ex.ToString());
+                System.Windows.Forms.MessageBox.Show(ex.ToString());
                 successfull = false;
                 return testt;
             }

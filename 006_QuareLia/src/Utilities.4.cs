@@ -579,11 +579,11 @@ namespace QuareLia
                     // wins. This assumes X rises along the curve; on a falling stretch no segment
                     // matches.
                     if (lineItem.Points[i].X <= value && lineItem.Points[i + 1].X > value)
-                        return lineItem.Points[i].X.Interpolation(lineItem.Points[i + 1].X, lineItem.Points[i].Y, lineItem.Points[i + 1].Y, value);
+                        return Mathematics.Interpolation(lineItem.Points[i].X, lineItem.Points[i + 1].X, lineItem.Points[i].Y, lineItem.Points[i + 1].Y, value);
                 }
                 else
                     if (lineItem.Points[i].Y <= value && lineItem.Points[i + 1].Y > value)
-                    return lineItem.Points[i].Y.Interpolation(lineItem.Points[i + 1].Y, lineItem.Points[i].X, lineItem.Points[i + 1].X, value);
+                    return Mathematics.Interpolation(lineItem.Points[i].Y, lineItem.Points[i + 1].Y, lineItem.Points[i].X, lineItem.Points[i + 1].X, value);
             // Returned when no segment brackets the value, including values beyond the plotted
             // range or an empty curve. It is a double equal to -2147483648, so callers must
             // compare against int.MinValue rather than test for NaN.

@@ -1,12 +1,11 @@
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
 using QuareLia.Rio;
-using MySystem;
 using System;
 
 namespace QuareLia
 {
-    public static class Utilities
+    public static partial class Utilities
     {
         // radian = Math.PI * degree / 180.0
         // degree = ((180.0 / Math.PI) * radian)

@@ -6,19 +6,15 @@ using QuareLia.Arithmetic;
 using QuareLia.DataManager;
 using QuareLia.Rio;
 using QuareLia.Rio.ObjectModel;
-using QuareLia.Rio.ObjectModel.ParameterModel;
-using QuareLia.Global.SWS;
+using static QuareLia.Global.SWS;
 using System.Linq;
 using System.Xml.Linq;
 using QuareLia.ComponentModel;
 using ColorDrawing = System.Drawing.Color;
-using MySystem;
-using MySystem.Windows.Media;
-using MySystem.Windows.Forms;
-using MySystem.Drawing;
+using System.Windows.Forms;
+using System.Drawing;
 using Draw = System.Drawing;
 using System.Globalization;
-using QuareLia.CommunicationManager;
 using Ionic.Zip;
 #endregion
 
@@ -332,7 +328,7 @@ namespace QuareLia
                             // condition is _X or its name is None.
                             for (contactIndex = 0; contactIndex < 8; contactIndex++)
                             {
-                                if (triggerSetting.Conditions[contactIndex] != Trigger.TriggerConditions._X && triggerSetting.Names[contactIndex] != TripItems.None)
+                                if (triggerSetting.Conditions[contactIndex] != Trigger.TriggerConditions._X && triggerSetting.Names[contactIndex] != BinaryInputContactTargets.Not_Used)
                                 {
                                     // Edge conditions (_01, _10) are skipped on the first scanned
                                     // frame, because CalcAssessementTimeStatus would read the

@@ -58,11 +58,11 @@ namespace QuareLia
         /// Font to and from text goes through the registered type converter, so the string format
         /// is whatever that converter produces and accepts.
         /// </summary>
-        public static string GetString(this MySystem.Drawing.Font font) { return TypeDescriptor.GetConverter(typeof(MySystem.Drawing.Font)).ConvertToString(font); }
+        public static string GetString(this System.Drawing.Font font) { return TypeDescriptor.GetConverter(typeof(System.Drawing.Font)).ConvertToString(font); }
         /// <summary>
         /// The font instance is ignored; it only lets this be called as an extension method.
         /// </summary>
-        public static MySystem.Drawing.Font Parse(this MySystem.Drawing.Font font, string str) { return (MySystem.Drawing.Font)TypeDescriptor.GetConverter(typeof(MySystem.Drawing.Font)).ConvertFromString(str); }
+        public static System.Drawing.Font Parse(this System.Drawing.Font font, string str) { return (System.Drawing.Font)TypeDescriptor.GetConverter(typeof(System.Drawing.Font)).ConvertFromString(str); }
         public static string GetWin32ColorString(this Color color){ return ""; }
         public static Color ParseFromWin32ColorString(this Color color, string str){ return default(Color); }
         /// <summary>

@@ -1,11 +1,4 @@
-using ADSP70.Controller.Reports;
-using QuareLia.JSON;
-using MySystem;
-using MySystem.Drawing;
-using MySystem.Graph;
-using MySystem.IO;
-using MySystem.Reports3;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -18,8 +11,6 @@ namespace QuareLia
 {
     public static partial class Utilities
     {
-        private static List<List<int>> SignalViewDiagramSignals;
-
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
         private static extern IntPtr SendMessage(IntPtr hWnd, uint Msg, IntPtr w, IntPtr l);
         /// <summary>
@@ -820,7 +811,7 @@ namespace QuareLia
         {
             if (!checkExistFile || System.IO.File.Exists(imageSrc))
             {
-                MySystem.Drawing.Bitmap img = new MySystem.Drawing.Bitmap(imageSrc);
+                System.Drawing.Bitmap img = new System.Drawing.Bitmap(imageSrc);
                 int imageSizeHeight = imageSizeWidth * img.Height / img.Width;
                 imageSrc = "<div><img src=\"" + imageSrc + "\" width=\"" + imageSizeWidth.ToString() + "\" height=\"" + imageSizeHeight.ToString() + "\"/></div>";
                 // The bitmap is only needed for its size, so it is disposed before returning.

@@ -13,6 +13,10 @@ namespace QuareLia
         Y,
         [EnumDescription("YN")]
         Yn,
+        TransStar,
+        YNyn,
+        DD,
+        NONE
     }
     /// <summary>
     /// Single-phase primary has one choice only, shown as "I".

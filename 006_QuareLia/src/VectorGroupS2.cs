@@ -18,6 +18,10 @@ namespace QuareLia
         Z,
         [EnumDescription("zn")]
         Zn,
+        DNyn,
+        Yyd,
+        ZNyn,
+        NONE
     }
 
     public enum VectorGroupS2_SinglePhase

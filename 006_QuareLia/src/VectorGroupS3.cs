@@ -19,6 +19,10 @@ namespace QuareLia
         Z,
         [EnumDescription("zn")]
         Zn,
+        YNyny,
+        YNyny_HV,
+        DNyn,
+        ZNy
     }
 
     public enum VectorGroupS3_SinglePhase

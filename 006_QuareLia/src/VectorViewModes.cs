@@ -11,5 +11,6 @@ namespace QuareLia
         Blue,
         Green,
         Time,
+        RealTime
     }
 }

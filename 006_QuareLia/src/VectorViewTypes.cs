@@ -18,5 +18,10 @@ namespace QuareLia
         Quaternary,
         [EnumDescription("Fifth")]
         Quinary,
+        Delta,
+        Negative,
+        Positive,
+        Wye,
+        Zero
     }
 }

@@ -22,5 +22,10 @@ namespace QuareLia
         _3_1x32A_400VA,
         [EnumDescription("1*128A, 400VA @ 128A, 3Vrms, 30A, 12Vrms")]
         _4_1x128A_400VA,
+        A,
+        B,
+        C,
+        C2,
+        D
     }
 }

@@ -8,5 +8,10 @@ namespace QuareLia
         colR,
         colX,
         colITest,
+        Aindex,
+        Ar,
+        Magnitude,
+        Ti,
+        Xc
     }
 }

@@ -14,5 +14,6 @@ namespace QuareLia
         colRmeas,
         colAssessment,
         colObject,
+        colChannel
     }
 }

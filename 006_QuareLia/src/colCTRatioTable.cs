@@ -24,5 +24,6 @@ namespace QuareLia
         colIsCompositeDev,
         colIsFSDev,
         colObject,
+        RAssessment
     }
 }

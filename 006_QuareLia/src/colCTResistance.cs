@@ -16,6 +16,6 @@ namespace QuareLia
         colRdev,
         colTempManufacturer,
         colAssessment,
-        colObject,
+        colObject
     }
 }

@@ -21,5 +21,6 @@ namespace QuareLia
         colPolCheck,
         colAssessment,
         colObject,
+        V_calc
     }
 }

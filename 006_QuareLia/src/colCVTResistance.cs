@@ -16,6 +16,6 @@ namespace QuareLia
         colRcorr,
         colRdev,
         colAssessmentR,
-        colObject,
+        colObject
     }
 }

@@ -17,6 +17,6 @@ namespace QuareLia
         colCLP,
         colCLM,
         colRnom,
-        colObject,
+        colObject
     }
 }

@@ -23,6 +23,6 @@ namespace QuareLia
         colUkcalc,
         colUkcalcref,
         colUkdev,
-        colObject,
+        colObject
     }
 }

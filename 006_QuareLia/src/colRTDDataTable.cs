@@ -12,6 +12,6 @@ namespace QuareLia
         ColTemperature,
         ColActualTemperature,
         ColDev,
-        ColAssessment,
+        ColAssessment
     }
 }

@@ -144,5 +144,6 @@ namespace QuareLia
         /// </summary>
         colNextTap,
         colObject,
+        U2
     }
 }

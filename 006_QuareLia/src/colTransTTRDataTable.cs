@@ -24,5 +24,6 @@ namespace QuareLia
         colAssessment,
         colNextTap,
         colObject,
+        TransVectorGroup
     }
 }

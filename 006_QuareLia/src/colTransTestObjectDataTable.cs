@@ -7,6 +7,6 @@ namespace QuareLia
     {
         colTapNo,
         colValue,
-        colObject,
+        colObject
     }
 }

@@ -24,6 +24,6 @@ namespace QuareLia
         colUkcalcref,
         colUkdev,
         colNextTap,
-        colObject,
+        colObject
     }
 }

@@ -22,5 +22,8 @@ namespace QuareLia
         colRdev,
         colNextTap,
         colObject,
+        GoodMin,
+        GoodMax,
+        Result
     }
 }

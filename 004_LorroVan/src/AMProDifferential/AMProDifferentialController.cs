@@ -22,7 +22,7 @@ namespace LorroVan.AMProDifferential
 
         #region Constructor & Destructor(<Summery>)
 
-        public AMProDifferentialController(VccArgumentSwitch vccSwitch = null, InitialControllerTypes initialControllerType = InitialControllerTypes.Application)
+        public AMProDifferentialController(VccArgumentSwitch vccSwitch = null, InitialControllerTypes initialControllerType = InitialControllerTypes.Normal)
             : base(vccSwitch, initialControllerType)
         {
         }
@@ -37,7 +37,7 @@ namespace LorroVan.AMProDifferential
 
         public override void AfterLoad(bool forReport)
         {
-            CharacteristicViewData.Type = CharacteristicViewTypes.X_R;
+            CharacteristicViewData.Type = CharacteristicViewTypes.Differential;
             LoadIgnoreCharacteristic();
             base.AfterLoad(forReport);
         }
@@ -76,22 +76,22 @@ namespace LorroVan.AMProDifferential
             // below are set for every test type.
             if (testType <= TestTypes.Search || testType == TestTypes.Stability)
             {
-                if (Type == ControllerRoomTypes.Example)
+                if (Type == ControllerRoomTypes.DifferentialNormal)
                 {
-                    MainCharacteristicLLLineItem.IsVisible = faultTypeVisibility == -1 || fcf == FaultTypesx.LLL || fcf == FaultTypesx.LLLG || fcf == FaultTypesx.LLG || fcf == FaultTypesx.LL_LLG;
-                    MainCharacteristicLNLineItem.IsVisible = faultTypeVisibility == -1 || fcf == FaultTypesx.LN || fcf == FaultTypesx.LLN_LLNG || fcf == FaultTypesx.LLNG;
+                    MainCharacteristicLLLineItem.IsVisible = faultTypeVisibility == -1 || fcf == FaultTypesx.L1L2L3 || fcf == FaultTypesx.L1L2 || fcf == FaultTypesx.L2L3 || fcf == FaultTypesx.L3L1;
+                    MainCharacteristicLNLineItem.IsVisible = faultTypeVisibility == -1 || fcf == FaultTypesx.L1E || fcf == FaultTypesx.L2E || fcf == FaultTypesx.L3E;
                     // Unlike the main curves, the red LN lines stay hidden when the value is -1,
                     // since they need one of the LN fault types.
                     for (int m = 0; m < MainCharacteristicLNListRedLineItemList.Count; m++)
                     {
-                        this.MainCharacteristicLNListRedLineItemList[m].IsVisible = fcf == FaultTypesx.LN || fcf == FaultTypesx.LLN_LLNG || fcf == FaultTypesx.LLNG;
+                        this.MainCharacteristicLNListRedLineItemList[m].IsVisible = fcf == FaultTypesx.L1E || fcf == FaultTypesx.L2E || fcf == FaultTypesx.L3E;
                     }
                     // With -1 the tolerance bands show even when the tolerance option is off; for
                     // a single fault type the option must also be on.
-                    UpBandToleranceLLLineItem.IsVisible = faultTypeVisibility == -1 || ((fcf == FaultTypesx.LLL || fcf == FaultTypesx.LLLG || fcf == FaultTypesx.LLG || fcf == FaultTypesx.LL_LLG) && CharacteristicViewData.ImpShow_Curve_Tolerance);
-                    LowBandToleranceLLLineItem.IsVisible = faultTypeVisibility == -1 || ((fcf == FaultTypesx.LLL || fcf == FaultTypesx.LLLG || fcf == FaultTypesx.LLG || fcf == FaultTypesx.LL_LLG) && CharacteristicViewData.ImpShow_Curve_Tolerance);
-                    UpBandToleranceLNLineItem.IsVisible = faultTypeVisibility == -1 || ((fcf == FaultTypesx.LN || fcf == FaultTypesx.LLN_LLNG || fcf == FaultTypesx.LLNG) && CharacteristicViewData.ImpShow_Curve_Tolerance);
-                    LowBandToleranceLNLineItem.IsVisible = faultTypeVisibility == -1 || ((fcf == FaultTypesx.LN || fcf == FaultTypesx.LLN_LLNG || fcf == FaultTypesx.LLNG) && CharacteristicViewData.ImpShow_Curve_Tolerance);
+                    UpBandToleranceLLLineItem.IsVisible = faultTypeVisibility == -1 || ((fcf == FaultTypesx.L1L2L3 || fcf == FaultTypesx.L1L2 || fcf == FaultTypesx.L2L3 || fcf == FaultTypesx.L3L1) && CharacteristicViewData.ImpShow_Curve_Tolerance);
+                    LowBandToleranceLLLineItem.IsVisible = faultTypeVisibility == -1 || ((fcf == FaultTypesx.L1L2L3 || fcf == FaultTypesx.L1L2 || fcf == FaultTypesx.L2L3 || fcf == FaultTypesx.L3L1) && CharacteristicViewData.ImpShow_Curve_Tolerance);
+                    UpBandToleranceLNLineItem.IsVisible = faultTypeVisibility == -1 || ((fcf == FaultTypesx.L1E || fcf == FaultTypesx.L2E || fcf == FaultTypesx.L3E) && CharacteristicViewData.ImpShow_Curve_Tolerance);
+                    LowBandToleranceLNLineItem.IsVisible = faultTypeVisibility == -1 || ((fcf == FaultTypesx.L1E || fcf == FaultTypesx.L2E || fcf == FaultTypesx.L3E) && CharacteristicViewData.ImpShow_Curve_Tolerance);
                     UpBandToleranceLLLineItem.Line.Color = UpBandToleranceLNLineItem.Line.Color = CharacteristicViewData.ImpColor_Tolerance;
                     LowBandToleranceLLLineItem.Line.Color = LowBandToleranceLNLineItem.Line.Color = CharacteristicViewData.ImpColor_Tolerance;
                 }
@@ -116,16 +116,16 @@ namespace LorroVan.AMProDifferential
                                 // On a completed search line the last point is the reach result,
                                 // so it is left out of this loop and set apart below. With 5
                                 // points, points 0 to 3 are shot points and point 4 is the reach.
-                                for (int tp = 0; tp < tle.TestFolks[tf].TestPointElements.Count - (tle.State == TestState.Completed ? 1 : 0); tp++)
+                                for (int tp = 0; tp < tle.TestFolks[tf].TestPointElements.Count - (tle.State == TestState.Passed ? 1 : 0); tp++)
                                     tle.TestFolks[tf].TestPointElements[tp].IsVisible = CharacteristicViewData.ImpShow_Result_Shots && (!ForReport || ReportSettings.ReportForm.ShowShotPointInSearch);
                                 // This takes the last element, so a completed folk must hold at
                                 // least one point, or the index becomes -1.
-                                if (tle.State == TestState.Completed)
+                                if (tle.State == TestState.Passed)
                                     tle.TestFolks[tf].TestPointElements[tle.TestFolks[tf].TestPointElements.Count - 1].IsVisible = CharacteristicViewData.ImpShow_Result_Reaches && testType == TestTypes.Search;
                             }
                     }
 
-                    if (Type == ControllerRoomTypes.Example)
+                    if (Type == ControllerRoomTypes.DifferentialNormal)
                         for (Int32 j = 0; j < DtblStability[i].Rows.Count; j++)
                             ((BaseTestPointElement)DtblStability[i].Rows[j][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()]).IsVisible = faultTypeVisibility == i && testType == TestTypes.Stability;
                 }
@@ -140,7 +140,7 @@ namespace LorroVan.AMProDifferential
                     MagneticCheckLine.IsVisible = false;
                     MagneticSearchLine.IsVisible = false;
                     MagneticTempLine.IsVisible = false;
-                    if (Type == ControllerRoomTypes.Example)
+                    if (Type == ControllerRoomTypes.DifferentialNormal)
                     {
                         MagneticStability.IsVisible = false;
                     }
@@ -153,7 +153,7 @@ namespace LorroVan.AMProDifferential
                     MagneticSearchLine.IsVisible = false;
                     // Unlike Search, the temp line stays visible in a report for Check tests.
                     MagneticTempLine.IsVisible = true;
-                    if (Type == ControllerRoomTypes.Example)
+                    if (Type == ControllerRoomTypes.DifferentialNormal)
                     {
                         MagneticStability.IsVisible = false;
                     }
@@ -165,7 +165,7 @@ namespace LorroVan.AMProDifferential
                     MagneticCheckLine.IsVisible = false;
                     MagneticSearchLine.IsVisible = !ForReport;
                     MagneticTempLine.IsVisible = !ForReport;
-                    if (Type == ControllerRoomTypes.Example)
+                    if (Type == ControllerRoomTypes.DifferentialNormal)
                     {
                         MagneticStability.IsVisible = false;
                     }
@@ -177,7 +177,7 @@ namespace LorroVan.AMProDifferential
                     MagneticCheckLine.IsVisible = false;
                     MagneticSearchLine.IsVisible = false;
                     MagneticTempLine.IsVisible = false;
-                    if (Type == ControllerRoomTypes.Example)
+                    if (Type == ControllerRoomTypes.DifferentialNormal)
                     {
                         MagneticStability.IsVisible = !ForReport;
                     }
@@ -284,7 +284,7 @@ namespace LorroVan.AMProDifferential
             {
                 // A time outside both windows is marked Wrong and returns false at once, before
                 // the zone times are set or the state is worked out.
-                tpe.State = TestState.Wrong;
+                tpe.State = TestState.Failed;
                 return false;
             }
 
@@ -292,7 +292,7 @@ namespace LorroVan.AMProDifferential
             CalculateShotCheckSearchStabilityState(tpe, isOnlineTestResult);
 
             // True only if the state step ends with Completed; a valid zone alone is not enough.
-            return tpe.State == TestState.Completed;
+            return tpe.State == TestState.Passed;
         }
 
         protected override void CalcSearchFolkNominalPosition(TestFolkElement tfe)

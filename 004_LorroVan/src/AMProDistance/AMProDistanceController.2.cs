@@ -4,7 +4,6 @@ using System.Linq;
 using QuareLia;
 using QuareLia.DataManager.DistanceReport;
 using LorroVan.Medium;
-using QuareLia.SequenceLib.DistanceSequences;
 using QuareLia.DataManager;
 using QuareLia.ComponentModel;
 
@@ -41,7 +40,7 @@ namespace LorroVan.AMProDistance
                 // Headings pass the four RA_counter values by ref so heading numbering continues
                 // across the report; the order of the calls below sets the numbering order.
                 Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: ",
-                              LevelIncludeNumber.Level_2,
+                              LevelIncludeNumber.H2,
                               ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                               ContinuousHeadingNumber,
                               ref RA_counter1,
@@ -54,7 +53,7 @@ namespace LorroVan.AMProDistance
                 {
                     #region Add Title
                     Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ",
-                             LevelIncludeNumber.Level_3,
+                             LevelIncludeNumber.H3,
                              ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                              ContinuousHeadingNumber,
                              ref RA_counter1,
@@ -200,7 +199,7 @@ namespace LorroVan.AMProDistance
                             // short table uses DistanceFaultTypes; both are indexed by the same
                             // loop value.
                             Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: Fault Type " + ((FaultTypesx)csvDataTableCount).GetDescription(0),
-                                                         LevelIncludeNumber.Level_3,
+                                                         LevelIncludeNumber.H3,
                                                          ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                                          ContinuousHeadingNumber,
                                                          ref RA_counter1,
@@ -336,7 +335,7 @@ namespace LorroVan.AMProDistance
                                         // The heading shows a 1-based row number, while the lookup
                                         // key below uses the 0-based index.
                                         Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (rows + 1).ToString(),
-                                                                     LevelIncludeNumber.Level_5,
+                                                                     LevelIncludeNumber.H5,
                                                                      ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                                                      ContinuousHeadingNumber,
                                                                      ref RA_counter1,
@@ -374,7 +373,7 @@ namespace LorroVan.AMProDistance
                                         DataRow dataRow = DtblShot[csvDataTableCount].Rows[rows];
                                         #region Add Title
                                         Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (rows + 1).ToString(),
-                                                                      LevelIncludeNumber.Level_5,
+                                                                      LevelIncludeNumber.H5,
                                                                       ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                                                       ContinuousHeadingNumber,
                                                                       ref RA_counter1,

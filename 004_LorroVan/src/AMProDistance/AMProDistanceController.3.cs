@@ -48,7 +48,7 @@ namespace LorroVan.AMProDistance
                 this.Add_Data_To_Array(
                     Utilities.ReportAddHeader(
                         "Check Test: ",
-                        LevelIncludeNumber.Level2,
+                        LevelIncludeNumber.H2,
                         this.ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref this.RA_counter1,
@@ -62,7 +62,7 @@ namespace LorroVan.AMProDistance
                     this.Add_Data_To_Array(
                         Utilities.ReportAddHeader(
                         "Short Table: ",
-                        LevelIncludeNumber.Level3,
+                        LevelIncludeNumber.H3,
                         this.ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref this.RA_counter1,
@@ -321,7 +321,7 @@ namespace LorroVan.AMProDistance
                             this.Add_Data_To_Array(
                                 Utilities.ReportAddHeader(
                                     "Check Test: Fault Type " + ((FaultTypesx)ii).GetDescription(),
-                                    LevelIncludeNumber.Level3,
+                                    LevelIncludeNumber.H3,
                                     this.ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                     this.ContinuousHeadingNumber,
                                     ref this.RA_counter1,
@@ -336,7 +336,7 @@ namespace LorroVan.AMProDistance
                                 this.Add_Data_To_Array(
                                     Utilities.ReportAddHeader(
                                         "Line Number " + (jj + 1) + " of Fault Type " + ((FaultTypesx)ii).GetDescription(),
-                                        LevelIncludeNumber.Level4,
+                                        LevelIncludeNumber.H4,
                                         this.ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                         this.ContinuousHeadingNumber,
                                         ref this.RA_counter1,
@@ -351,7 +351,7 @@ namespace LorroVan.AMProDistance
                                     this.Add_Data_To_Array(
                                         Utilities.ReportAddHeader(
                                             "Data of Line Number " + (jj + 1) + " of Fault Type " + ((FaultTypesx)ii).GetDescription(),
-                                            LevelIncludeNumber.Level5,
+                                            LevelIncludeNumber.H5,
                                             this.ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                             this.ContinuousHeadingNumber,
                                             ref this.RA_counter1,
@@ -440,7 +440,7 @@ namespace LorroVan.AMProDistance
                                         this.Add_Data_To_Array(
                                             Utilities.ReportAddHeader(
                                                 "Points of Line Number " + (jj + 1) + " of Fault Type " + ((FaultTypesx)ii).GetDescription(),
-                                                LevelIncludeNumber.Level5,
+                                                LevelIncludeNumber.H5,
                                                 this.ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                                 this.ContinuousHeadingNumber,
                                                 ref this.RA_counter1,

@@ -9,7 +9,6 @@ using LorroVan.Medium;
 using QuareLia;
 using QuareLia.DataManager;
 using QuareLia.Arithmetic;
-using QuareLia.FaultLocator;
 using QuareLia.Rio;
 using QuareLia.Rio.ObjectModel;
 
@@ -62,21 +61,21 @@ namespace LorroVan.AMProDistance
             }
             #endregion
             CharacteristicViewCurveListAddAndAntiAlias(RioData.Distance.ProtectedObject.SystemLine);
-            for (int i = 0; i < z.Count(CollectionIndexerOption.WithDispatch); i++)
+            for (int i = 0; i < z.Count(CollectionIndexerOption.AllItems); i++)
             {
-                if (z[i, CollectionIndexerOption.WithDispatch].Enabled)
+                if (z[i, CollectionIndexerOption.AllItems].Enabled)
                 {
                     // Enabled zones start hidden; UpdateGraphVisibility at the end decides what is
                     // shown. Disabled zones are never added to the curve list.
-                    z[i, CollectionIndexerOption.WithDispatch].Visible = false;
+                    z[i, CollectionIndexerOption.AllItems].Visible = false;
                     if (RioData.Distance.ProtectionDevice.ImpedanceInPrimaryValues)
                     {
-                        for (int u = 0; u < z[i, CollectionIndexerOption.WithDispatch].Shape.ShapeElements.Count; u++)
+                        for (int u = 0; u < z[i, CollectionIndexerOption.AllItems].Shape.ShapeElements.Count; u++)
                         {
-                            switch (z[i, CollectionIndexerOption.WithDispatch].Shape.ShapeElements[u].Type)
+                            switch (z[i, CollectionIndexerOption.AllItems].Shape.ShapeElements[u].Type)
                             {
                                 case ShapeElementTypes.Line:
-                                    LineElement le = z[i, CollectionIndexerOption.WithDispatch].Shape.ShapeElements[u] as LineElement;
+                                    LineElement le = z[i, CollectionIndexerOption.AllItems].Shape.ShapeElements[u] as LineElement;
                                     le.RefPoint.X = isPrimary * le.RefPoint.X;
                                     le.RefPoint.Y = isPrimary * le.RefPoint.Y;
                                     le.StartPoint.X = isPrimary * le.StartPoint.X;
@@ -85,7 +84,7 @@ namespace LorroVan.AMProDistance
                                     le.EndPoint.Y = isPrimary * le.EndPoint.Y;
                                     break;
                                 case ShapeElementTypes.Arc:
-                                    ArcElement ae = z[i, CollectionIndexerOption.WithDispatch].Shape.ShapeElements[u] as ArcElement;
+                                    ArcElement ae = z[i, CollectionIndexerOption.AllItems].Shape.ShapeElements[u] as ArcElement;
                                     ae.RefPoint.X = isPrimary * ae.RefPoint.X;
                                     ae.RefPoint.Y = isPrimary * ae.RefPoint.Y;
                                     // Arcs whose radius already reaches the zoom limit are left
@@ -103,17 +102,17 @@ namespace LorroVan.AMProDistance
                         }
                         // The already-built LineItem points are scaled as well, because the shape
                         // elements above are not turned back into points here.
-                        for (int t = 0; t < z[i, CollectionIndexerOption.WithDispatch].Shape.LineItem.NPts; t++)
+                        for (int t = 0; t < z[i, CollectionIndexerOption.AllItems].Shape.LineItem.NPts; t++)
                         {
-                            z[i, CollectionIndexerOption.WithDispatch].Shape.LineItem.Points[t].X *= isPrimary;
-                            z[i, CollectionIndexerOption.WithDispatch].Shape.LineItem.Points[t].Y *= isPrimary;
+                            z[i, CollectionIndexerOption.AllItems].Shape.LineItem.Points[t].X *= isPrimary;
+                            z[i, CollectionIndexerOption.AllItems].Shape.LineItem.Points[t].Y *= isPrimary;
                         }
-                        for (int u = 0; u < z[i, CollectionIndexerOption.WithDispatch].TolElementList.Count; u++)
+                        for (int u = 0; u < z[i, CollectionIndexerOption.AllItems].TolElementList.Count; u++)
                         {
-                            switch (z[i, CollectionIndexerOption.WithDispatch].TolElementList[u].Type)
+                            switch (z[i, CollectionIndexerOption.AllItems].TolElementList[u].Type)
                             {
                                 case ShapeElementTypes.Line:
-                                    LineElement le = z[i, CollectionIndexerOption.WithDispatch].TolElementList[u] as LineElement;
+                                    LineElement le = z[i, CollectionIndexerOption.AllItems].TolElementList[u] as LineElement;
                                     le.RefPoint.X = isPrimary * le.RefPoint.X;
                                     le.RefPoint.Y = isPrimary * le.RefPoint.Y;
                                     le.StartPoint.X = isPrimary * le.StartPoint.X;
@@ -122,7 +121,7 @@ namespace LorroVan.AMProDistance
                                     le.EndPoint.Y = isPrimary * le.EndPoint.Y;
                                     break;
                                 case ShapeElementTypes.Arc:
-                                    ArcElement ae = z[i, CollectionIndexerOption.WithDispatch].TolElementList[u] as ArcElement;
+                                    ArcElement ae = z[i, CollectionIndexerOption.AllItems].TolElementList[u] as ArcElement;
                                     ae.RefPoint.X = isPrimary * ae.RefPoint.X;
                                     ae.RefPoint.Y = isPrimary * ae.RefPoint.Y;
                                     ae.Radius = isPrimary * ae.Radius;
@@ -132,18 +131,18 @@ namespace LorroVan.AMProDistance
                                     ae.EndPoint.Y = isPrimary * ae.EndPoint.Y;
                                     break;
                             }
-                            for (int p = 0; p < z[i, CollectionIndexerOption.WithDispatch].TolElementList[u].LineItem.NPts; p++)
+                            for (int p = 0; p < z[i, CollectionIndexerOption.AllItems].TolElementList[u].LineItem.NPts; p++)
                             {
-                                z[i, CollectionIndexerOption.WithDispatch].TolElementList[u].LineItem.Points[p].X *= isPrimary;
-                                z[i, CollectionIndexerOption.WithDispatch].TolElementList[u].LineItem.Points[p].Y *= isPrimary;
+                                z[i, CollectionIndexerOption.AllItems].TolElementList[u].LineItem.Points[p].X *= isPrimary;
+                                z[i, CollectionIndexerOption.AllItems].TolElementList[u].LineItem.Points[p].Y *= isPrimary;
                             }
                         }
                         // The zone reach Z is scaled with its geometry so that reach values and
                         // drawn shapes stay in the same units.
-                        z[i, CollectionIndexerOption.WithDispatch].Z *= isPrimary;
+                        z[i, CollectionIndexerOption.AllItems].Z *= isPrimary;
                     }
-                    CharacteristicViewCurveListAddAndAntiAlias(z[i, CollectionIndexerOption.WithDispatch].Shape.LineItem);
-                    foreach (ShapeElement r in z[i, CollectionIndexerOption.WithDispatch].TolElementList)
+                    CharacteristicViewCurveListAddAndAntiAlias(z[i, CollectionIndexerOption.AllItems].Shape.LineItem);
+                    foreach (ShapeElement r in z[i, CollectionIndexerOption.AllItems].TolElementList)
                     {
                         r.LineItem.Line.IsSmooth = task;
                         CharacteristicViewCurveListAddAndAntiAlias(r.LineItem);
@@ -201,7 +200,7 @@ namespace LorroVan.AMProDistance
                         // down triangle rotated by 90 minus the line angle so it lines up with the
                         // search line. This assumes a finished folk always has at least one point,
                         // otherwise the Count - 1 index fails.
-                        if (le1.TestFolks[k].SearchState == TestState.Finished)
+                        if (le1.TestFolks[k].SearchState == TestState.Passed)
                         {
                             le1.TestFolks[k].TestPointElements[le1.TestFolks[k].TestPointElements.Count - 1].LineItem.Symbol.Type = SymbolType.TriangleDown;
                             le1.TestFolks[k].TestPointElements[le1.TestFolks[k].TestPointElements.Count - 1].LineItem.Symbol.Angle = 90 - le1.LineElement.Angle;
@@ -268,7 +267,7 @@ namespace LorroVan.AMProDistance
             CharacteristicViewData.showZL2L3 = false;
             CharacteristicViewData.showZL3L1 = false;
             CharacteristicViewData.showL2ZL3 = false;
-            CharacteristicViewData.Type = CharacteristicViewTypes.Impedance;
+            CharacteristicViewData.Type = CharacteristicViewTypes.Distance;
         }
 
         /// <summary>

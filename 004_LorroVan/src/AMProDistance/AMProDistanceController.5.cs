@@ -28,30 +28,30 @@ namespace LorroVan.AMProDistance
                 case TestTypes.Search:
                     // Both the count and the indexer use VisibleOnly, so i addresses the same
                     // filtered sequence.
-                    for (int i = 0; i < ZonesDistance.Count(CollectionIndexerOption.VisibleOnly); i++)
+                    for (int i = 0; i < ZonesDistance.Count(CollectionIndexerOption.AllItems); i++)
                     {
-                        if (ZonesDistance[i, CollectionIndexerOption.VisibleOnly].Enabled)
+                        if (ZonesDistance[i, CollectionIndexerOption.AllItems].Enabled)
                         {
-                            ZoneDistance = ZonesDistance[i, CollectionIndexerOption.VisibleOnly];
+                            ZoneDistance = ZonesDistance[i, CollectionIndexerOption.AllItems];
                             // A fault type of -1 shows zones of all fault types. Extended zones
                             // also need the extended-zones switch on.
-                            ZoneDistance.Visible = ZonesDistance[i, CollectionIndexerOption.VisibleOnly].ZoneActive
+                            ZoneDistance.Visible = ZonesDistance[i, CollectionIndexerOption.AllItems].ZoneActive
                                 && (faultTypeVisibility == -1
-                                || ZonesDistance[i, CollectionIndexerOption.VisibleOnly].BelongsToFaultType(faultTypeVisibility))
-                                && (ZonesDistance[i, CollectionIndexerOption.VisibleOnly].ZoneType != DistanceZoneTypes.Extended || IsExtendedZonesActive);
+                                || ZonesDistance[i, CollectionIndexerOption.AllItems].BelongsToFaultType(faultTypeVisibility))
+                                && (ZonesDistance[i, CollectionIndexerOption.AllItems].ZoneType != DistanceZoneTypes.EXTENDED || IsExtendedZonesActive);
 
-                            switch (ZonesDistance[i, CollectionIndexerOption.VisibleOnly].ZoneType)
+                            switch (ZonesDistance[i, CollectionIndexerOption.AllItems].ZoneType)
                             {
-                                case DistanceZoneTypes.Tripping:
+                                case DistanceZoneTypes.TRIPPING:
                                     ZoneDistance.Shape.LineItem.Color = CharacteristicViewData.ImpColor_Characteristic_Tripping;
                                     break;
-                                case DistanceZoneTypes.Starting:
+                                case DistanceZoneTypes.STARTING:
                                     ZoneDistance.Shape.LineItem.Color = CharacteristicViewData.ImpColor_Characteristic_Starting;
                                     break;
-                                case DistanceZoneTypes.Extended:
+                                case DistanceZoneTypes.EXTENDED:
                                     ZoneDistance.Shape.LineItem.Color = CharacteristicViewData.ImpColor_Characteristic_Extended;
                                     break;
-                                case DistanceZoneTypes.NonTripping:
+                                case DistanceZoneTypes.NONTRIPPING:
                                     ZoneDistance.Shape.LineItem.Color = CharacteristicViewData.ImpColor_Characteristic_NonTripping;
                                     break;
                                 default:
@@ -63,11 +63,11 @@ namespace LorroVan.AMProDistance
                                     });
                                     break;
                             }
-                            foreach (var ShapeTol in ZonesDistance[i, CollectionIndexerOption.VisibleOnly].TolElementList)
+                            foreach (var ShapeTol in ZonesDistance[i, CollectionIndexerOption.AllItems].TolElementList)
                             {
                                 // Tolerance outlines follow their zone's visibility. The report
                                 // uses its own flag instead of the view setting.
-                                ShapeTol.LineItem.IsVisible = ZonesDistance[i, CollectionIndexerOption.VisibleOnly].Visible &&
+                                ShapeTol.LineItem.IsVisible = ZonesDistance[i, CollectionIndexerOption.AllItems].Visible &&
                                     ((ForReport ? ReportForm.ShowTolerance : CharacteristicViewData.ImpShow_Curve_Tolerance));
 
                                 ShapeTol.LineItem.Color = CharacteristicViewData.ImpColor_Tolerance;
@@ -96,11 +96,11 @@ namespace LorroVan.AMProDistance
                                 {
                                     // While a search runs, its last point is the current reach. It
                                     // is left out here and shown by the reach setting below.
-                                    for (int p = 0; p < linSearch.TestFolks[k].TestPointElements.Count - (linSearch.State != TestState.Run ? 0 : 1); p++)
+                                    for (int p = 0; p < linSearch.TestFolks[k].TestPointElements.Count - (linSearch.State != TestState.DuringTest ? 0 : 1); p++)
                                     {
                                         linSearch.TestFolks[k].TestPointElements[p].IsVisible = CharacteristicViewData.ImpShow_Result_Shots && (ForReport? ReportForm.ShowShotPointInSearch  : true);
                                     }
-                                    if (linSearch.State == TestState.Run)
+                                    if (linSearch.State == TestState.DuringTest)
                                     {
                                         // The last point of each fold is shown as a reach only
                                         // during a run.
@@ -166,7 +166,7 @@ namespace LorroVan.AMProDistance
             MagneticCursor = new DistanceTestPointElement(XRioData, HardwareData, GlobalSetting);
             MagneticCursor.Label = "Magnetic Cursor";
             // A single-point item; its position is set later by moving the cursor.
-            MagneticCursor.LineItem = new LineItem("", new double[1], new double[1], System.Drawing.Color.Magenta, SymbolType.Plus, 12f, false);
+            MagneticCursor.LineItem = ZedGraphHelpers.NewLineItem("", new double[1], new double[1], System.Drawing.Color.Magenta, SymbolType.Plus, 12f, false);
             MagneticCursor.LineItem.Symbol.IsAntiAlias = true;
 
             // The cursor and both drag lines start at 75 degrees.
@@ -198,15 +198,15 @@ namespace LorroVan.AMProDistance
         {
             int index = -1;
             // FindIndex returns -1 when no contact has this target, and then nothing is changed.
-            index = HardwareData.BinaryOutputConfig.ContactDataList.ToList().FindIndex(b => b.Target == BinaryOutputContactTargets.بازدارنده_پس_قوی);
+            index = HardwareData.BinaryOutputConfig.ContactDataList.ToList().FindIndex(b => b.Target == BinaryOutputContactTargets.ExtZoneActive);
             if (index!=-1)
             {
                 // The same contact index is used in all three frames, so their contact lists are
                 // assumed to share the hardware order. The contact is closed exactly while
                 // extended zones are active.
-                TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[index].Status = IsExtendedZonesActive ? BinaryOutputContactStatus.Closed : BinaryOutputContactStatus.Open;
-                TestNear.FrameList[1].BinOutConfig.BinaryOutputContacts[index].Status = IsExtendedZonesActive ? BinaryOutputContactStatus.Closed : BinaryOutputContactStatus.Open;
-                TestNear.FrameList[2].BinOutConfig.BinaryOutputContacts[index].Status = IsExtendedZonesActive ? BinaryOutputContactStatus.Closed : BinaryOutputContactStatus.Open;
+                TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[index].Status = IsExtendedZonesActive ? BinaryOutputContactStatus.ShortCircuit : BinaryOutputContactStatus.OpenCircuit;
+                TestNear.FrameList[1].BinOutConfig.BinaryOutputContacts[index].Status = IsExtendedZonesActive ? BinaryOutputContactStatus.ShortCircuit : BinaryOutputContactStatus.OpenCircuit;
+                TestNear.FrameList[2].BinOutConfig.BinaryOutputContacts[index].Status = IsExtendedZonesActive ? BinaryOutputContactStatus.ShortCircuit : BinaryOutputContactStatus.OpenCircuit;
             }
         }
 
@@ -244,9 +244,9 @@ namespace LorroVan.AMProDistance
             DistanceTestLineElement ltestLineRight = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new Complex(ltestLine.Z.Value, ltestLine.Phi.Value, 0), ltestLine.Angle.Value + 180, 2 * (Constants.ZMax - 1), ltestLine.Ignore.Value, ltestLine.FaultType, TestTypes.Shot);
 
 
-            for (int i = 0; i < Zones.Count(CollectionIndexerOption.VisibleOnly); i++)
+            for (int i = 0; i < Zones.Count(CollectionIndexerOption.AllItems); i++)
             {
-                _Zone Zone = Zones[i, CollectionIndexerOption.VisibleOnly];
+                _Zone Zone = Zones[i, CollectionIndexerOption.AllItems];
                 if (Zone.BelongsToFaultType(ltestLine.FaultType) && Zone.ZoneActive)
                 {
                     ppl2.Add(Zone.Cross(ltestLineLeft));

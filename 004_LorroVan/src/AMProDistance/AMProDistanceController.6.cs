@@ -8,7 +8,6 @@ namespace LorroVan.AMProDistance
     using QuareLia.Arithmetic;
     using System.Drawing;
     using QuareLia.Rio;
-    using QuareLia.Hardware;
     using Medium;
 
     public partial class AMProDistanceController : MediumController, IDisposable
@@ -58,7 +57,7 @@ namespace LorroVan.AMProDistance
                     {
                         dtpe.ZoneInfo_InTol[j] = true;
                     }
-                    if (zones[j].ZoneType == DistanceZoneTypes.forward)
+                    if (zones[j].ZoneType == DistanceZoneTypes.Forward)
                     {
                         haveFwdZone = true;
                         if (isInTol)
@@ -76,7 +75,7 @@ namespace LorroVan.AMProDistance
                             aimDWNotInRFwdZone = true;
                         }
                     }
-                    if (zones[j].ZoneType == DistanceZoneTypes.reverse)
+                    if (zones[j].ZoneType == DistanceZoneTypes.Reverse)
                     {
                         haveRevZone = true;
                         if (isInTol)
@@ -98,7 +97,7 @@ namespace LorroVan.AMProDistance
                     // Only forward, non-directional and extended zones add to the times, and
                     // extended zones only when IsExtendedZonesActive. Reverse zones only set the
                     // flags above.
-                    if (zones[j].ZoneType == DistanceZoneTypes.forward || zones[j].ZoneType == DistanceZoneTypes.nondirectional || (zones[j].ZoneType == DistanceZoneTypes.extended && IsExtendedZonesActive))
+                    if (zones[j].ZoneType == DistanceZoneTypes.Forward || zones[j].ZoneType == DistanceZoneTypes.NonDirectional || (zones[j].ZoneType == DistanceZoneTypes.EXTENDED && IsExtendedZonesActive))
                     {
                         if (isInTol | isPointIn)
                         {
@@ -220,11 +219,11 @@ namespace LorroVan.AMProDistance
             DistanceTestPointElement dtpe = tpe as DistanceTestPointElement;
             CalcTestPointTimes(dtpe);
             UpdateTest(test, dtpe, null);
-            dtpe.State = ((test.HaveError || dtpe.TestInfo.HaveError || ((IsActiveDCOffsett && ((dtpe.Position.X < 0) || (dtpe.Position.Y < 0)))))) ? TestState.condition_danger : TestState.ok;
+            dtpe.State = ((test.HaveError || dtpe.TestInfo.HaveError || ((IsActiveDCOffsett && ((dtpe.Position.X < 0) || (dtpe.Position.Y < 0)))))) ? TestState.Out_Of_Range : TestState.Not_Tested;
             dtpe.LineItem.Symbol.Type = SymbolType.Circle;
             dtpe.LineItem.Symbol.IsAntiAlias = true;
             dtpe.LineItem.Symbol.Size = 10;
-            dtpe.LineItem.Symbol.Border.Color = (dtpe.State == TestState.condition_danger) ? Color.Magenta : Color.Gray;
+            dtpe.LineItem.Symbol.Border.Color = (dtpe.State == TestState.Out_Of_Range) ? Color.Magenta : Color.Gray;
             dtpe.LineItem.Symbol.Border.Width = 2;
             dtpe.LineItem.Symbol.DoChangeSizeScale = false;
             // Measured quantities are taken from frame index 1, so FrameList must hold at least
@@ -235,31 +234,31 @@ namespace LorroVan.AMProDistance
             // unchanged.
             switch ((FaultTypesx)dtpe.FaultType)
             {
-                case FaultTypesx.ag:
+                case FaultTypesx.L1E:
                     dtpe.ITest.Value = frag.Ia1_Amplitude.Value;
                     dtpe.VTest.Value = frag.Va1_Amplitude.Value;
                     break;
-                case FaultTypesx.bg:
+                case FaultTypesx.L2E:
                     dtpe.ITest.Value = frag.Ia2_Amplitude.Value;
                     dtpe.VTest.Value = frag.Va2_Amplitude.Value;
                     break;
-                case FaultTypesx.cg:
+                case FaultTypesx.L3E:
                     dtpe.ITest.Value = frag.Ia3_Amplitude.Value;
                     dtpe.VTest.Value = frag.Va3_Amplitude.Value;
                     break;
-                case FaultTypesx.ab:
+                case FaultTypesx.L1L2:
                     dtpe.ITest.Value = frag.Ia1_Amplitude.Value;
                     dtpe.VTest.Value = frag.Va1_Amplitude.Value;
                     break;
-                case FaultTypesx.bc:
+                case FaultTypesx.L2L3:
                     dtpe.ITest.Value = frag.Ia2_Amplitude.Value;
                     dtpe.VTest.Value = frag.Va2_Amplitude.Value;
                     break;
-                case FaultTypesx.ca:
+                case FaultTypesx.L3L1:
                     dtpe.ITest.Value = frag.Ia3_Amplitude.Value;
                     dtpe.VTest.Value = frag.Va3_Amplitude.Value;
                     break;
-                case FaultTypesx.abc:
+                case FaultTypesx.L1L2L3:
                     dtpe.ITest.Value = frag.Ia1_Amplitude.Value;
                     dtpe.VTest.Value = frag.Va1_Amplitude.Value;
                     break;
@@ -290,7 +289,7 @@ namespace LorroVan.AMProDistance
             dtpe.Set_ZRelative_Of_OfTarget_Percent_From(tpe as DistanceTestPointElement);
             CalcShotPointValues(test, dtpe);
             DataRow row = DtblShot[faultType].NewRow();
-            row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = dtpe.State == TestState.ok ? Properties.Resources.notTested : Properties.Resources.outOfRange;
+            row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = dtpe.State == TestState.Not_Tested ? Properties.Resources.notTested : Properties.Resources.outOfRange;
             row[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = dtpe.StateContent;
             row[DistanceShotTableColumns.colZ.ToString()] = dtpe.Z;
             row[DistanceShotTableColumns.colPhi.ToString()] = dtpe.Phi;
@@ -328,7 +327,7 @@ namespace LorroVan.AMProDistance
             dtpe.Set_ZRelative_Of_OfTarget_Percent_From(tpe as DistanceTestPointElement);
             CalcShotPointValues(test, dtpe);
             DataRow row = DtblShot[faultType].NewRow();
-            row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = dtpe.State == TestState.ok ? Properties.Resources.notTested : Properties.Resources.outOfRange;
+            row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = dtpe.State == TestState.Not_Tested ? Properties.Resources.notTested : Properties.Resources.outOfRange;
             row[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = dtpe.StateContent;
             row[DistanceShotTableColumns.colZ.ToString()] = dtpe.Z;
             row[DistanceShotTableColumns.colPhi.ToString()] = dtpe.Phi;

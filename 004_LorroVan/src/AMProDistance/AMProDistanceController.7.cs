@@ -5,13 +5,9 @@ using System.Xml.Linq;
 using QuareLia;
 using AMProAppLuncherController;
 using QuareLia.Arithmetic;
-using QuareLia.Bay;
 using QuareLia.DataManager;
-using QuareLia.MV;
 using QuareLia.Rio;
-using QuareLia.Rio.Distance;
 using LorroVan.Medium;
-using QuareLia.FileAccess.YmlModels;
 using ZedGraph;
 #endregion
 
@@ -38,7 +34,7 @@ namespace LorroVan.AMProDistance
             // zone. If that finds nothing, the forward and reverse zones are tried in index order.
             if (ts2.ZoneIndex == -1)
             {
-                ts1tt = RioData.Distance.ProtectionDevice.Zones[ts1.ZoneIndex, CollectionIndexerOption.ByNumber].TripTime;
+                ts1tt = RioData.Distance.ProtectionDevice.Zones[ts1.ZoneIndex, CollectionIndexerOption.AllItems].TripTime;
                 // Sentinel trip time, far above any real zone trip time, so ts1tt < ts2tt holds
                 // whenever the first zone has a trip time.
                 ts2tt = 10000000000000000;
@@ -46,22 +42,22 @@ namespace LorroVan.AMProDistance
                 var ll = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(ts1.R.Value, ts1.X.Value), new QuareLia.Arithmetic.Complex(ts2.R.Value, ts2.X.Value),
                     ts1.FaultType, TestTypes.Distance);
 
-                crossPointS1 = RioData.Distance.ProtectionDevice.Zones[ts1.ZoneIndex, CollectionIndexerOption.ByNumber].Cross(ll);
+                crossPointS1 = RioData.Distance.ProtectionDevice.Zones[ts1.ZoneIndex, CollectionIndexerOption.AllItems].Cross(ll);
                 // اگر خارج ناحیه بود
                 if (crossPointS1.Count == 0)
                 {
                     // تغییر جهت برای بررسی تقاطع با نواحی دیگر
-                    for (int i = 0; i < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.ByNumber); i++)
+                    for (int i = 0; i < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.AllItems); i++)
                     {
                         // Only Forward and Reverse zones are tried. The first zone whose
                         // characteristic the line crosses ends the search, leaving its points in
                         // crossPointS1.
-                        if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.ByNumber].ZoneType == DistanceZoneTypes.Reverse || 
-                        RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.ByNumber].ZoneType == DistanceZoneTypes.Forward)
+                        if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.Reverse || 
+                        RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.Forward)
                         {
                             var llr = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(ts1.R.Value, ts1.X.Value), new QuareLia.Arithmetic.Complex(ts2.R.Value, ts2.X.Value),
                     ts1.FaultType, TestTypes.Distance);
-                            crossPointS1 = RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.ByNumber].Cross(llr);
+                            crossPointS1 = RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].Cross(llr);
                             if (crossPointS1.Count != 0) break;
                             else llr.Dispose();
                         }
@@ -72,22 +68,22 @@ namespace LorroVan.AMProDistance
             else if (ts1.ZoneIndex == -1)
             {
                 ts1tt = 10000000000000000;
-                ts2tt = RioData.Distance.ProtectionDevice.Zones[ts2.ZoneIndex, CollectionIndexerOption.ByNumber].TripTime;
+                ts2tt = RioData.Distance.ProtectionDevice.Zones[ts2.ZoneIndex, CollectionIndexerOption.AllItems].TripTime;
                 var ll = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(ts1.R.Value, ts1.X.Value), new QuareLia.Arithmetic.Complex(ts2.R.Value, ts2.X.Value),
                     ts1.FaultType, TestTypes.Distance);
-                crossPointS2 = RioData.Distance.ProtectionDevice.Zones[ts2.ZoneIndex, CollectionIndexerOption.ByNumber].Cross(ll);
+                crossPointS2 = RioData.Distance.ProtectionDevice.Zones[ts2.ZoneIndex, CollectionIndexerOption.AllItems].Cross(ll);
 
                 // اگر خارج ناحیه بود
                 if (crossPointS2.Count == 0)
                 {
-                    for (int i = 0; i < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.ByNumber); i++)
+                    for (int i = 0; i < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.AllItems); i++)
                     {
-                        if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.ByNumber].ZoneType == DistanceZoneTypes.Reverse ||
-                        RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.ByNumber].ZoneType == DistanceZoneTypes.Forward)
+                        if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.Reverse ||
+                        RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.Forward)
                         {
                             var llr = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(ts1.R.Value, ts1.X.Value), new QuareLia.Arithmetic.Complex(ts2.R.Value, ts2.X.Value),
                     ts1.FaultType, TestTypes.Distance);
-                            crossPointS2 = RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.ByNumber].Cross(llr);
+                            crossPointS2 = RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].Cross(llr);
                             if (crossPointS2.Count != 0) break;
                         }
                     }
@@ -98,14 +94,14 @@ namespace LorroVan.AMProDistance
             {
                 // Both points are inside zones. Each zone is crossed with its own line instance,
                 // and both crossings are kept so the faster-tripping zone can be chosen below.
-                ts1tt = RioData.Distance.ProtectionDevice.Zones[ts1.ZoneIndex, CollectionIndexerOption.ByNumber].TripTime;
-                ts2tt = RioData.Distance.ProtectionDevice.Zones[ts2.ZoneIndex, CollectionIndexerOption.ByNumber].TripTime;
+                ts1tt = RioData.Distance.ProtectionDevice.Zones[ts1.ZoneIndex, CollectionIndexerOption.AllItems].TripTime;
+                ts2tt = RioData.Distance.ProtectionDevice.Zones[ts2.ZoneIndex, CollectionIndexerOption.AllItems].TripTime;
                 var ll = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(ts1.R.Value, ts1.X.Value), new QuareLia.Arithmetic.Complex(ts2.R.Value, ts2.X.Value),
                     ts1.FaultType, TestTypes.Distance);
                 var ll2 = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(ts1.R.Value, ts1.X.Value), new QuareLia.Arithmetic.Complex(ts2.R.Value, ts2.X.Value),
                     ts1.FaultType, TestTypes.Distance);
-                crossPointS1 = RioData.Distance.ProtectionDevice.Zones[ts1.ZoneIndex, CollectionIndexerOption.ByNumber].Cross(ll);
-                crossPointS2 = RioData.Distance.ProtectionDevice.Zones[ts2.ZoneIndex, CollectionIndexerOption.ByNumber].Cross(ll2);
+                crossPointS1 = RioData.Distance.ProtectionDevice.Zones[ts1.ZoneIndex, CollectionIndexerOption.AllItems].Cross(ll);
+                crossPointS2 = RioData.Distance.ProtectionDevice.Zones[ts2.ZoneIndex, CollectionIndexerOption.AllItems].Cross(ll2);
                 ll.Dispose();
                 ll2.Dispose();
             }

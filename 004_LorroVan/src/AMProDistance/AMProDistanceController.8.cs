@@ -12,13 +12,6 @@ using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Hardware;
-using QuareLia.DataManager.Hardware.Netbox;
-using QuareLia.DataManager.Hardware.XRIO;
-using QuareLia.DLL_Extensions;
-using QuareLia.Models;
-using MySystem;
-using XmlFormatter_CS;
 using ZedGraph;
 using PointPairBase = ZedGraph.PointPairBase;
 
@@ -146,7 +139,7 @@ namespace LorroVan.AMProDistance
                                         // unset.
                                         switch (_.State)
                                         {
-                                            case TestState.NotTested:
+                                            case TestState.Not_Tested:
                                                 row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Resources.notTested;
                                                 _.LineItem.Symbol.Type = SymbolType.Circle;
                                                 _.LineItem.Color = Color.Gray;
@@ -179,7 +172,7 @@ namespace LorroVan.AMProDistance
                                                 _.LineItem.Symbol.Border.Width = 3;
                                                 _.LineItem.Symbol.Size = 8;
                                                 break;
-                                            case TestState.OutOfTripArea:
+                                            case TestState.Out_Of_Range:
                                                 row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Resources.outOfRange;
                                                 _.LineItem.Symbol.Type = SymbolType.Circle;
                                                 _.LineItem.Color = Color.Magenta;
@@ -258,7 +251,7 @@ namespace LorroVan.AMProDistance
                                                     point.LineItem = new LineItem("", new[] {point.Position.X}, new[] {point.Position.Y}, Color.Gray, SymbolType.Circle, 10);
                                                     switch (point.State)
                                                     {
-                                                        case TestState.NotTested:
+                                                        case TestState.Not_Tested:
                                                             point.LineItem.Symbol.Type = SymbolType.Circle;
                                                             point.LineItem.Color = Color.Gray;
                                                             point.LineItem.Symbol.Border.Width = 2;
@@ -286,7 +279,7 @@ namespace LorroVan.AMProDistance
                                                             point.LineItem.Symbol.Border.Width = 3;
                                                             point.LineItem.Symbol.Size = 8;
                                                             break;
-                                                        case TestState.OutOfTripArea:
+                                                        case TestState.Out_Of_Range:
 
                                                             point.LineItem.Symbol.Type = SymbolType.Circle;
                                                             point.LineItem.Color = Color.Magenta;
@@ -303,9 +296,9 @@ namespace LorroVan.AMProDistance
                                             // Any state other than passed, not tested or out of
                                             // trip area shows the failed image.
                                             row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = _Line.State != TestState.Passed
-                                                ? (_Line.State == TestState.NotTested
+                                                ? (_Line.State == TestState.Not_Tested
                                                     ? (object) Resources.notTested
-                                                    : (_Line.State == TestState.OutOfTripArea
+                                                    : (_Line.State == TestState.Out_Of_Range
                                                         ? (object) Resources.outOfRange
                                                         : (object) Resources.failed))
                                                 : (object) Resources.passed;
@@ -367,7 +360,7 @@ namespace LorroVan.AMProDistance
                                                     point.LineItem = new LineItem("", new[] {point.Position.X}, new[] {point.Position.Y}, Color.Gray, SymbolType.Circle, 10);
                                                     switch (point.State)
                                                     {
-                                                        case TestState.NotTested:
+                                                        case TestState.Not_Tested:
                                                             point.LineItem.Symbol.Type = SymbolType.Circle;
                                                             point.LineItem.Color = Color.Gray;
                                                             point.LineItem.Symbol.Border.Width = 2;
@@ -395,7 +388,7 @@ namespace LorroVan.AMProDistance
                                                             point.LineItem.Symbol.Border.Width = 3;
                                                             point.LineItem.Symbol.Size = 8;
                                                             break;
-                                                        case TestState.OutOfTripArea:
+                                                        case TestState.Out_Of_Range:
 
                                                             point.LineItem.Symbol.Type = SymbolType.Circle;
                                                             point.LineItem.Color = Color.Magenta;
@@ -419,8 +412,8 @@ namespace LorroVan.AMProDistance
                                                     nominalZone += (String.IsNullOrEmpty(nominalZone) ? "" : ", ") +
                                                                    (_Line.TestFolks[pN].NominalZone == -1
                                                                        ? "NoTrip"
-                                                                       : RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.Active) > 0
-                                                                           ? RioData.Distance.ProtectionDevice.Zones[_Line.TestFolks[pN].NominalZone, CollectionIndexerOption.Active].Label.SText
+                                                                       : RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.OnlyEnabledItems) > 0
+                                                                           ? RioData.Distance.ProtectionDevice.Zones[_Line.TestFolks[pN].NominalZone, CollectionIndexerOption.OnlyEnabledItems].Label.SText
                                                                            : "") +
                                                                    ":" + shotPoint.Z;
                                                 }
@@ -431,9 +424,9 @@ namespace LorroVan.AMProDistance
                                             _Line.Reach.SText = nominalZone;
                                             var row = DtblSearch[_Line.FaultType].NewRow();
                                             row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = _Line.State != TestState.Passed
-                                                ? (_Line.State == TestState.NotTested
+                                                ? (_Line.State == TestState.Not_Tested
                                                     ? (object) Resources.notTested
-                                                    : (_Line.State == TestState.OutOfTripArea
+                                                    : (_Line.State == TestState.Out_Of_Range
                                                         ? (object) Resources.outOfRange
                                                         : (object) Resources.failed))
                                                 : (object) Resources.passed;
@@ -462,7 +455,7 @@ namespace LorroVan.AMProDistance
                             default:
                                 // Unrecognised children are recorded and skipped, and loading then
                                 // continues with the next sibling.
-                                ErrorWarnings.Add(new ErrorWarning("Unknown element", tPath, element.Name.LocalName, element.GetPath(), ErrorWarningTypes.XmlNodeName));
+                                ErrorWarnings.Add(new ErrorWarning("Unknown element", tPath, element.Name.LocalName, element.GetPath(), ErrorWarningTypes.Warning));
                                 break;
                         }
                     }
@@ -478,14 +471,14 @@ namespace LorroVan.AMProDistance
                     // A null or wrongly named root adds a warning and changes nothing. Empty
                     // strings stand in for the name and path when the root is null.
                     ErrorWarnings.Add(new ErrorWarning("Invalid element", tPath, xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : xElement.GetPath(),
-                        ErrorWarningTypes.XmlNodeName));
+                        ErrorWarningTypes.Warning));
                 }
             }
             catch
             {
                 // Same warning as a wrong root. The exception itself is not recorded.
                 ErrorWarnings.Add(new ErrorWarning("Invalid element", tPath, xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : xElement.GetPath(),
-                    ErrorWarningTypes.XmlNodeName));
+                    ErrorWarningTypes.Warning));
             }
         }
     }

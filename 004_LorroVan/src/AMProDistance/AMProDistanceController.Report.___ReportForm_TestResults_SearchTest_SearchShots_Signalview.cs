@@ -34,10 +34,10 @@ namespace LorroVan.AMProDistance
 					// their earlier values.
 					GetActiveColumnsOfDtblSearch();
 				}
-				Add_Data_To_Array(Utilities.ReportAddHeader("Search Test: ", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+				Add_Data_To_Array(Utilities.ReportAddHeader("Search Test: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 				if (ReportForm.Test_Results.Search_Test.Short_Table)
 				{
-					Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+					Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 					// _userComment is only ever narrowed here: if it was already false it stays
 					// false, and if true it is recomputed so the column appears only when some row
 					// has a non-blank comment.
@@ -173,16 +173,16 @@ namespace LorroVan.AMProDistance
 					{
 						if (DtblSearch[iFaultType].Rows.Count != 0)
 						{
-							Add_Data_To_Array(Utilities.ReportAddHeader("Search Test: Fault Type " + ((FaultTypesx)iFaultType).GetDescription(), LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+							Add_Data_To_Array(Utilities.ReportAddHeader("Search Test: Fault Type " + ((FaultTypesx)iFaultType).GetDescription(), LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 							for (int iRow = 0; iRow < DtblSearch[iFaultType].Rows.Count; iRow++)
 							{
-								Add_Data_To_Array(Utilities.ReportAddHeader("Line Number " + (iRow + 1).ToString() + " of Fault Type " + ((FaultTypesx)iFaultType).GetDescription(), LevelIncludeNumber.Level4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+								Add_Data_To_Array(Utilities.ReportAddHeader("Line Number " + (iRow + 1).ToString() + " of Fault Type " + ((FaultTypesx)iFaultType).GetDescription(), LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 								DistanceTestLineElement TLE = (DistanceTestLineElement)DtblSearch[iFaultType].Rows[
 									iRow][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
 								//add Line Element
 								if (ReportForm.Test_Results.Search_Test.Complete.Search_Lines)
 								{
-									Add_Data_To_Array(Utilities.ReportAddHeader("Data of Line Number " + (iRow + 1).ToString() + " of Fault Type " + ((FaultTypesx)iFaultType).GetDescription(), LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+									Add_Data_To_Array(Utilities.ReportAddHeader("Data of Line Number " + (iRow + 1).ToString() + " of Fault Type " + ((FaultTypesx)iFaultType).GetDescription(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 									RA_inputData.Clear();
 									// The user comment column is added only when this line has a
 									// non-empty comment; header, values and widths test the same
@@ -224,7 +224,7 @@ namespace LorroVan.AMProDistance
 										// checked globally or when this line is marked
 										// ShowInReport.
 										Add_Data_To_Array(Utilities.ReportAddHeader("Set number:" +
-											(iFolk + 1).ToString(), LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+											(iFolk + 1).ToString(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 										RA_inputData.Clear();
 										RA_inputData.Add(new List<string>()
 										   {"#", "Zone", "|Z|", "Phi", "t nom.", "t act.", "Dev.% ", "Dev.s ", "ITest", "VTest", "Result"});
@@ -240,7 +240,7 @@ namespace LorroVan.AMProDistance
 
 												RA_inputData.Add(new List<string>()
 												 {(iPoint + 1).ToString("00"), 
-												  x.ZoneIndex==-1?"NoTrip":RioData.Distance.ProtectionDevice.Zones[x.ZoneIndex, CollectionIndexerOption.ByIndex].Label.SText,
+												  x.ZoneIndex==-1?"NoTrip":RioData.Distance.ProtectionDevice.Zones[x.ZoneIndex, CollectionIndexerOption.AllItems].Label.SText,
 												    x.Z.ToString(false,false,true), x.Phi.ToString(false,false,true),
 													x.OutputNom.ToString(false,false,true), x.OutputAct.ToString(false,false,true),
 													x.Dev.ToString(false,false,true), x.Dev_Sec.ToString(false,false,true),
@@ -272,11 +272,11 @@ namespace LorroVan.AMProDistance
 									//add Search Min Max Operation
 									if (ReportForm.Test_Results.Search_Test.Complete.Search_Min_Max_Operation)
 									{
-										Add_Data_To_Array(Utilities.ReportAddHeader("Search Min Max Operation", LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+										Add_Data_To_Array(Utilities.ReportAddHeader("Search Min Max Operation", LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 										// Only lines in the OK state get min/max rows. The code
 										// reads shots 0 and 1 of the set, so an OK set needs at
 										// least two shots.
-										if (TLE.State == TestState.OK)
+										if (TLE.State == TestState.Passed)
 										{
 											RA_inputData.Clear();
 											DistanceTestPointElement TPEZone1 = (DistanceTestPointElement)TLE.TestFolks[iFolk].TestPointElements[0];
@@ -328,7 +328,7 @@ namespace LorroVan.AMProDistance
 									x = (DistanceTestPointElement)TLE.TestFolks[iFolk].TestPointElements[iPoint1];
 											RA_inputData.Add(new List<string>()
 											 {
-											  x.ZoneIndex==-1?"NoTrip":RioData.Distance.ProtectionDevice.Zones[x.ZoneIndex, CollectionIndexerOption.ByIndex].Label.SText,
+											  x.ZoneIndex==-1?"NoTrip":RioData.Distance.ProtectionDevice.Zones[x.ZoneIndex, CollectionIndexerOption.AllItems].Label.SText,
 											  x.Z.ToString(false,false,true), x.Phi.ToString(false,false,true),
 												x.OutputNom.ToString(false,false,true), x.OutputAct.ToString(false,false,true),
 												x.Dev.ToString(false,false,true), x.Dev_Sec.ToString(false,false,true),
@@ -337,7 +337,7 @@ namespace LorroVan.AMProDistance
 											iPoint1 = maxZ;
 									x = (DistanceTestPointElement)TLE.TestFolks[iFolk].TestPointElements[iPoint1];
 											RA_inputData.Add(new List<string>()
-											 {x.ZoneIndex == -1 ? "NoTrip" : RioData.Distance.ProtectionDevice.Zones[x.ZoneIndex, CollectionIndexerOption.ByIndex].Label.SText,
+											 {x.ZoneIndex == -1 ? "NoTrip" : RioData.Distance.ProtectionDevice.Zones[x.ZoneIndex, CollectionIndexerOption.AllItems].Label.SText,
 											  x.Z.ToString(false, false, true), x.Phi.ToString(false, false, true),
 												x.OutputNom.ToString(false, false, true), x.OutputAct.ToString(false, false, true),
 												x.Dev.ToString(false, false, true), x.Dev_Sec.ToString(false, false, true),
@@ -359,7 +359,7 @@ namespace LorroVan.AMProDistance
 									//add Zone Data
 									if (ReportForm.Test_Results.Search_Test.Complete.Zone_Data)
 									{
-										Add_Data_To_Array(Utilities.ReportAddHeader("Result: Final Point for Set Number:" + (iFolk + 1).ToString(), LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+										Add_Data_To_Array(Utilities.ReportAddHeader("Result: Final Point for Set Number:" + (iFolk + 1).ToString(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 										// The first and second shots are shown as the from-zone
 										// and to-zone of the transition.
 										DistanceTestPointElement TPEZone1 = (DistanceTestPointElement)TLE.TestFolks[iFolk].TestPointElements[0];
@@ -370,9 +370,9 @@ namespace LorroVan.AMProDistance
 										RA_inputData.Add(new List<string>()
 										   {
 											(TPEZone1.ZoneIndex+1).ToString(),
-											TPEZone1.ZoneIndex==-1?"NoTrip":RioData.Distance.ProtectionDevice.Zones[TPEZone1.ZoneIndex, CollectionIndexerOption.ByIndex].Label.SText,
+											TPEZone1.ZoneIndex==-1?"NoTrip":RioData.Distance.ProtectionDevice.Zones[TPEZone1.ZoneIndex, CollectionIndexerOption.AllItems].Label.SText,
 											(TPEZone2.ZoneIndex+1).ToString(),
-											TPEZone2.ZoneIndex==-1?"NoTrip":RioData.Distance.ProtectionDevice.Zones[TPEZone2.ZoneIndex, CollectionIndexerOption.ByIndex].Label.SText
+											TPEZone2.ZoneIndex==-1?"NoTrip":RioData.Distance.ProtectionDevice.Zones[TPEZone2.ZoneIndex, CollectionIndexerOption.AllItems].Label.SText
 										   });
 										Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, true, RA_inputData, new int[] { -100, -100, -100, -100 }));
 									}
@@ -402,7 +402,7 @@ namespace LorroVan.AMProDistance
 										RA_inputData.Clear();
 										RA_inputData.Add(new List<string>()
 										   {"Z act.", "Phi act.", "R act.", "X act.", "Dev.", "Result"});
-										if(TLE.TestFolks[iFolk].SearchState==TestState.OK)
+										if(TLE.TestFolks[iFolk].SearchState==TestState.Passed)
 										{
 											DistanceTestPointElement TPE_Tmp = new DistanceTestPointElement(XRioData, HardwareData, GlobalSetting);
 											TPE_Tmp.Position = TLE.TestFolks[iFolk].NominalPosition ?? new PointPair();
@@ -412,27 +412,27 @@ namespace LorroVan.AMProDistance
 											// A NumberProcessing format is first reset to Normal,
 											// then the format is chosen by whether the nominal
 											// magnitude is zero.
-											if (TLE.TestFolks[iFolk].DevReal.FormatType == FormatTypes.NumberProcessing)
-												TLE.TestFolks[iFolk].DevReal.FormatType = FormatTypes.Normal;
-											if (TLE.TestFolks[iFolk].DevImaginary.FormatType == FormatTypes.NumberProcessing)
-												TLE.TestFolks[iFolk].DevImaginary.FormatType = FormatTypes.Normal;
-											if (TLE.TestFolks[iFolk].DevMagnitude.FormatType == FormatTypes.NumberProcessing)
-												TLE.TestFolks[iFolk].DevMagnitude.FormatType = FormatTypes.Normal;
+											if (TLE.TestFolks[iFolk].DevReal.FormatType == FormatTypes.NoUnit_Double)
+												TLE.TestFolks[iFolk].DevReal.FormatType = FormatTypes.Impedance;
+											if (TLE.TestFolks[iFolk].DevImaginary.FormatType == FormatTypes.NoUnit_Double)
+												TLE.TestFolks[iFolk].DevImaginary.FormatType = FormatTypes.Impedance;
+											if (TLE.TestFolks[iFolk].DevMagnitude.FormatType == FormatTypes.NoUnit_Double)
+												TLE.TestFolks[iFolk].DevMagnitude.FormatType = FormatTypes.Impedance;
 											// A deviation is shown as a percent only when the
 											// nominal magnitude is non-zero, so the percent is
 											// never taken against zero. These format changes
 											// remain on the set after the report.
 											if (((QuareLia.Arithmetic.Complex)TLE.TestFolks[iFolk].NominalPosition).Magnitude != 0)
 											{
-												TLE.TestFolks[iFolk].DevReal.FormatType = FormatTypes.ValueToPercent;
-												TLE.TestFolks[iFolk].DevImaginary.FormatType = FormatTypes.ValueToPercent;
-												TLE.TestFolks[iFolk].DevMagnitude.FormatType = FormatTypes.ValueToPercent;
+												TLE.TestFolks[iFolk].DevReal.FormatType = FormatTypes.Percent_Dev;
+												TLE.TestFolks[iFolk].DevImaginary.FormatType = FormatTypes.Percent_Dev;
+												TLE.TestFolks[iFolk].DevMagnitude.FormatType = FormatTypes.Percent_Dev;
 											}
 											else
 											{
-												TLE.TestFolks[iFolk].DevReal.FormatType = FormatTypes.Normal;
-												TLE.TestFolks[iFolk].DevImaginary.FormatType = FormatTypes.Normal;
-												TLE.TestFolks[iFolk].DevMagnitude.FormatType = FormatTypes.Normal;
+												TLE.TestFolks[iFolk].DevReal.FormatType = FormatTypes.Impedance;
+												TLE.TestFolks[iFolk].DevImaginary.FormatType = FormatTypes.Impedance;
+												TLE.TestFolks[iFolk].DevMagnitude.FormatType = FormatTypes.Impedance;
 											}
 											RA_inputData.Add(new List<string>()
 										   {TPE_ActZone.Z.ToString(false,false,true),
@@ -462,13 +462,13 @@ namespace LorroVan.AMProDistance
 										// The summary uses the same last shot and nominal point as
 										// the actual-values table. It does not set the deviation
 										// format, so it uses whatever format was last set.
-										if (TLE.TestFolks[iFolk].SearchState == TestState.OK)
+										if (TLE.TestFolks[iFolk].SearchState == TestState.Passed)
 										{
 											DistanceTestPointElement TPE_Tmp = new DistanceTestPointElement(XRioData, HardwareData, GlobalSetting);
 											TPE_Tmp.Position = TLE.TestFolks[iFolk].NominalPosition ?? new PointPair();
 											DistanceTestPointElement TPE_ActZone = (DistanceTestPointElement)TLE.TestFolks[iFolk].TestPointElements[TLE.TestFolks[iFolk].TestPointElements.Count - 1];
 											RA_inputData.Add(new List<string>()
-										   {TLE.TestFolks[iFolk].NominalZone==-1?"NoTrip":RioData.Distance.ProtectionDevice.Zones[TLE.TestFolks[iFolk].NominalZone, CollectionIndexerOption.ByIndex].Label.SText,
+										   {TLE.TestFolks[iFolk].NominalZone==-1?"NoTrip":RioData.Distance.ProtectionDevice.Zones[TLE.TestFolks[iFolk].NominalZone, CollectionIndexerOption.AllItems].Label.SText,
 											TPE_ActZone.Z.ToString(false,false,true),
 											TPE_ActZone.Phi.ToString(false,false,true),
 											TPE_ActZone.R.ToString(false,false,true),
@@ -481,7 +481,7 @@ namespace LorroVan.AMProDistance
 										{
 											RA_inputData.Add(new List<string>()
 											   {
-												   TLE.TestFolks[iFolk].NominalZone==-1?"NoTrip":RioData.Distance.ProtectionDevice.Zones[TLE.TestFolks[iFolk].NominalZone, CollectionIndexerOption.ByIndex].Label.SText,
+												   TLE.TestFolks[iFolk].NominalZone==-1?"NoTrip":RioData.Distance.ProtectionDevice.Zones[TLE.TestFolks[iFolk].NominalZone, CollectionIndexerOption.AllItems].Label.SText,
 											       "","","","","","",TLE.TestFolks[iFolk].SearchState.GetDescription()});
 										}
 										Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, true, RA_inputData, new int[] { -80, -80, -80, -80, -80, -80, -80,-80 }));

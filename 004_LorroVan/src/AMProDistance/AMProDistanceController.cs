@@ -5,7 +5,6 @@ using QuareLia.DataManager.DistanceReport;
 using QuareLia.Global;
 using System;
 using System.Linq;
-using static LorroVan.AMProAdvanced.AMProAdvancedController;
 
 namespace LorroVan.AMProDistance
 {
@@ -19,16 +18,16 @@ namespace LorroVan.AMProDistance
         protected override bool ProcessPreSearchForPoint(TestInfo Test, BaseTestPointElement tpe, bool isOnlineTestResult)
         {
             int MaxTripdeZone = -1;
-            for (int i = 0; i < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.All); i++)
+            for (int i = 0; i < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.AllItems); i++)
             {
-                if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.All].ZoneActive && RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.All].BelongsToFaultType(tpe.FaultType))
+                if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneActive && RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].BelongsToFaultType(tpe.FaultType))
                 {
                     // Each candidate is assessed as if it were the point's zone, so ZoneIndex and
                     // times are overwritten on every pass of the loop.
                     tpe.ZoneIndex = i;
                     SetPointTimesByZoneIndex(tpe);
                     CalculateShotCheckSearchStabilityState(tpe, isOnlineTestResult);
-                    if (tpe.State == TestState.PASS)
+                    if (tpe.State == TestState.Passed)
                     {
                         if (MaxTripdeZone == -1)
                         {
@@ -39,7 +38,7 @@ namespace LorroVan.AMProDistance
                         // equal trip time already reached by the measured time, when its TMax is
                         // smaller; or, when the current pick's trip time exceeds the measured
                         // time, when its TMin is larger.
-                        if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.All].TripTime < RioData.Distance.ProtectionDevice.Zones[MaxTripdeZone, CollectionIndexerOption.All].TripTime || (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.All].TripTime == RioData.Distance.ProtectionDevice.Zones[MaxTripdeZone, CollectionIndexerOption.All].TripTime && RioData.Distance.ProtectionDevice.Zones[MaxTripdeZone, CollectionIndexerOption.All].TripTime <= tpe.OutputActDouble && RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.All].TMax < RioData.Distance.ProtectionDevice.Zones[MaxTripdeZone, CollectionIndexerOption.All].TMax) || (RioData.Distance.ProtectionDevice.Zones[MaxTripdeZone, CollectionIndexerOption.All].TripTime > tpe.OutputActDouble && RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.All].TMin > RioData.Distance.ProtectionDevice.Zones[MaxTripdeZone, CollectionIndexerOption.All].TMin))
+                        if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].TripTime < RioData.Distance.ProtectionDevice.Zones[MaxTripdeZone, CollectionIndexerOption.AllItems].TripTime || (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].TripTime == RioData.Distance.ProtectionDevice.Zones[MaxTripdeZone, CollectionIndexerOption.AllItems].TripTime && RioData.Distance.ProtectionDevice.Zones[MaxTripdeZone, CollectionIndexerOption.AllItems].TripTime <= tpe.OutputActDouble && RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].TMax < RioData.Distance.ProtectionDevice.Zones[MaxTripdeZone, CollectionIndexerOption.AllItems].TMax) || (RioData.Distance.ProtectionDevice.Zones[MaxTripdeZone, CollectionIndexerOption.AllItems].TripTime > tpe.OutputActDouble && RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].TMin > RioData.Distance.ProtectionDevice.Zones[MaxTripdeZone, CollectionIndexerOption.AllItems].TMin))
                         {
                             MaxTripdeZone = i;
                         }
@@ -50,7 +49,7 @@ namespace LorroVan.AMProDistance
             tpe.ZoneIndex = MaxTripdeZone;
             SetPointTimesByZoneIndex(tpe);
             CalculateShotCheckSearchStabilityState(tpe, isOnlineTestResult);
-            return tpe.State == TestState.PASS;
+            return tpe.State == TestState.Passed;
         }
 
         protected override void CalculateStateBasedTestPassOnlyActInZones(BaseTestPointElement btpe, bool isTestShotAndPassOnlyActInMainZone)
@@ -59,19 +58,19 @@ namespace LorroVan.AMProDistance
 
             // Starts as FAIL when only the main zone may act, otherwise NOT_ASSESSED; the checks
             // below can raise it to PASS.
-            dtpe.State = isTestShotAndPassOnlyActInMainZone ? TestState.FAIL : TestState.NOT_ASSESSED;
+            dtpe.State = isTestShotAndPassOnlyActInMainZone ? TestState.Failed : TestState.Not_Tested;
             // 1E+16 is compared as the measured "no trip" time: with no zone expected and no trip,
             // the point passes.
             if (dtpe.ZoneIndex == -1 & isTestShotAndPassOnlyActInMainZone && dtpe.OutputActDouble == 1E+16)
             {
-                dtpe.State = TestState.PASS;
+                dtpe.State = TestState.Passed;
             }
             if (!isTestShotAndPassOnlyActInMainZone && dtpe.OutputActDouble == 1E+16 && dtpe.OutputMaxDouble == 1E+16)
             {
-                dtpe.State = TestState.PASS;
+                dtpe.State = TestState.Passed;
 
             }
-            for (int i = 0; i < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.All); i++)
+            for (int i = 0; i < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.AllItems); i++)
             {
                 // In main-zone mode only the point's own zone is checked; otherwise any zone the
                 // point lies in, or is within tolerance of, counts.
@@ -81,9 +80,9 @@ namespace LorroVan.AMProDistance
                     {
                         // The first zone whose time window contains the measured time gives PASS
                         // and stops the search.
-                        if (dtpe.OutputActDouble <= RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.All].TMax && dtpe.OutputActDouble >= RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.All].TMin)
+                        if (dtpe.OutputActDouble <= RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].TMax && dtpe.OutputActDouble >= RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].TMin)
                         {
-                            dtpe.State = TestState.PASS;
+                            dtpe.State = TestState.Passed;
                             return;
                         }
                     }
@@ -109,8 +108,8 @@ namespace LorroVan.AMProDistance
             base.InitReport(byTemplate);
             // Both settings get their own clone so changes to one do not reach the other or the
             // shared template.
-            this.ReportSettings = (byTemplate ? (Global.SWS.Settings.ReportSettingsPackage.DistanceReportSettings.Clone() as ReportSettings) : new DistanceReportSettings(ReportAndSettingTypes.DISTANCE));
-            this.InternalReportSettings = (byTemplate ? (Global.SWS.Settings.ReportSettingsPackage.DistanceReportSettings.Clone() as ReportSettings) : new DistanceReportSettings(ReportAndSettingTypes.DISTANCE));
+            this.ReportSettings = (byTemplate ? (Global.SWS.Settings.ReportSettingsPackage.DistanceReportSettings.Clone() as ReportSettings) : new DistanceReportSettings(ReportAndSettingTypes.Distance));
+            this.InternalReportSettings = (byTemplate ? (Global.SWS.Settings.ReportSettingsPackage.DistanceReportSettings.Clone() as ReportSettings) : new DistanceReportSettings(ReportAndSettingTypes.Distance));
         }
         public AMProDistanceReportDefenitionData ReportForm
         {

@@ -36,11 +36,11 @@ namespace LorroVan.AMProOvercurrent
             var shotTest = ReportForm.Test_Results.Shot_Test;
             string colObject = MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString();
 
-            Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: ", LevelIncludeNumber.Level2, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+            Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: ", LevelIncludeNumber.H2, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
             if (shotTest.Short_Table)
             {
-                Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.Level3, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.H3, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 RA_inputData.Clear();
 
                 bool hasUserComment = false;
@@ -138,7 +138,7 @@ namespace LorroVan.AMProOvercurrent
                     continue;
 
                 string faultTypeName = EnumExtentions.GetDescription((FaultTypesx)faultType, 0);
-                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: <b>Fault Type " + faultTypeName + "</b>", LevelIncludeNumber.Level3, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: <b>Fault Type " + faultTypeName + "</b>", LevelIncludeNumber.H3, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                 // The plain table is written here only when no view or characteristic is also
                 // selected. Otherwise the table is written per angle below, together with those
@@ -171,7 +171,7 @@ namespace LorroVan.AMProOvercurrent
                     if (showUserComment) header.Add("User Comment");
                     RA_inputData.Add(header);
 
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: Shot table in <b>Fault Type " + faultTypeName + "</b>", LevelIncludeNumber.Level4, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: Shot table in <b>Fault Type " + faultTypeName + "</b>", LevelIncludeNumber.H4, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     for (int row = 0; row < DtblShot[faultType].Rows.Count; row++)
                     {
@@ -223,7 +223,7 @@ namespace LorroVan.AMProOvercurrent
                 // selected in the report form.
                 if (shotTest.Directional_Plane && RioData.Overcurrent.General.IsDirectional)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: Directional Plane in <b>Fault Type " + faultTypeName + "</b>", LevelIncludeNumber.Level4, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: Directional Plane in <b>Fault Type " + faultTypeName + "</b>", LevelIncludeNumber.H4, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     // The file name uses the fault type index and must match the name the image
                     // was saved under.
                     string imageFile = ImagePath + "Overcurrent_DetailViewDirectional_Plane_Shot" + faultType.ToString() + "." + settings.ImageType;
@@ -291,7 +291,7 @@ namespace LorroVan.AMProOvercurrent
                 // The key is scaled back to degrees for the heading, so it shows the truncated
                 // value.
                 string angleText = Utilities.ToContentString(angleKey / 1000d, FormatTypes.Angle, GlobalSetting, "+∞");
-                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: <b>Fault Type " + faultTypeName + "</b> and <b> Angle " + angleText + "</b>", LevelIncludeNumber.Level4, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: <b>Fault Type " + faultTypeName + "</b> and <b> Angle " + angleText + "</b>", LevelIncludeNumber.H4, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                 if (shotTest.Table)
                 {
@@ -305,7 +305,7 @@ namespace LorroVan.AMProOvercurrent
                     }
                     bool showUserComment = _userComment & hasUserComment;
 
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: Shot table in <b>Fault Type " + faultTypeName + "</b>", LevelIncludeNumber.Level4, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: Shot table in <b>Fault Type " + faultTypeName + "</b>", LevelIncludeNumber.H4, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     RA_inputData.Clear();
 
                     List<string> header = new List<string> { "Row" };
@@ -400,7 +400,7 @@ namespace LorroVan.AMProOvercurrent
                         if ((int)(point.DirectionalAngle.Value * 1000d) != angleKey)
                             continue;
 
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (row + 1).ToString(), LevelIncludeNumber.Level5, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (row + 1).ToString(), LevelIncludeNumber.H5, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         // The key has to match how the vector views were stored, shot, fault type
                         // index, then the zero-based row.
                         string vectorViewKey = "VectorviewShot" + FaultTypeIndex.ToString() + "_" + row.ToString();
@@ -434,7 +434,7 @@ namespace LorroVan.AMProOvercurrent
                         if ((int)(point.DirectionalAngle.Value * 1000d) != angleKey)
                             continue;
 
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (row + 1).ToString(), LevelIncludeNumber.Level5, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (row + 1).ToString(), LevelIncludeNumber.H5, settings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         // The suffix follows the same fault type and zero-based row pattern as the
                         // vector view key.
                         ___ReportForm_Test_Results_Final_Shots_Signal_View("Shot" + FaultTypeIndex.ToString() + "_" + row.ToString());

@@ -31,13 +31,13 @@ namespace LorroVan.AMProOvercurrent
                 #region Add_Header
                 // The heading counters are passed by ref, so the order of these calls sets the
                 // section numbers. Moving a header call renumbers everything after it.
-                Add_Data_To_Array(Utilities.ReportAddHeader("Pickup-DropOff Test: ", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Pickup-DropOff Test: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 #endregion
                 if (ReportForm.Test_Results.Pickup_DropOff_Test._checked)
                 {
                     #region Add_Header
 
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     #endregion
                     #region Add_Table
@@ -210,7 +210,7 @@ namespace LorroVan.AMProOvercurrent
                         {
                             #region Add_Header_FaultType
                             Add_Data_To_Array(Utilities.ReportAddHeader("Pickup-DropOff Test: <b>Fault Type " + (((FaultTypesx)indexFaultType).GetDescription(0)) + "</b>",
-                                 LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                 LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             #endregion
                             // Here the check covers only this fault type, so a per-fault table can
                             // leave out the comment column even when the short table shows it. The
@@ -270,7 +270,7 @@ namespace LorroVan.AMProOvercurrent
                                 RA_inputData.Add(dr);
 
                                 Add_Data_To_Array(Utilities.ReportAddHeader("Pickup-DropOff Test: Pickup-DropOff table in <b>Fault Type " + (((FaultTypesx)indexFaultType).GetDescription(0)) + "</b>",
-                                     LevelIncludeNumber.Level4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                     LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                 #endregion
                                 #region Add_Table
                                 for (int i = 0; i < DtblPD[indexFaultType].Rows.Count; i++)
@@ -375,7 +375,7 @@ namespace LorroVan.AMProOvercurrent
                                 #region Add_Header_FaultType
                                 Add_Data_To_Array(Utilities.ReportAddHeader("Pickup-DropOff Test: Directional Plane in <b>Fault Type "
                                     + (((FaultTypesx)indexFaultType).GetDescription(0)) + "</b>",
-                                    LevelIncludeNumber.Level4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                    LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                 #endregion
                                 // The file name ends in the fault-type index and the configured
                                 // image type. For example, index 3 with png gives
@@ -416,8 +416,8 @@ namespace LorroVan.AMProOvercurrent
             {
                 #region Add_Header_FaultType
                 Add_Data_To_Array(Utilities.ReportAddHeader("Pickup-DropOff: <b>" + "Fault Type " + (((FaultTypesx)FaultTypeIndex).GetDescription(0))
-                    + "</b> and <b> Angle " + Utilities.ToContentString(AngleTypeList[indexAngle] / 1000d, FormatTypes.DirectionalAngle, GlobalSetting, "+∞") + "</b>",
-                    LevelIncludeNumber.Level4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    + "</b> and <b> Angle " + Utilities.ToContentString(AngleTypeList[indexAngle] / 1000d, FormatTypes.Angle, GlobalSetting, "+∞") + "</b>",
+                    LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 #endregion
                 // This table holds only the rows whose angle key matches the current section.
                 if (ReportForm.Test_Results.Pickup_DropOff_Test.Table)
@@ -592,7 +592,7 @@ namespace LorroVan.AMProOvercurrent
                             if ((int)(dtblData.DirectionalAngle.Value * 1000) == AngleTypeList[indexAngle])
                             {
                                 Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (i + 1).ToString(),
-                                     LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                     LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                      ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                 // The signal-view key uses the zero-based row index, while the
                                 // heading above shows i + 1. For example, the third row of fault

@@ -1,41 +1,22 @@
 using System;
 using System.Collections.Generic;
-using MySystem.Collections.Generic;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Trigger;
-using QuareLia.DataClass;
+using static QuareLia.DataManager.Trigger;
 using QuareLia;
-using QuareLia.Plc;
 using QuareLia.Extra;
-using QuareLia.Output.Hardware;
-using QuareLia.Rio.Xrio;
 using QuareLia.Rio;
 using QuareLia.Arithmetic;
+using QuareLia.ComponentModel;
 using System.Linq;
-using QuareLia.Measuring;
-using QuareLia.Resources;
-using MySystem;
 using System.Data;
 using ZedGraph;
 using LorroVan.Medium;
 using System.Drawing;
-using MySystem.Drawing;
-using MySystem.IO;
+using System.IO;
 namespace LorroVan.AMProOvercurrent
 {
-    public class AMProOvercurrentController : MediumController, IDisposable
+    public partial class AMProOvercurrentController : MediumController, IDisposable
     {
-        public override int FaultTypeCount
-        {
-            get
-            {
-                return XRioData.Device.ProtectionDevices[0].NumberOfAllPhaseElements;
-            }
-        }
-        public OvercurrentTestPointElement MagneticCursor { get; set; }
-        public OvercurrentPickupDropoff PickUpDropOff { get; set; }
-        public List<List<string>> UnitNameList { get; set; }
-        public List<List<double>> IPickUpValueList { get; set; }
         protected override void InitHardwareConfiguration()
         {
             base.InitHardwareConfiguration();
@@ -72,14 +53,14 @@ namespace LorroVan.AMProOvercurrent
             HardwareData.BinaryInputConfig.ContactDataList[1].Label = BinaryInputContactTargets.Start_1a.GetDescription();
             HardwareData.BinaryInputConfig.ContactDataList[1].Target = BinaryInputContactTargets.Start_1a;
             HardwareData.BinaryInputConfig.ContactDataList[1].Type = BinaryInputContactTypes.NormallyOpen;
-            HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.K1;
-            HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.None;
-            HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.None;
-            HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.None;
-            HardwareData.BinaryOutputConfig.ContactDataList[0].Label = BinaryOutputContactTargets.K1.GetDescription();
-            HardwareData.BinaryOutputConfig.ContactDataList[1].Label = BinaryOutputContactTargets.None.GetDescription();
-            HardwareData.BinaryOutputConfig.ContactDataList[2].Label = BinaryOutputContactTargets.None.GetDescription();
-            HardwareData.BinaryOutputConfig.ContactDataList[3].Label = BinaryOutputContactTargets.None.GetDescription();
+            HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.BinOut1;
+            HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.Not_Used;
+            HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.Not_Used;
+            HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.Not_Used;
+            HardwareData.BinaryOutputConfig.ContactDataList[0].Label = BinaryOutputContactTargets.BinOut1.GetDescription();
+            HardwareData.BinaryOutputConfig.ContactDataList[1].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
+            HardwareData.BinaryOutputConfig.ContactDataList[2].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
+            HardwareData.BinaryOutputConfig.ContactDataList[3].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
             HardwareData.AnalogOutputConfig.UpdateSoftwareHardwawreChannel();
         }
         protected override void InitRioObjects(NewArgumentParameters newArgument)
@@ -124,8 +105,8 @@ namespace LorroVan.AMProOvercurrent
             // The fault stage ends on a Trip input or after 6 s; the signal view's 6.5 s upper
             // bound leaves room past this timeout.
             frameFault.TriggerSetting.TimeOut.Value = 6;
-            frameFault.TriggerSetting.StateTerminationType = StateTerminationTypes.TriggerOrTimeOut;
-            frameFault.TriggerSetting.Conditions[0] = TriggerConditions.Trip;
+            frameFault.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
+            frameFault.TriggerSetting.Conditions[0] = TriggerConditions._01;
             // After a trip the stage keeps running for the breaker trip time taken from the XRIO
             // settings (factor 1, offset 0).
             frameFault.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME", 1, 0);
@@ -197,7 +178,7 @@ namespace LorroVan.AMProOvercurrent
 
             SaveAndLoadZedGraphs diagram;
 
-            diagram = SignalViewData.ZedgraphData[SignalViewDiagrams.setIA];
+            diagram = SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogIa];
             if (diagram != null)
             {
                 diagram.Ymin = -0.0055;
@@ -205,7 +186,7 @@ namespace LorroVan.AMProOvercurrent
                 diagram.Visibility = true;
             }
 
-            diagram = SignalViewData.ZedgraphData[SignalViewDiagrams.alarm];
+            diagram = SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcDigital];
             if (diagram != null)
             {
                 diagram.Visibility = true;
@@ -224,11 +205,11 @@ namespace LorroVan.AMProOvercurrent
         {
             base.InitDataSourcesAndVariables();
             ///////////////////////// FormatType
-            AbsoluteSearchResolution.FormatType = FormatTypes.A;
-            RelativeSearchResolution.FormatType = FormatTypes.PercentOfRange;
-            SearchInterval.FormatType = FormatTypes.A;
+            AbsoluteSearchResolution.FormatType = FormatTypes.Current;
+            RelativeSearchResolution.FormatType = FormatTypes.Percent;
+            SearchInterval.FormatType = FormatTypes.Current;
             SearchInterval.Value = 0.2;
-            ILoadAmplitude.FormatType = FormatTypes.A;
+            ILoadAmplitude.FormatType = FormatTypes.Current;
             /////////////////////////
 
             DCDelay.Value = 0.1;
@@ -255,7 +236,7 @@ namespace LorroVan.AMProOvercurrent
             for (int i = 0; i < DtblPD.Count; i++)
             {
                 DataTable dtbl = DtblPD[i];
-                dtbl.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+                dtbl.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
                 dtbl.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
 
                 dtbl.Columns.Add(OvercurrentPDTableColumns.colTargetType.ToString(), typeof(object));
@@ -290,7 +271,7 @@ namespace LorroVan.AMProOvercurrent
 
             foreach (var dtbl in DtblShot)
             {
-                dtbl.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+                dtbl.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
                 dtbl.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
 
                 dtbl.Columns.Add(OvercurrentShotTableColumns.colITest.ToString(), typeof(object));
@@ -479,14 +460,14 @@ namespace LorroVan.AMProOvercurrent
             {
                 // Only active elements are listed, so list index 1 onward matches active element 0
                 // onward, offset by the "Inom" entry at index 0.
-                for (int k = 0; k < RioData.Overcurrent.OvercurrentElements.Count(CollectionIndexerOption.Active); k++)
+                for (int k = 0; k < RioData.Overcurrent.OvercurrentElements.Count(CollectionIndexerOption.OnlyEnabledItems); k++)
                 {
-                    double ipick = RioData.Overcurrent.OvercurrentElements[k, CollectionIndexerOption.Active].IPickUp.NomVal * RioData.Device.NominalValues.INom;
+                    double ipick = RioData.Overcurrent.OvercurrentElements[k, CollectionIndexerOption.OnlyEnabledItems].IPickUp.NomVal * RioData.Device.NominalValues.INom;
                     // This comparison is against the product with INom, so it only filters out an
                     // element whose NomVal times INom is exactly -1.
                     if (ipick != -1)
                     {
-                        UnitNameList[i].Add(RioData.Overcurrent.OvercurrentElements[k, CollectionIndexerOption.Active].ElementName);
+                        UnitNameList[i].Add(RioData.Overcurrent.OvercurrentElements[k, CollectionIndexerOption.OnlyEnabledItems].ElementName);
                         IPickUpValueList[i].Add(ipick);
                     }
                 }
@@ -495,7 +476,7 @@ namespace LorroVan.AMProOvercurrent
         public override void AfterLoad(bool forReport)
         {
             CharacteristicViewData.ImpShow_Grid_PolarGrid = false;
-            CharacteristicViewData.Type = CharacteristicViewTypes.Impedance;
+            CharacteristicViewData.Type = CharacteristicViewTypes.Overcurrent;
             // The overcurrent graphic is regenerated at the cursor's directional angle before the
             // base load draws it.
             RioData.Overcurrent.UpdateGraphic(MagneticCursor.DirectionalAngle.Value);
@@ -573,7 +554,7 @@ namespace LorroVan.AMProOvercurrent
 
             // In report mode a cursor without a fault type (-1) is drawn as IA, so the
             // characteristic still renders; otherwise -1 is cast straight through.
-            GraphicData.Essential.FaultType = (ForReport && MagneticCursor.FaultType == -1) ? OvercurrentFaultTypes.IA : (OvercurrentFaultTypes)MagneticCursor.FaultType;
+            GraphicData.Essential.FaultType = (ForReport && MagneticCursor.FaultType == -1) ? OvercurrentFaultTypes.L1 : (OvercurrentFaultTypes)MagneticCursor.FaultType;
             GraphicData.Essential.Angle = MagneticCursor.DirectionalAngle.Value;
             GraphicData.IMin = CharacteristicViewData.ImpXmin;
             GraphicData.IMax = CharacteristicViewData.ImpXmax;

@@ -1,12 +1,8 @@
 using System;
 using System.Data;
 using System.Xml.Linq;
-using M = MySystem.Functions;
-using MM = QuareLia.Masterdata;
 using AMProAppLuncherController;
 using System.Drawing;
-using MySystem;
-using QuareLia.Protect;
 using ZedGraph;
 using QuareLia.DataManager;
 using LorroVan.Medium;
@@ -45,7 +41,7 @@ namespace LorroVan.AMProOvercurrent
 
             // Every new row gets the not-tested image unless the state says otherwise; any other
             // state, including passed, shows the out-of-range image.
-            dataRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = pd.State == TestState.NotTested ? Resources.notTested : Resources.outOfRange;
+            dataRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = pd.State == TestState.Not_Tested ? Resources.notTested : Resources.outOfRange;
             dataRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = pd.StateContent;
 
             dataRow[OvercurrentPDTableColumns.colTargetType.ToString()] = pd.TargetType;
@@ -106,7 +102,7 @@ namespace LorroVan.AMProOvercurrent
 
             DataRow dataRow = DtblPD[faultType].NewRow();
 
-            dataRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = pd.State == TestState.NotTested ? Resources.notTested : Resources.outOfRange;
+            dataRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = pd.State == TestState.Not_Tested ? Resources.notTested : Resources.outOfRange;
             dataRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = pd.StateContent;
 
             dataRow[OvercurrentPDTableColumns.colTargetType.ToString()] = pd.TargetType;
@@ -145,7 +141,7 @@ namespace LorroVan.AMProOvercurrent
         {
             // Only pickup/dropoff cursors are reshaped; any other test type leaves the shape
             // untouched.
-            if (MagneticCursor.TestType == TestTypes.PickUpDropOff)
+            if (MagneticCursor.TestType == TestTypes.PickUp_DropOff)
             {
                 // The line item is corrected before it is styled, so the colour and width apply to
                 // the corrected line.
@@ -165,7 +161,7 @@ namespace LorroVan.AMProOvercurrent
         {
             // The room type is checked as well as the cursor type, so only an overcurrent room
             // recolours the shape.
-            if (Type == ControllerRoomTypes.Overcurrent && MagneticCursor.TestType == TestTypes.PickUpDropOff)
+            if (Type == ControllerRoomTypes.Overcurrent && MagneticCursor.TestType == TestTypes.PickUp_DropOff)
             {
                 PickUpDropOff.CorrectLineItem();
 

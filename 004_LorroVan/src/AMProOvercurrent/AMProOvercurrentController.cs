@@ -7,24 +7,11 @@ using QuareLia;
 using QuareLia.DataManager.OvercurrentReport;
 
 using QuareLia.Global;
-using QuareLia.Device;
 using QuareLia.DataManager;
 using LorroVan.Medium;
 using System.Xml.Linq;
 
-using QuareLia.Algorithm;
-using static QuareLia.Algorithm.Utility;
-using QuareLia.Settings;
-using QuareLia.Result;
-using QuareLia.Result.DataResult;
-using QuareLia.TestModules;
-using QuareLia.TestModules.AMProOvercurrent;
-using QuareLia.Result.HeximalResult;
-using QuareLia.Result.OscillographResult;
-using QuareLia.TestModules.Complex;
-using QuareLia.TestModules.Medium;
 
-using QuareLia.Device.OFImplementation;
 
 
 
@@ -49,11 +36,11 @@ namespace LorroVan.AMProOvercurrent
             ReportSettings =
                 byTemplate
                 ? Global.SWS.Settings.ReportSettingsPackage.OvercurrentReportSettings.Clone() as ReportSettings
-                : new QuareLia.DataManager.OvercurrentReportSettings(ReportAndSettingTypes.OvercurrentReportSettings);
+                : new QuareLia.DataManager.OvercurrentReportSettings(ReportAndSettingTypes.Overcurrent);
             InternalReportSettings =
                byTemplate
                ? Global.SWS.Settings.ReportSettingsPackage.OvercurrentReportSettings.Clone() as ReportSettings
-               : new QuareLia.DataManager.OvercurrentReportSettings(ReportAndSettingTypes.OvercurrentReportSettings);
+               : new QuareLia.DataManager.OvercurrentReportSettings(ReportAndSettingTypes.Overcurrent);
         }
 
         /// <summary>
@@ -98,25 +85,25 @@ namespace LorroVan.AMProOvercurrent
             {
                 // Level0 heading for the whole report; the level passed decides which of the four
                 // counters advances, so changing a level renumbers every later heading.
-                Add_Data_To_Array(Utilities.ReportAddHeader("AMPro Overcurrent: " + FileName, LevelIncludeNumber.Level0, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("AMPro Overcurrent: " + FileName, LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                 if (ReportForm.Abstract._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Abstract: ", LevelIncludeNumber.Level1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Abstract: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     if (ReportForm.Abstract.Test_State._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test State: ", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test State: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         if (ReportForm.Abstract.Test_State.Summary)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Summary", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Summary", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                              Test_State_Summary();
                         }
 
                         if (ReportForm.Abstract.Test_State.Detail)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Detail", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Detail", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                              ___ReportForm_Abstract_Test_State_Detail();
                         }
                     }
@@ -130,7 +117,7 @@ namespace LorroVan.AMProOvercurrent
                         {
                             if (ReportForm.Abstract.Date_and_Time.Cases._checked) 
                             {
-                                Add_Data_To_Array(Utilities.ReportAddHeader("Date and Time", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                Add_Data_To_Array(Utilities.ReportAddHeader("Date and Time", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                                 // Both checked flags are passed on although this branch runs only
                                 // when they are true, so the callee always receives true for them
@@ -160,7 +147,7 @@ namespace LorroVan.AMProOvercurrent
 
                     if (ReportForm.Abstract.Test_Module)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Module", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Module", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         // Only the border setting is passed, since the Test Module heading was
                         // already added just above.
@@ -196,11 +183,11 @@ namespace LorroVan.AMProOvercurrent
                 // child under an unticked parent is never written.
                 if (ReportForm.Test_Object___General_Data._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - General Data: ", LevelIncludeNumber.Level1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - General Data: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     if (ReportForm.Test_Object___General_Data.Device_Settings._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Device Settings: ", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Device Settings: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         // Substation/Bay and Device add no heading of their own here, so their
                         // content follows directly under the Device Settings heading.
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Substation_Bay)
@@ -213,35 +200,35 @@ namespace LorroVan.AMProOvercurrent
                         }
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Nominal_Value)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Nominal Value", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Nominal Value", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Nominal_Value();
                         }
 
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Residual_Voltage_Current_Factors)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Residual Voltage/Current Factors", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Residual Voltage/Current Factors", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Residual_Voltage_Current_Factors();
                         }
 
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Limits)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Limits", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Limits", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Limits();
                         }
 
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Debounce_Deglitch_Filters)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Debounce/Deglitch Filters", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Debounce/Deglitch Filters", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Debounce_Deglitch_Filters();
                         }
 
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Overload_Detection)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Overload Detection", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Overload Detection", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Overload_Detection();
                         }
@@ -249,7 +236,7 @@ namespace LorroVan.AMProOvercurrent
 
                     if (ReportForm.Test_Object___General_Data.Other_RIO_Functions)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Other RIO Functions", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Other RIO Functions", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Object___General_Data_Other_RIO_Functions();
                     }
@@ -258,25 +245,25 @@ namespace LorroVan.AMProOvercurrent
                 
                 if (ReportForm.Test_Object___Overcurrent_Parameters._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - Overcurrent Parameters: ", LevelIncludeNumber.Level1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - Overcurrent Parameters: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     if (ReportForm.Test_Object___Overcurrent_Parameters.Elements)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Elements", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Elements", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Object___Overcurrent_Parameters_Elements();
                     }
 
                     if (ReportForm.Test_Object___Overcurrent_Parameters.Tolerances)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Tolerances", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Tolerances", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Object___Overcurrent_Parameters_Tolerances();
                     }
 
                     if (ReportForm.Test_Object___Overcurrent_Parameters.Characteristics)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Characteristics", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Characteristics", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Object___Overcurrent_Parameters_Characteristics();
                     }
@@ -296,46 +283,46 @@ namespace LorroVan.AMProOvercurrent
                 
                 if (ReportForm.Hardware_Configuration._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Configuration: ", LevelIncludeNumber.Level1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Configuration: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     if (ReportForm.Hardware_Configuration.Test_Equipment)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Equipment", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Equipment", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Test_Equipment();
                     }
 
                     if (ReportForm.Hardware_Configuration.Hardware_Check)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Check", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Check", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Hardware_Check();
                     }
 
                     if (ReportForm.Hardware_Configuration.Analog_Outputs)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog Outputs", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog Outputs", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Analog_Outputs();
                     }
 
                     if (ReportForm.Hardware_Configuration.Binary_Analog_Inputs)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary/Analog Inputs", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary/Analog Inputs", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Binary_Analog_Inputs();
                     }
 
                     if (ReportForm.Hardware_Configuration.Binary_Outputs)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary Outputs", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary Outputs", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Binary_Outputs();
                     }
 
                     if (ReportForm.Hardware_Configuration.Analog_DC_Input)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog DC Input", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog DC Input", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Analog_DC_Input();
                     }
@@ -345,7 +332,7 @@ namespace LorroVan.AMProOvercurrent
                 // is written as its own Level1 section.
                 if (ReportForm.Linked_XRIO_References)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Linked XRIO References", LevelIncludeNumber.Level1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Linked XRIO References", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     ___ReportForm_Linked_XRIO_References();
                 }
@@ -353,25 +340,25 @@ namespace LorroVan.AMProOvercurrent
                 
                 if (ReportForm.Test_Settings._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Settings: ", LevelIncludeNumber.Level1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Settings: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     if (ReportForm.Test_Settings.Fault_Inception)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Fault Inception", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Fault Inception", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Settings_Fault_Inception();
                     }
 
                     if (ReportForm.Test_Settings.Times)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Times", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Times", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Settings_Times();
                     }
 
                     if (ReportForm.Test_Settings.Other)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Other", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Other", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Settings_Other();
                     }
@@ -384,14 +371,14 @@ namespace LorroVan.AMProOvercurrent
 
                     if (ReportForm.Test_Settings.PickUp_DropOff_Contact)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("PickUp DropOff Contact", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("PickUp DropOff Contact", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Settings_PickUp_DropOff_Contact();
                     }
 
                     if (ReportForm.Test_Settings.Trigger_Details)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Trigger Details", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Trigger Details", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Settings_Trigger_Details();
                     }
@@ -400,7 +387,7 @@ namespace LorroVan.AMProOvercurrent
                 
                 if (ReportForm.Test_Results._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Results: ", LevelIncludeNumber.Level1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Results: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     // The shot and pickup/drop-off result blocks add no heading here, so any
                     // headings for them, along with their tables and views, come from the called
@@ -417,7 +404,7 @@ namespace LorroVan.AMProOvercurrent
                     
                     if (ReportForm.Test_Results.Final_Shots._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Final Shots: ", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Final Shots: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         // Cursor Data adds no heading, so it appears directly under the Final
                         // Shots heading.
@@ -428,7 +415,7 @@ namespace LorroVan.AMProOvercurrent
 
                         if (ReportForm.Test_Results.Final_Shots.Signal_View)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             // Called with an empty string argument.
                             ___ReportForm_Test_Results_Final_Shots_Signal_View("");

@@ -1,18 +1,8 @@
 using QuareLia;
 using QuareLia.DataManager;
-using QuareLia.SequencerItems;
-using QuareLia.StateItems;
-using QuareLia.StateItems.InputStates.BinaryInputState;
-using QuareLia.StateItems.Message;
-using QuareLia.StateItems.OutputStates.AnalogueOutputState;
-using QuareLia.StateItems.OutputStates.BinaryOutputState;
-using QuareLia.StateItems.SystemStates;
-using QuareLia.StateItems.WaveformState;
-using QuareLia.XML;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Utilities;
 using System.Linq;
 using LorroVan.Master;
 using LorroVan.Properties;
@@ -63,7 +53,7 @@ public partial class AMProSequencerController : MasterController
     {
         switch (operation)
         {
-            case StateOperations.Paste:
+            case StateOperations.InsertPasteAfter:
                 // Every row from frameIndex to FrameCount is refreshed because pasting or
                 // inserting shifts later frames. DtblLevelAssessment must already have a row for
                 // each frame, or the indexer throws.
@@ -73,7 +63,7 @@ public partial class AMProSequencerController : MasterController
                     this.Update_LevelAssessmentData_ObjectPrimitives(i);
                 }
                 break;
-            case StateOperations.Insert:
+            case StateOperations.InsertPasteBefore:
                 {
                     for (int i = frameIndex; i < FrameCount; i++)
                     {
@@ -82,7 +72,7 @@ public partial class AMProSequencerController : MasterController
                     }
                     break;
                 }
-            case StateOperations.Rename:
+            case StateOperations.Header:
                 // Rename touches one frame only, and unlike Paste and Insert it checks the index
                 // against the table before use.
                 if (frameIndex >= 0 && DtblLevelAssessment.Rows.Count > frameIndex)

@@ -140,22 +140,22 @@ namespace LorroVan.AMProSequencer
                 // a rising edge. The matching drop-off state below swaps the two limits and uses
                 // Fall, so the same pickup value and deviation serve as the pass band for both
                 // directions.
-                InsertPickupDropOffOverUnderVoltage("OverVoltage: Pickup L1E", QuareLia.DataManager.Trigger.TriggerConditions.Rise, 1, VoltageStartOver, VoltageFinalOver, TimeForEachState, "V L1-E: V L1-E->Amplitude", VoltagePickupOver, VoltageDevOver);
+                InsertPickupDropOffOverUnderVoltage("OverVoltage: Pickup L1E", QuareLia.DataManager.Trigger.TriggerConditions._01, 1, VoltageStartOver, VoltageFinalOver, TimeForEachState, "V L1-E: V L1-E->Amplitude", VoltagePickupOver, VoltageDevOver);
 
                 //State ٣:Drop Off L1E
-                InsertPickupDropOffOverUnderVoltage("OverVoltage: DropOff L1E", QuareLia.DataManager.Trigger.TriggerConditions.Fall, 1, VoltageFinalOver, VoltageStartOver, TimeForEachState, "V L1-E: V L1-E->Amplitude", VoltagePickupOver, VoltageDevOver);
+                InsertPickupDropOffOverUnderVoltage("OverVoltage: DropOff L1E", QuareLia.DataManager.Trigger.TriggerConditions._10, 1, VoltageFinalOver, VoltageStartOver, TimeForEachState, "V L1-E: V L1-E->Amplitude", VoltagePickupOver, VoltageDevOver);
 
                 //State 5:Pickup V L2E
-                InsertPickupDropOffOverUnderVoltage("OverVoltage: Pickup L2E", QuareLia.DataManager.Trigger.TriggerConditions.Rise, 2, VoltageStartOver, VoltageFinalOver, TimeForEachState, "V L2-E: V L2-E->Amplitude", VoltagePickupOver, VoltageDevOver);
+                InsertPickupDropOffOverUnderVoltage("OverVoltage: Pickup L2E", QuareLia.DataManager.Trigger.TriggerConditions._01, 2, VoltageStartOver, VoltageFinalOver, TimeForEachState, "V L2-E: V L2-E->Amplitude", VoltagePickupOver, VoltageDevOver);
 
                 //State 7:DropOff VL2E
-                InsertPickupDropOffOverUnderVoltage("OverVoltage: DropOff L2E", QuareLia.DataManager.Trigger.TriggerConditions.Fall, 2, VoltageFinalOver, VoltageStartOver, TimeForEachState, "V L2-E: V L2-E->Amplitude", VoltagePickupOver, VoltageDevOver);
+                InsertPickupDropOffOverUnderVoltage("OverVoltage: DropOff L2E", QuareLia.DataManager.Trigger.TriggerConditions._10, 2, VoltageFinalOver, VoltageStartOver, TimeForEachState, "V L2-E: V L2-E->Amplitude", VoltagePickupOver, VoltageDevOver);
 
                 //State 9:VoltageL3E
-                InsertPickupDropOffOverUnderVoltage("OverVoltage: Pickup L3E", QuareLia.DataManager.Trigger.TriggerConditions.Rise, 3, VoltageStartOver, VoltageFinalOver, TimeForEachState, "V L3-E: V L3-E->Amplitude", VoltagePickupOver, VoltageDevOver);
+                InsertPickupDropOffOverUnderVoltage("OverVoltage: Pickup L3E", QuareLia.DataManager.Trigger.TriggerConditions._01, 3, VoltageStartOver, VoltageFinalOver, TimeForEachState, "V L3-E: V L3-E->Amplitude", VoltagePickupOver, VoltageDevOver);
 
                 //State 11:DropOff L3E
-                InsertPickupDropOffOverUnderVoltage("OverVoltage: DropOff L3E", QuareLia.DataManager.Trigger.TriggerConditions.Fall, 3, VoltageFinalOver, VoltageStartOver, TimeForEachState, "V L3-E: V L3-E->Amplitude", VoltagePickupOver, VoltageDevOver);
+                InsertPickupDropOffOverUnderVoltage("OverVoltage: DropOff L3E", QuareLia.DataManager.Trigger.TriggerConditions._10, 3, VoltageFinalOver, VoltageStartOver, TimeForEachState, "V L3-E: V L3-E->Amplitude", VoltagePickupOver, VoltageDevOver);
 
                 ////State 13:Pause
                 InsertFirstStateOverUnderVoltage("OverVoltage: Pause", "تنظیم زمانی قسمت ولتاژ زیاد رله را به حالت قبل برگردانید");
@@ -179,22 +179,22 @@ namespace LorroVan.AMProSequencer
                 InsertFirstStateOverUnderVoltage("UnderVoltage: Normal Condition", "تنظیم زمانی قسمت ولتاژ کم رله را آنی بگذارید");
 
                 //State29:Pickup VL1E
-                InsertPickupDropOffOverUnderVoltage("UnderVoltage: Pickup L1E", QuareLia.DataManager.Trigger.TriggerConditions.Rise, 1, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L1-E: V L1-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
+                InsertPickupDropOffOverUnderVoltage("UnderVoltage: Pickup L1E", QuareLia.DataManager.Trigger.TriggerConditions._01, 1, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L1-E: V L1-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
 
                 //State31:DropOff VL1E
-                InsertPickupDropOffOverUnderVoltage("UnderVoltage: DropOff L1E", QuareLia.DataManager.Trigger.TriggerConditions.Fall, 1, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L1-E: V L1-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
+                InsertPickupDropOffOverUnderVoltage("UnderVoltage: DropOff L1E", QuareLia.DataManager.Trigger.TriggerConditions._10, 1, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L1-E: V L1-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
 
                 //State33:Pickup VL2E
-                InsertPickupDropOffOverUnderVoltage("UnderVoltage: Pickup L2E", QuareLia.DataManager.Trigger.TriggerConditions.Rise, 2, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L2-E: V L2-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
+                InsertPickupDropOffOverUnderVoltage("UnderVoltage: Pickup L2E", QuareLia.DataManager.Trigger.TriggerConditions._01, 2, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L2-E: V L2-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
 
                 //State35:Drop Off VL2E
-                InsertPickupDropOffOverUnderVoltage("UnderVoltage: DropOff L2E", QuareLia.DataManager.Trigger.TriggerConditions.Fall, 2, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L2-E: V L2-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
+                InsertPickupDropOffOverUnderVoltage("UnderVoltage: DropOff L2E", QuareLia.DataManager.Trigger.TriggerConditions._10, 2, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L2-E: V L2-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
 
                 //State37:Pickup VL3E
-                InsertPickupDropOffOverUnderVoltage("UnderVoltage: Pickup L3E", QuareLia.DataManager.Trigger.TriggerConditions.Rise, 3, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L3-E: V L3-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
+                InsertPickupDropOffOverUnderVoltage("UnderVoltage: Pickup L3E", QuareLia.DataManager.Trigger.TriggerConditions._01, 3, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L3-E: V L3-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
 
                 //State39:Drop Off VL3E
-                InsertPickupDropOffOverUnderVoltage("UnderVoltage: DropOff L3E", QuareLia.DataManager.Trigger.TriggerConditions.Fall, 3, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L3-E: V L3-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
+                InsertPickupDropOffOverUnderVoltage("UnderVoltage: DropOff L3E", QuareLia.DataManager.Trigger.TriggerConditions._10, 3, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L3-E: V L3-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
 
                 //State41:Pause
                 InsertFirstStateOverUnderVoltage("UnderVoltage: Pause", "تنظیم زمانی قسمت ولتاژ کم رله را به حالت قبل برگردانید");
@@ -219,7 +219,7 @@ namespace LorroVan.AMProSequencer
             #endregion
             #region Overcurrent
             else if (OvercurrentType == QuareLia.OvercurrentTypes.Overcurrent ||
-                OvercurrentType == QuareLia.OvercurrentTypes.Directional ||
+                OvercurrentType == QuareLia.OvercurrentTypes.DirectinalOvercurrent ||
                 OvercurrentType == QuareLia.OvercurrentTypes.EarthFault ||
                 OvercurrentType == QuareLia.OvercurrentTypes.RestPotential
                 || OvercurrentType == QuareLia.OvercurrentTypes.Supervision) //OverCurrentDirecionalEarthFault
@@ -229,7 +229,7 @@ namespace LorroVan.AMProSequencer
                     //ConfigureRequrieOutput
                     #region ConfigureRequrieOutput
                     #region Update Voltage Change
-                    if (OvercurrentType == QuareLia.OvercurrentTypes.Directional || OvercurrentType == QuareLia.OvercurrentTypes.EarthFault)
+                    if (OvercurrentType == QuareLia.OvercurrentTypes.DirectinalOvercurrent || OvercurrentType == QuareLia.OvercurrentTypes.EarthFault)
                     {
                         // Only Directional and EarthFault need real phase voltages, since the
                         // direction decision needs a voltage reference. Overcurrent, RestPotential
@@ -263,7 +263,7 @@ namespace LorroVan.AMProSequencer
                     #region LabelVoltageChange
                     // This condition must stay the same as the one on the voltage targets above,
                     // so that the labels describe the same channels that are driven.
-                    if (OvercurrentType == QuareLia.OvercurrentTypes.Directional || OvercurrentType == QuareLia.OvercurrentTypes.EarthFault)
+                    if (OvercurrentType == QuareLia.OvercurrentTypes.DirectinalOvercurrent || OvercurrentType == QuareLia.OvercurrentTypes.EarthFault)
                     {
                         HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Label = QuareLia.AnalogOutputV.VL1.GetDescription();
                         HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Label = QuareLia.AnalogOutputV.VL2.GetDescription();
@@ -293,7 +293,7 @@ namespace LorroVan.AMProSequencer
                     // This is the same Directional/EarthFault split that was used for the targets.
                     // The other types get the PickUpnDinx2x3Reserved voltage output type instead
                     // of three-phase voltage.
-                    if (OvercurrentType == QuareLia.OvercurrentTypes.Directional || OvercurrentType == QuareLia.OvercurrentTypes.EarthFault)
+                    if (OvercurrentType == QuareLia.OvercurrentTypes.DirectinalOvercurrent || OvercurrentType == QuareLia.OvercurrentTypes.EarthFault)
                     {
                         HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType = QuareLia.AnalogVoltageOutputTypes.L1L2L3RESERVED;
                     }
@@ -314,7 +314,7 @@ namespace LorroVan.AMProSequencer
                 // Because of that, the EarthFault/RestPotential alternatives inside its name
                 // expressions always resolve to the IL1 wording here.
                 if (OvercurrentType == QuareLia.OvercurrentTypes.Overcurrent ||
-                    OvercurrentType == QuareLia.OvercurrentTypes.Directional)
+                    OvercurrentType == QuareLia.OvercurrentTypes.DirectinalOvercurrent)
                 {
                     #region State1
                     //State 1:Normal Condition
@@ -323,22 +323,22 @@ namespace LorroVan.AMProSequencer
 
                     #region State 3,5,7
                     //State 3:Pickup IL1
-                    InsertPickupDropOffOvercurrentDirectional(OvercurrentType.ToString() + ": " + ((OvercurrentType == QuareLia.OvercurrentTypes.EarthFault || OvercurrentType == QuareLia.OvercurrentTypes.RestPotential) ? "Pickup IN" : "Pickup IL1"), QuareLia.DataManager.Trigger.TriggerConditions.Rise, 1, VoltageStart, 90, -30, 210, CurrentStart, 0, 0, AngleTorqueAngle, 0, 0, CurrentFinal, "I L1: I L1->Amplitude", CurrentPickup, CurrentDev, TimeForEachState);
+                    InsertPickupDropOffOvercurrentDirectional(OvercurrentType.ToString() + ": " + ((OvercurrentType == QuareLia.OvercurrentTypes.EarthFault || OvercurrentType == QuareLia.OvercurrentTypes.RestPotential) ? "Pickup IN" : "Pickup IL1"), QuareLia.DataManager.Trigger.TriggerConditions._01, 1, VoltageStart, 90, -30, 210, CurrentStart, 0, 0, AngleTorqueAngle, 0, 0, CurrentFinal, "I L1: I L1->Amplitude", CurrentPickup, CurrentDev, TimeForEachState);
 
                     //State9:Drop Off IL1
-                    InsertPickupDropOffOvercurrentDirectional(OvercurrentType.ToString() + ": " + ((OvercurrentType == QuareLia.OvercurrentTypes.EarthFault || OvercurrentType == QuareLia.OvercurrentTypes.RestPotential) ? "DropOff IN" : "DropOff IL1"), QuareLia.DataManager.Trigger.TriggerConditions.Fall, 1, VoltageStart, 90, -30, 210, CurrentFinal, 0, 0, AngleTorqueAngle, 0, 0, CurrentStart, "I L1: I L1->Amplitude", CurrentPickup, CurrentDev, TimeForEachState);
+                    InsertPickupDropOffOvercurrentDirectional(OvercurrentType.ToString() + ": " + ((OvercurrentType == QuareLia.OvercurrentTypes.EarthFault || OvercurrentType == QuareLia.OvercurrentTypes.RestPotential) ? "DropOff IN" : "DropOff IL1"), QuareLia.DataManager.Trigger.TriggerConditions._10, 1, VoltageStart, 90, -30, 210, CurrentFinal, 0, 0, AngleTorqueAngle, 0, 0, CurrentStart, "I L1: I L1->Amplitude", CurrentPickup, CurrentDev, TimeForEachState);
 
                     //State11:Pickup IL2
-                    InsertPickupDropOffOvercurrentDirectional(OvercurrentType.ToString() + ": Pickup IL2", QuareLia.DataManager.Trigger.TriggerConditions.Rise, 2, VoltageStart, -150, 90, -30, 0, CurrentStart, 0, 0, AngleTorqueAngle, 0, CurrentFinal, "I L2: I L2->Amplitude", CurrentPickup, CurrentDev, TimeForEachState);
+                    InsertPickupDropOffOvercurrentDirectional(OvercurrentType.ToString() + ": Pickup IL2", QuareLia.DataManager.Trigger.TriggerConditions._01, 2, VoltageStart, -150, 90, -30, 0, CurrentStart, 0, 0, AngleTorqueAngle, 0, CurrentFinal, "I L2: I L2->Amplitude", CurrentPickup, CurrentDev, TimeForEachState);
 
                     //State13:DropOff IL2
-                    InsertPickupDropOffOvercurrentDirectional(OvercurrentType.ToString() + ": DropOff IL2", QuareLia.DataManager.Trigger.TriggerConditions.Fall, 2, VoltageStart, -150, 90, -30, 0, CurrentFinal, 0, 0, AngleTorqueAngle, 0, CurrentStart, "I L2: I L2->Amplitude", CurrentPickup, CurrentDev, TimeForEachState);
+                    InsertPickupDropOffOvercurrentDirectional(OvercurrentType.ToString() + ": DropOff IL2", QuareLia.DataManager.Trigger.TriggerConditions._10, 2, VoltageStart, -150, 90, -30, 0, CurrentFinal, 0, 0, AngleTorqueAngle, 0, CurrentStart, "I L2: I L2->Amplitude", CurrentPickup, CurrentDev, TimeForEachState);
 
                     //State15:Pickup IL3
-                    InsertPickupDropOffOvercurrentDirectional(OvercurrentType.ToString() + ": Pickup IL3", QuareLia.DataManager.Trigger.TriggerConditions.Rise, 3, VoltageStart, -30, -150, 90, 0, 0, CurrentStart, 0, 0, AngleTorqueAngle, CurrentFinal, "I L3: I L3->Amplitude", CurrentPickup, CurrentDev, TimeForEachState);
+                    InsertPickupDropOffOvercurrentDirectional(OvercurrentType.ToString() + ": Pickup IL3", QuareLia.DataManager.Trigger.TriggerConditions._01, 3, VoltageStart, -30, -150, 90, 0, 0, CurrentStart, 0, 0, AngleTorqueAngle, CurrentFinal, "I L3: I L3->Amplitude", CurrentPickup, CurrentDev, TimeForEachState);
 
                     //State17:Drop Off IL3
-                    InsertPickupDropOffOvercurrentDirectional(OvercurrentType.ToString() + ": DropOff IL3", QuareLia.DataManager.Trigger.TriggerConditions.Fall, 3, VoltageStart, -30, -150, 90, 0, 0, CurrentFinal, 0, 0, AngleTorqueAngle, CurrentStart, "I L3: I L3->Amplitude", CurrentPickup, CurrentDev, TimeForEachState);
+                    InsertPickupDropOffOvercurrentDirectional(OvercurrentType.ToString() + ": DropOff IL3", QuareLia.DataManager.Trigger.TriggerConditions._10, 3, VoltageStart, -30, -150, 90, 0, 0, CurrentFinal, 0, 0, AngleTorqueAngle, CurrentStart, "I L3: I L3->Amplitude", CurrentPickup, CurrentDev, TimeForEachState);
 
                     //State19: Pause
                     InsertStateForPause3Second(OvercurrentType.ToString() + ": Pause", TimeForRest);
@@ -348,31 +348,31 @@ namespace LorroVan.AMProSequencer
                 // one is not, because the Normal Condition state queued next separates it from the
                 // time-delay states.
                 if (OvercurrentType == QuareLia.OvercurrentTypes.Overcurrent ||
-                   OvercurrentType == QuareLia.OvercurrentTypes.Directional ||
+                   OvercurrentType == QuareLia.OvercurrentTypes.DirectinalOvercurrent ||
                    OvercurrentType == QuareLia.OvercurrentTypes.Supervision)
                 {
                     #region State 21,23,25
                     //State 21:Instantaneous Pickup IL1
-                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Ins.Pickup IL1", QuareLia.DataManager.Trigger.TriggerConditions.Rise, 1, VoltageStart, 90, -30, 210, CurrentStartIns, 0, 0, AngleTorqueAngle, 0, 0, CurrentFinalIns, "I L1: I L1->Amplitude", TimeForEachState, CurrentPickupIns, CurrentDev);
+                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Ins.Pickup IL1", QuareLia.DataManager.Trigger.TriggerConditions._01, 1, VoltageStart, 90, -30, 210, CurrentStartIns, 0, 0, AngleTorqueAngle, 0, 0, CurrentFinalIns, "I L1: I L1->Amplitude", TimeForEachState, CurrentPickupIns, CurrentDev);
 
                     //State 23:Pause
                     InsertStateForPause3Second(OvercurrentType.ToString() + ": Pause", TimeForRest);
 
                     //State 25:Instantaneous Pickup IL2
-                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Ins.Pickup IL2", QuareLia.DataManager.Trigger.TriggerConditions.Rise, 2, VoltageStart, 90, -30, 210, 0, CurrentStartIns, 0, 0, AngleTorqueAngle, 0, CurrentFinalIns, "I L2: I L2->Amplitude", TimeForEachState, CurrentPickupIns, CurrentDev);
+                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Ins.Pickup IL2", QuareLia.DataManager.Trigger.TriggerConditions._01, 2, VoltageStart, 90, -30, 210, 0, CurrentStartIns, 0, 0, AngleTorqueAngle, 0, CurrentFinalIns, "I L2: I L2->Amplitude", TimeForEachState, CurrentPickupIns, CurrentDev);
 
                     //State 27:Pause
                     InsertStateForPause3Second(OvercurrentType.ToString() + ": Pause", TimeForRest);
 
                     //State 29:Instantaneous Pickup IL3
-                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Ins.Pickup IL3", QuareLia.DataManager.Trigger.TriggerConditions.Rise, 3, VoltageStart, 90, -30, 210, 0, 0, CurrentStartIns, 0, 0, AngleTorqueAngle, CurrentFinalIns, "I L3: I L3->Amplitude", TimeForEachState, CurrentPickupIns, CurrentDev);
+                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Ins.Pickup IL3", QuareLia.DataManager.Trigger.TriggerConditions._01, 3, VoltageStart, 90, -30, 210, 0, 0, CurrentStartIns, 0, 0, AngleTorqueAngle, CurrentFinalIns, "I L3: I L3->Amplitude", TimeForEachState, CurrentPickupIns, CurrentDev);
                     #endregion
                 }
                 // This Normal Condition is queued for the same three types that ran the
                 // instantaneous block. Its operator instruction tells the operator to restore the
                 // phase time settings before the time-delay states that follow.
                 if (OvercurrentType == QuareLia.OvercurrentTypes.Overcurrent ||
-                    OvercurrentType == QuareLia.OvercurrentTypes.Directional ||
+                    OvercurrentType == QuareLia.OvercurrentTypes.DirectinalOvercurrent ||
                     OvercurrentType == QuareLia.OvercurrentTypes.Supervision)
                 {
                     #region State 31
@@ -408,7 +408,7 @@ namespace LorroVan.AMProSequencer
                 // Directional and Supervision test at 150% (for example, 5 gives 7.5), while plain
                 // Overcurrent tests at 120% above. The trip time is checked against
                 // TimeTrip150Percent with TimeDev as the tolerance.
-                if (OvercurrentType == QuareLia.OvercurrentTypes.Directional ||
+                if (OvercurrentType == QuareLia.OvercurrentTypes.DirectinalOvercurrent ||
                     OvercurrentType == QuareLia.OvercurrentTypes.Supervision)
                 {
                     #region State 45,47,49
@@ -435,7 +435,7 @@ namespace LorroVan.AMProSequencer
                 // CurrentPickupIns as in the 120% and 150% states. For example, CurrentPickup = 1
                 // gives test currents of 2 and 4.
                 if (OvercurrentType == QuareLia.OvercurrentTypes.Overcurrent ||
-                    OvercurrentType == QuareLia.OvercurrentTypes.Directional)
+                    OvercurrentType == QuareLia.OvercurrentTypes.DirectinalOvercurrent)
                 {
                     #region State 55,57,59
                     //State 55:Time Delay 200%IL1
@@ -476,7 +476,7 @@ namespace LorroVan.AMProSequencer
                 // angle 90 and deviation 5, the upper state starts the phase at 45 + 90 + 2 × 5 =
                 // 145 and expects a trip at 135. The lower state starts at 45 − 90 + 10 = −35 and
                 // expects −45. The limit is checked within AngleDev.
-                if (OvercurrentType == QuareLia.OvercurrentTypes.Directional)
+                if (OvercurrentType == QuareLia.OvercurrentTypes.DirectinalOvercurrent)
                 {
                     #region State 77
                     //State 77:Normal Condition
@@ -485,22 +485,22 @@ namespace LorroVan.AMProSequencer
 
                     #region State79,81,83
                     //State 79:φDirectionalUpperLimitIL1
-                    InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": " + ((OvercurrentType == QuareLia.OvercurrentTypes.EarthFault || OvercurrentType == QuareLia.OvercurrentTypes.RestPotential) ? "φ Directional N Upper Limit" : "φ Directional L1 Upper Limit"), QuareLia.DataManager.Trigger.TriggerConditions.Rise, VoltageStart, 90, -30, 210, CurrentFinal, 0, 0, AngleTorqueAngle + AngleOperatingAngle + (2 * (AngleDev)), 0, 0, 1, AngleTorqueAngle + AngleOperatingAngle, "I L1: I L1->Phase", AngleDev);
+                    InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": " + ((OvercurrentType == QuareLia.OvercurrentTypes.EarthFault || OvercurrentType == QuareLia.OvercurrentTypes.RestPotential) ? "φ Directional N Upper Limit" : "φ Directional L1 Upper Limit"), QuareLia.DataManager.Trigger.TriggerConditions._01, VoltageStart, 90, -30, 210, CurrentFinal, 0, 0, AngleTorqueAngle + AngleOperatingAngle + (2 * (AngleDev)), 0, 0, 1, AngleTorqueAngle + AngleOperatingAngle, "I L1: I L1->Phase", AngleDev);
 
                     //State 81:φDirectionalLowerLimitIL1
-                    InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": " + ((OvercurrentType == QuareLia.OvercurrentTypes.EarthFault || OvercurrentType == QuareLia.OvercurrentTypes.RestPotential) ? "φ Directional N Lower Limit" : "φ Directional L1 Lower Limit"), QuareLia.DataManager.Trigger.TriggerConditions.Fall, VoltageStart, 90, -30, 210, CurrentFinal, 0, 0, AngleTorqueAngle - AngleOperatingAngle + (2 * (AngleDev)), 0, 0, 1, AngleTorqueAngle - AngleOperatingAngle, "I L1: I L1->Phase", AngleDev);
+                    InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": " + ((OvercurrentType == QuareLia.OvercurrentTypes.EarthFault || OvercurrentType == QuareLia.OvercurrentTypes.RestPotential) ? "φ Directional N Lower Limit" : "φ Directional L1 Lower Limit"), QuareLia.DataManager.Trigger.TriggerConditions._10, VoltageStart, 90, -30, 210, CurrentFinal, 0, 0, AngleTorqueAngle - AngleOperatingAngle + (2 * (AngleDev)), 0, 0, 1, AngleTorqueAngle - AngleOperatingAngle, "I L1: I L1->Phase", AngleDev);
 
                     //State 83:φ Directional Upper Limit IL2
-                    InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": φ Directional L2 Upper Limit", QuareLia.DataManager.Trigger.TriggerConditions.Rise, VoltageStart, -150, 90, -30, 0, CurrentFinal, 0, 0, AngleTorqueAngle + AngleOperatingAngle + (2 * (AngleDev)), 0, 2, AngleTorqueAngle + AngleOperatingAngle, "I L2: I L2->Phase", AngleDev);
+                    InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": φ Directional L2 Upper Limit", QuareLia.DataManager.Trigger.TriggerConditions._01, VoltageStart, -150, 90, -30, 0, CurrentFinal, 0, 0, AngleTorqueAngle + AngleOperatingAngle + (2 * (AngleDev)), 0, 2, AngleTorqueAngle + AngleOperatingAngle, "I L2: I L2->Phase", AngleDev);
 
                     //State 85:2 φ Directional Lower Limit IL2
-                    InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": φ Directional L2 Lower Limit", QuareLia.DataManager.Trigger.TriggerConditions.Fall, VoltageStart, -150, 90, -30, 0, CurrentFinal, 0, 0, AngleTorqueAngle - AngleOperatingAngle + (2 * (AngleDev)), 0, 2, AngleTorqueAngle - AngleOperatingAngle, "I L2: I L2->Phase", AngleDev);
+                    InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": φ Directional L2 Lower Limit", QuareLia.DataManager.Trigger.TriggerConditions._10, VoltageStart, -150, 90, -30, 0, CurrentFinal, 0, 0, AngleTorqueAngle - AngleOperatingAngle + (2 * (AngleDev)), 0, 2, AngleTorqueAngle - AngleOperatingAngle, "I L2: I L2->Phase", AngleDev);
 
                     //State 87:φ Directional Upper Limit IL3
-                    InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": φ Directional L3 Upper Limit", QuareLia.DataManager.Trigger.TriggerConditions.Rise, VoltageStart, -30, -150, 90, 0, 0, CurrentFinal, 0, 0, AngleTorqueAngle + AngleOperatingAngle + (2 * (AngleDev)), 3, AngleTorqueAngle + AngleOperatingAngle, "I L3: I L3->Phase", AngleDev);
+                    InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": φ Directional L3 Upper Limit", QuareLia.DataManager.Trigger.TriggerConditions._01, VoltageStart, -30, -150, 90, 0, 0, CurrentFinal, 0, 0, AngleTorqueAngle + AngleOperatingAngle + (2 * (AngleDev)), 3, AngleTorqueAngle + AngleOperatingAngle, "I L3: I L3->Phase", AngleDev);
 
                     //State 89:φ Directional Lower Limit IL3
-                    InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": φ Directional L3 Lower Limit", QuareLia.DataManager.Trigger.TriggerConditions.Fall, VoltageStart, -30, -150, 90, 0, 0, CurrentFinal, 0, 0, AngleTorqueAngle - AngleOperatingAngle + (2 * (AngleDev)), 3, AngleTorqueAngle - AngleOperatingAngle, "I L3: I L3->Phase", AngleDev);
+                    InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": φ Directional L3 Lower Limit", QuareLia.DataManager.Trigger.TriggerConditions._10, VoltageStart, -30, -150, 90, 0, 0, CurrentFinal, 0, 0, AngleTorqueAngle - AngleOperatingAngle + (2 * (AngleDev)), 3, AngleTorqueAngle - AngleOperatingAngle, "I L3: I L3->Phase", AngleDev);
                     #endregion
                 }
                 // This block runs for every type in the overcurrent family. In it the neutral
@@ -508,7 +508,7 @@ namespace LorroVan.AMProSequencer
                 // from "I L1".
                 if (OvercurrentType == QuareLia.OvercurrentTypes.Overcurrent ||
                     OvercurrentType == QuareLia.OvercurrentTypes.RestPotential ||
-                    OvercurrentType == QuareLia.OvercurrentTypes.Directional ||
+                    OvercurrentType == QuareLia.OvercurrentTypes.DirectinalOvercurrent ||
                     OvercurrentType == QuareLia.OvercurrentTypes.EarthFault ||
                     OvercurrentType == QuareLia.OvercurrentTypes.Supervision)
                 {
@@ -519,16 +519,16 @@ namespace LorroVan.AMProSequencer
 
                     #region State 93,95
                     //State 93:Pickup I0
-                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Pickup IN", QuareLia.DataManager.Trigger.TriggerConditions.Rise, 1, VoltageStart, 90, -30, 210, CurrentStartNeutral, 0, 0, AngleTorqueAngle, 0, 0, CurrentFinalNeutral, "I L1: I L1->Amplitude", TimeForEachState, CurrentPickupNeutral, CurrentDev);
+                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Pickup IN", QuareLia.DataManager.Trigger.TriggerConditions._01, 1, VoltageStart, 90, -30, 210, CurrentStartNeutral, 0, 0, AngleTorqueAngle, 0, 0, CurrentFinalNeutral, "I L1: I L1->Amplitude", TimeForEachState, CurrentPickupNeutral, CurrentDev);
 
                     //State 95:DropOffI0
-                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": DropOff IN", QuareLia.DataManager.Trigger.TriggerConditions.Fall, 1, VoltageStart, 90, -30, 210, CurrentFinalNeutral, 0, 0, AngleTorqueAngle, 0, 0, CurrentStartNeutral, "I L1: I L1->Amplitude", TimeForEachState, CurrentPickupNeutral, CurrentDev);
+                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": DropOff IN", QuareLia.DataManager.Trigger.TriggerConditions._10, 1, VoltageStart, 90, -30, 210, CurrentFinalNeutral, 0, 0, AngleTorqueAngle, 0, 0, CurrentStartNeutral, "I L1: I L1->Amplitude", TimeForEachState, CurrentPickupNeutral, CurrentDev);
 
                     //State 97:Pause
                     InsertStateForPause3Second(OvercurrentType.ToString() + ": Pause", TimeForRest);
 
                     //State 99:Pick Up I0 In
-                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Pickup IN", QuareLia.DataManager.Trigger.TriggerConditions.Rise, 1, VoltageStart, 90, -30, 210, CurrentStartInsNeutral, 0, 0, 0, 0, AngleTorqueAngle, CurrentFinalInsNeutral, "I L1: I L1->Amplitude", TimeForEachState, CurrentPickupInsNeutral, CurrentDev);
+                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Pickup IN", QuareLia.DataManager.Trigger.TriggerConditions._01, 1, VoltageStart, 90, -30, 210, CurrentStartInsNeutral, 0, 0, 0, 0, AngleTorqueAngle, CurrentFinalInsNeutral, "I L1: I L1->Amplitude", TimeForEachState, CurrentPickupInsNeutral, CurrentDev);
                     #endregion
 
                     #region State 91
@@ -551,7 +551,7 @@ namespace LorroVan.AMProSequencer
                     }
                     //State 103:Time Delay 150% In
                     if (OvercurrentType == QuareLia.OvercurrentTypes.EarthFault ||
-                        OvercurrentType == QuareLia.OvercurrentTypes.Directional ||
+                        OvercurrentType == QuareLia.OvercurrentTypes.DirectinalOvercurrent ||
                         OvercurrentType == QuareLia.OvercurrentTypes.Supervision)
                     {
                         InsertStateTimeDelayPercent(OvercurrentType.ToString() + ": Time Delay 150% IN", CurrentPickupInsNeutral * ((double)(150) / 100), 0, 0, TimeTrip150PercentNeutral, TimeDev);
@@ -578,7 +578,7 @@ namespace LorroVan.AMProSequencer
                     // The neutral directional limit states are queued only where phase voltages
                     // were configured earlier, that is for Directional and EarthFault. They reuse
                     // the same angle formula as the phase directional states.
-                    if (OvercurrentType == QuareLia.OvercurrentTypes.Directional ||
+                    if (OvercurrentType == QuareLia.OvercurrentTypes.DirectinalOvercurrent ||
                        OvercurrentType == QuareLia.OvercurrentTypes.EarthFault)
                     {
                         #region 111
@@ -588,10 +588,10 @@ namespace LorroVan.AMProSequencer
 
                         #region 113,115
                         //State 113:φ Dirctional UpperLimit IN
-                        InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": φ Directional N Upper Limit", QuareLia.DataManager.Trigger.TriggerConditions.Rise, VoltageStart, 90, -30, 210, CurrentFinal, 0, 0, AngleTorqueAngle + AngleOperatingAngle + (2 * (AngleDev)), 0, 0, 1, AngleTorqueAngle + AngleOperatingAngle, "I L1: I L1->Phase", AngleDev);
+                        InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": φ Directional N Upper Limit", QuareLia.DataManager.Trigger.TriggerConditions._01, VoltageStart, 90, -30, 210, CurrentFinal, 0, 0, AngleTorqueAngle + AngleOperatingAngle + (2 * (AngleDev)), 0, 0, 1, AngleTorqueAngle + AngleOperatingAngle, "I L1: I L1->Phase", AngleDev);
 
                         //State 115:φ Dirctional LowerLimit IN
-                        InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": φ Directional N Lower Limit", QuareLia.DataManager.Trigger.TriggerConditions.Fall, VoltageStart, 90, -30, 210, CurrentFinal, 0, 0, AngleTorqueAngle - AngleOperatingAngle + (2 * (AngleDev)), 0, 0, 1, AngleTorqueAngle - AngleOperatingAngle, "I L1: I L1->Phase", AngleDev);
+                        InsertStateDirectionalUpperLowerLimit(OvercurrentType.ToString() + ": φ Directional N Lower Limit", QuareLia.DataManager.Trigger.TriggerConditions._10, VoltageStart, 90, -30, 210, CurrentFinal, 0, 0, AngleTorqueAngle - AngleOperatingAngle + (2 * (AngleDev)), 0, 0, 1, AngleTorqueAngle - AngleOperatingAngle, "I L1: I L1->Phase", AngleDev);
                         #endregion
                     }
                 }

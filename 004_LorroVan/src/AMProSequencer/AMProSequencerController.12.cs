@@ -2,10 +2,10 @@ using System;
 using LorroVan.General;
 using LorroVan.Master;
 using QuareLia;
+using QuareLia.DataManager;
 using ZedGraph;
-using XRioData;
 using System.Drawing;
-using MySystem.Drawing.Drawing2D;
+using System.Drawing.Drawing2D;
 using QuareLia.ComponentModel;
 
 namespace LorroVan.AMProSequencer
@@ -27,18 +27,18 @@ namespace LorroVan.AMProSequencer
             // A stored zero counts as "not set" and gets a default: 0.003 for debounce and 0.0004
             // for deglitch. These defaults are written to the device settings, so they stay in
             // effect for later tests too.
-            if (XRio.Rio.Device.Misc.DebounceTime == 0)
-                XRio.Rio.Device.Misc.DebounceTime = 0.003;
-            if (XRio.Rio.Device.Misc.DeglitchTime == 0)
-                XRio.Rio.Device.Misc.DeglitchTime = 0.0004;
+            if (XRioData.XRio.Rio.Device.Misc.DebounceTime == 0)
+                XRioData.XRio.Rio.Device.Misc.DebounceTime = 0.003;
+            if (XRioData.XRio.Rio.Device.Misc.DeglitchTime == 0)
+                XRioData.XRio.Rio.Device.Misc.DeglitchTime = 0.0004;
             switch (TestTemplate.CBtest.CBTestType)
             {
                 // The timing test deliberately forces both filters back to zero after the defaults
                 // above. Contact edges are then timed without debounce or deglitch delay, and the
                 // device keeps the zeros after this test.
                 case QuareLia.CBTestTypes.TimeTest:
-                    XRio.Rio.Device.Misc.DebounceTime = 0;
-                    XRio.Rio.Device.Misc.DeglitchTime = 0;
+                    XRioData.XRio.Rio.Device.Misc.DebounceTime = 0;
+                    XRioData.XRio.Rio.Device.Misc.DeglitchTime = 0;
                     #region timing
 
 
@@ -80,17 +80,17 @@ namespace LorroVan.AMProSequencer
                             // All three supply branches set the same 300 V limit; they differ only
                             // in the output type. If PowerSupply matches none of them, neither the
                             // output type nor VMax is touched.
-                            XRio.Rio.Device.Limits.VMax = 300;
+                            XRioData.XRio.Rio.Device.Limits.VMax = 300;
                         }
                         else if (TestTemplate.CBtest.TimingTest.PowerSupply == QuareLia.CBTimingPowerSupply.ExternalPowersupply && !TestTemplate.CBtest.TestObject.EasyMode)
                         {
                             HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType = AnalogVoltageOutputTypes.VoltageOutput;
-                            XRio.Rio.Device.Limits.VMax = 300;
+                            XRioData.XRio.Rio.Device.Limits.VMax = 300;
                         }
                         else if (TestTemplate.CBtest.TimingTest.PowerSupply == QuareLia.CBTimingPowerSupply.ExternalPowersupply && TestTemplate.CBtest.TestObject.EasyMode)
                         {
                             HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType = AnalogVoltageOutputTypes.VoltageOutput;
-                            XRio.Rio.Device.Limits.VMax = 300;
+                            XRioData.XRio.Rio.Device.Limits.VMax = 300;
                         }
 
                         HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.Voltage;
@@ -243,7 +243,7 @@ namespace LorroVan.AMProSequencer
                     // The signal view data is validated before the diagrams are looked up. Each
                     // diagram may still be null, which is why every access below is guarded.
                     ValidationSignalViewData();
-                    Zgraph graph;
+                    SaveAndLoadZedGraphs graph;
 
                     // Only the first two coil current/voltage diagrams are shown for the timing
                     // test; coils 3 and 4 are hidden.
@@ -261,13 +261,13 @@ namespace LorroVan.AMProSequencer
                         graph.Visibility = false;
                     // A close command shows load currents, an open command shows transition
                     // voltages, and any other situation shows both.
-                    if (TestTemplate.CBtest.TimingTest.Situation == QuareLia.CBTimingSituation.CloseCommand)
+                    if (TestTemplate.CBtest.TimingTest.Situation == QuareLia.CBTimingSituation.Close)
                     {
                         graph = SignalViewData.ZedgraphData[SignalViewDiagrams.LoadCurrents];
                         if (graph != null)
                             graph.Visibility = true;
                     }
-                    else if (TestTemplate.CBtest.TimingTest.Situation == QuareLia.CBTimingSituation.OpenCommand)
+                    else if (TestTemplate.CBtest.TimingTest.Situation == QuareLia.CBTimingSituation.Open)
                     {
                         graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TransitionVoltages];
                         if (graph != null)
@@ -364,13 +364,13 @@ namespace LorroVan.AMProSequencer
                     break;
                 // The contact resistance test drives a current output instead of a voltage output,
                 // with its own 128 current limit.
-                case QuareLia.CBTestTypes.State_ContactResistance:
+                case QuareLia.CBTestTypes.ContactResistance:
                     #region contact resistance
                     if (!TestTemplate.CBtest.ContactResistance.DontChangeHardwareSettings)
                     {
                         HardwareData.ResetToDefault();
                         HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes.Cb_ContatntI;
-                        XRio.Rio.Device.Limits.IMax = 128;
+                        XRioData.XRio.Rio.Device.Limits.IMax = 128;
 
                         HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.Current;
                         // As with the voltage channel, the label comes from the description of the
@@ -465,7 +465,7 @@ namespace LorroVan.AMProSequencer
 
                     #endregion
                     break;
-                case QuareLia.CBTestTypes.MinimumVoltage:// min voltage.
+                case QuareLia.CBTestTypes.MinVoltageCB:// min voltage.
                     if (!TestTemplate.CBtest.MinimumVoltage.DontChangeHardwareSettings)
                     {
                         HardwareData.ResetToDefault();
@@ -474,7 +474,7 @@ namespace LorroVan.AMProSequencer
                             HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType = AnalogVoltageOutputTypes.CB_W_Volt;
                         else
                             HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType = AnalogVoltageOutputTypes.VoltageOutput;
-                        XRio.Rio.Device.Limits.VMax = 300;
+                        XRioData.XRio.Rio.Device.Limits.VMax = 300;
 
                         HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.Voltage;
                         HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Label = ((AnalogOutputV)HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target).GetDescription();
@@ -593,7 +593,7 @@ namespace LorroVan.AMProSequencer
             // Loads the summary from the frames just built, so it has to come after the Insert*
             // call of the chosen test type.
             FinalTestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, Type, this.Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
-            if ((TestTemplate.CBtest.CBTestType == QuareLia.CBTestTypes.MinimumVoltage) && (TestTemplate.CBtest.MinimumVoltage.StateType == CB_MinVoltage_StateType.Rise_OperationState))
+            if ((TestTemplate.CBtest.CBTestType == QuareLia.CBTestTypes.MinVoltageCB) && (TestTemplate.CBtest.MinimumVoltage.StateType == CB_MinVoltage_StateType.Rise_OperationState))
             {
                 // Only a rising minimum-voltage ramp needs this. It uses the last frame index and
                 // so relies on InsertMinVoltageCB having added at least one frame.

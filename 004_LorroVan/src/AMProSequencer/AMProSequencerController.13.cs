@@ -1,9 +1,7 @@
 namespace LorroVan.AMProSequencer {
     using QuareLia;
     using QuareLia.DataManager;
-    using QuareLia.DataManager.Trigger;
-    using QuareLia.ProtectionClasses.NearScheme.MHO;
-    using QuareLia.ProtectionClasses.RelatedClasses;
+    using static QuareLia.DataManager.Trigger;
     using System;
 
     public partial class AMProSequencerController : LorroVan.Master.MasterController {
@@ -68,7 +66,7 @@ namespace LorroVan.AMProSequencer {
             CBTimingSituation CBTimingSituationInst = TestTemplate.CBtest.TimingTest.Situation;
             switch (CBTimingSituationInst) {
                 // open command                
-                case CBTimingSituation.O:
+                case CBTimingSituation.Open:
                     _Frame CB_O = new _Frame("", XRioData, HardwareData, GlobalSetting);
                     TestNear.AddFrame(CB_O);
                     InitialFrame(CB_O, header1);
@@ -85,11 +83,11 @@ namespace LorroVan.AMProSequencer {
                     // This frame ends only when all trigger conditions are met or the timeout
                     // expires. With the conditions set to None, in practice it runs until the
                     // timeout.
-                    CB_O.TriggerSetting.StateTerminationType = StateTerminationTypes.All;
+                    CB_O.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress_and_BinaryInput;
                     CB_O.TriggerSetting.Logic = TriggerLogics.IO1234;
-                    CB_O.TriggerSetting.Conditions[0] = TriggerConditions.None;
-                    CB_O.TriggerSetting.Conditions[1] = TriggerConditions.None;
-                    CB_O.TriggerSetting.Conditions[2] = TriggerConditions.None;
+                    CB_O.TriggerSetting.Conditions[0] = TriggerConditions._X;
+                    CB_O.TriggerSetting.Conditions[1] = TriggerConditions._X;
+                    CB_O.TriggerSetting.Conditions[2] = TriggerConditions._X;
                     if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode._1and2and3and4) {
                         // ChangeState1 is the delay before the output changes state. ChangeState2
                         // is how long it holds the command pulse.
@@ -118,7 +116,7 @@ namespace LorroVan.AMProSequencer {
                     CB_O1.TriggerSetting.TimeOut.Value = TestTemplate.CBtest.TimingTest.CB_O_PostTime / 1000;
                     break;
                 // close command
-                case CBTimingSituation.C:
+                case CBTimingSituation.Close:
 
                     _Frame CB_C = new _Frame("", XRioData, HardwareData, GlobalSetting);
                     TestNear.AddFrame(CB_C);
@@ -127,11 +125,11 @@ namespace LorroVan.AMProSequencer {
                     CB_C.FragMain.Va1AmplitudeDoub = VoltageValue;
                     CB_C.FragMain.Va1PhaseDoub = 0;
                     CB_C.FragMain.Va1FrequencyDoub = isDC ? 0 : Freq;
-                    CB_C.TriggerSetting.StateTerminationType = StateTerminationTypes.All;
+                    CB_C.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress_and_BinaryInput;
                     CB_C.TriggerSetting.Logic = TriggerLogics.IO1234;
-                    CB_C.TriggerSetting.Conditions[0] = TriggerConditions.None;
-                    CB_C.TriggerSetting.Conditions[1] = TriggerConditions.None;
-                    CB_C.TriggerSetting.Conditions[2] = TriggerConditions.None;
+                    CB_C.TriggerSetting.Conditions[0] = TriggerConditions._X;
+                    CB_C.TriggerSetting.Conditions[1] = TriggerConditions._X;
+                    CB_C.TriggerSetting.Conditions[2] = TriggerConditions._X;
                     if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode._1and2and3and4) {
                         CB_C.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_C_PreTime / 1000; ;
                         CB_C.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].ChangeState2.Value = TestTemplate.CBtest.TimingTest.CB_C_CloseTime / 1000; ;
@@ -155,7 +153,7 @@ namespace LorroVan.AMProSequencer {
                     CB_C1.TriggerSetting.TimeOut.Value = TestTemplate.CBtest.TimingTest.CB_C_PostTime / 1000;
                     break;
                 // open-close command
-                case CBTimingSituation.OC:
+                case CBTimingSituation.Open_Close:
 
                     _Frame CB_OC = new _Frame("", XRioData, HardwareData, GlobalSetting);
                     TestNear.AddFrame(CB_OC);
@@ -165,11 +163,11 @@ namespace LorroVan.AMProSequencer {
                     CB_OC.FragMain.Va1PhaseDoub = 0;
                     CB_OC.FragMain.Va1FrequencyDoub = isDC ? 0 : Freq;
                     CB_OC.TriggerSetting.TimeOut.Value = (TestTemplate.CBtest.TimingTest.StateTime - TestTemplate.CBtest.TimingTest.CB_OC_PostTime) / 1000;
-                    CB_OC.TriggerSetting.StateTerminationType = StateTerminationTypes.All;
+                    CB_OC.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress_and_BinaryInput;
                     CB_OC.TriggerSetting.Logic = TriggerLogics.IO1234;
-                    CB_OC.TriggerSetting.Conditions[0] = TriggerConditions.None;
-                    CB_OC.TriggerSetting.Conditions[1] = TriggerConditions.None;
-                    CB_OC.TriggerSetting.Conditions[2] = TriggerConditions.None;
+                    CB_OC.TriggerSetting.Conditions[0] = TriggerConditions._X;
+                    CB_OC.TriggerSetting.Conditions[1] = TriggerConditions._X;
+                    CB_OC.TriggerSetting.Conditions[2] = TriggerConditions._X;
 
                     if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode._1and2and3and4) {
                         // The close output is delayed by pre time plus dead time, so it trails the
@@ -201,7 +199,7 @@ namespace LorroVan.AMProSequencer {
                     CB_OC1.TriggerSetting.TimeOut.Value = TestTemplate.CBtest.TimingTest.CB_OC_PostTime / 1000;
                     break;
                 // close-open command
-                case CBTimingSituation.CO:
+                case CBTimingSituation.Close_Open:
 
                     _Frame CB_CO = new _Frame("", XRioData, HardwareData, GlobalSetting);
                     TestNear.AddFrame(CB_CO);
@@ -210,11 +208,11 @@ namespace LorroVan.AMProSequencer {
                     CB_CO.FragMain.Va1AmplitudeDoub = VoltageValue;
                     CB_CO.FragMain.Va1PhaseDoub = 0;
                     CB_CO.FragMain.Va1FrequencyDoub = isDC ? 0 : Freq;
-                    CB_CO.TriggerSetting.StateTerminationType = StateTerminationTypes.All;
+                    CB_CO.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress_and_BinaryInput;
                     CB_CO.TriggerSetting.Logic = TriggerLogics.IO1234;
-                    CB_CO.TriggerSetting.Conditions[0] = TriggerConditions.None;
-                    CB_CO.TriggerSetting.Conditions[1] = TriggerConditions.None;
-                    CB_CO.TriggerSetting.Conditions[2] = TriggerConditions.None;
+                    CB_CO.TriggerSetting.Conditions[0] = TriggerConditions._X;
+                    CB_CO.TriggerSetting.Conditions[1] = TriggerConditions._X;
+                    CB_CO.TriggerSetting.Conditions[2] = TriggerConditions._X;
 
                     if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode._1and2and3and4) {
                         CB_CO.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_CO_PreTime / 1000; ;
@@ -248,7 +246,7 @@ namespace LorroVan.AMProSequencer {
                     CB_CO1.TriggerSetting.TimeOut.Value = TestTemplate.CBtest.TimingTest.CB_CO_PostTime / 1000;
                     break;
                 // open-close-open command
-                case CBTimingSituation.OCO:
+                case CBTimingSituation.Open_Close_Open:
                     _Frame CB_OCO = new _Frame("", XRioData, HardwareData, GlobalSetting);
                     TestNear.AddFrame(CB_OCO);
                     InitialFrame(CB_OCO, header1);
@@ -257,11 +255,11 @@ namespace LorroVan.AMProSequencer {
                     CB_OCO.FragMain.Va1PhaseDoub = 0;
                     CB_OCO.FragMain.Va1FrequencyDoub = isDC ? 0 : Freq;
                     CB_OCO.TriggerSetting.TimeOut.Value = (TestTemplate.CBtest.TimingTest.StateTime - TestTemplate.CBtest.TimingTest.CB_O_CO_PostTime) / 1000;
-                    CB_OCO.TriggerSetting.StateTerminationType = StateTerminationTypes.All;
+                    CB_OCO.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress_and_BinaryInput;
                     CB_OCO.TriggerSetting.Logic = TriggerLogics.IO1234;
-                    CB_OCO.TriggerSetting.Conditions[0] = TriggerConditions.None;
-                    CB_OCO.TriggerSetting.Conditions[1] = TriggerConditions.None;
-                    CB_OCO.TriggerSetting.Conditions[2] = TriggerConditions.None;
+                    CB_OCO.TriggerSetting.Conditions[0] = TriggerConditions._X;
+                    CB_OCO.TriggerSetting.Conditions[1] = TriggerConditions._X;
+                    CB_OCO.TriggerSetting.Conditions[2] = TriggerConditions._X;
 
                     if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode._1and2and3and4) {
                         // The close command starts DeadTime1 after the first open command starts.
@@ -305,7 +303,7 @@ namespace LorroVan.AMProSequencer {
                     CB_OCO1.TriggerSetting.TimeOut.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_PostTime / 1000;
                     break;
                 // first open command, then close and then open command after dead time 1
-                case CBTimingSituation.OCC_O:
+                case CBTimingSituation.Open_Close_Open_2:
                     _Frame CB_OCCO_1 = new _Frame("", XRioData, HardwareData, GlobalSetting);
                     TestNear.AddFrame(CB_OCCO_1);
                     InitialFrame(CB_OCCO_1, header1);
@@ -317,14 +315,14 @@ namespace LorroVan.AMProSequencer {
                     // OpenTime1). The following dead-time frame therefore starts when the open
                     // command is released.
                     CB_OCCO_1.TriggerSetting.TimeOut.Value = (TestTemplate.CBtest.TimingTest.CB_O_CO_2_PreTime + TestTemplate.CBtest.TimingTest.CB_O_CO_2_OpenTime1) / 1000;
-                    CB_OCCO_1.TriggerSetting.StateTerminationType = StateTerminationTypes.All;
+                    CB_OCCO_1.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress_and_BinaryInput;
                     CB_OCCO_1.TriggerSetting.Logic = TriggerLogics.IO1234;
                     // These conditions use indexes 0, 2 and 4 and the value Off. The other
                     // situations use 0, 1 and 2 with None. The trigger logic and termination type
                     // are the same as in the other frames.
-                    CB_OCCO_1.TriggerSetting.Conditions[0] = TriggerConditions.Off;
-                    CB_OCCO_1.TriggerSetting.Conditions[2] = TriggerConditions.Off;
-                    CB_OCCO_1.TriggerSetting.Conditions[4] = TriggerConditions.Off;
+                    CB_OCCO_1.TriggerSetting.Conditions[0] = TriggerConditions._0;
+                    CB_OCCO_1.TriggerSetting.Conditions[2] = TriggerConditions._0;
+                    CB_OCCO_1.TriggerSetting.Conditions[4] = TriggerConditions._0;
 
                     if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode._1and2and3and4) {
                         CB_OCCO_1.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_PreTime / 1000;
@@ -352,11 +350,11 @@ namespace LorroVan.AMProSequencer {
                     // In this frame, no output has switching times set here, so it only spaces the
                     // first open from the close by DeadTime1.
                     CB_OCCO_0.TriggerSetting.TimeOut.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_DeadTime1 / 1000;
-                    CB_OCCO_0.TriggerSetting.StateTerminationType = StateTerminationTypes.All;
+                    CB_OCCO_0.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress_and_BinaryInput;
                     CB_OCCO_0.TriggerSetting.Logic = TriggerLogics.IO1234;
-                    CB_OCCO_0.TriggerSetting.Conditions[0] = TriggerConditions.None;
-                    CB_OCCO_0.TriggerSetting.Conditions[2] = TriggerConditions.None;
-                    CB_OCCO_0.TriggerSetting.Conditions[4] = TriggerConditions.None;
+                    CB_OCCO_0.TriggerSetting.Conditions[0] = TriggerConditions._X;
+                    CB_OCCO_0.TriggerSetting.Conditions[2] = TriggerConditions._X;
+                    CB_OCCO_0.TriggerSetting.Conditions[4] = TriggerConditions._X;
                     CB_OCCO_0.FragMain.UpdateRowVisiblity();
 
                     // close and open command
@@ -371,23 +369,23 @@ namespace LorroVan.AMProSequencer {
                     // pulse (DeadTime2 plus OpenTime2) or the close pulse. For example, max(200 +
                     // 100, 250) gives 0.3 s.
                     CB_OCCO_2.TriggerSetting.TimeOut.Value = Math.Max(TestTemplate.CBtest.TimingTest.CB_O_CO_2_OpenTime2 + TestTemplate.CBtest.TimingTest.CB_O_CO_2_DeadTime2, TestTemplate.CBtest.TimingTest.CB_O_CO_2_CloseTime) / 1000;
-                    CB_OCCO_2.TriggerSetting.StateTerminationType = StateTerminationTypes.All;
+                    CB_OCCO_2.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress_and_BinaryInput;
                     CB_OCCO_2.TriggerSetting.Logic = TriggerLogics.IO1234;
-                    CB_OCCO_2.TriggerSetting.Conditions[0] = TriggerConditions.None;
-                    CB_OCCO_2.TriggerSetting.Conditions[2] = TriggerConditions.None;
-                    CB_OCCO_2.TriggerSetting.Conditions[4] = TriggerConditions.None;
+                    CB_OCCO_2.TriggerSetting.Conditions[0] = TriggerConditions._X;
+                    CB_OCCO_2.TriggerSetting.Conditions[2] = TriggerConditions._X;
+                    CB_OCCO_2.TriggerSetting.Conditions[4] = TriggerConditions._X;
 
                     if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode._1and2and3and4) {
                         // Setting Status to Closed makes the close command active from the very
                         // start of this frame, with no pre delay. ChangeState1 is then the moment
                         // the close output is released.
-                        CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].Status = BinaryOutputContactStatus.Closed;
+                        CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].Status = BinaryOutputContactStatus.ShortCircuit;
                         CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_CloseTime / 1000;
                         CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_DeadTime2 / 1000;
                         CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].ChangeState2.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_OpenTime2 / 1000;
                     } else {
-                        CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].Status = BinaryOutputContactStatus.Closed;
-                        CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB3].Status = BinaryOutputContactStatus.Closed;
+                        CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].Status = BinaryOutputContactStatus.ShortCircuit;
+                        CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB3].Status = BinaryOutputContactStatus.ShortCircuit;
                         CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_CloseTime / 1000;
                         CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB3].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_CloseTime / 1000;
                         // With a zero DeadTime2, the open output needs only one change:
@@ -395,13 +393,13 @@ namespace LorroVan.AMProSequencer {
                         // ChangeState1 is the delay and ChangeState2 is the pulse. The paired
                         // branch above always uses the two-step form, even when DeadTime2 is 0.
                         if (TestTemplate.CBtest.TimingTest.CB_O_CO_2_DeadTime2 == 0) {
-                            CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].Status = BinaryOutputContactStatus.Open;
-                            CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB4].Status = BinaryOutputContactStatus.Open;
+                            CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].Status = BinaryOutputContactStatus.OpenCircuit;
+                            CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB4].Status = BinaryOutputContactStatus.OpenCircuit;
                             CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_OpenTime2 / 1000;
                             CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB4].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_OpenTime2 / 1000;
                         } else {
-                            CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].Status = BinaryOutputContactStatus.Open;
-                            CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB4].Status = BinaryOutputContactStatus.Open;
+                            CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].Status = BinaryOutputContactStatus.OpenCircuit;
+                            CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB4].Status = BinaryOutputContactStatus.OpenCircuit;
                             CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_DeadTime2 / 1000;
                             CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB4].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_DeadTime2 / 1000;
                             CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].ChangeState2.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_OpenTime2 / 1000;

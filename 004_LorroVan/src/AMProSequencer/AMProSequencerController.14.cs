@@ -2,11 +2,10 @@ using System;
 using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Trigger;
-using QuareLia.DataManager.FragmentControl;
+using static QuareLia.DataManager.Trigger;
 using System.Drawing;
-using MySystem.Drawing;
-using MySystem.Drawing.Drawing2D;
+using System.Drawing;
+using System.Drawing.Drawing2D;
 using ZedGraph;
 using MySystem;
 using LorroVan.General;
@@ -33,7 +32,7 @@ namespace LorroVan.AMProSequencer
             // refresh calls read the frames, so the frames must exist before them.
             switch (TestTemplate.CTtest.CTTestType)
             {
-                case CTTestTypes.ee00_EXCITATION:
+                case CTTestTypes.Excitation:
                     {
                         // When DontChangeHardwareSettings is true the user's hardware
                         // configuration is kept as it is, but the signal view and the states below
@@ -161,7 +160,7 @@ namespace LorroVan.AMProSequencer
                         SignalViewData.C2Time = 0;
                         SignalViewData.C3Time = 0;
 
-                        ZedGraphData graph;
+                        SaveAndLoadZedGraphs graph;
 
                         // Diagram entries can be null, so each one is checked before it is
                         // changed.
@@ -296,7 +295,7 @@ namespace LorroVan.AMProSequencer
                     } break;
                 // Resistance measured with voltage: a fixed 150 V range, V1rms output and binary
                 // input 0 as an analog voltage input with a 4.0 threshold.
-                case CTTestTypes.e04_RESISTANCE_WITH_VOLTAGE:
+                case CTTestTypes.Resistance_WithVoltage:
                     {
                         if (TestTemplate.CTtest.Resistance_WithVoltage.DontChangeHardwareSettings == false)
                         {
@@ -322,7 +321,7 @@ namespace LorroVan.AMProSequencer
                         
                         {
                             ValidationSignalViewData();
-                            ZedGraphData graph;
+                            SaveAndLoadZedGraphs graph;
 
                             graph = SignalViewData.ZedgraphData[SignalViewDiagrams.Grr_Ifault];
                             if (graph != null)
@@ -391,8 +390,8 @@ namespace LorroVan.AMProSequencer
                             fr0.HaveUserHeader = true;
                                             
                             //Main Parameter
-                            fr0.TriggerSetting.StateTerminationType = StateTerminationTypes.e00_Time;
-                            fr0.ChangeType(FrameType.e00_Steady);
+                            fr0.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                            fr0.ChangeType(FrameType.Normal);
                             fr0.FragMain.Va1_Amplitude.Value = TestTemplate.CTtest.Resistance_WithVoltage.Vtest;
                             fr0.FragMain.Va1_Phase.Value = 0;
                             // Frequency 0 makes V1 a constant output at Vtest for the whole state.
@@ -412,7 +411,7 @@ namespace LorroVan.AMProSequencer
                     } break;
                 // Resistance measured with current: a 32 A range with a 32 A device limit, and
                 // current channel 0 on the 1 A output.
-                case CTTestTypes.e09_RESISTANCE_WITH_CURRENT:
+                case CTTestTypes.Resistance_WithCurrent:
                     {
                         
                         if (TestTemplate.CTtest.Resistance_WithCurrent.DontChangeHardwareSettings == false)
@@ -471,7 +470,7 @@ namespace LorroVan.AMProSequencer
                         ValidationSignalViewData();
 
 
-                        ZedGraphData graph;
+                        SaveAndLoadZedGraphs graph;
 
                         // The resistance diagram is shown with a thin red line.
                         graph = SignalViewData.ZedgraphData[SignalViewDiagrams.Grr_Resistance];
@@ -549,7 +548,7 @@ namespace LorroVan.AMProSequencer
 
                 // Ratio and polarity with voltage use five states: 30 V at nominal frequency, then
                 // zero, then Vtest/2, Vtest and Vtest*2 at 90°.
-                case CTTestTypes.e05_RATIO_AND_POLARITY_WITH_VOLTAGE:
+                case CTTestTypes.RatioAndPolarity_WithVoltage:
                     {
                         //xHardware/Software setting
                         if (TestTemplate.CTtest.RatioAndPolarity_WithVoltage.DontChangeHardwareSettings == false)
@@ -637,7 +636,7 @@ namespace LorroVan.AMProSequencer
                         ValidationSignalViewData();
 
 
-                        ZedGraphData graph;
+                        SaveAndLoadZedGraphs graph;
 
                         // The main diagram and the primary voltage inputs 1 and 10 are shown, with
                         // input 10 drawn in green.
@@ -715,8 +714,8 @@ namespace LorroVan.AMProSequencer
                         fr0.FragMain.Va1FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom;
                         fr0.FragMain.UpdateRowVisiblity();
 
-                        fr0.TriggerSetting.StateTerminationType = StateTerminationTypes.e00_Time;
-                        fr0.ChangeType(FrameType.e00_Steady);
+                        fr0.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                        fr0.ChangeType(FrameType.Normal);
                         fr0.TriggerSetting.TimeOut.Value = 1;
                         fr0.DisableRelay = 1 + 2 + 4 + 32;
 
@@ -749,8 +748,8 @@ namespace LorroVan.AMProSequencer
                             }
                         }
 
-                        fr01.TriggerSetting.StateTerminationType = StateTerminationTypes.e00_Time;
-                        fr01.ChangeType(FrameType.e00_Steady);
+                        fr01.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                        fr01.ChangeType(FrameType.Normal);
                         fr01.TriggerSetting.TimeOut.Value = TestTemplate.CTtest.RatioAndPolarity_WithVoltage.StateTime;
 
                         _Frame fr1 = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
@@ -765,7 +764,7 @@ namespace LorroVan.AMProSequencer
                         fr1.FragMain.UpdateRowVisiblity();                        
 
                         //Main Parameter
-                        fr1.TriggerSetting.StateTerminationType = StateTerminationTypes.e00_Time;                        
+                        fr1.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;                        
                         // In each step an overcurrent raises a trigger instead of an error, with
                         // the value set to 10.
                         fr1.TriggerSetting.EnableOvercurrentError = false;
@@ -783,7 +782,7 @@ namespace LorroVan.AMProSequencer
                         fr2.FragMain.Va1PhaseDoub = 90;
                         fr2.FragMain.Va1FrequencyDoub = TestTemplate.CTtest.RatioAndPolarity_WithVoltage.Ftest;
                         fr2.FragMain.UpdateRowVisiblity();
-                        fr2.TriggerSetting.StateTerminationType = StateTerminationTypes.e00_Time;
+                        fr2.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
                         fr2.TriggerSetting.EnableOvercurrentError = false;
                         fr2.TriggerSetting.EnableOvercurrentTrigger = true;
                         fr2.TriggerSetting.OvercurrentError.Value = 10;
@@ -799,7 +798,7 @@ namespace LorroVan.AMProSequencer
                         fr3.FragMain.Va1FrequencyDoub = TestTemplate.CTtest.RatioAndPolarity_WithVoltage.Ftest;
                         fr3.FragMain.UpdateRowVisiblity();
                         //Main Parameter
-                        fr3.TriggerSetting.StateTerminationType = StateTerminationTypes.e00_Time;                        
+                        fr3.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;                        
                         fr3.TriggerSetting.EnableOvercurrentError = false;
                         fr3.TriggerSetting.EnableOvercurrentTrigger = true;
                         fr3.TriggerSetting.OvercurrentError.Value = 10;                        
@@ -820,7 +819,7 @@ namespace LorroVan.AMProSequencer
 
                 // Ratio and polarity with current: the 100 A output type with a 128 A device
                 // limit, and current channel 0 on the 1 A output.
-                case CTTestTypes.e06_RATIO_AND_POLARITY_WITH_CURRENT:
+                case CTTestTypes.RatioAndPolarity_WithCurrent:
                     {
                         //xHardware/Software setting
                         if (TestTemplate.CTtest.RatioAndPolarity_WithCurrent.DontChangeHardwareSettings == false)
@@ -858,7 +857,7 @@ namespace LorroVan.AMProSequencer
                         ValidationSignalViewData();
 
 
-                        ZedGraphData graph;
+                        SaveAndLoadZedGraphs graph;
 
                         graph = SignalViewData.ZedgraphData[SignalViewDiagrams.Grr_Resistance];
                         if (graph != null)
@@ -915,8 +914,8 @@ namespace LorroVan.AMProSequencer
                         TestNear.AddFrame(fr0);
                         InitialFrame(fr0, (TestTemplate.CTtest.CTTestType.GetDescription()));
                         fr0.HaveUserHeader = true;
-                        fr0.TriggerSetting.StateTerminationType = StateTerminationTypes.e00_Time;
-                        fr0.ChangeType(FrameType.e00_Steady);
+                        fr0.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                        fr0.ChangeType(FrameType.Normal);
 
                         if (TestTemplate.CTtest.TestObject.EasyMode)
                         {
@@ -935,8 +934,8 @@ namespace LorroVan.AMProSequencer
                         TestNear.AddFrame(fr1);
                         InitialFrame(fr1, (TestTemplate.CTtest.CTTestType.GetDescription()));
                         fr1.HaveUserHeader = true;
-                        fr1.TriggerSetting.StateTerminationType = StateTerminationTypes.e00_Time;
-                        fr1.ChangeType(FrameType.e00_Steady);
+                        fr1.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                        fr1.ChangeType(FrameType.Normal);
                         //Main Parameter
                         fr1.FragMain.Ia1_Amplitude.Value = TestTemplate.CTtest.RatioAndPolarity_WithCurrent.ITest;
                         fr1.FragMain.Ia1_Phase.Value = 0;
@@ -953,7 +952,7 @@ namespace LorroVan.AMProSequencer
                     
                 // Ratio table: a fixed 150 V range with V1rms on channel 0. The input setup
                 // depends on the secondary-voltage, secondary-current and primary-voltage choices.
-                case CTTestTypes.e02_RATIO_TABLE:
+                case CTTestTypes.RatioTable:
                     {
                         if (TestTemplate.CTtest.RatioTable.DontChangeHardwareSettings == false)
                         {
@@ -1059,7 +1058,7 @@ namespace LorroVan.AMProSequencer
                             ValidationSignalViewData();
 
 
-                            ZedGraphData graph;
+                            SaveAndLoadZedGraphs graph;
 
                             graph = SignalViewData.ZedgraphData[SignalViewDiagrams.Main];
                             if (graph != null)
@@ -1137,7 +1136,7 @@ namespace LorroVan.AMProSequencer
                     } break;
                 // Secondary burden with current: a 32 A range with device limits of 132 V and 32
                 // A, and input 0 measuring the burden voltage.
-                case CTTestTypes.e07_SECONDARY_BURDEN_WITH_CURRENT:
+                case CTTestTypes.SecondaryBurden_WithCurrent:
                     {
                         //xHardware/Software setting
                         if (TestTemplate.CTtest.SecondaryBurden_WithCurrent.DontChangeHardwareSettings == false)
@@ -1193,7 +1192,7 @@ namespace LorroVan.AMProSequencer
                         ValidationSignalViewData();
 
 
-                        ZedGraphData graph;
+                        SaveAndLoadZedGraphs graph;
                         graph = SignalViewData.ZedgraphData[SignalViewDiagrams.ActVolPriBin1Analog];
                         if (graph != null)
                         {
@@ -1241,8 +1240,8 @@ namespace LorroVan.AMProSequencer
                             HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CT_SECONDARY_BURDEN#";
                         }
 
-                        fr0.TriggerSetting.StateTerminationType = StateTerminationTypes.e00_Time;
-                        fr0.ChangeType(FrameType.e00_Steady);
+                        fr0.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                        fr0.ChangeType(FrameType.Normal);
                         fr0.TriggerSetting.TimeOut.Value = TestTemplate.CTtest.SecondaryBurden_WithCurrent.StateTime;
                         UpdateTestHardwareChange();
                         UpdateOldInputTarget();

@@ -1,8 +1,8 @@
 using QuareLia;
 using QuareLia.DataManager;
-using QuareLia.DataManager.CVTTest;
-using QuareLia.DataManager.CTTest;
-using QuareLia.DataManager.Trigger;
+using static QuareLia.DataManager.CVTTest;
+using static QuareLia.DataManager.CTTest;
+using static QuareLia.DataManager.Trigger;
 using System;
 using QuareLia.ComponentModel;
 using LorroVan.General;
@@ -26,7 +26,7 @@ namespace LorroVan.AMProSequencer
                 #region CVTTestType.Ratio
 
 
-                case CVTTestTypes.Ratio:
+                case CVTTestTypes.Ratio_and_Polarity:
                     // Runs only when a selected row exists at the current index. If not, the ratio
                     // case adds no frames, skips straight to the shared finishing steps and still
                     // returns true.
@@ -34,7 +34,7 @@ namespace LorroVan.AMProSequencer
                     {
                         // Reads the winding result of the selected row. Its Vsec drives the binary
                         // input range chosen below.
-                        var winding = this.TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[this.SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colCVTRatio.Winding.ToString()] as CVT_Ratio_Polarity_Result;
+                        var winding = this.TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[this.SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colCVTRatio.colObject.ToString()] as CVT_Ratio_Polarity_Result;
 
                         // A ratio test needs a binary input to read the secondary. With NONE
                         // chosen, the user is told and nothing is inserted.
@@ -471,8 +471,8 @@ namespace LorroVan.AMProSequencer
                             TestNear.AddFrame(CVT_ratio_invert);
                             InitialFrame(CVT_ratio_invert, "calibration");
                             CVT_ratio_invert.HaveUserHeader = true;
-                            CVT_ratio_invert.TriggerSetting.StateTerminationType = StateTerminationTypes.SetTime;
-                            CVT_ratio_invert.ChangeType(FrameType.Main);
+                            CVT_ratio_invert.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                            CVT_ratio_invert.ChangeType(FrameType.Normal);
                             CVT_ratio_invert.FragMain.Va1_Amplitude.Value = 0;
                             CVT_ratio_invert.FragMain.Va1_Phase.Value = 0;
                             CVT_ratio_invert.FragMain.Va1_Frequency.Value = TestTemplate.CVTtest.TestObject.Frequency.Value;
@@ -484,8 +484,8 @@ namespace LorroVan.AMProSequencer
                             TestNear.AddFrame(CVT_ratio);
                             InitialFrame(CVT_ratio, TestTemplate.CVTtest.CVTTestType.GetDescription());
                             CVT_ratio.HaveUserHeader = true;
-                            CVT_ratio.TriggerSetting.StateTerminationType = StateTerminationTypes.SetTime;
-                            CVT_ratio.ChangeType(FrameType.Main);
+                            CVT_ratio.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                            CVT_ratio.ChangeType(FrameType.Normal);
                             CVT_ratio.FragMain.Va1_Amplitude.Value = TestTemplate.CVTtest.RatioPolarityTest.VTest.Value;
                             CVT_ratio.FragMain.Va1_Phase.Value = 0;
                             CVT_ratio.FragMain.Va1_Frequency.Value = TestTemplate.CVTtest.TestObject.Frequency.Value;
@@ -553,7 +553,7 @@ namespace LorroVan.AMProSequencer
                         {
                             graph.Visibility = true;
                             graph.CurveList[0].symbolType = ZedGraph.SymbolType.Circle;
-                            graph.CurveList[0].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+                            graph.CurveList[0].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                             graph.CurveList[0].LineWidth = 1;
                             graph.CurveList[0].color = System.Drawing.Color.Red;
                         }
@@ -561,7 +561,7 @@ namespace LorroVan.AMProSequencer
                         // Index 6 of LineItemAnalogActualValue is the actual-value line styled for
                         // the current tests here. The excitation test styles index 0 instead.
                         SignalViewData.LineItemAnalogActualValue[6].symbolType = ZedGraph.SymbolType.Circle;
-                        SignalViewData.LineItemAnalogActualValue[6].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+                        SignalViewData.LineItemAnalogActualValue[6].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                         SignalViewData.LineItemAnalogActualValue[6].LineWidth = 1;
                         SignalViewData.LineItemAnalogActualValue[6].color = System.Drawing.Color.Green;
                         SignalViewData.LineItemAnalogActualValue[6].LineVisibility = true;
@@ -571,7 +571,7 @@ namespace LorroVan.AMProSequencer
                         {
                             graph.Visibility = true;
                             graph.CurveList[0].symbolType = ZedGraph.SymbolType.Circle;
-                            graph.CurveList[0].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+                            graph.CurveList[0].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                             graph.CurveList[0].LineWidth = 1;
                             graph.CurveList[0].color = System.Drawing.Color.Green;
                         }
@@ -583,7 +583,7 @@ namespace LorroVan.AMProSequencer
                     SignalViewData.NumberOfOperation = 0;
                     SignalViewData.OperationList[0].Signals[0].Operation_Signal = "";
                     SignalViewData.OperationList[0].Signals[1].Operation_Signal = "";
-                    SignalViewData.OperationList[0].OperationType = SignalViewOperation.NONE;
+                    SignalViewData.OperationList[0].OperationType = SignalViewOperation.None;
                     SignalViewData.OperationList[0].AdvancedOperation = false;
                     SignalViewData.OperationList[0].Signals[0].AdvancedSignal = false;
                     SignalViewData.OperationList[0].Signals[1].AdvancedSignal = false;
@@ -631,7 +631,7 @@ namespace LorroVan.AMProSequencer
 
                         // Reads the selected resistance row. Its Rnom sets the expected voltage
                         // across the binary input.
-                        var resistance = (TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[this.SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colCVTResistance.Result.ToString()] as CVT_Resistance_Result);
+                        var resistance = (TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[this.SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colCVTResistance.colObject.ToString()] as CVT_Resistance_Result);
 
                         // Expected voltage is Rnom × Itest. For example, 2 Ω × 10 A = 20 V, which
                         // selects the 30 V band with threshold 30. The bands are the same as in
@@ -673,13 +673,13 @@ namespace LorroVan.AMProSequencer
                         {
                             graph.Visibility = true;
                             graph.CurveList[0].symbolType = ZedGraph.SymbolType.Circle;
-                            graph.CurveList[0].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+                            graph.CurveList[0].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                             graph.CurveList[0].LineWidth = 1;
                             graph.CurveList[0].color = System.Drawing.Color.Red;
                         }
 
                         SignalViewData.LineItemAnalogActualValue[6].symbolType = ZedGraph.SymbolType.Circle;
-                        SignalViewData.LineItemAnalogActualValue[6].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+                        SignalViewData.LineItemAnalogActualValue[6].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                         SignalViewData.LineItemAnalogActualValue[6].LineWidth = 1;
                         SignalViewData.LineItemAnalogActualValue[6].color = System.Drawing.Color.Green;
                         SignalViewData.LineItemAnalogActualValue[6].LineVisibility = true;
@@ -689,7 +689,7 @@ namespace LorroVan.AMProSequencer
                         {
                             graph.Visibility = true;
                             graph.CurveList[0].symbolType = ZedGraph.SymbolType.Circle;
-                            graph.CurveList[0].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+                            graph.CurveList[0].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                             graph.CurveList[0].LineWidth = 1;
                             graph.CurveList[0].color = System.Drawing.Color.Green;
                         }
@@ -699,7 +699,7 @@ namespace LorroVan.AMProSequencer
                     SignalViewData.NumberOfOperation = 0;
                     SignalViewData.OperationList[0].Signals[0].Operation_Signal = "";
                     SignalViewData.OperationList[0].Signals[1].Operation_Signal = "";
-                    SignalViewData.OperationList[0].OperationType = SignalViewOperation.NONE;
+                    SignalViewData.OperationList[0].OperationType = SignalViewOperation.None;
                     SignalViewData.OperationList[0].AdvancedOperation = false;
                     SignalViewData.OperationList[0].Signals[0].AdvancedSignal = false;
                     SignalViewData.OperationList[0].Signals[1].AdvancedSignal = false;
@@ -806,7 +806,7 @@ namespace LorroVan.AMProSequencer
                         // Index 0 of the actual-value lines is the Va1 trace, drawn green. The
                         // DI_dt diagram is shown thicker in red, and the second tab is selected.
                         SignalViewData.LineItemAnalogActualValue[0].symbolType = ZedGraph.SymbolType.Circle;
-                        SignalViewData.LineItemAnalogActualValue[0].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+                        SignalViewData.LineItemAnalogActualValue[0].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                         SignalViewData.LineItemAnalogActualValue[0].LineWidth = 1;
                         SignalViewData.LineItemAnalogActualValue[0].color = System.Drawing.Color.Green;
                         SignalViewData.LineItemAnalogActualValue[0].LineVisibility = true;
@@ -816,7 +816,7 @@ namespace LorroVan.AMProSequencer
                         {
                             graph.Visibility = true;
                             graph.CurveList[0].symbolType = ZedGraph.SymbolType.Circle;
-                            graph.CurveList[0].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+                            graph.CurveList[0].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                             graph.CurveList[0].LineWidth = 3;
                             graph.CurveList[0].color = System.Drawing.Color.Red;
                         }
@@ -894,7 +894,7 @@ namespace LorroVan.AMProSequencer
 
                         // The burden estimate always uses the first test-object row, not the
                         // selected row.
-                        var Testobject = (TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[0][colCVTTestObject.Result.ToString()] as CVT_TestObject_Result);
+                        var Testobject = (TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[0][colCVTTestObject.colObject.ToString()] as CVT_TestObject_Result);
                         // Expected voltage is Vsec² / VA × Itest. For example, Vsec 100 and VA 50
                         // give 200 Ω, and with Itest 0.1 A that is 20 V, which selects the 30 V
                         // band. A VA of 0 gives an infinite or NaN value. Both fail the first two
@@ -942,13 +942,13 @@ namespace LorroVan.AMProSequencer
                         {
                             graph.Visibility = true;
                             graph.CurveList[0].symbolType = ZedGraph.SymbolType.Circle;
-                            graph.CurveList[0].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+                            graph.CurveList[0].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                             graph.CurveList[0].LineWidth = 1;
                             graph.CurveList[0].color = System.Drawing.Color.Red;
                         }
 
                         SignalViewData.LineItemAnalogActualValue[6].symbolType = ZedGraph.SymbolType.Circle;
-                        SignalViewData.LineItemAnalogActualValue[6].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+                        SignalViewData.LineItemAnalogActualValue[6].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                         SignalViewData.LineItemAnalogActualValue[6].LineWidth = 2;
                         SignalViewData.LineItemAnalogActualValue[6].color = System.Drawing.Color.Green;
                         SignalViewData.LineItemAnalogActualValue[6].LineVisibility = true;
@@ -956,7 +956,7 @@ namespace LorroVan.AMProSequencer
                     #endregion
 
                     SignalViewData.NumberOfOperation = 0;
-                    SignalViewData.OperationList[0].OperationType = SignalViewOperation.NONE;
+                    SignalViewData.OperationList[0].OperationType = SignalViewOperation.None;
                     SignalViewData.RMS = false;
                     SignalViewData.ShowOperation = false;
                     SignalViewData.HighlightCurrentState = false;
@@ -983,8 +983,8 @@ namespace LorroVan.AMProSequencer
                         HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CT_SECONDARY_BURDEN#";
                     }
 
-                    CVT_excitation.TriggerSetting.StateTerminationType = StateTerminationTypes.SetTime;
-                    CVT_excitation.ChangeType(FrameType.Main);
+                    CVT_excitation.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                    CVT_excitation.ChangeType(FrameType.Normal);
                     CVT_excitation.TriggerSetting.TimeOut.Value = TestTemplate.CVTtest.SecondaryBurden.StateTime.Value;
 
                     // The hardware change, the input targets, the final info and the controller

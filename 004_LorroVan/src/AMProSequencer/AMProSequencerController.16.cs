@@ -1,35 +1,13 @@
 using System;
 using System.Linq;
 using QuareLia;
-using QuareLia.Calculation;
-using QuareLia.ModuleDefine;
 using QuareLia.DataManager;
-using QuareLia.Status;
 using System.Xml.Serialization;
 using LorroVan.Master;
-using QuareLia.CalibrationAndConfigure;
 using LorroVan.General;
-using QuareLia.DataManager.Trigger;
-using MySystem.BinSaveDataMangement;
-using MySystem.BinSaveDataMangement.Header;
-using QuareLia.DataManager.Header.TestHeader.TestHeaderData;
-using QuareLia.DataManager.Communication;
-using QuareLia.Communication;
-using QuareLia.Data;
-using QuareLia.Exceptions;
-using QuareLia.MeasurementList;
-using QuareLia.GraphControl;
-using QuareLia.FinalReporting;
-using MySystem.General;
+using static QuareLia.DataManager.Trigger;
 using System.Drawing.Imaging;
-using LorroVan.AMProSequencer.AutoTest.LineTestController;
-using QuareLia.SequenceTest;
-using QuareLia.LineTestControl;
 using QuareLia.ComponentModel;
-using QuareLia.ComponentModel.LogicalComponents;
-using LorroVan.DataProtect;
-using LorroVan.AMProSequencer.LineTestLauncher;
-using QuareLia.DataManager.HardwareConfig;
 
 
 namespace LorroVan.AMProSequencer
@@ -46,7 +24,7 @@ namespace LorroVan.AMProSequencer
             this.InitialFrame(_Frame1, TestTemplate.CVTtest.CVTTestType.GetDescription());
             _Frame1.HaveUserHeader = true;
             _Frame1.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
-            _Frame1.ChangeType(FrameType.MeasureOnly);
+            _Frame1.ChangeType(FrameType.Normal);
             _Frame1.FragMain.Ia1_Amplitude.Value = TestTemplate.CVTtest.Resistance.Itest.Value;
             _Frame1.FragMain.Ia1_Phase.Value = 0;
             // Zero frequency drives the test current as DC, which the winding resistance
@@ -63,7 +41,7 @@ namespace LorroVan.AMProSequencer
             this.InitialFrame(_Frame2, TestTemplate.CVTtest.CVTTestType.GetDescription());
             _Frame2.HaveUserHeader = true;
             _Frame2.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
-            _Frame2.ChangeType(FrameType.MeasureOnly);
+            _Frame2.ChangeType(FrameType.Normal);
             _Frame2.FragMain.Ia1_Amplitude.Value = TestTemplate.CVTtest.Resistance.Itest.Value;
             _Frame2.FragMain.Ia1_Phase.Value = 0;
             _Frame2.FragMain.Ia1_Frequency.Value = 0;
@@ -81,7 +59,7 @@ namespace LorroVan.AMProSequencer
             this.InitialFrame(_Frame1, TestTemplate.CVTtest.CVTTestType.GetDescription());
             _Frame1.HaveUserHeader = true;
             _Frame1.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
-            _Frame1.ChangeType(FrameType.MeasureOnly);
+            _Frame1.ChangeType(FrameType.Normal);
             _Frame1.FragMain.Ia1_Amplitude.Value = TestTemplate.CVTtest.UK.Itest.Value;
             _Frame1.FragMain.Ia1_Phase.Value = 0;
             // The impedance test drives AC current at the test object frequency.
@@ -94,7 +72,7 @@ namespace LorroVan.AMProSequencer
             this.InitialFrame(_Frame2, TestTemplate.CVTtest.CVTTestType.GetDescription());
             _Frame2.HaveUserHeader = true;
             _Frame2.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
-            _Frame2.ChangeType(FrameType.MeasureOnly);
+            _Frame2.ChangeType(FrameType.Normal);
             _Frame2.FragMain.Ia1_Amplitude.Value = TestTemplate.CVTtest.UK.Itest.Value;
             _Frame2.FragMain.Ia1_Phase.Value = 0;
             _Frame2.FragMain.Ia1_Frequency.Value = TestTemplate.CVTtest.TestObject.Frequency.Value;
@@ -110,7 +88,7 @@ namespace LorroVan.AMProSequencer
             _Frame1.HaveUserHeader = true;
             // The stage name is used as the frame header text.
             this.InitialFrame(_Frame1, "Demagnetize +");
-            _Frame1.ChangeType(FrameType.Ramp);
+            _Frame1.ChangeType(FrameType.StepRamp);
             _Frame1.FragMain.Va1_Amplitude.Value = 0;
             // The same 90 degree phase is set at both ends of every voltage ramp, so only the
             // amplitude changes.
@@ -137,7 +115,7 @@ namespace LorroVan.AMProSequencer
             this.TestNear.AddFrame(_Frame1);
             _Frame1.HaveUserHeader = true;
             this.InitialFrame(_Frame1, "Demagnetize -");
-            _Frame1.ChangeType(FrameType.Ramp);
+            _Frame1.ChangeType(FrameType.StepRamp);
             _Frame1.FragMain.Va1_Amplitude.Value = TestTemplate.CVTtest.Excitation.Vtest.Value * (TestTemplate.CVTtest.Excitation.DeMagVol.Value / 100.0);
             _Frame1.FragMain.Va1_Phase.Value = 90;
             _Frame1.FragMain.Va1_Frequency.Value = this.XRioData.XRio.Rio.Device.NominalValues.FNom;
@@ -163,7 +141,7 @@ namespace LorroVan.AMProSequencer
             this.TestNear.AddFrame(_Frame2);
             _Frame2.HaveUserHeader = true;
             this.InitialFrame(_Frame2, "Reset");
-            _Frame2.ChangeType(FrameType.MeasureOnly);
+            _Frame2.ChangeType(FrameType.Normal);
             _Frame2.FragMain.SetToZero_Amplitude_Phase_Frequency_Channels();
             // After zeroing, every voltage and current channel is given the nominal frequency so
             // the outputs stay at a defined frequency while the amplitudes are zero.
@@ -189,7 +167,7 @@ namespace LorroVan.AMProSequencer
             this.TestNear.AddFrame(_Frame3);
             _Frame3.HaveUserHeader = true;
             this.InitialFrame(_Frame3, "Saturation");
-            _Frame3.ChangeType(FrameType.Ramp);
+            _Frame3.ChangeType(FrameType.StepRamp);
             _Frame3.FragMain.Va1_Amplitude.Value = 0;
             _Frame3.FragMain.Va1_Phase.Value = 90;
             // The saturation ramp runs at the excitation test frequency, while the demagnetize and

@@ -1,14 +1,11 @@
 using QuareLia;
-using QuareLia.AMProConfig;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.TransModel;
-using QuareLia.Transmission;
 using MySystem;
-using MySystem.Drawing;
-using MySystem.Drawing.Drawing2D;
-using MySystem.Windows.Forms;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
 using System;
 using System.Drawing;
 using ZedGraph;
@@ -36,7 +33,7 @@ namespace LorroVan.AMProSequencer
             DisposeClearAllFrameAndMeasurmentTablesAndInitVectorViewData();
             switch (TestTemplate.TransTest.TransTestType)
             {
-                case TransformerTestTypes.WindingsResistance:
+                case TransformerTestTypes.WindingResistance:
                 {
                     // This value is passed unchanged to FinalTestInfo.Load at the end. It is the
                     // only test type that sets it, so changing it affects winding resistance
@@ -128,12 +125,12 @@ namespace LorroVan.AMProSequencer
                             // The cell is cast straight to TransNextTap. A null or DBNull value in
                             // this column would fail here instead of being treated as no tap
                             // change.
-                            if ((TransNextTap)TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransWindingDataTable.NextTap.ToString()] == TransNextTap.Raise)
+                            if ((TransNextTap)TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransWindingDataTable.colNextTap.ToString()] == TransNextTap.Raise)
                             {
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.NinthOutput;
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Label = "Raise";
                             }
-                            else if ((TransNextTap)TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransWindingDataTable.NextTap.ToString()] == TransNextTap.Lower)
+                            else if ((TransNextTap)TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransWindingDataTable.colNextTap.ToString()] == TransNextTap.Lower)
                             {
 
                                 HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.FirstOutput;
@@ -272,7 +269,7 @@ namespace LorroVan.AMProSequencer
                     break;
                 }
                     
-                case TransformerTestTypes.TTR:
+                case TransformerTestTypes.TurnsRatioAndVectorGroup:
                 {
                     if (!TestTemplate.TransTest.TTR.DontChangeHardwareSettings)
                     {
@@ -612,12 +609,12 @@ namespace LorroVan.AMProSequencer
                         // read from the selected dt_TTR row.
                         if (TestTemplate.TransTest.TestObject.NoOfTaps.Value > 1 && TestTemplate.TransTest.TestObject.TapOperation == TapOperationType.TapChanger && TestTemplate.TransTest.TestObject.TapChngerType == TapChangerType.Contactable)
                         {
-                            if ((TransNextTap)TestTemplate.TransTest.TTR.dt_TTR.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransTTRDataTable.NextTap.ToString()] == TransNextTap.Raise)
+                            if ((TransNextTap)TestTemplate.TransTest.TTR.dt_TTR.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransTTRDataTable.colNextTap.ToString()] == TransNextTap.Raise)
                             {
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.NinthOutput;
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Label = "Raise";
                             }
-                            else if ((TransNextTap)TestTemplate.TransTest.TTR.dt_TTR.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransTTRDataTable.NextTap.ToString()] == TransNextTap.Lower)
+                            else if ((TransNextTap)TestTemplate.TransTest.TTR.dt_TTR.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransTTRDataTable.colNextTap.ToString()] == TransNextTap.Lower)
                             {
                                 HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.FirstOutput;
                                 HardwareData.BinaryOutputConfig.ContactDataList[1].Label = "Lower";
@@ -846,12 +843,12 @@ namespace LorroVan.AMProSequencer
                         // selected row index must be valid here as well.
                         if (TestTemplate.TransTest.TestObject.TapOperation == TapOperationType.TapChanger && TestTemplate.TransTest.TestObject.TapChngerType == TapChangerType.Contactable)
                         {
-                            if ((TransNextTap)TestTemplate.TransTest.MagneticBalance.dt_Trans_MB.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransMBDataTable.NextTap.ToString()] == TransNextTap.Raise)
+                            if ((TransNextTap)TestTemplate.TransTest.MagneticBalance.dt_Trans_MB.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransMBDataTable.colNextTap.ToString()] == TransNextTap.Raise)
                             {
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.NinthOutput;
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Label = "Raise";
                             }
-                            else if ((TransNextTap)TestTemplate.TransTest.MagneticBalance.dt_Trans_MB.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransMBDataTable.NextTap.ToString()] == TransNextTap.Lower)
+                            else if ((TransNextTap)TestTemplate.TransTest.MagneticBalance.dt_Trans_MB.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransMBDataTable.colNextTap.ToString()] == TransNextTap.Lower)
                             {
                                 HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.FirstOutput;
                                 HardwareData.BinaryOutputConfig.ContactDataList[1].Label = "Lower";

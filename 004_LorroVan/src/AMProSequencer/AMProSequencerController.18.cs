@@ -3,8 +3,8 @@ using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Trigger;
-using QuareLia.DataManager.TransformerTest;
+using static QuareLia.DataManager.Trigger;
+using static QuareLia.DataManager.TransformerTest;
 using System;
 using System.Linq;
 
@@ -45,8 +45,8 @@ namespace LorroVan.AMProSequencer
             f1.FragMain.UpdateRowVisiblity();
             f1.TriggerSetting.Logic = TriggerLogics.NoLogic;
             f1.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
-            f1.TriggerSetting.Conditions[0] = TriggerConditions.None;
-            f1.TriggerSetting.Conditions[1] = TriggerConditions.None;
+            f1.TriggerSetting.Conditions[0] = TriggerConditions._X;
+            f1.TriggerSetting.Conditions[1] = TriggerConditions._X;
             // Errors from other sources are suppressed while the current settles and are
             // re-enabled only in the final state.
             f1.DisableErrorOther = true;
@@ -66,8 +66,8 @@ namespace LorroVan.AMProSequencer
             f2.FragMain.UpdateRowVisiblity();
             f2.TriggerSetting.Logic = TriggerLogics.NoLogic;
             f2.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
-            f2.TriggerSetting.Conditions[0] = TriggerConditions.None;
-            f2.TriggerSetting.Conditions[1] = TriggerConditions.None;
+            f2.TriggerSetting.Conditions[0] = TriggerConditions._X;
+            f2.TriggerSetting.Conditions[1] = TriggerConditions._X;
             f2.DisableErrorOther = true;
             f2.DisableGetActual = false;
 
@@ -86,8 +86,8 @@ namespace LorroVan.AMProSequencer
             f3.FragMain.UpdateRowVisiblity();
             f3.TriggerSetting.Logic = TriggerLogics.NoLogic;
             f3.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
-            f3.TriggerSetting.Conditions[0] = TriggerConditions.None;
-            f3.TriggerSetting.Conditions[1] = TriggerConditions.None;
+            f3.TriggerSetting.Conditions[0] = TriggerConditions._X;
+            f3.TriggerSetting.Conditions[1] = TriggerConditions._X;
             // Only this state reports errors, so a fault during the earlier settling states does
             // not fail the test.
             f3.DisableErrorOther = false;
@@ -101,13 +101,13 @@ namespace LorroVan.AMProSequencer
             {
                 int nextTap = SelectedInstrumentRows[rowIndex + 1];
                 int currentTap = SelectedInstrumentRows[rowIndex];
-                var nextResult = TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[nextTap][colTransWindingDataTable.TransWindingResistanceResult.ToString()] as Transformer_WindingResistance_Result;
-                var currentResult = TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[currentTap][colTransWindingDataTable.TransWindingResistanceResult.ToString()] as Transformer_WindingResistance_Result;
+                var nextResult = TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[nextTap][colTransWindingDataTable.colObject.ToString()] as Transformer_WindingResistance_Result;
+                var currentResult = TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[currentTap][colTransWindingDataTable.colObject.ToString()] as Transformer_WindingResistance_Result;
                 // A change of tap number asks for a tap-changer prompt and returns straight away,
                 // so no rewiring prompt is also added for the same step.
                 if (nextResult.TapNo != currentResult.TapNo)
                 {
-                    InsertTapChanger(rowIndex, (TransNextTap)TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.TransNextTap.ToString()], true, true, true);
+                    InsertTapChanger(rowIndex, (TransNextTap)TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colNextTap.ToString()], true, true, true);
                     return;
                 }
                 else if (!TestTemplate.TransTest.TestObject.EasyMode && TestTemplate.TransTest.TestObject.TapOperation == TapOperationType.FRL_RRL && nextResult.Phase.SText != currentResult.Phase.SText)
@@ -126,7 +126,7 @@ namespace LorroVan.AMProSequencer
             InitialFrame(frame, "");
             // Trigger detection holds this state until the operator confirms, and no current is
             // output while the wiring is changed.
-            frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TriggerDetection;
+            frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
             frame.TriggerSetting.CommentForSpaceKey.SText =
                     "Check your setting: \n" +
                     "1.Change your wiring.\n" +
@@ -137,7 +137,7 @@ namespace LorroVan.AMProSequencer
             frame.FragMain.Ia1FrequencyDoub = 0;
             frame.TriggerSetting.Logic = TriggerLogics.NoLogic;
             frame.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
-            frame.TriggerSetting.Conditions[0] = TriggerConditions.None;
+            frame.TriggerSetting.Conditions[0] = TriggerConditions._X;
             frame.DisableGetActual = false;
             frame.DisableErrorOther = true;
         }
@@ -157,7 +157,7 @@ namespace LorroVan.AMProSequencer
             f1.FragMain.UpdateValue(null, false, TransducerMeterChangedRefrences.FragmentValueChange);
             f1.TriggerSetting.Logic = TriggerLogics.NoLogic;
             f1.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
-            f1.TriggerSetting.Conditions[0] = TriggerConditions.None;
+            f1.TriggerSetting.Conditions[0] = TriggerConditions._X;
             f1.TriggerSetting.TimeOut.Value = TestTemplate.TransTest.VectorGroupCheck.StateTime.Value;
 
 
@@ -176,7 +176,7 @@ namespace LorroVan.AMProSequencer
             f2.FragMain.UpdateValue(null, false, TransducerMeterChangedRefrences.FragmentValueChange);
             f2.TriggerSetting.Logic = TriggerLogics.NoLogic;
             f2.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
-            f2.TriggerSetting.Conditions[0] = TriggerConditions.None;
+            f2.TriggerSetting.Conditions[0] = TriggerConditions._X;
             f2.TriggerSetting.TimeOut.Value = TestTemplate.TransTest.VectorGroupCheck.StateTime.Value;
 
 
@@ -249,7 +249,7 @@ namespace LorroVan.AMProSequencer
                     f1.FragMain.UpdateValue(null, false, TransducerMeterChangedRefrences.FragmentValueChange);
                     f1.TriggerSetting.Logic = TriggerLogics.NoLogic;
                     f1.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
-                    f1.TriggerSetting.Conditions[0] = TriggerConditions.None;
+                    f1.TriggerSetting.Conditions[0] = TriggerConditions._X;
                     // The group string is built from the test object's two vector-group symbols
                     // plus the even or odd clock-number description. It selects the relay matrix
                     // for the single-phase W1 output.
@@ -316,7 +316,7 @@ namespace LorroVan.AMProSequencer
                 f1.FragMain.UpdateValue(null, false, TransducerMeterChangedRefrences.FragmentValueChange);
                 f1.TriggerSetting.Logic = TriggerLogics.NoLogic;
                 f1.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
-                f1.TriggerSetting.Conditions[0] = TriggerConditions.None;
+                f1.TriggerSetting.Conditions[0] = TriggerConditions._X;
                 #endregion
             }
             else
@@ -335,12 +335,12 @@ namespace LorroVan.AMProSequencer
                 f1.FragMain.UpdateValue(null, false, TransducerMeterChangedRefrences.FragmentValueChange);
                 f1.TriggerSetting.Logic = TriggerLogics.NoLogic;
                 f1.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
-                f1.TriggerSetting.Conditions[0] = TriggerConditions.None;
+                f1.TriggerSetting.Conditions[0] = TriggerConditions._X;
                 #endregion
             }
             // Every turns-ratio tap ends with a tap-changer prompt, using the next-tap setting of
             // the same Step-scaled row.
-            InsertTapChanger(rowIndex, (TransNextTap)TestTemplate.TransTest.TTR.dt_TTR.Rows[Tap][colTransTTRDataTable.TransNextTap.ToString()], true, false, true);
+            InsertTapChanger(rowIndex, (TransNextTap)TestTemplate.TransTest.TTR.dt_TTR.Rows[Tap][colTransTTRDataTable.colNextTap.ToString()], true, false, true);
         }
         private void InsertMB()
         {
@@ -387,7 +387,7 @@ namespace LorroVan.AMProSequencer
                     }
                     InitialFrame(f1, "State " + phase + i);
                     f1.HaveUserHeader = true;
-                    f1.ChangeType(FrameType.Natural);
+                    f1.ChangeType(FrameType.Normal);
                     // Only the phase picked by j carries Vtest. The other two are held at 0 V at
                     // nominal frequency.
                     f1.FragMain.Va1AmplitudeDoub = j == 1 ? TestTemplate.TransTest.MagneticBalance.Vtest.Value : 0;
@@ -403,7 +403,7 @@ namespace LorroVan.AMProSequencer
                     f1.TriggerSetting.TimeOut.Value = TestTemplate.TransTest.MagneticBalance.StateTime.Value;
                     f1.TriggerSetting.Logic = TriggerLogics.NoLogic;
                     f1.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
-                    f1.TriggerSetting.Conditions[0] = TriggerConditions.None;
+                    f1.TriggerSetting.Conditions[0] = TriggerConditions._X;
                     // The relay values for each phase and sub-state are fixed. Phase A uses 6, 4,
                     // 2; phase B uses 5, 4, 1; phase C uses 3, 1, 2.
                     if (j == 1 && i == 1)
@@ -460,7 +460,7 @@ namespace LorroVan.AMProSequencer
             // The next-tap entry is looked up through CurrentRowIndexOfSelectedInstrumentRows
             // rather than the rowIndex argument. The two match only when the caller passes the
             // current index.
-            InsertTapChanger(rowIndex, (TransNextTap)TestTemplate.TransTest.MagneticBalance.dt_Trans_MB.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransMBDataTable.TransNextTap.ToString()], true, false, true);
+            InsertTapChanger(rowIndex, (TransNextTap)TestTemplate.TransTest.MagneticBalance.dt_Trans_MB.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransMBDataTable.colNextTap.ToString()], true, false, true);
         }
         private void InsertUkPercent()
         {
@@ -487,46 +487,46 @@ namespace LorroVan.AMProSequencer
 
             // The saturation frame ramps from the main fragment (0 V) to the final fragment
             // (Vtest), so the voltage rises gradually instead of stepping.
-            fSat.ChangeType(FrameType.Saturation);
+            fSat.ChangeType(FrameType.Normal);
 
             if (TestTemplate.TransTest.TestObject.SinglePhase) //Single Phase
             {
 
                 fSat.FragMain.Va1_Amplitude.Value = 0;
                 fSat.FragMain.Va1_Phase.Value = 90;
-                fSat.FragMain.Va1_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.TransfrequencyFrequency.ToString()] as Content).Value;
+                fSat.FragMain.Va1_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.colFrequency.ToString()] as Content).Value;
 
                 fSat.FragFinal.Va1_Amplitude.Value = TestTemplate.TransTest.UKPercent.Vtest.Value;
                 fSat.FragFinal.Va1_Phase.Value = 90;
-                fSat.FragFinal.Va1_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.TransfrequencyFrequency.ToString()] as Content).Value;
+                fSat.FragFinal.Va1_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.colFrequency.ToString()] as Content).Value;
             }
             else //ThreePhase
             {
                 fSat.FragMain.Va1_Amplitude.Value = 0;
                 fSat.FragMain.Va1_Phase.Value = 90;
-                fSat.FragMain.Va1_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.TransfrequencyFrequency.ToString()] as Content).Value;
+                fSat.FragMain.Va1_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.colFrequency.ToString()] as Content).Value;
 
                 fSat.FragMain.Va2_Amplitude.Value = 0;
                 // The phases 90, -30 and 210 are 120 degrees apart, which forms a balanced
                 // three-phase set.
                 fSat.FragMain.Va2_Phase.Value = -30;
-                fSat.FragMain.Va2_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.TransfrequencyFrequency.ToString()] as Content).Value;
+                fSat.FragMain.Va2_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.colFrequency.ToString()] as Content).Value;
 
                 fSat.FragMain.Va3_Amplitude.Value = 0;
                 fSat.FragMain.Va3_Phase.Value = 210;
-                fSat.FragMain.Va3_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.TransfrequencyFrequency.ToString()] as Content).Value;
+                fSat.FragMain.Va3_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.colFrequency.ToString()] as Content).Value;
 
                 fSat.FragFinal.Va1_Amplitude.Value = TestTemplate.TransTest.UKPercent.Vtest.Value;
                 fSat.FragFinal.Va1_Phase.Value = 90;
-                fSat.FragFinal.Va1_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.TransfrequencyFrequency.ToString()] as Content).Value;
+                fSat.FragFinal.Va1_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.colFrequency.ToString()] as Content).Value;
 
                 fSat.FragFinal.Va2_Amplitude.Value = TestTemplate.TransTest.UKPercent.Vtest.Value;
                 fSat.FragFinal.Va2_Phase.Value = -30;
-                fSat.FragFinal.Va2_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.TransfrequencyFrequency.ToString()] as Content).Value;
+                fSat.FragFinal.Va2_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.colFrequency.ToString()] as Content).Value;
 
                 fSat.FragFinal.Va3_Amplitude.Value = TestTemplate.TransTest.UKPercent.Vtest.Value;
                 fSat.FragFinal.Va3_Phase.Value = 210;
-                fSat.FragFinal.Va3_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.TransfrequencyFrequency.ToString()] as Content).Value;
+                fSat.FragFinal.Va3_Frequency.Value = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.colFrequency.ToString()] as Content).Value;
             }
             // The ramp is given a fixed 2 s, separate from StateTime.
             fSat.TriggerSetting.TimeOut.Value = 2;
@@ -541,19 +541,19 @@ namespace LorroVan.AMProSequencer
             {
                 f1.FragMain.Va1AmplitudeDoub = TestTemplate.TransTest.UKPercent.Vtest.Value;
                 f1.FragMain.Va1PhaseDoub = 90;
-                f1.FragMain.Va1FrequencyDoub = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.TransfrequencyFrequency.ToString()] as Content).Value;
+                f1.FragMain.Va1FrequencyDoub = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.colFrequency.ToString()] as Content).Value;
             }
             else
             {
                 f1.FragMain.Va1AmplitudeDoub = TestTemplate.TransTest.UKPercent.Vtest.Value;
                 f1.FragMain.Va1PhaseDoub = 90;
-                f1.FragMain.Va1FrequencyDoub = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.TransfrequencyFrequency.ToString()] as Content).Value;
+                f1.FragMain.Va1FrequencyDoub = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.colFrequency.ToString()] as Content).Value;
                 f1.FragMain.Va2AmplitudeDoub = TestTemplate.TransTest.UKPercent.Vtest.Value;
                 f1.FragMain.Va2PhaseDoub = -30;
-                f1.FragMain.Va2FrequencyDoub = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.TransfrequencyFrequency.ToString()] as Content).Value;
+                f1.FragMain.Va2FrequencyDoub = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.colFrequency.ToString()] as Content).Value;
                 f1.FragMain.Va3AmplitudeDoub = TestTemplate.TransTest.UKPercent.Vtest.Value;
                 f1.FragMain.Va3PhaseDoub = 210;
-                f1.FragMain.Va3FrequencyDoub = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.TransfrequencyFrequency.ToString()] as Content).Value;
+                f1.FragMain.Va3FrequencyDoub = (TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransUKDataTable.colFrequency.ToString()] as Content).Value;
             }
 
             f1.FragMain.UpdateRowVisiblity();
@@ -561,12 +561,12 @@ namespace LorroVan.AMProSequencer
             f1.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
             // The measurement state holds Vtest at the table frequency as a plain fixed-output
             // state for StateTime.
-            f1.ChangeType(FrameType.Natural);
+            f1.ChangeType(FrameType.Normal);
             f1.TriggerSetting.TimeOut.Value = TestTemplate.TransTest.UKPercent.StateTime.Value;
 
             // The next-tap column name comes from the TTR column enum and is read from the UK
             // table, so both tables must share that column name.
-            InsertTapChanger(rowIndex, (TransNextTap)TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransTTRDataTable.TransNextTap.ToString()], true, false, true);
+            InsertTapChanger(rowIndex, (TransNextTap)TestTemplate.TransTest.UKPercent.dt_Trans_UK.Rows[Tap][colTransTTRDataTable.colNextTap.ToString()], true, false, true);
         }
     }
 }

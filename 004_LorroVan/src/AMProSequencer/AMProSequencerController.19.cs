@@ -179,7 +179,7 @@ namespace LorroVan.AMProSequencer
                 FrameFragMain.HaveUserHeader = true;
                 FrameFragMain.TriggerSetting.StateTerminationType = DataManager.Trigger.StateTerminationTypes.TimeOut;
                 FrameFragMain.TriggerSetting.TimeOut.Value = TestTemplate.TransTest.ContinuityTapChanger.StateTime.Value;
-                FrameFragMain.ChangeType(FrameType.FramePluseTime);
+                FrameFragMain.ChangeType(FrameType.Normal);
                 FrameFragMain.FragMain.Ia1_Amplitude.Value = TestTemplate.TransTest.ContinuityTapChanger.ITest.Value;
                 FrameFragMain.FragMain.Ia1_Phase.Value = 0.0;
                 FrameFragMain.FragMain.Ia1_Frequency.Value = 0.0;
@@ -199,9 +199,9 @@ namespace LorroVan.AMProSequencer
                 {
                     var frame = new DataManager._Frame(string.Empty, this.XRioData, HardwareData, this.GlobalSetting);
                     TestNear.AddFrame(frame);
-                    InitialFrame(frame, "TapNo: " + TestTemplate.TransTest.TestObject.dt_Trans_TestObject.Rows[tapNum][colTransTestObjectDataTable.No.ToString()].ToString());
+                    InitialFrame(frame, "TapNo: " + TestTemplate.TransTest.TestObject.dt_Trans_TestObject.Rows[tapNum][colTransTestObjectDataTable.colTapNo.ToString()].ToString());
                     frame.HaveUserHeader = true;
-                    frame.TriggerSetting.StateTerminationType = DataManager.Trigger.StateTerminationTypes.Manually;
+                    frame.TriggerSetting.StateTerminationType = DataManager.Trigger.StateTerminationTypes.SpaceKeyPress;
                     // In the motor-driven branch a voltage signal always gets RMS mode, even for
                     // single-phase Va1, and a current signal gets Phase mode.
                     if (TestTemplate.TransTest.ContinuityTapChanger.Continuity_Signal == Trans_Continuity_Signal.Voltage)
@@ -245,7 +245,7 @@ namespace LorroVan.AMProSequencer
 
                     PluseFrame.HaveUserHeader = true;
 
-                    InitialFrame(PluseFrame, "TapNo: " + TestTemplate.TransTest.TestObject.dt_Trans_TestObject.Rows[tapNum][colTransTestObjectDataTable.No.ToString()].ToString());
+                    InitialFrame(PluseFrame, "TapNo: " + TestTemplate.TransTest.TestObject.dt_Trans_TestObject.Rows[tapNum][colTransTestObjectDataTable.colTapNo.ToString()].ToString());
 
                     // In the pulse branch only three-phase voltage runs in RMS mode. Single-phase
                     // voltage and current both run in Phase mode.
@@ -279,25 +279,25 @@ namespace LorroVan.AMProSequencer
 
                     // The frame type changes only after the channel values have been set and
                     // refreshed.
-                    PluseFrame.ChangeType(FrameType.FramePluseTime);
+                    PluseFrame.ChangeType(FrameType.Normal);
 
                     PluseFrame.TriggerSetting.StateTerminationType = DataManager.Trigger.StateTerminationTypes.TimeOut;
                     // The pulse state lasts TapOpertion_Pulse, and all three binary trigger
                     // conditions are don't-care, so only the timeout ends it.
                     PluseFrame.TriggerSetting.TimeOut.Value = TestTemplate.TransTest.TestObject.TapOpertion_Pulse.Value;
                     PluseFrame.TriggerSetting.StateTerminationType = DataManager.Trigger.StateTerminationTypes.TimeOut;
-                    PluseFrame.TriggerSetting.Logic = DataManager.Trigger.TriggerLogics.AND;
+                    PluseFrame.TriggerSetting.Logic = DataManager.Trigger.TriggerLogics.And;
                     PluseFrame.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
-                    PluseFrame.TriggerSetting.Conditions[0] = DataManager.Trigger.TriggerConditions.Dont_care;
-                    PluseFrame.TriggerSetting.Conditions[1] = DataManager.Trigger.TriggerConditions.Dont_care;
-                    PluseFrame.TriggerSetting.Conditions[2] = DataManager.Trigger.TriggerConditions.Dont_care;
+                    PluseFrame.TriggerSetting.Conditions[0] = DataManager.Trigger.TriggerConditions._X;
+                    PluseFrame.TriggerSetting.Conditions[1] = DataManager.Trigger.TriggerConditions._X;
+                    PluseFrame.TriggerSetting.Conditions[2] = DataManager.Trigger.TriggerConditions._X;
 
                     // SortDirection picks the contact to close: contact 0 for Up, contact 1 for
                     // any other value.
                     if (TestTemplate.TransTest.ContinuityTapChanger.SortDirection == SortDirection.Up)
-                        PluseFrame.BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.Close;
+                        PluseFrame.BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.ShortCircuit;
                     else
-                        PluseFrame.BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.Close;
+                        PluseFrame.BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.ShortCircuit;
 
                     PluseFrame.DisableGetActual = false;
 
@@ -314,7 +314,7 @@ namespace LorroVan.AMProSequencer
 
                     inpropssFrame.HaveUserHeader = true;
 
-                    InitialFrame(inpropssFrame, "TapNo: " + TestTemplate.TransTest.TestObject.dt_Trans_TestObject.Rows[tapNum][colTransTestObjectDataTable.No.ToString()].ToString());
+                    InitialFrame(inpropssFrame, "TapNo: " + TestTemplate.TransTest.TestObject.dt_Trans_TestObject.Rows[tapNum][colTransTestObjectDataTable.colTapNo.ToString()].ToString());
 
                     if ((TestTemplate.TransTest.ContinuityTapChanger.Continuity_Signal == Trans_Continuity_Signal.Voltage) && (!TestTemplate.TransTest.TestObject.SinglePhase))
                         inpropssFrame.FragMain.AnalogeOutputMode = AnalogOutputModes.RMS;
@@ -344,19 +344,19 @@ namespace LorroVan.AMProSequencer
                     inpropssFrame.FragMain.UpdateValue(null, false, TransducerMeterChangedRefrences.manual);
 
                     // Contact 0 is opened in the in-progress state.
-                    inpropssFrame.BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.Open;
+                    inpropssFrame.BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.OpenCircuit;
 
                     inpropssFrame.TriggerSetting.TimeOut.Value = TestTemplate.TransTest.TestObject.TapOpertion_Time.Value;
                     // This state ends on the binary input selected by Tap_Inprogress_Binary, which
                     // is cast to an index into Conditions. Tap_Inprogress_Reverse Low makes it
                     // wait for a low level; any other value waits for a high level.
                     inpropssFrame.TriggerSetting.StateTerminationType = DataManager.Trigger.StateTerminationTypes.BinaryInput;
-                    inpropssFrame.TriggerSetting.Logic = DataManager.Trigger.TriggerLogics.AND;
+                    inpropssFrame.TriggerSetting.Logic = DataManager.Trigger.TriggerLogics.And;
                     inpropssFrame.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
                     if (TestTemplate.TransTest.TestObject.Tap_Inprogress_Reverse == InprogressBinaryCondition.Low)
-                        inpropssFrame.TriggerSetting.Conditions[(int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary] = DataManager.Trigger.TriggerConditions.Low;
+                        inpropssFrame.TriggerSetting.Conditions[(int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary] = DataManager.Trigger.TriggerConditions._0;
                     else
-                        inpropssFrame.TriggerSetting.Conditions[(int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary] = DataManager.Trigger.TriggerConditions.High;
+                        inpropssFrame.TriggerSetting.Conditions[(int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary] = DataManager.Trigger.TriggerConditions._1;
 
                     inpropssFrame.DisableGetActual = false;
                     CalculateTestInfoByFrameIndexAndExtraDataForRamps(0);
@@ -392,13 +392,13 @@ namespace LorroVan.AMProSequencer
                     TestNear.AddFrame(SpaceFrame);
                     InitialFrame(SpaceFrame, "Space Change Tap Changer");
                     SpaceFrame.HaveUserHeader = true;
-                    SpaceFrame.TriggerSetting.StateTerminationType = DataManager.Trigger.StateTerminationTypes.Manually;
+                    SpaceFrame.TriggerSetting.StateTerminationType = DataManager.Trigger.StateTerminationTypes.SpaceKeyPress;
                     // Every tap-change state zeroes all channel amplitudes, phases and
                     // frequencies, so no output is applied while the tap moves.
                     SpaceFrame.FragMain.SetToZero_Amplitude_Phase_Frequency_Channels();
-                    SpaceFrame.TriggerSetting.Logic = DataManager.Trigger.TriggerLogics.AND;
+                    SpaceFrame.TriggerSetting.Logic = DataManager.Trigger.TriggerLogics.And;
                     SpaceFrame.TriggerSetting.TriggerLogicMinimumTime.Value = 0.0;
-                    SpaceFrame.TriggerSetting.Conditions[0] = DataManager.Trigger.TriggerConditions.Dont_care;
+                    SpaceFrame.TriggerSetting.Conditions[0] = DataManager.Trigger.TriggerConditions._X;
                     SpaceFrame.DisableGetActual = disableGetActual;
                     SpaceFrame.DisableErrorOther = disableErrorOther;
                 }
@@ -412,7 +412,7 @@ namespace LorroVan.AMProSequencer
                     PluseFrame.HaveUserHeader = true;
 
                     InitialFrame(PluseFrame, "Pulse");
-                    PluseFrame.ChangeType(FrameType.FramePluseTime);
+                    PluseFrame.ChangeType(FrameType.Normal);
 
                     PluseFrame.FragMain.SetToZero_Amplitude_Phase_Frequency_Channels();
 
@@ -421,18 +421,18 @@ namespace LorroVan.AMProSequencer
                     // don't-care, only the timeout ends it.
                     PluseFrame.TriggerSetting.TimeOut.Value = TestTemplate.TransTest.TestObject.TapOpertion_Pulse.Value;
                     PluseFrame.TriggerSetting.StateTerminationType = DataManager.Trigger.StateTerminationTypes.TimeOut;
-                    PluseFrame.TriggerSetting.Logic = DataManager.Trigger.TriggerLogics.AND;
+                    PluseFrame.TriggerSetting.Logic = DataManager.Trigger.TriggerLogics.And;
                     PluseFrame.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
-                    PluseFrame.TriggerSetting.Conditions[0] = DataManager.Trigger.TriggerConditions.Dont_care;
-                    PluseFrame.TriggerSetting.Conditions[1] = DataManager.Trigger.TriggerConditions.Dont_care;
-                    PluseFrame.TriggerSetting.Conditions[2] = DataManager.Trigger.TriggerConditions.Dont_care;
+                    PluseFrame.TriggerSetting.Conditions[0] = DataManager.Trigger.TriggerConditions._X;
+                    PluseFrame.TriggerSetting.Conditions[1] = DataManager.Trigger.TriggerConditions._X;
+                    PluseFrame.TriggerSetting.Conditions[2] = DataManager.Trigger.TriggerConditions._X;
 
                     // nextTap chooses contact 0 for Up and contact 1 for Down. Any other value
                     // closes neither contact, so the pulse state drives no output.
                     if (nextTap == TransNextTap.Up)
-                        PluseFrame.BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.Close;
+                        PluseFrame.BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.ShortCircuit;
                     else if (nextTap == TransNextTap.Down)
-                        PluseFrame.BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.Close;
+                        PluseFrame.BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.ShortCircuit;
 
                     PluseFrame.DisableGetActual = disableGetActual;
                     PluseFrame.DisableErrorOther = disableErrorOther;
@@ -445,19 +445,19 @@ namespace LorroVan.AMProSequencer
                     inpropssFrame.HaveUserHeader = true;
 
                     InitialFrame(inpropssFrame, "Time/Inprogress");
-                    inpropssFrame.ChangeType(FrameType.FramePluseTime);
+                    inpropssFrame.ChangeType(FrameType.Normal);
                     inpropssFrame.FragMain.SetToZero_Amplitude_Phase_Frequency_Channels();
                     // The in-progress state ends on the configured in-progress binary input, at
                     // the level chosen by Tap_Inprogress_Reverse. TapOpertion_Time is stored as
                     // its timeout value.
                     inpropssFrame.TriggerSetting.TimeOut.Value = TestTemplate.TransTest.TestObject.TapOpertion_Time.Value;
                     inpropssFrame.TriggerSetting.StateTerminationType = DataManager.Trigger.StateTerminationTypes.BinaryInput;
-                    inpropssFrame.TriggerSetting.Logic = DataManager.Trigger.TriggerLogics.AND;
+                    inpropssFrame.TriggerSetting.Logic = DataManager.Trigger.TriggerLogics.And;
                     inpropssFrame.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
                     if (TestTemplate.TransTest.TestObject.Tap_Inprogress_Reverse == InprogressBinaryCondition.Low)
-                        inpropssFrame.TriggerSetting.Conditions[(int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary] = DataManager.Trigger.TriggerConditions.Low;
+                        inpropssFrame.TriggerSetting.Conditions[(int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary] = DataManager.Trigger.TriggerConditions._0;
                     else
-                        inpropssFrame.TriggerSetting.Conditions[(int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary] = DataManager.Trigger.TriggerConditions.High;
+                        inpropssFrame.TriggerSetting.Conditions[(int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary] = DataManager.Trigger.TriggerConditions._1;
 
                     inpropssFrame.DisableGetActual = disableGetActual;
                     inpropssFrame.DisableErrorOther = disableErrorOther;

@@ -8,7 +8,7 @@ namespace LorroVan.AMProSequencer
     using LorroVan.Master;
     using QuareLia;
     using QuareLia.DataManager;
-    using QuareLia.DataManager.Trigger;
+    using static QuareLia.DataManager.Trigger;
     using QuareLia.Arithmetic;
     using QuareLia.ComponentModel;
 
@@ -208,7 +208,7 @@ namespace LorroVan.AMProSequencer
 
             this.HardwareData.ShowActualValue = true;
 
-            this.TestNear.FrameList[0].TriggerSetting.StateTerminationType = StateTerminationTypes.Timeout;
+            this.TestNear.FrameList[0].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
 
             // Current and binary-input calibrations time out at 30; analog output calibration
             // times out at 100.
@@ -224,7 +224,7 @@ namespace LorroVan.AMProSequencer
             this.TestNear.UpdateFramesHardwareChange();
             // The test info is built after the frames are updated, so it captures the calibration
             // settings made above.
-            this.FinalTestInfo = new TestInfo(this.TestNear, this.FragNew, this.FragDelta, this.FragFinal, type: this.Type, amtData: this.Communication.AMTData, TesterSampleRate: this.TesterSampleRate, TurnOffRelayForWinding: this.TurnOffRelayForWinding);
+            this.FinalTestInfo = new TestInfo(this.TestNear, this.FragNew, this.FragDelta, this.FragFinal, this.Type, this.Communication.AMTData, this.TesterSampleRate, this.TurnOffRelayForWinding);
 
             this.ValidationSignalViewData();
             switch (calibrationType)
@@ -298,7 +298,7 @@ namespace LorroVan.AMProSequencer
             {
                 if (this.TestNear.ResultDataList.Count > 0)
                 {
-                    if (this.TestNear.FrameList[this.TestNear.ResultDataList.Last().FrameNumber].Type == FrameType.ramp)
+                    if (this.TestNear.FrameList[this.TestNear.ResultDataList.Last().FrameNumber].Type == FrameType.StepRamp)
                     {
                         bool isIncorrect = false;
                         _Frame frame = this.TestNear.FrameList[this.TestNear.ResultDataList.Last().FrameNumber];
@@ -397,11 +397,11 @@ namespace LorroVan.AMProSequencer
             {
                 // Under AND logic the block is set whenever the quick timer is active. Only the OR
                 // branch below reacts to matching contacts.
-                bool isSelectedBinaryInContact = frame.TriggerSetting.Logic == TriggerLogics.AND;
+                bool isSelectedBinaryInContact = frame.TriggerSetting.Logic == TriggerLogics.And;
                 // The trip status byte is unpacked least significant bit first, with a set bit
                 // meaning CLOSE. Bit 0 maps to binary input index 0, which limits this to eight
                 // inputs.
-                TriggerConditions[] BinaryTriggerInContacts = new BitArray(new byte[] { ChangeFrame_TripStatus }).Cast<bool>().Select(bit => (bit) ? TriggerConditions.CLOSE : TriggerConditions.OPEN).ToArray();
+                TriggerConditions[] BinaryTriggerInContacts = new BitArray(new byte[] { ChangeFrame_TripStatus }).Cast<bool>().Select(bit => (bit) ? TriggerConditions._1 : TriggerConditions._0).ToArray();
 
                 for (int index = 0; index < (int)Constants.BinaryInputCount; index++)
                 {
@@ -409,7 +409,7 @@ namespace LorroVan.AMProSequencer
                     {
                         if (frame.TriggerSettingForQuick.Conditions[index] == BinaryTriggerInContacts[index])
                         {
-                            if (frame.TriggerSettingForQuick.Logic == TriggerLogics.OR)
+                            if (frame.TriggerSettingForQuick.Logic == TriggerLogics.Or)
                             {
                                 // This always sets the flag to true, so any enabled contact that
                                 // matches under OR logic sets the block.
@@ -446,13 +446,12 @@ namespace LorroVan.AMProSequencer
             // errors. Otherwise the error message is shown and nothing is added.
             if (!this.TestNear.HaveError && !this.FinalTestInfo.HaveError)
             {
-                this.FinalTestInfo.HardwareConfigInfo.Load(testSet: this.TestNear, amtData: this.Communication.AMTData, 
-                    TesterSampleRate: this.TesterSampleRate, TurnOffRelayForWinding: this.TurnOffRelayForWinding);
+                this.FinalTestInfo.HardwareConfigInfo.Load(this.TestNear, this.Communication.AMTData, this.TesterSampleRate, this.TurnOffRelayForWinding);
                 for (int index = 0; index < this.FinalTestInfo.FrameInfoList.Count; index++)
                 {
                     // Each ramp frame starts with one change-frame info copied from the built
                     // info. Ramp acknowledgements later compare against and pop from this list.
-                    if (this.TestNear.FrameList[index].Type == FrameType.ramp)
+                    if (this.TestNear.FrameList[index].Type == FrameType.StepRamp)
                     {
                         this.TestNear.FrameList[index].ChangeFrameInfoes.Add(new FrameInfo(this.FinalTestInfo.FrameInfoList[index]));
                         this.PutDataInHold(this.TestNear.FrameList[index], this.FinalTestInfo.FrameInfoList[index]);
@@ -460,7 +459,7 @@ namespace LorroVan.AMProSequencer
 
                     // Only the first erroring normal or frozen frame is reported, and only if no
                     // earlier frame has been flagged.
-                    if (this.TestNear.FrameList[index].Type == FrameType.normal || this.TestNear.FrameList[index].Type == FrameType.lbickFreeze)
+                    if (this.TestNear.FrameList[index].Type == FrameType.Normal || this.TestNear.FrameList[index].Type == FrameType.lbickFreeze)
                     {
                         if (this.FinalTestInfo.FrameInfoList[index].FrameError != -1 && indexStateWithError == -1)
                         {
@@ -484,31 +483,31 @@ namespace LorroVan.AMProSequencer
                 {
                     for (int index = 0; index < this.TestNear.FrameList.Count; index++)
                     {
-                        if (this.TestNear.FrameList[index].Type == FrameType.normal || this.TestNear.FrameList[index].Type == FrameType.interpolation)
+                        if (this.TestNear.FrameList[index].Type == FrameType.Normal || this.TestNear.FrameList[index].Type == FrameType.interpolation)
                         {
                             // Frames with exactly four frags get a fifth frag appended, because
                             // FragCopy is used right after this.
                             if (this.TestNear.FrameList[index].FragList.Count == 4)
                             {
-                                this.TestNear.FrameList[index].AddFrag(new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, useAsRecerveFrag: false));
+                                this.TestNear.FrameList[index].AddFrag(new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, false));
                             }
 
                             // FragMain is snapshotted into FragCopy before the run;
                             // RoomClearResults copies it back to undo changes made during the
                             // test.
-                            this.TestNear.FrameList[index].FragCopy.Copy(this.TestNear.FrameList[index].FragMain, onlySignalValue: true, dontChangeQuickType: false);
+                            this.TestNear.FrameList[index].FragCopy.Copy(this.TestNear.FrameList[index].FragMain, true, false);
                             this.TestNear.FrameList[index].FrameCalculationEnd = false;
                         }
                     }
 
-                    // For start conditions from AM_Manual_with_BI_ST0_Empty_Empty upward, and only
+                    // For start conditions from OnGps_StartTime_NextFull05s (31) upward, and only
                     // after the first point, the value sent to the hardware is shifted down by 20.
-                    if (this.TestNear.StartCondition >= TestStartType.AM_Manual_with_BI_ST0_Empty_Empty && !this.IsFirstPoint)
+                    if (this.TestNear.StartCondition >= StartTestConditions.OnGps_StartTime_NextFull05s && !this.IsFirstPoint)
                     {
                         this.FinalTestInfo.HardwareConfigInfo.StartCondition = (int)this.TestNear.StartCondition - 20;
                     }
 
-                    this.TestPackages.Add(new TestPackage(testSet: new TestSet(this.FinalTestInfo), startPosition: 0, endPosition: 0, numberRepeat: 0));
+                    this.TestPackages.Add(new TestPackage(new TestSet(this.FinalTestInfo), 0, 0, 0));
                     this.IsFirstPoint = false;
                 }
             }
@@ -561,22 +560,22 @@ namespace LorroVan.AMProSequencer
 
             for (int index = 0; index < this.TestNear.FrameList.Count; index++)
             {
-                if (this.TestNear.FrameList[index].Type == FrameType.normal || this.TestNear.FrameList[index].Type == FrameType.interpolation)
+                if (this.TestNear.FrameList[index].Type == FrameType.Normal || this.TestNear.FrameList[index].Type == FrameType.interpolation)
                 {
                     if (this.TestNear.FrameList[index].FragList.Count == 4)
                     {
-                        this.TestNear.FrameList[index].AddFrag(new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, useAsRecerveFrag: false));
+                        this.TestNear.FrameList[index].AddFrag(new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, false));
                     }
 
                     // This is the reverse of the snapshot taken in RoomGetReadyToStart, and it
                     // restores the signal values changed during the test.
-                    this.TestNear.FrameList[index].FragMain.Copy(this.TestNear.FrameList[index].FragCopy, onlySignalValue: true, dontChangeQuickType: false);
+                    this.TestNear.FrameList[index].FragMain.Copy(this.TestNear.FrameList[index].FragCopy, true, false);
                     this.CalculateTestInfoByFrameIndexAndExtraDataForRamps(index, null);
                 }
                 else if (this.TestNear.FrameList[index].Type == FrameType.diff && this.TestNear.FrameList[index].Dtbl_Tracking.Rows.Count > 0)
                 {
                     _BaseFrag frag = this.TestNear.FrameList[index].FragMain;
-                    if (this.TestNear.FrameList[index].CharacteristicViewData.Type == CharacteristicViewTypes.G_Z)
+                    if (this.TestNear.FrameList[index].CharacteristicViewData.Type == CharacteristicViewTypes.Distance)
                     {
                         // G_Z tracking always uses row 0, while diff tracking uses the row at
                         // Ztracking_CurrentFrag. That index has to stay within the row count.
@@ -598,7 +597,7 @@ namespace LorroVan.AMProSequencer
                     // diff branch, which sets no impedance.
                     frag.UpdateValue(frag.ZFault_Real);
                 }
-                else if (this.TestNear.FrameList[index].Type == FrameType.ramp)
+                else if (this.TestNear.FrameList[index].Type == FrameType.StepRamp)
                 {
                     this.TestNear.FrameList[index].FragHold.SetToZero_Amplitude_Phase_Frequency_Channels();
                     this.CalculateTestInfoByFrameIndexAndExtraDataForRamps(index, null);

@@ -1,13 +1,8 @@
 using System;
 using QuareLia;
 using QuareLia.ComponentModel;
-using QuareLia.DataManager.Trigger;
-using MySystem.Threading;
-using MySystem.UI.Forms;
-using AMProSequencer;
-using AMProSequencer.TestOptions;
-using QuareLia.ModeulType;
-using AMProSequencer.QuickTest;
+using static QuareLia.DataManager.Trigger;
+using System.Threading;
 using MySystem;
 using ZedGraph;
 using LorroVan.Master;
@@ -103,7 +98,7 @@ namespace LorroVan.AMProSequencer
             if (TestTemplate.elvotecRelay.RelayTestType == RelayTestTypes.Elvotec)
             {
 
-                if (TestTemplate.elvotecRelay.IEC60255151 == IEC_60255_151.CurveResponseToTimeVaryingValue)
+                if (TestTemplate.elvotecRelay.IEC60255151 == IEC_60255_151.ResponseToTimeVaryingValue)
                 {
                     HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.Null;
                     HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target = AnalogOutputV.Null;
@@ -391,7 +386,7 @@ namespace LorroVan.AMProSequencer
 
 
 
-                if (TestTemplate.elvotecRelay.IEC60255151 == IEC_60255_151.AccuracyOfPickup)
+                if (TestTemplate.elvotecRelay.IEC60255151 == IEC_60255_151.AccuracyOfSettingValue)
                 {
                     HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.Null;
                     HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target = AnalogOutputV.Null;
@@ -560,7 +555,7 @@ namespace LorroVan.AMProSequencer
                                 // phase and repetition.
                                 if (TestTemplate.elvotecRelay.IsettingAccuracyOfSettingValue < 64)
                                 {
-                                    InsertAccuracyOfSettingValue("Accuracy Of Pickup, Phase" + n.ToString() + ", " + TestTemplate.elvotecRelay.IsettingAccuracyOfSettingValue.ToString() + "A", TriggerConditions.TriggerFalling, PickupRangeStartAccuracyOfSettingValue, PickupRangeEndAccuracyOfSettingValue, n, r);
+                                    InsertAccuracyOfSettingValue("Accuracy Of Pickup, Phase" + n.ToString() + ", " + TestTemplate.elvotecRelay.IsettingAccuracyOfSettingValue.ToString() + "A", TriggerConditions._10, PickupRangeStartAccuracyOfSettingValue, PickupRangeEndAccuracyOfSettingValue, n, r);
 
                                 }
                             }
@@ -753,7 +748,7 @@ namespace LorroVan.AMProSequencer
                 }
 
 
-                if (TestTemplate.elvotecRelay.IEC60255151 == IEC_60255_151.OperateTime)
+                if (TestTemplate.elvotecRelay.IEC60255151 == IEC_60255_151.StartAndOperateTime)
                 {
                     HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.Null;
                     HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target = AnalogOutputV.Null;
@@ -1023,7 +1018,7 @@ namespace LorroVan.AMProSequencer
                                     if (TestTemplate.elvotecRelay.Isetting * TestTemplate.elvotecRelay.InjectedCurrentTestPointsStartANdOperateTime[nInjectI] <= 64)
                                     {
 
-                                        InsertStartAndOperateTime("phase" + n.ToString() + ", " + TestTemplate.elvotecRelay.Isetting.ToString() + "A Time settinig: " + TestTemplate.elvotecRelay.TimeSettingStartAndOperateTime.ToString(), "Initial test current", TriggerConditions.TriggerFalling, OperateCurrenrStartStartAndOperateTime, OperateCurrentEndStartAndOperateTime, OperateTimeStartStartAndOperateTime, OperateTimeEndStartAndOperateTime, RelativeCurrentTolStartAndOperate, AbsoluteCurrentTolStartAndOperate, RelativeTimeTolStartAndOperate, AbsoluteTimeTolStartAndOperate, StartTimeStartAndOperateTime, CurveStartAndOperateTime, n, nTimeSetting, T, nIsetting, nInjectI, InjectedCurrentOvershootTime, StartTimeRangeOvershootTime, EndTimeRangeOvershootTime);
+                                        InsertStartAndOperateTime("phase" + n.ToString() + ", " + TestTemplate.elvotecRelay.Isetting.ToString() + "A Time settinig: " + TestTemplate.elvotecRelay.TimeSettingStartAndOperateTime.ToString(), "Initial test current", TriggerConditions._10, OperateCurrenrStartStartAndOperateTime, OperateCurrentEndStartAndOperateTime, OperateTimeStartStartAndOperateTime, OperateTimeEndStartAndOperateTime, RelativeCurrentTolStartAndOperate, AbsoluteCurrentTolStartAndOperate, RelativeTimeTolStartAndOperate, AbsoluteTimeTolStartAndOperate, StartTimeStartAndOperateTime, CurveStartAndOperateTime, n, nTimeSetting, T, nIsetting, nInjectI, InjectedCurrentOvershootTime, StartTimeRangeOvershootTime, EndTimeRangeOvershootTime);
 
 
                                     }
@@ -1330,7 +1325,7 @@ namespace LorroVan.AMProSequencer
                                 {
                                     // Rising then falling trigger: the relay is first driven to
                                     // trip, then timed on reset.
-                                    InsertResetTime("", "2*Isetting", "phase" + n.ToString() + ", " + TestTemplate.elvotecRelay.Isetting.ToString() + "A Time settinig: " + TestTemplate.elvotecRelay.TimeSettingResetTime.ToString(), TriggerConditions.TriggerRising, TriggerConditions.TriggerFalling, StartTimeRangeResetTime, EndTimeRangeResetTime, StartCurrentRangeResetTime, EndCurrentRangeResetTime, RelCurrentTolResetTime, AbsCurrentTolResetTime, RelTimeTolResetTime, AbsTimeTolResetTime, CurveResetTime, n, nTimeSetting, T, nIsetting, nInjectI, InjectI, InjectV, relation, Main, Fault, R1);
+                                    InsertResetTime("", "2*Isetting", "phase" + n.ToString() + ", " + TestTemplate.elvotecRelay.Isetting.ToString() + "A Time settinig: " + TestTemplate.elvotecRelay.TimeSettingResetTime.ToString(), TriggerConditions._01, TriggerConditions._10, StartTimeRangeResetTime, EndTimeRangeResetTime, StartCurrentRangeResetTime, EndCurrentRangeResetTime, RelCurrentTolResetTime, AbsCurrentTolResetTime, RelTimeTolResetTime, AbsTimeTolResetTime, CurveResetTime, n, nTimeSetting, T, nIsetting, nInjectI, InjectI, InjectV, relation, Main, Fault, R1);
 
                                 }
                             }
@@ -1602,7 +1597,7 @@ namespace LorroVan.AMProSequencer
                             for (rs = 0; rs < 5; rs++)
                             {
 
-                                InsertOvershootTimeStep1("", "OvershootStep1", TriggerConditions.TriggerFalling, NominalCurrentStep1OvershootTime, CurveStep1OvershootTime, n, InjectI, InjectV, relation);
+                                InsertOvershootTimeStep1("", "OvershootStep1", TriggerConditions._10, NominalCurrentStep1OvershootTime, CurveStep1OvershootTime, n, InjectI, InjectV, relation);
 
 
                             }
@@ -1639,7 +1634,7 @@ namespace LorroVan.AMProSequencer
 
                                 // Step 2 injects at the configured injection-current time instead
                                 // of using the curve table above.
-                                InsertOvershootTimeStep2("Max Trip Time - 5ms", "Zero injection", TriggerConditions.TriggerFalling, injectionCurrentTimeOvershootTime, CurveStep1OvershootTime, NominalCurrentStep1OvershootTime, n);
+                                InsertOvershootTimeStep2("Max Trip Time - 5ms", "Zero injection", TriggerConditions._10, injectionCurrentTimeOvershootTime, CurveStep1OvershootTime, NominalCurrentStep1OvershootTime, n);
 
 
                             }
@@ -1739,7 +1734,7 @@ namespace LorroVan.AMProSequencer
             if (TestTemplate.elvotecRelay.RelayTestType == RelayTestTypes.Miscellaneous)
             {
 
-                if (TestTemplate.elvotecRelay.IEC60255127 == IEC_60255_127.AccuracyOfSetting)
+                if (TestTemplate.elvotecRelay.IEC60255127 == IEC_60255_127.AccuracyOfSettingValue_127)
                 {
 
                     HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.Signal_V;
@@ -1911,7 +1906,7 @@ namespace LorroVan.AMProSequencer
 
 
 
-                if (TestTemplate.elvotecRelay.IEC60255127 == IEC_60255_127.RestRatioAndDropOff)
+                if (TestTemplate.elvotecRelay.IEC60255127 == IEC_60255_127.ResetRatio_127)
                 {
 
 
@@ -2087,7 +2082,7 @@ namespace LorroVan.AMProSequencer
 
 
 
-                if (TestTemplate.elvotecRelay.IEC60255127 == IEC_60255_127.StartAndOperateTime)
+                if (TestTemplate.elvotecRelay.IEC60255127 == IEC_60255_127.StartAndOperateTime_127)
                 {
 
 

@@ -2,7 +2,7 @@ using LorroVan.Master;
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Trigger;
+using static QuareLia.DataManager.Trigger;
 using System;
 using System.Collections.Generic;
 
@@ -10,8 +10,6 @@ namespace LorroVan.AMProSequencer
 {
     public partial class AMProSequencerController : MasterController
     {
-        public TestTemplates TestTemplate { get; set; }
-        public List<String> LinkToXrio_RemoveLink_MenuItems { get; set; }
         #region Private Methods
 
         /// <summary>
@@ -35,7 +33,7 @@ namespace LorroVan.AMProSequencer
             stateIntial.HaveUserHeader = true;
             // The start state ends on binary input 1 (Conditions[0]) or on its time limit. All
             // three voltages are 0 so the element is picked up before the reset ramp begins.
-            stateIntial.TriggerSetting.StateTerminationType = StateTerminationTypes.ConditionTime;
+            stateIntial.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
             stateIntial.TriggerSetting.Conditions[0] = TriggerConditions.BinaryInput1;
             stateIntial.FragMain.Va1_Amplitude.Value = 0;
             stateIntial.FragMain.Va2_Amplitude.Value = 0;
@@ -70,13 +68,13 @@ namespace LorroVan.AMProSequencer
 
                 stateIntial.HaveUserHeader = true;
 
-                stateIntial.TriggerSetting.StateTerminationType = StateTerminationTypes.ConditionTime;
+                stateIntial.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
                 // Conditions[1] is binary input 2. It matches ContactDataList[1] in the
                 // assessment's Condition text, so the contact list needs at least two entries.
                 stateIntial.TriggerSetting.Conditions[1] = TriggerConditions.BinaryInput2;
 
 
-                stateIntial.ChangeType(FrameType.RampN);
+                stateIntial.ChangeType(FrameType.StepRamp);
                 // Every ramp step lasts 0.08, in all three branches.
                 stateIntial.FragDelta.RampTime.Value = 0.08;
 
@@ -178,11 +176,11 @@ namespace LorroVan.AMProSequencer
                     RampState = "S" + TestNear.FrameList.Count.ToString() + ": " + stateIntial.Header,
                     Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 1>0",
                     Signal = "V L" + PhCounter.ToString() + "-E: V L" + PhCounter.ToString() + "-E->Amplitude",
-                    Nom = new Content(GlobalSetting, XRioData, FormatTypes.Decimal3, "na", "na", false, TypeOfTextNumbers.Constant, TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 10000000000000000, -10000000000000000, __ParameterDefinition: true)
+                    Nom = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 10000000000000000, -10000000000000000, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems},
-                    DevMinus = new Content(GlobalSetting, XRioData, FormatTypes.Decimal3, "na", "na", false, TypeOfTextNumbers.Constant, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, 10000000000000000, -10000000000000000, __ParameterDefinition: true)
+                    DevMinus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, 10000000000000000, -10000000000000000, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems},
-                    DevPlus = new Content(GlobalSetting, XRioData, FormatTypes.Decimal3, "na", "na", false, TypeOfTextNumbers.Constant, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, 10000000000000000, -10000000000000000, __ParameterDefinition: true)
+                    DevPlus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, 10000000000000000, -10000000000000000, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
                 };
 
@@ -204,7 +202,7 @@ namespace LorroVan.AMProSequencer
 
                 // In this branch the state ends on binary input 1 alone, not on ConditionTime as
                 // in mode 0.
-                stateIntial.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput1;
+                stateIntial.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
                 // U12 mode is chosen before the ramp values, so that the V12 fields set below are
                 // the ones the state uses.
                 stateIntial.FragMain.AnalogeOutputMode = AnalogOutputModes.U12;
@@ -213,7 +211,7 @@ namespace LorroVan.AMProSequencer
 
 
                 stateIntial.TriggerSetting.Conditions[1] = TriggerConditions.BinaryInput2;
-                stateIntial.ChangeType(FrameType.RampN);
+                stateIntial.ChangeType(FrameType.StepRamp);
                 stateIntial.FragDelta.RampTime.Value = 0.08;
                 // Start = the lower of nominal × (1 − 2 accuracy-percent) and nominal − 3, floored
                 // at 0. For example, nominal 63 with accuracy 1 gives min(61.74, 60) = 60.
@@ -237,11 +235,11 @@ namespace LorroVan.AMProSequencer
                     RampState = "S" + TestNear.FrameList.Count.ToString() + ": " + stateIntial.Header,
                     Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 1>0",
                     Signal = "V 12->Amplitude",
-                    Nom = new Content(GlobalSetting, XRioData, FormatTypes.Decimal3, "na", "na", false, TypeOfTextNumbers.Constant, TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 10000000000000000, -10000000000000000, __ParameterDefinition: true)
+                    Nom = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 10000000000000000, -10000000000000000, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems},
-                    DevMinus = new Content(GlobalSetting, XRioData, FormatTypes.Decimal3, "na", "na", false, TypeOfTextNumbers.Constant, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_27_127 / 100, 10000000000000000, -10000000000000000, __ParameterDefinition: true)
+                    DevMinus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_27_127 / 100, 10000000000000000, -10000000000000000, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems},
-                    DevPlus = new Content(GlobalSetting, XRioData, FormatTypes.Decimal3, "na", "na", false, TypeOfTextNumbers.Constant, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_27_127 / 100, 10000000000000000, -10000000000000000, __ParameterDefinition: true)
+                    DevPlus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_27_127 / 100, 10000000000000000, -10000000000000000, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems}
                 };
 
@@ -261,12 +259,12 @@ namespace LorroVan.AMProSequencer
 
                 stateIntial.HaveUserHeader = true;
 
-                stateIntial.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput1;
+                stateIntial.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
                 // Single-output mode. Only V1 is set and ramped.
                 stateIntial.FragMain.AnalogeOutputMode = AnalogOutputModes.U;
 
                 stateIntial.TriggerSetting.Conditions[1] = TriggerConditions.BinaryInput2;
-                stateIntial.ChangeType(FrameType.RampN);
+                stateIntial.ChangeType(FrameType.StepRamp);
                 stateIntial.FragDelta.RampTime.Value = 0.08;
                 // Start = the lower of nominal × (1 − 2 accuracy-percent) and Vsetting − 2,
                 // floored at 0. The second bound uses Vsetting, not the nominal reset value. For
@@ -291,11 +289,11 @@ namespace LorroVan.AMProSequencer
                     RampState = "S" + TestNear.FrameList.Count.ToString() + ": " + stateIntial.Header,
                     Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 1>0",
                     Signal = "V 1->Amplitude",
-                    Nom = new Content(GlobalSetting, XRioData, FormatTypes.Decimal3, "na", "na", false, TypeOfTextNumbers.Constant, TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 10000000000000000, -10000000000000000, __ParameterDefinition: true)
+                    Nom = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 10000000000000000, -10000000000000000, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems},
-                    DevMinus = new Content(GlobalSetting, XRioData, FormatTypes.Decimal3, "na", "na", false, TypeOfTextNumbers.Constant, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, 10000000000000000, -10000000000000000, __ParameterDefinition: true)
+                    DevMinus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, 10000000000000000, -10000000000000000, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems},
-                    DevPlus = new Content(GlobalSetting, XRioData, FormatTypes.Decimal3, "na", "na", false, TypeOfTextNumbers.Constant, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, 10000000000000000, -10000000000000000, __ParameterDefinition: true)
+                    DevPlus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, 10000000000000000, -10000000000000000, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
                 };
 

@@ -20,7 +20,7 @@ namespace LorroVan.AMProSequencer
             // de-energised relay.
             _Frame _frame = new _Frame("" , XRioData , HardwareData , GlobalSetting , null);
             TestNear.AddFrame(_frame);
-            InitialFrame(_frame);
+            InitialFrame(_frame, "");
             _frame.HaveUserHeader = true;
             _frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.None;
             _frame.TriggerSetting.TimeOut.Value = 0.5;
@@ -62,13 +62,13 @@ namespace LorroVan.AMProSequencer
 
                     _frame = new _Frame("" , XRioData , HardwareData , GlobalSetting , null);
                     TestNear.AddFrame(_frame);
-                    InitialFrame(_frame);
+                    InitialFrame(_frame, "");
                     _frame.HaveUserHeader = true;
                     // The ramp ends on the device trigger or on timeout. Condition slot 1 uses the
                     // device and/or logic.
-                    _frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TriggersOrTimeout;
+                    _frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut_and_BinaryInput;
                     _frame.TriggerSetting.Conditions[1] = Trigger.TriggerConditions.DeviceAndOrLogic;
-                    _frame.ChangeType(FrameType.Ramping);
+                    _frame.ChangeType(FrameType.StepRamp);
                     _frame.FragDelta.RampTime.Value = 0.08;
                     // The ramp starts below the setting by twice the accuracy band. For example,
                     // 120 V at 5 % gives 120 * (1 - 0.1) = 108 V, rounded to 3 decimals.
@@ -106,9 +106,9 @@ namespace LorroVan.AMProSequencer
                         Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 0>1",
                         Signal = "V L" + PhCounter + "-E: V L" + PhCounter + "-E->" + "Amplitude",
 
-                        Nom = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NotNominal , TestTemplate.elvotecRelay.Vsetting_59_127 , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
-                        DevMinus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NotNominal , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
-                        DevPlus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NotNominal , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
+                        Nom = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NumberWithoutEmpty , TestTemplate.elvotecRelay.Vsetting_59_127 , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
+                        DevMinus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NumberWithoutEmpty , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
+                        DevPlus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NumberWithoutEmpty , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
                     };
                     AddRampAssessmentItem(_rampAssessmentData);
                     // The level assessment for the ramp state is keyed by the same header as the
@@ -140,11 +140,11 @@ namespace LorroVan.AMProSequencer
 
                     _frame = new _Frame("" , XRioData , HardwareData , GlobalSetting , null);
                     TestNear.AddFrame(_frame);
-                    InitialFrame(_frame);
+                    InitialFrame(_frame, "");
                     _frame.HaveUserHeader = true;
-                    _frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TriggersOrTimeout;
+                    _frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut_and_BinaryInput;
                     _frame.TriggerSetting.Conditions[1] = Trigger.TriggerConditions.DeviceAndOrLogic;
-                    _frame.ChangeType(FrameType.Ramping);
+                    _frame.ChangeType(FrameType.StepRamp);
                     _frame.FragDelta.RampTime.Value = 0.08;                        
                     // Each driven phase gets half the value. One of the pair is set to 180° below,
                     // so the difference between the two phasors equals the full value. For
@@ -211,9 +211,9 @@ namespace LorroVan.AMProSequencer
                         Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 0>1",
                         Signal = "V L" + PhCounter + "-E: V L" + PhCounter + "-E->" + "Amplitude",
 
-                        Nom = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NotNominal , 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
-                        DevMinus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NotNominal , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
-                        DevPlus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NotNominal , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
+                        Nom = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NumberWithoutEmpty , 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
+                        DevMinus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NumberWithoutEmpty , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
+                        DevPlus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NumberWithoutEmpty , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
                     };
                     AddRampAssessmentItem(_rampAssessmentData);
                     AddLevelAssessmentItem(new LevelAssessmentData(XRioData , HardwareData , GlobalSetting) { StateName = _frame.Header } , -1);
@@ -222,14 +222,14 @@ namespace LorroVan.AMProSequencer
                 case 2:
                     _frame = new _Frame("" , XRioData , HardwareData , GlobalSetting , null);
                     TestNear.AddFrame(_frame);
-                    InitialFrame(_frame);
+                    InitialFrame(_frame, "");
                     _frame.HaveUserHeader = true;
-                    _frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TriggersOrTimeout;
+                    _frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut_and_BinaryInput;
                     // In Difference mode, the sequence amplitudes V1 and V2 are ramped instead of
                     // the phase voltages.
                     _frame.FragMain.AnalogeOutputMode = AnalogOutputModes.Difference;
                     _frame.TriggerSetting.Conditions[1] = Trigger.TriggerConditions.DeviceAndOrLogic;
-                    _frame.ChangeType(FrameType.Ramping);
+                    _frame.ChangeType(FrameType.StepRamp);
                     _frame.FragDelta.RampTime.Value = 0.08;
                     // The start is the lower of the setting minus twice the band and the setting
                     // minus 1 V, floored at 0. For example, 30 V at 1 % gives min(29.4, 29) = 29
@@ -255,9 +255,9 @@ namespace LorroVan.AMProSequencer
                         Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 0>1",
                         Signal = "V 1->Amplitude",
                         
-                        Nom = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NotNominal , TestTemplate.elvotecRelay.Vsetting_59_127 , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
-                        DevMinus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NotNominal , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
-                        DevPlus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NotNominal , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
+                        Nom = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NumberWithoutEmpty , TestTemplate.elvotecRelay.Vsetting_59_127 , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
+                        DevMinus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NumberWithoutEmpty , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
+                        DevPlus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NumberWithoutEmpty , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
                     };
                     AddRampAssessmentItem(rampAssessmentDatav2);
                     AddLevelAssessmentItem(new LevelAssessmentData(XRioData , HardwareData , GlobalSetting) { StateName = _frame.Header } , -1);
@@ -267,12 +267,12 @@ namespace LorroVan.AMProSequencer
                 default:
                     _frame = new _Frame("" , XRioData , HardwareData , GlobalSetting , null);
                     TestNear.AddFrame(_frame);
-                    InitialFrame(_frame);
+                    InitialFrame(_frame, "");
                     _frame.HaveUserHeader = true;
-                    _frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TriggersOrTimeout;
+                    _frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut_and_BinaryInput;
                     _frame.FragMain.AnalogeOutputMode = AnalogOutputModes.Difference;
                     _frame.TriggerSetting.Conditions[1] = Trigger.TriggerConditions.DeviceAndOrLogic;
-                    _frame.ChangeType(FrameType.Ramping);
+                    _frame.ChangeType(FrameType.StepRamp);
                     _frame.FragDelta.RampTime.Value = 0.08;
                     _frame.FragMain.V2_Amplitude.Value = (Math.Min(TestTemplate.elvotecRelay.Vsetting_59_127 * (1 - 2 * (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 / 100d)), TestTemplate.elvotecRelay.Vsetting_59_127 - 1) < 0) ? 0 : Math.Min(TestTemplate.elvotecRelay.Vsetting_59_127 * (1 - 2 * (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 / 100d)), TestTemplate.elvotecRelay.Vsetting_59_127 - 1);
                     _frame.FragDelta.V2_Amplitude.Value = (((TestTemplate.elvotecRelay.Vsetting_59_127 * ((0.1 * TestTemplate.elvotecRelay.AccuracyOfSettingValue_127) / 100)) > 0.01) ? (TestTemplate.elvotecRelay.Vsetting_59_127 * ((0.1 * TestTemplate.elvotecRelay.AccuracyOfSettingValue_127) / 100)) : 0.01);
@@ -294,9 +294,9 @@ namespace LorroVan.AMProSequencer
                         Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 0>1",
                         Signal = "V 2->Amplitude",
                         
-                        Nom = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NotNominal , TestTemplate.elvotecRelay.Vsetting_59_127 , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
-                        DevMinus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NotNominal , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
-                        DevPlus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NotNominal , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
+                        Nom = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NumberWithoutEmpty , TestTemplate.elvotecRelay.Vsetting_59_127 , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
+                        DevMinus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NumberWithoutEmpty , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems } ,
+                        DevPlus = new Content(GlobalSetting , FormatTypes.SecondaryCurrentOrVoltage , XRioData , TypeOfTextNumbers.NumberWithoutEmpty , ((TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_59_127) / 100d) , 1e+16 , -1e+16 , false , "na" , "na" , "" , false) { CanLinkToXRIO = true , MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
                     };
                     AddRampAssessmentItem(rampAssessmentDatav3);
                     AddLevelAssessmentItem(new LevelAssessmentData(XRioData , HardwareData , GlobalSetting) { StateName = _frame.Header } , -1);

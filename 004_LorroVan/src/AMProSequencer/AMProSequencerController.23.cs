@@ -1,16 +1,13 @@
 using System;
 using System.Linq;
 using ZedGraph;
-using System.Windows;
 using Ionic.Zip;
-using LorroVan.AMProEditor;
 using QuareLia.DataManager;
 using MySystem;
 using System.Timers;
 using QuareLia;
 using LorroVan.Master;
 using LorroVan;
-using LorroVan.AMProController;
 using QuareLia.Arithmetic;
 
 
@@ -34,7 +31,7 @@ namespace LorroVan.AMProSequencer
             // ramp.
             _Frame fra = new _Frame("", XRioData, HardwareData, GlobalSetting);
             TestNear.AddFrame(fra);
-            InitialFrame(fra);
+            InitialFrame(fra, "");
             fra.HaveUserHeader = true;
             fra.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
             fra.TriggerSetting.TimeOut.Value = 1;
@@ -75,11 +72,11 @@ namespace LorroVan.AMProSequencer
                 // lasts 0.08 s.
                 fra = new _Frame("", XRioData, HardwareData, GlobalSetting);
                 TestNear.AddFrame(fra);
-                InitialFrame(fra);
+                InitialFrame(fra, "");
                 fra.HaveUserHeader = true;
                 fra.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.ByTrigger2;
                 fra.TriggerSetting.Conditions[1] = QuareLia.DataManager.Trigger.TriggerConditions.Develop;
-                fra.ChangeType(QuareLia.FrameType.ByRamp);
+                fra.ChangeType(QuareLia.FrameType.StepRamp);
                 fra.FragDelta.RampTime.Value = .08;
 
                 // All phase angles are 0 here, both at start and at the final value. This branch
@@ -184,15 +181,15 @@ namespace LorroVan.AMProSequencer
                 // The nominal value and the symmetric ± deviation (accuracy % of the setting) can
                 // be linked to the relay parameter data. Example: 50 V and 2 % give a tolerance of
                 // ±1 V.
-                ramph.Nom = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.RealNumber, TestTemplate.elvotecRelay.Vsetting_27_127, preLimited: false, en: "na", fn: "na", subCategory: "");
+                ramph.Nom = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.Vsetting_27_127);
                 ramph.Nom.CanLinkToXRIO = true;
                 ramph.Nom.MenuItemNames = LinkToXrio_RemoveLink_MenuItems;
                 // DevMinus and DevPlus are built as two separate Content objects. Because of this,
                 // each of them can be linked to the parameter data on its own.
-                ramph.DevMinus = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.RealNumber, (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_27_127) / 100, preLimited: false, en: "na", fn: "na", subCategory: "");
+                ramph.DevMinus = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_27_127) / 100);
                 ramph.DevMinus.CanLinkToXRIO = true;
                 ramph.DevMinus.MenuItemNames = LinkToXrio_RemoveLink_MenuItems;
-                ramph.DevPlus = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.RealNumber, (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_27_127) / 100, preLimited: false, en: "na", fn: "na", subCategory: "");
+                ramph.DevPlus = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_27_127) / 100);
                 ramph.DevPlus.CanLinkToXRIO = true;
                 ramph.DevPlus.MenuItemNames = LinkToXrio_RemoveLink_MenuItems;
                 AddRampAssessmentItem(ramph);
@@ -205,7 +202,7 @@ namespace LorroVan.AMProSequencer
             {
                 fra = new _Frame("", XRioData, HardwareData, GlobalSetting);
                 TestNear.AddFrame(fra);
-                InitialFrame(fra);
+                InitialFrame(fra, "");
                 fra.HaveUserHeader = true;
                 fra.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.ByTrigger3;
 
@@ -213,7 +210,7 @@ namespace LorroVan.AMProSequencer
                 // ends by trigger 3 rather than trigger 2.
                 fra.FragMain.AnalogeOutputMode = AnalogOutputModes.V12;
                 fra.TriggerSetting.Conditions[1] = QuareLia.DataManager.Trigger.TriggerConditions.Develop;
-                fra.ChangeType(QuareLia.FrameType.ByRamp);
+                fra.ChangeType(QuareLia.FrameType.StepRamp);
                 fra.FragDelta.RampTime.Value = .08;
                 // The start is the larger of setting * (1 + 2 * accuracy %) and setting + 3 V,
                 // capped at 259.8. Example: 100 V and 1 % give max(102, 103) = 103 V.
@@ -236,13 +233,13 @@ namespace LorroVan.AMProSequencer
                 ramph.RampState = "S" + TestNear.FrameList.Count + ": " + fra.Header;
                 ramph.Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 0>1";
                 ramph.Signal = "V 12->Amplitude";
-                ramph.Nom = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.RealNumber, TestTemplate.elvotecRelay.Vsetting_27_127, preLimited: false, en: "na", fn: "na", subCategory: "");
+                ramph.Nom = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.Vsetting_27_127);
                 ramph.Nom.CanLinkToXRIO = true;
                 ramph.Nom.MenuItemNames = LinkToXrio_RemoveLink_MenuItems;
-                ramph.DevMinus = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.RealNumber, (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_27_127) / 100, preLimited: false, en: "na", fn: "na", subCategory: "");
+                ramph.DevMinus = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_27_127) / 100);
                 ramph.DevMinus.CanLinkToXRIO = true;
                 ramph.DevMinus.MenuItemNames = LinkToXrio_RemoveLink_MenuItems;
-                ramph.DevPlus = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.RealNumber, (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_27_127) / 100, preLimited: false, en: "na", fn: "na", subCategory: "");
+                ramph.DevPlus = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_27_127) / 100);
                 ramph.DevPlus.CanLinkToXRIO = true;
                 ramph.DevPlus.MenuItemNames = LinkToXrio_RemoveLink_MenuItems;
                 AddRampAssessmentItem(ramph);
@@ -255,7 +252,7 @@ namespace LorroVan.AMProSequencer
             {
                 fra = new _Frame("", XRioData, HardwareData, GlobalSetting);
                 TestNear.AddFrame(fra);
-                InitialFrame(fra);
+                InitialFrame(fra, "");
                 fra.HaveUserHeader = true;
                 fra.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.ByTrigger3;
 
@@ -264,7 +261,7 @@ namespace LorroVan.AMProSequencer
                 // 150 in place of 259.8.
                 fra.FragMain.AnalogeOutputMode = AnalogOutputModes.V1;
                 fra.TriggerSetting.Conditions[1] = QuareLia.DataManager.Trigger.TriggerConditions.Develop;
-                fra.ChangeType(QuareLia.FrameType.ByRamp);
+                fra.ChangeType(QuareLia.FrameType.StepRamp);
                 fra.FragDelta.RampTime.Value = .08;
                 // Example: setting 60 V and accuracy 1 % give max(61.2, 62) = 62 V as the start.
                 fra.FragMain.V1_Amplitude.Value = Math.Max(TestTemplate.elvotecRelay.Vsetting_27_127 * (1 + (2 * (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 / 100))), TestTemplate.elvotecRelay.Vsetting_27_127 + 2) >= 150 ? 150 : Math.Max(TestTemplate.elvotecRelay.Vsetting_27_127 * (1 + (2 * (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 / 100))), TestTemplate.elvotecRelay.Vsetting_27_127 + 2);
@@ -282,13 +279,13 @@ namespace LorroVan.AMProSequencer
                 ramph.RampState = "S" + TestNear.FrameList.Count + ": " + fra.Header;
                 ramph.Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 0>1";
                 ramph.Signal = "V 1->Amplitude";
-                ramph.Nom = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.RealNumber, TestTemplate.elvotecRelay.Vsetting_27_127, preLimited: false, en: "na", fn: "na", subCategory: "");
+                ramph.Nom = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.Vsetting_27_127);
                 ramph.Nom.CanLinkToXRIO = true;
                 ramph.Nom.MenuItemNames = LinkToXrio_RemoveLink_MenuItems;
-                ramph.DevMinus = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.RealNumber, (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_27_127) / 100, preLimited: false, en: "na", fn: "na", subCategory: "");
+                ramph.DevMinus = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_27_127) / 100);
                 ramph.DevMinus.CanLinkToXRIO = true;
                 ramph.DevMinus.MenuItemNames = LinkToXrio_RemoveLink_MenuItems;
-                ramph.DevPlus = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.RealNumber, (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_27_127) / 100, preLimited: false, en: "na", fn: "na", subCategory: "");
+                ramph.DevPlus = new Content(GlobalSetting, FormatTypes.Float, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, (TestTemplate.elvotecRelay.AccuracyOfSettingValue_127 * TestTemplate.elvotecRelay.Vsetting_27_127) / 100);
                 ramph.DevPlus.CanLinkToXRIO = true;
                 ramph.DevPlus.MenuItemNames = LinkToXrio_RemoveLink_MenuItems;
                 AddRampAssessmentItem(ramph);

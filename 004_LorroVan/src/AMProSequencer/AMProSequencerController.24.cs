@@ -7,10 +7,8 @@ using QuareLia.Arithmetic;
 
 namespace LorroVan.AMProSequencer
 {
-    public class AMProSequencerController : MasterController
+    public partial class AMProSequencerController : MasterController
     {
-        public TestTemplates TestTemplate { get; set; }
-        public List<string> LinkToXrio_RemoveLink_MenuItems { get; set; }
 
         private void InsertVoltageInfluence(string header, double NominalVoltageVoltageInfluence, double CurrentSettingVoltageInfluence, double AccuracyOfPickupVoltageInfluence, int TestPoint, int VoltageInfluence, int PhCounter)
         {
@@ -51,7 +49,7 @@ namespace LorroVan.AMProSequencer
             TestNear.AddFrame(Frame);
             InitialFrame(Frame, header);
             Frame.HaveUserHeader = true;
-            Frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.Time;
+            Frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
             Frame.TriggerSetting.TimeOut.Value = 0.5;
             Frame.FragMain.Ia1_Amplitude.Value = 0; Frame.FragMain.Ia2_Amplitude.Value = 0; Frame.FragMain.Ia3_Amplitude.Value = 0;
             Frame.FragMain.Va1_Amplitude.Value = 0; Frame.FragMain.Va2_Amplitude.Value = 0; Frame.FragMain.Va3_Amplitude.Value = 0;
@@ -86,12 +84,12 @@ namespace LorroVan.AMProSequencer
                 Frame.HaveUserHeader = true;
                 // Ramp state that stops on the trigger rather than on time. Each step lasts
                 // RampTime.
-                Frame.ChangeType(FrameType.Ramp);
+                Frame.ChangeType(FrameType.StepRamp);
                 Frame.FragDelta.RampTime.Value = 0.08;
-                Frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.Trigger;
+                Frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.BinaryInput;
                 // Conditions[1] is the second binary input, which the assessment below calls "C2"
                 // using ContactDataList[1]. Keep the two indexes in step.
-                Frame.TriggerSetting.Conditions[1] = Trigger.TriggerConditions.Pos;
+                Frame.TriggerSetting.Conditions[1] = Trigger.TriggerConditions._01;
                 // The ramp starts below the expected pickup by twice the accuracy, e.g. IN = 1 and
                 // accuracy 5 % give 0.9.
                 Frame.FragMain.Ia1_Amplitude.Value = Ia1_Ph * IN * (1 - 2 * AccuracyOfPickupVoltageInfluence / 100); Frame.FragMain.Ia1_Phase.Value = 0;
@@ -131,11 +129,11 @@ namespace LorroVan.AMProSequencer
                 // The nominal pickup is 1.1 × IN. Both deviations are the accuracy percentage of
                 // IN, not of that nominal, e.g. IN = 1 and 5 % give ±0.05 around 1.1.
                 RampAssessmentDataItem.Nom = new Content(GlobalSetting, FormatTypes.Hotkey, XRioData,
-                    TypeOfTextNumbers.Generic, 1.1 * IN, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+                    TypeOfTextNumbers.NumberWithoutEmpty, 1.1 * IN, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
                 RampAssessmentDataItem.DevMinus = new Content(GlobalSetting, FormatTypes.Hotkey, XRioData,
-                    TypeOfTextNumbers.Generic, AccuracyOfPickupVoltageInfluence * IN / 100, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+                    TypeOfTextNumbers.NumberWithoutEmpty, AccuracyOfPickupVoltageInfluence * IN / 100, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
                 RampAssessmentDataItem.DevPlus = new Content(GlobalSetting, FormatTypes.Hotkey, XRioData,
-                    TypeOfTextNumbers.Generic, AccuracyOfPickupVoltageInfluence * IN / 100, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+                    TypeOfTextNumbers.NumberWithoutEmpty, AccuracyOfPickupVoltageInfluence * IN / 100, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
                 AddRampAssessmentItem(RampAssessmentDataItem);
 
                 AddLevelAssessmentItem(new LevelAssessmentData(XRioData, HardwareData, GlobalSetting) { StateName = Frame.Header });
@@ -163,10 +161,10 @@ namespace LorroVan.AMProSequencer
                 TestNear.AddFrame(Frame);
                 InitialFrame(Frame, preheader);
                 Frame.HaveUserHeader = true;
-                Frame.ChangeType(FrameType.Ramp);
+                Frame.ChangeType(FrameType.StepRamp);
                 Frame.FragDelta.RampTime.Value = 0.08;
-                Frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.Trigger;
-                Frame.TriggerSetting.Conditions[1] = Trigger.TriggerConditions.Pos;
+                Frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.BinaryInput;
+                Frame.TriggerSetting.Conditions[1] = Trigger.TriggerConditions._01;
 
                 Frame.FragMain.Ia1_Amplitude.Value = Ia1_Ph * IN * (1 - 2 * AccuracyOfPickupVoltageInfluence / 100); Frame.FragMain.Ia1_Phase.Value = 0;
                 Frame.FragMain.Ia2_Amplitude.Value = Ia2_Ph * IN * (1 - 2 * AccuracyOfPickupVoltageInfluence / 100); Frame.FragMain.Ia2_Phase.Value = 0;
@@ -195,11 +193,11 @@ namespace LorroVan.AMProSequencer
                 // The nominal scales with trip2, unlike the restraint branch. The deviations still
                 // use IN alone.
                 RampAssessmentDataItem.Nom = new Content(GlobalSetting, FormatTypes.Hotkey, XRioData,
-                    TypeOfTextNumbers.Generic, 1.1 * IN * trip2, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+                    TypeOfTextNumbers.NumberWithoutEmpty, 1.1 * IN * trip2, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
                 RampAssessmentDataItem.DevMinus = new Content(GlobalSetting, FormatTypes.Hotkey, XRioData,
-                    TypeOfTextNumbers.Generic, AccuracyOfPickupVoltageInfluence * IN / 100, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+                    TypeOfTextNumbers.NumberWithoutEmpty, AccuracyOfPickupVoltageInfluence * IN / 100, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
                 RampAssessmentDataItem.DevPlus = new Content(GlobalSetting, FormatTypes.Hotkey, XRioData,
-                    TypeOfTextNumbers.Generic, AccuracyOfPickupVoltageInfluence * IN / 100, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+                    TypeOfTextNumbers.NumberWithoutEmpty, AccuracyOfPickupVoltageInfluence * IN / 100, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
                 AddRampAssessmentItem(RampAssessmentDataItem);
 
                 AddLevelAssessmentItem(new LevelAssessmentData(XRioData, HardwareData, GlobalSetting) { StateName = Frame.Header });
@@ -237,7 +235,7 @@ namespace LorroVan.AMProSequencer
             TestNear.AddFrame(Frame);
             InitialFrame(Frame, header);
             Frame.HaveUserHeader = true;
-            Frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.Time;
+            Frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
             Frame.TriggerSetting.TimeOut.Value = InjectionCurrentTimeOvershootTime;
             // Only Conditions[0] is set here. With time termination, the injection always runs the
             // full InjectionCurrentTimeOvershootTime.
@@ -283,7 +281,7 @@ namespace LorroVan.AMProSequencer
             TestNear.AddFrame(Frame);
             InitialFrame(Frame, header1);
             Frame.HaveUserHeader = true;
-            Frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.Time;
+            Frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
             Frame.TriggerSetting.TimeOut.Value = 0.5;
             Frame.FragMain.Ia1_Amplitude.Value = 0; Frame.FragMain.Ia2_Amplitude.Value = 0; Frame.FragMain.Ia3_Amplitude.Value = 0;
 
@@ -306,7 +304,7 @@ namespace LorroVan.AMProSequencer
             TestNear.AddFrame(Frame);
             InitialFrame(Frame, header);
             Frame.HaveUserHeader = true;
-            Frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.Time;
+            Frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
             Frame.TriggerSetting.TimeOut.Value = 0.5;
             Frame.FragMain.Ia1_Amplitude.Value = 0; Frame.FragMain.Ia2_Amplitude.Value = 0; Frame.FragMain.Ia3_Amplitude.Value = 0;
 
@@ -337,7 +335,7 @@ namespace LorroVan.AMProSequencer
             InitialFrame(Frame, header1);
             Frame.HaveUserHeader = true;
             // This state ends on the trigger, so the measured time is up to the trip on contact 1.
-            Frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.Trigger;
+            Frame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.BinaryInput;
             Frame.TriggerSetting.Conditions[0] = TriggerConditions;
             if (NominalCurrentStep1OvershootTime == 0)
             {

@@ -3,12 +3,8 @@ using System;
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Trigger;
-using QuareLia.Report;
-using QuareLia.RIO;
+using static QuareLia.DataManager.Trigger;
 using System.Linq;
-using QuareLia.Comtrade;
-using QuareLia.RelayController;
 using LorroVan.Master;
 
 namespace LorroVan.AMProSequencer
@@ -94,9 +90,9 @@ namespace LorroVan.AMProSequencer
 				InitialFrame(frame, header);
 				frame.HaveUserHeader = true;
 
-				frame.TriggerSetting.StateTerminationType = StateTerminationTypes.Contact;
+				frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
 
-				frame.TriggerSetting.Conditions[0] = TriggerConditions.High1;
+				frame.TriggerSetting.Conditions[0] = TriggerConditions._1;
 
 				// Fault multiple of the setting: 4x for settings up to 10, 2x above that. Example:
 				// Isetting=5 injects 20, Isetting=20 injects 40.
@@ -140,8 +136,8 @@ namespace LorroVan.AMProSequencer
 				InitialFrame(frame, header2);
 				frame.HaveUserHeader = true;
 
-				frame.TriggerSetting.StateTerminationType = StateTerminationTypes.Contact;
-				frame.TriggerSetting.Conditions[1] = TriggerConditions.High2;
+				frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
+				frame.TriggerSetting.Conditions[1] = TriggerConditions._1;
 
 				frame.FragMain.Ia1_Amplitude.Value = ph1 * Imin;
 				frame.FragMain.Ia2_Amplitude.Value = ph2 * Imin;
@@ -224,11 +220,11 @@ namespace LorroVan.AMProSequencer
 			_frame.HaveUserHeader = true;
 
 			//Fault state
-			_frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOutOrContact;
+			_frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
 			// Re-applies the fault and ends on contact 1 or after 2 * TReset, so the state ends
 			// even if the relay never responds.
 			_frame.TriggerSetting.TimeOut.Value = 2 * TReset;
-			_frame.TriggerSetting.Conditions[0] = TriggerConditions.High1;
+			_frame.TriggerSetting.Conditions[0] = TriggerConditions._1;
 
 			//2 times current setting
 			_frame.FragMain.Ia1_Amplitude.Value = ph1 * 2 * Isetting;
@@ -362,7 +358,7 @@ namespace LorroVan.AMProSequencer
 			InitialFrame(frame, header);
 			frame.HaveUserHeader = true;
 
-			frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOutOrContact;
+			frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
 			frame.TriggerSetting.Conditions[0] = TriggerConditions;
 			// The timeout is whichever is larger, Tnom + 2 s or 2 * Tnom, so a late trip is still
 			// recorded.
@@ -422,7 +418,7 @@ namespace LorroVan.AMProSequencer
 			InitialFrame(frame, header);
 			frame.HaveUserHeader = true;
 
-			frame.TriggerSetting.StateTerminationType = StateTerminationTypes.Manual;
+			frame.TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKeyPress;
 
 			frame.FragMain.Ia1_Amplitude.Value = 0;
 			frame.FragMain.Ia2_Amplitude.Value = 0;
@@ -464,10 +460,10 @@ namespace LorroVan.AMProSequencer
 
 			frame.HaveUserHeader = true;
 
-			frame.TriggerSetting.StateTerminationType = StateTerminationTypes.Contact;
-			frame.TriggerSetting.Conditions[0] = TriggerConditions.High1;
+			frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
+			frame.TriggerSetting.Conditions[0] = TriggerConditions._1;
 
-			frame.ChangeType(FrameType.ImpulsRamp);
+			frame.ChangeType(FrameType.StepRamp);
 
 			frame.FragDelta.RampTime.Value = 0.1;
 

@@ -2,8 +2,8 @@ using AMProAppLuncherController;
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using QuareLia.DataManager.FunctionTest_UOV;
-using QuareLia.DataManager.Trigger;
+using static QuareLia.DataManager.FunctionTest_UOV;
+using static QuareLia.DataManager.Trigger;
 using System;
 
 namespace LorroVan.AMProSequencer
@@ -50,12 +50,12 @@ namespace LorroVan.AMProSequencer
                     frame.FragMain.AnalogeOutputMode = AnalogOutputModes.SuperImposed;
                 }
 
-                frame.ChangeType(FrameType.PreFault);
+                frame.ChangeType(FrameType.Normal);
                 frame.HaveUserHeader = true;
 
 
 
-                frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimerElapsedOrDigitalTrigger;
+                frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
                 if (FaultCondition)
                 {
                     // On this path the test voltage is applied only to a phase whose earth tag
@@ -125,8 +125,8 @@ namespace LorroVan.AMProSequencer
 
                 frame.TriggerSetting.Logic = TriggerLogics.And;
                 frame.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
-                frame.TriggerSetting.Conditions[0] = TriggerConditions.ChannelDigitalOn;
-                frame.TriggerSetting.Conditions[1] = TriggerConditions.TimerElapsed;
+                frame.TriggerSetting.Conditions[0] = TriggerConditions._1;
+                frame.TriggerSetting.Conditions[1] = TriggerConditions._X;
                 // The timeout is the time setting plus 10 seconds, so a setting of 2 s lets the
                 // state run up to 12 s before it ends without a trip.
                 frame.TriggerSetting.TimeOut.Value = a.TimeSetting.Value + 10;
@@ -161,8 +161,8 @@ namespace LorroVan.AMProSequencer
             TestNear.AddFrame(frame);
             InitialFrame(frame, "Reset");
 
-            frame.ChangeType(FrameType.PreFault);
-            frame.TriggerSetting.StateTerminationType = StateTerminationTypes.Timer;
+            frame.ChangeType(FrameType.Normal);
+            frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
             frame.FragMain.Va1_Amplitude.Value = Amplitude;
             frame.FragMain.Va1_Phase.Value = 0;
             frame.FragMain.Va1_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
@@ -197,8 +197,8 @@ namespace LorroVan.AMProSequencer
             frame.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
             // Both condition slots are TimerElapsed, so the state ends only when StateTime has
             // passed.
-            frame.TriggerSetting.Conditions[0] = TriggerConditions.TimerElapsed;
-            frame.TriggerSetting.Conditions[1] = TriggerConditions.TimerElapsed;
+            frame.TriggerSetting.Conditions[0] = TriggerConditions._X;
+            frame.TriggerSetting.Conditions[1] = TriggerConditions._X;
             frame.TriggerSetting.TimeOut.Value = StateTime;
 
         }
@@ -217,8 +217,8 @@ namespace LorroVan.AMProSequencer
             TestNear.AddFrame(frame);
             InitialFrame(frame, "Reset");
 
-            frame.ChangeType(FrameType.PreFault);
-            frame.TriggerSetting.StateTerminationType = StateTerminationTypes.Timer;
+            frame.ChangeType(FrameType.Normal);
+            frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
             // The nominal phase voltage is the secondary line voltage divided by sqrt(3), chosen
             // from the 100 V or 110 V secondary.
             frame.FragMain.Va1_Amplitude.Value = TestTemplate.UOVoltageTest.TestObject.PTSecondary == UO_PTSecondary._100V ? 100 / Math.Sqrt(3) : 110 / Math.Sqrt(3);
@@ -253,8 +253,8 @@ namespace LorroVan.AMProSequencer
 
             frame.TriggerSetting.Logic = TriggerLogics.And;
             frame.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
-            frame.TriggerSetting.Conditions[0] = TriggerConditions.TimerElapsed;
-            frame.TriggerSetting.Conditions[1] = TriggerConditions.TimerElapsed;
+            frame.TriggerSetting.Conditions[0] = TriggerConditions._X;
+            frame.TriggerSetting.Conditions[1] = TriggerConditions._X;
             frame.TriggerSetting.TimeOut.Value = StateTime;
 
         }
@@ -272,10 +272,10 @@ namespace LorroVan.AMProSequencer
             TestNear.AddFrame(frame);
             InitialFrame(frame, "Reset");
 
-            frame.ChangeType(FrameType.PreFault);
+            frame.ChangeType(FrameType.Normal);
             // This state waits for the operator's space key while every output is at zero, so the
             // stage can be changed by hand with the relay de-energised.
-            frame.TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKey;
+            frame.TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKeyPress;
             frame.FragMain.Va1_Amplitude.Value = 0;
             frame.FragMain.Va1_Phase.Value = 0;
             frame.FragMain.Va1_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
@@ -308,8 +308,8 @@ namespace LorroVan.AMProSequencer
             frame.TriggerSetting.CommentForSpaceKey.SText = " Disable Stage one then press space key please";
             frame.TriggerSetting.Logic = TriggerLogics.And;
             frame.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
-            frame.TriggerSetting.Conditions[0] = TriggerConditions.TimerElapsed;
-            frame.TriggerSetting.Conditions[1] = TriggerConditions.TimerElapsed;
+            frame.TriggerSetting.Conditions[0] = TriggerConditions._X;
+            frame.TriggerSetting.Conditions[1] = TriggerConditions._X;
             frame.TriggerSetting.TimeOut.Value = StateTime;
 
         }
@@ -322,7 +322,7 @@ namespace LorroVan.AMProSequencer
             _Frame frame = new _Frame("", XRioData, HardwareData, GlobalSetting);
             TestNear.AddFrame(frame);
             InitialFrame(frame, "MinVoltageBlockTrip");
-            frame.ChangeType(FrameType.PreFault);
+            frame.ChangeType(FrameType.Normal);
             frame.HaveUserHeader = true;
 
             // When the start trigger is elapsed time, the state ends only on a digital trigger or
@@ -334,7 +334,7 @@ namespace LorroVan.AMProSequencer
             }
             else
             {
-                frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimerElapsedOrDigitalTrigger;
+                frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
 
             }
 
@@ -382,13 +382,13 @@ namespace LorroVan.AMProSequencer
             // as InitialFrame left them.
             if (TestTemplate.UOVoltageTest.UOVoltage.StartTrigger == UO_StartTrigget.BinaryInput1FallingEdge)
             {
-                frame.TriggerSetting.Conditions[0] = TriggerConditions.ChannelDigitalOn;
-                frame.TriggerSetting.Conditions[1] = TriggerConditions.TimerElapsed;
+                frame.TriggerSetting.Conditions[0] = TriggerConditions._1;
+                frame.TriggerSetting.Conditions[1] = TriggerConditions._X;
             }
             else if (TestTemplate.UOVoltageTest.UOVoltage.StartTrigger == UO_StartTrigget.BinaryInput0FallingEdge)
             {
-                frame.TriggerSetting.Conditions[0] = TriggerConditions.TimerElapsed;
-                frame.TriggerSetting.Conditions[1] = TriggerConditions.ChannelDigitalOn;
+                frame.TriggerSetting.Conditions[0] = TriggerConditions._X;
+                frame.TriggerSetting.Conditions[1] = TriggerConditions._1;
             }
             #region 1
 
@@ -397,7 +397,7 @@ namespace LorroVan.AMProSequencer
 
             InitialFrame(frame2, "MinVoltageBlockDrop");
 
-            frame2.ChangeType(FrameType.RampTest);
+            frame2.ChangeType(FrameType.StepRamp);
             frame2.HaveUserHeader = true;
 
 
@@ -409,7 +409,7 @@ namespace LorroVan.AMProSequencer
             }
             else
             {
-                frame2.TriggerSetting.StateTerminationType = StateTerminationTypes.TimerElapsedOrDigitalTrigger;
+                frame2.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
             }
 
 
@@ -475,13 +475,13 @@ namespace LorroVan.AMProSequencer
             frame2.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
             if (TestTemplate.UOVoltageTest.UOVoltage.StartTrigger == UO_StartTrigget.BinaryInput1FallingEdge)
             {
-                frame2.TriggerSetting.Conditions[0] = TriggerConditions.ChannelDigitalOn;
-                frame2.TriggerSetting.Conditions[1] = TriggerConditions.TimerElapsed;
+                frame2.TriggerSetting.Conditions[0] = TriggerConditions._1;
+                frame2.TriggerSetting.Conditions[1] = TriggerConditions._X;
             }
             else if (TestTemplate.UOVoltageTest.UOVoltage.StartTrigger == UO_StartTrigget.BinaryInput0FallingEdge)
             {
-                frame2.TriggerSetting.Conditions[0] = TriggerConditions.TimerElapsed;
-                frame2.TriggerSetting.Conditions[1] = TriggerConditions.ChannelDigitalOn;
+                frame2.TriggerSetting.Conditions[0] = TriggerConditions._X;
+                frame2.TriggerSetting.Conditions[1] = TriggerConditions._1;
             }
 
 
@@ -507,11 +507,11 @@ namespace LorroVan.AMProSequencer
                 "End of State");
             assessmentData.Signal = "V L" + 1 + "-E: V L" + 1 + "-E";
             assessmentData.SignalType = "Amplitude";
-            assessmentData.Nom = new Content(GlobalSetting, FormatTypes.APercentage, XRioData, TypeOfTextNumbers.Float, TestTemplate.UOVoltageTest.TestObject.MinVoltageBlock.Value, 1E+16, -1E+16, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+            assessmentData.Nom = new Content(GlobalSetting, FormatTypes.APercentage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.UOVoltageTest.TestObject.MinVoltageBlock.Value, 1E+16, -1E+16, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
             // The lower and upper deviations are both ten percent of the blocking value, so a
             // block setting of 40 accepts a pick-up between 36 and 44.
-            assessmentData.DevMinus = new Content(GlobalSetting, FormatTypes.APercentage, XRioData, TypeOfTextNumbers.Float, TestTemplate.UOVoltageTest.TestObject.MinVoltageBlock.Value * 0.1, 1E+16, -1E+16, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
-            assessmentData.DevPlus = new Content(GlobalSetting, FormatTypes.APercentage, XRioData, TypeOfTextNumbers.Float, TestTemplate.UOVoltageTest.TestObject.MinVoltageBlock.Value * 0.1, 1E+16, -1E+16, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+            assessmentData.DevMinus = new Content(GlobalSetting, FormatTypes.APercentage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.UOVoltageTest.TestObject.MinVoltageBlock.Value * 0.1, 1E+16, -1E+16, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+            assessmentData.DevPlus = new Content(GlobalSetting, FormatTypes.APercentage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.UOVoltageTest.TestObject.MinVoltageBlock.Value * 0.1, 1E+16, -1E+16, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
             AddRampAssessmentItem(assessmentData);
         }
     }

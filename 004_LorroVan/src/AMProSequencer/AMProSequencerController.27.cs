@@ -29,11 +29,11 @@ namespace LorroVan.AMProSequencer {
                 // false gives FAIL.
                 if (TimeAssessmentIsPassed && LevelAssessmentIsPassed && RampAssessmentIsPassed && ValueAssessmentIsPassed && CalculatedConditionsIsPassed && TransientAssessmentIsPassed && collectedResults)
                 {
-                    return TestState.PASS;
+                    return TestState.Passed;
                 }
-                return TestState.FAIL;
+                return TestState.Failed;
             }
-            return TestState.NONE;
+            return TestState.None;
         }
     }
 }

@@ -7,15 +7,10 @@ using System.Xml.Linq;
 
 using QuareLia;
 using QuareLia.DataManager;
-using QuareLia.CommunicationData.Module;
 using QuareLia.DataManager.SequencerReport;
 using System.IO;
 using QuareLia.ComponentModel;
-using QuareLia.Communication;
-using AMProLuncher;
-using RS2_Protocol.AMProScript;
 using QuareLia.Arithmetic;
-using Sequencer;
 using System.CodeDom;
 using System.CodeDom.Compiler;
 using System.Dynamic;
@@ -30,19 +25,12 @@ namespace LorroVan.AMProSequencer
         #region Fields (6) 
 
         #region needed for Time Assessment (6)
-
-        /// <summary>
-        /// Each row holds a TimeAssessmentData in the colObj column. The assessment report reads
-        /// that object, not the other columns.
-        /// </summary>
-        public DataTable DtblTimeAssessment { get; set; }
         #endregion
         #endregion Fields 
 
         #region Properties (2) 
 
 
-        public AMProSequencerReportDefenitionData ReportForm { get; set; }
 
         #endregion Properties 
 
@@ -60,7 +48,7 @@ namespace LorroVan.AMProSequencer
             // never written above an empty section.
             for (int i = 0; i < TestNear.FrameList.Count; i++)
             {
-                if (TestNear.FrameList[i].Type == FrameType.Harmonics &&
+                if (TestNear.FrameList[i].Type == FrameType.Harmonic &&
                     TestNear.FrameList[i].Test_Settings.Type_Details.Harmonics_Details._checked)
                 {
                     haveData_HarmonicsDetail = true;
@@ -71,11 +59,11 @@ namespace LorroVan.AMProSequencer
             if (haveData_HarmonicsDetail)
             {
                 Add_Data_To_Array(Utilities.ReportAddHeader("Harmonics Details: ",
-                    LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                    LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                     ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 for (int i = 0; i < TestNear.FrameList.Count; i++)
                 {
-                    if(TestNear.FrameList[i].Type == FrameType.Harmonics &&
+                    if(TestNear.FrameList[i].Type == FrameType.Harmonic &&
                                                    TestNear.FrameList[i].Test_Settings.Type_Details.Harmonics_Details._checked)
                     { 
                         DataView dv = TestNear.FrameList[i].FragMain.DvDetail;
@@ -87,21 +75,21 @@ namespace LorroVan.AMProSequencer
 
                         for (int j = 0; j < dv.Count; j++)
                         {
-                            RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.Signal.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Amplitude.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Phase.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Frequency.ToString()]).ToString()});
+                            RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.colSignal.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colMagnitude.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colPhase.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colFrequency.ToString()]).ToString()});
 
                         }
                         // States are numbered from 1 in the report, while i counts from 0.
                         Add_Data_To_Array(Utilities.ReportAddHeader("Analog Output Channels: State " + (i + 1),
-                                LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                 ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow,
                             0 /*LastRow_BackColor_NRow*/, new int[] { 120, -80, -80, -80 }));
 
                         #region Harmonics
-                        if (TestNear.FrameList[i].Type == FrameType.Harmonics)
+                        if (TestNear.FrameList[i].Type == FrameType.Harmonic)
                         {
 
                             // A harmonic table appears only when the report form and this frame
@@ -121,15 +109,15 @@ namespace LorroVan.AMProSequencer
 
                                     for (int j = 0; j < dv.Count; j++)
                                     {
-                                        RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.Signal.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Amplitude.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Phase.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Frequency.ToString()]).ToString()});
+                                        RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.colSignal.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colMagnitude.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colPhase.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colFrequency.ToString()]).ToString()});
 
                                     }
                                     Add_Data_To_Array(Utilities.ReportAddHeader("Free-Order Harmonic #1: State " + (i + 1)
                                             + "(Base on value)",
-                                        LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                        LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                         ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow,
                                         0 /*LastRow_BackColor_NRow*/, new int[] { 120, -80, -80, -80 }));
@@ -149,17 +137,17 @@ namespace LorroVan.AMProSequencer
                                         // For example, 0.5 over 5 gives 10. FragMain needs at
                                         // least as many rows as this view, in the same signal
                                         // order, and both cells must hold Content values.
-                                        RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.Signal.ToString()]).ToString(),
-                                            ToContentString((dv[j][FragDTBLColumn.Amplitude.ToString()] as Content).Value / 
-                                                            (TestNear.FrameList[i].FragMain.DvDetail[j][FragDTBLColumn.Amplitude.ToString()] as Content).Value * 100,
+                                        RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.colSignal.ToString()]).ToString(),
+                                            Utilities.ToContentString((dv[j][FragDTBLColumn.colMagnitude.ToString()] as Content).Value / 
+                                                            (TestNear.FrameList[i].FragMain.DvDetail[j][FragDTBLColumn.colMagnitude.ToString()] as Content).Value * 100,
                                                             FormatTypes.Percent, GlobalSetting, IsRelative),
-                                            (dv[j][FragDTBLColumn.Phase.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Frequency.ToString()]).ToString()});
+                                            (dv[j][FragDTBLColumn.colPhase.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colFrequency.ToString()]).ToString()});
 
                                     }
                                     Add_Data_To_Array(Utilities.ReportAddHeader("Free-Order Harmonic #1: State " + (i + 1)
                                             + "(Base on percent)",
-                                        LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                        LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                         ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow,
                                         0 /*LastRow_BackColor_NRow*/, new int[] { 120, -80, -80, -80 }));
@@ -182,15 +170,15 @@ namespace LorroVan.AMProSequencer
 
                                     for (int j = 0; j < dv.Count; j++)
                                     {
-                                        RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.Signal.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Amplitude.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Phase.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Frequency.ToString()]).ToString()});
+                                        RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.colSignal.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colMagnitude.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colPhase.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colFrequency.ToString()]).ToString()});
 
                                     }
                                     Add_Data_To_Array(Utilities.ReportAddHeader("Free-Order Harmonic #2: State " + (i + 1)
                                             + "(Base on value)",
-                                        LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                        LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                         ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow,
                                         0 /*LastRow_BackColor_NRow*/, new int[] { 120, -80, -80, -80 }));
@@ -205,17 +193,17 @@ namespace LorroVan.AMProSequencer
 
                                     for (int j = 0; j < dv.Count; j++)
                                     {
-                                        RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.Signal.ToString()]).ToString(),
-                                            ToContentString((dv[j][FragDTBLColumn.Amplitude.ToString()] as Content).Value /
-                                                            (TestNear.FrameList[i].FragMain.DvDetail[j][FragDTBLColumn.Amplitude.ToString()] as Content).Value * 100,
+                                        RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.colSignal.ToString()]).ToString(),
+                                            Utilities.ToContentString((dv[j][FragDTBLColumn.colMagnitude.ToString()] as Content).Value /
+                                                            (TestNear.FrameList[i].FragMain.DvDetail[j][FragDTBLColumn.colMagnitude.ToString()] as Content).Value * 100,
                                                             FormatTypes.Percent, GlobalSetting, IsRelative),
-                                            (dv[j][FragDTBLColumn.Phase.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Frequency.ToString()]).ToString()});
+                                            (dv[j][FragDTBLColumn.colPhase.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colFrequency.ToString()]).ToString()});
 
                                     }
                                     Add_Data_To_Array(Utilities.ReportAddHeader("Free-Order Harmonic #2: State " + (i + 1)
                                             + "(Base on percent)",
-                                        LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                        LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                         ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow,
                                         0 /*LastRow_BackColor_NRow*/, new int[] { 120, -80, -80, -80 }));
@@ -249,7 +237,7 @@ namespace LorroVan.AMProSequencer
             if (haveData_QuickDetail)
             {
                 Add_Data_To_Array(Utilities.ReportAddHeader("Quick Details: ",
-                    LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                    LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                     ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 for (int i = 0; i < TestNear.FrameList.Count; i++)
                 {
@@ -268,15 +256,15 @@ namespace LorroVan.AMProSequencer
                         for (int j = 0; j < dv.Count; j++)
                         {
                             // The count is taken from the start-value rows only.
-                            grayNRow += ((dv[j][FragDTBLColumn.Signal.ToString()]).ToString().Contains("V") ? 1 : 0);
-                            RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.Signal.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Amplitude.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Phase.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Frequency.ToString()]).ToString()});
+                            grayNRow += ((dv[j][FragDTBLColumn.colSignal.ToString()]).ToString().Contains("V") ? 1 : 0);
+                            RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.colSignal.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colMagnitude.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colPhase.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colFrequency.ToString()]).ToString()});
 
                         }
                         Add_Data_To_Array(Utilities.ReportAddHeader("Start Values: State " + (i + 1),
-                                                        LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                                        LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                                         ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         // The count is passed as LastRow_BackColor_NRow to this table and to the
@@ -295,14 +283,14 @@ namespace LorroVan.AMProSequencer
 
                         for (int j = 0; j < dv.Count; j++)
                         {
-                            RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.Signal.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Amplitude.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Phase.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Frequency.ToString()]).ToString()});
+                            RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.colSignal.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colMagnitude.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colPhase.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colFrequency.ToString()]).ToString()});
 
                         }
                         Add_Data_To_Array(Utilities.ReportAddHeader("Step Values: State " + (i + 1),
-                                LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                 ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow,
@@ -318,14 +306,14 @@ namespace LorroVan.AMProSequencer
 
                         for (int j = 0; j < dv.Count; j++)
                         {
-                            RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.Signal.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Amplitude.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Phase.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Frequency.ToString()]).ToString()});
+                            RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.colSignal.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colMagnitude.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colPhase.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colFrequency.ToString()]).ToString()});
 
                         }
                         Add_Data_To_Array(Utilities.ReportAddHeader("Reset Values: State " + (i + 1),
-                                LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                 ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow,
@@ -341,14 +329,14 @@ namespace LorroVan.AMProSequencer
 
                         for (int j = 0; j < dv.Count; j++)
                         {
-                            RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.Signal.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Amplitude.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Phase.ToString()]).ToString(),
-                                            (dv[j][FragDTBLColumn.Frequency.ToString()]).ToString()});
+                            RA_inputData.Add(new List<string>() { (dv[j][FragDTBLColumn.colSignal.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colMagnitude.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colPhase.ToString()]).ToString(),
+                                            (dv[j][FragDTBLColumn.colFrequency.ToString()]).ToString()});
 
                         }
                         Add_Data_To_Array(Utilities.ReportAddHeader("Offset Values: State " + (i + 1),
-                                LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                 ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow,
@@ -416,10 +404,10 @@ namespace LorroVan.AMProSequencer
                     // once in the report above several assessment tables.
                     if (writeMainTitle)
                     {
-                        result = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                        result = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
-                    result += Utilities.ReportAddHeader("Time Assessment", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                    result += Utilities.ReportAddHeader("Time Assessment", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 }
 

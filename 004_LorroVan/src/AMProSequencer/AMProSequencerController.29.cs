@@ -3,8 +3,7 @@ using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.DataManager.SequencerReport;
-using QuareLia.Global.SWS;
-using QuareLia.Logger;
+using static QuareLia.Global.SWS;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -62,10 +61,10 @@ namespace LorroVan.AMProSequencer
                         // The heading counters are passed by ref. Each heading written advances
                         // the shared numbering, so the order of these calls fixes the section
                         // numbers.
-                        retStr = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.Level_2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        retStr = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
 
-                    retStr += Utilities.ReportAddHeader("Transient Assessment", LevelIncludeNumber.Level_3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    retStr += Utilities.ReportAddHeader("Transient Assessment", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 }
 
                 // Repetitions are numbered 0 to repetionCount inclusive. A count of 2 gives three
@@ -290,7 +289,7 @@ namespace LorroVan.AMProSequencer
         public void ___ReportForm_Test_Object___Distance_Parameters_Zone_Settings_Graphic()
         {
 
-            Add_Data_To_Array(Utilities.ReportAddHeader("Graphic", LevelIncludeNumber.Level_3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
+            Add_Data_To_Array(Utilities.ReportAddHeader("Graphic", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                                                                         ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
             // The image file is named from Type, for example
@@ -345,10 +344,10 @@ namespace LorroVan.AMProSequencer
                 {
                     if (!isTripTimeMainTitleWasWriten)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Trip Time", LevelIncludeNumber.Level_2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Trip Time", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                                                                         ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Trip time values", LevelIncludeNumber.Level_3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Trip time values", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                                                                         ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     }
                     isTripTimeMainTitleWasWriten = true;
@@ -356,7 +355,7 @@ namespace LorroVan.AMProSequencer
                     RA_inputData.Clear();
                     RA_inputData.Add(header);
                     RA_inputData.Add(triptimeList);
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Trip time value of " + TestNear.FrameList[i].Header, LevelIncludeNumber.Level_5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Trip time value of " + TestNear.FrameList[i].Header, LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                                                                          ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     // Fixed font sizes of 12 and 11 are used here instead of the report font
@@ -386,7 +385,7 @@ namespace LorroVan.AMProSequencer
                     #region ___________Test____Details_________
                     if (ReportForm.Test_Results.All_State.Detail_View && TestNear.FrameList[I].Test_Results.All_State.Detail_View)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Detail view: " + TestNear.FrameList[I].Header, LevelIncludeNumber.Level_3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Detail view: " + TestNear.FrameList[I].Header, LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                                                                                               ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
 
@@ -401,14 +400,14 @@ namespace LorroVan.AMProSequencer
                         for (int i = 0; i < dv.Count; i++)
                         {
                             #region Cur Val
-                            s += dv[i][FragDTBLColumn.Signal.ToString()].ToString().Contains("V") ? 1 : 0;
+                            s += dv[i][FragDTBLColumn.colSignal.ToString()].ToString().Contains("V") ? 1 : 0;
 
                             RA_inputData.Add(new List<string>()
                             {
-                                dv[i][FragDTBLColumn.Signal.ToString()].ToString(),
-                                dv[i][FragDTBLColumn.Amp.ToString()].ToString(),
-                                dv[i][FragDTBLColumn.Phase.ToString()].ToString(),
-                                dv[i][FragDTBLColumn.Frequency.ToString()].ToString()
+                                dv[i][FragDTBLColumn.colSignal.ToString()].ToString(),
+                                dv[i][FragDTBLColumn.colMagnitude.ToString()].ToString(),
+                                dv[i][FragDTBLColumn.colPhase.ToString()].ToString(),
+                                dv[i][FragDTBLColumn.colFrequency.ToString()].ToString()
                             });
                             #endregion
                         }
@@ -427,34 +426,34 @@ namespace LorroVan.AMProSequencer
                     #region ___________Test____VectorView_________
                     if (ReportForm.Test_Results.All_State.Vector_View._checked && TestNear.FrameList[I].Test_Results.All_State.Vector_View._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Vector View: " + TestNear.FrameList[I].Header, LevelIncludeNumber.Level_3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Vector View: " + TestNear.FrameList[I].Header, LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                                                                                              ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         // Each enabled vector graph adds its own level-4 heading, table and image,
                         // in the fixed order First to Fifth.
                         if (ReportForm.Test_Results.All_State.Vector_View.First)
                         {
-                            Vector_View(VectorViewTypes.First, I, LevelIncludeNumber.Level_4, false);
+                            Vector_View(VectorViewTypes.Primary, I, LevelIncludeNumber.H4, false);
                         }
 
                         if (ReportForm.Test_Results.All_State.Vector_View.Second)
                         {
-                            Vector_View(VectorViewTypes.Second, I, LevelIncludeNumber.Level_4, false);
+                            Vector_View(VectorViewTypes.Secondary, I, LevelIncludeNumber.H4, false);
                         }
 
                         if (ReportForm.Test_Results.All_State.Vector_View.Third)
                         {
-                            Vector_View(VectorViewTypes.Third, I, LevelIncludeNumber.Level_4, false);
+                            Vector_View(VectorViewTypes.Tertiary, I, LevelIncludeNumber.H4, false);
                         }
 
                         if (ReportForm.Test_Results.All_State.Vector_View.Fourth)
                         {
-                            Vector_View(VectorViewTypes.Fourth, I, LevelIncludeNumber.Level_4, false);
+                            Vector_View(VectorViewTypes.Quaternary, I, LevelIncludeNumber.H4, false);
                         }
 
                         if (ReportForm.Test_Results.All_State.Vector_View.Fifth)
                         {
-                            Vector_View(VectorViewTypes.Fifth, I, LevelIncludeNumber.Level_4, false);
+                            Vector_View(VectorViewTypes.Quinary, I, LevelIncludeNumber.H4, false);
                         }
                     }
                     #endregion
@@ -466,14 +465,14 @@ namespace LorroVan.AMProSequencer
                         // level-4 "Impedance View" heading, so the image below sits under its own
                         // numbered heading rather than under the table's.
                         Add_Data_To_Array(Utilities.ReportAddSpace());
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Impedance View: " + TestNear.FrameList[I].Header, LevelIncludeNumber.Level_3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Impedance View: " + TestNear.FrameList[I].Header, LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                                                                                           ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
-                        if (FrameTypeFromFrameByIndex(TestNear, I) == FrameType.Z_Tracking)
+                        if (FrameTypeFromFrameByIndex(TestNear, I) == FrameType.Tracking)
                         {
 
                             #region Impedance View
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Ztracking Table: " + TestNear.FrameList[I].Header, LevelIncludeNumber.Level_4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Ztracking Table: " + TestNear.FrameList[I].Header, LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                                                                                           ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             DataView dv = TestNear.FrameList[I].Dtbl_Tracking.DefaultView;
@@ -486,7 +485,7 @@ namespace LorroVan.AMProSequencer
                                 RA_inputData.Add(new List<string>()
                                 {
                                     (i + 1).ToString(),
-                                    dv[i][Z_TrackingTableColumns.R.ToString()].ToString(),
+                                    dv[i][Z_TrackingTableColumns.colR.ToString()].ToString(),
                                     dv[i][Z_TrackingTableColumns.Xc.ToString()].ToString(),
                                     dv[i][TrackingTableColumns.Time.ToString()].ToString(),
                                     dv[i][Z_TrackingTableColumns.Magnitude.ToString()].ToString()
@@ -499,7 +498,7 @@ namespace LorroVan.AMProSequencer
                                 RA_inputData, Color.Silver, Color.Silver, Color.LightYellow, 0, new int[] { 50, -80, -80, -80, -80 })
                                 );
 
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Impedance View: " + TestNear.FrameList[I].Header, LevelIncludeNumber.Level_4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Impedance View: " + TestNear.FrameList[I].Header, LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                                                           ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             #endregion
@@ -514,7 +513,7 @@ namespace LorroVan.AMProSequencer
                     #region ___________Test____Measurement_________
                     if (ReportForm.Test_Results.All_State.Measurement && TestNear.FrameList[I].Test_Results.All_State.Measurement)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Measurement", LevelIncludeNumber.Level_3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Measurement", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                                                                                            ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         // The measurement output does not depend on the frame index, so it comes
@@ -528,7 +527,7 @@ namespace LorroVan.AMProSequencer
                     // referred to by the name "Frame(<index>)".
                     if (ReportForm.Test_Results.All_State.Signal_View)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.Level_3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                                                                                            ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Signal_View("Frame(" + I.ToString() + ")");
@@ -577,31 +576,31 @@ namespace LorroVan.AMProSequencer
             List<string> colHeader = new List<string>();
             if (_signal)
             {
-                rowHeader.Add("Signal"); colHeader.Add(FragDTBLColumn.Signal.ToString());
+                rowHeader.Add("Signal"); colHeader.Add(FragDTBLColumn.colSignal.ToString());
             }
             if (_magnitude)
             {
-                rowHeader.Add("Amplitude"); colHeader.Add(FragDTBLColumn.Amp.ToString());
+                rowHeader.Add("Amplitude"); colHeader.Add(FragDTBLColumn.colMagnitude.ToString());
             }
             if (_phase)
             {
-                rowHeader.Add("Phase"); colHeader.Add(FragDTBLColumn.Phase.ToString());
+                rowHeader.Add("Phase"); colHeader.Add(FragDTBLColumn.colPhase.ToString());
             }
             if (_frequency)
             {
-                rowHeader.Add("Frequency"); colHeader.Add(FragDTBLColumn.Frequency.ToString());
+                rowHeader.Add("Frequency"); colHeader.Add(FragDTBLColumn.colFrequency.ToString());
             }
             if (_real)
             {
-                rowHeader.Add("Real"); colHeader.Add(FragDTBLColumn.Real.ToString());
+                rowHeader.Add("Real"); colHeader.Add(FragDTBLColumn.colReal.ToString());
             }
             if (_imaginary)
             {
-                rowHeader.Add("Imaginary"); colHeader.Add(FragDTBLColumn.Imaginary.ToString());
+                rowHeader.Add("Imaginary"); colHeader.Add(FragDTBLColumn.colImaginary.ToString());
             }
             if (_color)
             {
-                rowHeader.Add("Color"); colHeader.Add(FragDTBLColumn.Color.ToString());
+                rowHeader.Add("Color"); colHeader.Add(FragDTBLColumn.colColorArrow.ToString());
             }
             // If no column is visible, no table is made and only the image is written.
             if (rowHeader.Count > 0)
@@ -611,38 +610,38 @@ namespace LorroVan.AMProSequencer
                 for (int i = 0; i < dv.Count; i++)
                 {
                     // This counts signals containing "V", the same way as the detail view.
-                    s += dv[i][FragDTBLColumn.Signal.ToString()].ToString().Contains("V") ? 1 : 0;
+                    s += dv[i][FragDTBLColumn.colSignal.ToString()].ToString().Contains("V") ? 1 : 0;
                     rowHeader = new List<string>();
                     if (_signal)
                     {
-                        rowHeader.Add(dv[i][FragDTBLColumn.Signal.ToString()].ToString());
+                        rowHeader.Add(dv[i][FragDTBLColumn.colSignal.ToString()].ToString());
                     }
                     if (_magnitude)
                     {
-                        rowHeader.Add(dv[i][FragDTBLColumn.Amp.ToString()].ToString());
+                        rowHeader.Add(dv[i][FragDTBLColumn.colMagnitude.ToString()].ToString());
                     }
                     if (_phase)
                     {
-                        rowHeader.Add(dv[i][FragDTBLColumn.Phase.ToString()].ToString());
+                        rowHeader.Add(dv[i][FragDTBLColumn.colPhase.ToString()].ToString());
                     }
                     if (_frequency)
                     {
-                        rowHeader.Add(dv[i][FragDTBLColumn.Frequency.ToString()].ToString());
+                        rowHeader.Add(dv[i][FragDTBLColumn.colFrequency.ToString()].ToString());
                     }
                     if (_real)
                     {
-                        rowHeader.Add(dv[i][FragDTBLColumn.Real.ToString()].ToString());
+                        rowHeader.Add(dv[i][FragDTBLColumn.colReal.ToString()].ToString());
                     }
                     if (_imaginary)
                     {
-                        rowHeader.Add(dv[i][FragDTBLColumn.Imaginary.ToString()].ToString());
+                        rowHeader.Add(dv[i][FragDTBLColumn.colImaginary.ToString()].ToString());
                     }
                     if (_color)
                     {
                         // For a color with no known name, Color.Name is the ARGB hex string.
                         // "ff12ab34" has alpha ff and becomes "#12ab34". Named colors such as
                         // "Red" do not start with "ff" and are used as they are.
-                        string colTmp = ((Color)dv[i][FragDTBLColumn.Color.ToString()]).Name.ToString();
+                        string colTmp = ((Color)dv[i][FragDTBLColumn.colColorArrow.ToString()]).Name.ToString();
                         if (colTmp.StartsWith("ff"))
                         {
                             colTmp = "#" + colTmp.Substring(2, 6);
@@ -651,7 +650,7 @@ namespace LorroVan.AMProSequencer
                         {
                             // This gives the same Name as above, so any other value, including a
                             // partly transparent ARGB hex, is written into the style unchanged.
-                            colTmp = ((Color)dv[i][FragDTBLColumn.Color.ToString()]).Name.ToString();
+                            colTmp = ((Color)dv[i][FragDTBLColumn.colColorArrow.ToString()]).Name.ToString();
                         }
                         // The color is shown as a filled block 12 px high, not as text.
                         rowHeader.Add("<div style='height: 12px; background-color: " + colTmp + " !important;'></div>");

@@ -3,7 +3,6 @@ using System.Drawing;
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.Rio.ObjectModel;
-using XRioData;
 
 namespace LorroVan.AMProSequencer
 {
@@ -19,7 +18,7 @@ namespace LorroVan.AMProSequencer
             // The marker cells (8,2) and (9,2) are written empty in both branches and only their
             // colour differs. Black shows the marker for the Normal overcurrent type; Transparent
             // hides it for any other type.
-            if (TestTemplate.overCurrentOverUnderVoltage.OvercurrentType == OvercurrentTypes.Normal)
+            if (TestTemplate.overCurrentOverUnderVoltage.OvercurrentType == OvercurrentTypes.Overcurrent)
             {
                 MyExcelFile.InsertinExcelFile(8, 2, "", Color.Black);
                 MyExcelFile.InsertinExcelFile(9, 2, "", Color.Black);
@@ -30,11 +29,11 @@ namespace LorroVan.AMProSequencer
                 MyExcelFile.InsertinExcelFile(9, 2, "", Color.Transparent);
             }
 
-            MyExcelFile.InsertinExcelFile(13, 10, XRio.Rio.Device.Location.Substation.ToString());
-            MyExcelFile.InsertinExcelFile(14, 10, XRio.Rio.Device.Location.Bay.ToString());
+            MyExcelFile.InsertinExcelFile(13, 10, XRioData.XRio.Rio.Device.Location.Substation.ToString());
+            MyExcelFile.InsertinExcelFile(14, 10, XRioData.XRio.Rio.Device.Location.Bay.ToString());
             // Writes primary over secondary nominal voltage as one ratio text, with the "(L-L)"
             // tag removed from both parts so the cell reads like "20000/100".
-            MyExcelFile.InsertinExcelFile(15, 10, (((ParameterBlock)XRio.Rio.Device.NominalValues.VPrimParameter).Data.ValueContent).ToString().Replace("(L-L)", "") + "/" + (((ParameterBlock)XRio.Rio.Device.NominalValues.VNomParameter).Data.ValueContent).ToString().Replace("(L-L)", ""));
+            MyExcelFile.InsertinExcelFile(15, 10, (((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.VPrimParameter).Data.ValueContent).ToString().Replace("(L-L)", "") + "/" + (((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.VNomParameter).Data.ValueContent).ToString().Replace("(L-L)", ""));
 
             // Settings go in as fixed three-decimal text. Columns 28 and 33 hold the under- and
             // over-voltage settings, with pickup in row 13 and trip time in row 14.
@@ -43,11 +42,11 @@ namespace LorroVan.AMProSequencer
             MyExcelFile.InsertinExcelFile(13, 33, TestTemplate.overCurrentOverUnderVoltage.VoltagePickupOver.ToString("0.000"));
             MyExcelFile.InsertinExcelFile(14, 33, TestTemplate.overCurrentOverUnderVoltage.TimeTripOverVoltage.ToString("0.000"));
 
-            MyExcelFile.InsertinExcelFile(18, 10, XRio.Rio.Device.NamePlate.DeviceType.ToString());
-            MyExcelFile.InsertinExcelFile(19, 10, XRio.Rio.Device.NamePlate.Manufacturer.ToString());
-            MyExcelFile.InsertinExcelFile(20, 10, XRio.Rio.Device.NamePlate.SerialNumber.ToString());
+            MyExcelFile.InsertinExcelFile(18, 10, XRioData.XRio.Rio.Device.NamePlate.DeviceType.ToString());
+            MyExcelFile.InsertinExcelFile(19, 10, XRioData.XRio.Rio.Device.NamePlate.Manufacturer.ToString());
+            MyExcelFile.InsertinExcelFile(20, 10, XRioData.XRio.Rio.Device.NamePlate.SerialNumber.ToString());
             // This is the primary nominal voltage again, written without removing "(L-L)".
-            MyExcelFile.InsertinExcelFile(21, 10, (((ParameterBlock)XRio.Rio.Device.NominalValues.VPrimParameter).Data.ValueContent).ToString());
+            MyExcelFile.InsertinExcelFile(21, 10, (((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.VPrimParameter).Data.ValueContent).ToString());
 
             // Ramp rows 0 to 5 fill columns 26 and 32, and rows 6 to 11 fill columns 14 and 20.
             // Each consecutive pair of rows shares one sheet row (27, 28 or 29), so reordering the

@@ -1,17 +1,9 @@
 using LorroVan.Master;
 using QuareLia;
 using QuareLia.Arithmetic;
-using QuareLia.ColorCode;
 using QuareLia.DataManager;
-using QuareLia.DataManager.EF6.MivoTracker;
-using QuareLia.DataManager.Files;
 using QuareLia.DataManager.SequencerReport;
-using QuareLia.Exports;
-using QuareLia.FragDevice;
 using QuareLia.Rio.ObjectModel;
-using QuareLia.Structures;
-using QuareLia.Tests;
-using MySystem.LocalFileDataAccess;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -216,13 +208,13 @@ namespace LorroVan.AMProSequencer
                 {
                     // Counts the signals whose name contains "V". The table helper receives this
                     // count.
-                    voltages += dvMain[i][FragDTBLColumn.FragSignal.ToString()].ToString().Contains("V") ? 1 : 0;
+                    voltages += dvMain[i][FragDTBLColumn.colSignal.ToString()].ToString().Contains("V") ? 1 : 0;
                     RA_inputData.Add(new List<string>
                     {
-                        dvMain[i][FragDTBLColumn.FragSignal.ToString()].ToString(),
+                        dvMain[i][FragDTBLColumn.colSignal.ToString()].ToString(),
                         dvMain[i][FragDTBLColumn.FragLine.ToString()].ToString(),
-                        dvMain[i][FragDTBLColumn.FragPhase.ToString()].ToString(),
-                        dvMain[i][FragDTBLColumn.FragFreq.ToString()].ToString()
+                        dvMain[i][FragDTBLColumn.colPhase.ToString()].ToString(),
+                        dvMain[i][FragDTBLColumn.colFrequency.ToString()].ToString()
                     });
                 }
                 // Column widths are given per column. Its length must match the four headers
@@ -240,15 +232,15 @@ namespace LorroVan.AMProSequencer
                 int voltages = 0;
                 for (int i = 0; i < dvMain.Count; i++)
                 {
-                    voltages += dvMain[i][FragDTBLColumn.FragSignal.ToString()].ToString().Contains("V") ? 1 : 0;
+                    voltages += dvMain[i][FragDTBLColumn.colSignal.ToString()].ToString().Contains("V") ? 1 : 0;
                     RA_inputData.Add(new List<string>
                     {
-                        dvMain[i][FragDTBLColumn.FragSignal.ToString()].ToString(),
+                        dvMain[i][FragDTBLColumn.colSignal.ToString()].ToString(),
                         dvMain[i][FragDTBLColumn.FragLine.ToString()].ToString(),
-                        dvMain[i][FragDTBLColumn.FragPhase.ToString()].ToString(),
-                        dvMain[i][FragDTBLColumn.FragFreq.ToString()].ToString(),
-                        dvMain[i][FragDTBLColumn.Real.ToString()].ToString(),
-                        dvMain[i][FragDTBLColumn.Img.ToString()].ToString(),
+                        dvMain[i][FragDTBLColumn.colPhase.ToString()].ToString(),
+                        dvMain[i][FragDTBLColumn.colFrequency.ToString()].ToString(),
+                        dvMain[i][FragDTBLColumn.colReal.ToString()].ToString(),
+                        dvMain[i][FragDTBLColumn.colImaginary.ToString()].ToString(),
                         "<div style='height: 12px; background-color: #" +
                             ((Color)dvMain[i][FragDTBLColumn.RowColor.ToString()]).Name.ToString().Substring(2, 6) + " !important;'></div>"
                     });
@@ -256,10 +248,10 @@ namespace LorroVan.AMProSequencer
                 // This overload also receives the column keys, listed in the same order as the
                 // seven headers. The widths array must have seven entries as well.
                 rqe.Vector_view = Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(
-                    RA_inputData, new List<string> { FragDTBLColumn.FragSignal.ToString(),
-                        FragDTBLColumn.FragLine.ToString(), FragDTBLColumn.FragPhase.ToString(),
-                        FragDTBLColumn.FragFreq.ToString(), FragDTBLColumn.Real.ToString(),
-                        FragDTBLColumn.Img.ToString(), FragDTBLColumn.RowColor.ToString()},
+                    RA_inputData, new List<string> { FragDTBLColumn.colSignal.ToString(),
+                        FragDTBLColumn.FragLine.ToString(), FragDTBLColumn.colPhase.ToString(),
+                        FragDTBLColumn.colFrequency.ToString(), FragDTBLColumn.colReal.ToString(),
+                        FragDTBLColumn.colImaginary.ToString(), FragDTBLColumn.RowColor.ToString()},
                     Color.Silver, Color.Silver, Color.LightYellow,
                     voltages, new int[] { 100, -75, -75, -75, -75, -75, 50 });
             }
@@ -272,14 +264,14 @@ namespace LorroVan.AMProSequencer
                 int voltages = 0;
                 for (int i = 0; i < dvState.Count; i++)
                 {
-                    voltages += dvState[i][FragDTBLColumn.FragSignal.ToString()].ToString().Contains("V") ? 1 : 0;
+                    voltages += dvState[i][FragDTBLColumn.colSignal.ToString()].ToString().Contains("V") ? 1 : 0;
                     RA_inputData.Add(new List<string>
                     {
-                        dvState[i][FragDTBLColumn.FragSignal.ToString()].ToString(),
+                        dvState[i][FragDTBLColumn.colSignal.ToString()].ToString(),
                         dvState[i][FragDTBLColumn.FragLine.ToString()].ToString(),
-                        dvState[i][FragDTBLColumn.FragPhase.ToString()].ToString(),
-                        dvState[i][FragDTBLColumn.Real.ToString()].ToString(),
-                        dvState[i][FragDTBLColumn.Img.ToString()].ToString()
+                        dvState[i][FragDTBLColumn.colPhase.ToString()].ToString(),
+                        dvState[i][FragDTBLColumn.colReal.ToString()].ToString(),
+                        dvState[i][FragDTBLColumn.colImaginary.ToString()].ToString()
                     });
                 }
                 rqe.State_view += Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(

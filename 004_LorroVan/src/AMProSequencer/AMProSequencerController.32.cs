@@ -27,7 +27,7 @@ namespace LorroVan.AMProSequencer
             {
                 // Prefix used only in a fallback title when an entry has no Title of its own; any
                 // other template type gives an empty prefix.
-                string extention = TestTemplate.TemplateType == TestTemplateTypes.CB ? "CB" : TestTemplate.TemplateType == TestTemplateTypes.CT ? "CT" : TestTemplate.TemplateType == TestTemplateTypes.Trans ? "Trans" : "";
+                string extention = TestTemplate.TemplateType == TestTemplateTypes.CBTest ? "CB" : TestTemplate.TemplateType == TestTemplateTypes.CTTest ? "CT" : TestTemplate.TemplateType == TestTemplateTypes.TransformerTest ? "Trans" : "";
                 // A rule goes before every entry except the first. It is added even when the entry
                 // that follows is unchecked and writes nothing.
                 report += i > 0 ? "<hr style='border: 0; height: 1px; background: #333; background-image: linear-gradient(to right, #ccc, #333, #ccc);'/>" : "";
@@ -39,7 +39,7 @@ namespace LorroVan.AMProSequencer
                     // insert time as an OLE Automation date. For example, a CB object inserted at
                     // noon on OADate 45000 gives "CB__TestObject__45000.5_EditAndDelete".
                     report += Utilities.ReportAddButton("Edit & Delete Report", TestTemplate.TemplateType.ToString() + "__" + "TestObject" + "__" + (TestTemplateReport.ReportListByPriority[i] as TestObjectReportElement).InsertDateTime.ToOADate().ToString() + "_EditAndDelete", ButtonColor.Varmint);
-                    report += Utilities.ReportAddHeader("Test Object: " + (TestTemplateReport.ReportListByPriority[i] as TestObjectReportElement).Title, LevelIncludeNumber.Level1, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report += Utilities.ReportAddHeader("Test Object: " + (TestTemplateReport.ReportListByPriority[i] as TestObjectReportElement).Title, LevelIncludeNumber.H1, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     report += (TestTemplateReport.ReportListByPriority[i] as TestObjectReportElement).Value;
 
                 }
@@ -56,7 +56,7 @@ namespace LorroVan.AMProSequencer
                         report += Utilities.ReportAddButton("Edit & Delete Report", TestTemplate.TemplateType.ToString() + "__" + (TestTemplateReport.ReportListByPriority[i] as InstrumentReportElement).TestType + "__" + (TestTemplateReport.ReportListByPriority[i] as InstrumentReportElement).ID + "_EditAndDelete", ButtonColor.Varmint);
                         // The Level1 header is added before the detail call, so the detail's
                         // Level2 and lower headings are numbered under it.
-                        report += Utilities.ReportAddHeader("Test Result: ", LevelIncludeNumber.Level1, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        report += Utilities.ReportAddHeader("Test Result: ", LevelIncludeNumber.H1, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                         // The overload is chosen by the static type of the cast element; the
                         // setting returned above must match that overload's settings type.
                         report += GenerateHTMLReportInstrument(includeNumber, extention, (TestTemplateReport.ReportListByPriority[i] as InstrumentReportElement), reportSetting);
@@ -68,7 +68,7 @@ namespace LorroVan.AMProSequencer
                     if (reportSetting.IsChecked)
                     {
                         report += Utilities.ReportAddButton("Edit & Delete Report", TestTemplate.TemplateType.ToString() + "__" + (TestTemplateReport.ReportListByPriority[i] as CBTimingReportElement).TestType + "__" + (TestTemplateReport.ReportListByPriority[i] as CBTimingReportElement).ID + "_EditAndDelete", ButtonColor.Varmint);
-                        report += Utilities.ReportAddHeader("Test Result: ", LevelIncludeNumber.Level1, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        report += Utilities.ReportAddHeader("Test Result: ", LevelIncludeNumber.H1, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                         report += GenerateHTMLReportInstrument(includeNumber, extention, (TestTemplateReport.ReportListByPriority[i] as CBTimingReportElement), reportSetting);
                     }
                 }
@@ -78,7 +78,7 @@ namespace LorroVan.AMProSequencer
                     if (reportSetting.IsChecked)
                     {
                         report += Utilities.ReportAddButton("Edit & Delete Report", TestTemplate.TemplateType.ToString() + "__" + (TestTemplateReport.ReportListByPriority[i] as UV_VoltageReportElement).TestType + "__" + (TestTemplateReport.ReportListByPriority[i] as UV_VoltageReportElement).ID + "_EditAndDelete", ButtonColor.Varmint);
-                        report += Utilities.ReportAddHeader("Test Result: ", LevelIncludeNumber.Level1, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        report += Utilities.ReportAddHeader("Test Result: ", LevelIncludeNumber.H1, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                         report += GenerateHTMLReportInstrument(includeNumber, extention, (TestTemplateReport.ReportListByPriority[i] as UV_VoltageReportElement), reportSetting);
                     }
                 }
@@ -88,7 +88,7 @@ namespace LorroVan.AMProSequencer
                     if (reportSetting.IsChecked)
                     {
                         report += Utilities.ReportAddButton("Edit & Delete Report", TestTemplate.TemplateType.ToString() + "__" + (TestTemplateReport.ReportListByPriority[i] as ExitationReportElement).TestType + "__" + (TestTemplateReport.ReportListByPriority[i] as ExitationReportElement).ID + "_EditAndDelete", ButtonColor.Varmint);
-                        report += Utilities.ReportAddHeader("Test Result: ", LevelIncludeNumber.Level1, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        report += Utilities.ReportAddHeader("Test Result: ", LevelIncludeNumber.H1, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                         report += GenerateHTMLReportInstrument(includeNumber, extention, (TestTemplateReport.ReportListByPriority[i] as ExitationReportElement), reportSetting);
                     }
                 }
@@ -112,21 +112,21 @@ namespace LorroVan.AMProSequencer
         {
             // Without a title, the heading becomes prefix plus test type, for example "CB "
             // followed by the test type.
-            string reportResult = Utilities.ReportAddHeader(String.IsNullOrEmpty(report.Title) ? (extention + " " + report.TestType) : report.Title, LevelIncludeNumber.Level2, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            string reportResult = Utilities.ReportAddHeader(String.IsNullOrEmpty(report.Title) ? (extention + " " + report.TestType) : report.Title, LevelIncludeNumber.H2, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             if ((reportSettings as TestTemplatesReportSettings).Test_Setting)
             {
-                reportResult += Utilities.ReportAddHeader("Test Setting: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Test Setting: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 // "@@@@@@" in the stored HTML marks where the instrument image folder goes.
                 reportResult += report.Test_Setting.Replace("@@@@@@", ImagePathOfInstrument) ;
             }
             if ((reportSettings as TestTemplatesReportSettings).Wiring)
             {
-                reportResult += Utilities.ReportAddHeader("Wiring: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Wiring: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 reportResult += report.Wiring.Replace("@@@@@@", ImagePathOfInstrument);
             }
             if ((reportSettings as TestTemplatesReportSettings).Assessment)
             {
-                reportResult += Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 // Rewrites every img src prefix up to "ImagesOfInstrument" so that it starts with
                 // ImagePathOfInstrument. The result is written back into the element, so the
                 // stored Assessment changes too.
@@ -137,12 +137,12 @@ namespace LorroVan.AMProSequencer
             }
             if (reportSettings.Cursor_Data)
             {
-                reportResult += Utilities.ReportAddHeader("Cursor Data: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Cursor Data: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 reportResult += report.Cursor_Data;
             }
             if (reportSettings.Signal_View)
             {
-                reportResult += Utilities.ReportAddHeader("Signal View: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Signal View: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 string signalView = report.SignalView.Replace("@@@@@@", ImagePathOfInstrument);
                 // Embedded ReportHeader tags are turned into numbered headings. Singleline lets a
                 // tag's content span line breaks, and the lazy match stops at the first closing
@@ -161,11 +161,11 @@ namespace LorroVan.AMProSequencer
                     // text needs at least one character or Remove throws.
                     if (temp.StartsWith("1"))
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     else
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.Level4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     // Replace changes every identical occurrence of the tag at once, while the
                     // counters still advance once for each match.
@@ -182,10 +182,10 @@ namespace LorroVan.AMProSequencer
         /// </summary>
         private string GenerateHTMLReportInstrument(bool includeNumber, string extention, CBTimingReportElement report, CBTimingReportSettings reportSettings)
         {
-            string reportResult = Utilities.ReportAddHeader(String.IsNullOrEmpty(report.Title) ? (extention + " " + report.TestType) : report.Title, LevelIncludeNumber.Level2, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            string reportResult = Utilities.ReportAddHeader(String.IsNullOrEmpty(report.Title) ? (extention + " " + report.TestType) : report.Title, LevelIncludeNumber.H2, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             if (reportSettings.Test_Setting)
             {
-                reportResult += Utilities.ReportAddHeader("Test Setting: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Test Setting: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 reportResult += report.Test_Setting;
             }
             // The wiring half of this condition is read from the element's own ReportSetting,
@@ -204,30 +204,30 @@ namespace LorroVan.AMProSequencer
             }
             else if (reportSettings.Sequence)
             {
-                reportResult += Utilities.ReportAddHeader("Sequence: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Sequence: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 // Only in the sequence-only path is a lowercase ".jpg" extension changed to
                 // ".JPG".
                 reportResult += report.Sequence.Replace("@@@@@@", ImagePathOfInstrument).Replace(".jpg", ".JPG"); ;
             }
             else if (reportSettings.Wiring)
             {
-                reportResult += Utilities.ReportAddHeader("Wiring: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Wiring: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 reportResult += report.Wiring.Replace("@@@@@@", ImagePathOfInstrument);
             }
             if (reportSettings.Assessment)
             {
-                reportResult += Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 report.Assessment = Regex.Replace(report.Assessment, @"<img src=[^>]*(.*?)ImagesOfInstrument", "<img src=\"" + ImagePathOfInstrument);
                 reportResult += report.Assessment.Replace("@@@@@@", ImagePathOfInstrument).Replace("Constants.Path_Rooming_ElvotecData_Resources_Images", Constants.Path_Rooming_ElvotecData_Resources_Images);
             }
             if (reportSettings.Cursor_Data)
             {
-                reportResult += Utilities.ReportAddHeader("Cursor Data: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Cursor Data: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 reportResult += report.Cursor_Data;
             }
             if (reportSettings.Signal_View)
             {
-                reportResult += Utilities.ReportAddHeader("Signal View: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Signal View: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 string signalView = report.SignalView.Replace("@@@@@@", ImagePathOfInstrument);
                 Regex regex = new Regex(@"<ReportHeader[^>]*>(.*?)</ReportHeader>", RegexOptions.Singleline);
                 MatchCollection matches = regex.Matches(signalView);
@@ -236,11 +236,11 @@ namespace LorroVan.AMProSequencer
                     string temp = match.Value.Substring(14, match.Value.Length - 29);
                     if (temp.StartsWith("1"))
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     else
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.Level4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     signalView = signalView.Replace(match.Value, temp);
                 }
@@ -255,41 +255,41 @@ namespace LorroVan.AMProSequencer
         /// </summary>
         private string GenerateHTMLReportInstrument(bool includeNumber, string extention, UV_VoltageReportElement report, UV_VoltageReportSettings reportSettings)
         {
-            string reportResult = Utilities.ReportAddHeader(String.IsNullOrEmpty(report.Title) ? (extention + " " + report.TestType) : report.Title, LevelIncludeNumber.Level2, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            string reportResult = Utilities.ReportAddHeader(String.IsNullOrEmpty(report.Title) ? (extention + " " + report.TestType) : report.Title, LevelIncludeNumber.H2, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             if (reportSettings.Test_Setting)
             {
-                reportResult += Utilities.ReportAddHeader("Test Setting: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Test Setting: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 reportResult += report.Test_Setting;
             }
             if (reportSettings.Test_Plan)
             {
-                reportResult += Utilities.ReportAddHeader("Test Plan: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Test Plan: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 reportResult += report.Test_Plan;
             }
             if (reportSettings.Table_View)
             {
-                reportResult += Utilities.ReportAddHeader("Table View: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Table View: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 reportResult += report.Table_View;
             }
             if (reportSettings.Detail_View)
             {
-                reportResult += Utilities.ReportAddHeader("Detail View: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Detail View: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 reportResult += report.Detail_View;
             }
             if (reportSettings.Assessment)
             {
-                reportResult += Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 report.Assessment = Regex.Replace(report.Assessment, @"<img src=[^>]*(.*?)ImagesOfInstrument", "<img src=\"" + ImagePathOfInstrument);
                 reportResult += report.Assessment.Replace("@@@@@@", ImagePathOfInstrument).Replace("Constants.Path_Rooming_ElvotecData_Resources_Images", Constants.Path_Rooming_ElvotecData_Resources_Images);
             }
             if (reportSettings.Cursor_Data)
             {
-                reportResult += Utilities.ReportAddHeader("Cursor Data: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Cursor Data: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 reportResult += report.Cursor_Data;
             }
             if (reportSettings.Signal_View)
             {
-                reportResult += Utilities.ReportAddHeader("Signal View: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Signal View: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 string signalView = report.SignalView.Replace("@@@@@@", ImagePathOfInstrument);
                 Regex regex = new Regex(@"<ReportHeader[^>]*>(.*?)</ReportHeader>", RegexOptions.Singleline);
                 MatchCollection matches = regex.Matches(signalView);
@@ -298,11 +298,11 @@ namespace LorroVan.AMProSequencer
                     string temp = match.Value.Substring(14, match.Value.Length - 29);
                     if (temp.StartsWith("1"))
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     else
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.Level4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     signalView = signalView.Replace(match.Value, temp);
                 }
@@ -316,20 +316,20 @@ namespace LorroVan.AMProSequencer
         /// </summary>
         private string GenerateHTMLReportInstrument(bool includeNumber, string extention, ExitationReportElement report, ExitationReportSettings reportSettings)
         {
-            string reportResult = Utilities.ReportAddHeader(String.IsNullOrEmpty(report.Title) ? (extention + " " + report.TestType) : report.Title, LevelIncludeNumber.Level2, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            string reportResult = Utilities.ReportAddHeader(String.IsNullOrEmpty(report.Title) ? (extention + " " + report.TestType) : report.Title, LevelIncludeNumber.H2, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             if (reportSettings.Test_Setting)
             {
-                reportResult += Utilities.ReportAddHeader("Test Setting: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Test Setting: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 reportResult += report.Test_Setting;
             }
             if (reportSettings.Wiring)
             {
-                reportResult += Utilities.ReportAddHeader("Wiring: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Wiring: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 reportResult += report.Wiring.Replace("@@@@@@", ImagePathOfInstrument);
             }
             if (reportSettings.Assessment)
             {
-                reportResult += Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                reportResult += Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 report.Assessment = Regex.Replace(report.Assessment, @"<img src=[^>]*(.*?)ImagesOfInstrument", "<img src=\"" + ImagePathOfInstrument);
                 reportResult += report.Assessment.Replace("@@@@@@", ImagePathOfInstrument).Replace("Constants.Path_Rooming_ElvotecData_Resources_Images", Constants.Path_Rooming_ElvotecData_Resources_Images);
             }
@@ -346,11 +346,11 @@ namespace LorroVan.AMProSequencer
                     string temp = match.Value.Substring(14, match.Value.Length - 29);
                     if (temp.StartsWith("1"))
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     else
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.Level4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     tableOfPoint = tableOfPoint.Replace(match.Value, temp);
                 }
@@ -371,11 +371,11 @@ namespace LorroVan.AMProSequencer
                     string temp = match.Value.Substring(14, match.Value.Length - 29);
                     if (temp.StartsWith("1"))
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     else
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.Level4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     lissajous = lissajous.Replace(match.Value, temp);
                 }
@@ -394,11 +394,11 @@ namespace LorroVan.AMProSequencer
                     string temp = match.Value.Substring(14, match.Value.Length - 29);
                     if (temp.StartsWith("1"))
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.Level3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     else
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.Level4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     signalView = signalView.Replace(match.Value, temp);
                 }

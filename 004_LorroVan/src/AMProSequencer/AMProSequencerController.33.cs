@@ -1,8 +1,6 @@
 using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.template;
-using QuareLia.UnitModels;
 using System;
 using System.Data.OleDb;
 using LorroVan.Master;
@@ -22,9 +20,9 @@ namespace LorroVan.AMProSequencer
                 report = new ExitationReportElement();
             else if (testType is CVTTestTypes && (CVTTestTypes)testType == CVTTestTypes.Excitation)
                 report = new ExitationReportElement();
-            else if (testType is CBTestTypes && (CBTestTypes)testType == CBTestTypes.CBTiming)
+            else if (testType is CBTestTypes && (CBTestTypes)testType == CBTestTypes.TimeTest)
                 report = new CBTimingReportElement();
-            else if (testType is UOVoltageTestTypes && (UOVoltageTestTypes)testType == UOVoltageTestTypes.UOVoltage)
+            else if (testType is UOVoltageTestTypes && (UOVoltageTestTypes)testType == UOVoltageTestTypes.UOVoltageTest)
                 report = new UV_VoltageReportElement();
             else
                 report = new InstrumentReportElement();
@@ -38,7 +36,7 @@ namespace LorroVan.AMProSequencer
             {
                 switch ((CBTestTypes)testType)
                 {
-                    case CBTestTypes.CBTiming:
+                    case CBTestTypes.TimeTest:
                         // NextID is read before the clone is added further down, so the ID and the
                         // image name suffix use the same number that the stored entry will carry.
                         report.ID = TestTemplateReport.CBtest.TimingTest.NextID;
@@ -48,7 +46,7 @@ namespace LorroVan.AMProSequencer
                         report.ID = TestTemplateReport.CBtest.ContactResistance.NextID;
                         extention = "ContactResistance_" + report.ID.ToString();
                         break;
-                    case CBTestTypes.MinimumVoltage:
+                    case CBTestTypes.MinVoltageCB:
                         report.ID = TestTemplateReport.CBtest.MinimumVoltage.NextID;
                         extention = "MinimumVoltage_" + report.ID.ToString();
                         break;
@@ -98,7 +96,7 @@ namespace LorroVan.AMProSequencer
                         report.ID = TestTemplateReport.TransTest.WindingResistance.NextID;
                         extention = "WindingResistance_" + report.ID.ToString();
                         break;
-                    case TransformerTestTypes.TTR:
+                    case TransformerTestTypes.TurnsRatioAndVectorGroup:
                         report.ID = TestTemplateReport.TransTest.TTR.NextID;
                         extention = "TTR_" + report.ID.ToString();
                         break;
@@ -130,7 +128,7 @@ namespace LorroVan.AMProSequencer
             {
                 switch ((CVTTestTypes)testType)
                 {
-                    case CVTTestTypes.Ratio:
+                    case CVTTestTypes.Ratio_and_Polarity:
                         report.ID = TestTemplateReport.CVTTest.Ratio.NextID;
                         extention = "Ratio_and_Polarity_" + report.ID.ToString();
                         break;
@@ -168,7 +166,7 @@ namespace LorroVan.AMProSequencer
             {
                 switch ((RTDTestTypes)testType)
                 {
-                    case RTDTestTypes.RTDTest:
+                    case RTDTestTypes.RTD:
                         report.ID = TestTemplateReport.RTDTest.Tests.NextID;
                         extention = "RTDTest_" + report.ID.ToString();
                         break;
@@ -179,7 +177,7 @@ namespace LorroVan.AMProSequencer
             {
                 switch ((OC_QuickTestTypes)testType)
                 {
-                    case OC_QuickTestTypes.OC_QuickTest:
+                    case OC_QuickTestTypes.QuickTest:
                         report.ID = TestTemplateReport.OC_QuickTest.Tests.NextID;
                         extention = "OC_QuickTest_" + report.ID.ToString();
                         break;
@@ -190,7 +188,7 @@ namespace LorroVan.AMProSequencer
             {
                 switch ((UOVoltageTestTypes)testType)
                 {
-                    case UOVoltageTestTypes.UOVoltage:
+                    case UOVoltageTestTypes.UOVoltageTest:
                         report.ID = TestTemplateReport.UO_Test.UOVoltageTest.NextID;
                         extention = "UO_Test_" + report.ID.ToString();
                         break;
@@ -211,7 +209,7 @@ namespace LorroVan.AMProSequencer
             {
                 switch ((CBTestTypes)testType)
                 {
-                    case CBTestTypes.CBTiming:
+                    case CBTestTypes.TimeTest:
                         // A clone is stored rather than the working object, so later changes to
                         // report do not alter the entry already added to the template.
                         TestTemplateReport.CBtest.TimingTest.Add(((CBTimingReportElement)report as CBTimingReportElement).Clone() as CBTimingReportElement);
@@ -219,7 +217,7 @@ namespace LorroVan.AMProSequencer
                     case CBTestTypes.ContactResistance:
                         TestTemplateReport.CBtest.ContactResistance.Add(((report as InstrumentReportElement)).Clone() as InstrumentReportElement);
                         break;
-                    case CBTestTypes.MinimumVoltage:
+                    case CBTestTypes.MinVoltageCB:
                         TestTemplateReport.CBtest.MinimumVoltage.Add((report as InstrumentReportElement).Clone() as InstrumentReportElement);
                         break;
                     case CBTestTypes.Megger:
@@ -266,7 +264,7 @@ namespace LorroVan.AMProSequencer
                     case TransformerTestTypes.WindingResistance:
                         TestTemplateReport.TransTest.WindingResistance.Add((report as InstrumentReportElement).Clone() as InstrumentReportElement);
                         break;
-                    case TransformerTestTypes.TTR:
+                    case TransformerTestTypes.TurnsRatioAndVectorGroup:
                         TestTemplateReport.TransTest.TTR.Add((report as InstrumentReportElement).Clone() as InstrumentReportElement);
                         break;
                     case TransformerTestTypes.MagneticBalance:
@@ -295,7 +293,7 @@ namespace LorroVan.AMProSequencer
             {
                 switch ((CVTTestTypes)testType)
                 {
-                    case CVTTestTypes.Ratio:
+                    case CVTTestTypes.Ratio_and_Polarity:
                         TestTemplateReport.CVTTest.Ratio.Add((report as InstrumentReportElement).Clone() as InstrumentReportElement);
                         break;
                     case CVTTestTypes.Resistance:
@@ -333,7 +331,7 @@ namespace LorroVan.AMProSequencer
             {
                 switch ((RTDTestTypes)testType)
                 {
-                    case RTDTestTypes.RTDTest:
+                    case RTDTestTypes.RTD:
                         TestTemplateReport.RTDTest.Tests.Add((report as InstrumentReportElement).Clone() as InstrumentReportElement);
                         break;
                     case RTDTestTypes.Megger:
@@ -346,7 +344,7 @@ namespace LorroVan.AMProSequencer
             {
                 switch ((OC_QuickTestTypes)testType)
                 {
-                    case OC_QuickTestTypes.OC_QuickTest:
+                    case OC_QuickTestTypes.QuickTest:
                         TestTemplateReport.OC_QuickTest.Tests.Add((report as InstrumentReportElement).Clone() as InstrumentReportElement);
                         break;
                     default: break;
@@ -356,7 +354,7 @@ namespace LorroVan.AMProSequencer
             {
                 switch ((UOVoltageTestTypes)testType)
                 {
-                    case UOVoltageTestTypes.UOVoltage:
+                    case UOVoltageTestTypes.UOVoltageTest:
                         TestTemplateReport.UO_Test.UOVoltageTest.Add((report as UV_VoltageReportElement).Clone() as UV_VoltageReportElement);
                         break;
                     default: break;
@@ -386,24 +384,24 @@ namespace LorroVan.AMProSequencer
                 (report as ExitationReportElement).ReportSetting.Lissajous = lissajous;
             }
 
-            else if (testType is CBTestTypes && (CBTestTypes)testType == CBTestTypes.CBTiming)
+            else if (testType is CBTestTypes && (CBTestTypes)testType == CBTestTypes.TimeTest)
             {
                 (report as CBTimingReportElement).ReportSetting.Sequence = sequence;
                 (report as CBTimingReportElement).ReportSetting.Cursor_Data = cursorData;
-                (report as CBTimingReportElement).Cursor_Data = this.ReportForm_Test_Results_Cursor_Data();
+                (report as CBTimingReportElement).Cursor_Data = this.___ReportForm_Test_Results_Cursor_Data();
             }
-            else if (testType is UOVoltageTestTypes && (UOVoltageTestTypes)testType == UOVoltageTestTypes.UOVoltage)
+            else if (testType is UOVoltageTestTypes && (UOVoltageTestTypes)testType == UOVoltageTestTypes.UOVoltageTest)
             {
                 (report as UV_VoltageReportElement).ReportSetting.Test_Plan = test_Plan;
                 (report as UV_VoltageReportElement).ReportSetting.Table_View = table_View;
                 (report as UV_VoltageReportElement).ReportSetting.Detail_View = detail_View;
                 (report as UV_VoltageReportElement).ReportSetting.Cursor_Data = cursorData;
-                (report as UV_VoltageReportElement).Cursor_Data = this.ReportForm_Test_Results_Cursor_Data();
+                (report as UV_VoltageReportElement).Cursor_Data = this.___ReportForm_Test_Results_Cursor_Data();
             }
             else
             {
                 (report as InstrumentReportElement).ReportSetting.Cursor_Data = cursorData;
-                (report as InstrumentReportElement).Cursor_Data = this.ReportForm_Test_Results_Cursor_Data();
+                (report as InstrumentReportElement).Cursor_Data = this.___ReportForm_Test_Results_Cursor_Data();
             }
 
             // The stored test type is the enum member name, not its description.
@@ -419,11 +417,11 @@ namespace LorroVan.AMProSequencer
             {
                 // The title is a device prefix followed by the enum's description text.
                 report.Title = "CB " + EnumExtentions.GetDescription(testType, 0);
-                this.Test_Setting((CBTestTypes)testType, report);
+                this.___Test_Setting((CBTestTypes)testType, report);
                 // Only CB timing has a switching sequence section. The other CB tests skip it.
-                if ((CBTestTypes)testType == CBTestTypes.CBTiming)
-                    this.Sequence((CBTestTypes)testType, report as CBTimingReportElement, extention);
-                this.Assessment((CBTestTypes)testType, report);
+                if ((CBTestTypes)testType == CBTestTypes.TimeTest)
+                    this.___Sequence((CBTestTypes)testType, report as CBTimingReportElement, extention);
+                this.___Assessment((CBTestTypes)testType, report);
                 this.Wiring(report, extention);
                 this.SignalView(report, extention);
             }
@@ -432,14 +430,14 @@ namespace LorroVan.AMProSequencer
                 report.Title = "CT " + EnumExtentions.GetDescription(testType, 0);
                 // For CT tests the calculation runs before the settings and the assessment are
                 // built.
-                this.Calculation((CTTestTypes)testType, report);
-                this.Test_Setting((CTTestTypes)testType, report);
-                this.Assessment((CTTestTypes)testType, report);
+                this.___Calculation((CTTestTypes)testType, report);
+                this.___Test_Setting((CTTestTypes)testType, report);
+                this.___Assessment((CTTestTypes)testType, report);
                 this.Wiring(report, extention);
                 // Excitation reports go through the overload that takes ExitationReportElement, so
                 // the signal view is built for that subtype.
                 if ((CTTestTypes)testType == CTTestTypes.Excitation)
-                    this.SignalView(report as ExitationReportElement, extention);
+                    this.___SignalView(report as ExitationReportElement, extention);
                 else
                     this.SignalView(report, extention);
             }
@@ -447,18 +445,18 @@ namespace LorroVan.AMProSequencer
             {
                 // Transformer reports have no assessment step.
                 report.Title = "Transformer " + EnumExtentions.GetDescription(testType, 0);
-                this.Test_Setting((TransformerTestTypes)testType, report);
+                this.___Test_Setting((TransformerTestTypes)testType, report);
                 this.Wiring(report, extention);
                 this.SignalView(report, extention);
             }
             else if (testType is CVTTestTypes)
             {
                 report.Title = "CVT " + EnumExtentions.GetDescription(testType, 0);
-                this.Test_Setting((CVTTestTypes)testType, report);
-                this.Assessment((CVTTestTypes)testType, report);
+                this.___Test_Setting((CVTTestTypes)testType, report);
+                this.___Assessment((CVTTestTypes)testType, report);
                 this.Wiring(report, extention);
                 if ((CVTTestTypes)testType == CVTTestTypes.Excitation)
-                    this.SignalView(report as ExitationReportElement, extention);
+                    this.___SignalView(report as ExitationReportElement, extention);
                 else
                     this.SignalView(report, extention);
             }
@@ -472,7 +470,7 @@ namespace LorroVan.AMProSequencer
                     this.AssessmentMeggerReport(report, TestTemplate.ResistanceTest.Megger);
                 else
                 {
-                    this.Test_Setting((ResistanceTestTypes)testType, report);
+                    this.___Test_Setting((ResistanceTestTypes)testType, report);
                     this.Wiring(report, extention);
                     this.SignalView(report, extention);
                 }
@@ -480,16 +478,16 @@ namespace LorroVan.AMProSequencer
             else if (testType is RTDTestTypes)
             {
                 report.Title = "RTD " + EnumExtentions.GetDescription(testType, 0);
-                this.Test_Setting((RTDTestTypes)testType, report);
-                this.Assessment((RTDTestTypes)testType, report);
+                this.___Test_Setting((RTDTestTypes)testType, report);
+                this.___Assessment((RTDTestTypes)testType, report);
                 this.Wiring(report, extention);
                 this.SignalView(report, extention);
             }
             else if (testType is OC_QuickTestTypes)
             {
                 report.Title = "OC_Quick " + EnumExtentions.GetDescription(testType, 0);
-                this.Test_Setting((OC_QuickTestTypes)testType, report);
-                this.Assessment((OC_QuickTestTypes)testType, report);
+                this.___Test_Setting((OC_QuickTestTypes)testType, report);
+                this.___Assessment((OC_QuickTestTypes)testType, report);
                 this.Wiring(report, extention);
                 this.SignalView(report, extention);
             }
@@ -499,11 +497,11 @@ namespace LorroVan.AMProSequencer
                 // wiring picture. The casts assume the element was created as
                 // UV_VoltageReportElement.
                 report.Title = "UOVoltage " + EnumExtentions.GetDescription(testType, 0);
-                this.Test_Setting((UOVoltageTestTypes)testType, (UV_VoltageReportElement)report);
-                this.Test_Plan((UOVoltageTestTypes)testType, (UV_VoltageReportElement)report);
-                this.Table_View((UOVoltageTestTypes)testType, (UV_VoltageReportElement)report);
-                this.Detail_View((UOVoltageTestTypes)testType, (UV_VoltageReportElement)report);
-                this.Assessment((UOVoltageTestTypes)testType, (UV_VoltageReportElement)report);
+                this.___Test_Setting((UOVoltageTestTypes)testType, (UV_VoltageReportElement)report);
+                this.___Test_Plan((UOVoltageTestTypes)testType, (UV_VoltageReportElement)report);
+                this.___Table_View((UOVoltageTestTypes)testType, (UV_VoltageReportElement)report);
+                this.___Detail_View((UOVoltageTestTypes)testType, (UV_VoltageReportElement)report);
+                this.___Assessment((UOVoltageTestTypes)testType, (UV_VoltageReportElement)report);
                 this.SignalView(report, extention);
             }
         }
@@ -528,7 +526,7 @@ namespace LorroVan.AMProSequencer
         /// </summary>
         private void SignalView(Base_ReportElement report, string extention)
         {
-            report.SignalView = this.ReportForm_Test_Results_Time_Signal(ImagePathOfInstrument, extention, true);
+            report.SignalView = this.___ReportForm_Test_Results_Time_Signal(ImagePathOfInstrument, extention, true);
             // As with the wiring picture, the folder path is replaced with the "@@@@@@" marker
             // before the text is stored.
             report.SignalView = report.SignalView.Replace(ImagePathOfInstrument, "@@@@@@");

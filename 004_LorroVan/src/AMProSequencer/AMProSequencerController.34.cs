@@ -9,23 +9,10 @@ using QuareLia.DataManager.SequencerReport;
 
 namespace LorroVan.AMProSequencer
 {
-    public class AMProSequencerController : Master.MasterController
+    public partial class AMProSequencerController : Master.MasterController
     {
         #region Properties
         //-------------------------------------------------------- Test Template
-        public TestTemplates TestTemplate { get; set; }
-
-
-
-        public QuareLia.DataManager.SequencerReport.AMProSequencerReportDefenitionData ReportForm { get; set; }
-        /// <summary>
-        /// The fixed folder that image paths are built from; the report markup later has it
-        /// replaced by a marker, so every use must match this exact string.
-        /// </summary>
-        public string ImagePathOfInstrument
-        {
-            get { return "X:/Instruments_SequencerPC/Images/"; }
-        }
         #endregion
 
         /// <summary>
@@ -35,7 +22,7 @@ namespace LorroVan.AMProSequencer
         /// </summary>
         private void AssessmentMeggerReport(Base_ReportElement report, MeggerTest megger)
         {
-            report.Assessment +=  Utilities.ReportAddHeader(megger.Title.ToString(), QuareLia.LevelIncludeNumber.Forth_Letter_space_letter_space, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            report.Assessment +=  Utilities.ReportAddHeader(megger.Title.ToString(), QuareLia.LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             // Lists every column index 0 to Count-1, so all columns of the data table are passed
             // to the table builder.
@@ -69,7 +56,7 @@ namespace LorroVan.AMProSequencer
 
 
             //Date,Tested By,Approved By
-            temp.Value += Utilities.ReportAddHeader("Tested By: ", QuareLia.LevelIncludeNumber.Forth_Letter_space_letter_space, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            temp.Value += Utilities.ReportAddHeader("Tested By: ", QuareLia.LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string>() { "Date", "Tested By", "Approved By" });
             // Only the date part of the test time is shown, in the short date format of the
@@ -80,7 +67,7 @@ namespace LorroVan.AMProSequencer
 
 
             //               Serial Number,Type,Station,Feeder/Bay,Phase,Manufacturer
-            temp.Value += Utilities.ReportAddHeader("Device", QuareLia.LevelIncludeNumber.Forth_Letter_space_letter_space, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            temp.Value += Utilities.ReportAddHeader("Device", QuareLia.LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string>() { "Serial Number", TestTemplate.CBtest.TestObject.SerialNumber});
             RA_inputData.Add(new List<string>() { "Type",TestTemplate.CBtest.TestObject.Type});
@@ -91,7 +78,7 @@ namespace LorroVan.AMProSequencer
             temp.Value += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100,-80 });
 
             //              Voltage,AC/DC
-            temp.Value += Utilities.ReportAddHeader("Open Close Voltage Setting", QuareLia.LevelIncludeNumber.Forth_Letter_space_letter_space, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            temp.Value += Utilities.ReportAddHeader("Open Close Voltage Setting", QuareLia.LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string>() { "Supply Voltage", Utilities.ToContentString(TestTemplate.CBtest.TestObject.VoltageValue, FormatTypes.VoltageMaxMVoltageWithFormatedInput, GlobalSetting, IsRelative) });
             // Filled and empty squares act as check boxes: exactly one of AC and DC is marked, and
@@ -101,7 +88,7 @@ namespace LorroVan.AMProSequencer
             temp.Value += Utilities.ReportAddTable_NoBorder(false, RA_inputData, new int[] { 100,-80 });
 
             //       T_open,T_Open_Sync,T_Close,T_Close_Sync,T_OC,T_CO
-            temp.Value += Utilities.ReportAddHeader("Operation Time", QuareLia.LevelIncludeNumber.Forth_Letter_space_letter_space, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            temp.Value += Utilities.ReportAddHeader("Operation Time", QuareLia.LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             // The empty first cell sits above the row labels, so the header row lines up with the
             // two limit columns.
@@ -122,7 +109,7 @@ namespace LorroVan.AMProSequencer
             temp.Value += Utilities.ReportAddTable_RowHeaderColumnHeader1( RA_inputData, new int[] { 100, -80,-80 });
 
             //R
-            temp.Value += Utilities.ReportAddHeader("Resistance",QuareLia.LevelIncludeNumber.Forth_Letter_space_letter_space,false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            temp.Value += Utilities.ReportAddHeader("Resistance",QuareLia.LevelIncludeNumber.H4,false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string>() { "", " R min", "R max" });
             RA_inputData.Add(new List<string>() { "Contact resistance",Utilities.ToContentString(TestTemplate.CBtest.TestObject.CB_Resis_Rmin, FormatTypes.ResistanceMilliOhm,GlobalSetting,IsRelative) ,
@@ -181,7 +168,7 @@ namespace LorroVan.AMProSequencer
             RA_inputData.Clear();
             switch (testType)
             {
-                case QuareLia.CBTestTypes.Energized_Timing:
+                case QuareLia.CBTestTypes.TimeTest:
                     RA_inputData.Add(new List<string>() { "Test Type ", TestTemplate.CBtest.TimingTest.Situation.GetDescription() });
                     RA_inputData.Add(new List<string>() { "Power Supply ", TestTemplate.CBtest.TimingTest.PowerSupply.GetDescription() });
                     RA_inputData.Add(new List<string>() { "State Time ",Utilities.ToContentString(TestTemplate.CBtest.TimingTest.StateTime, FormatTypes.ReturnInputSrting,GlobalSetting,IsRelative) });
@@ -226,7 +213,7 @@ namespace LorroVan.AMProSequencer
                             break;
 
 
-                        case QuareLia.CBTimingSituation.Open_Close_Open_O2:
+                        case QuareLia.CBTimingSituation.Open_Close_Open_2:
                             RA_inputData.Add(new List<string>() { "Pre Time   ",Utilities.ToContentString(TestTemplate.CBtest.TimingTest.CB_O_CO_2_PreTime, FormatTypes.ReturnInputSrting,GlobalSetting,IsRelative)});
                             RA_inputData.Add(new List<string>() { "Open Time 1",Utilities.ToContentString(TestTemplate.CBtest.TimingTest.CB_O_CO_2_OpenTime1, FormatTypes.ReturnInputSrting,GlobalSetting,IsRelative) });
                             RA_inputData.Add(new List<string>() { "Dead Time 1",Utilities.ToContentString(TestTemplate.CBtest.TimingTest.CB_O_CO_2_DeadTime1, FormatTypes.ReturnInputSrting,GlobalSetting,IsRelative) });
@@ -242,14 +229,14 @@ namespace LorroVan.AMProSequencer
                     report.Test_Setting = Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, -130 }) + "</br>";
                     break;
 
-                case QuareLia.CBTestTypes.Contact_Resistance:
+                case QuareLia.CBTestTypes.ContactResistance:
                     RA_inputData.Add(new List<string>() { "ITest ", Utilities.ToContentString(TestTemplate.CBtest.ContactResistance.Itest, FormatTypes.CurrentMaxMilliAmpereWithFormatedInput, GlobalSetting, IsRelative) });
                     RA_inputData.Add(new List<string>() { "State Time", Utilities.ToContentString(TestTemplate.CBtest.ContactResistance.StateTime, FormatTypes.Time_miliSeconds_microSecond_nanoSecond, GlobalSetting, IsRelative) });
                     // Unlike the timing and minimum-voltage sections, no line break follows this
                     // table.
                     report.Test_Setting = Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, -80 });
                     break;
-                case QuareLia.CBTestTypes.Minimum_Voltage:
+                case QuareLia.CBTestTypes.MinVoltageCB:
                     //Status
                     RA_inputData.Add(new List<string>() { "Status ", TestTemplate.CBtest.MinimumVoltage.Status.GetDescription() });
                     // Test_Setting is assigned here, not appended to, so it starts with only the

@@ -24,7 +24,7 @@ namespace LorroVan.AMProSequencer
                 // and its image paths are not replaced.
                 default:
                     return;
-                case CBTestTypes.Timing:
+                case CBTestTypes.TimeTest:
                     switch (this.TestTemplate.CBtest.TimingTest.Situation)
                     {
                         //open
@@ -138,7 +138,7 @@ namespace LorroVan.AMProSequencer
                                 break;
                             }
                         //O-C-O
-                        case CBTimingSituation.OCO:
+                        case CBTimingSituation.Open_Close_Open:
                             {
                                 // O-C-O shows seven labels on one image, with no alternate layout.
                                 // The values come from the CB_O_CO_* fields. The label positions
@@ -161,7 +161,7 @@ namespace LorroVan.AMProSequencer
                                 break;
                             }
                         //O-C-O
-                        case CBTimingSituation.OCO2:
+                        case CBTimingSituation.Open_Close_Open_2:
                             {
                                 // This is the second O-C-O layout. It uses its own CB_O_CO_2_*
                                 // fields and its own image, so editing the OCO case does not
@@ -200,7 +200,7 @@ namespace LorroVan.AMProSequencer
             switch (testType)
             {
                 //Timing report
-                case CBTestTypes.Timing:
+                case CBTestTypes.TimeTest:
 
                     // The coil current table is written only for AC or Both supplies. The timing
                     // result below is appended whatever the supply.
@@ -208,7 +208,7 @@ namespace LorroVan.AMProSequencer
 TestTemplate.CBtest.TimingTest.PowerSupply == CBTimingPowerSupply.Both)
                     {
                         //title
-                        report.Assessment += Utilities.ReportAddHeader(("Coil Current"), LevelIncludeNumber.Level7,
+                        report.Assessment += Utilities.ReportAddHeader(("Coil Current"), LevelIncludeNumber.H7,
                     false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                         //result peak current
                         RA_inputData.Clear();
@@ -226,8 +226,8 @@ TestTemplate.CBtest.TimingTest.PowerSupply == CBTimingPowerSupply.Both)
                             case CBTimingSituation.Close:
                                 {
                                     RA_inputData.Add(new List<string> {"Open",
-                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.PeckCurrent_01, FormatTypes.Current_Ampere,GlobalSetting, IsRelative),
-                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.SteadyStateCurrent_01, FormatTypes.Current_Ampere,GlobalSetting, IsRelative),
+                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.PeckCurrent_01, FormatTypes.Current,GlobalSetting, IsRelative),
+                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.SteadyStateCurrent_01, FormatTypes.Current,GlobalSetting, IsRelative),
 
                                              });
                                     break;
@@ -238,34 +238,34 @@ TestTemplate.CBtest.TimingTest.PowerSupply == CBTimingPowerSupply.Both)
                             case CBTimingSituation.CO1:
                                 {
                                     RA_inputData.Add(new List<string> {"Open",
-                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.PeckCurrent_01, FormatTypes.Current_Ampere,GlobalSetting, IsRelative),
-                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.SteadyStateCurrent_01, FormatTypes.Current_Ampere,GlobalSetting, IsRelative),
+                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.PeckCurrent_01, FormatTypes.Current,GlobalSetting, IsRelative),
+                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.SteadyStateCurrent_01, FormatTypes.Current,GlobalSetting, IsRelative),
                                              });
 
                                     RA_inputData.Add(new List<string> {"Close",
-                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.PeckCurrent_02, FormatTypes.Current_Ampere,GlobalSetting, IsRelative),
-                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.SteadyStateCurrent_02, FormatTypes.Current_Ampere,GlobalSetting, IsRelative),
+                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.PeckCurrent_02, FormatTypes.Current,GlobalSetting, IsRelative),
+                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.SteadyStateCurrent_02, FormatTypes.Current,GlobalSetting, IsRelative),
                                              });
                                     break;
                                 }
                             // Both O-C-O variants share the _01, _02 and _03 current fields, one
                             // per operation in order.
-                            case CBTimingSituation.OCO:
-                            case CBTimingSituation.OCO2:
+                            case CBTimingSituation.Open_Close_Open:
+                            case CBTimingSituation.Open_Close_Open_2:
                                 {
                                     RA_inputData.Add(new List<string> {"Open 1",
-                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.PeckCurrent_01, FormatTypes.Current_Ampere,GlobalSetting, IsRelative),
-                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.SteadyStateCurrent_01, FormatTypes.Current_Ampere,GlobalSetting, IsRelative),
+                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.PeckCurrent_01, FormatTypes.Current,GlobalSetting, IsRelative),
+                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.SteadyStateCurrent_01, FormatTypes.Current,GlobalSetting, IsRelative),
                                              });
 
                                     RA_inputData.Add(new List<string> {"Close",
-                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.PeckCurrent_02, FormatTypes.Current_Ampere,GlobalSetting, IsRelative),
-                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.SteadyStateCurrent_02, FormatTypes.Current_Ampere,GlobalSetting, IsRelative),
+                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.PeckCurrent_02, FormatTypes.Current,GlobalSetting, IsRelative),
+                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.SteadyStateCurrent_02, FormatTypes.Current,GlobalSetting, IsRelative),
                                              });
 
                                     RA_inputData.Add(new List<string> {"Open 2",
-                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.PeckCurrent_03, FormatTypes.Current_Ampere,GlobalSetting, IsRelative),
-                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.SteadyStateCurrent_03, FormatTypes.Current_Ampere,GlobalSetting, IsRelative),
+                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.PeckCurrent_03, FormatTypes.Current,GlobalSetting, IsRelative),
+                                        Utilities.ToContentString(TestTemplate.CBtest.TimingTest.SteadyStateCurrent_03, FormatTypes.Current,GlobalSetting, IsRelative),
                                              });
 
                                     break;
@@ -287,10 +287,10 @@ TestTemplate.CBtest.TimingTest.PowerSupply == CBTimingPowerSupply.Both)
                     break;
 
                 //contact resistance
-                case CBTestTypes.Contact_Resistance:
+                case CBTestTypes.ContactResistance:
 
                     //title
-                    report.Assessment += Utilities.ReportAddHeader("Contact Resistance Result", LevelIncludeNumber.Level7,
+                    report.Assessment += Utilities.ReportAddHeader("Contact Resistance Result", LevelIncludeNumber.H7,
                 false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     //result
                     RA_inputData.Clear();
@@ -320,11 +320,11 @@ TestTemplate.CBtest.TimingTest.PowerSupply == CBTimingPowerSupply.Both)
                         RA_inputData, new int[] { 80, 80, 80, 80, 80, -60 });
                     break;
 
-                case CBTestTypes.MinimumVoltage:
+                case CBTestTypes.MinVoltageCB:
 
 
 
-                    report.Assessment += Utilities.ReportAddHeader("Result", LevelIncludeNumber.Level7,
+                    report.Assessment += Utilities.ReportAddHeader("Result", LevelIncludeNumber.H7,
                 false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
 
                     // RA_inputData is a shared field reused by every section, so it is cleared
@@ -332,8 +332,8 @@ TestTemplate.CBtest.TimingTest.PowerSupply == CBTimingPowerSupply.Both)
                     RA_inputData.Clear();
                     // The two mandatory rows always appear, so the table has between two and five
                     // rows.
-                    RA_inputData.Add(new List<string> { "Min Voltage Act. ",  Utilities.ToContentString(TestTemplate.CBtest.MinimumVoltage.VoltageAct, FormatTypes.Voltage_Volt,GlobalSetting, IsRelative) });
-                    RA_inputData.Add(new List<string> { "Coil Current ",  Utilities.ToContentString(TestTemplate.CBtest.MinimumVoltage.CoilCurrent, FormatTypes.Current_Ampere,GlobalSetting, IsRelative) });
+                    RA_inputData.Add(new List<string> { "Min Voltage Act. ",  Utilities.ToContentString(TestTemplate.CBtest.MinimumVoltage.VoltageAct, FormatTypes.Voltage,GlobalSetting, IsRelative) });
+                    RA_inputData.Add(new List<string> { "Coil Current ",  Utilities.ToContentString(TestTemplate.CBtest.MinimumVoltage.CoilCurrent, FormatTypes.Current,GlobalSetting, IsRelative) });
 
                     // Each optional check adds a row only when its flag is set. Its assessment is
                     // printed with plain ToString, not ToContentString.

@@ -4,9 +4,6 @@ using LorroVan.Master;
 using System;
 using System.Collections.Generic;
 using QuareLia.DataManager.SequencerReport;
-using QuareLia.Connections;
-using QuareLia.Connections.DriverManagers;
-using QuareLia.Extensions;
 using QuareLia.ComponentModel;
 using System.Drawing;
 using Ionic.Zip;
@@ -31,7 +28,7 @@ namespace LorroVan.AMProSequencer
             // Each header call advances the shared heading counters by reference. The order of the
             // header calls therefore sets the heading numbers, and moving a section renumbers
             // every heading after it.
-            report.Value += Utilities.ReportAddHeader("Tested By: ", LevelIncludeNumber.N6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            report.Value += Utilities.ReportAddHeader("Tested By: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
 
             // Clear the buffer, because rows left over from an earlier report section would
             // otherwise show up at the top of this table.
@@ -74,7 +71,7 @@ namespace LorroVan.AMProSequencer
 
             #endregion
 
-            report.Value += Utilities.ReportAddHeader("Test Setting: ", LevelIncludeNumber.N6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            report.Value += Utilities.ReportAddHeader("Test Setting: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
 
             // Start the class table with an empty buffer, since the identity table's rows are
             // still in it.
@@ -99,7 +96,7 @@ namespace LorroVan.AMProSequencer
             // One width per column: core type, class, multiplier and standard.
             report.Value += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, RA_inputData, new int[] { 80, 80, -80, 80 });
 
-            report.Value += Utilities.ReportAddHeader("Nominal Value: ", LevelIncludeNumber.N6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            report.Value += Utilities.ReportAddHeader("Nominal Value: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             // From here every row of the nominal-value table must have exactly five cells: label,
             // value, an empty spacer, a second label and a second value. Rows with nothing on the
             // right side are padded with empty strings so the column count still matches the five
@@ -194,7 +191,7 @@ namespace LorroVan.AMProSequencer
             // The width array has five entries, matching the five cells in every row added above.
             report.Value += Utilities.ReportAddTable_NoBorder(true, RA_inputData, new int[] { 120, -70, -30, 125, -70 });            
 
-            report.Value += Utilities.ReportAddHeader("Test Conditions: ", LevelIncludeNumber.N6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            report.Value += Utilities.ReportAddHeader("Test Conditions: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
 
             // Clear the buffer, because the nominal-value rows are still in it.
             RA_inputData.Clear();
@@ -270,14 +267,14 @@ namespace LorroVan.AMProSequencer
                 {
                     str = "Knee point";
                 }
-                else if ((this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._Tpe || this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._Tps) || this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._Tpx)
+                else if ((this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._Tpe || this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._Tps) || this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss.TPX)
                 {
                     // All three transient classes share a single subscript label.
                     str = "al";
                 }
                 // Assigning here drops any content already in Test_Setting and advances the
                 // heading counters.
-                report.Test_Setting = Utilities.ReportAddHeader("Calculation", LevelIncludeNumber.N6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
+                report.Test_Setting = Utilities.ReportAddHeader("Calculation", LevelIncludeNumber.H6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
                 // This text is inserted as raw HTML, so the span tag renders as markup. The label
                 // only ever comes from the fixed strings above.
                 this.RA_inputData.Add(new List<string>
@@ -308,7 +305,7 @@ namespace LorroVan.AMProSequencer
                     {
                         // Appending here preserves the Calculation block that ___Calculation
                         // placed at the start of Test_Setting.
-                        report.Test_Setting = report.Test_Setting + Utilities.ReportAddHeader("State Settings", LevelIncludeNumber.N6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
+                        report.Test_Setting = report.Test_Setting + Utilities.ReportAddHeader("State Settings", LevelIncludeNumber.H6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
                         this.RA_inputData.Add(new List<string>
                     {
                         "Frequency ",
@@ -327,7 +324,7 @@ namespace LorroVan.AMProSequencer
                         // Clear between tables so the frequency and V end rows do not repeat in
                         // the timing table.
                         this.RA_inputData.Clear();
-                        report.Test_Setting = report.Test_Setting + Utilities.ReportAddHeader("State Time", LevelIncludeNumber.N6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
+                        report.Test_Setting = report.Test_Setting + Utilities.ReportAddHeader("State Time", LevelIncludeNumber.H6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
                         this.RA_inputData.Add(new List<string>
                     {
                         "Excitation Time Test: ",
@@ -341,7 +338,7 @@ namespace LorroVan.AMProSequencer
                         // Clear again before the four-column Iprimary table, whose rows carry two
                         // label/value pairs each.
                         this.RA_inputData.Clear();
-                        report.Test_Setting = report.Test_Setting + Utilities.ReportAddHeader("Calculation of Iprimary", LevelIncludeNumber.N6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
+                        report.Test_Setting = report.Test_Setting + Utilities.ReportAddHeader("Calculation of Iprimary", LevelIncludeNumber.H6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
                         this.RA_inputData.Add(new List<string>
                     {
                         "V exc. ",
@@ -378,7 +375,7 @@ namespace LorroVan.AMProSequencer
                 case CTTestTypes.Resistance_Iexc:
                     // Assigning rather than appending drops anything already in Test_Setting,
                     // including a calculation block, for this test type.
-                    report.Test_Setting = Utilities.ReportAddHeader("State Settings", LevelIncludeNumber.N6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
+                    report.Test_Setting = Utilities.ReportAddHeader("State Settings", LevelIncludeNumber.H6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
                     this.RA_inputData.Add(new List<string>
                 {
                     "VTest ",
@@ -397,7 +394,7 @@ namespace LorroVan.AMProSequencer
                     break;
                 case CTTestTypes.Resistance_Iprim:
                     // Assigning rather than appending replaces any earlier Test_Setting content.
-                    report.Test_Setting = Utilities.ReportAddHeader("State Settings", LevelIncludeNumber.N6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
+                    report.Test_Setting = Utilities.ReportAddHeader("State Settings", LevelIncludeNumber.H6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
                     this.RA_inputData.Add(new List<string>
                 {
                     "ITest ",
@@ -416,7 +413,7 @@ namespace LorroVan.AMProSequencer
                     break;
                 case CTTestTypes.Polarity:
                     // Assigning rather than appending replaces any earlier Test_Setting content.
-                    report.Test_Setting = Utilities.ReportAddHeader("State Settings", LevelIncludeNumber.N6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
+                    report.Test_Setting = Utilities.ReportAddHeader("State Settings", LevelIncludeNumber.H6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
                     this.RA_inputData.Add(new List<string>
                 {
                     "VTest ",
@@ -435,7 +432,7 @@ namespace LorroVan.AMProSequencer
                     break;
                 case CTTestTypes.Ratio:
                     // Assigning rather than appending replaces any earlier Test_Setting content.
-                    report.Test_Setting = Utilities.ReportAddHeader("State Settings", LevelIncludeNumber.N6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
+                    report.Test_Setting = Utilities.ReportAddHeader("State Settings", LevelIncludeNumber.H6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
                     this.RA_inputData.Add(new List<string>
                 {
                     "ITest ",
@@ -456,7 +453,7 @@ namespace LorroVan.AMProSequencer
                     {
                         // Assigning rather than appending replaces any earlier Test_Setting
                         // content.
-                        report.Test_Setting = Utilities.ReportAddHeader("State Settings", LevelIncludeNumber.N6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
+                        report.Test_Setting = Utilities.ReportAddHeader("State Settings", LevelIncludeNumber.H6, false, this.ContinuousHeadingNumber, ref this.RA_counter1, ref this.RA_counter2, ref this.RA_counter3, ref this.RA_counter4);
                         this.RA_inputData.Add(new List<string>
                     {
                         "ITest ",

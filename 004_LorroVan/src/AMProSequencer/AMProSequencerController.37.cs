@@ -1,17 +1,11 @@
 using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.DataManager.CTTest;
+using static QuareLia.DataManager.CTTest;
 using QuareLia.DataManager.SequencerReport;
-using QuareLia.Device;
-using QuareLia.ExceptionManager;
-using QuareLia.TestSystem;
-using QuareLia.Utilities.Chart;
 using MySystem;
-using MySystem.Graphics;
-using MySystem.IO;
-using MySystem.Reporting;
-using MySystem.Security;
+using System.IO;
+using System.Security;
 using LorroVan.Master;
 using System;
 using System.Collections.Generic;
@@ -22,22 +16,7 @@ namespace LorroVan.AMProSequencer
     public partial class AMProSequencerController : MasterController
     {
         #region Properties
-        public TestTemplates TestTemplate { get; set; }
-        public AMProSequencerReportDefenitionData ReportForm { get; set; }
         #endregion
-
-        /// <summary>
-        /// Concatenated with no separator, so AppSystem.ImageFilePath must already end with a path
-        /// separator. Anywhere this path appears in the finished assessment text, it is replaced
-        /// with a placeholder.
-        /// </summary>
-        public string ImagePathOfInstrument
-        {
-            get
-            {
-                return $"{AppSystem.ImageFilePath}{ICurrentDevice.ImageName}";
-            }
-        }
 
         #region SubClasses
         /// <summary>
@@ -50,7 +29,7 @@ namespace LorroVan.AMProSequencer
         {
             switch (testType)
             {
-                case CTTestTypes.Excitation_WithCurrent:
+                case CTTestTypes.Excitation:
                     // RA_inputData is shared by every table, so it is cleared before each new
                     // table. Without the clear, the rows from the previous table would be
                     // repeated.
@@ -58,7 +37,7 @@ namespace LorroVan.AMProSequencer
                     // This assigns rather than appends, so anything already in report.Assessment
                     // is replaced. The other cases append to the existing text, except for the
                     // burden and accuracy case.
-                    report.Assessment = Utilities.ReportAddHeader("Result", LevelIncludeNumber._4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Assessment = Utilities.ReportAddHeader("Result", LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Add(new List<string>() { "Test State ", TestTemplate.CTtest.ExcitationTest.Assess_Excitation.GetDescription() });
                     RA_inputData.Add(new List<string>() { "V exc. ", Utilities.ToContentString(TestTemplate.CTtest.ExcitationTest.VexAct, FormatTypes.VoltageAccuracy, GlobalSetting, IsRelative) });
                     RA_inputData.Add(new List<string>() { "I exc. ", Utilities.ToContentString(TestTemplate.CTtest.ExcitationTest.IexAct, FormatTypes.CurrentsAccuracy, GlobalSetting, IsRelative) });
@@ -82,7 +61,7 @@ namespace LorroVan.AMProSequencer
                     if (IsResultReady && TestTemplate.CTtest.ExcitationTest.ISRatioTable)
                     {
                         RA_inputData.Clear();
-                        report.Assessment += Utilities.ReportAddHeader("Assessment of Table", LevelIncludeNumber._4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        report.Assessment += Utilities.ReportAddHeader("Assessment of Table", LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                         RA_inputData.Add(new List<string>() { "Class: ", TestTemplate.CTtest.ExcitationTest.Assessment_Class });
                         // An FS row is shown for PT cores, and an ALF row for the two
                         // excitation-curve setting classes. For any other CT setting, only the
@@ -97,7 +76,7 @@ namespace LorroVan.AMProSequencer
                     RA_inputData.Clear();
                     if (IsResultReady && TestTemplate.CTtest.ExcitationTest.ExtraData)
                     {
-                        report.Assessment += Utilities.ReportAddHeader("Extra Data", LevelIncludeNumber._4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        report.Assessment += Utilities.ReportAddHeader("Extra Data", LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                         // The header row comes first, so the row-header table layout expects
                         // exactly four cells in every data row.
                         RA_inputData.Add(new List<string>() { "Name", "Voltage", "Current", "Dev." });
@@ -184,19 +163,19 @@ namespace LorroVan.AMProSequencer
                             tableRows.Add(_cT_RatioTable_result._100Per.ToString(false, false, true));
                             fstable.Add(Utilities.Clone(tableRows));
                         }
-                        report.Assessment += Utilities.ReportAddHeader("Ratio", LevelIncludeNumber._4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        report.Assessment += Utilities.ReportAddHeader("Ratio", LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                         report.Assessment += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, ratioTable, new int[] { -80, -80, -80, -80, -80, -80, -80, -80, -80, -80 });
-                        report.Assessment += Utilities.ReportAddHeader("Phase", LevelIncludeNumber._4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        report.Assessment += Utilities.ReportAddHeader("Phase", LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                         report.Assessment += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, phaseTable, new int[] { -80, -80, -80, -80, -80, -80, -80, -80, -80, -80 });
-                        report.Assessment += Utilities.ReportAddHeader("Composite", LevelIncludeNumber._4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        report.Assessment += Utilities.ReportAddHeader("Composite", LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                         report.Assessment += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, compositeTable, new int[] { -80, -80, -80, -80, -80, -80, -80, -80, -80, -80 });
-                        report.Assessment += Utilities.ReportAddHeader("FS/ALF", LevelIncludeNumber._4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        report.Assessment += Utilities.ReportAddHeader("FS/ALF", LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                         report.Assessment += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, fstable, new int[] { -80, -80, -80 });
                     }
                     break;
-                case CTTestTypes.RatioPolarity_WithVoltage:
+                case CTTestTypes.RatioAndPolarity_WithVoltage:
                     RA_inputData.Clear();
-                    report.Assessment += Utilities.ReportAddHeader("Turns Ratio Result", LevelIncludeNumber._4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Assessment += Utilities.ReportAddHeader("Turns Ratio Result", LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Add(new List<string>() { "Test State. ", TestTemplate.CTtest.RatioAndPolarity_WithVoltage.RatioAssess.GetDescription() });
                     RA_inputData.Add(new List<string>() { "V calc. ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithVoltage.Vcal, FormatTypes.VoltageAccuracy, GlobalSetting, IsRelative) });
                     RA_inputData.Add(new List<string>() { "V Actual ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithVoltage.Vact, FormatTypes.VoltageAccuracy, GlobalSetting, IsRelative) });
@@ -205,27 +184,27 @@ namespace LorroVan.AMProSequencer
                     // uses the percent deviation format.
                     RA_inputData.Add(new List<string>() { "Turns Ratio nom ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithVoltage.Nom, FormatTypes.Valtage__Int, GlobalSetting, IsRelative) });
                     RA_inputData.Add(new List<string>() { "Turns Ratio act ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithVoltage.Act, FormatTypes.Valtage__Int, GlobalSetting, IsRelative) });
-                    RA_inputData.Add(new List<string>() { "Dev act ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithVoltage.DevAct, FormatTypes.PercentDev, GlobalSetting, IsRelative) });
+                    RA_inputData.Add(new List<string>() { "Dev act ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithVoltage.DevAct, FormatTypes.Percent_Dev, GlobalSetting, IsRelative) });
                     report.Assessment += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, -80 });
 
                     RA_inputData.Clear();
-                    report.Assessment += Utilities.ReportAddHeader("Phase", LevelIncludeNumber._4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Assessment += Utilities.ReportAddHeader("Phase", LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Add(new List<string>() { "Test State. ", TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PhaseAssess.GetDescription() });
-                    RA_inputData.Add(new List<string>() { "Phase Nom ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PolarityPhaseNom, FormatTypes.Radian, GlobalSetting, IsRelative) });
-                    RA_inputData.Add(new List<string>() { "Phase Act ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PolarityPhaseAct, FormatTypes.Radian, GlobalSetting, IsRelative) });
+                    RA_inputData.Add(new List<string>() { "Phase Nom ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PolarityPhaseNom, FormatTypes.RadianUnit, GlobalSetting, IsRelative) });
+                    RA_inputData.Add(new List<string>() { "Phase Act ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PolarityPhaseAct, FormatTypes.RadianUnit, GlobalSetting, IsRelative) });
                     // The minute value is formatted with the degree format, while the nominal and
                     // actual phase values above use the radian format.
-                    RA_inputData.Add(new List<string>() { "Delta Phase Act(Minute)", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PolarityActminute, FormatTypes.Degree, GlobalSetting, IsRelative) });
+                    RA_inputData.Add(new List<string>() { "Delta Phase Act(Minute)", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PolarityActminute, FormatTypes.Angle, GlobalSetting, IsRelative) });
                     report.Assessment += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, -80 });
 
                     RA_inputData.Clear();
-                    report.Assessment += Utilities.ReportAddHeader("Polarity", LevelIncludeNumber._4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Assessment += Utilities.ReportAddHeader("Polarity", LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Add(new List<string>() { "Pol. ", TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PolAssess.GetDescription() });
                     report.Assessment += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, -80 });
                     break;
-                case CTTestTypes.RatioPolarity_WithCurrent:
+                case CTTestTypes.RatioAndPolarity_WithCurrent:
                     RA_inputData.Clear();
-                    report.Assessment += Utilities.ReportAddHeader("Turns Ratio Result", LevelIncludeNumber._4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Assessment += Utilities.ReportAddHeader("Turns Ratio Result", LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Add(new List<string>() { "Test State. ", TestTemplate.CTtest.RatioAndPolarity_WithCurrent.RatioAssess.GetDescription() });
                     RA_inputData.Add(new List<string>() { "I calc. ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithCurrent.ICalc, FormatTypes.CurrentsAccuracy, GlobalSetting, IsRelative) });
                     RA_inputData.Add(new List<string>() { "I Actual ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithCurrent.Iact, FormatTypes.CurrentsAccuracy, GlobalSetting, IsRelative) });
@@ -234,42 +213,42 @@ namespace LorroVan.AMProSequencer
                     // ratio uses the integer voltage format.
                     RA_inputData.Add(new List<string>() { "Turns Ratio nom ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithCurrent.Nom, FormatTypes.Currents_Int, GlobalSetting, IsRelative) });
                     RA_inputData.Add(new List<string>() { "Turns Ratio act ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithCurrent.Act, FormatTypes.Valtage__Int, GlobalSetting, IsRelative) });
-                    RA_inputData.Add(new List<string>() { "Dev act ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithCurrent.Dev, FormatTypes.PercentDev, GlobalSetting, IsRelative) });
+                    RA_inputData.Add(new List<string>() { "Dev act ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithCurrent.Dev, FormatTypes.Percent_Dev, GlobalSetting, IsRelative) });
                     report.Assessment += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, -80 });
 
                     RA_inputData.Clear();
-                    report.Assessment += Utilities.ReportAddHeader("Phase", LevelIncludeNumber._4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Assessment += Utilities.ReportAddHeader("Phase", LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Add(new List<string>() { "Test State. ", TestTemplate.CTtest.RatioAndPolarity_WithCurrent.PhaseAssess.GetDescription() });
-                    RA_inputData.Add(new List<string>() { "Phase Nom ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithCurrent.NomPhase, FormatTypes.Radian, GlobalSetting, IsRelative) });
-                    RA_inputData.Add(new List<string>() { "Phase Act ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithCurrent.ActPhase, FormatTypes.Radian, GlobalSetting, IsRelative) });
-                    RA_inputData.Add(new List<string>() { "Delta Phase Act(Minute)", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithCurrent.ActPhase_Minute, FormatTypes.Degree, GlobalSetting, IsRelative) });
+                    RA_inputData.Add(new List<string>() { "Phase Nom ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithCurrent.NomPhase, FormatTypes.RadianUnit, GlobalSetting, IsRelative) });
+                    RA_inputData.Add(new List<string>() { "Phase Act ", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithCurrent.ActPhase, FormatTypes.RadianUnit, GlobalSetting, IsRelative) });
+                    RA_inputData.Add(new List<string>() { "Delta Phase Act(Minute)", Utilities.ToContentString(TestTemplate.CTtest.RatioAndPolarity_WithCurrent.ActPhase_Minute, FormatTypes.Angle, GlobalSetting, IsRelative) });
                     report.Assessment += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, -80 });
                     RA_inputData.Clear();
-                    report.Assessment += Utilities.ReportAddHeader("Polarity", LevelIncludeNumber._4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Assessment += Utilities.ReportAddHeader("Polarity", LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Add(new List<string>() { "Pol. ", TestTemplate.CTtest.RatioAndPolarity_WithCurrent.PolAssess.GetDescription() });
                     report.Assessment += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, -80 });
                     break;
                 case CTTestTypes.Resistance_WithCurrent:
                     RA_inputData.Clear();
-                    report.Assessment += Utilities.ReportAddHeader("Result", LevelIncludeNumber._4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Assessment += Utilities.ReportAddHeader("Result", LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     // The buffer is cleared again here, although it was already cleared before the
                     // header was added.
                     RA_inputData.Clear();
                     // The winding and reference temperatures are placed inside the R meas and R
                     // corr column titles. The values in each row are shown without their
                     // temperature.
-                    RA_inputData.Add(new List<string>() { "Terminal", "V DC", "I DC", " Rnom", string.Concat("R meas(", Utilities.ToContentString(TestTemplate.CTtest.TestObject.WindingTemp, FormatTypes.Radian, GlobalSetting, IsRelative), ")"), string.Concat("R corr(", Utilities.ToContentString(TestTemplate.CTtest.TestObject.ReferenceTemp, FormatTypes.Radian, GlobalSetting, IsRelative), ")"), "Rdev", "Temp. Manufacturer", "Assessment" });
+                    RA_inputData.Add(new List<string>() { "Terminal", "V DC", "I DC", " Rnom", string.Concat("R meas(", Utilities.ToContentString(TestTemplate.CTtest.TestObject.WindingTemp, FormatTypes.RadianUnit, GlobalSetting, IsRelative), ")"), string.Concat("R corr(", Utilities.ToContentString(TestTemplate.CTtest.TestObject.ReferenceTemp, FormatTypes.RadianUnit, GlobalSetting, IsRelative), ")"), "Rdev", "Temp. Manufacturer", "Assessment" });
                     for (int i = 0; i < TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows.Count; i++)
                         RA_inputData.Add(new List<string>() {
-                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.TerminalName.ToString()].ToString(),
-                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.Voltage.ToString()].ToString(),
-                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.Current.ToString()].ToString(),
-                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.Rnom.ToString()].ToString(),
-                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.Rmeas.ToString()].ToString(),
-                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.RcorrectionTemperature.ToString()].ToString(),
-                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.Rdev.ToString()].ToString(),
-                            TestTemplate.CTtest.TestObject.ISResistance ?  TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.tempManufacturer.ToString()].ToString() : "-" ,
-                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.Assessment.ToString()].ToString()
+                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.colTerminal.ToString()].ToString(),
+                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.colVDC.ToString()].ToString(),
+                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.colIDC.ToString()].ToString(),
+                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.colRnom.ToString()].ToString(),
+                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.colRmeas.ToString()].ToString(),
+                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.colRcorr.ToString()].ToString(),
+                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.colRdev.ToString()].ToString(),
+                            TestTemplate.CTtest.TestObject.ISResistance ?  TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.colTempManufacturer.ToString()].ToString() : "-" ,
+                            TestTemplate.CTtest.Resistance_WithCurrent.dt_CT_Resistance.Rows[i][colCTResistance.colAssessment.ToString()].ToString()
                         });
                     // There are nine widths, one per column of the header above. Adding or
                     // removing a column requires changing both.
@@ -293,7 +272,7 @@ namespace LorroVan.AMProSequencer
                     RA_inputData.Add(new List<string>() { "I injection ", Utilities.ToContentString(TestTemplate.CTtest.SecondaryBurden_WithCurrent.Iinj, FormatTypes.CurrentsAccuracy, GlobalSetting, IsRelative) });
                     RA_inputData.Add(new List<string>() { "V meas ", Utilities.ToContentString(TestTemplate.CTtest.SecondaryBurden_WithCurrent.Vmeas, FormatTypes.VoltageAccuracy, GlobalSetting, IsRelative) });
                     RA_inputData.Add(new List<string>() { "Z ", Utilities.ToContentString(TestTemplate.CTtest.SecondaryBurden_WithCurrent.Impedance, FormatTypes.NumberGeneral, GlobalSetting, IsRelative) });
-                    RA_inputData.Add(new List<string>() { "Angle ", Utilities.ToContentString(TestTemplate.CTtest.SecondaryBurden_WithCurrent.Angle, FormatTypes.Radian, GlobalSetting, IsRelative) });
+                    RA_inputData.Add(new List<string>() { "Angle ", Utilities.ToContentString(TestTemplate.CTtest.SecondaryBurden_WithCurrent.Angle, FormatTypes.RadianUnit, GlobalSetting, IsRelative) });
                     RA_inputData.Add(new List<string>() { "R ", Utilities.ToContentString(TestTemplate.CTtest.SecondaryBurden_WithCurrent.R, FormatTypes.NumberGeneral, GlobalSetting, IsRelative) });
                     RA_inputData.Add(new List<string>() { "X ", Utilities.ToContentString(TestTemplate.CTtest.SecondaryBurden_WithCurrent.X, FormatTypes.NumberGeneral, GlobalSetting, IsRelative) });
                     // Inductance uses a format with four decimals, where R and X use the general

@@ -2,21 +2,6 @@ using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.DataManager.SequencerReport;
-using QuareLia.InstrumentDriver;
-using QuareLia.Services.Tools;
-using QuareLia.Services.Tools.Communication.InstumentImplementation.Interfaces;
-using QuareLia.Services.Tools.DatabaseService.DatabaseConnectionConfigDataSpace;
-using QuareLia.Services.Tools.DatabaseService.SequencerBaseDatabaseDataSpace;
-using QuareLia.Services.Tools.DatabaseService.SequencerBaseDataSpace;
-using QuareLia.Services.Tools.FileService;
-using QuareLia.Services.Tools.InformationService.CompanyInformationDataSpace;
-using QuareLia.Services.Tools.InformationService.ReportEngineerInformationDataSpace;
-using QuareLia.Services.Tools.InformationService.ReportInformationDataSpace;
-using QuareLia.Services.Tools.InformationService.SequencerBaseInformationDataSpace;
-using QuareLia.Services.Tools.SuiteService.Sequencer;
-using QuareLia.SystemInformation;
-using QuareLia.Tools;
-using QuareLia.UnitTest;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -35,20 +20,20 @@ namespace LorroVan.AMProSequencer
 
             switch (testType)
             {
-                case CVTTestTypes.CVT_UK:
+                case CVTTestTypes.UK:
                     // Each ReportAddHeader call takes the four RA_counter fields by ref and may
                     // advance them. That makes heading numbers depend on call order across the
                     // whole report, so reordering or skipping a header call renumbers later
                     // headings.
-                    report.Test_Setting = Utilities.ReportAddHeader("State Settings: ", LevelIncludeNumber.Childrent, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Test_Setting = Utilities.ReportAddHeader("State Settings: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
 
                     RA_inputData.Add(new List<string> { "State Time", TestTemplate.CVTtest.UK.StateTime.ToString() });
 
                     report.Test_Setting += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 150, -80 } );
                     break;
-                case CVTTestTypes.CVT_Resistance:
+                case CVTTestTypes.Resistance:
 
-                    report.Test_Setting = Utilities.ReportAddHeader("State Settings: ", LevelIncludeNumber.Childrent, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Test_Setting = Utilities.ReportAddHeader("State Settings: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
 
                     RA_inputData.Add(new List<string> { "State Time", TestTemplate.CVTtest.Resistance.StateTime.ToString() });
 
@@ -56,7 +41,7 @@ namespace LorroVan.AMProSequencer
                     break;
                 case CVTTestTypes.Excitation:
 
-                    report.Test_Setting = Utilities.ReportAddHeader("State Settings: ", LevelIncludeNumber.Childrent, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Test_Setting = Utilities.ReportAddHeader("State Settings: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
 
                     RA_inputData.Add(new List<string> { "V test",  TestTemplate.CVTtest.Excitation.Vtest.ToString() });
                     RA_inputData.Add(new List<string> { "Frequency", TestTemplate.CVTtest.Excitation.Frequency.ToString() });
@@ -67,20 +52,20 @@ namespace LorroVan.AMProSequencer
                     // RA_inputData is not cleared before the demagnetize rows are added, so the
                     // list passed on line 69 still holds the three state rows as well. The table
                     // after the current mode heading likewise carries every row added so far.
-                    report.Test_Setting += Utilities.ReportAddHeader("Demagnetize: ", LevelIncludeNumber.Childrent, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Test_Setting += Utilities.ReportAddHeader("Demagnetize: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Add(new List<string> { "Time", TestTemplate.CVTtest.Excitation.DeMagTime.ToString() });
                     RA_inputData.Add(new List<string> { "% of V test", TestTemplate.CVTtest.Excitation.DeMagVol.ToString() });
 
                     report.Test_Setting += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 150, -80 } );
-                    report.Test_Setting += Utilities.ReportAddHeader("Current Measurement Mode: ", LevelIncludeNumber.Childrent, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Test_Setting += Utilities.ReportAddHeader("Current Measurement Mode: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     // This row is two free-text cells rather than a label and value: the
                     // description of the chosen ammeter mode, then a range text. Only V7_1_1 maps
                     // to the lower range; every other mode value prints the 500 to 800 mA text.
                     RA_inputData.Add(new List<string> { TestTemplate.CVTtest.Excitation.Ampermeter.GetDescription(), TestTemplate.CVTtest.Excitation.Ampermeter ==  CTEXCtMeasurmentModes.V7_1_1 ? "I exc < 500 mA" : "500 mA < I exc < 800 mA" });
                     report.Test_Setting += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 150, -80 } );
                     break;
-                case CVTTestTypes.RatioPolarityTest:
-                    report.Test_Setting = Utilities.ReportAddHeader("State Settings: ", LevelIncludeNumber.Childrent, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                case CVTTestTypes.Ratio_and_Polarity:
+                    report.Test_Setting = Utilities.ReportAddHeader("State Settings: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
 
                     RA_inputData.Add(new List<string> { "State Time", TestTemplate.CVTtest.RatioPolarityTest.StateTime.ToString() });
                     RA_inputData.Add(new List<string> { "at Calibration state", TestTemplate.CVTtest.RatioPolarityTest.CalibrationState.ToString() });
@@ -91,7 +76,7 @@ namespace LorroVan.AMProSequencer
                 case CVTTestTypes.SecondaryBurden:
                     // This heading text has no trailing colon and space, unlike the other State
                     // Settings headings.
-                    report.Test_Setting = Utilities.ReportAddHeader("State Settings", LevelIncludeNumber.Childrent, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Test_Setting = Utilities.ReportAddHeader("State Settings", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
 
                     RA_inputData.Add(new List<string> { "ITest ", TestTemplate.CVTtest.SecondaryBurden.Itest.ToString() });
                     RA_inputData.Add(new List<string> { "State Time", TestTemplate.CVTtest.SecondaryBurden.StateTime.ToString() });
@@ -112,7 +97,7 @@ namespace LorroVan.AMProSequencer
             // to AssessmentMeggerReport.
             switch (testType)
             {
-                case CVTTestTypes.CVT_Resistance:
+                case CVTTestTypes.Resistance:
                     RA_inputData.Clear();
                     // The flag chooses the column set only. Rows are still read from
                     // dt_CVT_Resistance either way, so every column name used must exist in that
@@ -128,15 +113,15 @@ namespace LorroVan.AMProSequencer
                         {
                             RA_inputData.Add(new List<string>
                             {
-                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.CorNoIndex.ToString() ].ToString(),
-                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.Terminal.ToString() ].ToString(),
-                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.V_DC.ToString() ].ToString(),
-                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.I_DC.ToString() ].ToString(),
-                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.R_nom.ToString() ].ToString(),
-                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.R_meas.ToString() ].ToString(),
-                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.R_Corr.ToString() ].ToString(),
-                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.R_Dev.ToString() ].ToString(),
-                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.Assessment.ToString() ].ToString()
+                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.colCore.ToString() ].ToString(),
+                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.colTerminal.ToString() ].ToString(),
+                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.colVDC.ToString() ].ToString(),
+                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.colIDC.ToString() ].ToString(),
+                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.colRnom.ToString() ].ToString(),
+                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.colRmeas.ToString() ].ToString(),
+                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.colRcorr.ToString() ].ToString(),
+                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.colRdev.ToString() ].ToString(),
+                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.colAssessmentR.ToString() ].ToString()
                             });
                         }
                         // The width array must have one entry per column of the header row, which
@@ -152,12 +137,12 @@ namespace LorroVan.AMProSequencer
                         {
                             RA_inputData.Add(new List<string>
                             {
-                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.CorNoIndex.ToString() ].ToString(),
-                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.Terminal.ToString() ].ToString(),
-                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.V_DC.ToString() ].ToString(),
-                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.I_DC.ToString() ].ToString(),
-                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.R_meas.ToString() ].ToString(),
-                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.R_Corr.ToString() ].ToString()
+                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.colCore.ToString() ].ToString(),
+                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.colTerminal.ToString() ].ToString(),
+                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.colVDC.ToString() ].ToString(),
+                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.colIDC.ToString() ].ToString(),
+                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.colRmeas.ToString() ].ToString(),
+                                TestTemplate.CVTtest.Resistance.dt_CVT_Resistance.Rows[ i ][ colCVTResistance.colRcorr.ToString() ].ToString()
                             });
                         }
                         // Reduced layout used when resistance assessment is hidden: six columns
@@ -170,7 +155,7 @@ namespace LorroVan.AMProSequencer
                     report.Assessment += "<br/>" + ___ReportForm_Test_Results_Assessment_Value_Assessment(true);
 
                     break;
-                case CVTTestTypes.CVT_UK:
+                case CVTTestTypes.UK:
                     RA_inputData.Clear();
 
                     RA_inputData.Add(new List<string> { "CorNo.", "Terminal", "Frequency", "I act", "V meas.", "V phase", "Rk", "Xk", "Zk" } );
@@ -180,15 +165,15 @@ namespace LorroVan.AMProSequencer
                     {
                         RA_inputData.Add(new List<string>
                         {
-                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.CorNoIndex.ToString() ].ToString(),
-                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.Terminal.ToString() ].ToString(),
-                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.FrequencyInfo.ToString() ].ToString(),
-                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.I_Act.ToString() ].ToString(),
-                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.V_Meas.ToString() ].ToString(),
-                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.V_Phase.ToString() ].ToString(),
-                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.Rk.ToString() ].ToString(),
-                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.Xk.ToString() ].ToString(),
-                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.Zk.ToString() ].ToString()
+                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.colCore_UK.ToString() ].ToString(),
+                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.colTerminal_UK.ToString() ].ToString(),
+                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.colFrequency.ToString() ].ToString(),
+                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.colIact.ToString() ].ToString(),
+                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.colVmeas.ToString() ].ToString(),
+                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.colVPhase.ToString() ].ToString(),
+                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.colRk.ToString() ].ToString(),
+                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.colXk.ToString() ].ToString(),
+                            TestTemplate.CVTtest.UK.dt_CVT_UK.Rows[ i ][ colCVTUK.colZk.ToString() ].ToString()
                         });
                     }
                     report.Assessment += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, 3, 3, 4, RA_inputData, new int[] { -70, 70, -90, -90, -80, -80, -80, -80, -80 } );
@@ -200,14 +185,14 @@ namespace LorroVan.AMProSequencer
                     RA_inputData.Clear();
                     // Plain assignment here drops anything already in report.Assessment for this
                     // element. The table-based branches append with += instead.
-                    report.Assessment = Utilities.ReportAddHeader("Result: ", LevelIncludeNumber.Childrent, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Assessment = Utilities.ReportAddHeader("Result: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
 
                     RA_inputData.Add(new List<string> { "V exc.", TestTemplate.CVTtest.Excitation.Vexc.ToString() });
                     RA_inputData.Add(new List<string> { "I exc.", TestTemplate.CVTtest.Excitation.Iexc.ToString() });
 
                     report.Assessment += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 150, -80 } );
                     break;
-                case CVTTestTypes.RatioPolarityTest:
+                case CVTTestTypes.Ratio_and_Polarity:
                     RA_inputData.Clear();
                     RA_inputData.Add(new List<string> { "CorNo.", "Phase", "V Test act", "V calc", "V meas.", "Ratio nom", "Ratio act", "Ratio dev", "Phase Nom", "Phase Act", "Phase dev", "Pol. Check", "Assessment" } );
                     // An empty dt_Ratio produces a table with only the header row, and the verdict
@@ -216,19 +201,19 @@ namespace LorroVan.AMProSequencer
                     {
                         RA_inputData.Add(new List<string>
                         {
-                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.CorNoIndex.ToString() ].ToString(),
-                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.PhaseIndex.ToString() ].ToString(),
-                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.V_Test_act.ToString() ].ToString(),
+                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.colCoreNumber.ToString() ].ToString(),
+                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.colPhase.ToString() ].ToString(),
+                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.colVTestAct.ToString() ].ToString(),
                             TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.V_calc.ToString() ].ToString(),
-                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.V_meas.ToString() ].ToString(),
-                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.RatioNoM.ToString() ].ToString(),
-                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.RatioAct.ToString() ].ToString(),
-                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.RatioDev.ToString() ].ToString(),
-                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.PhaseNom.ToString() ].ToString(),
-                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.PhaseAct.ToString() ].ToString(),
-                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.PhaseDev.ToString() ].ToString(),
-                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.PolCheck.ToString() ].ToString(),
-                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.Assessment.ToString() ].ToString(),
+                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.colVmeas.ToString() ].ToString(),
+                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.colRatioNom.ToString() ].ToString(),
+                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.colRatioAct.ToString() ].ToString(),
+                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.colRatioDev.ToString() ].ToString(),
+                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.colPhaseNom.ToString() ].ToString(),
+                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.colPhaseAct.ToString() ].ToString(),
+                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.colPhaseDev.ToString() ].ToString(),
+                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.colPolCheck.ToString() ].ToString(),
+                            TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[ i ][ colCVTRatio.colAssessment.ToString() ].ToString(),
 
                         });
                     }
@@ -279,7 +264,7 @@ namespace LorroVan.AMProSequencer
         {
             TestObjectReportElement RTemp = new TestObjectReportElement();
 
-            RTemp.Value += Utilities.ReportAddHeader("Tested By: ", LevelIncludeNumber.Childrent, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            RTemp.Value += Utilities.ReportAddHeader("Tested By: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             // Row-header tables take the first list as column titles and each later list as one
             // data row, so every data list must match the title count: three here, seven and five
@@ -293,13 +278,13 @@ namespace LorroVan.AMProSequencer
             RTemp.Value += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, RA_inputData, new int[] { -150, 80, 80 } );
 
 
-            RTemp.Value += Utilities.ReportAddHeader("Device data: ", LevelIncludeNumber.Childrent, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            RTemp.Value += Utilities.ReportAddHeader("Device data: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Device", "Serial Number", "Company", "Country", "Station", "Manufacturer", "Type" });
             RA_inputData.Add(new List<string> { TestTemplate.ResistanceTest.TestObject.NameOfDivece.ToString(), TestTemplate.ResistanceTest.TestObject.SerialNumber.ToString(), TestTemplate.ResistanceTest.TestObject.Company.ToString(), TestTemplate.ResistanceTest.TestObject.Country.ToString(), TestTemplate.ResistanceTest.TestObject.Station.ToString(), TestTemplate.ResistanceTest.TestObject.Manufacturer.ToString(), TestTemplate.ResistanceTest.TestObject.Type.ToString() }  );
             RTemp.Value += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, RA_inputData, new int[] { -80, -80, -80, -80, -80, -80, -80 } );
 
-            RTemp.Value += Utilities.ReportAddHeader("Resistance: ", LevelIncludeNumber.Childrent, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            RTemp.Value += Utilities.ReportAddHeader("Resistance: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Ambedded temperature", "temperature correction factor", "Resistance", "Dev+", "Dev-" });
             RA_inputData.Add(new List<string> { TestTemplate.ResistanceTest.TestObject.AmbeddedTemp.ToString(), TestTemplate.ResistanceTest.TestObject.CorrectionFactor.ToString(), TestTemplate.ResistanceTest.TestObject.ResistanceNom.ToString(), TestTemplate.ResistanceTest.TestObject.ResistanceDevpluse.ToString(), TestTemplate.ResistanceTest.TestObject.ResistanceDevMiun.ToString() } );
@@ -341,7 +326,7 @@ namespace LorroVan.AMProSequencer
         TestObjectReportElement AddToReportRTDTest_TestObjects()
         {
             TestObjectReportElement RTemp = new TestObjectReportElement();
-            RTemp.Value += Utilities.ReportAddHeader("RTD data: ", LevelIncludeNumber.Childrent, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            RTemp.Value += Utilities.ReportAddHeader("RTD data: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Relay Output Type: ", TestTemplate.RTDTest.TestObject.RelayOutputType.GetDescription(), "" }  );
             RA_inputData.Add(new List<string> { "Value: ", TestTemplate.RTDTest.TestObject.Value.ToString(), "" }  );
@@ -383,12 +368,12 @@ namespace LorroVan.AMProSequencer
 
                         RA_inputData.Add(new List<string>
                         {
-                            thisRow[ colRTDDataTable.Value.ToString() ].ToString(),
-                            thisRow[ colRTDDataTable.ValueActual.ToString() ].ToString(),
-                            thisRow[ colRTDDataTable.Temperature.ToString() ].ToString(),
-                            thisRow[ colRTDDataTable.TemperatureActual.ToString() ].ToString(),
-                            thisRow[ colRTDDataTable.Dev.ToString() ].ToString(),
-                            thisRow[ colRTDDataTable.Assessment.ToString() ].ToString()
+                            thisRow[ colRTDDataTable.ColValue.ToString() ].ToString(),
+                            thisRow[ colRTDDataTable.ColActualValue.ToString() ].ToString(),
+                            thisRow[ colRTDDataTable.ColTemperature.ToString() ].ToString(),
+                            thisRow[ colRTDDataTable.ColActualTemperature.ToString() ].ToString(),
+                            thisRow[ colRTDDataTable.ColDev.ToString() ].ToString(),
+                            thisRow[ colRTDDataTable.ColAssessment.ToString() ].ToString()
                         });
                     }
                     // Appended with +=, so any earlier assessment text on this element is kept
@@ -415,7 +400,7 @@ namespace LorroVan.AMProSequencer
 
             // Uses += rather than =, so calling this twice on one report element duplicates the
             // settings.
-            report.Test_Setting += Utilities.ReportAddHeader("Current", LevelIncludeNumber.Childrent, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            report.Test_Setting += Utilities.ReportAddHeader("Current", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Add(new List<string> { "Phase", TestTemplate.QuickTest.Phase.ToString() });
             RA_inputData.Add(new List<string> { "IS ", TestTemplate.QuickTest.Is.ToString() });
             // The TMS row shows IsTime.
@@ -425,7 +410,7 @@ namespace LorroVan.AMProSequencer
 
             // The clear is needed here so the Ins table does not repeat the four Current rows.
             RA_inputData.Clear();
-            report.Test_Setting += Utilities.ReportAddHeader("Ins", LevelIncludeNumber.Childrent, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            report.Test_Setting += Utilities.ReportAddHeader("Ins", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Add(new List<string> { "I ins ", TestTemplate.QuickTest.Iins.ToString() });
             RA_inputData.Add(new List<string> { "Time", TestTemplate.QuickTest.IinsTime.ToString() });
             report.Test_Setting += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, -80 } );

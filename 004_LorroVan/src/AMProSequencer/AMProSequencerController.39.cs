@@ -5,13 +5,11 @@ using ZedGraph;
 using LorroVan.Master;
 using QuareLia;
 using QuareLia.DataManager;
-using QuareLia.DataManager.TransformerTest;
+using static QuareLia.DataManager.TransformerTest;
 using QuareLia.Extra;
 using LorroVan.General;
 using QuareLia.Arithmetic;
-using LorroVan.ReportGenerator;
 using QuareLia.ComponentModel;
-using QuareLia.BinaryFormatter;
 
 namespace LorroVan.AMProSequencer
 {
@@ -47,8 +45,8 @@ namespace LorroVan.AMProSequencer
             for (int i = 0; i < currentFrame + 1; i++)
             {
                 //گام
-                if (TestNear.FrameList[i].Type == FrameType.RampRMS ||
-                    TestNear.FrameList[i].Type == FrameType.RampINS)
+                if (TestNear.FrameList[i].Type == FrameType.StepRamp ||
+                    TestNear.FrameList[i].Type == FrameType.StepRamp)
                 {
                     if (!TestNear.FrameList[i].FrameCalculationEnd)
                     {
@@ -56,7 +54,7 @@ namespace LorroVan.AMProSequencer
                         TestNear.FrameList[i].NeedToRefreshState = true;
                     }
                 }
-                else if (TestNear.FrameList[i].Type == FrameType.RelayZTracking)
+                else if (TestNear.FrameList[i].Type == FrameType.Tracking)
                 {
                     if (!TestNear.FrameList[i].FrameCalculationEnd)
                     {
@@ -84,7 +82,7 @@ namespace LorroVan.AMProSequencer
 
             // Winding resistance is sampled at most once per second. dateTimeRctAct is only reset
             // inside the frame < 2 branch, so this throttle is shared with the CB check below.
-            if (TestNear.ResultDataList.Count()>0&& TestTemplate.TemplateType == TestTemplateTypes.Transformer && TestTemplate.TransTest.TransTestType == TransformerTestTypes.Transformer_WindingResistance &&
+            if (TestNear.ResultDataList.Count()>0&& TestTemplate.TemplateType == TestTemplateTypes.TransformerTest && TestTemplate.TransTest.TransTestType == TransformerTestTypes.WindingResistance &&
                 dateTimeRctAct.AddSeconds(1) <= DateTime.Now && SelectedInstrumentRows.Count > CurrentRowIndexOfSelectedInstrumentRows
                 && TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows.Count > SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows])
             {
@@ -94,7 +92,7 @@ namespace LorroVan.AMProSequencer
                     _BaseFrag tmpFrag = new _BaseFrag(XRioData, HardwareData, GlobalSetting, false);
                     // Values are taken 0.01 s before the current elapsed time, which keeps the
                     // sample inside the recorded range.
-                    CalculateValueOfAllParametersOfFragByTime(tmpFrag, TotalTimeActual - 0.01, BothRMSINS.Ins, false, 0, false, false, "None", false);
+                    CalculateValueOfAllParametersOfFragByTime(tmpFrag, TotalTimeActual - 0.01, BothRMSINS.INS, false, 0, false, false, "None", false);
 
                     DataRow dr = TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[this.SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]];
                     Transformer_WindingResistance_Result currentResult = dr[colTransWindingDataTable.Result.ToString()] as Transformer_WindingResistance_Result;
@@ -218,7 +216,7 @@ namespace LorroVan.AMProSequencer
             }
             // Uses the same once-per-second throttle as winding resistance but never resets
             // dateTimeRctAct itself.
-            if (TestTemplate.TemplateType == TestTemplateTypes.CB && TestTemplate.CBtest.CBTestType == CBTestTypes.MinimumControlVoltage && dateTimeRctAct.AddSeconds(1) <= DateTime.Now)
+            if (TestTemplate.TemplateType == TestTemplateTypes.CBTest && TestTemplate.CBtest.CBTestType == CBTestTypes.MinVoltageCB && dateTimeRctAct.AddSeconds(1) <= DateTime.Now)
             {
                 // The DC-source and voltage-drop checks run in frame 0, and only for selections 5
                 // and 7.
@@ -228,22 +226,22 @@ namespace LorroVan.AMProSequencer
                     {
                         if (TestTemplate.CBtest.MinimumVoltage.Corresponding_Check)
                         {
-                            SignalResult signal = CalculatePointByTimeAnySignal(SignalViewCalculateType.TwoMeasurement, -1, 9, BothRMSINS.Ins, false, TotalTimeActual, 0);
+                            SignalResult signal = CalculatePointByTimeAnySignal(SignalViewCalculateType.TwoMeasurement, -1, 9, BothRMSINS.INS, false, TotalTimeActual, 0);
                             TestTemplate.CBtest.MinimumVoltage.Corresponding_VdropDev = signal.Value;
                             // A drop at or above the Corresponding_Vdrop limit fails the check.
                             if (signal.Value >= TestTemplate.CBtest.MinimumVoltage.Corresponding_Vdrop)
                             {
-                                TestTemplate.CBtest.MinimumVoltage.Cross_Assessment = EnumExtentions.GetDescription(TestState.Fail, 0);
+                                TestTemplate.CBtest.MinimumVoltage.Cross_Assessment = EnumExtentions.GetDescription(TestState.Failed, 0);
                             }
                             else
                             {
-                                TestTemplate.CBtest.MinimumVoltage.Cross_Assessment = EnumExtentions.GetDescription(TestState.Pass, 0);
+                                TestTemplate.CBtest.MinimumVoltage.Cross_Assessment = EnumExtentions.GetDescription(TestState.Passed, 0);
                             }
                         }
                         if (TestTemplate.CBtest.MinimumVoltage.DCG_Check)
                         {
-                            SignalResult signalResult1 = CalculatePointByTimeAnySignal(SignalViewCalculateType.TwoMeasurement, -1, 6, BothRMSINS.Ins, false, TotalTimeActual, 0);
-                            SignalResult signalResult2 = CalculatePointByTimeAnySignal(SignalViewCalculateType.TwoMeasurement, -1, 7, BothRMSINS.Ins, false, TotalTimeActual, 0);
+                            SignalResult signalResult1 = CalculatePointByTimeAnySignal(SignalViewCalculateType.TwoMeasurement, -1, 6, BothRMSINS.INS, false, TotalTimeActual, 0);
+                            SignalResult signalResult2 = CalculatePointByTimeAnySignal(SignalViewCalculateType.TwoMeasurement, -1, 7, BothRMSINS.INS, false, TotalTimeActual, 0);
 
                             TestTemplate.CBtest.MinimumVoltage.DCG_Vplus = signalResult2.Value;
                             // Deviation from nominal is in percent. For example, 115 V against 110
@@ -259,11 +257,11 @@ namespace LorroVan.AMProSequencer
                             if (Math.Abs(TestTemplate.CBtest.MinimumVoltage.DCG_VplusDev) > TestTemplate.CBtest.MinimumVoltage.DCG_Tol ||
                                      Math.Abs(TestTemplate.CBtest.MinimumVoltage.DCG_VnegetiveDev) > TestTemplate.CBtest.MinimumVoltage.DCG_Tol)
                             {
-                                TestTemplate.CBtest.MinimumVoltage.DCG_Assessment = EnumExtentions.GetDescription(TestState.Fail, 0);
+                                TestTemplate.CBtest.MinimumVoltage.DCG_Assessment = EnumExtentions.GetDescription(TestState.Failed, 0);
                             }
                             else
                             {
-                                TestTemplate.CBtest.MinimumVoltage.DCG_Assessment = EnumExtentions.GetDescription(TestState.Pass, 0);
+                                TestTemplate.CBtest.MinimumVoltage.DCG_Assessment = EnumExtentions.GetDescription(TestState.Passed, 0);
                             }
                         }
                     }
@@ -274,8 +272,8 @@ namespace LorroVan.AMProSequencer
                     {
                         if (TestNear.ResultDataList.Last().FrameNumber == 1)
                         {
-                            SignalResult signalResult1 = CalculatePointByTimeAnySignal(SignalViewCalculateType.U1U2U3, 0, -1, BothRMSINS.Ins, false, TotalTimeActual, 0);
-                            SignalResult signalResult2 = CalculatePointByTimeAnySignal(SignalViewCalculateType.U1U2U3, 12, -1, BothRMSINS.Ins, false, TotalTimeActual, 0);
+                            SignalResult signalResult1 = CalculatePointByTimeAnySignal(SignalViewCalculateType.U1U2U3, 0, -1, BothRMSINS.INS, false, TotalTimeActual, 0);
+                            SignalResult signalResult2 = CalculatePointByTimeAnySignal(SignalViewCalculateType.U1U2U3, 12, -1, BothRMSINS.INS, false, TotalTimeActual, 0);
                             // The ratio of measurement 0 to measurement 12 is computed with plain
                             // double division, so a zero denominator gives infinity or NaN.
                             TestTemplate.CBtest.MinimumVoltage.SC_Ract = signalResult1.Value / signalResult2.Value;
@@ -284,11 +282,11 @@ namespace LorroVan.AMProSequencer
                             // fails.
                             if (TestTemplate.CBtest.MinimumVoltage.SC_Ract < TestTemplate.CBtest.MinimumVoltage.SC_Rref)
                             {
-                                TestTemplate.CBtest.MinimumVoltage.SC_Assessment = EnumExtentions.GetDescription(TestState.Fail, 0);
+                                TestTemplate.CBtest.MinimumVoltage.SC_Assessment = EnumExtentions.GetDescription(TestState.Failed, 0);
                             }
                             else
                             {
-                                TestTemplate.CBtest.MinimumVoltage.SC_Assessment = EnumExtentions.GetDescription(TestState.Pass, 0);
+                                TestTemplate.CBtest.MinimumVoltage.SC_Assessment = EnumExtentions.GetDescription(TestState.Passed, 0);
                             }
                         }
                     }
@@ -296,16 +294,16 @@ namespace LorroVan.AMProSequencer
                     {
                         if (TestNear.ResultDataList.Last().FrameNumber == 0)
                         {
-                            SignalResult signalResult1 = CalculatePointByTimeAnySignal(SignalViewCalculateType.U1U2U3, 0, -1, BothRMSINS.Ins, false, TotalTimeActual, 0);
-                            SignalResult signalResult2 = CalculatePointByTimeAnySignal(SignalViewCalculateType.U1U2U3, 12, -1, BothRMSINS.Ins, false, TotalTimeActual, 0);
+                            SignalResult signalResult1 = CalculatePointByTimeAnySignal(SignalViewCalculateType.U1U2U3, 0, -1, BothRMSINS.INS, false, TotalTimeActual, 0);
+                            SignalResult signalResult2 = CalculatePointByTimeAnySignal(SignalViewCalculateType.U1U2U3, 12, -1, BothRMSINS.INS, false, TotalTimeActual, 0);
                             TestTemplate.CBtest.MinimumVoltage.SC_Ract = signalResult1.Value / signalResult2.Value;
                             if (TestTemplate.CBtest.MinimumVoltage.SC_Ract > TestTemplate.CBtest.MinimumVoltage.SC_Rref)
                             {
-                                TestTemplate.CBtest.MinimumVoltage.SC_Assessment = EnumExtentions.GetDescription(TestState.Fail, 0);
+                                TestTemplate.CBtest.MinimumVoltage.SC_Assessment = EnumExtentions.GetDescription(TestState.Failed, 0);
                             }
                             else
                             {
-                                TestTemplate.CBtest.MinimumVoltage.SC_Assessment = EnumExtentions.GetDescription(TestState.Pass, 0);
+                                TestTemplate.CBtest.MinimumVoltage.SC_Assessment = EnumExtentions.GetDescription(TestState.Passed, 0);
                             }
                         }
                     }
@@ -338,7 +336,7 @@ namespace LorroVan.AMProSequencer
                     }
                 }
             }
-            if (TestTemplate.TemplateType == TestTemplateTypes.Overcurrent)
+            if (TestTemplate.TemplateType == TestTemplateTypes.OvercurrentTest)
             {
                 // IntStep selects which overcurrent step's trip result is read. Step 2 reads
                 // nothing.
@@ -364,7 +362,7 @@ namespace LorroVan.AMProSequencer
                                 // This must run before the deviation below, because it sets InomOC
                                 // for this step.
                                 TestTemplate.QuickTest.CalcInomOvercurrent(TestTemplate.QuickTest.TypeOvercurrent.ToString(), 2, TestTemplate.QuickTest.Is.Value);
-                                var res1 = Utilities.ValueFromContentString(currentExtractTime, FormatTypes.Sec, GlobalSetting, IsRelative);
+                                var res1 = Utilities.ValueFromContentString(currentExtractTime, FormatTypes.Time, GlobalSetting, IsRelative);
                                 // Deviation is in percent against the expected time. For example,
                                 // 1.05 s against 1.00 s gives 5 %.
                                 TestTemplate.QuickTest.DevTimeIn2.Value = (res1 / TestTemplate.QuickTest.InomOC.Value - 1) * 100;
@@ -382,7 +380,7 @@ namespace LorroVan.AMProSequencer
                                 var currentExtractTime = vp2[0].Replace("#", "").Replace("@", "").Replace("&", "");
                                 TestTemplate.QuickTest.TimeIn4.SText = currentExtractTime;
                                 TestTemplate.QuickTest.CalcInomOvercurrent(TestTemplate.QuickTest.TypeOvercurrent.ToString(), 4, TestTemplate.QuickTest.Is.Value);
-                                var res1 = Utilities.ValueFromContentString(currentExtractTime, FormatTypes.Sec, GlobalSetting, IsRelative);
+                                var res1 = Utilities.ValueFromContentString(currentExtractTime, FormatTypes.Time, GlobalSetting, IsRelative);
                                 TestTemplate.QuickTest.DevTimeIn4.Value = (res1 / TestTemplate.QuickTest.InomOC.Value - 1) * 100;
 
                                 // With no instantaneous setting there is no highset step to run,
@@ -403,7 +401,7 @@ namespace LorroVan.AMProSequencer
                             {
                                 var currentExtractTime = vp3[0].Replace("#", "").Replace("@", "").Replace("&", "");
                                 TestTemplate.QuickTest.TimeHighSet.SText = currentExtractTime;
-                                var res1 = Utilities.ValueFromContentString(currentExtractTime, FormatTypes.Sec, GlobalSetting, IsRelative);
+                                var res1 = Utilities.ValueFromContentString(currentExtractTime, FormatTypes.Time, GlobalSetting, IsRelative);
                                 TestTemplate.QuickTest.DevTimeHighSet.Value = (res1 / TestTemplate.QuickTest.IinsTime.Value - 1) * 100;
                                 // Highset is the last step, so a trip here ends the test.
                                 StopTest();
@@ -462,7 +460,7 @@ namespace LorroVan.AMProSequencer
                 // current threshold.
                 for (double pos = 0f; pos < dt && hc == false; pos += 0.001)
                 {
-                    res = CalculatePointByTimeAnySignal(SignalViewCalculateType.U1U2U3, 12, -1, BothRMSINS.Ins,
+                    res = CalculatePointByTimeAnySignal(SignalViewCalculateType.U1U2U3, 12, -1, BothRMSINS.INS,
                                     false, val + (i * (time + dt)) + pos, 0);
                     if (res.Value > ic)
                         hc = true;
@@ -510,7 +508,7 @@ namespace LorroVan.AMProSequencer
             switch (TestType)
             {
                 case SequencerTestTypes.Meter:
-                    TestNear.FrameList[0].ChangeType(FrameType.StaticOut);
+                    TestNear.FrameList[0].ChangeType(FrameType.Normal);
                     this.InitReportSettingOfOtherTestTypes();
                     break;
 
@@ -520,7 +518,7 @@ namespace LorroVan.AMProSequencer
                     break;
 
                 case SequencerTestTypes.CB:
-                    TestTemplate.TemplateType = TestTemplateTypes.CB;
+                    TestTemplate.TemplateType = TestTemplateTypes.CBTest;
                     this.InitReportSettingOfOtherTestTypes();
                     break;
 
@@ -529,8 +527,8 @@ namespace LorroVan.AMProSequencer
                     this.InitReportSettingOfOtherTestTypes();
                     break;
 
-                case SequencerTestTypes.Transformer:
-                    TestTemplate.TemplateType = TestTemplateTypes.Transformer;
+                case SequencerTestTypes.TRANS:
+                    TestTemplate.TemplateType = TestTemplateTypes.TransformerTest;
                     this.InitReportSettingOfOtherTestTypes();
                     break;
 
@@ -541,7 +539,7 @@ namespace LorroVan.AMProSequencer
                     break;
 
                 case SequencerTestTypes.Overvoltage:
-                    TestTemplate.TemplateType = TestTemplateTypes.Overvoltage;
+                    TestTemplate.TemplateType = TestTemplateTypes.O_Voltage;
                     this.InitReportSettingOfOtherTestTypes();
                     break;
 
@@ -556,7 +554,7 @@ namespace LorroVan.AMProSequencer
                     break;
 
                 case SequencerTestTypes.Overcurrent:
-                    TestTemplate.TemplateType = TestTemplateTypes.Overcurrent;
+                    TestTemplate.TemplateType = TestTemplateTypes.OvercurrentTest;
                     this.InitReportSettingOfOtherTestTypes();
                     break;
                 case SequencerTestTypes.PowerDirectional:

@@ -4,9 +4,8 @@ using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.DataManager.CTTest;
-using QuareLia.DataManager.TransformerTest;
-using QuareLia.Security;
+using static QuareLia.DataManager.CTTest;
+using static QuareLia.DataManager.TransformerTest;
 using System;
 
 namespace LorroVan.AMProSequencer
@@ -53,7 +52,7 @@ namespace LorroVan.AMProSequencer
                     for (int i = 0; i < TestTemplate.CTtest.RatioTable.dt_TempTable.Rows.Count; i += 4)
                     {
                         var Data = TestTemplate.CTtest.RatioTable.dt_TempTable.Rows[i];
-                        CT_RatioTable_Result ratioTableResult = Data[colCTRatioTable.Result.ToString()] as CT_RatioTable_Result;
+                        CT_RatioTable_Result ratioTableResult = Data[colCTRatioTable.colObject.ToString()] as CT_RatioTable_Result;
 
                         for (int k = 0; k < factors.Length; k++)
                         {
@@ -247,12 +246,12 @@ namespace LorroVan.AMProSequencer
             }
             double Th = TotalTimeActual;
 
-            CalculateValueOfAllParametersOfFragByTime(CTFrag, Tl, BothRMSINS.InstantThreePhase);
+            CalculateValueOfAllParametersOfFragByTime(CTFrag, Tl, BothRMSINS.INS);
             EIK = new Complex(CTFrag.Temp_Va1_Amplitude_Actual.Value, CTFrag.Temp_Va1_Phase_Actual.Value, 0);
             EIE = new Complex(CTFrag.Temp_Va1_Amplitude_Current.Value, CTFrag.Temp_Va1_Phase_Current.Value, 0);
 
             double Vl = (EIK - (RDC * EIE)).Magnitude;
-            CalculateValueOfAllParametersOfFragByTime(CTFrag, Th, BothRMSINS.InstantThreePhase);
+            CalculateValueOfAllParametersOfFragByTime(CTFrag, Th, BothRMSINS.INS);
             EIK = new Complex(CTFrag.Temp_Va1_Amplitude_Actual.Value, CTFrag.Temp_Va1_Phase_Actual.Value, 0);
             EIE = new Complex(CTFrag.Temp_Va1_Amplitude_Current.Value, CTFrag.Temp_Va1_Phase_Current.Value, 0);
 
@@ -273,7 +272,7 @@ namespace LorroVan.AMProSequencer
                     q = tn;
                     tn = (Tl + Th) / 2;
 
-                    CalculateValueOfAllParametersOfFragByTime(CTFrag, tn, BothRMSINS.InstantThreePhase);
+                    CalculateValueOfAllParametersOfFragByTime(CTFrag, tn, BothRMSINS.INS);
 
                     // The voltage and current sources depend on the ratio-table wiring settings.
                     // These EIK and EIE values are then reused for the error calculation below.
@@ -314,7 +313,7 @@ namespace LorroVan.AMProSequencer
                 // value above 0.18 on signal index 9 marks the point as not settled.
                 for (int i = 0; i < 20; i++)
                 {
-                    result = CalculatePointByTimeAnySignal(SignalViewCalculateType.InstantAnyIndex, -1, 9, BothRMSINS.InstantThreePhase, false, tn - (i * 1E-3));
+                    result = CalculatePointByTimeAnySignal(SignalViewCalculateType.InstantAnyIndex, -1, 9, BothRMSINS.INS, false, tn - (i * 1E-3));
                     if (result.Value > 0.18)
                     {
                         settled = false;
@@ -367,11 +366,11 @@ namespace LorroVan.AMProSequencer
                         // by any amount passes.
                         if (Math.Abs(sig4) - Math.Abs(sig2) < 10)
                         {
-                            TestTemplate.CTtest.ExcitationTest.PolAssess = PolAssessment.Pass;
+                            TestTemplate.CTtest.ExcitationTest.PolAssess = PolAssessment.Passed;
                         }
                         else
                         {
-                            TestTemplate.CTtest.ExcitationTest.PolAssess = PolAssessment.Fail;
+                            TestTemplate.CTtest.ExcitationTest.PolAssess = PolAssessment.Failed;
                         }
                     }
                 }
@@ -405,25 +404,25 @@ namespace LorroVan.AMProSequencer
                 {
                     data.Assessment = (data.RatioAct.Value <= up && data.RatioAct.Value >= down) &&
                         (Math.Abs(data.PhaseAct.Value) <= Uphase && Math.Abs(data.PhaseAct.Value) >= Dphase) ?
-                        TestState.Pass.GetDescription() : TestState.Fail.GetDescription();
+                        TestState.Passed.GetDescription() : TestState.Failed.GetDescription();
                 }
                 else
                 {
                     data.Assessment = (data.RatioAct.Value <= up && data.RatioAct.Value >= down) &&
                         (data.PhaseAct.Value <= Uphase && data.PhaseAct.Value >= Dphase) ?
-                        TestState.Pass.GetDescription() : TestState.Fail.GetDescription();
+                        TestState.Passed.GetDescription() : TestState.Failed.GetDescription();
                 }
-                if (data.Assessment == TestState.Pass.GetDescription())
+                if (data.Assessment == TestState.Passed.GetDescription())
                 {
-                    data.Assessment = TestState.Pass.GetDescription();
-                    TestTemplate.TransTest.TTR.dt_TTR.Rows[index][colTransTTRDataTable.Assessment.ToString()] = TestState.Pass.GetDescription();
+                    data.Assessment = TestState.Passed.GetDescription();
+                    TestTemplate.TransTest.TTR.dt_TTR.Rows[index][colTransTTRDataTable.colAssessment.ToString()] = TestState.Passed.GetDescription();
                 }
                 else
                 {
-                    data.Assessment = TestState.Fail.GetDescription();
-                    TestTemplate.TransTest.TTR.dt_TTR.Rows[index][colTransTTRDataTable.Assessment.ToString()] = TestState.Fail.GetDescription();
+                    data.Assessment = TestState.Failed.GetDescription();
+                    TestTemplate.TransTest.TTR.dt_TTR.Rows[index][colTransTTRDataTable.colAssessment.ToString()] = TestState.Failed.GetDescription();
                 }
-                (TestTemplate.TransTest.TTR.dt_TTR.Rows[index][colTransTTRDataTable.TTR_Substitution_Deviation.ToString()] as Content).Value = data.RatioDev.Value = TestTemplate.TransTest.TTR.RatioDev.Value = ((data.RatioAct.Value / data.RatioNom.Value) - 1) * 100;
+                (TestTemplate.TransTest.TTR.dt_TTR.Rows[index][colTransTTRDataTable.colRatioDev.ToString()] as Content).Value = data.RatioDev.Value = TestTemplate.TransTest.TTR.RatioDev.Value = ((data.RatioAct.Value / data.RatioNom.Value) - 1) * 100;
                 if (data.PhaseNom.Value == 180.0)
                 {
                     data.PhaseDev.Value = TestTemplate.TransTest.TTR.PhaseDev.Value = Math.Abs(data.PhaseAct.Value) - data.PhaseNom.Value;
@@ -437,13 +436,13 @@ namespace LorroVan.AMProSequencer
             else
             {
                 Transformer_VectorGroup_TurnRatio_NoLoadTest_Result output1 =
-                TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexA][colTransTTRDataTable.TTR_Out.ToString()] as Transformer_VectorGroup_TurnRatio_NoLoadTest_Result;
+                TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexA][colTransTTRDataTable.colObject.ToString()] as Transformer_VectorGroup_TurnRatio_NoLoadTest_Result;
 
                 Transformer_VectorGroup_TurnRatio_NoLoadTest_Result output2 =
-                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexB][colTransTTRDataTable.TTR_Out.ToString()] as Transformer_VectorGroup_TurnRatio_NoLoadTest_Result;
+                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexB][colTransTTRDataTable.colObject.ToString()] as Transformer_VectorGroup_TurnRatio_NoLoadTest_Result;
 
                 Transformer_VectorGroup_TurnRatio_NoLoadTest_Result output3 =
-                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexC][colTransTTRDataTable.TTR_Out.ToString()] as Transformer_VectorGroup_TurnRatio_NoLoadTest_Result;
+                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexC][colTransTTRDataTable.colObject.ToString()] as Transformer_VectorGroup_TurnRatio_NoLoadTest_Result;
 
                 double up = data.RatioNom.Value + ((TestTemplate.TransTest.TestObject.TTR_Tol_Ratiodev.Value / 100) * data.RatioNom.Value);
                 double down = data.RatioNom.Value - ((TestTemplate.TransTest.TestObject.TTR_Tol_Ratiodev.Value / 100) * data.RatioNom.Value);
@@ -455,62 +454,62 @@ namespace LorroVan.AMProSequencer
                 {
                     output1.Assessment = (output1.RatioAct.Value <= up && output1.RatioAct.Value >= down) &&
                          (Math.Abs(output1.PhaseAct.Value) <= Uphase && Math.Abs(output1.PhaseAct.Value) >= Dphase) ?
-                         TestState.Pass.GetDescription() : TestState.Fail.GetDescription();
+                         TestState.Passed.GetDescription() : TestState.Failed.GetDescription();
 
                     output2.Assessment = (output2.RatioAct.Value <= up && output2.RatioAct.Value >= down) &&
                         (Math.Abs(output2.PhaseAct.Value) <= Uphase && Math.Abs(output2.PhaseAct.Value) >= Dphase) ?
-                        TestState.Pass.GetDescription() : TestState.Fail.GetDescription();
+                        TestState.Passed.GetDescription() : TestState.Failed.GetDescription();
 
                     output3.Assessment = (output3.RatioAct.Value <= up && output3.RatioAct.Value >= down) &&
                         (Math.Abs(output3.PhaseAct.Value) <= Uphase && Math.Abs(output3.PhaseAct.Value) >= Dphase) ?
-                        TestState.Pass.GetDescription() : TestState.Fail.GetDescription();
+                        TestState.Passed.GetDescription() : TestState.Failed.GetDescription();
                 }
                 else
                 {
                     output1.Assessment = (output1.RatioAct.Value <= up && output1.RatioAct.Value >= down) &&
                        (output1.PhaseAct.Value <= Uphase && output1.PhaseAct.Value >= Dphase) ?
-                       TestState.Pass.GetDescription() : TestState.Fail.GetDescription();
+                       TestState.Passed.GetDescription() : TestState.Failed.GetDescription();
 
                     output2.Assessment = (output2.RatioAct.Value <= up && output2.RatioAct.Value >= down) &&
                         (output2.PhaseAct.Value <= Uphase && output2.PhaseAct.Value >= Dphase) ?
-                        TestState.Pass.GetDescription() : TestState.Fail.GetDescription();
+                        TestState.Passed.GetDescription() : TestState.Failed.GetDescription();
 
                     output3.Assessment = (output3.RatioAct.Value <= up && output3.RatioAct.Value >= down) &&
                         (output3.PhaseAct.Value <= Uphase && output3.PhaseAct.Value >= Dphase) ?
-                        TestState.Pass.GetDescription() : TestState.Fail.GetDescription();
+                        TestState.Passed.GetDescription() : TestState.Failed.GetDescription();
                 }
 
-                if (output1.Assessment == TestState.Pass.GetDescription())
+                if (output1.Assessment == TestState.Passed.GetDescription())
                 {
-                    output1.Assessment = TestState.Pass.GetDescription();
-                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexA][colTransTTRDataTable.Assessment.ToString()] = TestState.Pass.GetDescription();
+                    output1.Assessment = TestState.Passed.GetDescription();
+                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexA][colTransTTRDataTable.colAssessment.ToString()] = TestState.Passed.GetDescription();
                 }
                 else
                 {
-                    output1.Assessment = TestState.Fail.GetDescription();
-                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexA][colTransTTRDataTable.Assessment.ToString()] = TestState.Fail.GetDescription();
+                    output1.Assessment = TestState.Failed.GetDescription();
+                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexA][colTransTTRDataTable.colAssessment.ToString()] = TestState.Failed.GetDescription();
                 }
 
-                if (output2.Assessment == TestState.Pass.GetDescription())
+                if (output2.Assessment == TestState.Passed.GetDescription())
                 {
-                    output2.Assessment = TestState.Pass.GetDescription();
-                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexB][colTransTTRDataTable.Assessment.ToString()] = TestState.Pass.GetDescription();
+                    output2.Assessment = TestState.Passed.GetDescription();
+                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexB][colTransTTRDataTable.colAssessment.ToString()] = TestState.Passed.GetDescription();
                 }
                 else
                 {
-                    output2.Assessment = TestState.Fail.GetDescription();
-                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexB][colTransTTRDataTable.Assessment.ToString()] = TestState.Fail.GetDescription();
+                    output2.Assessment = TestState.Failed.GetDescription();
+                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexB][colTransTTRDataTable.colAssessment.ToString()] = TestState.Failed.GetDescription();
                 }
 
-                if (output3.Assessment == TestState.Pass.GetDescription())
+                if (output3.Assessment == TestState.Passed.GetDescription())
                 {
-                    output3.Assessment = TestState.Pass.GetDescription();
-                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexC][colTransTTRDataTable.Assessment.ToString()] = TestState.Pass.GetDescription();
+                    output3.Assessment = TestState.Passed.GetDescription();
+                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexC][colTransTTRDataTable.colAssessment.ToString()] = TestState.Passed.GetDescription();
                 }
                 else
                 {
-                    output3.Assessment = TestState.Fail.GetDescription();
-                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexC][colTransTTRDataTable.Assessment.ToString()] = TestState.Fail.GetDescription();
+                    output3.Assessment = TestState.Failed.GetDescription();
+                    TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexC][colTransTTRDataTable.colAssessment.ToString()] = TestState.Failed.GetDescription();
                 }
 
                 // The shared TTR.RatioDev and PhaseDev values are overwritten each time, so only
@@ -518,9 +517,9 @@ namespace LorroVan.AMProSequencer
                 output1.RatioDev.Value = TestTemplate.TransTest.TTR.RatioDev.Value = ((output1.RatioAct.Value / output1.RatioNom.Value) - 1) * 100;
                 output2.RatioDev.Value = TestTemplate.TransTest.TTR.RatioDev.Value = ((output2.RatioAct.Value / output2.RatioNom.Value) - 1) * 100;
                 output3.RatioDev.Value = TestTemplate.TransTest.TTR.RatioDev.Value = ((output3.RatioAct.Value / output3.RatioNom.Value) - 1) * 100;
-                (TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexA][colTransTTRDataTable.TTR_Substitution_Deviation.ToString()] as Content).Value = output1.RatioDev.Value;
-                (TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexB][colTransTTRDataTable.TTR_Substitution_Deviation.ToString()] as Content).Value = output2.RatioDev.Value;
-                (TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexC][colTransTTRDataTable.TTR_Substitution_Deviation.ToString()] as Content).Value = output3.RatioDev.Value;
+                (TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexA][colTransTTRDataTable.colRatioDev.ToString()] as Content).Value = output1.RatioDev.Value;
+                (TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexB][colTransTTRDataTable.colRatioDev.ToString()] as Content).Value = output2.RatioDev.Value;
+                (TestTemplate.TransTest.TTR.dt_TTR.Rows[IndexC][colTransTTRDataTable.colRatioDev.ToString()] as Content).Value = output3.RatioDev.Value;
                 // The limits above and this 180-degree test use data's nominal phase. Each phase's
                 // deviation, however, uses its own PhaseNom.
                 if (data.PhaseNom.Value == 180.0)

@@ -4,10 +4,8 @@ using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.Extra;
-using QuareLia.Global.SWS.Settings;
-using QuareLia.LogicalDiagram;
 using QuareLia.Rio;
-using MySystem.Drawing;
+using System.Drawing;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -66,28 +64,28 @@ namespace LorroVan.AMProSequencer
 
             // The package is given the current XRio, hardware and setting objects before the
             // switch below reads the test objects from it.
-            InstrumentTestObjectPackage.XRioData = XRioData;
-            InstrumentTestObjectPackage.GlobalSetting = GlobalSetting;
-            InstrumentTestObjectPackage.HardwareData = HardwareData;
+            Global.SWS.Settings.InstrumentTestObjectPackage.XRioData = XRioData;
+            Global.SWS.Settings.InstrumentTestObjectPackage.GlobalSetting = GlobalSetting;
+            Global.SWS.Settings.InstrumentTestObjectPackage.HardwareData = HardwareData;
 
             switch (TestType)
             {
                 // Unknown and Custom both fall back to the plain sequencer template.
                 case SequencerTestTypes.Unknown:
-                case SequencerTestTypes.Custom:
+                case SequencerTestTypes.Normal:
                     {
-                        TestTemplate.TemplateType = TestTemplateTypes.Sequencer;
+                        TestTemplate.TemplateType = TestTemplateTypes.None;
 
                         break;
                     }
 
 
-                case SequencerTestTypes.CurrentTransfomer:
+                case SequencerTestTypes.CT:
                     {
-                        TestTemplate.TemplateType = TestTemplateTypes.CT;
+                        TestTemplate.TemplateType = TestTemplateTypes.CTTest;
 
 
-                        TestTemplate.CTtest.TestObject.LoadXml(InstrumentTestObjectPackage.CT.GetXml(false));
+                        TestTemplate.CTtest.TestObject.LoadXml(Global.SWS.Settings.InstrumentTestObjectPackage.CT.GetXml(false));
 
                         // The Megger template is optional. When the file is absent, the Megger
                         // part of the test keeps its default content and no table is created.
@@ -100,11 +98,11 @@ namespace LorroVan.AMProSequencer
                         }
                         break;
                     }
-                case SequencerTestTypes.CBTest:
+                case SequencerTestTypes.CB:
                     {
-                        TestTemplate.TemplateType = TestTemplateTypes.CB;
+                        TestTemplate.TemplateType = TestTemplateTypes.CBTest;
 
-                        TestTemplate.CBtest.TestObject.LoadXml(InstrumentTestObjectPackage.CB.GetXml(false));
+                        TestTemplate.CBtest.TestObject.LoadXml(Global.SWS.Settings.InstrumentTestObjectPackage.CB.GetXml(false));
 
                         if (File.Exists(MeggerTemplatePath))
                         {
@@ -113,11 +111,11 @@ namespace LorroVan.AMProSequencer
                         }
                         break;
                     }
-                case SequencerTestTypes.CVTest:
+                case SequencerTestTypes.CVT:
                     {
-                        TestTemplate.TemplateType = TestTemplateTypes.CVT;
+                        TestTemplate.TemplateType = TestTemplateTypes.CVTTest;
 
-                        TestTemplate.CVTtest.TestObject.LoadXml(InstrumentTestObjectPackage.CVT.GetXml(false));
+                        TestTemplate.CVTtest.TestObject.LoadXml(Global.SWS.Settings.InstrumentTestObjectPackage.CVT.GetXml(false));
 
                         if (File.Exists(MeggerTemplatePath))
                         {
@@ -127,11 +125,11 @@ namespace LorroVan.AMProSequencer
                         break;
                     }
 
-                case SequencerTestTypes.TransformerTest:
+                case SequencerTestTypes.TRANS:
                     {
-                        TestTemplate.TemplateType = TestTemplateTypes.Transformer;
+                        TestTemplate.TemplateType = TestTemplateTypes.TransformerTest;
 
-                        TestTemplate.TransTest.TestObject.LoadXml(InstrumentTestObjectPackage.Transformer.GetXml(false));
+                        TestTemplate.TransTest.TestObject.LoadXml(Global.SWS.Settings.InstrumentTestObjectPackage.Transformer.GetXml(false));
 
                         if (File.Exists(MeggerTemplatePath))
                         {
@@ -140,10 +138,10 @@ namespace LorroVan.AMProSequencer
                         }
                         break;
                     }
-                case SequencerTestTypes.ResistanceTest:
+                case SequencerTestTypes.RESISTANCE:
                     {
-                        TestTemplate.TemplateType = TestTemplateTypes.Resistance;
-                        TestTemplate.ResistanceTest.TestObject.LoadXml(InstrumentTestObjectPackage.Resistance.GetXml(false));
+                        TestTemplate.TemplateType = TestTemplateTypes.ResistanceTest;
+                        TestTemplate.ResistanceTest.TestObject.LoadXml(Global.SWS.Settings.InstrumentTestObjectPackage.Resistance.GetXml(false));
 
                         if (File.Exists(MeggerTemplatePath))
                         {
@@ -152,10 +150,10 @@ namespace LorroVan.AMProSequencer
                         }
                         break;
                     }
-                case SequencerTestTypes.RTDTest:
+                case SequencerTestTypes.RTD:
                     {
-                        TestTemplate.TemplateType = TestTemplateTypes.RTD;
-                        TestTemplate.RTDTest.TestObject.LoadXml(InstrumentTestObjectPackage.RTD.GetXml(false));
+                        TestTemplate.TemplateType = TestTemplateTypes.RTDTest;
+                        TestTemplate.RTDTest.TestObject.LoadXml(Global.SWS.Settings.InstrumentTestObjectPackage.RTD.GetXml(false));
 
                         if (File.Exists(MeggerTemplatePath))
                         {
@@ -184,10 +182,10 @@ namespace LorroVan.AMProSequencer
 
                         break;
                     }
-                case SequencerTestTypes.UnderOverVoltage:
+                case SequencerTestTypes.UO_Voltage:
                     {
-                        TestTemplate.TemplateType = TestTemplateTypes.SampleUOVoltage;
-                        TestTemplate.UOVoltageTest.TestObject.LoadXml(InstrumentTestObjectPackage.UOV.GetXml(false));
+                        TestTemplate.TemplateType = TestTemplateTypes.UO_VoltageTest;
+                        TestTemplate.UOVoltageTest.TestObject.LoadXml(Global.SWS.Settings.InstrumentTestObjectPackage.UOV.GetXml(false));
                         break;
                     }
             }
@@ -217,12 +215,12 @@ namespace LorroVan.AMProSequencer
             if (GlobalSetting == null)
             {
                 GlobalSetting = (byTemplate) ?
-                GlobalSettingsPackage.SequencerGlobalSettings.Clone() as GlobalSetting :
+                Global.SWS.Settings.GlobalSettingsPackage.SequencerGlobalSettings.Clone() as GlobalSetting :
                     new GlobalSetting(ReportAndSettingTypes.Sequencer);
             }
             else if (byTemplate)
             {
-                GlobalSetting.Copy(GlobalSettingsPackage.SequencerGlobalSettings);
+                GlobalSetting.Copy(Global.SWS.Settings.GlobalSettingsPackage.SequencerGlobalSettings);
             }
         }
 
@@ -242,14 +240,14 @@ namespace LorroVan.AMProSequencer
 
             // The instrument result is recalculated only for a circuit breaker test that already
             // has results and is not being loaded for a report.
-            if (IsResultReady && !ForReport && TestType == SequencerTestTypes.CBTest)
+            if (IsResultReady && !ForReport && TestType == SequencerTestTypes.CB)
                 CalculateTestResultOfInstrument();
 
             UpdateMeasurementViewResults();
 
             // Only the manual winding resistance test of a transformer gets its rows checked here;
             // every other test type skips this block.
-            if (TestType == SequencerTestTypes.TransformerTest && TestTemplate.TransTest.TransTestType == TransformerTestTypes.ManualWindingResistance)
+            if (TestType == SequencerTestTypes.TRANS && TestTemplate.TransTest.TransTestType == TransformerTestTypes.ManualWindingResistance)
             {
                 if (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows.Count > 0)
                 {
@@ -280,7 +278,7 @@ namespace LorroVan.AMProSequencer
                 // The magnetization and winding resistance tests of a transformer cannot start
                 // from here. The user has to apply a single tap row from the table instead, and
                 // the method returns false.
-                if (TestType == SequencerTestTypes.TransformerTest && (TestTemplate.TransTest.TransTestType == TransformerTestTypes.Magnetization ||
+                if (TestType == SequencerTestTypes.TRANS && (TestTemplate.TransTest.TransTestType == TransformerTestTypes.Magnetization ||
                    TestTemplate.TransTest.TransTestType == TransformerTestTypes.ManualWindingResistance ||
                    TestTemplate.TransTest.TransTestType == TransformerTestTypes.BatchWindingResistance))
                 {
@@ -288,7 +286,7 @@ namespace LorroVan.AMProSequencer
                     return false;
                 }
 
-                if (TestType == SequencerTestTypes.CurrentTransfomer && TestTemplate.CTtest.CTTestType == CTTestTypes.Excitation)
+                if (TestType == SequencerTestTypes.CT && TestTemplate.CTtest.CTTestType == CTTestTypes.Excitation)
                 {
                     // An excitation test of a current transformer turns off the binary
                     // over-voltage error for the channel list given here before the test starts.
@@ -300,7 +298,7 @@ namespace LorroVan.AMProSequencer
                     // Because && binds tighter than ||, this reads as (SpecificActive and nothing
                     // selected) or (OtherActive and everything selected). In both cases no state
                     // would run, so the start is refused.
-                    if (selectModeOfStates == SelectModeOfStates.SpecificActive && TestNear.FrameList.Count(r => r.IsSelected) == 0 || selectModeOfStates == SelectModeOfStates.OtherActive && TestNear.FrameList.Count(r => !r.IsSelected) == 0)
+                    if (selectModeOfStates == SelectModeOfStates.SelectedStates && TestNear.FrameList.Count(r => r.IsSelected) == 0 || selectModeOfStates == SelectModeOfStates.UnSelectedStates && TestNear.FrameList.Count(r => !r.IsSelected) == 0)
                     {
                         OnControllerShowMessageBox(new OnControllerShowMessageEventArgs { Message = "There are no State to start the test; Please check the status of your State selection.", Caption = "Select State", MessageBoxButtons = AMPro_MessageBoxButtons.OK, MessageBoxIcon = AMPro_MessageBoxIcon.Warning });
                         return false;
@@ -308,8 +306,8 @@ namespace LorroVan.AMProSequencer
 
                     // Once the check above has passed, this condition is always true, so the block
                     // runs whenever the mode is not Normal.
-                    if (selectModeOfStates == SelectModeOfStates.SpecificActive && TestNear.FrameList.Count(r => r.IsSelected) != 0 ||
-                        selectModeOfStates == SelectModeOfStates.OtherActive && TestNear.FrameList.Count(r => !r.IsSelected) != 0)
+                    if (selectModeOfStates == SelectModeOfStates.SelectedStates && TestNear.FrameList.Count(r => r.IsSelected) != 0 ||
+                        selectModeOfStates == SelectModeOfStates.UnSelectedStates && TestNear.FrameList.Count(r => !r.IsSelected) != 0)
                     {
 
                         // The loop runs up to FrameCount, not TestNear.FrameList.Count. It relies
@@ -318,8 +316,8 @@ namespace LorroVan.AMProSequencer
                         {
                             // The states left out of the run are the unselected ones in
                             // SpecificActive mode and the selected ones in OtherActive mode.
-                            if (selectModeOfStates == SelectModeOfStates.SpecificActive && !TestNear.FrameList[i].IsSelected ||
-                                selectModeOfStates == SelectModeOfStates.OtherActive && TestNear.FrameList[i].IsSelected)
+                            if (selectModeOfStates == SelectModeOfStates.SelectedStates && !TestNear.FrameList[i].IsSelected ||
+                                selectModeOfStates == SelectModeOfStates.UnSelectedStates && TestNear.FrameList[i].IsSelected)
                             {
                                 // The trigger setting is cloned before it is reset, so the user's
                                 // setting is kept in TriggerSettingCopy while the state takes
@@ -366,7 +364,7 @@ namespace LorroVan.AMProSequencer
 
             MagneticCursor.Label = "Magnetic Cursor";
             // The cursor line holds a single point, made of one-element X and Y arrays.
-            MagneticCursor.LineItem = new LineItem("", new double[1], new double[1], Color.Magenta, SymbolType.Plus, 12F, false);
+            MagneticCursor.LineItem = ZedGraphHelpers.NewLineItem("", new double[1], new double[1], Color.Magenta, SymbolType.Plus, 12F, false);
         }
         public override void InitSignalViewSaveLoad()
         {
@@ -397,7 +395,7 @@ namespace LorroVan.AMProSequencer
             }
 
             // Only the Custom type pushes the C4 and C5 times out to these far values.
-            if (sequencerTestTypes == SequencerTestTypes.Custom)
+            if (sequencerTestTypes == SequencerTestTypes.Normal)
             {
                 SignalViewData.C4Time = 999;
                 SignalViewData.C5Time = -999;
@@ -536,7 +534,6 @@ namespace LorroVan.AMProSequencer
             MagneticTempLine = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new Complex(0, 0), new Complex(0, 0), 0, TestTypes.Distance);
             MagneticTempLine.LineElement.LineItem.Color = Color.DarkGray;
             MagneticTempLine.LineElement.LineItem.Symbol.Type = SymbolType.None;
-            MagneticTempLine.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
 
             MagneticCursor.IsVisible = MagneticCheckLine.IsVisible = MagneticSearchLine.IsVisible = MagneticTempLine.IsVisible = false;
             // Each value is assigned to itself, which presumably runs the property setters again

@@ -6,7 +6,7 @@ using System.Linq;
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using AMProAppLuncherController.Controllers.PLC;
+using QuareLia.Global;
 using ZedGraph;
 using QuareLia.ComponentModel;
 using LorroVan.Master;
@@ -53,7 +53,7 @@ namespace LorroVan.AMProSequencer
             CharacteristicViewData.showZL2L3 = true;
             CharacteristicViewData.showZL3L1 = true;
             CharacteristicViewData.showL2ZL3 = true;
-            CharacteristicViewData.Type = CharacteristicViewTypes.Z;
+            CharacteristicViewData.Type = CharacteristicViewTypes.Distance;
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace LorroVan.AMProSequencer
         {
             // Static output stays enabled only for a simple analog frame in fault-type mode. Any
             // other frame clears it.
-            if (CurrentFrame.Type != FrameType.SimpleAnalog || CurrentFrame.FragMain.AnalogeOutputMode != AnalogOutputModes.FalutType)
+            if (CurrentFrame.Type != FrameType.Normal || CurrentFrame.FragMain.AnalogeOutputMode != AnalogOutputModes.FalutType)
             {
                 StaticOutput = false;
             }
@@ -100,25 +100,25 @@ namespace LorroVan.AMProSequencer
             {
                 switch (TestType)
                 {
-                    case SequencerTestTypes.CurrentTransformer:
+                    case SequencerTestTypes.CT:
                         return SWS.Settings.GeneralDirectoryData.CTDirectory;
-                    case SequencerTestTypes.CircuitBreaker:
+                    case SequencerTestTypes.CB:
                         return SWS.Settings.GeneralDirectoryData.CBDirectory;
-                    case SequencerTestTypes.VoltageTransformerCheck:
+                    case SequencerTestTypes.CVT:
                         return SWS.Settings.GeneralDirectoryData.CVTDirectory;
-                    case SequencerTestTypes.PowerTransformer:
+                    case SequencerTestTypes.TRANS:
                         return SWS.Settings.GeneralDirectoryData.TRANSDirectory;
-                    case SequencerTestTypes.CableFault:
+                    case SequencerTestTypes.RESISTANCE:
                         return SWS.Settings.GeneralDirectoryData.CABLEDirectory;
                     case SequencerTestTypes.RTD:
                         return SWS.Settings.GeneralDirectoryData.RTDDirectory;
-                    case SequencerTestTypes.Template:
+                    case SequencerTestTypes.TEMPLATE:
                         return SWS.Settings.GeneralDirectoryData.TEMPLATEDirectory;
-                    case SequencerTestTypes.FunctionalTest:
+                    case SequencerTestTypes.FUNCTION:
                         return SWS.Settings.GeneralDirectoryData.FUNCTIONDirectory;
-                    case SequencerTestTypes.Quick_OC:
+                    case SequencerTestTypes.OC_Quick:
                         return SWS.Settings.GeneralDirectoryData.OC_QuickDirectory;
-                    case SequencerTestTypes.Quick_UO_Voltage:
+                    case SequencerTestTypes.UO_Voltage:
                         return SWS.Settings.GeneralDirectoryData.UO_VoltageDirectory;
                     default:
                         return SWS.Settings.GeneralDirectoryData.SequencerDirectory;
@@ -160,27 +160,27 @@ namespace LorroVan.AMProSequencer
             {
                 switch (TestType)
                 {
-                    case SequencerTestTypes.CurrentTransformer:
+                    case SequencerTestTypes.CT:
                         return Constants.CTFileExtention;
-                    case SequencerTestTypes.CircuitBreaker:
+                    case SequencerTestTypes.CB:
                         return Constants.CBFileExtention;
-                    case SequencerTestTypes.VoltageTransformerCheck:
+                    case SequencerTestTypes.CVT:
                         return Constants.CVTFileExtention;
-                    case SequencerTestTypes.PowerTransformer:
+                    case SequencerTestTypes.TRANS:
                         return Constants.TRANSFileExtention;
-                    case SequencerTestTypes.CableFault:
+                    case SequencerTestTypes.RESISTANCE:
                         return Constants.CABLEFileExtention;
                     case SequencerTestTypes.RTD:
                         return Constants.RTDFileExtention;
-                    case SequencerTestTypes.Template:
+                    case SequencerTestTypes.TEMPLATE:
                         return Constants.TEMPLATEFileExtention;
-                    case SequencerTestTypes.FunctionalTest:
+                    case SequencerTestTypes.FUNCTION:
                         return Constants.FUNCTIONFileExtention;
-                    case SequencerTestTypes.Quick_O_Voltage:
+                    case SequencerTestTypes.O_Voltage:
                         return Constants.O_VOltageFileExtention;
-                    case SequencerTestTypes.Quick_OC:
+                    case SequencerTestTypes.OC_Quick:
                         return Constants.OC_QuickFileExtention;
-                    case SequencerTestTypes.Quick_UO_Voltage:
+                    case SequencerTestTypes.UO_Voltage:
                         return Constants.UO_VoltageFileExtention;
                     default:
                         return Constants.SequencerFileExtention;
@@ -479,8 +479,8 @@ namespace LorroVan.AMProSequencer
         {
             VectorViewData.InitData();
             CharacteristicViewData.FaultType = CurrentFrame.FragMain.FaultType;
-            UpdateRampAssessment(StateOperations.UpdateStateType, CurrentFrameIndex);
-            UpdateTransientAssessment(StateOperations.UpdateStateType, CurrentFrameIndex);
+            UpdateRampAssessment(StateOperations.FrameType, CurrentFrameIndex);
+            UpdateTransientAssessment(StateOperations.FrameType, CurrentFrameIndex);
             CalculateTestInfoByFrameIndexAndExtraDataForRamps(CurrentFrameIndex);
             UpdateGraphVisibility();
             ValidationSignalViewData();
@@ -745,7 +745,7 @@ namespace LorroVan.AMProSequencer
             // A Z view reads the row as Z_TrackingData and sets R, X, test current and time. Any
             // other view reads it as Diff_TrackingData and sets the differential and bias
             // currents.
-            if (TestNear.FrameList[i].CharacteristicViewData.Type == CharacteristicViewTypes.Z)
+            if (TestNear.FrameList[i].CharacteristicViewData.Type == CharacteristicViewTypes.Distance)
             {
                 var temp = TestNear.FrameList[i].Dtbl_Tracking.Rows[Ztracking_CurrentFrag][TrackingTableColumns.Itest.ToString()] as Z_TrackingData;
                 frag.ZFault_Real.Value = temp.R.Value;

@@ -3,51 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using LorroVan.Common;
 using LorroVan.Master;
 
 using QuareLia;
-using QuareLia.Transducers;
-using QuareLia.LiveHarmonics;
-using QuareLia.DatabankMangement;
-using QuareLia.Harmonics;
-using QuareLia.SecondaryInjectionModule;
-using QuareLia.TransientModule;
-using QuareLia.SignalGenerator;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Supporting;
-using QuareLia.DataManager.IndividualTestEngines;
-using QuareLia.ReportEngines;
-using QuareLia.DataStreamers;
 using QuareLia.Arithmetic;
-using QuareLia.DTBL;
 
-using AMProSequencerLib.BackEndEngine;
-using AMProSequencerLib.OnlineShow;
 
 using AMProAppLuncherController;
-using AMProAppLuncherController.Common;
 
-using AMProFrequencyResponseEngineLib.Common;
-using AMProAFGControllerLib;
 
-using MissingToolLib;
-using SettingPortalLib;
-using ReportLib;
 
-using MsgBox;
-using XmlFileHandlerLib;
-using PictureProLib;
-using DBTableLib;
-using AMProTransducerClassesLib.SetMeterTest;
-using SignalGenerator;
-using AMProTransducerClassesLib.SetMapUnMapTransducer;
-using QuareLia.DataManager.Supporting._HarmTest;
-using AMProAppLuncherController.SetTransducerMapping;
-using QuareLia.DataStreamers.SaveFile;
-using QuareLia.DataStreamers.ActivityReport;
-using QuareLia.DataManager.Supporting.Subsidiary_Functions;
-using QuareLia.ModuleSTLGR;
 
 namespace LorroVan.AMProSequencer
 {
@@ -64,8 +30,8 @@ namespace LorroVan.AMProSequencer
         private void CalculateRampValueForOnlineShow(int repNumber, int i)
         {
             // These empty lists are replaced straight away by the FindAll results.
-            List<DataManager.TestResultData> frameData = new List<DataManager.TestResultData>();
-            List<DataManager.TestResultData> frameData2 = new List<DataManager.TestResultData>();
+            List<TestResultData> frameData = new List<TestResultData>();
+            List<TestResultData> frameData2 = new List<TestResultData>();
 
             frameData = TestNear.ResultDataList.FindAll(r => r.RepetitionNumber == repNumber && r.FrameNumber == i);
             frameData2 = TestNear.ResultDataList.FindAll(r => r.RepetitionNumber == repNumber && r.FrameNumber == i + 1);

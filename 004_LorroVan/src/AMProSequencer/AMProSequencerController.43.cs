@@ -2,7 +2,6 @@ using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -100,10 +99,10 @@ namespace LorroVan.AMProSequencer
                 var triggerItems = HardwareData.BinaryInputConfig.ContactDataList.Where(contact => (contact.Target != BinaryInputContactTargets._None_)).Select(contact => contact.Target).ToList();
                 var triggerIndex = HardwareData.BinaryInputConfig.ContactDataList.FindIndex(c => c.Target == triggerItems[impedanceShotData.TriggerIndex]);
 
-                FrameFault.TriggerSetting.Conditions[triggerIndex] = Trigger.TriggerConditions.High;
+                FrameFault.TriggerSetting.Conditions[triggerIndex] = Trigger.TriggerConditions._1;
                 // When a trigger is chosen, the fault state ends on the energized contact instead
                 // of the timeout. MaxFaultTime is still set as its TimeOut.
-                FrameFault.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.EnergizedContact;
+                FrameFault.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.BinaryInput;
                 FrameFault.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME/Value");
             }
 
@@ -203,7 +202,7 @@ namespace LorroVan.AMProSequencer
 
             // The cursor moves to the postfault, the last of the three inserted states.
             CurrentFrameIndex += 3;
-            UpdateMeaserment(StateOperations.Add, CurrentFrameIndex);
+            UpdateMeaserment(StateOperations.Append, CurrentFrameIndex);
             UpdateGraphVisibility();
             ValidationSignalViewData();
         }
@@ -248,8 +247,8 @@ namespace LorroVan.AMProSequencer
                 // still to be checked.
                 for (int frameIndex = FrameCount - 1; frameIndex >= 0; frameIndex--)
                 {
-                    if ((selectMode == SelectModeOfStates.BySelectedState && TestNear.FrameList[frameIndex].IsSelected == true)
-                        || (selectMode == SelectModeOfStates.ByNotSelectedState && TestNear.FrameList[frameIndex].IsSelected == false))
+                    if ((selectMode == SelectModeOfStates.SelectedStates && TestNear.FrameList[frameIndex].IsSelected == true)
+                        || (selectMode == SelectModeOfStates.UnSelectedStates && TestNear.FrameList[frameIndex].IsSelected == false))
                     {
                         TestNear.RemoveAt(frameIndex);
                         FinalTestInfo.FrameInfoList.RemoveAt(frameIndex);
@@ -279,7 +278,7 @@ namespace LorroVan.AMProSequencer
             // This relies on the first frame being the prefault. It marks the first frame selected
             // and removes selected states, so any other frame already selected is removed too.
             TestNear.FrameList[0].IsSelected = true;
-            RemoveState(SelectModeOfStates.BySelectedState);
+            RemoveState(SelectModeOfStates.SelectedStates);
         }
 
         //Update state header(s) if don't have user header
@@ -390,7 +389,6 @@ namespace LorroVan.AMProSequencer
                     var lineItemImpedance = new ZedGraph.LineItem($"Ramp Z Number {i}", new double[1] { z.Real }, new double[1] { z.Imaginary }, FinalTestInfo.FrameInfoList[CurrentFrameIndex].ZError[i] == true ? System.Drawing.Color.Magenta : System.Drawing.Color.Gray, ZedGraph.SymbolType.Circle);
                     lineItemImpedance.Symbol.Size = 12;
                     lineItemImpedance.Symbol.Border.Width = 2f;
-                    lineItemImpedance.Symbol.DoChangeSizeScale = false;
                     ImpedanceRampCurve.Add(lineItemImpedance);
                     GraphCurveList.Add(lineItemImpedance);
                 }
@@ -401,12 +399,12 @@ namespace LorroVan.AMProSequencer
         {
             // Tracking rows are read with the same index as FragInfoList, so the two must have
             // matching counts.
-            if ((FrameTypeFromFrameByIndex(TestNear, CurrentFrameIndex) == FrameType.Z_Tracking) && (FaultType != -1) && FrameByIndex(TestNear, CurrentFrameIndex).Dtbl_Tracking.Rows.Count > 0)
+            if ((FrameTypeFromFrameByIndex(TestNear, CurrentFrameIndex) == FrameType.Tracking) && (FaultType != -1) && FrameByIndex(TestNear, CurrentFrameIndex).Dtbl_Tracking.Rows.Count > 0)
             {
                 for (int i = 0 ; i < FinalTestInfo.FrameInfoList[CurrentFrameIndex].FragInfoList.Count ; i++)
                 {
                     Complex impedance;
-                    if (FrameByIndex(TestNear, CurrentFrameIndex).CharacteristicViewData.Type == CharacteristicViewTypes.Diff)
+                    if (FrameByIndex(TestNear, CurrentFrameIndex).CharacteristicViewData.Type == CharacteristicViewTypes.Differential)
                     {
                         var diffTrackingData = (FrameByIndex(TestNear, CurrentFrameIndex).Dtbl_Tracking.Rows[i][TrackingTableColumns.Fault_Impedance.ToString()] as Diff_TrackingData);
                         impedance = new Complex(diffTrackingData.Ibias.Value, diffTrackingData.Idiff.Value);
@@ -420,7 +418,6 @@ namespace LorroVan.AMProSequencer
                     var lineItem = new ZedGraph.LineItem("Z Tracking", new double[1] { impedance.Real }, new double[1] { impedance.Imaginary }, FinalTestInfo.FrameInfoList[CurrentFrameIndex].FragInfoList[i].haveErrorForZ_Tracking == true ? System.Drawing.Color.Magenta : Color.Gray, ZedGraph.SymbolType.Circle);
                     lineItem.Symbol.Size = 8;
                     lineItem.Symbol.Border.Width = 2f;
-                    lineItem.Symbol.DoChangeSizeScale = false;
                     ImpedanceRampCurve.Add(lineItem);
                     GraphCurveList.Add(lineItem);
 

@@ -1,12 +1,6 @@
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Printing;
-using QuareLia.DataManager.Time;
-using QuareLia.SupportClass;
-using QuareLia.Transducer;
-using QuareLia.UI;
-using QuareLia.XMLData;
 using LorroVan.Master;
 using MySystem;
 using System;
@@ -56,7 +50,7 @@ namespace LorroVan.AMProSequencer
                         VLine = Math.Min(BilbilakTimeOrange, BilbilakTimeGreen);
                         HLine = Math.Max(BilbilakTimeOrange, BilbilakTimeGreen);
                     }
-                    if (CharacteristicViewData.Type == CharacteristicViewTypes.ImpedanceView)
+                    if (CharacteristicViewData.Type == CharacteristicViewTypes.Distance)
                     {
                         // Each row of FragInfoListForZAndIBiasIdiff is one sample. Columns 12..17
                         // hold the six impedance loops as complex R + jX. The loop bound and the
@@ -76,7 +70,7 @@ namespace LorroVan.AMProSequencer
                             }
                         }
                     }
-                    if (CharacteristicViewData.Type == CharacteristicViewTypes.IBiasIdiffView)
+                    if (CharacteristicViewData.Type == CharacteristicViewTypes.Differential)
                     {
                         // Columns 18..23 hold the six bias/differential pairs, with bias as the
                         // real part and differential as the imaginary part, in the same order as
@@ -96,7 +90,7 @@ namespace LorroVan.AMProSequencer
                     bool visible = false;
                     bool Bold = false;
                     Color color = Color.Gray;
-                    if (CharacteristicViewData.Type == CharacteristicViewTypes.ImpedanceView)
+                    if (CharacteristicViewData.Type == CharacteristicViewTypes.Distance)
                         switch (i)
                         {
                             case 0:
@@ -136,7 +130,7 @@ namespace LorroVan.AMProSequencer
                                 color = Constants.VectorZCAColor;
                                 break;
                         }
-                    if (CharacteristicViewData.Type == CharacteristicViewTypes.IBiasIdiffView)
+                    if (CharacteristicViewData.Type == CharacteristicViewTypes.Differential)
                         switch (i)
                         {
                             case 0:
@@ -185,12 +179,12 @@ namespace LorroVan.AMProSequencer
                     // or out-of-range reference time draws no marker for this trace.
                     if(BilbilakTimeReference >= 0 && (int)(BilbilakTimeReference * Communication.AMTData.TesterSampleRate) < FinalTestInfo.FrameInfoList[CurrentFrameIndex].FragInfoListForZAndIBiasIdiff.Count)
                     {
-                        if (CharacteristicViewData.Type == CharacteristicViewTypes.ImpedanceView)
+                        if (CharacteristicViewData.Type == CharacteristicViewTypes.Distance)
                             PointOfCircleItem.Add(new PointD(FinalTestInfo.FrameInfoList[CurrentFrameIndex].FragInfoListForZAndIBiasIdiff[(int)(BilbilakTimeReference * Communication.AMTData.TesterSampleRate)][i + 12].Real, FinalTestInfo.FrameInfoList[CurrentFrameIndex].FragInfoListForZAndIBiasIdiff[(int)(BilbilakTimeReference * Communication.AMTData.TesterSampleRate)][i + 12].Imaginary));
-                        if (CharacteristicViewData.Type == CharacteristicViewTypes.IBiasIdiffView)
+                        if (CharacteristicViewData.Type == CharacteristicViewTypes.Differential)
                             PointOfCircleItem.Add(new PointD(FinalTestInfo.FrameInfoList[CurrentFrameIndex].FragInfoListForZAndIBiasIdiff[(int)(BilbilakTimeReference * Communication.AMTData.TesterSampleRate)][i + 18].Real, FinalTestInfo.FrameInfoList[CurrentFrameIndex].FragInfoListForZAndIBiasIdiff[(int)(BilbilakTimeReference * Communication.AMTData.TesterSampleRate)][i + 18].Imaginary));
 
-                        if (CharacteristicViewData.Type == CharacteristicViewTypes.IBiasIdiffView || CharacteristicViewData.Type == CharacteristicViewTypes.ImpedanceView)
+                        if (CharacteristicViewData.Type == CharacteristicViewTypes.Differential || CharacteristicViewData.Type == CharacteristicViewTypes.Distance)
                         {
                             // PointOfCircleItem.Last() is the point just added for trace i, so the
                             // marker sits at the reference-time position of this same trace and
@@ -199,7 +193,6 @@ namespace LorroVan.AMProSequencer
                                 color, SymbolType.None);
                             ImpedanceRampFaultCursor.Symbol.Type = SymbolType.Circle;
                             ImpedanceRampFaultCursor.Symbol.Border.Width = 3;
-                            ImpedanceRampFaultCursor.Symbol.DoChangeSizeScale = false;
                             ImpedanceRampFaultCursor.IsVisible = visible;
                             ImpedanceRampCurve.Add(ImpedanceRampFaultCursor);
                             GraphCurveList.Add(ImpedanceRampFaultCursor);
@@ -209,7 +202,6 @@ namespace LorroVan.AMProSequencer
                         SymbolType.None);
                     TestCurve.Line.Width = Bold ? Constants.BoldSignalWidth : Constants.NotBoldSignalWidth;
                     TestCurve.Symbol.Border.Width = 3;
-                    TestCurve.Symbol.DoChangeSizeScale = false;
                     TestCurve.IsVisible = visible;
                     ImpedanceRampCurve.Add(TestCurve);
                     GraphCurveList.Add(TestCurve);
@@ -229,7 +221,6 @@ namespace LorroVan.AMProSequencer
                 SweepImpedanceRampCurve = new LineItem("");
                 SweepImpedanceRampCurve.Symbol.Type = SymbolType.Circle;
                 SweepImpedanceRampCurve.Symbol.Size = 16;
-                SweepImpedanceRampCurve.Symbol.DoChangeSizeScale = false;
                 SweepImpedanceRampCurve.Symbol.Border.Color = Color.Blue;
                 SweepImpedanceRampCurve.Symbol.Border.Width = 3;
             }
@@ -255,7 +246,7 @@ namespace LorroVan.AMProSequencer
             {
                 MagneticCursor.IsVisible = false;
                 SweepImpedanceRampCurve.IsVisible = true;
-                if (FrameTypeFromFrameByIndex(TestNear, CurrentFrameIndex) == FrameType.Ramp)
+                if (FrameTypeFromFrameByIndex(TestNear, CurrentFrameIndex) == FrameType.StepRamp)
                 {
                     // FrameTime is divided by 10000 here to express the last result's time in the
                     // same unit as the ramp times used below.
@@ -283,7 +274,7 @@ namespace LorroVan.AMProSequencer
                     _Frame frame = FrameByIndex(TestNear, CurrentFrameIndex);
                     if (frame.Dtbl_Tracking.Rows.Count > Ztracking_CurrentFrag)
                     {
-                        if (frame.CharacteristicViewData.Type == CharacteristicViewTypes.ImpedanceView)
+                        if (frame.CharacteristicViewData.Type == CharacteristicViewTypes.Distance)
                         {
                             // Both views read the same tracking column, and the stored object is
                             // cast to the type that view expects. A mismatch yields null from

@@ -2,7 +2,6 @@ using LorroVan.Master;
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using QuareLia.HardwareProfile.Tester;
 using QuareLia.Rio;
 using MySystem;
 using System;
@@ -32,7 +31,7 @@ namespace LorroVan.AMProSequencer
 
             switch (CharacteristicViewData.Type)
             {
-                case CharacteristicViewTypes.Impedance:
+                case CharacteristicViewTypes.Distance:
                     _Zones zone = RioData.Distance.ProtectionDevice.Zones;
 
                     // مقاومت و امپدانس خط و نمودار اشکال
@@ -48,25 +47,25 @@ namespace LorroVan.AMProSequencer
 
                     CharacteristicViewCurveListAddAndAntiAlias(RioData.Distance.ProtectedObject.SystemLine);
 
-                    for (int i = 0; i < zone.Count(CollectionIndexerOption.NoMatter); i++)
+                    for (int i = 0; i < zone.Count(CollectionIndexerOption.AllItems); i++)
                     {
-                        if (zone[i, CollectionIndexerOption.NoMatter].Enabled)
+                        if (zone[i, CollectionIndexerOption.AllItems].Enabled)
                         {
                             // A zone is shown only when it is active and belongs to the fault type
                             // chosen in the view; enabled zones that fail either test are still
                             // scaled and added, just hidden.
-                            zone[i, CollectionIndexerOption.NoMatter].Visible = zone[i, CollectionIndexerOption.NoMatter].ZoneActive && zone[i, CollectionIndexerOption.NoMatter].BelongsToFaultType(CharacteristicViewData.FaultType);
+                            zone[i, CollectionIndexerOption.AllItems].Visible = zone[i, CollectionIndexerOption.AllItems].ZoneActive && zone[i, CollectionIndexerOption.AllItems].BelongsToFaultType(CharacteristicViewData.FaultType);
                             if (RioData.Distance.ProtectionDevice.ImpedanceInPrimaryValues)
                             {
                                 // Shape elements, the zone's drawn line points and its tolerance
                                 // elements each hold their own coordinates, so each one is scaled
                                 // separately; missing one leaves that part in secondary ohms.
-                                for (int indexShape = 0; indexShape < zone[i, CollectionIndexerOption.NoMatter].Shape.ShapeElements.Count; indexShape++)
+                                for (int indexShape = 0; indexShape < zone[i, CollectionIndexerOption.AllItems].Shape.ShapeElements.Count; indexShape++)
                                 {
-                                    switch (zone[i, CollectionIndexerOption.NoMatter].Shape.ShapeElements[indexShape].Type)
+                                    switch (zone[i, CollectionIndexerOption.AllItems].Shape.ShapeElements[indexShape].Type)
                                     {
                                         case ShapeElementTypes.Line:
-                                            LineElement lineShape = zone[i, CollectionIndexerOption.NoMatter].Shape.ShapeElements[indexShape] as LineElement;
+                                            LineElement lineShape = zone[i, CollectionIndexerOption.AllItems].Shape.ShapeElements[indexShape] as LineElement;
                                             lineShape.RefPoint.X = zoom_Ohm_To_Primary_Ohm * lineShape.RefPoint.X;
                                             lineShape.RefPoint.Y = zoom_Ohm_To_Primary_Ohm * lineShape.RefPoint.Y;
                                             lineShape.StartPoint.X = zoom_Ohm_To_Primary_Ohm * lineShape.StartPoint.X;
@@ -75,7 +74,7 @@ namespace LorroVan.AMProSequencer
                                             lineShape.EndPoint.Y = zoom_Ohm_To_Primary_Ohm * lineShape.EndPoint.Y;
                                             break;
                                         case ShapeElementTypes.Arc:
-                                            ArcElement arcShape = zone[i, CollectionIndexerOption.NoMatter].Shape.ShapeElements[indexShape] as ArcElement;
+                                            ArcElement arcShape = zone[i, CollectionIndexerOption.AllItems].Shape.ShapeElements[indexShape] as ArcElement;
                                             arcShape.RefPoint.X = zoom_Ohm_To_Primary_Ohm * arcShape.RefPoint.X;
                                             arcShape.RefPoint.Y = zoom_Ohm_To_Primary_Ohm * arcShape.RefPoint.Y;
                                             // Radii at or above ZmaxFormZoom are left unscaled, so
@@ -93,17 +92,17 @@ namespace LorroVan.AMProSequencer
                                             break;
                                     }
                                 }
-                                for (int iPoint = 0; iPoint < zone[i, CollectionIndexerOption.NoMatter].Shape.LineItem.NPts; iPoint++)
+                                for (int iPoint = 0; iPoint < zone[i, CollectionIndexerOption.AllItems].Shape.LineItem.NPts; iPoint++)
                                 {
-                                    zone[i, CollectionIndexerOption.NoMatter].Shape.LineItem.Points[iPoint].X *= zoom_Ohm_To_Primary_Ohm;
-                                    zone[i, CollectionIndexerOption.NoMatter].Shape.LineItem.Points[iPoint].Y *= zoom_Ohm_To_Primary_Ohm;
+                                    zone[i, CollectionIndexerOption.AllItems].Shape.LineItem.Points[iPoint].X *= zoom_Ohm_To_Primary_Ohm;
+                                    zone[i, CollectionIndexerOption.AllItems].Shape.LineItem.Points[iPoint].Y *= zoom_Ohm_To_Primary_Ohm;
                                 }
-                                for (int j = 0; j < zone[i, CollectionIndexerOption.NoMatter].TolElementList.Count; j++)
+                                for (int j = 0; j < zone[i, CollectionIndexerOption.AllItems].TolElementList.Count; j++)
                                 {
-                                    switch (zone[i, CollectionIndexerOption.NoMatter].TolElementList[j].Type)
+                                    switch (zone[i, CollectionIndexerOption.AllItems].TolElementList[j].Type)
                                     {
                                         case ShapeElementTypes.Line:
-                                            LineElement lineShape = zone[i, CollectionIndexerOption.NoMatter].TolElementList[j] as LineElement;
+                                            LineElement lineShape = zone[i, CollectionIndexerOption.AllItems].TolElementList[j] as LineElement;
                                             lineShape.RefPoint.X = zoom_Ohm_To_Primary_Ohm * lineShape.RefPoint.X;
                                             lineShape.RefPoint.Y = zoom_Ohm_To_Primary_Ohm * lineShape.RefPoint.Y;
                                             lineShape.StartPoint.X = zoom_Ohm_To_Primary_Ohm * lineShape.StartPoint.X;
@@ -112,7 +111,7 @@ namespace LorroVan.AMProSequencer
                                             lineShape.EndPoint.Y = zoom_Ohm_To_Primary_Ohm * lineShape.EndPoint.Y;
                                             break;
                                         case ShapeElementTypes.Arc:
-                                            ArcElement arcShape = zone[i, CollectionIndexerOption.NoMatter].TolElementList[j] as ArcElement;
+                                            ArcElement arcShape = zone[i, CollectionIndexerOption.AllItems].TolElementList[j] as ArcElement;
                                             arcShape.RefPoint.X = zoom_Ohm_To_Primary_Ohm * arcShape.RefPoint.X;
                                             arcShape.RefPoint.Y = zoom_Ohm_To_Primary_Ohm * arcShape.RefPoint.Y;
                                             arcShape.Radius = zoom_Ohm_To_Primary_Ohm * arcShape.Radius;
@@ -122,18 +121,18 @@ namespace LorroVan.AMProSequencer
                                             arcShape.EndPoint.Y = zoom_Ohm_To_Primary_Ohm * arcShape.EndPoint.Y;
                                             break;
                                     }
-                                    for (int iPoint = 0; iPoint < zone[i, CollectionIndexerOption.NoMatter].TolElementList[j].LineItem.NPts; iPoint++)
+                                    for (int iPoint = 0; iPoint < zone[i, CollectionIndexerOption.AllItems].TolElementList[j].LineItem.NPts; iPoint++)
                                     {
-                                        zone[i, CollectionIndexerOption.NoMatter].TolElementList[j].LineItem.Points[iPoint].X *= zoom_Ohm_To_Primary_Ohm;
-                                        zone[i, CollectionIndexerOption.NoMatter].TolElementList[j].LineItem.Points[iPoint].Y *= zoom_Ohm_To_Primary_Ohm;
+                                        zone[i, CollectionIndexerOption.AllItems].TolElementList[j].LineItem.Points[iPoint].X *= zoom_Ohm_To_Primary_Ohm;
+                                        zone[i, CollectionIndexerOption.AllItems].TolElementList[j].LineItem.Points[iPoint].Y *= zoom_Ohm_To_Primary_Ohm;
                                     }
                                 }
                                 // The zone reach is scaled too, so later reads of Z match the
                                 // scaled drawing.
-                                zone[i, CollectionIndexerOption.NoMatter].Z *= zoom_Ohm_To_Primary_Ohm;
+                                zone[i, CollectionIndexerOption.AllItems].Z *= zoom_Ohm_To_Primary_Ohm;
                             }
-                            CharacteristicViewCurveListAddAndAntiAlias(zone[i, CollectionIndexerOption.NoMatter].Shape.LineItem);
-                            foreach (ShapeElement shElement in zone[i, CollectionIndexerOption.NoMatter].TolElementList)
+                            CharacteristicViewCurveListAddAndAntiAlias(zone[i, CollectionIndexerOption.AllItems].Shape.LineItem);
+                            foreach (ShapeElement shElement in zone[i, CollectionIndexerOption.AllItems].TolElementList)
                             {
                                 // Tolerance curves are smoothed only when every zone reach is
                                 // below ZMaxForSmoothTolerance.
@@ -212,7 +211,7 @@ namespace LorroVan.AMProSequencer
                     LowBandToleranceLLLineItem.Line.Color = LowBandToleranceLNLineItem.Line.Color = CharacteristicViewData.ImpColor_Tolerance;
 
                     break;
-                case CharacteristicViewTypes.Current:
+                case CharacteristicViewTypes.Overcurrent:
                     GraphicData graphic = new GraphicData();
                     graphic.Essential.FaultType = (OvercurrentFaultTypes)CharacteristicViewData.FaultType;
                     // The directional angle comes from the current fragment, so it has to be set
@@ -285,12 +284,12 @@ namespace LorroVan.AMProSequencer
         }
 		public void frame_HeaderChanged(int frameIndex)
         {
-            UpdateMeaserment(StateOperations.HeaderChanged, frameIndex);
+            UpdateMeaserment(StateOperations.Header, frameIndex);
         }
 		public void OnAnalogModeOutputChange()
             {
-                UpdateRampAssessment(StateOperations.TypeOfTestChange, CurrentFrameIndex);
-                UpdateTransientAssessment(StateOperations.TypeOfTestChange, CurrentFrameIndex);
+                UpdateRampAssessment(StateOperations.FrameType, CurrentFrameIndex);
+                UpdateTransientAssessment(StateOperations.FrameType, CurrentFrameIndex);
                 CalculateTestInfoByFrameIndexAndExtraDataForRamps(CurrentFrameIndex);
 
                 UpdateGraphVisibility();
@@ -309,7 +308,7 @@ namespace LorroVan.AMProSequencer
                 TestNear.UpdateFramesHardwareChange();
             }
             UpdateVisibilityOfCalculatedSignals();
-            UpdateMeaserment(StateOperations.HardwareChanged, CurrentFrameIndex);
+            UpdateMeaserment(StateOperations.Hardware, CurrentFrameIndex);
         }
 
         private void UpdateTestRioChange()

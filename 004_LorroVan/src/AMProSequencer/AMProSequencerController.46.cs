@@ -252,7 +252,7 @@ namespace LorroVan.AMProSequencer
         /// Only quick frames forward edits to the running test here. Edits on any other frame type
         /// are ignored by this method.
         /// </summary>
-        public void CheckFrameTypeForSendChangeToMain(_BaseFrag frag, bool isBinaryOutPut, bool sendZero)
+        public void CheckFrameTypeForSendChangeToMain(_BaseFrag frag, bool isBinaryOutPut = false, bool sendZero = false)
         {
             if (CurrentFrame.Type == FrameType.Quick)
             {
@@ -322,7 +322,7 @@ namespace LorroVan.AMProSequencer
                 {
                     // The signal is read instantaneously and from the setup, not as RMS, because
                     // the DFT needs raw point values.
-                    SignalResult temp = CalculatePointByTimeAnySignal(SignalViewCalculateType.BaseOnSetup, SignalNumber, -1, BothRMSINS.Instantaneous, false, X - i / XRioData.XRio.Rio.Device.NominalValues.FNom / 20, 0,0);
+                    SignalResult temp = CalculatePointByTimeAnySignal(SignalViewCalculateType.BaseOnSetup, SignalNumber, -1, BothRMSINS.INS, false, X - i / XRioData.XRio.Rio.Device.NominalValues.FNom / 20, 0,0);
                     // Samples run backwards in time. This only flips the sign of the imaginary
                     // part, so the magnitude on line 276 is unaffected.
                     Re += temp.Value * Math.Cos(2 * Math.PI * i / 20);

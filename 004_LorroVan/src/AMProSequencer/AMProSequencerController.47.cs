@@ -1,20 +1,7 @@
-using LorroVan.AMProAppLauncher;
-using LorroVan.AMProHelp;
 using LorroVan.Master;
-using LorroVan.MasterInterface.TCC;
-using LorroVan.Tools.AssessmentActor;
 using QuareLia;
 using QuareLia.Arithmetic;
-using QuareLia.Arithmetic.MasterMath.MasterBasicMathOperations;
-using QuareLia.DataFlashManager;
 using QuareLia.DataManager;
-using QuareLia.Expert.TransformerCTTestExpert;
-using QuareLia.FormView;
-using AMProSequencer.AMProSequencer;
-using AMProSequencer.Fx.Tolerance;
-using AMProSequencer.Helper;
-using AMProSequencer.Logic;
-using AMProSequencer.Sequencer;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -744,9 +731,6 @@ namespace LorroVan.AMProSequencer
 
             CircleItemOrange.Symbol.Border.Width = 7;
 
-            // DoChangeSizeScale is turned off so these markers keep a fixed size regardless of
-            // chart scaling.
-            CircleItemOrange.Symbol.DoChangeSizeScale = false;
             CircleItemOrange.IsVisible = true;
 
             CircleItemBlue = new LineItem("End Time",
@@ -756,7 +740,6 @@ namespace LorroVan.AMProSequencer
 
             CircleItemBlue.Symbol.Border.Width = 7;
 
-            CircleItemBlue.Symbol.DoChangeSizeScale = false;
             CircleItemBlue.IsVisible = true
 
                 ;
@@ -770,7 +753,6 @@ namespace LorroVan.AMProSequencer
             Knee.Symbol.Size = 50;
             Knee.Symbol.Border.Width = 3;
 
-            Knee.Symbol.DoChangeSizeScale = false;
             Knee.Symbol.Border.Color = Color.Green;
             Knee.Symbol.Type = SymbolType.Star;
 
@@ -782,7 +764,6 @@ namespace LorroVan.AMProSequencer
             Knee50Percent.Symbol.Size = 20;
             Knee50Percent.Symbol.Border.Width = 3;
 
-            Knee50Percent.Symbol.DoChangeSizeScale = false;
             Knee50Percent.Symbol.Border.Color = Color.Blue;
             Knee50Percent.Symbol.Type = SymbolType.Star; 
 
@@ -795,7 +776,6 @@ namespace LorroVan.AMProSequencer
             KneeCurrentCorrectionStart.Symbol.Size = 20;
             KneeCurrentCorrectionStart.Symbol.Border.Width = 3;
 
-            KneeCurrentCorrectionStart.Symbol.DoChangeSizeScale = false;
             KneeCurrentCorrectionStart.Symbol.Border.Color = Color.Magenta;
             KneeCurrentCorrectionStart.Symbol.Type = SymbolType.Star;
 
@@ -808,7 +788,6 @@ namespace LorroVan.AMProSequencer
             KneeCurrentCorrectionEnd.Symbol.Size = 20;
             KneeCurrentCorrectionEnd.Symbol.Border.Width = 3;
 
-            KneeCurrentCorrectionEnd.Symbol.DoChangeSizeScale = false;
             KneeCurrentCorrectionEnd.Symbol.Border.Color = Color.Magenta;
             KneeCurrentCorrectionEnd.Symbol.Type = SymbolType.Star;
         }

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace LorroVan.AMProSequencer
 {
-    public class AMProSequencerController:MasterController
+    public partial class AMProSequencerController:MasterController
     {
 
         /// <summary>

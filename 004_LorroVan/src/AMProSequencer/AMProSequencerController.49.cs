@@ -1,23 +1,14 @@
 using LorroVan.Master;
 using QuareLia;
 using QuareLia.DataManager;
-using QuareLia.DataManager.CT;
-using QuareLia.DataManager.CT.LightTestInformation;
 using QuareLia.ComponentModel;
-using QuareLia.DataManager.CTTest;
-using QuareLia.DataManager.CTTest.CT_BurdenTest;
-using QuareLia.DataManager.CTTest.CT_ExcitationTest;
-using QuareLia.DataManager.CTTest.CT_ExtraData;
-using CommunicationProtocol.Actpro;
-using FunctionalCondition;
-using My;
-using My.Resources;
+using static QuareLia.DataManager.CTTest;
+using static QuareLia.DataManager.CTTest.CT_ExcitationTest;
 using System;
 using System.Linq;
 using System.Xml.Linq;
 using ZedGraph;
 using QuareLia.Arithmetic;
-using QuareLia.Dialogs;
 
 namespace LorroVan.AMProSequencer
 {
@@ -67,9 +58,9 @@ namespace LorroVan.AMProSequencer
 
         private double GetCurentByVoltage(double voltage)
         {
-            // isYbyX false reads the curve the other way round from GetVoltageByCurent, so here
+            // byX false reads the curve the other way round from GetVoltageByCurent, so here
             // voltage is the lookup key and current is returned.
-            return Utilities.Interpolation(Lissajous_lineItem, voltage, isYbyX:false);
+            return Utilities.Interpolation(Lissajous_lineItem, voltage, byX: false);
         }
         
         private double GetVoltageByCurent(double current)
@@ -116,15 +107,15 @@ namespace LorroVan.AMProSequencer
                 CalculateLissajousValuesByTime(out x_axis_result, out y_axis_result, SignalViewData.C1Time, time_precision);
                 // The plain lissajous mode places the cursor marker at the instantaneous values.
                 // The other Lissajous modes place it at RMS values.
-                CircleItemOrange.Points[0].X = SignalViewData.OperationList[0].OperationType == SignalViewOperation.lissajous ? x_axis_result.Value : x_axis_result.RMS;
-                CircleItemOrange.Points[0].Y = SignalViewData.OperationList[0].OperationType == SignalViewOperation.lissajous ? y_axis_result.Value : y_axis_result.RMS;
+                CircleItemOrange.Points[0].X = SignalViewData.OperationList[0].OperationType == SignalViewOperation.Lissajous_Inst ? x_axis_result.Value : x_axis_result.RMS;
+                CircleItemOrange.Points[0].Y = SignalViewData.OperationList[0].OperationType == SignalViewOperation.Lissajous_Inst ? y_axis_result.Value : y_axis_result.RMS;
                 // The noise mode has only the first cursor marker, so the blue marker is parked at
                 // the origin instead of being computed at C2Time.
                 if (SignalViewData.OperationList[0].OperationType != SignalViewOperation.noiseLissajous)
                 {
                     CalculateLissajousValuesByTime(out x_axis_result, out y_axis_result, SignalViewData.C2Time, time_precision);
-                    CircleItemBlue.Points[0].X = SignalViewData.OperationList[0].OperationType == SignalViewOperation.lissajous ? x_axis_result.Value : x_axis_result.RMS;
-                    CircleItemBlue.Points[0].Y = SignalViewData.OperationList[0].OperationType == SignalViewOperation.lissajous ? y_axis_result.Value : y_axis_result.RMS;
+                    CircleItemBlue.Points[0].X = SignalViewData.OperationList[0].OperationType == SignalViewOperation.Lissajous_Inst ? x_axis_result.Value : x_axis_result.RMS;
+                    CircleItemBlue.Points[0].Y = SignalViewData.OperationList[0].OperationType == SignalViewOperation.Lissajous_Inst ? y_axis_result.Value : y_axis_result.RMS;
                 }
                 else
                 {
@@ -277,7 +268,7 @@ namespace LorroVan.AMProSequencer
             {
                 // CT tests show the controller Type's description. Every other test type shows its
                 // own description.
-                return $"AMPro {(TestType == SequencerTestTypes.CTTest ? Type.GetDescription() : TestType.GetDescription())}";
+                return $"AMPro {(TestType == SequencerTestTypes.CT ? Type.GetDescription() : TestType.GetDescription())}";
             }
         }
 
@@ -297,6 +288,13 @@ namespace LorroVan.AMProSequencer
             xSequencerController.Add(new XElement(XName.Get(nameof(stateType)), stateType));
             xSequencerController.Add(new XElement(XName.Get(nameof(CurrentFrameIndex)), CurrentFrameIndex));
             xSequencerController.Add(new XElement(XName.Get(nameof(MeasurmentTab)), MeasurmentTab));
+            // The assessment tables are written as their row objects, the form LoadXml reads them in.
+            xSequencerController.Add(GetXmlOfAssessmentTable(nameof(DtblTimeAssessment), DtblTimeAssessment, DtblTimeAssessmentColumnNames.colObj.ToString()));
+            xSequencerController.Add(GetXmlOfAssessmentTable(nameof(DtblLevelAssessment), DtblLevelAssessment, DtblLevelAssessmentColumnNames.colObj.ToString()));
+            xSequencerController.Add(GetXmlOfAssessmentTable(nameof(DtblRampAssessment), DtblRampAssessment, DtblRampAssessmentColumnNames.colObj.ToString()));
+            xSequencerController.Add(GetXmlOfAssessmentTable(nameof(DtblValueAssessment), DtblValueAssessment, DtblValueAssessmentColumnNames.colObj.ToString()));
+            xSequencerController.Add(GetXmlOfAssessmentTable(nameof(DtblTransientAssessment), DtblTransientAssessment, DtblTransientAssessmentColumnNames.colObj.ToString()));
+            xSequencerController.Add(GetXmlOfAssessmentTable(nameof(DtblCalculatedConditions), DtblCalculatedConditions, DtblCalculatedConditionsColumnNames.colObj.ToString()));
             // TestTemplate and TestTemplateReport must not be null here. GetXml would throw after
             // Dispose has cleared them.
             xSequencerController.Add(new XElement(XName.Get(nameof(TestTemplate)), TestTemplate.GetXml(false)));
@@ -308,6 +306,13 @@ namespace LorroVan.AMProSequencer
             xSequencerController.Add(new XElement(XName.Get(nameof(ShowTriggerConditionOnTableView)), ShowTriggerConditionOnTableView));
 
             return xSequencerController;
+        }
+        /// <summary>
+        /// One assessment table as an element holding the XML of each row's data object.
+        /// </summary>
+        private static XElement GetXmlOfAssessmentTable(string name, System.Data.DataTable table, string objectColumn)
+        {
+            return new XElement(XName.Get(name), table.Rows.Cast<System.Data.DataRow>().Select(row => ((QuareLia.Interfaces.IXmlProvider)row[objectColumn]).GetXml(false)));
         }
         protected override void GetXmlOfTableLayout(XElement xToSave)
         {

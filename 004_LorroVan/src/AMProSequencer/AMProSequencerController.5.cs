@@ -2,9 +2,7 @@ using LorroVan.Master;
 using LorroVan.Properties;
 using QuareLia;
 using QuareLia.DataManager;
-using QuareLia.DataManager.CVTTest;
-using QuareLia.SignalViewMath;
-using QuareLia.Tools_Library;
+using static QuareLia.DataManager.CVTTest;
 using System;
 using System.Data;
 
@@ -65,7 +63,7 @@ namespace LorroVan.AMProSequencer
             // so with duplicate core numbers the last match decides.
             for (int i = 0; i < this.TestTemplate.CVTtest.TestObject.dt_TestObject.Rows.Count; i++)
             {
-                var testObj = this.TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.Object.ToString()] as CVT_TestObject_Result;
+                var testObj = this.TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.colObject.ToString()] as CVT_TestObject_Result;
                 if (testObj.CoreNumber.SText == data.CoreNumber.SText)
                 {
                     // Turns the primary factor text into a divisor: "Sqrt3" gives √3, "3" gives 3,
@@ -214,28 +212,28 @@ namespace LorroVan.AMProSequencer
                         // Deviations are compared by magnitude, so -0.3 % against a 0.5 % limit
                         // passes. A value exactly on the limit also passes.
                         data.Assessment = (ratioAssessment >= Math.Abs(data.RatioDev.Value)) && (polAssessment >= Math.Abs(data.PhaseDev.Value)) && (ratioAssessment2 >= Math.Abs(data.RatioDev.Value)) && (polAssessment2 >= Math.Abs(data.PhaseDev.Value)) ?
-                                                        (Assessment.Pass) : (Assessment.Fail);
+                                                        (PolAssessment.Passed) : (PolAssessment.Failed);
                     }
 
                     // AvgTest rates against the measuring-class limits only.
                     if (this.TestTemplate.CVTtest.RatioPolarityTest.ChoiceAssessment == CVTRatioAssessment.AvgTest)
                     {
-                        data.Assessment = ratioAssessment >= Math.Abs(data.RatioDev.Value) && polAssessment >= Math.Abs(data.PhaseDev.Value) ? (Assessment.Pass) : (Assessment.Fail);
+                        data.Assessment = ratioAssessment >= Math.Abs(data.RatioDev.Value) && polAssessment >= Math.Abs(data.PhaseDev.Value) ? (PolAssessment.Passed) : (PolAssessment.Failed);
                     }
                     // FullTest rates against the protection-class limits only. If ChoiceAssessment
                     // matches none of the three modes, data.Assessment keeps its previous value.
                     if (this.TestTemplate.CVTtest.RatioPolarityTest.ChoiceAssessment == CVTRatioAssessment.FullTest)
                     {
-                        data.Assessment = ratioAssessment2 >= Math.Abs(data.RatioDev.Value) && polAssessment2 >= Math.Abs(data.PhaseDev.Value) ? (Assessment.Pass) : (Assessment.Fail);
+                        data.Assessment = ratioAssessment2 >= Math.Abs(data.RatioDev.Value) && polAssessment2 >= Math.Abs(data.PhaseDev.Value) ? (PolAssessment.Passed) : (PolAssessment.Failed);
                     }
                     // Polarity passes only when the measured phase is strictly inside ±45°. A
                     // phase of exactly 45 or -45 fails.
-                    data.PolCheck = (data.PhaseAct.Value < 45 && data.PhaseAct.Value > -45) ? (TestState.Pass.ToString()) : (TestState.Fail.ToString());
+                    data.PolCheck = (data.PhaseAct.Value < 45 && data.PhaseAct.Value > -45) ? (TestState.Passed.ToString()) : (TestState.Failed.ToString());
 
                     // Both the assessment and the polarity result go into the currently selected
                     // instrument row.
-                    this.TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[this.SelectedInstrumentRows[this.CurrentRowIndexOfSelectedInstrumentRows]][colCVTRatio.Assessment.ToString()] = data.Assessment;
-                    this.TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[this.SelectedInstrumentRows[this.CurrentRowIndexOfSelectedInstrumentRows]][colCVTRatio.PolCheck.ToString()] = data.PolCheck;
+                    this.TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[this.SelectedInstrumentRows[this.CurrentRowIndexOfSelectedInstrumentRows]][colCVTRatio.colAssessment.ToString()] = data.Assessment;
+                    this.TestTemplate.CVTtest.RatioPolarityTest.dt_Ratio.Rows[this.SelectedInstrumentRows[this.CurrentRowIndexOfSelectedInstrumentRows]][colCVTRatio.colPolCheck.ToString()] = data.PolCheck;
                 }
             }
         }
@@ -383,19 +381,19 @@ namespace LorroVan.AMProSequencer
                     totalCount = totalCount + 1;
                     switch ((this.DtblTimeAssessment.Rows[i][DtblTimeAssessmentColumnNames.colObj.ToString()] as TimeAssessmentData).State)
                     {
-                        case TestState.NotTested:
+                        case TestState.Not_Tested:
                             notTestedCount = notTestedCount + 1;
                             break;
 
-                        case TestState.Pass:
+                        case TestState.Passed:
                             passedCount = passedCount + 1;
                             break;
 
-                        case TestState.Fail:
+                        case TestState.Failed:
                             faildCount = faildCount + 1;
                             break;
 
-                        case TestState.OutOfRange:
+                        case TestState.Out_Of_Range:
                             outOfRangeCount = outOfRangeCount + 1;
                             break;
 
@@ -427,19 +425,19 @@ namespace LorroVan.AMProSequencer
                     totalCount = totalCount + 1;
                     switch ((this.DtblLevelAssessment.Rows[i][DtblLevelAssessmentColumnNames.colObj.ToString()] as LevelAssessmentData).State)
                     {
-                        case TestState.NotTested:
+                        case TestState.Not_Tested:
                             notTestedCount = notTestedCount + 1;
                             break;
 
-                        case TestState.Pass:
+                        case TestState.Passed:
                             passedCount = passedCount + 1;
                             break;
 
-                        case TestState.Fail:
+                        case TestState.Failed:
                             faildCount = faildCount + 1;
                             break;
 
-                        case TestState.OutOfRange:
+                        case TestState.Out_Of_Range:
                             outOfRangeCount = outOfRangeCount + 1;
                             break;
 
@@ -471,19 +469,19 @@ namespace LorroVan.AMProSequencer
                     totalCount = totalCount + 1;
                     switch ((this.DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colObj.ToString()] as RampAssessmentData).State)
                     {
-                        case TestState.NotTested:
+                        case TestState.Not_Tested:
                             notTestedCount = notTestedCount + 1;
                             break;
 
-                        case TestState.Pass:
+                        case TestState.Passed:
                             passedCount = passedCount + 1;
                             break;
 
-                        case TestState.Fail:
+                        case TestState.Failed:
                             faildCount = faildCount + 1;
                             break;
 
-                        case TestState.OutOfRange:
+                        case TestState.Out_Of_Range:
                             outOfRangeCount = outOfRangeCount + 1;
                             break;
 
@@ -515,19 +513,19 @@ namespace LorroVan.AMProSequencer
                     totalCount = totalCount + 1;
                     switch ((this.DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colObj.ToString()] as ValueAssessmentData).State)
                     {
-                        case TestState.NotTested:
+                        case TestState.Not_Tested:
                             notTestedCount = notTestedCount + 1;
                             break;
 
-                        case TestState.Pass:
+                        case TestState.Passed:
                             passedCount = passedCount + 1;
                             break;
 
-                        case TestState.Fail:
+                        case TestState.Failed:
                             faildCount = faildCount + 1;
                             break;
 
-                        case TestState.OutOfRange:
+                        case TestState.Out_Of_Range:
                             outOfRangeCount = outOfRangeCount + 1;
                             break;
 
@@ -559,19 +557,19 @@ namespace LorroVan.AMProSequencer
                     totalCount = totalCount + 1;
                     switch ((this.DtblCalculatedConditions.Rows[i][DtblCalculatedConditionsColumnNames.colObj.ToString()] as CalculatedConditionsData).State)
                     {
-                        case TestState.NotTested:
+                        case TestState.Not_Tested:
                             notTestedCount = notTestedCount + 1;
                             break;
 
-                        case TestState.Pass:
+                        case TestState.Passed:
                             passedCount = passedCount + 1;
                             break;
 
-                        case TestState.Fail:
+                        case TestState.Failed:
                             faildCount = faildCount + 1;
                             break;
 
-                        case TestState.OutOfRange:
+                        case TestState.Out_Of_Range:
                             outOfRangeCount = outOfRangeCount + 1;
                             break;
 
@@ -603,19 +601,19 @@ namespace LorroVan.AMProSequencer
                     totalCount = totalCount + 1;
                     switch ((this.DtblTransientAssessment.Rows[i][DtblTransientAssessmentColumnNames.colObj.ToString()] as TransientAssessmentData).State)
                     {
-                        case TestState.NotTested:
+                        case TestState.Not_Tested:
                             notTestedCount = notTestedCount + 1;
                             break;
 
-                        case TestState.Pass:
+                        case TestState.Passed:
                             passedCount = passedCount + 1;
                             break;
 
-                        case TestState.Fail:
+                        case TestState.Failed:
                             faildCount = faildCount + 1;
                             break;
 
-                        case TestState.OutOfRange:
+                        case TestState.Out_Of_Range:
                             outOfRangeCount = outOfRangeCount + 1;
                             break;
 
@@ -806,7 +804,7 @@ namespace LorroVan.AMProSequencer
                 row[DtblTransientAssessmentColumnNames.colAssessment.ToString()] = Resources.notTested;
             }
             // The overall state is reset along with the rows, so the view starts from not tested.
-            this.TestNear.State = TestState.NotTested;
+            this.TestNear.State = TestState.Not_Tested;
         }
 
         #endregion Clear measurement data
@@ -826,12 +824,12 @@ namespace LorroVan.AMProSequencer
                 // For InA it is the other way round.
                 if (cactype == SignalViewCalculateType.InV)
                 {
-                    result = CalculatePointByTimeAnySignal(cactype, -1, signalNumber, BothRMSINS.All, true, time - j * PeriodForRMS / 20.0, 0, -1, false, false, false, false);
+                    result = CalculatePointByTimeAnySignal(cactype, -1, signalNumber, BothRMSINS.all, true, time - j * PeriodForRMS / 20.0, 0, -1, false, false, false, false);
                 }
 
                 if (cactype == SignalViewCalculateType.InA)
                 {
-                    result = CalculatePointByTimeAnySignal(cactype, signalNumber, -1, BothRMSINS.All, true, time - j * PeriodForRMS / 20.0, 0, -1, false, false, false, false);
+                    result = CalculatePointByTimeAnySignal(cactype, signalNumber, -1, BothRMSINS.all, true, time - j * PeriodForRMS / 20.0, 0, -1, false, false, false, false);
                 }
 
                 DC += result.Value;

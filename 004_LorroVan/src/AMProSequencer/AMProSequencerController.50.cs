@@ -44,7 +44,7 @@ namespace LorroVan.AMProSequencer
 								}
 								case "CurrentRepNumber":
 								{
-									base.CurrentRepNumber = int.Parse(i.Value);
+									this.CurrentRepNumber = int.Parse(i.Value);
 									break;
 								}
 								case "TestType":
@@ -65,13 +65,13 @@ namespace LorroVan.AMProSequencer
 										// stored name with that suffix maps onto the plain enum
 										// member. An unknown name throws and ends the load through
 										// the catch block.
-										base.TestType = (SequencerTestTypes)Enum.Parse(typeof(SequencerTestTypes), i.Value.ToString().Replace("inSequencer", ""));
+										this.TestType = (SequencerTestTypes)Enum.Parse(typeof(SequencerTestTypes), i.Value.ToString().Replace("inSequencer", ""));
 										break;
 									}
 								}
 								case "stateType":
 								{
-									base.stateType = (StateType)Enum.Parse(typeof(StateType), i.Value);
+									this.stateType = (StateType)Enum.Parse(typeof(StateType), i.Value);
 									break;
 								}
 								case "CurrentFrameIndex":
@@ -81,15 +81,15 @@ namespace LorroVan.AMProSequencer
 								}
 								case "MeasurmentTab":
 								{
-									base.MeasurmentTab = int.Parse(i.Value);
+									this.MeasurmentTab = int.Parse(i.Value);
 									break;
 								}
 								case "DtblTimeAssessment":
 								{
 									// The clipped entry is cleared together with the table rows,
 									// so no clipped data remains once the table is rebuilt.
-									base.TimeAssessmentClippedData = null;
-									QuareLia.Utilities.DisposeClear(base.DtblTimeAssessment.Rows);
+									this.TimeAssessmentClippedData = null;
+									QuareLia.Utilities.DisposeClear(this.DtblTimeAssessment.Rows);
 									List<XElement> list = (
 										from item in i.Elements(XName.Get("TimeAssessmentData"))
 										select item).ToList<XElement>();
@@ -210,7 +210,7 @@ namespace LorroVan.AMProSequencer
 								}
 								case "DtblLevelAssessment":
 								{
-									QuareLia.Utilities.DisposeClear(base.DtblLevelAssessment.Rows);
+									QuareLia.Utilities.DisposeClear(this.DtblLevelAssessment.Rows);
 									List<XElement> xElements = (
 										from item in i.Elements(XName.Get("LevelAssessmentData"))
 										select item).ToList<XElement>();
@@ -315,8 +315,8 @@ namespace LorroVan.AMProSequencer
 								}
 								case "DtblRampAssessment":
 								{
-									base.RampAssessmentClippedRow = null;
-									QuareLia.Utilities.DisposeClear(base.DtblRampAssessment.Rows);
+									this.RampAssessmentClippedRow = null;
+									QuareLia.Utilities.DisposeClear(this.DtblRampAssessment.Rows);
 									List<XElement> list2 = (
 										from item in i.Elements(XName.Get("RampAssessmentData"))
 										select item).ToList<XElement>();
@@ -463,8 +463,8 @@ namespace LorroVan.AMProSequencer
 								}
 								case "DtblValueAssessment":
 								{
-									base.ValueAssessmentClippedRow = null;
-									QuareLia.Utilities.DisposeClear(base.DtblValueAssessment.Rows);
+									this.ValueAssessmentClippedRow = null;
+									QuareLia.Utilities.DisposeClear(this.DtblValueAssessment.Rows);
 									List<XElement> list3 = (
 										from item in i.Elements(XName.Get("ValueAssessmentData"))
 										select item).ToList<XElement>();
@@ -481,10 +481,10 @@ namespace LorroVan.AMProSequencer
 								}
 								case "DtblTransientAssessment":
 								{
-									base.TransientAssessmentClippedRow = null;
+									this.TransientAssessmentClippedRow = null;
 									// Rows here are cleared without DisposeClear, unlike the time,
 									// level, ramp and value tables.
-									base.DtblTransientAssessment.Rows.Clear();
+									this.DtblTransientAssessment.Rows.Clear();
 									List<XElement> list4 = (
 										from item in i.Elements(XName.Get("TransientAssessmentData"))
 										select item).ToList<XElement>();
@@ -569,8 +569,8 @@ namespace LorroVan.AMProSequencer
 								}
 								case "DtblCalculatedConditions":
 								{
-									base.CalculatedConditionsClippedRow = null;
-									base.DtblCalculatedConditions.Rows.Clear();
+									this.CalculatedConditionsClippedRow = null;
+									this.DtblCalculatedConditions.Rows.Clear();
 									List<XElement> xElements1 = (
 										from item in i.Elements(XName.Get("CalculatedConditionsData"))
 										select item).ToList<XElement>();
@@ -710,12 +710,12 @@ namespace LorroVan.AMProSequencer
 								}
 								case "TestTemplate":
 								{
-									base.TestTemplate.LoadXml(i.FirstNode as XElement);
+									this.TestTemplate.LoadXml(i.FirstNode as XElement);
 									// The errors from the template are merged only when the
 									// template keeps a list.
-									if (base.TestTemplate.ErrorWarnings != null)
+									if (this.TestTemplate.ErrorWarnings != null)
 									{
-										base.ErrorWarnings.AddRange(base.TestTemplate.ErrorWarnings);
+										base.ErrorWarnings.AddRange(this.TestTemplate.ErrorWarnings);
 									}
 									break;
 								}
@@ -728,10 +728,10 @@ namespace LorroVan.AMProSequencer
 								}
 								case "TestTemplateReport":
 								{
-									base.TestTemplateReport.LoadXml(i.FirstNode as XElement);
-									if (base.TestTemplateReport.ErrorWarnings != null)
+									this.TestTemplateReport.LoadXml(i.FirstNode as XElement);
+									if (this.TestTemplateReport.ErrorWarnings != null)
 									{
-										base.ErrorWarnings.AddRange(base.TestTemplateReport.ErrorWarnings);
+										base.ErrorWarnings.AddRange(this.TestTemplateReport.ErrorWarnings);
 									}
 									break;
 								}
@@ -740,10 +740,10 @@ namespace LorroVan.AMProSequencer
 									// This section loads into the nested object of the already
 									// loaded test template. If it comes before TestTemplate in the
 									// file, a later TestTemplate load may overwrite it.
-									base.TestTemplate.overCurrentOverUnderVoltage.LoadXml(i.FirstNode as XElement);
-									if (base.TestTemplate.overCurrentOverUnderVoltage.ErrorWarnings != null)
+									this.TestTemplate.overCurrentOverUnderVoltage.LoadXml(i.FirstNode as XElement);
+									if (this.TestTemplate.overCurrentOverUnderVoltage.ErrorWarnings != null)
 									{
-										base.ErrorWarnings.AddRange(base.TestTemplate.overCurrentOverUnderVoltage.ErrorWarnings);
+										base.ErrorWarnings.AddRange(this.TestTemplate.overCurrentOverUnderVoltage.ErrorWarnings);
 									}
 									break;
 								}
@@ -789,17 +789,17 @@ namespace LorroVan.AMProSequencer
 								}
 								case "DetailViewSelectedTab":
 								{
-									base.DetailViewSelectedTab = (DetailViewTabs)Enum.Parse(typeof(DetailViewTabs), i.Value);
+									this.DetailViewSelectedTab = (DetailViewTabs)Enum.Parse(typeof(DetailViewTabs), i.Value);
 									break;
 								}
 								case "ShowTriggerConditionOnDetailView":
 								{
-									base.ShowTriggerConditionOnDetailView = bool.Parse(i.Value);
+									this.ShowTriggerConditionOnDetailView = bool.Parse(i.Value);
 									break;
 								}
 								case "ShowTriggerConditionOnTableView":
 								{
-									base.ShowTriggerConditionOnTableView = bool.Parse(i.Value);
+									this.ShowTriggerConditionOnTableView = bool.Parse(i.Value);
 									break;
 								}
 								default:
@@ -822,7 +822,7 @@ namespace LorroVan.AMProSequencer
 					// or unlisted template leaves TestType as it was.
 					if (flag || flag1)
 					{
-						switch (base.TestTemplate.TemplateType)
+						switch (this.TestTemplate.TemplateType)
 						{
 							case TestTemplateTypes.Normal:
 							{
@@ -830,52 +830,52 @@ namespace LorroVan.AMProSequencer
 							}
 							case TestTemplateTypes.Thermal3Phase:
 							{
-								base.TestType = SequencerTestTypes.Thermal3Phase;
+								this.TestType = SequencerTestTypes.Thermal3Phase;
 								break;
 							}
 							case TestTemplateTypes.IndividualElementOfThermal3Phase:
 							{
-								base.TestType = SequencerTestTypes.IndividualElementOfThermal3Phase;
+								this.TestType = SequencerTestTypes.IndividualElementOfThermal3Phase;
 								break;
 							}
 							case TestTemplateTypes.Accuracy:
 							{
-								base.TestType = SequencerTestTypes.Accuracy;
+								this.TestType = SequencerTestTypes.Accuracy;
 								break;
 							}
 							case TestTemplateTypes.Pickup:
 							{
-								base.TestType = SequencerTestTypes.Pickup;
+								this.TestType = SequencerTestTypes.Pickup;
 								break;
 							}
 							case TestTemplateTypes.DropOff:
 							{
-								base.TestType = SequencerTestTypes.DropOff;
+								this.TestType = SequencerTestTypes.DropOff;
 								break;
 							}
 							case TestTemplateTypes.PickupAndDropOff:
 							{
-								base.TestType = SequencerTestTypes.PickupAndDropOff;
+								this.TestType = SequencerTestTypes.PickupAndDropOff;
 								break;
 							}
 							case TestTemplateTypes.Reclosing:
 							{
-								base.TestType = SequencerTestTypes.Reclosing;
+								this.TestType = SequencerTestTypes.Reclosing;
 								break;
 							}
 							case TestTemplateTypes.TimeAssessmentTest:
 							{
-								base.TestType = SequencerTestTypes.TimeAssessmentTest;
+								this.TestType = SequencerTestTypes.TimeAssessmentTest;
 								break;
 							}
 							case TestTemplateTypes.ContactCheck:
 							{
-								base.TestType = SequencerTestTypes.ContactCheck;
+								this.TestType = SequencerTestTypes.ContactCheck;
 								break;
 							}
 							case TestTemplateTypes.HarmonicTest:
 							{
-								base.TestType = SequencerTestTypes.HarmonicTest;
+								this.TestType = SequencerTestTypes.HarmonicTest;
 								break;
 							}
 							default:

@@ -1,11 +1,8 @@
-using LorroVan.Global;
 using LorroVan.Master;
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Trigger;
-using QuareLia.Language;
-using QuareLia.Settings;
+using static QuareLia.DataManager.Trigger;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

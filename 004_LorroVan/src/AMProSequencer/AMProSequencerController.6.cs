@@ -1,6 +1,5 @@
 using QuareLia;
 using QuareLia.Arithmetic;
-using QuareLia.Communication;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using System;
@@ -55,7 +54,7 @@ namespace LorroVan.AMProSequencer
                 {
                     // Only steady-state and ramp frames are offered here. Transient frames are
                     // listed separately in TransientStateNames.
-                    if (TestNear.FrameList[i].Type == FrameType.SteadyState || TestNear.FrameList[i].Type == FrameType.Ramp)
+                    if (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.StepRamp)
                     {
                         lst.Add("S" + (i + 1) + ": " + TestNear.FrameList[i].Header);
                     }

@@ -2,16 +2,13 @@ using LorroVan.Properties;
 using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using MySystem.Drawing;
+using System.Drawing;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using Array = System.Array;
 using File = System.IO.File;
 using static QuareLia.DataManager.Constants;
-using static QuareLia.GenHeader.HeaderData;
-using static QuareLia.SectionMethods;
-using static SearchMethods.Methods;
 using System.Linq;
 using QuareLia.Arithmetic;
 
@@ -24,7 +21,7 @@ namespace LorroVan.AMProSequencer
         {
             switch (operation)
             {
-                case StateOperations.Inserted:
+                case StateOperations.InsertPasteBefore:
                     for (int i = 0; i < DtblRampAssessment.Rows.Count; i++)
                     {
                         if (DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colRampState.ToString()].ToString() != "")
@@ -58,7 +55,7 @@ namespace LorroVan.AMProSequencer
                         }
                     }
                     break;
-                case StateOperations.Removed:
+                case StateOperations.Remove:
                     for (int i = 0; i < DtblRampAssessment.Rows.Count; i++)
                     {
                         if (DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colRampState.ToString()].ToString() != "")
@@ -94,7 +91,7 @@ namespace LorroVan.AMProSequencer
                         }
                     }
                     break;
-                case StateOperations.Pasted:
+                case StateOperations.InsertPasteAfter:
                     for (int i = 0; i < DtblRampAssessment.Rows.Count; i++)
                     {
                         if (DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colRampState.ToString()].ToString() != "")
@@ -192,11 +189,11 @@ namespace LorroVan.AMProSequencer
                         }
                     }
                     break;
-                case StateOperations.Added:
+                case StateOperations.Append:
                     // Ramp binary and delta-reversal frames keep their assessment links when a
                     // state is added. For other frame types, rows that point at the new position
                     // lose their state, condition and signal, and their units are reset.
-                    if (CurrentFrame.Type != FrameType.RampBinary && CurrentFrame.Type != FrameType.RampStepDeltaReversal)
+                    if (CurrentFrame.Type != FrameType.StepRamp && CurrentFrame.Type != FrameType.StepRamp)
                         for (int i = 0; i < DtblRampAssessment.Rows.Count; i++)
                         {
                             if (DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colRampState.ToString()].ToString() != "")
@@ -262,7 +259,7 @@ namespace LorroVan.AMProSequencer
         {
             // The state is reset on every evaluation, so a row without a ramp state, or one that
             // never operated, reports as untested rather than keeping an earlier verdict.
-            rad.State = TestState.Untested;
+            rad.State = TestState.Not_Tested;
             bool opDone = false;
             if (rad.RampState != "")
             {
@@ -358,15 +355,15 @@ namespace LorroVan.AMProSequencer
                     if (!string.IsNullOrWhiteSpace(rad.Signal) && !string.IsNullOrWhiteSpace(rad.SignalType) && rad.SignalType != AssessmentSignalType.None.ToString())
                         CalculateValueAssessment("", rad.Signal, rad.SignalType, tSig * 0.0001, rad.Act, rad.Nom, rad.Dev, rad.DevMinus, rad.DevPlus, ref rad.state);
                     else
-                        rad.Act.TypeOfTextNumber = TypeOfTextNumbers.Null;
+                        rad.Act.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
                 }
             }
             if (!opDone)
             {
-                rad.Act.TypeOfTextNumber = TypeOfTextNumbers.Null;
-                rad.Dev.TypeOfTextNumber = TypeOfTextNumbers.Null;
-                rad.TAct.TypeOfTextNumber = TypeOfTextNumbers.Null;
-                rad.TActFinalStep.TypeOfTextNumber = TypeOfTextNumbers.Null;
+                rad.Act.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
+                rad.Dev.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
+                rad.TAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
+                rad.TActFinalStep.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
             }
         }
         /// <summary>
@@ -382,7 +379,7 @@ namespace LorroVan.AMProSequencer
             signal = signal.Replace(" Without Offset", "");
 
             _BaseFrag frag = new _BaseFrag(XRioData, HardwareData, GlobalSetting);
-            CalculateValueOfAllParametersOfFragByTime(frag, exactTime, BothRMSINS.Null, false, 0, false, signalWithoutOffset, nil: false);
+            CalculateValueOfAllParametersOfFragByTime(frag, exactTime, BothRMSINS.none, false, 0, false, signalWithoutOffset, isAllSignalInTransient: false);
             // Channel lookup and column choice come from the reference state's fragment when one
             // is given. The measured value itself is always read from frag, which is calculated at
             // exactTime.
@@ -414,7 +411,7 @@ namespace LorroVan.AMProSequencer
                         idxY = 6;
                 }
             }
-            if (((Content)frag.DtblMain.Rows[idxX][idxY]).TypeOfTextNumber == TypeOfTextNumbers.NaN)
+            if (((Content)frag.DtblMain.Rows[idxX][idxY]).TypeOfTextNumber == TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty)
                 act.FormatType = FormatTypes.NaN;
             else
                 act.FormatType = (frag.DtblMain.Rows[idxX][idxY] as Content).FormatType;
@@ -452,8 +449,8 @@ namespace LorroVan.AMProSequencer
                 else state = act.Value == nom.Value ? TestState.Passed : TestState.Failed;
             }
             else
-                dev.TypeOfTextNumber = TypeOfTextNumbers.Null;
-            TypeOfTextNumbers tonT = act.Value > 10000000000000000 ? TypeOfTextNumbers.Null : TypeOfTextNumbers.Normal;
+                dev.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
+            TypeOfTextNumbers tonT = act.Value > 10000000000000000 ? TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty : TypeOfTextNumbers.NumberWithoutEmpty;
             act.TypeOfTextNumber = tonT;
             dev.TypeOfTextNumber = tonT;
 
@@ -489,7 +486,7 @@ namespace LorroVan.AMProSequencer
         public void RampAssessmentChangeUnit(int rowIndex)
         {
             _BaseFrag frag = new _BaseFrag(XRioData, HardwareData, GlobalSetting);
-            CalculateValueOfAllParametersOfFragByTime(frag, 0, BothRMSINS.Null, false, 0, false, false, "None", false, true);
+            CalculateValueOfAllParametersOfFragByTime(frag, 0, BothRMSINS.none, false, 0, false, false, "None", false, true);
             frag.UpdateCalculatedChannelName(SignalViewData.OperationList);
             string signal = DtblRampAssessment.Rows[rowIndex][DtblRampAssessmentColumnNames.colSignal.ToString()].ToString();
             signal = signal.Replace(" Without Offset", "");
@@ -528,7 +525,7 @@ namespace LorroVan.AMProSequencer
             }
             // A NaN channel makes all three inputs NaN-formatted, and the method returns without
             // copying a format.
-            if (((Content)frag.DtblMain.Rows[idxX][idxY]).TypeOfTextNumber == TypeOfTextNumbers.NaN)
+            if (((Content)frag.DtblMain.Rows[idxX][idxY]).TypeOfTextNumber == TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty)
             {
                 nom.FormatType = FormatTypes.NaN;
                 devMinus.FormatType = FormatTypes.NaN;

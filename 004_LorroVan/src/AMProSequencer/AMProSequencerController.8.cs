@@ -71,7 +71,7 @@ namespace LorroVan.AMProSequencer
                     break;
                 case QuareLia.StateOperations.Load:
                     break;
-                case QuareLia.StateOperations.DeleteState:
+                case QuareLia.StateOperations.Remove:
                     for (int i = 0; i < DtblValueAssessment.Rows.Count; i++)
                     {
                         if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString() != "")
@@ -110,7 +110,7 @@ namespace LorroVan.AMProSequencer
                             }
                     }
                     break;
-                case QuareLia.StateOperations.AppendState:
+                case QuareLia.StateOperations.Append:
                     for (int i = 0; i < DtblValueAssessment.Rows.Count; i++)
                     {
                         if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString() != "")
@@ -131,7 +131,7 @@ namespace LorroVan.AMProSequencer
                             }
                     }
                     break;
-                case QuareLia.StateOperations.InsertState:
+                case QuareLia.StateOperations.InsertPasteBefore:
                     for (int i = 0; i < DtblValueAssessment.Rows.Count; i++)
                     {
                         if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString() != "")
@@ -190,7 +190,7 @@ namespace LorroVan.AMProSequencer
                                 }
                     }
                     break;
-                case QuareLia.StateOperations.ChangeBinaryInput:
+                case QuareLia.StateOperations.Hardware:
                     // This is the only case that checks the table for null.
                     if (DtblValueAssessment != null)
                     {
@@ -246,7 +246,7 @@ namespace LorroVan.AMProSequencer
 
             // Any state other than Succeeded or Failed is shown as not tested.
             drv[DtblValueAssessmentColumnNames.colAssessment.ToString()] =
-                    vad.State == QuareLia.TestState.Succeeded ?
+                    vad.State == QuareLia.TestState.Passed ?
                     Properties.Resources.passed :
                     (vad.State == QuareLia.TestState.Failed ? Properties.Resources.failed : Properties.Resources.notTested);
 
@@ -261,7 +261,7 @@ namespace LorroVan.AMProSequencer
         {
             // The state is reset first, so a row skipped by the checks below never keeps an old
             // pass or fail.
-            vad.State = QuareLia.TestState.NotTested;
+            vad.State = QuareLia.TestState.Not_Tested;
             // A row with no signal, no signal type or an empty time cannot be judged. It stays
             // NotTested, and its actual and deviation cells are switched to text.
             if (string.IsNullOrWhiteSpace(vad.Signal) || string.IsNullOrWhiteSpace(vad.SignalType) || vad.Time.CheckNumberIsEmpty())
@@ -276,7 +276,7 @@ namespace LorroVan.AMProSequencer
                 {
                     // TimeArray has to be recalculated before it is summed, or the offset would
                     // use durations from an older state layout.
-                    CalculateTimeArrayAndStartTimeForCurrentState();
+                    CalculateTimeArrayAndStartTimeForCurrentState(true);
                     // ReferenceState is read as "S<n>: ..." and n is 1-based, so "S3: ..." gives
                     // referenceStateIndex 2 and the check time is offset by the durations of the
                     // two states before it.
@@ -497,7 +497,7 @@ namespace LorroVan.AMProSequencer
                     break;
                 case QuareLia.StateOperations.Load:
                     break;
-                case QuareLia.StateOperations.DeleteState:
+                case QuareLia.StateOperations.Remove:
                     for (int i = 0; i < DtblTransientAssessment.Rows.Count; i++)
                     {
                         if (DtblTransientAssessment.Rows[i][DtblTransientAssessmentColumnNames.colTransientState.ToString()].ToString() != "")
@@ -522,7 +522,7 @@ namespace LorroVan.AMProSequencer
                         }
                     }
                     break;
-                case QuareLia.StateOperations.AppendState:
+                case QuareLia.StateOperations.Append:
                     for (int i = 0; i < DtblTransientAssessment.Rows.Count; i++)
                     {
                         if (DtblTransientAssessment.Rows[i][DtblTransientAssessmentColumnNames.colTransientState.ToString()].ToString() != "")
@@ -541,7 +541,7 @@ namespace LorroVan.AMProSequencer
                         }
                     }
                     break;
-                case QuareLia.StateOperations.InsertState:
+                case QuareLia.StateOperations.InsertPasteBefore:
                     for (int i = 0; i < DtblTransientAssessment.Rows.Count; i++)
                     {
                         if (DtblTransientAssessment.Rows[i][DtblTransientAssessmentColumnNames.colTransientState.ToString()].ToString() != "")
@@ -589,7 +589,7 @@ namespace LorroVan.AMProSequencer
                                 }
                             }
                     break;
-                case QuareLia.StateOperations.ChangeBinaryInput:
+                case QuareLia.StateOperations.Hardware:
                     if (DtblTransientAssessment != null)
                     {
                         for (int i = 0; i < DtblTransientAssessment.Rows.Count; i++)
@@ -637,7 +637,7 @@ namespace LorroVan.AMProSequencer
                 case QuareLia.StateOperations.ClearState:
                     // Clearing a state leaves transient rows untouched while the current frame is
                     // a FaultPlayer.
-                    if (this.CurrentFrame.Type != QuareLia.FrameType.FaultPlayer)
+                    if (this.CurrentFrame.Type != QuareLia.FrameType.Transient)
                     {
                         for (int i = 0; i < DtblTransientAssessment.Rows.Count; i++)
                         {
@@ -691,7 +691,7 @@ namespace LorroVan.AMProSequencer
             UpdateTransientAssessmentResult(CurrentRepetionNumberresultList, tad);
 
             drv[DtblTransientAssessmentColumnNames.colAssessment.ToString()] =
-                tad.State == QuareLia.TestState.Succeeded ?
+                tad.State == QuareLia.TestState.Passed ?
                 Properties.Resources.passed :
                 (tad.State == QuareLia.TestState.Failed ? Properties.Resources.failed : Properties.Resources.notTested);
 

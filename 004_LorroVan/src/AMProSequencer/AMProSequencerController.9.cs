@@ -17,7 +17,7 @@ namespace LorroVan.AMProSequencer
         private void UpdateTransientAssessmentResult(List<TestResultData> CurrentRepetionNumberresultList, TransientAssessmentData tad)
         {
             // Check Number Is Empty
-            tad.State = TestState.Untested;
+            tad.State = TestState.Not_Tested;
             // The state is reset to Untested first. It stays that way unless every field is filled
             // in and this state has recorded results.
             if (tad.TransientState != "" && tad.Signal != "" && tad.ReferenceSignal != "" && !tad.DevMinus.CheckNumberIsEmpty() && !tad.DevPlus.CheckNumberIsEmpty())
@@ -246,7 +246,7 @@ namespace LorroVan.AMProSequencer
             dr[DtblCalculatedConditionsColumnNames.colAct.ToString()] = data.Act;
             dr[DtblCalculatedConditionsColumnNames.colDev.ToString()] = data.Dev;
             // Each row gets its own clone of the image resource, not the shared instance.
-            dr[DtblCalculatedConditionsColumnNames.colAssessment.ToString()] = (Properties.Resources.notTested as MySystem.Drawing.Image).Clone(); ;
+            dr[DtblCalculatedConditionsColumnNames.colAssessment.ToString()] = (Properties.Resources.notTested as System.Drawing.Image).Clone(); ;
             dr[DtblCalculatedConditionsColumnNames.colComment.ToString()] = data.Comment;
             dr[DtblCalculatedConditionsColumnNames.colObj.ToString()] = data;
 
@@ -393,7 +393,7 @@ namespace LorroVan.AMProSequencer
         /// <param name="rampAssessmentData">The ramp assessment data list.</param>
         private void UpdateCalculatedConditionsResult(CalculatedConditionsData ccd, List<RampAssessmentData> rampAssessmentData)
         {
-            ccd.State = TestState.Untested;
+            ccd.State = TestState.Not_Tested;
 
             double x = 0, y = 0;
 
@@ -502,7 +502,7 @@ namespace LorroVan.AMProSequencer
                         // Untested.
                         if (ccd.Nom.CheckNumberIsEmpty())
                         {
-                            ccd.Dev.TypeOfTextNumber = TypeOfTextNumbers.IsDimensionless;
+                            ccd.Dev.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
                         }
                         else
                         {
@@ -544,23 +544,23 @@ namespace LorroVan.AMProSequencer
                     }
                     else
                     {
-                        ccd.Act.TypeOfTextNumber = TypeOfTextNumbers.IsDimensionless;
-                        ccd.Dev.TypeOfTextNumber = TypeOfTextNumbers.IsDimensionless;
-                        ccd.State = TestState.Untested;
+                        ccd.Act.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
+                        ccd.Dev.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
+                        ccd.State = TestState.Not_Tested;
                     }
                 }
                 else
                 {
-                    ccd.Act.TypeOfTextNumber = TypeOfTextNumbers.IsDimensionless;
-                    ccd.Dev.TypeOfTextNumber = TypeOfTextNumbers.IsDimensionless;
-                    ccd.State = TestState.Untested;
+                    ccd.Act.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
+                    ccd.Dev.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
+                    ccd.State = TestState.Not_Tested;
                 }
             }
             else
             {
-                ccd.Act.TypeOfTextNumber = TypeOfTextNumbers.IsDimensionless;
-                ccd.Dev.TypeOfTextNumber = TypeOfTextNumbers.IsDimensionless;
-                ccd.State = TestState.Untested;
+                ccd.Act.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
+                ccd.Dev.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
+                ccd.State = TestState.Not_Tested;
             }
             
         }

@@ -21,9 +21,9 @@ namespace LorroVan.AMProSequencer
             // makes the stage pick up before the ramp down looks for the reset.
             QuareLia.DataManager._Frame fr = new QuareLia.DataManager._Frame("", XRioData, HardwareData, GlobalSetting);
             TestNear.AddFrame(fr);
-            InitialFrame(fr);
+            InitialFrame(fr, "");
             fr.HaveUserHeader = true;
-            fr.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.WithTrigger;
+            fr.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.BinaryInput;
             fr.TriggerSetting.Conditions[0] = QuareLia.DataManager.Trigger.TriggerConditions.Time;
             // 150 is also the ceiling used when the ramp start values are clamped below.
             fr.FragMain.Va1_Amplitude.Value = 150.0;
@@ -59,16 +59,16 @@ namespace LorroVan.AMProSequencer
                 }
                 fr = new QuareLia.DataManager._Frame("", XRioData, HardwareData, GlobalSetting);
                 TestNear.AddFrame(fr);
-                InitialFrame(fr);
+                InitialFrame(fr, "");
                 fr.HaveUserHeader = true;
                 // The ramp ends on time or on binary input 2 going from 1 to 0, which is the relay
                 // resetting. Conditions[1] is paired with ContactDataList[1] in the assessment
                 // below.
-                fr.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.WithTriggerAndTime;
-                fr.TriggerSetting.Conditions[1] = QuareLia.DataManager.Trigger.TriggerConditions.LogicOneToZero;
+                fr.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut_and_BinaryInput;
+                fr.TriggerSetting.Conditions[1] = QuareLia.DataManager.Trigger.TriggerConditions._10;
                 // Change the frame type before setting the ramp fields so the delta and final
                 // fragments exist for a ramp.
-                fr.ChangeType(QuareLia.FrameType.FRAME_RAMP);
+                fr.ChangeType(QuareLia.FrameType.StepRamp);
                 fr.FragDelta.RampTime.Value = 0.08;
                 fr.FragMain.Va1_Phase.Value = 0.0;
                 fr.FragMain.Va2_Phase.Value = 0.0;
@@ -109,17 +109,17 @@ namespace LorroVan.AMProSequencer
                 rampAssessmentData.Signal = "V L" + PhCounter + "-E: V L" + PhCounter + "-E->Amplitude";
                 // The nominal reset level is Vsetting*ResetRatio, and the deviation on each side
                 // is acc% of Vsetting. The allowed band is symmetric.
-                rampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.Normal, TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 1E+16, -1E+16, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 };
-                rampAssessmentData.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.Normal, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 };
-                rampAssessmentData.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.Normal, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
@@ -155,11 +155,11 @@ namespace LorroVan.AMProSequencer
                 }
                 fr = new QuareLia.DataManager._Frame("", XRioData, HardwareData, GlobalSetting);
                 TestNear.AddFrame(fr);
-                InitialFrame(fr);
+                InitialFrame(fr, "");
                 fr.HaveUserHeader = true;
-                fr.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.WithTriggerAndTime;
-                fr.TriggerSetting.Conditions[1] = QuareLia.DataManager.Trigger.TriggerConditions.LogicOneToZero;
-                fr.ChangeType(QuareLia.FrameType.FRAME_RAMP);
+                fr.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut_and_BinaryInput;
+                fr.TriggerSetting.Conditions[1] = QuareLia.DataManager.Trigger.TriggerConditions._10;
+                fr.ChangeType(QuareLia.FrameType.StepRamp);
                 fr.FragDelta.RampTime.Value = 0.08;
                 // Each phase carries half the value and the two phases are set 180 degrees apart,
                 // so the phase-to-phase voltage equals the full value. When the half value reaches
@@ -228,19 +228,19 @@ namespace LorroVan.AMProSequencer
                 rampAssessmentData3.Signal = "V L" + PhCounter + "-E: V L" + PhCounter + "-E->Amplitude";
                 // The nominal is stated as the per-phase value, which is half of
                 // Vsetting*ResetRatio. The Signal label still names V L<PhCounter>-E.
-                rampAssessmentData3.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.Normal, 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData3.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 1E+16, -1E+16, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 };
                 // Here the deviation is scaled by ResetRatio as well, unlike in the single-phase
                 // branch.
-                rampAssessmentData3.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.Normal, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData3.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 };
-                rampAssessmentData3.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.Normal, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData3.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
@@ -258,12 +258,12 @@ namespace LorroVan.AMProSequencer
             {
                 fr = new QuareLia.DataManager._Frame("", XRioData, HardwareData, GlobalSetting);
                 TestNear.AddFrame(fr);
-                InitialFrame(fr);
+                InitialFrame(fr, "");
                 fr.HaveUserHeader = true;
-                fr.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.WithTriggerAndTime;
+                fr.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut_and_BinaryInput;
                 fr.FragMain.AnalogeOutputMode = QuareLia.AnalogOutputModes.V123E;
-                fr.TriggerSetting.Conditions[1] = QuareLia.DataManager.Trigger.TriggerConditions.LogicOneToZero;
-                fr.ChangeType(QuareLia.FrameType.FRAME_RAMP);
+                fr.TriggerSetting.Conditions[1] = QuareLia.DataManager.Trigger.TriggerConditions._10;
+                fr.ChangeType(QuareLia.FrameType.StepRamp);
                 fr.FragDelta.RampTime.Value = 0.08;
                 // The start is the larger of Vsetting*(1+2*acc/100) and Vsetting+2, so that at
                 // small settings it is at least 2 above pickup. It is capped at 149. Example:
@@ -291,17 +291,17 @@ namespace LorroVan.AMProSequencer
                 rampAssessmentData2.RampState = rampStateSTR + count + ": " + fr.Header;
                 rampAssessmentData.Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 1>0";
                 rampAssessmentData.Signal = "V 1->Amplitude";
-                rampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.Normal, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127, 1E+16, -1E+16, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 };
-                rampAssessmentData.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.Normal, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 };
-                rampAssessmentData.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.Normal, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
@@ -317,12 +317,12 @@ namespace LorroVan.AMProSequencer
             // with V1 forced to zero.
             fr = new QuareLia.DataManager._Frame("", XRioData, HardwareData, GlobalSetting);
             TestNear.AddFrame(fr);
-            InitialFrame(fr);
+            InitialFrame(fr, "");
             fr.HaveUserHeader = true;
-            fr.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.WithTriggerAndTime;
+            fr.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut_and_BinaryInput;
             fr.FragMain.AnalogeOutputMode = QuareLia.AnalogOutputModes.V123E;
-            fr.TriggerSetting.Conditions[1] = QuareLia.DataManager.Trigger.TriggerConditions.LogicOneToZero;
-            fr.ChangeType(QuareLia.FrameType.FRAME_RAMP);
+            fr.TriggerSetting.Conditions[1] = QuareLia.DataManager.Trigger.TriggerConditions._10;
+            fr.ChangeType(QuareLia.FrameType.StepRamp);
             fr.FragDelta.RampTime.Value = 0.08;
             fr.FragMain.V2_Amplitude.Value = ((TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= TestTemplate.elvotecRelay.Vsetting_59_127 + 2.0) ? (TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))) : (TestTemplate.elvotecRelay.Vsetting_59_127 + 2.0)) >= 150.0 ? 149.0 : ((TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= TestTemplate.elvotecRelay.Vsetting_59_127 + 2.0) ? (TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))) : (TestTemplate.elvotecRelay.Vsetting_59_127 + 2.0));
             fr.FragDelta.V2_Amplitude.Value = ((TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0) <= 0.01) ? 0.01 : (TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)));
@@ -350,17 +350,17 @@ namespace LorroVan.AMProSequencer
             rampAssessmentData5.Signal = "V 2->Amplitude";
             // The nominal and deviation here still use ResetRatio, even though the end value above
             // does not.
-            rampAssessmentData5.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.Normal, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127, 1E+16, -1E+16, false, "na", "na", "", false)
+            rampAssessmentData5.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127, 1E+16, -1E+16, false, "na", "na", "", false)
             {
                 CanLinkToXRIO = true,
                 MenuItemNames = LinkToXrio_RemoveLink_MenuItems
             };
-            rampAssessmentData5.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.Normal, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+            rampAssessmentData5.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
             {
                 CanLinkToXRIO = true,
                 MenuItemNames = LinkToXrio_RemoveLink_MenuItems
             };
-            rampAssessmentData5.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.Normal, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+            rampAssessmentData5.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
             {
                 CanLinkToXRIO = true,
                 MenuItemNames = LinkToXrio_RemoveLink_MenuItems

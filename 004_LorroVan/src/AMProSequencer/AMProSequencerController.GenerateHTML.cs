@@ -2,18 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using QuareLia;
-using QuareLia.Chart;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.Global.SWS;
-using QuareLia.Global.SWS.BUS;
-using QuareLia.ReportParts;
-using QuareLia.ReportParts.MyReportForm;
-using QuareLia.ReportParts.MyReportForm.ReportFormCheckBox;
-using QuareLia.Report;
-using QuareLia.Report.ExportHTML;
-using QuareLia.ControlsPart;
-using QuareLia.ControlsPart.IEC61850;
+using static QuareLia.Global.SWS;
 
 namespace LorroVan.AMProSequencer
 {
@@ -53,14 +44,14 @@ namespace LorroVan.AMProSequencer
                 // the shared ref counters.
                 Add_Data_To_Array(Utilities.ReportAddHeader("AMPro "
                                                             + EnumExtentions.GetDescription(TestType) + ": "
-                                                            + FileName, LevelIncludeNumber.Level0, ReportForm.ReportDocumentSettings.
+                                                            + FileName, LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.
                                                             ReportIncludeNumber, ContinuousHeadingNumber,
                                                             ref RA_counter1, ref RA_counter2, ref RA_counter3,
                                                             ref RA_counter4));
 
                 if (ReportForm.Abstract._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Abstract: ", LevelIncludeNumber.Level1,
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Abstract: ", LevelIncludeNumber.H1,
                                                                 ReportForm.ReportDocumentSettings.
                                                                     ReportIncludeNumber, ContinuousHeadingNumber,
                                                                 ref RA_counter1, ref RA_counter2, ref RA_counter3,
@@ -74,7 +65,7 @@ namespace LorroVan.AMProSequencer
                         if (TestType == SequencerTestTypes.ExplorerDoc ||
                             TestType == SequencerTestTypes.RtntestNew)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Test State", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Test State", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -91,7 +82,7 @@ namespace LorroVan.AMProSequencer
                         ReportForm.Abstract.Date_and_Time.Format_Type._checked &&
                         ReportForm.Abstract.Date_and_Time.Cases._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Date and Time", LevelIncludeNumber.Level2,
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Date and Time", LevelIncludeNumber.H2,
                                                                     ReportForm.ReportDocumentSettings.
                                                                         ReportIncludeNumber,
                                                                     ContinuousHeadingNumber,
@@ -120,7 +111,7 @@ namespace LorroVan.AMProSequencer
 
                     if (ReportForm.Abstract.Test_Module)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Module", LevelIncludeNumber.Level2,
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Module", LevelIncludeNumber.H2,
                                                                     ReportForm.ReportDocumentSettings.
                                                                         ReportIncludeNumber,
                                                                     ContinuousHeadingNumber,
@@ -159,7 +150,7 @@ namespace LorroVan.AMProSequencer
 
                 if (ReportForm.Test_Object___General_Data._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - General Data: ", LevelIncludeNumber.Level1,
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - General Data: ", LevelIncludeNumber.H1,
                                                                 ReportForm.ReportDocumentSettings.
                                                                     ReportIncludeNumber,
                                                                 ContinuousHeadingNumber,
@@ -168,7 +159,7 @@ namespace LorroVan.AMProSequencer
 
                     if (ReportForm.Test_Object___General_Data.Device_Settings._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Device Settings: ", LevelIncludeNumber.Level2,
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Device Settings: ", LevelIncludeNumber.H2,
                                                                     ReportForm.ReportDocumentSettings.
                                                                         ReportIncludeNumber,
                                                                     ContinuousHeadingNumber,
@@ -186,7 +177,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Nominal_Value)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Nominal Value", LevelIncludeNumber.Level3,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Nominal Value", LevelIncludeNumber.H3,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -198,7 +189,7 @@ namespace LorroVan.AMProSequencer
                         if (ReportForm.Test_Object___General_Data.Device_Settings.
                                 Residual_Voltage_Current_Factors)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Residual Voltage/Current Factors", LevelIncludeNumber.Level3,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Residual Voltage/Current Factors", LevelIncludeNumber.H3,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -210,7 +201,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Limits)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Limits", LevelIncludeNumber.Level3,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Limits", LevelIncludeNumber.H3,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -222,7 +213,7 @@ namespace LorroVan.AMProSequencer
                         if (ReportForm.Test_Object___General_Data.Device_Settings.
                                 Debounce_Deglitch_Filters)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Debounce/Deglitch Filters", LevelIncludeNumber.Level3,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Debounce/Deglitch Filters", LevelIncludeNumber.H3,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -233,7 +224,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Overload_Detection)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Overload Detection", LevelIncludeNumber.Level3,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Overload Detection", LevelIncludeNumber.H3,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -245,7 +236,7 @@ namespace LorroVan.AMProSequencer
 
                     if (ReportForm.Test_Object___General_Data.Other_RIO_Functions)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Other RIO Functions", LevelIncludeNumber.Level2,
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Other RIO Functions", LevelIncludeNumber.H2,
                                                                     ReportForm.ReportDocumentSettings.
                                                                         ReportIncludeNumber,
                                                                     ContinuousHeadingNumber,
@@ -275,7 +266,7 @@ namespace LorroVan.AMProSequencer
                 {
                     if (ReportForm.Test_Object._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - Distance Parameters: ", LevelIncludeNumber.Level1,
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - Distance Parameters: ", LevelIncludeNumber.H1,
                                                                     ReportForm.ReportDocumentSettings.
                                                                         ReportIncludeNumber,
                                                                     ContinuousHeadingNumber,
@@ -284,7 +275,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Test_Object.System_Settings._checked)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("System Settings: ", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("System Settings: ", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -292,7 +283,7 @@ namespace LorroVan.AMProSequencer
                                                                         ref RA_counter4));
                             if (ReportForm.Test_Object.System_Settings.System_Parameters)
                             {
-                                Add_Data_To_Array(Utilities.ReportAddHeader("System Parameters", LevelIncludeNumber.Level3,
+                                Add_Data_To_Array(Utilities.ReportAddHeader("System Parameters", LevelIncludeNumber.H3,
                                                                             ReportForm.ReportDocumentSettings.
                                                                                 ReportIncludeNumber,
                                                                             ContinuousHeadingNumber,
@@ -303,7 +294,7 @@ namespace LorroVan.AMProSequencer
 
                             if (ReportForm.Test_Object.System_Settings.Tolerances)
                             {
-                                Add_Data_To_Array(Utilities.ReportAddHeader("Tolerances", LevelIncludeNumber.Level3,
+                                Add_Data_To_Array(Utilities.ReportAddHeader("Tolerances", LevelIncludeNumber.H3,
                                                                             ReportForm.ReportDocumentSettings.
                                                                                 ReportIncludeNumber,
                                                                             ContinuousHeadingNumber,
@@ -314,7 +305,7 @@ namespace LorroVan.AMProSequencer
 
                             if (ReportForm.Test_Object.System_Settings.Grounding_Factor)
                             {
-                                Add_Data_To_Array(Utilities.ReportAddHeader("Grounding Factor", LevelIncludeNumber.Level3,
+                                Add_Data_To_Array(Utilities.ReportAddHeader("Grounding Factor", LevelIncludeNumber.H3,
                                                                             ReportForm.ReportDocumentSettings.
                                                                                 ReportIncludeNumber,
                                                                             ContinuousHeadingNumber,
@@ -328,7 +319,7 @@ namespace LorroVan.AMProSequencer
                         // enabled zone. With zero enabled zones, neither the table nor the graphic
                         // is written, whatever the user selected.
                         if (ReportForm.Test_Object.Zone_Settings._checked &&
-                            RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.ZoneEnabled) > 0)
+                            RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.OnlyEnabledItems) > 0)
                         {
                             // The graphic counts only if at least one enabled zone is also active.
                             // The loop indexes through the enabled-zone view, so ii runs over
@@ -338,11 +329,11 @@ namespace LorroVan.AMProSequencer
                             {
                                 for (int ii = 0;
                                     ii < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.
-                                                                                           ZoneEnabled);
+                                                                                           OnlyEnabledItems);
                                     ii++)
                                 {
                                     if (RioData.Distance.ProtectionDevice.Zones[ii,
-                                                                                CollectionIndexerOption.ZoneEnabled].ZoneActive)
+                                                                                CollectionIndexerOption.OnlyEnabledItems].ZoneActive)
                                     {
                                         isOkForGraphic = true;
                                         break;
@@ -355,7 +346,7 @@ namespace LorroVan.AMProSequencer
                             // keeps a numbered heading from appearing with nothing beneath it.
                             if (ReportForm.Test_Object.Zone_Settings.Table || isOkForGraphic)
                             {
-                                Add_Data_To_Array(Utilities.ReportAddHeader("Zone Settings: ", LevelIncludeNumber.Level2,
+                                Add_Data_To_Array(Utilities.ReportAddHeader("Zone Settings: ", LevelIncludeNumber.H2,
                                                                             ReportForm.ReportDocumentSettings.
                                                                                 ReportIncludeNumber,
                                                                             ContinuousHeadingNumber,
@@ -383,7 +374,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Test_Object.IEC_61850._checked)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - IEC 61850: ", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - IEC 61850: ", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -391,7 +382,7 @@ namespace LorroVan.AMProSequencer
                                                                         ref RA_counter4));
                             if (ReportForm.Test_Object.IEC_61850.Directory_Table)
                             {
-                                Add_Data_To_Array(Utilities.ReportAddHeader("Directory Table", LevelIncludeNumber.Level3,
+                                Add_Data_To_Array(Utilities.ReportAddHeader("Directory Table", LevelIncludeNumber.H3,
                                                                             ReportForm.ReportDocumentSettings.
                                                                                 ReportIncludeNumber,
                                                                             ContinuousHeadingNumber,
@@ -401,7 +392,7 @@ namespace LorroVan.AMProSequencer
 
                             if (ReportForm.Test_Object.IEC_61850.Command)
                             {
-                                Add_Data_To_Array(Utilities.ReportAddHeader("Command", LevelIncludeNumber.Level3,
+                                Add_Data_To_Array(Utilities.ReportAddHeader("Command", LevelIncludeNumber.H3,
                                                                             ReportForm.ReportDocumentSettings.
                                                                                 ReportIncludeNumber,
                                                                             ContinuousHeadingNumber,
@@ -413,7 +404,7 @@ namespace LorroVan.AMProSequencer
 
                     if (ReportForm.Hardware_Configuration._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Configuration: ", LevelIncludeNumber.Level1,
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Configuration: ", LevelIncludeNumber.H1,
                                                                     ReportForm.ReportDocumentSettings.
                                                                         ReportIncludeNumber,
                                                                     ContinuousHeadingNumber,
@@ -422,7 +413,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Hardware_Configuration.Test_Equipment)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Test Equipment", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Test Equipment", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -433,7 +424,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Hardware_Configuration.Hardware_Check)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Check", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Check", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -444,7 +435,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Hardware_Configuration.Analog_Outputs)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Analog Outputs", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Analog Outputs", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -455,7 +446,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Hardware_Configuration.Binary_Analog_Inputs)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Binary/Analog Inputs", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Binary/Analog Inputs", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -466,7 +457,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Hardware_Configuration.Binary_Outputs)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Binary Outputs", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Binary Outputs", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -477,7 +468,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Hardware_Configuration.Analog_DC_Input)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Analog DC Input", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Analog DC Input", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -494,7 +485,7 @@ namespace LorroVan.AMProSequencer
                         // number.
                         if (GetLinkRefrences().Count > 0)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Linked XRIO References", LevelIncludeNumber.Level1,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Linked XRIO References", LevelIncludeNumber.H1,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -506,7 +497,7 @@ namespace LorroVan.AMProSequencer
 
                     if (ReportForm.Test_Settings._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Settings: ", LevelIncludeNumber.Level1,
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Settings: ", LevelIncludeNumber.H1,
                                                                     ReportForm.ReportDocumentSettings.
                                                                         ReportIncludeNumber,
                                                                     ContinuousHeadingNumber,
@@ -515,7 +506,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Test_Settings.State_Group._checked)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("State Group: ", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("State Group: ", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -526,7 +517,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Test_Settings.Type_Details._checked)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Type Details: ", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Type Details: ", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -555,7 +546,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Test_Settings.Start_Test_Condition)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Start Test Condition", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Start Test Condition", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -567,7 +558,7 @@ namespace LorroVan.AMProSequencer
 
                     if (ReportForm.Test_Results._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Results: ", LevelIncludeNumber.Level1,
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Results: ", LevelIncludeNumber.H1,
                                                                     ReportForm.ReportDocumentSettings.
                                                                         ReportIncludeNumber,
                                                                     ContinuousHeadingNumber,
@@ -644,7 +635,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Test_Results.All_State._checked)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("All State: ", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("All State: ", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -655,7 +646,7 @@ namespace LorroVan.AMProSequencer
 
                         if (ReportForm.Test_Results.Current_State._checked)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Current State: ", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Current State: ", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -676,7 +667,7 @@ namespace LorroVan.AMProSequencer
                                 // This heading reads ReportIncludeNumber through
                                 // ReportSettings.ReportForm, not through ReportForm as the
                                 // surrounding calls do.
-                                text = Utilities.ReportAddHeader("Cursor Data", LevelIncludeNumber.Level2,
+                                text = Utilities.ReportAddHeader("Cursor Data", LevelIncludeNumber.H2,
                                                                  ReportSettings.ReportForm.ReportDocumentSettings.
                                                                      ReportIncludeNumber,
                                                                  ContinuousHeadingNumber,
@@ -691,7 +682,7 @@ namespace LorroVan.AMProSequencer
                         if (ReportForm.Test_Results.Signal_View)
                         {
                             Add_Data_To_Array(
-                                              Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.Level2,
+                                              Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -709,7 +700,7 @@ namespace LorroVan.AMProSequencer
                             // ReportSettingsPackage in Global.SWS.Settings, not from
                             // ReportForm.ReportDocumentSettings. The same applies to the
                             // Extra_Test_Result headings.
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Vector View: ", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Vector View: ", LevelIncludeNumber.H2,
                                                                         QuareLia.Global.SWS.Settings.ReportSettingsPackage.
                                                                             ReportDocumentSettings.
                                                                             ReportIncludeNumber,
@@ -721,33 +712,33 @@ namespace LorroVan.AMProSequencer
                             // Positive, Fourth Negative and Fifth Zero.
                             if (ReportForm.Test_Results.Vector_View.First)
                             {
-                                Vector_View(VectorViewTypes.Wye, CurrentFrameIndex, LevelIncludeNumber.Level3, true);
+                                Vector_View(VectorViewTypes.Wye, CurrentFrameIndex, LevelIncludeNumber.H3, true);
                             }
 
                             if (ReportForm.Test_Results.Vector_View.Second)
                             {
-                                Vector_View(VectorViewTypes.Delta, CurrentFrameIndex, LevelIncludeNumber.Level3, true);
+                                Vector_View(VectorViewTypes.Delta, CurrentFrameIndex, LevelIncludeNumber.H3, true);
                             }
 
                             if (ReportForm.Test_Results.Vector_View.Third)
                             {
-                                Vector_View(VectorViewTypes.Positive, CurrentFrameIndex, LevelIncludeNumber.Level3, true);
+                                Vector_View(VectorViewTypes.Positive, CurrentFrameIndex, LevelIncludeNumber.H3, true);
                             }
 
                             if (ReportForm.Test_Results.Vector_View.Fourth)
                             {
-                                Vector_View(VectorViewTypes.Negative, CurrentFrameIndex, LevelIncludeNumber.Level3, true);
+                                Vector_View(VectorViewTypes.Negative, CurrentFrameIndex, LevelIncludeNumber.H3, true);
                             }
 
                             if (ReportForm.Test_Results.Vector_View.Fifth)
                             {
-                                Vector_View(VectorViewTypes.Zero, CurrentFrameIndex, LevelIncludeNumber.Level3, true);
+                                Vector_View(VectorViewTypes.Zero, CurrentFrameIndex, LevelIncludeNumber.H3, true);
                             }
                         }
 
                         if (ReportForm.Test_Results.Quick._checked)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Quick: ", LevelIncludeNumber.Level2,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Quick: ", LevelIncludeNumber.H2,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -799,7 +790,7 @@ namespace LorroVan.AMProSequencer
                                                                                : "(State " + (ii + 1).ToString()
                                                                                  + ": "
                                                                                  + CurrentFrame.Header + ")");
-                                        Add_Data_To_Array(Utilities.ReportAddHeader(name, LevelIncludeNumber.Level3,
+                                        Add_Data_To_Array(Utilities.ReportAddHeader(name, LevelIncludeNumber.H3,
                                                                                     ReportForm.ReportDocumentSettings.
                                                                                         ReportIncludeNumber,
                                                                                     ContinuousHeadingNumber,
@@ -814,7 +805,7 @@ namespace LorroVan.AMProSequencer
                                                                                                     Quick.Trip_Time)
                                         {
                                             Add_Data_To_Array(Utilities.ReportAddHeader("Trip time value "
-                                                                                        + name, LevelIncludeNumber.Level4,
+                                                                                        + name, LevelIncludeNumber.H4,
                                                                                         ReportForm.
                                                                                             ReportDocumentSettings.
                                                                                             ReportIncludeNumber,
@@ -829,7 +820,7 @@ namespace LorroVan.AMProSequencer
                                                                                                       Quick.Detail_view)
                                         {
                                             Add_Data_To_Array(Utilities.ReportAddHeader("Detail View: Start Values "
-                                                                                        + name, LevelIncludeNumber.Level4,
+                                                                                        + name, LevelIncludeNumber.H4,
                                                                                         ReportForm.
                                                                                             ReportDocumentSettings.
                                                                                             ReportIncludeNumber,
@@ -845,7 +836,7 @@ namespace LorroVan.AMProSequencer
                                                                                                      Quick.Vector_view)
                                         {
                                             Add_Data_To_Array(Utilities.ReportAddHeader("Vector View "
-                                                                                        + name, LevelIncludeNumber.Level4,
+                                                                                        + name, LevelIncludeNumber.H4,
                                                                                         ReportForm.
                                                                                             ReportDocumentSettings.
                                                                                             ReportIncludeNumber,
@@ -866,9 +857,9 @@ namespace LorroVan.AMProSequencer
                                             bool visible = false;
                                             if (!TestNear.FrameList[ii].ReportOfQuick[jj].Vector_viewColumn.SignalName)
                                             {
-                                                htmlData = htmlData.Replace("Id=\"" + FragDTBLColumn.Signal.ToString()
+                                                htmlData = htmlData.Replace("Id=\"" + FragDTBLColumn.colSignal.ToString()
                                                                             + "\" style=\"",
-                                                                            "Id=\"" + FragDTBLColumn.Signal.ToString()
+                                                                            "Id=\"" + FragDTBLColumn.colSignal.ToString()
                                                                             + "\" style=\"display: None; ");
                                             }
                                             else
@@ -878,9 +869,9 @@ namespace LorroVan.AMProSequencer
 
                                             if (!TestNear.FrameList[ii].ReportOfQuick[jj].Vector_viewColumn.Magnitude)
                                             {
-                                                htmlData = htmlData.Replace("Id=\"" + FragDTBLColumn.Magnitude.ToString()
+                                                htmlData = htmlData.Replace("Id=\"" + FragDTBLColumn.colMagnitude.ToString()
                                                                             + "\" style=\"",
-                                                                            "Id=\"" + FragDTBLColumn.Magnitude.ToString()
+                                                                            "Id=\"" + FragDTBLColumn.colMagnitude.ToString()
                                                                             + "\" style=\"display: None; ");
                                             }
                                             else
@@ -890,9 +881,9 @@ namespace LorroVan.AMProSequencer
 
                                             if (!TestNear.FrameList[ii].ReportOfQuick[jj].Vector_viewColumn.Phase)
                                             {
-                                                htmlData = htmlData.Replace("Id=\"" + FragDTBLColumn.Phase.ToString()
+                                                htmlData = htmlData.Replace("Id=\"" + FragDTBLColumn.colPhase.ToString()
                                                                             + "\" style=\"",
-                                                                            "Id=\"" + FragDTBLColumn.Phase.ToString()
+                                                                            "Id=\"" + FragDTBLColumn.colPhase.ToString()
                                                                             + "\" style=\"display: None; ");
                                             }
                                             else
@@ -902,9 +893,9 @@ namespace LorroVan.AMProSequencer
 
                                             if (!TestNear.FrameList[ii].ReportOfQuick[jj].Vector_viewColumn.Frequency)
                                             {
-                                                htmlData = htmlData.Replace("Id=\"" + FragDTBLColumn.Frequency.ToString()
+                                                htmlData = htmlData.Replace("Id=\"" + FragDTBLColumn.colFrequency.ToString()
                                                                             + "\" style=\"",
-                                                                            "Id=\"" + FragDTBLColumn.Frequency.ToString()
+                                                                            "Id=\"" + FragDTBLColumn.colFrequency.ToString()
                                                                             + "\" style=\"display: None; ");
                                             }
                                             else
@@ -914,9 +905,9 @@ namespace LorroVan.AMProSequencer
 
                                             if (!TestNear.FrameList[ii].ReportOfQuick[jj].Vector_viewColumn.Real)
                                             {
-                                                htmlData = htmlData.Replace("Id=\"" + FragDTBLColumn.Real.ToString()
+                                                htmlData = htmlData.Replace("Id=\"" + FragDTBLColumn.colReal.ToString()
                                                                             + "\" style=\"",
-                                                                            "Id=\"" + FragDTBLColumn.Real.ToString()
+                                                                            "Id=\"" + FragDTBLColumn.colReal.ToString()
                                                                             + "\" style=\"display: None; ");
                                             }
                                             else
@@ -926,9 +917,9 @@ namespace LorroVan.AMProSequencer
 
                                             if (!TestNear.FrameList[ii].ReportOfQuick[jj].Vector_viewColumn.Imaginary)
                                             {
-                                                htmlData = htmlData.Replace("Id=\"" + FragDTBLColumn.Imaginary.ToString()
+                                                htmlData = htmlData.Replace("Id=\"" + FragDTBLColumn.colImaginary.ToString()
                                                                             + "\" style=\"",
-                                                                            "Id=\"" + FragDTBLColumn.Imaginary.ToString()
+                                                                            "Id=\"" + FragDTBLColumn.colImaginary.ToString()
                                                                             + "\" style=\"display: None; ");
                                             }
                                             else
@@ -938,9 +929,9 @@ namespace LorroVan.AMProSequencer
 
                                             if (!TestNear.FrameList[ii].ReportOfQuick[jj].Vector_viewColumn.Color)
                                             {
-                                                htmlData = htmlData.Replace("Id=\"" + FragDTBLColumn.Color.ToString()
+                                                htmlData = htmlData.Replace("Id=\"" + FragDTBLColumn.colColorArrow.ToString()
                                                                             + "\" style=\"",
-                                                                            "Id=\"" + FragDTBLColumn.Color.ToString()
+                                                                            "Id=\"" + FragDTBLColumn.colColorArrow.ToString()
                                                                             + "\" style=\"display: None; ");
                                             }
                                             else
@@ -1005,7 +996,7 @@ namespace LorroVan.AMProSequencer
                                                                                                          Impedance_View)
                                         {
                                             Add_Data_To_Array(Utilities.ReportAddHeader("Impedance View "
-                                                                                        + name, LevelIncludeNumber.Level4,
+                                                                                        + name, LevelIncludeNumber.H4,
                                                                                         ReportForm.
                                                                                             ReportDocumentSettings.
                                                                                             ReportIncludeNumber,
@@ -1039,7 +1030,7 @@ namespace LorroVan.AMProSequencer
                                                                                                      Quick.State_view)
                                         {
                                             Add_Data_To_Array(Utilities.ReportAddHeader("State View "
-                                                                                        + name, LevelIncludeNumber.Level4,
+                                                                                        + name, LevelIncludeNumber.H4,
                                                                                         ReportForm.
                                                                                             ReportDocumentSettings.
                                                                                             ReportIncludeNumber,
@@ -1055,7 +1046,7 @@ namespace LorroVan.AMProSequencer
                                                                                                      Quick.Assessment)
                                         {
                                             Add_Data_To_Array(Utilities.ReportAddHeader("Assessment "
-                                                                                        + name, LevelIncludeNumber.Level4,
+                                                                                        + name, LevelIncludeNumber.H4,
                                                                                         ReportForm.
                                                                                             ReportDocumentSettings.
                                                                                             ReportIncludeNumber,
@@ -1071,7 +1062,7 @@ namespace LorroVan.AMProSequencer
                                                                                                   Quick.Comment)
                                         {
                                             Add_Data_To_Array(Utilities.ReportAddHeader("Comment "
-                                                                                        + name, LevelIncludeNumber.Level4,
+                                                                                        + name, LevelIncludeNumber.H4,
                                                                                         ReportForm.
                                                                                             ReportDocumentSettings.
                                                                                             ReportIncludeNumber,
@@ -1113,7 +1104,7 @@ namespace LorroVan.AMProSequencer
                                                                                            CustomImage))
                                         {
                                             Add_Data_To_Array(Utilities.ReportAddHeader(
-                                                                                        "Custom Image " + name, LevelIncludeNumber.Level4,
+                                                                                        "Custom Image " + name, LevelIncludeNumber.H4,
                                                                                         ReportForm.
                                                                                             ReportDocumentSettings.
                                                                                             ReportIncludeNumber,
@@ -1142,7 +1133,7 @@ namespace LorroVan.AMProSequencer
                                     // failed.
                                     if (ReportForm.Test_Results.Quick.Summery)
                                     {
-                                        Add_Data_To_Array(Utilities.ReportAddHeader("Summery", LevelIncludeNumber.Level3,
+                                        Add_Data_To_Array(Utilities.ReportAddHeader("Summery", LevelIncludeNumber.H3,
                                                                                     ReportForm.
                                                                                         ReportDocumentSettings.
                                                                                         ReportIncludeNumber,
@@ -1188,7 +1179,7 @@ namespace LorroVan.AMProSequencer
                                                                         SignalViewData.
                                                                             OperationList[
                                                                                 vv].OperationGraph_Title +
-                                                                        " Result: ", LevelIncludeNumber.Level1,
+                                                                        " Result: ", LevelIncludeNumber.H1,
                                                                         ReportForm.ReportDocumentSettings.
                                                                             ReportIncludeNumber,
                                                                         ContinuousHeadingNumber,
@@ -1210,7 +1201,7 @@ namespace LorroVan.AMProSequencer
                                      SignalViewData.
                                                  AutoAddTime != 0))
                                 {
-                                    Add_Data_To_Array(Utilities.ReportAddHeader("Show Calculated: ", LevelIncludeNumber.Level2,
+                                    Add_Data_To_Array(Utilities.ReportAddHeader("Show Calculated: ", LevelIncludeNumber.H2,
                                                                                 QuareLia.Global.SWS.Settings.
                                                                                        ReportSettingsPackage.
                                                                                        ReportDocumentSettings.
@@ -1245,7 +1236,7 @@ namespace LorroVan.AMProSequencer
                                                                                                    OperationList[
                                                                                                        vv].
                                                                                                    OperationGraph_Title)
-                                                                                    + " Graph", LevelIncludeNumber.Level3,
+                                                                                    + " Graph", LevelIncludeNumber.H3,
                                                                                     QuareLia.Global.SWS.Settings.
                                                                                            ReportSettingsPackage.
                                                                                            ReportDocumentSettings.
@@ -1267,7 +1258,7 @@ namespace LorroVan.AMProSequencer
 
                                     if (ReportForm.Extra_Test_Result.Show_Calculated.Selected_Signals)
                                     {
-                                        Add_Data_To_Array(Utilities.ReportAddHeader("Selected Signals", LevelIncludeNumber.Level3,
+                                        Add_Data_To_Array(Utilities.ReportAddHeader("Selected Signals", LevelIncludeNumber.H3,
                                                                                     QuareLia.Global.SWS.Settings.
                                                                                            ReportSettingsPackage.
                                                                                            ReportDocumentSettings.
@@ -1290,7 +1281,7 @@ namespace LorroVan.AMProSequencer
                                                                                                    OperationList[
                                                                                                        vv].
                                                                                                    Signals[0].
-                                                                                                   NameSignal), LevelIncludeNumber.Level5,
+                                                                                                   NameSignal), LevelIncludeNumber.H5,
                                                                                     QuareLia.Global.SWS.Settings.
                                                                                            ReportSettingsPackage.
                                                                                            ReportDocumentSettings.
@@ -1344,7 +1335,7 @@ namespace LorroVan.AMProSequencer
                                                                                                    OperationList[
                                                                                                        vv].
                                                                                                    Signals[1].
-                                                                                                   NameSignal), LevelIncludeNumber.Level5,
+                                                                                                   NameSignal), LevelIncludeNumber.H5,
                                                                                     QuareLia.Global.SWS.Settings.
                                                                                            ReportSettingsPackage.
                                                                                            ReportDocumentSettings.
@@ -1392,7 +1383,7 @@ namespace LorroVan.AMProSequencer
                             if (ReportForm.Extra_Test_Result.Knee_Point._checked && FinalKneePoint         != -1 &&
                                 After50PercentFinalKneePoint != -1)
                             {
-                                Add_Data_To_Array(Utilities.ReportAddHeader("Knee Point: ", LevelIncludeNumber.Level2,
+                                Add_Data_To_Array(Utilities.ReportAddHeader("Knee Point: ", LevelIncludeNumber.H2,
                                                                             QuareLia.Global.SWS.Settings.
                                                                                    ReportSettingsPackage.
                                                                                    ReportDocumentSettings.
@@ -1402,7 +1393,7 @@ namespace LorroVan.AMProSequencer
                                                                             ref RA_counter3, ref RA_counter4));
                                 if (ReportForm.Extra_Test_Result.Knee_Point.Final_Knee_point)
                                 {
-                                    Add_Data_To_Array(Utilities.ReportAddHeader("Final Knee point", LevelIncludeNumber.Level3,
+                                    Add_Data_To_Array(Utilities.ReportAddHeader("Final Knee point", LevelIncludeNumber.H3,
                                                                                 QuareLia.Global.SWS.Settings.
                                                                                        ReportSettingsPackage.
                                                                                        ReportDocumentSettings.
@@ -1415,7 +1406,7 @@ namespace LorroVan.AMProSequencer
 
                                 if (ReportForm.Extra_Test_Result.Knee_Point.Table_of_value)
                                 {
-                                    Add_Data_To_Array(Utilities.ReportAddHeader("Table of value", LevelIncludeNumber.Level3,
+                                    Add_Data_To_Array(Utilities.ReportAddHeader("Table of value", LevelIncludeNumber.H3,
                                                                                 QuareLia.Global.SWS.Settings.
                                                                                        ReportSettingsPackage.
                                                                                        ReportDocumentSettings.
@@ -1443,7 +1434,7 @@ namespace LorroVan.AMProSequencer
                                                  Operation_Signal !=
                                     QuareLia.DataManager.Constants.NoneSignal)
                                 {
-                                    Add_Data_To_Array(Utilities.ReportAddHeader("Lissajous: ", LevelIncludeNumber.Level2,
+                                    Add_Data_To_Array(Utilities.ReportAddHeader("Lissajous: ", LevelIncludeNumber.H2,
                                                                                 QuareLia.Global.SWS.Settings.
                                                                                        ReportSettingsPackage.
                                                                                        ReportDocumentSettings.
@@ -1467,7 +1458,7 @@ namespace LorroVan.AMProSequencer
                                                                                                    OperationList[
                                                                                                        vv].
                                                                                                    OperationGraph_Title)
-                                                                                    + " Graph", LevelIncludeNumber.Level3,
+                                                                                    + " Graph", LevelIncludeNumber.H3,
                                                                                     QuareLia.Global.SWS.Settings.
                                                                                            ReportSettingsPackage.
                                                                                            ReportDocumentSettings.
@@ -1489,7 +1480,7 @@ namespace LorroVan.AMProSequencer
 
                                     if (ReportForm.Extra_Test_Result.Lissajous.Selected_Signals)
                                     {
-                                        Add_Data_To_Array(Utilities.ReportAddHeader("Selected Signals", LevelIncludeNumber.Level3,
+                                        Add_Data_To_Array(Utilities.ReportAddHeader("Selected Signals", LevelIncludeNumber.H3,
                                                                                     QuareLia.Global.SWS.Settings.
                                                                                            ReportSettingsPackage.
                                                                                            ReportDocumentSettings.
@@ -1508,7 +1499,7 @@ namespace LorroVan.AMProSequencer
                                                                                                    OperationList[
                                                                                                        vv].
                                                                                                    Signals[0].
-                                                                                                   NameSignal), LevelIncludeNumber.Level5,
+                                                                                                   NameSignal), LevelIncludeNumber.H5,
                                                                                     QuareLia.Global.SWS.Settings.
                                                                                            ReportSettingsPackage.
                                                                                            ReportDocumentSettings.
@@ -1560,7 +1551,7 @@ namespace LorroVan.AMProSequencer
                                                                                                    OperationList[
                                                                                                        vv].
                                                                                                    Signals[1].
-                                                                                                   NameSignal), LevelIncludeNumber.Level5,
+                                                                                                   NameSignal), LevelIncludeNumber.H5,
                                                                                     QuareLia.Global.SWS.Settings.
                                                                                            ReportSettingsPackage.
                                                                                            ReportDocumentSettings.

@@ -1,7 +1,7 @@
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Trigger;
+using static QuareLia.DataManager.Trigger;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,8 +23,8 @@ namespace LorroVan.AMProSequencer
             this.TestNear.AddFrame(Frame);
             InitialFrame(Frame, header);
             Frame.HaveUserHeader = true;
-            Frame.ChangeType(FrameType.Ramp);
-            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInputORDelay;
+            Frame.ChangeType(FrameType.StepRamp);
+            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
             Frame.TriggerSetting.Conditions[0] = TriggerConditions;
             // A phase number other than 1, 2 or 3 leaves every voltage amplitude at the values
             // InitialFrame gave it.
@@ -47,11 +47,11 @@ namespace LorroVan.AMProSequencer
                 // A Drop condition is paired with the "0>1" edge and any other condition with
                 // "1>0", so the assessment looks for the opposite contact transition to the
                 // trigger condition.
-                string TriggerTypeName = TriggerConditions == TriggerConditions.Drop ? "0>1" : "1>0";
+                string TriggerTypeName = TriggerConditions == TriggerConditions._10 ? "0>1" : "1>0";
                 // Only contacts whose target is not none are listed, so TriggerIndex counts among
                 // configured inputs only, and an index past that list throws.
                 List<string> TriggerItems = HardwareData.BinaryInputConfig.ContactDataList
-                    .Where(contact => contact.Target != BinaryInputHreadwareTargets.none)
+                    .Where(contact => contact.Target != BinaryInputContactTargets.None)
                     .Select(contact => contact.Label).ToList();
                 // First throws if no trip name holds both the contact label and the edge text, so
                 // the name lists must already contain a matching entry for the chosen input.
@@ -64,13 +64,13 @@ namespace LorroVan.AMProSequencer
             RampAssessmentData RampAssessment = new RampAssessmentData(XRioData, GlobalSetting, HardwareData) { Name = Frame.Header, RampState = $"S{this.TestNear.FrameList.Count}: {Frame.Header}", Condition = TripName, Signal = colSignalText };
             // The bounds of plus and minus 1e16 leave the nominal value and the deviations
             // effectively unlimited.
-            RampAssessment.Nom = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.Number, VoltagePickupOver, 1e16, -1e16, false, "na", "na", "", false)
+            RampAssessment.Nom = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, VoltagePickupOver, 1e16, -1e16, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
             // The same deviation is used for the minus and plus sides, so the tolerance band is
             // symmetric around the nominal value.
-            RampAssessment.DevMinus = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.Number, VoltageDevOver, 1e16, -1e16, false, "na", "na", "", false)
+            RampAssessment.DevMinus = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, VoltageDevOver, 1e16, -1e16, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
-            RampAssessment.DevPlus = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.Number, VoltageDevOver, 1e16, -1e16, false, "na", "na", "", false)
+            RampAssessment.DevPlus = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, VoltageDevOver, 1e16, -1e16, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
 
             this.AddRampAssessmentItem(RampAssessment);
@@ -89,8 +89,8 @@ namespace LorroVan.AMProSequencer
             this.TestNear.AddFrame(Frame);
             InitialFrame(Frame, header);
             Frame.HaveUserHeader = true;
-            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInputORDelay;
-            Frame.TriggerSetting.Conditions[0] = TriggerConditions.Drop;
+            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
+            Frame.TriggerSetting.Conditions[0] = TriggerConditions._10;
             switch (AmplitudeVoltagePhase)
             {
                 case 1: { Frame.FragMain.Va1_Amplitude.Value = VoltageFinalOver; break; }
@@ -106,7 +106,7 @@ namespace LorroVan.AMProSequencer
             if (this.TestTemplate.overCurrentOverUnderVoltage.TriggerIndex != -1)
             {
                 List<string> TriggerItems = HardwareData.BinaryInputConfig.ContactDataList
-                    .Where(contact => contact.Target != BinaryInputHreadwareTargets.none)
+                    .Where(contact => contact.Target != BinaryInputContactTargets.None)
                     .Select(contact => contact.Label).ToList();
                 // Always matches the "0>1" edge, to agree with the Drop condition set above.
                 TripName = TripNamesNonTransientTimeAssessment
@@ -137,7 +137,7 @@ namespace LorroVan.AMProSequencer
             this.TestNear.AddFrame(Frame);
             InitialFrame(Frame, header);
             Frame.HaveUserHeader = true;
-            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.AfterDelay;
+            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
             Frame.TriggerSetting.TimeOut.Value = TimeForRest;
             this.AddLevelAssessmentItem(new LevelAssessmentData(XRioData, HardwareData, GlobalSetting) { StateName = Frame.Header });
         }
@@ -155,7 +155,7 @@ namespace LorroVan.AMProSequencer
             this.TestNear.AddFrame(Frame);
             InitialFrame(Frame, header);
             Frame.HaveUserHeader = true;
-            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInputORDelay;
+            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
             Frame.TriggerSetting.Conditions[0] = TriggerConditions;
             switch (AmplitudeVoltagePhase)
             {
@@ -176,7 +176,7 @@ namespace LorroVan.AMProSequencer
 
             // The main fragment is filled in before ChangeType, so the ramp starts from these
             // phasors and only the final current is set afterwards.
-            Frame.ChangeType(FrameType.Ramp);
+            Frame.ChangeType(FrameType.StepRamp);
             switch (AmplitudeVoltagePhase)
             {
                 case 1: { Frame.FragFinal.Ia1_Amplitude.Value = CurrentValue; break; }
@@ -191,9 +191,9 @@ namespace LorroVan.AMProSequencer
             string TripName = "";
             if (this.TestTemplate.overCurrentOverUnderVoltage.TriggerIndex != -1)
             {
-                string TriggerTypeName = TriggerConditions == TriggerConditions.Drop ? "0>1" : "1>0";
+                string TriggerTypeName = TriggerConditions == TriggerConditions._10 ? "0>1" : "1>0";
                 List<string> TriggerItems = HardwareData.BinaryInputConfig.ContactDataList
-                    .Where(contact => contact.Target != BinaryInputHreadwareTargets.none)
+                    .Where(contact => contact.Target != BinaryInputContactTargets.None)
                     .Select(contact => contact.Label).ToList();
                 TripName = TripNamesNonTransientRampAssessment
                     .First(name => name.Contains(TriggerItems[this.TestTemplate.overCurrentOverUnderVoltage.TriggerIndex]) && name.Contains(TriggerTypeName));
@@ -201,11 +201,11 @@ namespace LorroVan.AMProSequencer
 
             RampAssessmentData RampAssessment = new RampAssessmentData(XRioData, GlobalSetting, HardwareData)
             { Name = Frame.Header, RampState = $"S{this.TestNear.FrameList.Count}: {Frame.Header}", Condition = TripName, Signal = strColSignal };
-            RampAssessment.Nom = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.Number, CurrentPickup, 1e16, -1e16, false, "na", "na", "", false)
+            RampAssessment.Nom = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentPickup, 1e16, -1e16, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
-            RampAssessment.DevMinus = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.Number, CurrentDev, 1e16, -1e16, false, "na", "na", "", false)
+            RampAssessment.DevMinus = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentDev, 1e16, -1e16, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
-            RampAssessment.DevPlus = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.Number, CurrentDev, 1e16, -1e16, false, "na", "na", "", false)
+            RampAssessment.DevPlus = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentDev, 1e16, -1e16, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
             this.AddRampAssessmentItem(RampAssessment);
 
@@ -223,7 +223,7 @@ namespace LorroVan.AMProSequencer
             this.TestNear.AddFrame(Frame);
             InitialFrame(Frame, header);
             Frame.HaveUserHeader = true;
-            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.AfterDelay;
+            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
             Frame.TriggerSetting.TimeOut.Value = TimeForRest;
             Frame.FragMain.Ia1_Amplitude.Value = 0;
             Frame.FragMain.Ia2_Amplitude.Value = 0;
@@ -243,8 +243,8 @@ namespace LorroVan.AMProSequencer
             this.TestNear.AddFrame(Frame);
             InitialFrame(Frame, header);
             Frame.HaveUserHeader = true;
-            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInputORDelay;
-            Frame.TriggerSetting.Conditions[0] = TriggerConditions.Drop;
+            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
+            Frame.TriggerSetting.Conditions[0] = TriggerConditions._10;
             Frame.FragMain.Ia1_Amplitude.Value = Ia1_Amplitude;
             Frame.FragMain.Ia2_Amplitude.Value = Ia2_Amplitude;
             Frame.FragMain.Ia3_Amplitude.Value = Ia3_Amplitude;
@@ -256,7 +256,7 @@ namespace LorroVan.AMProSequencer
             if (this.TestTemplate.overCurrentOverUnderVoltage.TriggerIndex != -1)
             {
                 List<string> TriggerItems = HardwareData.BinaryInputConfig.ContactDataList
-                    .Where(contact => contact.Target != BinaryInputHreadwareTargets.none)
+                    .Where(contact => contact.Target != BinaryInputContactTargets.None)
                     .Select(contact => contact.Label).ToList();
                 TripName = TripNamesNonTransientTimeAssessment
                     .First(name => name.Contains(TriggerItems[this.TestTemplate.overCurrentOverUnderVoltage.TriggerIndex]) && name.Contains("0>1"));
@@ -284,7 +284,7 @@ namespace LorroVan.AMProSequencer
             this.TestNear.AddFrame(Frame);
             InitialFrame(Frame, header);
             Frame.HaveUserHeader = true;
-            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInputORDelay;
+            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
             Frame.TriggerSetting.Conditions[0] = TriggerConditions;
             switch (AmplitudeVoltagePhase)
             {
@@ -303,7 +303,7 @@ namespace LorroVan.AMProSequencer
             Frame.FragMain.Ia2_Phase.Value = Ia2_Phase;
             Frame.FragMain.Ia3_Phase.Value = Ia3_Phase;
 
-            Frame.ChangeType(FrameType.Continue);
+            Frame.ChangeType(FrameType.Normal);
             // The ramp steps by -0.5 degrees every 0.5 s, so the angle of the selected current
             // falls at 1 degree per second.
             Frame.FragDelta.RampTime.Value = .5;
@@ -324,7 +324,7 @@ namespace LorroVan.AMProSequencer
             if (this.TestTemplate.overCurrentOverUnderVoltage.TriggerIndex != -1)
             {
                 List<string> TriggerItems = HardwareData.BinaryInputConfig.ContactDataList
-                     .Where(contact => contact.Target != BinaryInputHreadwareTargets.none)
+                     .Where(contact => contact.Target != BinaryInputContactTargets.None)
                      .Select(contact => contact.Label).ToList();
                 // Always matches the "0>1" edge, whatever trigger condition was passed in.
                 TripName = TripNamesNonTransientRampAssessment
@@ -334,11 +334,11 @@ namespace LorroVan.AMProSequencer
             RampAssessmentData RampAssessment = new RampAssessmentData(XRioData, GlobalSetting, HardwareData)
             { Name = Frame.Header, RampState = $"S{this.TestNear.FrameList.Count}: {Frame.Header}", Condition = TripName, Signal = colSignal };
             // The angle values are bounded to the range from -360 to 360.
-            RampAssessment.Nom = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.Number, AngleTorqueAngleAngleOperatingAngle, 360, -360, false, "na", "na", "", false)
+            RampAssessment.Nom = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, AngleTorqueAngleAngleOperatingAngle, 360, -360, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
-            RampAssessment.DevMinus = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.Number, AngleDev, 360, -360, false, "na", "na", "", false)
+            RampAssessment.DevMinus = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, AngleDev, 360, -360, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
-            RampAssessment.DevPlus = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.Number, AngleDev, 360, -360, false, "na", "na", "", false)
+            RampAssessment.DevPlus = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, AngleDev, 360, -360, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
             this.AddRampAssessmentItem(RampAssessment);
 
@@ -356,7 +356,7 @@ namespace LorroVan.AMProSequencer
             this.TestNear.AddFrame(Frame);
             InitialFrame(Frame, header);
             Frame.HaveUserHeader = true;
-            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.AfterSpaceKeyPress;
+            Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKeyPress;
             Frame.TriggerSetting.CommentForSpaceKey.SText = CommentForSpaceKey;
             Frame.FragMain.Ia1_Amplitude.Value = 0;
             Frame.FragMain.Ia2_Amplitude.Value = 0;

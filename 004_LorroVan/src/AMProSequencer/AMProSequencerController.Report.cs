@@ -17,11 +17,6 @@ namespace LorroVan.AMProSequencer
     {
         #region Properties
 
-        /// <summary>
-        /// Save And Load Report setting
-        /// </summary>
-        public AMProSequencerReportDefenitionData ReportForm { get; set; }
-
         #endregion Properties
 
         #region Methods
@@ -37,7 +32,7 @@ namespace LorroVan.AMProSequencer
             // heading is written once and never appears on its own with nothing under it.
             bool DataExist = false;
             for (int j = 0; j < TestNear.FrameList.Count; j++)
-                if (TestNear.FrameList[j].Type == FrameType.Ramp || TestNear.FrameList[j].Type == FrameType.Ramp_Sequence)
+                if (TestNear.FrameList[j].Type == FrameType.StepRamp || TestNear.FrameList[j].Type == FrameType.StepRamp)
                     if (TestNear.FrameList[j].Test_Settings.Type_Details.Ramp_Details._checked)
                     {
                         DataExist = true;
@@ -47,11 +42,11 @@ namespace LorroVan.AMProSequencer
             {
                 // The heading counters are passed by reference so that every heading written here
                 // moves the report's numbering on, and later sections continue from there.
-                this.Add_Data_To_Array(Utilities.ReportAddHeader("Ramp Details: ", LevelIncludeNumber.Level3, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                this.Add_Data_To_Array(Utilities.ReportAddHeader("Ramp Details: ", LevelIncludeNumber.H3, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 // The second pass repeats the filter of the first pass, so any change to which
                 // frames qualify must be made in both loops.
                 for (int j = 0; j < TestNear.FrameList.Count; j++)
-                    if (TestNear.FrameList[j].Type == FrameType.Ramp || TestNear.FrameList[j].Type == FrameType.Ramp_Sequence)
+                    if (TestNear.FrameList[j].Type == FrameType.StepRamp || TestNear.FrameList[j].Type == FrameType.StepRamp)
                         if (TestNear.FrameList[j].Test_Settings.Type_Details.Ramp_Details._checked)
                         {
                             if (this.ReportForm.Test_Settings.Type_Details.Ramp_Details.Time_Setting && TestNear.FrameList[j].Test_Settings.Type_Details.Ramp_Details.Time_Setting)
@@ -72,7 +67,7 @@ namespace LorroVan.AMProSequencer
                                     RA_inputData.Add(new List<string>() { "Enable Reset:", TestNear.FrameList[j].FragReset.EnableResetTime+"", "", "" });
                                 // Headings use the 1-based state number j + 1, while frames are
                                 // indexed from 0.
-                                this.Add_Data_To_Array(Utilities.ReportAddHeader("Time Setting: State " + (j + 1).ToString() , LevelIncludeNumber.Level5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                this.Add_Data_To_Array(Utilities.ReportAddHeader("Time Setting: State " + (j + 1).ToString() , LevelIncludeNumber.H5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                 this.Add_Data_To_Array(Utilities.ReportAddTable_NoBorder(ReportSettings.ReportForm.ReportDocumentSettings.ShowBorder, RA_inputData, new int[] { 100, 150, 100, 150 }));
                             }
                             // Each table appears only when it is selected both in the report form
@@ -96,17 +91,17 @@ namespace LorroVan.AMProSequencer
                                     // capital "V" (the match is case-sensitive) and is passed to
                                     // the table builder together with the rows. Example: for
                                     // signals VL1, VL2, VL3, IL1 the count is 3.
-                                    RowsNumber += dv[k][FragDTBLColumn.SignalName.ToString()].ToString().Contains("V") ? 1 : 0;
-                                    RA_inputData.Add(new List<string>() { dv[k][FragDTBLColumn.SignalName.ToString()].ToString(), dv[k][FragDTBLColumn.Scale.ToString()].ToString(), dv[k][FragDTBLColumn.Arg.ToString()].ToString(), dv[k][FragDTBLColumn.Frequency.ToString()].ToString() });
+                                    RowsNumber += dv[k][FragDTBLColumn.colSignal.ToString()].ToString().Contains("V") ? 1 : 0;
+                                    RA_inputData.Add(new List<string>() { dv[k][FragDTBLColumn.colSignal.ToString()].ToString(), dv[k][FragDTBLColumn.Scale.ToString()].ToString(), dv[k][FragDTBLColumn.colPhase.ToString()].ToString(), dv[k][FragDTBLColumn.colFrequency.ToString()].ToString() });
                                 }
-                                this.Add_Data_To_Array(Utilities.ReportAddHeader("Start Values: State " + (j + 1).ToString(), LevelIncludeNumber.Level5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                this.Add_Data_To_Array(Utilities.ReportAddHeader("Start Values: State " + (j + 1).ToString(), LevelIncludeNumber.H5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                 // The first row of RA_inputData is the column header, so the table
                                 // has dv.Count + 1 rows.
                                 this.Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow, RowsNumber, new int[] { 120, -80, -80, -80 }));
                             }
                             // Step values exist only for a plain Ramp. A Ramp_Sequence frame skips
                             // this table even when it is selected.
-                            if (TestNear.FrameList[j].Type == FrameType.Ramp)
+                            if (TestNear.FrameList[j].Type == FrameType.StepRamp)
                                 if (this.ReportForm.Test_Settings.Type_Details.Ramp_Details.Step_Values && TestNear.FrameList[j].Test_Settings.Type_Details.Ramp_Details.Step_Values)
                                 {
                                     DataView dv = TestNear.FrameList[j].FragDelta.DvDetail;
@@ -115,10 +110,10 @@ namespace LorroVan.AMProSequencer
                                     int RowsNumber = 0;
                                     for (int k = 0; k < dv.Count; k++)
                                     {
-                                        RowsNumber += dv[k][FragDTBLColumn.SignalName.ToString()].ToString().Contains("V") ? 1 : 0;
-                                        RA_inputData.Add(new List<string>() { dv[k][FragDTBLColumn.SignalName.ToString()].ToString(), dv[k][FragDTBLColumn.Scale.ToString()].ToString(), dv[k][FragDTBLColumn.Arg.ToString()].ToString(), dv[k][FragDTBLColumn.Frequency.ToString()].ToString() });
+                                        RowsNumber += dv[k][FragDTBLColumn.colSignal.ToString()].ToString().Contains("V") ? 1 : 0;
+                                        RA_inputData.Add(new List<string>() { dv[k][FragDTBLColumn.colSignal.ToString()].ToString(), dv[k][FragDTBLColumn.Scale.ToString()].ToString(), dv[k][FragDTBLColumn.colPhase.ToString()].ToString(), dv[k][FragDTBLColumn.colFrequency.ToString()].ToString() });
                                     }
-                                    this.Add_Data_To_Array(Utilities.ReportAddHeader("Step Values: State " + (j + 1).ToString(), LevelIncludeNumber.Level5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                    this.Add_Data_To_Array(Utilities.ReportAddHeader("Step Values: State " + (j + 1).ToString(), LevelIncludeNumber.H5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     this.Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow, RowsNumber, new int[] { 120, -80, -80, -80 }));
                                 }
                             // Final values are written for both Ramp and Ramp_Sequence frames.
@@ -130,15 +125,15 @@ namespace LorroVan.AMProSequencer
                                 int RowsNumber = 0;
                                 for (int k = 0; k < dv.Count; k++)
                                 {
-                                    RowsNumber += dv[k][FragDTBLColumn.SignalName.ToString()].ToString().Contains("V") ? 1 : 0;
-                                    RA_inputData.Add(new List<string>() { dv[k][FragDTBLColumn.SignalName.ToString()].ToString(), dv[k][FragDTBLColumn.Scale.ToString()].ToString(), dv[k][FragDTBLColumn.Arg.ToString()].ToString(), dv[k][FragDTBLColumn.Frequency.ToString()].ToString() });
+                                    RowsNumber += dv[k][FragDTBLColumn.colSignal.ToString()].ToString().Contains("V") ? 1 : 0;
+                                    RA_inputData.Add(new List<string>() { dv[k][FragDTBLColumn.colSignal.ToString()].ToString(), dv[k][FragDTBLColumn.Scale.ToString()].ToString(), dv[k][FragDTBLColumn.colPhase.ToString()].ToString(), dv[k][FragDTBLColumn.colFrequency.ToString()].ToString() });
                                 }
-                                this.Add_Data_To_Array(Utilities.ReportAddHeader("Final Values: State " + (j + 1).ToString(), LevelIncludeNumber.Level5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                this.Add_Data_To_Array(Utilities.ReportAddHeader("Final Values: State " + (j + 1).ToString(), LevelIncludeNumber.H5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                 this.Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow, RowsNumber, new int[] { 120, -80, -80, -80 }));
                             }
 
                             // Reset values, like step values, are limited to the plain Ramp type.
-                            if (TestNear.FrameList[j].Type == FrameType.Ramp)
+                            if (TestNear.FrameList[j].Type == FrameType.StepRamp)
                                 if (this.ReportForm.Test_Settings.Type_Details.Ramp_Details.Reset_Values && TestNear.FrameList[j].Test_Settings.Type_Details.Ramp_Details.Reset_Values)
                                 {
                                     DataView dv = TestNear.FrameList[j].FragReset.DvDetail;
@@ -147,10 +142,10 @@ namespace LorroVan.AMProSequencer
                                     int RowsNumber = 0;
                                     for (int k = 0; k < dv.Count; k++)
                                     {
-                                        RowsNumber += dv[k][FragDTBLColumn.SignalName.ToString()].ToString().Contains("V") ? 1 : 0;
-                                        RA_inputData.Add(new List<string>() { dv[k][FragDTBLColumn.SignalName.ToString()].ToString(), dv[k][FragDTBLColumn.Scale.ToString()].ToString(), dv[k][FragDTBLColumn.Arg.ToString()].ToString(), dv[k][FragDTBLColumn.Frequency.ToString()].ToString() });
+                                        RowsNumber += dv[k][FragDTBLColumn.colSignal.ToString()].ToString().Contains("V") ? 1 : 0;
+                                        RA_inputData.Add(new List<string>() { dv[k][FragDTBLColumn.colSignal.ToString()].ToString(), dv[k][FragDTBLColumn.Scale.ToString()].ToString(), dv[k][FragDTBLColumn.colPhase.ToString()].ToString(), dv[k][FragDTBLColumn.colFrequency.ToString()].ToString() });
                                     }
-                                    this.Add_Data_To_Array(Utilities.ReportAddHeader("Reset Values: State " + (j + 1).ToString(), LevelIncludeNumber.Level5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                    this.Add_Data_To_Array(Utilities.ReportAddHeader("Reset Values: State " + (j + 1).ToString(), LevelIncludeNumber.H5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     this.Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow, RowsNumber, new int[] { 120, -80, -80, -80 }));
                                 }
 
@@ -162,10 +157,10 @@ namespace LorroVan.AMProSequencer
                                 int RowsNumber = 0;
                                 for (int k = 0; k < dv.Count; k++)
                                 {
-                                    RowsNumber += dv[k][FragDTBLColumn.SignalName.ToString()].ToString().Contains("V") ? 1 : 0;
-                                    RA_inputData.Add(new List<string>() { dv[k][FragDTBLColumn.SignalName.ToString()].ToString(), dv[k][FragDTBLColumn.Scale.ToString()].ToString(), dv[k][FragDTBLColumn.Arg.ToString()].ToString(), dv[k][FragDTBLColumn.Frequency.ToString()].ToString() });
+                                    RowsNumber += dv[k][FragDTBLColumn.colSignal.ToString()].ToString().Contains("V") ? 1 : 0;
+                                    RA_inputData.Add(new List<string>() { dv[k][FragDTBLColumn.colSignal.ToString()].ToString(), dv[k][FragDTBLColumn.Scale.ToString()].ToString(), dv[k][FragDTBLColumn.colPhase.ToString()].ToString(), dv[k][FragDTBLColumn.colFrequency.ToString()].ToString() });
                                 }
-                                this.Add_Data_To_Array(Utilities.ReportAddHeader("Offset Values: State " + (j + 1).ToString(), LevelIncludeNumber.Level5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                this.Add_Data_To_Array(Utilities.ReportAddHeader("Offset Values: State " + (j + 1).ToString(), LevelIncludeNumber.H5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                 this.Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow, RowsNumber, new int[] { 120, -80, -80, -80 }));
                             }
                             // Current values have meaning only during a run or once results exist,
@@ -185,17 +180,17 @@ namespace LorroVan.AMProSequencer
                                         int RowsNumber = 0;
                                         for (int k = 0; k < dv.Count; k++)
                                         {
-                                            RowsNumber += dv[k][FragDTBLColumn.SignalName.ToString()].ToString().Contains("V") ? 1 : 0;
-                                            RA_inputData.Add(new List<string>() { dv[k][FragDTBLColumn.SignalName.ToString()].ToString(), dv[k][FragDTBLColumn.Scale.ToString()].ToString(), dv[k][FragDTBLColumn.Arg.ToString()].ToString(), dv[k][FragDTBLColumn.Frequency.ToString()].ToString() });
+                                            RowsNumber += dv[k][FragDTBLColumn.colSignal.ToString()].ToString().Contains("V") ? 1 : 0;
+                                            RA_inputData.Add(new List<string>() { dv[k][FragDTBLColumn.colSignal.ToString()].ToString(), dv[k][FragDTBLColumn.Scale.ToString()].ToString(), dv[k][FragDTBLColumn.colPhase.ToString()].ToString(), dv[k][FragDTBLColumn.colFrequency.ToString()].ToString() });
                                         }
-                                        this.Add_Data_To_Array(Utilities.ReportAddHeader("Current Values: State " + (j + 1).ToString(), LevelIncludeNumber.Level5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                        this.Add_Data_To_Array(Utilities.ReportAddHeader("Current Values: State " + (j + 1).ToString(), LevelIncludeNumber.H5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                         this.Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow, RowsNumber, new int[] { 120, -80, -80, -80 }));
                                     }
                                 }
                             // The ramp settings table is written for every Ramp frame that passed
                             // the outer check, whatever the report form's individual selections
                             // are. It is never written for Ramp_Sequence.
-                            if (TestNear.FrameList[j].Type == FrameType.Ramp)
+                            if (TestNear.FrameList[j].Type == FrameType.StepRamp)
                             {
                                 RA_inputData.Clear();
                                 // Time values are formatted through RampTime.ToString with three
@@ -205,7 +200,7 @@ namespace LorroVan.AMProSequencer
                                 RA_inputData.Add(new List<string>() { "Enable Reset:", TestNear.FrameList[j].FragReset.EnableResetTime.ToString() });
                                 RA_inputData.Add(new List<string>() { "Reset Time:", TestNear.FrameList[j].FragReset.RampTime.ToString(false, false, true) });
                                 RA_inputData.Add(new List<string>() { "Ramp Type:", TestNear.FrameList[j].FragDelta.RampType.GetDescription() });
-                                this.Add_Data_To_Array(Utilities.ReportAddHeader("Ramp Settings: State " + (j + 1).ToString(), LevelIncludeNumber.Level5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                this.Add_Data_To_Array(Utilities.ReportAddHeader("Ramp Settings: State " + (j + 1).ToString(), LevelIncludeNumber.H5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                 this.Add_Data_To_Array(Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 120, -80 }));
                             }
                         }
@@ -224,26 +219,26 @@ namespace LorroVan.AMProSequencer
                 if (this.TestNear.FrameList[fn].Type == FrameType.Transient && this.TestNear.FrameList[fn].Test_Settings.Type_Details.Transient_Details._checked)
                 {
                     if (!DataExist)
-                        this.Add_Data_To_Array(Utilities.ReportAddHeader("Transient Details: ", LevelIncludeNumber.Level3, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        this.Add_Data_To_Array(Utilities.ReportAddHeader("Transient Details: ", LevelIncludeNumber.H3, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     DataExist = true;
                     // Each qualifying state gets its own Level4 heading, whichever sub-tables
                     // follow it.
-                    this.Add_Data_To_Array(Utilities.ReportAddHeader("Transient: State " + (fn + 1).ToString(), LevelIncludeNumber.Level4, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    this.Add_Data_To_Array(Utilities.ReportAddHeader("Transient: State " + (fn + 1).ToString(), LevelIncludeNumber.H4, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     if (this.ReportForm.Test_Settings.Type_Details.Transient_Details.Table && this.TestNear.FrameList[fn].Test_Settings.Type_Details.Transient_Details.Table)
                     {
                         // The "Table" heading is followed by a second Level5 heading that the
                         // table method writes itself.
-                        this.Add_Data_To_Array(Utilities.ReportAddHeader("Table", LevelIncludeNumber.Level5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        this.Add_Data_To_Array(Utilities.ReportAddHeader("Table", LevelIncludeNumber.H5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Settings_Type_Details_Transient_Details_Table(fn);
                     }
                     if (this.ReportForm.Test_Settings.Type_Details.Transient_Details.Impedance_View && this.TestNear.FrameList[fn].Test_Settings.Type_Details.Transient_Details.Impedance_View)
                     {
-                        this.Add_Data_To_Array(Utilities.ReportAddHeader("Impedance View", LevelIncludeNumber.Level5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        this.Add_Data_To_Array(Utilities.ReportAddHeader("Impedance View", LevelIncludeNumber.H5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Settings_Type_Details_Transient_Details_Impedance_View(fn);
                     }
                     if (this.ReportForm.Test_Settings.Type_Details.Transient_Details.Signal_View && this.TestNear.FrameList[fn].Test_Settings.Type_Details.Transient_Details.Signal_View)
                     {
-                        this.Add_Data_To_Array(Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.Level5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        this.Add_Data_To_Array(Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.H5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         // The image suffix uses the 0-based frame index with no space, for example
                         // "Transient(0)" for State 1. It must match the name under which the
                         // signal view images were saved.
@@ -259,7 +254,7 @@ namespace LorroVan.AMProSequencer
         {
             // This Level5 heading is written on every call, in addition to any heading the caller
             // has already added.
-            this.Add_Data_To_Array(Utilities.ReportAddHeader("Transient: State " + (FrameNumber + 1).ToString(), LevelIncludeNumber.Level5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+            this.Add_Data_To_Array(Utilities.ReportAddHeader("Transient: State " + (FrameNumber + 1).ToString(), LevelIncludeNumber.H5, this.ReportForm.ReportDocumentSettings.ReportIncludeNumber, this.ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
             // Columns 0 to 7 of the analog signal table are read by position, so their order must
             // match the eight header cells below.
             DataTable dtSource = TestNear.FrameList[FrameNumber].OriginalComtrade.DTBLAnalogSignal;

@@ -35,9 +35,9 @@ namespace LorroVan.AMProSequencer
                     // ADVersion 1 selects the _Old reference set. Any other ADVersion value
                     // selects the _New set.
                     if (ADVersion == 1)
-                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_DryY1_Spi_Old, NewOldTypeForCalibration);
+                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_DryY1_Spi_Old, NewOldTypeForCalibration, false);
                     else
-                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_DryY1_Spi_New, NewOldTypeForCalibration);
+                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_DryY1_Spi_New, NewOldTypeForCalibration, false);
                     // Reference cells are locked after their values are set. The value cell in the
                     // last column is never set read-only here, so it stays editable.
                     co.ReadOnly = true;
@@ -46,7 +46,7 @@ namespace LorroVan.AMProSequencer
                 // This is the last cell of the row. It is the same index as the loop's cells with
                 // column = CountCalibrationBinaryInputColumns - 1.
                 co = CalibrationBinaryInputList[rowIndex * Constants.CountCalibrationBinaryInputColumns + Constants.CountCalibrationBinaryInputColumns - 1];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.Calibration_Zero, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.Calibration_Zero, NewOldTypeForCalibration, false);
             }
             else if (rowIndex == 1)
             {
@@ -72,14 +72,14 @@ namespace LorroVan.AMProSequencer
                 {
                     co = CalibrationBinaryInputList[rowIndex * Constants.CountCalibrationBinaryInputColumns + i];
                     if (ADVersion == 1)
-                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet188_Spi_Old, NewOldTypeForCalibration);
+                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet188_Spi_Old, NewOldTypeForCalibration, false);
                     else
-                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet188_Spi_New, NewOldTypeForCalibration);
+                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet188_Spi_New, NewOldTypeForCalibration, false);
                     co.ReadOnly = true;
                 }
 
                 co = CalibrationBinaryInputList[rowIndex * Constants.CountCalibrationBinaryInputColumns + Constants.CountCalibrationBinaryInputColumns - 1];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet188_DCValue, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet188_DCValue, NewOldTypeForCalibration, false);
             }
             else if (rowIndex == 3)
             {
@@ -109,7 +109,7 @@ namespace LorroVan.AMProSequencer
                     // The reference is indexed by column, so CalibrationBinaryInput_Wet188_Spi
                     // needs at least CountCalibrationBinaryInputColumns - 1 entries. A shorter
                     // array throws IndexOutOfRangeException.
-                    Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet188_Spi[i], NewOldTypeForCalibration);
+                    Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet188_Spi[i], NewOldTypeForCalibration, false);
                     // This runs after the base value and limits are set, and adds the two
                     // tolerance bands: the AC value tolerance and ToleranceForPhase.
                     Utilities.SetValueMinMaxOfContentMin1Max1Min2Max2ForCalibration(co, Constants.CalibrationBinaryInput_Wet188_ACValue_Spi_Tol, Constants.ToleranceForPhase);
@@ -117,7 +117,7 @@ namespace LorroVan.AMProSequencer
                 }
 
                 co = CalibrationBinaryInputList[rowIndex * Constants.CountCalibrationBinaryInputColumns + Constants.CountCalibrationBinaryInputColumns - 1];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet188_ACValue, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet188_ACValue, NewOldTypeForCalibration, false);
             }
             else if (rowIndex == 5)
             {
@@ -125,14 +125,14 @@ namespace LorroVan.AMProSequencer
                 {
                     co = CalibrationBinaryInputList[rowIndex * Constants.CountCalibrationBinaryInputColumns + i];
                     if (ADVersion == 1)
-                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet30_Spi_Old, NewOldTypeForCalibration);
+                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet30_Spi_Old, NewOldTypeForCalibration, false);
                     else
-                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet30_Spi_New, NewOldTypeForCalibration);
+                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet30_Spi_New, NewOldTypeForCalibration, false);
                     co.ReadOnly = true;
                 }
 
                 co = CalibrationBinaryInputList[rowIndex * Constants.CountCalibrationBinaryInputColumns + Constants.CountCalibrationBinaryInputColumns - 1];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet30_DCValue, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet30_DCValue, NewOldTypeForCalibration, false);
             }
             else if (rowIndex == 6)
             {
@@ -158,13 +158,13 @@ namespace LorroVan.AMProSequencer
                     co.DigitNumber = 4;
                     // The reference is indexed per column, as in row 4, so
                     // CalibrationBinaryInput_Wet30_Spi must cover every reference column.
-                    Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet30_Spi[i], NewOldTypeForCalibration);
+                    Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet30_Spi[i], NewOldTypeForCalibration, false);
                     Utilities.SetValueMinMaxOfContentMin1Max1Min2Max2ForCalibration(co, Constants.CalibrationBinaryInput_Wet30_ACValue_Spi_Tol, Constants.ToleranceForPhase);
                     co.ReadOnly = true;
                 }
 
                 co = CalibrationBinaryInputList[rowIndex * Constants.CountCalibrationBinaryInputColumns + Constants.CountCalibrationBinaryInputColumns - 1];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet30_ACValue, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet30_ACValue, NewOldTypeForCalibration, false);
             }
             else if (rowIndex == 8)
             {
@@ -172,9 +172,9 @@ namespace LorroVan.AMProSequencer
                 {
                     co = CalibrationBinaryInputList[rowIndex * Constants.CountCalibrationBinaryInputColumns + i];
                     if (ADVersion == 1)
-                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet45_Spi_Old, NewOldTypeForCalibration);
+                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet45_Spi_Old, NewOldTypeForCalibration, false);
                     else
-                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet45_Spi_New, NewOldTypeForCalibration);
+                        Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet45_Spi_New, NewOldTypeForCalibration, false);
                     co.ReadOnly = true;
                 }
 
@@ -182,9 +182,9 @@ namespace LorroVan.AMProSequencer
                 // Only the Wet45 rows choose the value cell's default by ADVersion as well. In the
                 // other rows the value cell's constant does not depend on it.
                 if (ADVersion == 1)
-                    Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet45_DCValue_Old, NewOldTypeForCalibration);
+                    Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet45_DCValue_Old, NewOldTypeForCalibration, false);
                 else
-                    Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet45_DCValue_New, NewOldTypeForCalibration);
+                    Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet45_DCValue_New, NewOldTypeForCalibration, false);
             }
             else if (rowIndex == 9)
             {
@@ -214,13 +214,13 @@ namespace LorroVan.AMProSequencer
                     co.DigitNumber = 4;
                     // The reference is indexed per column, as in row 4, so
                     // CalibrationBinaryInput_Wet45_Spi must cover every reference column.
-                    Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet45_Spi[i], NewOldTypeForCalibration);
+                    Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet45_Spi[i], NewOldTypeForCalibration, false);
                     Utilities.SetValueMinMaxOfContentMin1Max1Min2Max2ForCalibration(co, Constants.CalibrationBinaryInput_Wet45_ACValue_Spi_Tol, Constants.ToleranceForPhase);
                     co.ReadOnly = true;
                 }
 
                 co = CalibrationBinaryInputList[rowIndex * Constants.CountCalibrationBinaryInputColumns + Constants.CountCalibrationBinaryInputColumns - 1];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet45_ACValue, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationBinaryInput_Wet45_ACValue, NewOldTypeForCalibration, false);
             }
         }
 
@@ -239,7 +239,7 @@ namespace LorroVan.AMProSequencer
                 // Odd indices get CURRENT in the first CountCalibrationAnalogInputRowsOnlyCurrent
                 // rows and VoltageForCal after them. With 2 columns and 24 current-only rows, for
                 // example, index 47 is CURRENT and index 49 is VoltageForCal.
-                CalibrationAnalogInputList.Add(new Content(GlobalSetting, (i % 2 == 0 ? FormatTypes.SPI : (i < Constants.CountCalibrationAnalogInputColumns * Constants.CountCalibrationAnalogInputRowsOnlyCurrent ? FormatTypes.CURRENT : FormatTypes.VoltageForCal)), XRioData, TypeOfTextNumbers.SignedDecimal, 0, 1e+16, -1e+16, false, "na", "na", "", false));
+                CalibrationAnalogInputList.Add(new Content(GlobalSetting, (i % 2 == 0 ? FormatTypes.SPI : (i < Constants.CountCalibrationAnalogInputColumns * Constants.CountCalibrationAnalogInputRowsOnlyCurrent ? FormatTypes.Current : FormatTypes.VoltageForCal)), XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, false, "na", "na", "", false));
             }
 
             SetDefaultCalibrationAnalogInputValues();
@@ -287,22 +287,22 @@ namespace LorroVan.AMProSequencer
             if (rowIndex == 0)
             {
                 Content co = CalibrationAnalogInputList[0 * Constants.CountCalibrationAnalogInputColumns + 0];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin9PlusG1_Spi, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin9PlusG1_Spi, NewOldTypeForCalibration, false);
                 co.ReadOnly = true;
 
                 co = CalibrationAnalogInputList[0 * Constants.CountCalibrationAnalogInputColumns + 1];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin9PlusG1_Value, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin9PlusG1_Value, NewOldTypeForCalibration, false);
             }
             else if (rowIndex == 1)
             {
                 Content co = CalibrationAnalogInputList[1 * Constants.CountCalibrationAnalogInputColumns + 0];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin9MinusG1_Spi, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin9MinusG1_Spi, NewOldTypeForCalibration, false);
                 co.ReadOnly = true;
 
                 co = CalibrationAnalogInputList[1 * Constants.CountCalibrationAnalogInputColumns + 1];
                 // The Minus rows expect a zero value. The Plus and AC rows have their own value
                 // constants.
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.Calibration_Zero, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.Calibration_Zero, NewOldTypeForCalibration, false);
             }
             else if (rowIndex == 2)
             {
@@ -311,31 +311,31 @@ namespace LorroVan.AMProSequencer
                 // input rows do. It then adds the Bin9 AC tolerance with the phase tolerance.
                 co.IsACBinaryInputCalibration = NewOldTypeForCalibration == CalibrationMode.WetCalibration ? true : false;
                 co.DigitNumber = 4;
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin9ACG1_Spi, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin9ACG1_Spi, NewOldTypeForCalibration, false);
                 Utilities.SetValueMinMaxOfContentMin1Max1Min2Max2ForCalibration(co, Constants.CalibrationBinaryInput_Bin9_ACValue_Tolerance, Constants.ToleranceForPhase);
                 co.ReadOnly = true;
 
                 co = CalibrationAnalogInputList[2 * Constants.CountCalibrationAnalogInputColumns + 1];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin9ACG1_Value, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin9ACG1_Value, NewOldTypeForCalibration, false);
             }
             else if (rowIndex == 24)
             {
                 // Rows 24 to 26 repeat the pattern of rows 0 to 2 for Bin10.
                 Content co = CalibrationAnalogInputList[24 * Constants.CountCalibrationAnalogInputColumns + 0];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin10PlusG1_Spi, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin10PlusG1_Spi, NewOldTypeForCalibration, false);
                 co.ReadOnly = true;
 
                 co = CalibrationAnalogInputList[24 * Constants.CountCalibrationAnalogInputColumns + 1];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin10PlusG1_Value, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin10PlusG1_Value, NewOldTypeForCalibration, false);
             }
             else if (rowIndex == 25)
             {
                 Content co = CalibrationAnalogInputList[25 * Constants.CountCalibrationAnalogInputColumns + 0];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin10MinusG1_Spi, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin10MinusG1_Spi, NewOldTypeForCalibration, false);
                 co.ReadOnly = true;
 
                 co = CalibrationAnalogInputList[25 * Constants.CountCalibrationAnalogInputColumns + 1];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.Calibration_Zero, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.Calibration_Zero, NewOldTypeForCalibration, false);
             }
             else if (rowIndex == 26)
             {
@@ -344,23 +344,23 @@ namespace LorroVan.AMProSequencer
                 // tolerance.
                 co.IsACBinaryInputCalibration = NewOldTypeForCalibration == CalibrationMode.WetCalibration ? true : false;
                 co.DigitNumber = 4;
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin10ACG1_Spi, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin10ACG1_Spi, NewOldTypeForCalibration, false);
                 Utilities.SetValueMinMaxOfContentMin1Max1Min2Max2ForCalibration(co, Constants.CalibrationBinaryInput_Bin10_ACValue_Tolerance, Constants.ToleranceForPhase);
                 co.ReadOnly = true;
 
                 co = CalibrationAnalogInputList[26 * Constants.CountCalibrationAnalogInputColumns + 1];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin10ACG1_Value, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.CalibrationAnalogInput_Bin10ACG1_Value, NewOldTypeForCalibration, false);
             }
             else
             {
                 // Every row without its own constants still gets zero defaults, so a reset clears
                 // any value typed in before.
                 Content co = CalibrationAnalogInputList[rowIndex * Constants.CountCalibrationAnalogInputColumns + 0];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.Calibration_Zero, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.Calibration_Zero, NewOldTypeForCalibration, false);
                 co.ReadOnly = true;
 
                 co = CalibrationAnalogInputList[rowIndex * Constants.CountCalibrationAnalogInputColumns + 1];
-                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.Calibration_Zero, NewOldTypeForCalibration);
+                Utilities.SetValueMinMaxOfContentForCalibration(co, Constants.Calibration_Zero, NewOldTypeForCalibration, false);
             }
         }
 

@@ -1,7 +1,7 @@
 using QuareLia;
 using QuareLia.DataManager;
-using QuareLia.DataManager.FunctionTest_UOV;
-using QuareLia.DataManager.Trigger;
+using static QuareLia.DataManager.FunctionTest_UOV;
+using static QuareLia.DataManager.Trigger;
 using System;
 
 namespace LorroVan.AMProSequencer
@@ -31,7 +31,7 @@ namespace LorroVan.AMProSequencer
             double Volatge_DeltaAngle_a2 = 0;
 
             var T_value = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[RowIndex][ColUOVoltageTest.T.ToString()];
-            Function_UnderOver_Voltage_result Result_UandO_Voltage = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[RowIndex][ColUOVTest.results.ToString()] as Function_UnderOver_Voltage_result;
+            Function_UnderOver_Voltage_result Result_UandO_Voltage = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[RowIndex][ColUOVTest.colObject.ToString()] as Function_UnderOver_Voltage_result;
             bool EnableCurrentOutput = TestTemplate.UOVoltageTest.TestObject.EnableCurrentOutput;
             // True only for the seven per-element fault types. It selects two behaviours below: no
             // line-to-line scaling, and per-phase masking by the FaultType string argument. The
@@ -151,11 +151,11 @@ namespace LorroVan.AMProSequencer
                 // than StationaryMethod is treated as a ramp.
                 if (TestTemplate.UOVoltageTest.UOVoltage.StateType == UO_StateType.StationaryMethod)
                 {
-                    frame.ChangeType(FrameType.StationaryMethod_State);
+                    frame.ChangeType(FrameType.Normal);
                 }
                 else
                 {
-                    frame.ChangeType(FrameType.RampingMethod_State);
+                    frame.ChangeType(FrameType.StepRamp);
                 }
 
                 frame.HaveUserHeader = true;
@@ -163,7 +163,7 @@ namespace LorroVan.AMProSequencer
                 // state automatically.
                 if (TestTemplate.UOVoltageTest.UOVoltage.StartTrigger == UO_StartTrigget.Manualy)
                 {
-                    frame.TriggerSetting.StateTerminationType = StateTerminationTypes.ManualTermination;
+                    frame.TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKeyPress;
                 }
                 else
                 {
@@ -315,20 +315,20 @@ namespace LorroVan.AMProSequencer
 
                 // OR logic with zero minimum time means the first condition to occur ends the
                 // state at once.
-                frame.TriggerSetting.Logic = TriggerLogics.OR;
+                frame.TriggerSetting.Logic = TriggerLogics.Or;
                 frame.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
                 // Both the All and ManualAndTrigger choices use the same pair, trip or timeout,
                 // and differ only in which slot holds each condition. For Manualy, the condition
                 // slots are left as InitialFrame set them.
                 if (TestTemplate.UOVoltageTest.UOVoltage.StartTrigger == UO_StartTrigget.All)
                 {
-                    frame.TriggerSetting.Conditions[0] = TriggerConditions.Trip;
-                    frame.TriggerSetting.Conditions[1] = TriggerConditions.Timeout;
+                    frame.TriggerSetting.Conditions[0] = TriggerConditions._01;
+                    frame.TriggerSetting.Conditions[1] = TriggerConditions._X;
                 }
                 else if (TestTemplate.UOVoltageTest.UOVoltage.StartTrigger == UO_StartTrigget.ManualAndTrigger)
                 {
-                    frame.TriggerSetting.Conditions[0] = TriggerConditions.Timeout;
-                    frame.TriggerSetting.Conditions[1] = TriggerConditions.Trip;
+                    frame.TriggerSetting.Conditions[0] = TriggerConditions._X;
+                    frame.TriggerSetting.Conditions[1] = TriggerConditions._01;
                 }
 
                 // Must run last, after Main, Final, Delta and RampTime are set, because the step
@@ -359,7 +359,7 @@ namespace LorroVan.AMProSequencer
             double Volatge_DeltaAngle_a2 = 0;
 
             var T_Value = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[RowIndex][ColUOVoltageTest.T.ToString()];
-            Function_UnderOver_Voltage_result UandO_Voltage_Results = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[RowIndex][ColUOVTest.results.ToString()] as Function_UnderOver_Voltage_result;
+            Function_UnderOver_Voltage_result UandO_Voltage_Results = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[RowIndex][ColUOVTest.colObject.ToString()] as Function_UnderOver_Voltage_result;
             bool EnableCurrentOutput = TestTemplate.UOVoltageTest.TestObject.EnableCurrentOutput;
             bool SelectedTransducerMeter = (UandO_Voltage_Results.FaultType == UO_FaultType.P_NPhase_InnUrelay ||
             UandO_Voltage_Results.FaultType == UO_FaultType.P_PhaseElement_AgainstUOVoltage ||
@@ -469,17 +469,17 @@ namespace LorroVan.AMProSequencer
                 InitialFrame(frame, "St." + (RowIndex + 1).ToString() + "_Dropoff");
                 if (TestTemplate.UOVoltageTest.UOVoltage.StateType == UO_StateType.StationaryMethod)
                 {
-                    frame.ChangeType(FrameType.StationaryMethod_State);
+                    frame.ChangeType(FrameType.Normal);
                 }
                 else
                 {
-                    frame.ChangeType(FrameType.RampingMethod_State);
+                    frame.ChangeType(FrameType.StepRamp);
                 }
 
                 frame.HaveUserHeader = true;
                 if (TestTemplate.UOVoltageTest.UOVoltage.StartTrigger == UO_StartTrigget.Manualy)
                 {
-                    frame.TriggerSetting.StateTerminationType = StateTerminationTypes.ManualTermination;
+                    frame.TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKeyPress;
                 }
                 else
                 {
@@ -617,18 +617,18 @@ namespace LorroVan.AMProSequencer
                 frame.FragMain.UpdateRowVisiblity();
                 // For dropoff, the trip condition is replaced by pickup, so the state ends when
                 // the relay pickup signal changes or when the timeout expires.
-                frame.TriggerSetting.Logic = TriggerLogics.OR;
+                frame.TriggerSetting.Logic = TriggerLogics.Or;
                 frame.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
                 // For Manualy, the condition slots are left untouched, as in the pickup state.
                 if (TestTemplate.UOVoltageTest.UOVoltage.StartTrigger == UO_StartTrigget.All)
                 {
-                    frame.TriggerSetting.Conditions[0] = TriggerConditions.Pickup;
-                    frame.TriggerSetting.Conditions[1] = TriggerConditions.Timeout;
+                    frame.TriggerSetting.Conditions[0] = TriggerConditions._01;
+                    frame.TriggerSetting.Conditions[1] = TriggerConditions._X;
                 }
                 else if (TestTemplate.UOVoltageTest.UOVoltage.StartTrigger == UO_StartTrigget.ManualAndTrigger)
                 {
-                    frame.TriggerSetting.Conditions[0] = TriggerConditions.Timeout;
-                    frame.TriggerSetting.Conditions[1] = TriggerConditions.Pickup;
+                    frame.TriggerSetting.Conditions[0] = TriggerConditions._X;
+                    frame.TriggerSetting.Conditions[1] = TriggerConditions._01;
                 }
 
                 // Set only on the dropoff state, so it carries on from the last amplitudes of the

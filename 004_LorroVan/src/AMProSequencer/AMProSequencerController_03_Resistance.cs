@@ -2,9 +2,7 @@ using System;
 using LorroVan.Master;
 using QuareLia;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Hardware;
-using QuareLia.DataManager.Trigger;
-using QuareLia.Xrio;
+using static QuareLia.DataManager.Trigger;
 using LorroVan.General;
 using System.Drawing;
 using QuareLia.ComponentModel;
@@ -33,26 +31,26 @@ namespace LorroVan.AMProSequencer
                     this.HardwareData.ResetToDefault();
                     switch (TestTemplate.ResistanceTest.Resistance.Wiring)
                     {
-                        case Wiring.A:
+                        case QuareLia.Wiring.A:
                             this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes.A;
                             // IMax is written into the device limits together with the output
                             // type, so the current ceiling matches the chosen wiring: 32 for A, C
                             // and C2, 64 for B and 128 for D.
                             XRioData.XRio.Rio.Device.Limits.IMax = 32;
                             break;
-                        case Wiring.B:
+                        case QuareLia.Wiring.B:
                             this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes.B;
                             XRioData.XRio.Rio.Device.Limits.IMax = 64;
                             break;
-                        case Wiring.C:
+                        case QuareLia.Wiring.C:
                             this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes.C;
                             XRioData.XRio.Rio.Device.Limits.IMax = 32;
                             break;
-                        case Wiring.C2:
+                        case QuareLia.Wiring.C2:
                             this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes.C2;
                             XRioData.XRio.Rio.Device.Limits.IMax = 32;
                             break;
-                        case Wiring.D:
+                        case QuareLia.Wiring.D:
                             this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes.D;
                             XRioData.XRio.Rio.Device.Limits.IMax = 128;
                             break;
@@ -169,13 +167,13 @@ namespace LorroVan.AMProSequencer
                     // Curve 0 of the assessment diagram is drawn as a solid green line, 2 wide,
                     // with no symbols.
                     graph.CurveList[0].symbolType = ZedGraph.SymbolType.None;
-                    graph.CurveList[0].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+                    graph.CurveList[0].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                     graph.CurveList[0].LineWidth = 2;
                     graph.CurveList[0].color = System.Drawing.Color.Green;
                 }
                 //Application
                 this.SignalViewData.LineItemAnalogActualValue[6].symbolType = ZedGraph.SymbolType.None;
-                this.SignalViewData.LineItemAnalogActualValue[6].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+                this.SignalViewData.LineItemAnalogActualValue[6].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                 this.SignalViewData.LineItemAnalogActualValue[6].LineWidth = 2;
                 this.SignalViewData.LineItemAnalogActualValue[6].color = System.Drawing.Color.Green;
                 this.SignalViewData.LineItemAnalogActualValue[6].LineVisibility = true;
@@ -245,7 +243,7 @@ namespace LorroVan.AMProSequencer
             // The trigger is AND logic with no minimum time, and its first condition is
             // IsNotTimeout. Together with the TimeOut termination, the state runs for the full
             // StateTime.
-            Frame1.TriggerSetting.Logic = TriggerLogics.AND;
+            Frame1.TriggerSetting.Logic = TriggerLogics.And;
             Frame1.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
             Frame1.TriggerSetting.Conditions[0] = TriggerConditions.IsNotTimeout;
 
@@ -380,19 +378,19 @@ namespace LorroVan.AMProSequencer
             {
                 graph.Visibility = true;
                 graph.CurveList[0].symbolType = ZedGraph.SymbolType.None;
-                graph.CurveList[0].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+                graph.CurveList[0].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                 graph.CurveList[0].LineWidth = 2;
                 graph.CurveList[0].color = System.Drawing.Color.Green;
             }
             //Application
             this.SignalViewData.LineItemAnalogActualValue[6].symbolType = ZedGraph.SymbolType.None;
-            this.SignalViewData.LineItemAnalogActualValue[6].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+            this.SignalViewData.LineItemAnalogActualValue[6].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
             this.SignalViewData.LineItemAnalogActualValue[6].LineWidth = 2;
             this.SignalViewData.LineItemAnalogActualValue[6].color = System.Drawing.Color.Green;
             this.SignalViewData.LineItemAnalogActualValue[6].LineVisibility = true;
 
             this.SignalViewData.LineItemAnalogActualValue[0].symbolType = ZedGraph.SymbolType.None;
-            this.SignalViewData.LineItemAnalogActualValue[0].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+            this.SignalViewData.LineItemAnalogActualValue[0].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
             this.SignalViewData.LineItemAnalogActualValue[0].LineWidth = 2;
             this.SignalViewData.LineItemAnalogActualValue[0].color = System.Drawing.Color.Green;
             this.SignalViewData.LineItemAnalogActualValue[0].LineVisibility = true;
@@ -459,7 +457,7 @@ namespace LorroVan.AMProSequencer
                 Frame1.FragMain.UpdateRowVisiblity();
             }
             
-            Frame1.TriggerSetting.Logic = TriggerLogics.AND;
+            Frame1.TriggerSetting.Logic = TriggerLogics.And;
             Frame1.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
             Frame1.TriggerSetting.Conditions[0] = TriggerConditions.IsNotTimeout;
         }

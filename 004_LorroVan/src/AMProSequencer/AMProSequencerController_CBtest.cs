@@ -2,12 +2,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using QuareLia;
 using QuareLia.ComponentModel;
-using QuareLia.DataManager.Settings;
 using QuareLia.DataManager;
-using QuareLia.DataManager.ReportGeneratorParts;
 using System.Drawing;
-using LorroVan.AMProSequencer.AMProTestTemplateForm;
-using QuareLia.DataManager.ReportGeneratorParts.Test;
 using QuareLia.DataManager.SequencerReport;
 
 
@@ -25,52 +21,52 @@ namespace LorroVan.AMProSequencer
             var timingTestResultReport = "";
             switch (TestTemplate.CBtest.TimingTest.Situation)
             {
-                case CBTimingSituation.OpenAndClose:
+                case CBTimingSituation.Open_Close:
                     AssessmentTimingTestResult_1();
                     // The header takes the RA counters by ref, so the order of the headers here
                     // sets their numbering in the report.
-                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Open", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
+                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Open", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
                     + Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, 0, 1, 2, 3, RA_inputData, new int[] { 130, 130 });                    
                     break;
                 case CBTimingSituation.OpenNotClose:
                     AssessmentTimingTestResult_1();
-                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Close", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
+                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Close", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
                     + Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, 0, 1, 2, 3, RA_inputData, new int[] { 130, 130 }); 
                     break;
-                case CBTimingSituation.CloseAndOpen:
+                case CBTimingSituation.Close_Open:
                     AssessmentTimingTestResult_1();
-                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Open", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
+                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Open", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
                     + Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, 0, 1, 2, 3, RA_inputData, new int[] { 130, 130 }); 
                     AssessmentTimingTestResult_2();
-                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Open Close", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
+                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Open Close", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
                     + Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, 0, 1, 2, 3, RA_inputData, new int[] { 130, 130 });
                     break;
                 case CBTimingSituation.OpenAndCloseNotOpen:
                     AssessmentTimingTestResult_1();
-                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Close", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
+                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Close", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
                     + Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, 0, 1, 2, 3, RA_inputData, new int[] { 130, 130 }); 
                     // With false, the synchronism value of series 2 is still shown but gets no
                     // pass/fail icon.
                     AssessmentTimingTestResult_2(false);
-                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Close Open", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
+                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Close Open", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
                     + Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, 0, 1, 2, 3, RA_inputData, new int[] { 130, 130 }); 
                     break;
                 // Both sequences share the same four tables, built from series 1 to 4 in order.
                 case CBTimingSituation.OpenAndCloseCloseOpen:
                 case CBTimingSituation.OpenAndCloseOpenClose:
                     AssessmentTimingTestResult_1();                    
-                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Open", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
+                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Open", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
                     + Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, 0, 1, 2, 3, RA_inputData, new int[] { 130, 130 });
                     AssessmentTimingTestResult_2();                    
-                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Close", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
+                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Close", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
                     + Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, 0, 1, 2, 3, RA_inputData, new int[] { 130, 130 });
                     // With false, series 3 still prints its synchronism value but shows no
                     // pass/fail icon next to it.
                     AssessmentTimingTestResult_3(false);                    
-                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Open Close", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
+                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Open Close", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
                     + Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, 0, 1, 2, 3, RA_inputData, new int[] { 130, 130 }); 
                     AssessmentTimingTestResult_4(false);                    
-                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Close Open", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
+                    timingTestResultReport = timingTestResultReport + Utilities.ReportAddHeader("Close Open", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)
                     + Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, 0, 1, 2, 3, RA_inputData, new int[] { 130, 130 });
                     break;
                 // Any other situation adds no timing section, and the method returns an empty
@@ -163,7 +159,7 @@ namespace LorroVan.AMProSequencer
 
         }
         /// <summary>
-        /// Returns a 16-pixel check icon only for TestState.OK. Every other state, including
+        /// Returns a 16-pixel check icon only for TestState.Passed. Every other state, including
         /// NonState, gets the cross. While results are not ready it returns an empty string, so no
         /// icon appears next to "Not Tested".
         /// </summary>
@@ -171,7 +167,7 @@ namespace LorroVan.AMProSequencer
         {
             if (!IsResultReady) return "";
             return Utilities.ReportAddFloatImage(Constants.Path_Rooming_ElvotecData_Resources_Images + 
-                (testState == TestState.OK ? "check.png" : "cross.png"), 16, true);       
+                (testState == TestState.Passed ? "check.png" : "cross.png"), 16, true);       
         }
 
         /// <summary>
@@ -181,14 +177,14 @@ namespace LorroVan.AMProSequencer
         private string AssessmentContactResistance()
         {
             var ContactResistanceTest = "";
-            Utilities.ReportAddHeader("Result", LevelIncludeNumber.Level6, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+            Utilities.ReportAddHeader("Result", LevelIncludeNumber.H6, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                 ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             // The nested conditional has three outcomes. If results are not ready, it shows the
             // NonState description. If they are ready, OK maps to the OK description, and any
             // other state maps to NOT_OK.
             RA_inputData.Add(new List<string>(){"Test State :",
-                            IsResultReady ? TestTemplate.CBtest.ContactResistance.ContactResistance == TestState.OK ? TestState.OK.GetDescription() : TestState.NOT_OK.GetDescription() : TestState.NonState.GetDescription()});
+                            IsResultReady ? TestTemplate.CBtest.ContactResistance.ContactResistance == TestState.Passed ? TestState.Passed.GetDescription() : TestState.Failed.GetDescription() : TestState.None.GetDescription()});
             // The measured value is formatted as a resistance whether or not results are ready.
             // Its text depends on GlobalSetting and IsRelative.
             RA_inputData.Add(new List<string>

@@ -3,9 +3,8 @@ namespace LorroVan.AMProSequencer
     using QuareLia;
     using QuareLia.Arithmetic;
     using QuareLia.DataManager;
-    using QuareLia.DataManager.Trigger;
+    using static QuareLia.DataManager.Trigger;
     using System;
-    using QuareLia.TestTemplates.Veb;
 
     public partial class AMProSequencerController : LorroVan.Master.MasterController
     {
@@ -79,11 +78,11 @@ namespace LorroVan.AMProSequencer
                 frame.HaveUserHeader = true;
                 // This state ends on a trigger instead of a timeout, so its length is set by the
                 // relay's response.
-                frame.TriggerSetting.StateTerminationType = StateTerminationTypes.Trigger;
+                frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
                 // Mode 0 sets trigger condition index 1, while the other modes set index 0. The
                 // start-time and trip-time checks below are timed from contact events on inputs 2
                 // and 1, so the index here decides which input ends the state.
-                frame.TriggerSetting.Conditions[1] = TriggerConditions.Low;
+                frame.TriggerSetting.Conditions[1] = TriggerConditions._0;
 
                 // Rounded to 3 decimals. With InjectVoltage_59_127 = 57.7355 and PhCounter = 1,
                 // Va1 = 57.736 and Va2 = Va3 = 0.
@@ -186,8 +185,8 @@ namespace LorroVan.AMProSequencer
                 TestNear.AddFrame(frame);
                 InitialFrame(frame, "");
                 frame.HaveUserHeader = true;
-                frame.TriggerSetting.StateTerminationType = StateTerminationTypes.Trigger;
-                frame.TriggerSetting.Conditions[0] = TriggerConditions.Low;
+                frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
+                frame.TriggerSetting.Conditions[0] = TriggerConditions._0;
 
                 // Each phase of the pair gets half the set voltage, and one of them is put at
                 // 180°, so the difference between them equals InjectVoltage_59_127. For example,
@@ -281,12 +280,12 @@ namespace LorroVan.AMProSequencer
                 TestNear.AddFrame(frame);
                 InitialFrame(frame, "");
                 frame.HaveUserHeader = true;
-                frame.TriggerSetting.StateTerminationType = StateTerminationTypes.Trigger;
+                frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
 
                 // The output mode is set before the amplitude is written and before UpdateValue is
                 // called, so the sequence value is turned into phase outputs under this mode.
                 frame.FragMain.AnalogeOutputMode = AnalogOutputModes.V2;
-                frame.TriggerSetting.Conditions[0] = TriggerConditions.Low;
+                frame.TriggerSetting.Conditions[0] = TriggerConditions._0;
 
                 frame.FragMain.V1_Amplitude.Value = TestTemplate.elvotecRelay.InjectVoltage_59_127;
                 // UpdateValue applies the sequence entry to the state with the user as the source
@@ -358,10 +357,10 @@ namespace LorroVan.AMProSequencer
                 TestNear.AddFrame(frame);
                 InitialFrame(frame, "");
                 frame.HaveUserHeader = true;
-                frame.TriggerSetting.StateTerminationType = StateTerminationTypes.Trigger;
+                frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
 
                 frame.FragMain.AnalogeOutputMode = AnalogOutputModes.V2;
-                frame.TriggerSetting.Conditions[0] = TriggerConditions.Low;
+                frame.TriggerSetting.Conditions[0] = TriggerConditions._0;
 
                 frame.FragMain.V2_Amplitude.Value = TestTemplate.elvotecRelay.InjectVoltage_59_127;
                 // V1 is cleared explicitly so that only V2 reaches UpdateValue.

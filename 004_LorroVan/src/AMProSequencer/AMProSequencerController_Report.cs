@@ -6,13 +6,9 @@ using System.Linq;
 
 using QuareLia;
 using QuareLia.ComponentModel;
-using QuareLia.FormulaParserServices;
-using QuareLia.Global.SWS;
-using QuareLia.AMProTestController;
-using QuareLia.AMProTestController.AMProTests;
+using static QuareLia.Global.SWS;
 using QuareLia.DataManager;
 using QuareLia.DataManager.SequencerReport;
-using QuareLia.FileManagement;
 using ZedGraph;
 
 namespace LorroVan.AMProSequencer
@@ -30,7 +26,7 @@ namespace LorroVan.AMProSequencer
 
             if (ReportForm.Test_Results.Current_State.Detail_View)
             {
-                Add_Data_To_Array(Utilities.ReportAddHeader("Detail view: " + TestNear.FrameList[CurrentFrameIndex].Header, LevelIncludeNumber.Four, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Detail view: " + TestNear.FrameList[CurrentFrameIndex].Header, LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 var _tbl = TestNear.FrameList[CurrentFrameIndex].FragMain.DvDetail;
                 // RA_inputData is shared by every table builder in this class. It is cleared
                 // before each table, so the steps must run one after another.
@@ -42,10 +38,10 @@ namespace LorroVan.AMProSequencer
 
                     // Counts rows whose signal name contains "V". That count goes to the table
                     // builder together with the colours, so it decides how those rows are styled.
-                    _Vcount += _tbl[i][FragDTBLColumn.Signal.ToString()].ToString().Contains("V") ? 1 : 0;
-                    RA_inputData.Add(new List<string> { _tbl[i][FragDTBLColumn.Signal.ToString()].ToString(),
-                        _tbl[i][FragDTBLColumn.Magnitude.ToString()].ToString(), _tbl[i][FragDTBLColumn.Phase.ToString()].ToString(),
-                        _tbl[i][FragDTBLColumn.Frequency.ToString()].ToString() });
+                    _Vcount += _tbl[i][FragDTBLColumn.colSignal.ToString()].ToString().Contains("V") ? 1 : 0;
+                    RA_inputData.Add(new List<string> { _tbl[i][FragDTBLColumn.colSignal.ToString()].ToString(),
+                        _tbl[i][FragDTBLColumn.colMagnitude.ToString()].ToString(), _tbl[i][FragDTBLColumn.colPhase.ToString()].ToString(),
+                        _tbl[i][FragDTBLColumn.colFrequency.ToString()].ToString() });
                 }
 
                 Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow, _Vcount, new int[] { 120, -95, -95, -95 }));
@@ -53,42 +49,42 @@ namespace LorroVan.AMProSequencer
 
             if (ReportForm.Test_Results.Current_State.Vector_View._checked)
             {
-                Add_Data_To_Array(Utilities.ReportAddHeader("Vector View: " + TestNear.FrameList[CurrentFrameIndex].Header, LevelIncludeNumber.Four, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Vector View: " + TestNear.FrameList[CurrentFrameIndex].Header, LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 if (ReportForm.Test_Results.Current_State.Vector_View.First)
                 {
-                    Vector_View(VectorViewTypes.First, CurrentFrameIndex, LevelIncludeNumber.Five, false);
+                    Vector_View(VectorViewTypes.Primary, CurrentFrameIndex, LevelIncludeNumber.H5, false);
                 }
 
                 if (ReportForm.Test_Results.Current_State.Vector_View.Second)
                 {
-                    Vector_View(VectorViewTypes.Second, CurrentFrameIndex, LevelIncludeNumber.Five, false);
+                    Vector_View(VectorViewTypes.Secondary, CurrentFrameIndex, LevelIncludeNumber.H5, false);
                 }
 
                 if (ReportForm.Test_Results.Current_State.Vector_View.Third)
                 {
-                    Vector_View(VectorViewTypes.Third, CurrentFrameIndex, LevelIncludeNumber.Five, false);
+                    Vector_View(VectorViewTypes.Tertiary, CurrentFrameIndex, LevelIncludeNumber.H5, false);
                 }
 
                 if (ReportForm.Test_Results.Current_State.Vector_View.Fourth)
                 {
-                    Vector_View(VectorViewTypes.Fourth, CurrentFrameIndex, LevelIncludeNumber.Five, false);
+                    Vector_View(VectorViewTypes.Quaternary, CurrentFrameIndex, LevelIncludeNumber.H5, false);
                 }
 
                 if (ReportForm.Test_Results.Current_State.Vector_View.Fifth)
                 {
-                    Vector_View(VectorViewTypes.Fifth, CurrentFrameIndex, LevelIncludeNumber.Five, false);
+                    Vector_View(VectorViewTypes.Quinary, CurrentFrameIndex, LevelIncludeNumber.H5, false);
                 }
             }
 
             if (ReportForm.Test_Results.Current_State.Impedance_View)
             {
                 Add_Data_To_Array(Utilities.ReportAddSpace());
-                Add_Data_To_Array(Utilities.ReportAddHeader("Impedance View: " + TestNear.FrameList[CurrentFrameIndex].Header, LevelIncludeNumber.Four, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Impedance View: " + TestNear.FrameList[CurrentFrameIndex].Header, LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 // The Z tracking table exists only for tripping frames. There, a second "Impedance
                 // View" header is added so the image below gets its own heading after the table.
-                if (CurrentFrameType == FrameType.Tripping)
+                if (CurrentFrameType == FrameType.Normal)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Ztracking Table: " + TestNear.FrameList[CurrentFrameIndex].Header, LevelIncludeNumber.Five, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Ztracking Table: " + TestNear.FrameList[CurrentFrameIndex].Header, LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     var _tbl = TestNear.FrameList[CurrentFrameIndex].Dtbl_Tracking.DefaultView;
                     RA_inputData.Clear();
@@ -104,7 +100,7 @@ namespace LorroVan.AMProSequencer
                     }
 
                     Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeaderGridStyle(RA_inputData, Color.Silver, Color.Silver, Color.LightYellow, 0, new int[] { 50, -80, -80, -80, -80 }));
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Impedance View: " + TestNear.FrameList[CurrentFrameIndex].Header, LevelIncludeNumber.Five, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Impedance View: " + TestNear.FrameList[CurrentFrameIndex].Header, LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 }
 
                 // The image path is built from the frame index and the configured image type. It
@@ -114,12 +110,12 @@ namespace LorroVan.AMProSequencer
 
             if (ReportForm.Test_Results.Current_State.Measurement)
             {
-                Add_Data_To_Array(Utilities.ReportAddHeader("Measurement", LevelIncludeNumber.Four, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Measurement", LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 ___ReportForm_Test_Results_Measurement();
             }
             if (ReportForm.Test_Results.Current_State.Signal_View)
             {
-                Add_Data_To_Array(Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.Four, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 ___ReportForm_Signal_View("Frame(" + CurrentFrameIndex + ")");
             }
 
@@ -167,11 +163,11 @@ namespace LorroVan.AMProSequencer
                     _width[i] = 120;
                 }
 
-                Add_Data_To_Array(Utilities.ReportAddHeader("Trip Time: " + TestNear.FrameList[frameIndex].Header, LevelIncludeNumber.Four, Settings.ReportSettingsPackage.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Trip Time: " + TestNear.FrameList[frameIndex].Header, LevelIncludeNumber.H4, Settings.ReportSettingsPackage.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 RA_inputData.Clear();
                 RA_inputData.Add(_caption);
                 RA_inputData.Add(_trip_tim);
-                Add_Data_To_Array(Utilities.ReportAddHeader("Trip time value of " + TestNear.FrameList[frameIndex].Header, LevelIncludeNumber.Six, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Trip time value of " + TestNear.FrameList[frameIndex].Header, LevelIncludeNumber.H6, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(12, 11, false, RA_inputData, _width));
             }
 
@@ -197,7 +193,7 @@ namespace LorroVan.AMProSequencer
             if (_title.Count > 0)
             {
 
-                Add_Data_To_Array(Utilities.ReportAddHeader("Source", LevelIncludeNumber.Five, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Source", LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 RA_inputData.Clear();
                 RA_inputData.Add(_title);
                 _count = 0;
@@ -205,20 +201,20 @@ namespace LorroVan.AMProSequencer
                 for (int i = 0; i < _tbl.Count; i++)
                 {
 
-                    _count += _tbl[i][FragDTBLColumn.Signal.ToString()].ToString().Contains("V") ? 1 : 0;
+                    _count += _tbl[i][FragDTBLColumn.colSignal.ToString()].ToString().Contains("V") ? 1 : 0;
                     // A fresh list is needed for each row, because the header list has already
                     // been added to RA_inputData and would otherwise be changed.
                     _title = new List<string>();
                     if (_signal)
-                    { _title.Add(_tbl[i][FragDTBLColumn.Signal.ToString()].ToString()); }
+                    { _title.Add(_tbl[i][FragDTBLColumn.colSignal.ToString()].ToString()); }
                     if (_magnitude)
-                    { _title.Add(_tbl[i][FragDTBLColumn.Magnitude.ToString()].ToString()); }
+                    { _title.Add(_tbl[i][FragDTBLColumn.colMagnitude.ToString()].ToString()); }
                     if (_phase)
-                    { _title.Add(_tbl[i][FragDTBLColumn.Phase.ToString()].ToString()); }
+                    { _title.Add(_tbl[i][FragDTBLColumn.colPhase.ToString()].ToString()); }
                     if (_real)
-                    { _title.Add(_tbl[i][FragDTBLColumn.Real.ToString()].ToString()); }
+                    { _title.Add(_tbl[i][FragDTBLColumn.colReal.ToString()].ToString()); }
                     if (_imaginary)
-                    { _title.Add(_tbl[i][FragDTBLColumn.Imaginary.ToString()].ToString()); }
+                    { _title.Add(_tbl[i][FragDTBLColumn.colImaginary.ToString()].ToString()); }
                     RA_inputData.Add(_title);
                 }
                 // The widths are added under the same flags and in the same order as the columns,
@@ -240,7 +236,7 @@ namespace LorroVan.AMProSequencer
         }
         private void ___ReportForm_Extra_Test_Result_Show_Calculated_Signals(int index)
         {
-            Add_Data_To_Array(Utilities.ReportAddHeader(SignalViewData.OperationList[index].OperationGraph_Title + " Signals", LevelIncludeNumber.Four, Settings.ReportSettingsPackage.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+            Add_Data_To_Array(Utilities.ReportAddHeader(SignalViewData.OperationList[index].OperationGraph_Title + " Signals", LevelIncludeNumber.H4, Settings.ReportSettingsPackage.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Signal 1", "Coef.Signal 1", "Unit Signal 1", "Signal 2", "Coef.Signal 2", "Unit Signal 2", "Operation" });
 
@@ -258,7 +254,7 @@ namespace LorroVan.AMProSequencer
         }
         private void ___ReportForm_Extra_Test_Result_Show_Calculated_Value_Table(int index)
         {
-            Add_Data_To_Array(Utilities.ReportAddHeader(SignalViewData.OperationList[index].OperationGraph_Title + " Value Table", LevelIncludeNumber.Four, Settings.ReportSettingsPackage.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+            Add_Data_To_Array(Utilities.ReportAddHeader(SignalViewData.OperationList[index].OperationGraph_Title + " Value Table", LevelIncludeNumber.H4, Settings.ReportSettingsPackage.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "#", "Time", "Value", "Slope", "Sig1", "Sig2" });
             SaveAndLoadCalculated _value = null;
@@ -379,24 +375,24 @@ namespace LorroVan.AMProSequencer
                 {
                     _file_Name = _file_Name.Substring(0, _separator);
                 }
-                if (TestTemplate.overCurrentOverUnderVoltage.OvercurrentType == OvercurrentTypes.Overvoltage_Undervoltage)
+                if (TestTemplate.overCurrentOverUnderVoltage.OvercurrentType == OvercurrentTypes.OverUnderVoltage)
                 {
                     // Over/undervoltage tests use the "metanir" layout only when the prefix
                     // matches, and use the ESFAHAN layout for any other name.
                     if (_file_Name == "metanir")
                     {
-                        ReportOverUnderVoltageMETANIR();
+                        ReportOverUnderVoltageFENVELIO();
                     }
                     else
                     {
-                        ReportOverUnderVoltageESFAHAN();
+                        ReportOverUnderVoltageRALNOTIA();
                     }
                 }
                 // Time-delay and directional overcurrent tests have no layout except "metanir".
                 // For other names the file is opened, closed and run without any changes.
                 if (TestTemplate.overCurrentOverUnderVoltage.OvercurrentType == OvercurrentTypes.Timedelay_Overcurrent_Earth_Fault && _file_Name == "metanir")
                 {
-                    ReportTimeDelayOvercurrentEarth_FaultMETANIR();
+                    ReportTimeDelayOvercurrentEarth_FaultFENVELIO();
                 }
                 if (TestTemplate.overCurrentOverUnderVoltage.OvercurrentType == OvercurrentTypes.Directional_Overcurrent_Directional_Earth_Fault && _file_Name == "metanir")
                 {

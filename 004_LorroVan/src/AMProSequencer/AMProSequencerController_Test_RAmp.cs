@@ -4,7 +4,7 @@ using System.Linq;
 using System.Collections.Generic;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Trigger;
+using static QuareLia.DataManager.Trigger;
 using LorroVan.Master;
 
 namespace LorroVan.AMProSequencer
@@ -21,9 +21,9 @@ namespace LorroVan.AMProSequencer
             TestNear.AddFrame(TmpFrame);
             InitialFrame(TmpFrame, header);
             TmpFrame.HaveUserHeader = true;
-            TmpFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
+            TmpFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
             TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions;
-            TmpFrame.ChangeType(FrameType.Ramp);
+            TmpFrame.ChangeType(FrameType.StepRamp);
             TmpFrame.FragDelta.RampTime.Value = TestTemplate.elvotecRelay.StepTime_AccuracyOfSettingValue_151;
 
             //Isetting%
@@ -123,9 +123,9 @@ namespace LorroVan.AMProSequencer
                 RampState = "S" + TestNear.FrameList.Count + ": " + TmpFrame.Header,
                 Condition = "C1: " + HardwareData.BinaryInputConfig.ContactDataList[0].Label + " 0>1",
                 Signal = "I L" + PhCounter + ": I L" + PhCounter + "->Amplitude",
-                Nom = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.Decimal, TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
-                DevMinus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.Decimal, Math.Max((TestTemplate.elvotecRelay.Rel_Accuracy_AccuracyOfSettingValue_151 * CurrentBase * TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_AccuracyOfSettingValue_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
-                DevPlus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.Decimal, Math.Max((TestTemplate.elvotecRelay.Rel_Accuracy_AccuracyOfSettingValue_151 * CurrentBase * TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_AccuracyOfSettingValue_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
+                Nom = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
+                DevMinus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((TestTemplate.elvotecRelay.Rel_Accuracy_AccuracyOfSettingValue_151 * CurrentBase * TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_AccuracyOfSettingValue_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
+                DevPlus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((TestTemplate.elvotecRelay.Rel_Accuracy_AccuracyOfSettingValue_151 * CurrentBase * TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_AccuracyOfSettingValue_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
             };
             AddRampAssessmentItem(TmpRA);
             AddLevelAssessmentItem(new LevelAssessmentData(XRioData, HardwareData, GlobalSetting) { StateName = TmpFrame.Header });
@@ -137,7 +137,7 @@ namespace LorroVan.AMProSequencer
             TestNear.AddFrame(TmpFrame);
             InitialFrame(TmpFrame, "");
             TmpFrame.HaveUserHeader = true;
-            TmpFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.Timeout;
+            TmpFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
             {
                 TmpFrame.TriggerSetting.TimeOut.Value = 0.5;
             }
@@ -181,7 +181,7 @@ namespace LorroVan.AMProSequencer
             TestNear.AddFrame(TmpFrame);
             InitialFrame(TmpFrame, headerNormal);
             TmpFrame.HaveUserHeader = true;
-            TmpFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.Timeout;
+            TmpFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
             TmpFrame.TriggerSetting.TimeOut.Value = 1;
             TmpFrame.FragMain.Ia1_Amplitude.Value = 0;
             TmpFrame.FragMain.Ia2_Amplitude.Value = 0;
@@ -192,8 +192,8 @@ namespace LorroVan.AMProSequencer
             TestNear.AddFrame(TmpFrame);
             InitialFrame(TmpFrame, headerNormal);
             TmpFrame.HaveUserHeader = true;
-            TmpFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
-            TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions.High;
+            TmpFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+            TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions._1;
             // Pickup is forced with five times the setting, capped at 60 A; e.g. a 15 A setting
             // gives 60 A, not 75 A.
             TmpFrame.FragMain.Ia1_Amplitude.Value = temp1 * (5 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination) < 60 ? temp1 * (5 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination) : 60;
@@ -205,8 +205,8 @@ namespace LorroVan.AMProSequencer
             TestNear.AddFrame(TmpFrame);
             InitialFrame(TmpFrame, headerStep);
             TmpFrame.HaveUserHeader = true;
-            TmpFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
-            TmpFrame.ChangeType(FrameType.Ramp);
+            TmpFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+            TmpFrame.ChangeType(FrameType.StepRamp);
             TmpFrame.FragDelta.RampTime.Value = TestTemplate.elvotecRelay.StepTime_ResetRatioDetermination_151;
             // The expected reset level depends on the reset characteristic: 0 uses the
             // instantaneous reset ratio scaled by GT, 1 uses the disk-emulation ratio without GT;
@@ -218,7 +218,7 @@ namespace LorroVan.AMProSequencer
                     tempTestPoint2 = (TestTemplate.elvotecRelay.ResetRatioInstant_ResetRatioDetermination_151 /
                                      100) * TestTemplate.elvotecRelay.GT_ResetRatioDetermination_151 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination;
                     tempTrip = "C1: " + HardwareData.BinaryInputConfig.ContactDataList[0].Label + " 1>0";
-                    TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions.LowToHigh;
+                    TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions._01;
                     break;
                 case 1:
                     tempTestPoint2 = (TestTemplate.elvotecRelay.ResetRatioDiskEmulation_ResetRatioDetermination_151 /100
@@ -229,12 +229,12 @@ namespace LorroVan.AMProSequencer
                     if (TestTemplate.elvotecRelay.Trigger_ResetRatioDetermination_151 == 0)
                     {
                         tempTrip = "C1: " + HardwareData.BinaryInputConfig.ContactDataList[0].Label + " 1>0";
-                        TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions.LowToHigh;
+                        TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions._01;
                     }
                     else
                     {
                         tempTrip = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 0>1";
-                        TmpFrame.TriggerSetting.Conditions[1] = TriggerConditions.High;
+                        TmpFrame.TriggerSetting.Conditions[1] = TriggerConditions._1;
                     }
                     break;
                 default:
@@ -296,9 +296,9 @@ namespace LorroVan.AMProSequencer
                 RampState = "S" + TestNear.FrameList.Count + ": " + TmpFrame.Header,
                 Condition = tempTrip,
                 Signal = "I L" + PhCounter + ": I L" + PhCounter + "->Amplitude",
-                Nom = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.Decimal, tempTestPoint2, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
-                DevMinus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.Decimal, Math.Max((tempTestPoint2 * TestTemplate.elvotecRelay.Rel_Accuracy_ResetRatioDetermination_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_ResetRatioDetermination_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
-                DevPlus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.Decimal, Math.Max((tempTestPoint2 * TestTemplate.elvotecRelay.Rel_Accuracy_ResetRatioDetermination_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_ResetRatioDetermination_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
+                Nom = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, tempTestPoint2, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
+                DevMinus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((tempTestPoint2 * TestTemplate.elvotecRelay.Rel_Accuracy_ResetRatioDetermination_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_ResetRatioDetermination_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
+                DevPlus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((tempTestPoint2 * TestTemplate.elvotecRelay.Rel_Accuracy_ResetRatioDetermination_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_ResetRatioDetermination_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
             };
             AddRampAssessmentItem(TmpRA);
             AddLevelAssessmentItem(new LevelAssessmentData(XRioData, HardwareData, GlobalSetting) { StateName = TmpFrame.Header });
@@ -318,7 +318,7 @@ namespace LorroVan.AMProSequencer
             TestNear.AddFrame(TmpFrame);
             InitialFrame(TmpFrame, header);
             TmpFrame.HaveUserHeader = true;
-            TmpFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.DigitalInput;
+            TmpFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
             TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions;
             TmpFrame.FragMain.Va1_Amplitude.Value = VoltageStart;
             TmpFrame.FragMain.Va1_Phase.Value = Va1_Phase;
@@ -332,7 +332,7 @@ namespace LorroVan.AMProSequencer
             TmpFrame.FragMain.Ia3_Phase.Value = Ia3_Phase;
             // The type is switched to Step after the main values are set, and the final value is
             // written afterwards for the chosen phase only.
-            TmpFrame.ChangeType(FrameType.Step);
+            TmpFrame.ChangeType(FrameType.Normal);
 
             // Phases other than 1 to 3 leave every final amplitude untouched.
             switch (AmplitudeVoltagePhase)
@@ -362,10 +362,10 @@ namespace LorroVan.AMProSequencer
             {
                 // TriggerIndex counts only contacts whose target is not None, so it indexes this
                 // filtered list, not ContactDataList.
-                List<string> triggerItems = HardwareData.BinaryInputConfig.ContactDataList.Where(contact => contact.Target != BinaryInputContactTarget.None).Select(contact => contact.Label).ToList();
+                List<string> triggerItems = HardwareData.BinaryInputConfig.ContactDataList.Where(contact => contact.Target != BinaryInputContactTargets.None).Select(contact => contact.Label).ToList();
                 // A Low trigger is matched to a "0>1" trip name and any other trigger to "1>0";
                 // First throws if no name matches both the contact label and the edge.
-                temp = TripNamesNonTransientRampAssessment.First(name => name.Contains(triggerItems[TestTemplate.overCurrentOverUnderVoltage.TriggerIndex]) && name.Contains(TriggerConditions == TriggerConditions.Low ? "0>1" : "1>0"));
+                temp = TripNamesNonTransientRampAssessment.First(name => name.Contains(triggerItems[TestTemplate.overCurrentOverUnderVoltage.TriggerIndex]) && name.Contains(TriggerConditions == TriggerConditions._0 ? "0>1" : "1>0"));
             }
 
             RampAssessmentData TmpRA = new RampAssessmentData(XRioData, GlobalSetting, HardwareData)
@@ -374,9 +374,9 @@ namespace LorroVan.AMProSequencer
                 RampState = "S" + TestNear.FrameList.Count + ": " + TmpFrame.Header,
                 Condition = temp,
                 Signal = strColSignal,
-                Nom = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.Decimal, CurrentPickupIns, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
-                DevMinus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.Decimal, CurrentDev, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
-                DevPlus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.Decimal, CurrentDev, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
+                Nom = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentPickupIns, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
+                DevMinus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentDev, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
+                DevPlus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentDev, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
             };
             AddRampAssessmentItem(TmpRA);
             AddLevelAssessmentItem(new LevelAssessmentData(XRioData, HardwareData, GlobalSetting) { StateName = TmpFrame.Header });
@@ -393,7 +393,7 @@ namespace LorroVan.AMProSequencer
             TestNear.AddFrame(TmpFrame);
             InitialFrame(TmpFrame, header);
             TmpFrame.HaveUserHeader = true;
-            TmpFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKey;
+            TmpFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKeyPress;
             {
                 TmpFrame.TriggerSetting.CommentForSpaceKey.SText = TriggerSettingSText;
             }

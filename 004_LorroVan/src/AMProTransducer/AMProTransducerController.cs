@@ -11,22 +11,16 @@ using LorroVan.Medium;
 
 using QuareLia;
 using QuareLia.Arithmetic;
-using QuareLia.AMTTool;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Template;
 using QuareLia.DataManager.TransducerReport;
 using QuareLia.Extra;
-using QuareLia.FormsManager;
-using QuareLia.PictureManager;
-using QuareLia.ReportManager;
 using QuareLia.Rio;
 using QuareLia.Rio.ObjectModel;
-using QuareLia.Rio.XRioTemplate;
 
-using MySystem.ComponentModel;
-using MySystem.Drawing.Imaging;
-using MySystem.IO.Compression;
+using System.ComponentModel;
+using System.Drawing.Imaging;
+using System.IO.Compression;
 
 using Timer = System.Threading.Timer;
 
@@ -107,6 +101,16 @@ namespace LorroVan.AMProTransducer
         /// UpdateAllPointAndCurve.
         /// </summary>
         private List<double> allPoints;
+
+        /// <summary>
+        /// The characteristic curves of the current function (main line, tolerance band, top and
+        /// bottom limits), made in InitImpedanceViewCurveList.
+        /// </summary>
+        public LineItem MainLineItem;
+        public LineItem UpperBandLineItem;
+        public LineItem LowerbandLineItem;
+        public LineItem TopLineItem;
+        public LineItem BottomLineItem;
 
         #endregion
 
@@ -703,7 +707,7 @@ namespace LorroVan.AMProTransducer
             {
                 // The first two columns, image and assessment, come before the
                 // ShotTableColumnNames columns. SaveShotPrimitives depends on this offset of 2.
-                table.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+                table.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
                 table.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
                 table.Columns.Add(ShotTableColumnNames.colInputValue.ToString(), typeof(object));
                 table.Columns.Add(ShotTableColumnNames.colInputValueSign.ToString(), typeof(object));
@@ -884,7 +888,7 @@ namespace LorroVan.AMProTransducer
             UpperBandLineItem = new LineItem("Upper Band");
             UpperBandLineItem.Line.Color = Color.DarkGreen;
             UpperBandLineItem.Symbol.Type = SymbolType.None;
-            UpperBandLineItem.Line.Style = MySystem.Drawing.Drawing2D.DashStyle.Custom;
+            UpperBandLineItem.Line.Style = System.Drawing.Drawing2D.DashStyle.Custom;
             UpperBandLineItem.Line.IsAntiAlias = true;
             UpperBandLineItem.Line.DashOn = 4;
             UpperBandLineItem.Line.DashOff = 3;
@@ -894,7 +898,7 @@ namespace LorroVan.AMProTransducer
             LowerbandLineItem = new LineItem("Lower band");
             LowerbandLineItem.Line.Color = Color.DarkGreen;
             LowerbandLineItem.Symbol.Type = SymbolType.None;
-            LowerbandLineItem.Line.Style = MySystem.Drawing.Drawing2D.DashStyle.Custom;
+            LowerbandLineItem.Line.Style = System.Drawing.Drawing2D.DashStyle.Custom;
             LowerbandLineItem.Line.IsAntiAlias = true;
             LowerbandLineItem.Line.DashOn = 4;
             LowerbandLineItem.Line.DashOff = 3;
@@ -904,13 +908,13 @@ namespace LorroVan.AMProTransducer
             //TopLineItem
             TopLineItem = new LineItem("Top");
             TopLineItem.Symbol.Type = SymbolType.None;
-            TopLineItem.Line.Style = MySystem.Drawing.Drawing2D.DashStyle.Dash;
+            TopLineItem.Line.Style = System.Drawing.Drawing2D.DashStyle.Dash;
             TopLineItem.Line.Color = Color.Red;
 
             //BottomLineItem
             BottomLineItem = new LineItem("Bottom");
             BottomLineItem.Symbol.Type = SymbolType.None;
-            BottomLineItem.Line.Style = MySystem.Drawing.Drawing2D.DashStyle.Dash;
+            BottomLineItem.Line.Style = System.Drawing.Drawing2D.DashStyle.Dash;
             BottomLineItem.Line.Color = Color.Red;
 
             //Initial Zone PPL

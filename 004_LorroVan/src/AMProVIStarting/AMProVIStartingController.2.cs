@@ -5,12 +5,9 @@ using System.Linq;
 using QuareLia;
 using QuareLia.DataManager;
 using QuareLia.DataManager.VIStartingReport;
-using QuareLia.MessageBox;
 using AMProAppLuncherController;
 using LorroVan.Medium;
 using static QuareLia.ComponentModel.EnumExtentions;
-using MyExtentions.NumberClasses;
-using MyExtentions.Reporting.Word2007;
 
 namespace LorroVan.AMProVIStarting
 {
@@ -39,11 +36,11 @@ namespace LorroVan.AMProVIStarting
                 }
                 #endregion
 
-                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: ", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 if (ReportForm.Test_Results.Shot_Test.Short_Table)
                 {
                     #region Short
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     #region new method
                     // _userComment is narrowed here from the active-column result to "some row
                     // actually has a non-blank comment". The narrowed value stays in the field, so
@@ -130,7 +127,7 @@ namespace LorroVan.AMProVIStarting
                     {
                         if (DtblShot[Fault_Type].Rows.Count != 0)//if we had any data in fault type
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: Fault Type " + ((FaultTypesx)Fault_Type).GetDescription(), LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: Fault Type " + ((FaultTypesx)Fault_Type).GetDescription(), LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             if (ReportForm.Test_Results.Shot_Test.Table)
                             {
                                 #region new method
@@ -188,7 +185,7 @@ namespace LorroVan.AMProVIStarting
                                     for (int Row = 0; Row < DtblShot[Fault_Type].Rows.Count; Row++)
                                     {
                                         var currentrow = DtblShot[Fault_Type].Rows[Row];
-                                        Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (Row + 1).ToString(), LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                        Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (Row + 1).ToString(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                                         for (var item = 0; item < VectorViewTableForReport.Count; item++)
                                         {
@@ -217,7 +214,7 @@ namespace LorroVan.AMProVIStarting
                                     for (int Row = 0; Row < DtblShot[Fault_Type].Rows.Count; Row++)
                                     {
                                         var currentrow = DtblShot[Fault_Type].Rows[Row];
-                                        Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (Row + 1).ToString(), LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                        Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (Row + 1).ToString(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                         // The signal view is requested by the key
                                         // "Shot{faultType}_{row}", with zero-based fault type and
                                         // row, while the heading shows the row one-based.
@@ -265,11 +262,11 @@ namespace LorroVan.AMProVIStarting
                 }
                 #endregion
 
-                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: ", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 if (ReportForm.Test_Results.Check_Test.Short_Table)
                 {
                     #region Short
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     #region new method
                     // Narrows _userComment to whether any check line has a non-blank comment. This
                     // field is shared with the shot section, so the result depends on which
@@ -356,20 +353,20 @@ namespace LorroVan.AMProVIStarting
                     {
                         if (DtblCheck[Fault_Type].Rows.Count != 0)//if we had any data in fault type
                         {
-                            if (printnumber == 0) Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: ", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            if (printnumber == 0) Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             printnumber++;
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: Fault Type " + ((FaultTypesx)Fault_Type).GetDescription(), LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: Fault Type " + ((FaultTypesx)Fault_Type).GetDescription(), LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             // Every line gets its own level-4 heading even when neither
                             // Check_Lines nor Check_Shots is set, so that setting alone yields
                             // headings with no tables under them.
                             for (int l = 0; l < DtblCheck[Fault_Type].Rows.Count; l++)
                             {
-                                Add_Data_To_Array(Utilities.ReportAddHeader("Line Number " + (l + 1).ToString() + " of Fault Type " + ((FaultTypesx)Fault_Type).GetDescription(), LevelIncludeNumber.Level4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                Add_Data_To_Array(Utilities.ReportAddHeader("Line Number " + (l + 1).ToString() + " of Fault Type " + ((FaultTypesx)Fault_Type).GetDescription(), LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                 var currentrow = DtblCheck[Fault_Type].Rows[l];
 
                                 if (ReportForm.Test_Results.Check_Test.Tables.Check_Lines)
                                 {
-                                    Add_Data_To_Array(Utilities.ReportAddHeader("Data of Line Number " + (l + 1).ToString() + " of Fault Type " + ((FaultTypesx)Fault_Type).GetDescription(), LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                    Add_Data_To_Array(Utilities.ReportAddHeader("Data of Line Number " + (l + 1).ToString() + " of Fault Type " + ((FaultTypesx)Fault_Type).GetDescription(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     #region new method
                                     RA_inputData.Clear();
                                     var tstlntofthisrw = DtblCheck[Fault_Type].Rows[l][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as VIStartingTestLineElement;
@@ -390,7 +387,7 @@ namespace LorroVan.AMProVIStarting
 
                                 if (ReportForm.Test_Results.Check_Test.Tables.Check_Shots)
                                 {
-                                    Add_Data_To_Array(Utilities.ReportAddHeader("Points of Line Number " + (l + 1).ToString() + " of Fault Type " + ((FaultTypesx)Fault_Type).GetDescription(), LevelIncludeNumber.Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                    Add_Data_To_Array(Utilities.ReportAddHeader("Points of Line Number " + (l + 1).ToString() + " of Fault Type " + ((FaultTypesx)Fault_Type).GetDescription(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     #region new method
                                     var tstlntofthisrw = currentrow[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as VIStartingTestLineElement;
                                     RA_inputData.Clear();

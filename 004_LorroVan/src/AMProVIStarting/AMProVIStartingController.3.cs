@@ -10,8 +10,6 @@ using QuareLia.DataManager;
 using QuareLia.DataManager.VIStartingReport;
 using QuareLia.Extra;
 using QuareLia.Global;
-using QuareLia.Memory.IO;
-using QuareLia.Movement;
 using LorroVan.Medium;
 using ZedGraph;
 
@@ -121,10 +119,10 @@ namespace LorroVan.AMProVIStarting
                 if ( ReportForm.Test_Results.Search_Test.Short_Table )
                     GetActiveColumnsOfDtblSearch();
 
-                Add_Data_To_Array( Utilities.ReportAddHeader( "Search Test: ", LevelIncludeNumber.__, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
+                Add_Data_To_Array( Utilities.ReportAddHeader( "Search Test: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
                 if ( ReportForm.Test_Results.Search_Test.Short_Table )
                 {
-                    Add_Data_To_Array( Utilities.ReportAddHeader( "Short Table: ", LevelIncludeNumber.___, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
+                    Add_Data_To_Array( Utilities.ReportAddHeader( "Short Table: ", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
 
                     // The user comment column is kept only if at least one line in any fault type
                     // has a non-blank comment. The loops stop at the first one found, so with no
@@ -221,18 +219,18 @@ namespace LorroVan.AMProVIStarting
                         // Fault types with no rows get no heading and no characteristic image.
                         if ( DtblSearch[i].Rows.Count != 0 )
                         {
-                            Add_Data_To_Array( Utilities.ReportAddHeader( "Search Test: Fault Type " + ( (FaultTypesx) i ).GetDescription(), LevelIncludeNumber.___, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
+                            Add_Data_To_Array( Utilities.ReportAddHeader( "Search Test: Fault Type " + ( (FaultTypesx) i ).GetDescription(), LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
 
                             for ( int j = 0; j < DtblSearch[i].Rows.Count; j++ )
                             {
-                                Add_Data_To_Array( Utilities.ReportAddHeader( "Line Number " + ( j + 1 ).ToString() + " of Fault Type " + ( (FaultTypesx) i ).GetDescription(), LevelIncludeNumber.____, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
+                                Add_Data_To_Array( Utilities.ReportAddHeader( "Line Number " + ( j + 1 ).ToString() + " of Fault Type " + ( (FaultTypesx) i ).GetDescription(), LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
 
                                 DataRow row = DtblSearch[i].Rows[j];
                                 VIStartingTestLineElement te = row[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as VIStartingTestLineElement;
 
                                 if ( ReportForm.Test_Results.Search_Test.Search_Lines )
                                 {
-                                    Add_Data_To_Array( Utilities.ReportAddHeader( "Data of Line Number " + ( j + 1 ).ToString() + " of Fault Type " + ( (FaultTypesx) i ).GetDescription(), LevelIncludeNumber.u_____, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
+                                    Add_Data_To_Array( Utilities.ReportAddHeader( "Data of Line Number " + ( j + 1 ).ToString() + " of Fault Type " + ( (FaultTypesx) i ).GetDescription(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
 
                                     RA_inputData.Clear();
                                     // The two layouts differ only in the trailing User Comment
@@ -260,7 +258,7 @@ namespace LorroVan.AMProVIStarting
                                     // report or when the line is marked to be shown in the report.
                                     if ( ReportForm.Test_Results.Search_Test.Search_Shots._checked || avgTe.ShowInReport )
                                     {
-                                        Add_Data_To_Array( Utilities.ReportAddHeader( "Set number:" + ( setCounter + 1 ), LevelIncludeNumber.u_____, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
+                                        Add_Data_To_Array( Utilities.ReportAddHeader( "Set number:" + ( setCounter + 1 ), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
 
                                         RA_inputData.Clear();
                                         RA_inputData.Add( new List<string> { "#", "Voltage", "Current", "Phi", "Result" } );
@@ -298,7 +296,7 @@ namespace LorroVan.AMProVIStarting
                                     if ( ReportForm.Test_Results.Search_Test.Nominal_and_Act_Values )
                                     {
                                         RA_inputData.Clear();
-                                        Add_Data_To_Array( Utilities.ReportAddHeader( "Result: Final Point for Set Number:" + ( setCounter + 1 ), LevelIncludeNumber.u_____, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
+                                        Add_Data_To_Array( Utilities.ReportAddHeader( "Result: Final Point for Set Number:" + ( setCounter + 1 ), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
 
                                         RA_inputData.Clear();
                                         // The nominal point comes from the set's nominal position,
@@ -314,7 +312,7 @@ namespace LorroVan.AMProVIStarting
                                         // Actual values and deviations are shown only when the
                                         // search passed. Any other state leaves those four cells
                                         // empty and prints only the nominal values and the state.
-                                        if ( avgTe.TestFolks[setCounter].SearchState == TestState.Pass )
+                                        if ( avgTe.TestFolks[setCounter].SearchState == TestState.Passed )
                                         {
                                             // The deviations are switched to percent format only
                                             // when the nominal magnitude is not zero. A percent of
@@ -322,9 +320,9 @@ namespace LorroVan.AMProVIStarting
                                             // the format is left unchanged.
                                             if ( ( (Complex) avgTe.TestFolks[setCounter].NominalPosition ).Magnitude != 0 )
                                             {
-                                                avgTe.TestFolks[setCounter].DevReal.FormatType = FormatTypes.PercentPrecent;
-                                                avgTe.TestFolks[setCounter].DevImaginary.FormatType = FormatTypes.PercentPrecent;
-                                                avgTe.TestFolks[setCounter].DevMagnitude.FormatType = FormatTypes.PercentPrecent;
+                                                avgTe.TestFolks[setCounter].DevReal.FormatType = FormatTypes.Percent_Dev;
+                                                avgTe.TestFolks[setCounter].DevImaginary.FormatType = FormatTypes.Percent_Dev;
+                                                avgTe.TestFolks[setCounter].DevMagnitude.FormatType = FormatTypes.Percent_Dev;
                                             }
                                             RA_inputData.Add( new List<string> { temp_0_point.Voltage.ToString( false, false, true ), temp_0_point.Current.ToString( false, false, true ), temp_1_point.Voltage.ToString( false, false, true ), temp_1_point.Current.ToString( false, false, true ), avgTe.TestFolks[setCounter].DevImaginary.ToString( false, false, true ), avgTe.TestFolks[setCounter].DevReal.ToString( false, false, true ), avgTe.TestFolks[setCounter].SearchState.GetDescription() } );
                                         }
@@ -358,17 +356,17 @@ namespace LorroVan.AMProVIStarting
             RA_inputData.Add( new List<string> { "VLN(I>)", RioData.VIStarting.Characteristic.VLNIG.ToContentString( FormatTypes.General, GlobalSetting, IsRelative ) } );
             RA_inputData.Add( new List<string> { "VLL(I>>)", RioData.VIStarting.Characteristic.VLLIGG.ToContentString( FormatTypes.General, GlobalSetting, IsRelative ) } );
             RA_inputData.Add( new List<string> { "VLN(I>>)", RioData.VIStarting.Characteristic.VLNIGG.ToContentString( FormatTypes.General, GlobalSetting, IsRelative ) } );
-            RA_inputData.Add( new List<string> { "I>", RioData.VIStarting.Characteristic.IG.ToContentString( FormatTypes.G3, GlobalSetting, IsRelative ) } );
-            RA_inputData.Add( new List<string> { "I>>", RioData.VIStarting.Characteristic.IGG.ToContentString( FormatTypes.G3, GlobalSetting, IsRelative ) } );
+            RA_inputData.Add( new List<string> { "I>", RioData.VIStarting.Characteristic.IG.ToContentString( FormatTypes.Current, GlobalSetting, IsRelative ) } );
+            RA_inputData.Add( new List<string> { "I>>", RioData.VIStarting.Characteristic.IGG.ToContentString( FormatTypes.Current, GlobalSetting, IsRelative ) } );
             // The header and the table are joined into one string so that they are added as a
             // single block.
-            Add_Data_To_Array( Utilities.ReportAddHeader( "Charachteristic", LevelIncludeNumber.___, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) + Utilities.ReportAddTable_ColumnHeader1( RA_inputData, 80, -80 ) );
+            Add_Data_To_Array( Utilities.ReportAddHeader( "Charachteristic", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) + Utilities.ReportAddTable_ColumnHeader1( RA_inputData, 80, -80 ) );
 
             RA_inputData.Clear();
             // Both tolerances are printed as percentages.
-            RA_inputData.Add( new List<string> { "Currents", RioData.VIStarting.TolCurrent.ToContentString( FormatTypes.PercentPrecent, GlobalSetting, IsRelative ) } );
-            RA_inputData.Add( new List<string> { "Voltages", RioData.VIStarting.TolVoltage.ToContentString( FormatTypes.PercentPrecent, GlobalSetting, IsRelative ) } );
-            Add_Data_To_Array( Utilities.ReportAddHeader( "Tolerances", LevelIncludeNumber.___, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) + Utilities.ReportAddTable_ColumnHeader1( RA_inputData, 80, -80 ) );
+            RA_inputData.Add( new List<string> { "Currents", RioData.VIStarting.TolCurrent.ToContentString( FormatTypes.Percent_Dev, GlobalSetting, IsRelative ) } );
+            RA_inputData.Add( new List<string> { "Voltages", RioData.VIStarting.TolVoltage.ToContentString( FormatTypes.Percent_Dev, GlobalSetting, IsRelative ) } );
+            Add_Data_To_Array( Utilities.ReportAddHeader( "Tolerances", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) + Utilities.ReportAddTable_ColumnHeader1( RA_inputData, 80, -80 ) );
         }
         
         /// <summary>
@@ -380,7 +378,7 @@ namespace LorroVan.AMProVIStarting
             // is looked up by a fixed name under ImagePath.
             if ( ReportForm.Test_Object___VI_Starting_Parameters.Characteristic )
             {
-                Add_Data_To_Array( Utilities.ReportAddHeader( "All Characteristic", LevelIncludeNumber.___, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
+                Add_Data_To_Array( Utilities.ReportAddHeader( "All Characteristic", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4 ) );
                 Add_Data_To_Array( Utilities.ReportAddImage( ImagePath + Type.ToString() + "_ImpedanceView_Zone." + ReportForm.ReportDocumentSettings.ImageType, ReportForm.ReportDocumentSettings.CharacteristicImageWidth, true ) );
             }
         }

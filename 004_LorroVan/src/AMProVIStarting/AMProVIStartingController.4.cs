@@ -3,7 +3,7 @@ using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Trigger;
+using static QuareLia.DataManager.Trigger;
 using QuareLia.Extra;
 using QuareLia.Rio;
 using System;
@@ -153,14 +153,14 @@ namespace LorroVan.AMProVIStarting
 			this.HardwareData.BinaryInputConfig.ContactDataList[0].Label = BinaryInputContactTargets.Ext_Fault.GetDescription(0);
 			this.HardwareData.BinaryInputConfig.ContactDataList[0].Target = BinaryInputContactTargets.Ext_Fault;
 			this.HardwareData.BinaryInputConfig.ContactDataList[0].Type = BinaryInputContactTypes.N;
-			this.HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.Trip;
-			this.HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.None;
-			this.HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.None;
-			this.HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.None;
-			this.HardwareData.BinaryOutputConfig.ContactDataList[0].Label = BinaryOutputContactTargets.Trip.GetDescription(0);
-			this.HardwareData.BinaryOutputConfig.ContactDataList[1].Label = BinaryOutputContactTargets.None.GetDescription(0);
-			this.HardwareData.BinaryOutputConfig.ContactDataList[2].Label = BinaryOutputContactTargets.None.GetDescription(0);
-			this.HardwareData.BinaryOutputConfig.ContactDataList[3].Label = BinaryOutputContactTargets.None.GetDescription(0);
+			this.HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.BinOut1;
+			this.HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.Not_Used;
+			this.HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.Not_Used;
+			this.HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.Not_Used;
+			this.HardwareData.BinaryOutputConfig.ContactDataList[0].Label = BinaryOutputContactTargets.BinOut1.GetDescription(0);
+			this.HardwareData.BinaryOutputConfig.ContactDataList[1].Label = BinaryOutputContactTargets.Not_Used.GetDescription(0);
+			this.HardwareData.BinaryOutputConfig.ContactDataList[2].Label = BinaryOutputContactTargets.Not_Used.GetDescription(0);
+			this.HardwareData.BinaryOutputConfig.ContactDataList[3].Label = BinaryOutputContactTargets.Not_Used.GetDescription(0);
 			// Runs after every target and label is set, so the channel mapping is built from the
 			// final configuration.
 			this.HardwareData.AnalogOutputConfig.UpdateSoftwareHardwawreChannel();
@@ -183,8 +183,8 @@ namespace LorroVan.AMProVIStarting
 			frame.AddFrag(item);
 			// The prefault and post-fault states end on time alone, after 0.1 s.
 			frame.TriggerSetting.TimeOut.Value = 0.1;
-			frame.TriggerSetting.StateTerminationType = StateTerminationTypes.State;
-			frame.TriggerSetting.Logic = TriggerLogics.OR;
+			frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+			frame.TriggerSetting.Logic = TriggerLogics.Or;
 			_Frame frame2 = new _Frame("Fault", this.XRioData, this.HardwareData, this.GlobalSetting, this.CharacteristicViewData);
 			this.TestNear.AddFrame(frame2);
 			_BaseFrag baseFrag = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, true);
@@ -192,9 +192,9 @@ namespace LorroVan.AMProVIStarting
 			frame2.AddFrag(baseFrag);
 			// The fault state ends at the first trip, or at 1.5 s if no trip comes.
 			frame2.TriggerSetting.TimeOut.Value = 1.5;
-			frame2.TriggerSetting.StateTerminationType = StateTerminationTypes.FirstConditionEvent;
-			frame2.TriggerSetting.Conditions[0] = TriggerConditions.Trip;
-			frame2.TriggerSetting.Logic = TriggerLogics.OR;
+			frame2.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
+			frame2.TriggerSetting.Conditions[0] = TriggerConditions._01;
+			frame2.TriggerSetting.Logic = TriggerLogics.Or;
 			// After the trigger, the fault state is held for a delay linked to the XRIO trip-time
 			// parameter.
 			frame2.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME", 1.0, 0.0);
@@ -209,7 +209,7 @@ namespace LorroVan.AMProVIStarting
 					this.VectorViewData[i][j].txt_A = 1E-07;
 				}
 			}
-			baseFrag.UpdateValue(null, false, TransducerMeterChangedRefrences.TestPoint);
+			baseFrag.UpdateValue(null, false, TransducerMeterChangedRefrences.FragmentValueChange);
 			// The fault frame holds three frags. Only the first uses the VIStarting output mode
 			// and the true flag; the other two are built with false.
 			_BaseFrag item2 = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, false);
@@ -221,8 +221,8 @@ namespace LorroVan.AMProVIStarting
 			_BaseFrag item4 = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, true);
 			frame3.AddFrag(item4);
 			frame3.TriggerSetting.TimeOut.Value = 0.1;
-			frame3.TriggerSetting.StateTerminationType = StateTerminationTypes.State;
-			frame3.TriggerSetting.Logic = TriggerLogics.OR;
+			frame3.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+			frame3.TriggerSetting.Logic = TriggerLogics.Or;
 			// MagneticCursor is null if the base cursor is not a VIStartingTestPointElement, so
 			// this call needs one set by now. Both test-info loads come after all three frames are
 			// added, so they see the full prefault, fault and post-fault sequence.
@@ -246,7 +246,7 @@ namespace LorroVan.AMProVIStarting
 			this.SignalViewData.C4Time = this.SignalViewData.C2Time - this.SignalViewData.C1Time;
 			this.SignalViewData.C5Time = this.SignalViewData.C3Time - this.SignalViewData.C2Time;
 			this.SignalViewData.C6Time = this.SignalViewData.C1Time - this.SignalViewData.C3Time;
-			SaveAndLoadZedGraphs saveAndLoadZedGraphs = this.SignalViewData.ZedgraphData[SignalViewDiagrams.Vamp];
+			SaveAndLoadZedGraphs saveAndLoadZedGraphs = this.SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogVa];
 			// A diagram may be missing from ZedgraphData, so each one is checked for null before
 			// its range is set.
 			if (saveAndLoadZedGraphs != null)
@@ -255,14 +255,14 @@ namespace LorroVan.AMProVIStarting
 				saveAndLoadZedGraphs.Ymax = 99.24516;
 				saveAndLoadZedGraphs.Visibility = true;
 			}
-			saveAndLoadZedGraphs = this.SignalViewData.ZedgraphData[SignalViewDiagrams.Iamp];
+			saveAndLoadZedGraphs = this.SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogIa];
 			if (saveAndLoadZedGraphs != null)
 			{
 				saveAndLoadZedGraphs.Ymin = -0.0055;
 				saveAndLoadZedGraphs.Ymax = 0.00552;
 				saveAndLoadZedGraphs.Visibility = true;
 			}
-			saveAndLoadZedGraphs = this.SignalViewData.ZedgraphData[SignalViewDiagrams.Fault];
+			saveAndLoadZedGraphs = this.SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcDigital];
 			if (saveAndLoadZedGraphs != null)
 			{
 				saveAndLoadZedGraphs.Visibility = true;
@@ -280,12 +280,12 @@ namespace LorroVan.AMProVIStarting
 		protected override void InitDataSourcesAndVariables()
 		{
 			base.InitDataSourcesAndVariables();
-			this.AbsoluteSearchResolution.FormatType = FormatTypes.DoubleMiliSecond;
+			this.AbsoluteSearchResolution.FormatType = FormatTypes.Time;
 			this.AbsoluteSearchResolution.Value = 0.5;
 			this.RelativeSearchResolution.FormatType = FormatTypes.Percent;
-			this.SearchInterval.FormatType = FormatTypes.DoubleMiliSecond;
+			this.SearchInterval.FormatType = FormatTypes.Time;
 			this.SearchInterval.Value = 0.2;
-			this.ILoadAmplitude.FormatType = FormatTypes.Auto;
+			this.ILoadAmplitude.FormatType = FormatTypes.Current;
 			this.DtblShot = new List<DataTable>();
 			this.DtblCheck = new List<DataTable>();
 			this.DtblSearch = new List<DataTable>();
@@ -347,7 +347,7 @@ namespace LorroVan.AMProVIStarting
 				this.SequenceFaultTypeManualSelection.Add(false);
 			}
 			// Accepts signed values from -1E16 to 1E16 and can be linked to XRIO.
-			this.ITest = new Content(this.GlobalSetting, FormatTypes.Auto, this.XRioData, TypeOfTextNumbers.SignedDeciaml, 0.0, 1E+16, -1E+16, false, "na", "na", "", false)
+			this.ITest = new Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1E+16, -1E+16, false, "na", "na", "", false)
 			{
 				CanLinkToXRIO = true,
 				DefaultSelectionBackColor = System.Drawing.Color.White,
@@ -397,7 +397,7 @@ namespace LorroVan.AMProVIStarting
 		{
 			// The view type is set before the ignore characteristic is loaded and before the base
 			// load runs.
-			this.CharacteristicViewData.Type = CharacteristicViewTypes.SingleZValue;
+			this.CharacteristicViewData.Type = CharacteristicViewTypes.Other;
 			this.LoadIgnoreCharacteristic();
 			base.AfterLoad(forReport);
 		}

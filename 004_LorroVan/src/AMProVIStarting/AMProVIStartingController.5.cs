@@ -114,7 +114,7 @@ namespace LorroVan.AMProVIStarting
                                             // image cell empty (DBNull).
                                             switch (tppShot.State)
                                             {
-                                                case TestState.NotTested:
+                                                case TestState.Not_Tested:
                                                     drShot[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.notTested;
                                                     tppShot.LineItem.Symbol.Type = SymbolType.Circle;
                                                     tppShot.LineItem.Color = System.Drawing.Color.Gray;
@@ -140,7 +140,7 @@ namespace LorroVan.AMProVIStarting
                                                     tppShot.LineItem.Symbol.Border.Width = 3;
                                                     tppShot.LineItem.Symbol.Size = 8;
                                                     break;
-                                                case TestState.OutOfRange:
+                                                case TestState.Out_Of_Range:
                                                     drShot[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.outOfRange;
                                                     tppShot.LineItem.Symbol.Type = SymbolType.Circle;
                                                     tppShot.LineItem.Color = System.Drawing.Color.Magenta;
@@ -205,7 +205,7 @@ namespace LorroVan.AMProVIStarting
                                                     tpp.LineItem = new LineItem("", new[] { tpp.Position.X }, new[] { tpp.Position.Y }, System.Drawing.Color.Gray, SymbolType.Circle, 10, false);
                                                     switch (tpp.State)
                                                     {
-                                                        case TestState.NotTested:
+                                                        case TestState.Not_Tested:
                                                             tpp.LineItem.Symbol.Type = SymbolType.Circle;
                                                             tpp.LineItem.Color = System.Drawing.Color.Gray;
                                                             tpp.LineItem.Symbol.Border.Width = 2;
@@ -228,7 +228,7 @@ namespace LorroVan.AMProVIStarting
                                                             tpp.LineItem.Symbol.Border.Width = 3;
                                                             tpp.LineItem.Symbol.Size = 8;
                                                             break;
-                                                        case TestState.OutOfRange:
+                                                        case TestState.Out_Of_Range:
                                                             tpp.LineItem.Symbol.Type = SymbolType.Circle;
                                                             tpp.LineItem.Color = System.Drawing.Color.Magenta;
                                                             tpp.LineItem.Symbol.Border.Width = 2;
@@ -243,7 +243,7 @@ namespace LorroVan.AMProVIStarting
                                             // ends the load.
                                             var drCheck = DtblCheck[tplCheck.FaultType].NewRow();
 
-                                            drCheck[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = tplCheck.State == TestState.OutOfRange ? Properties.Resources.outOfRange : Properties.Resources.notTested;
+                                            drCheck[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = tplCheck.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.notTested;
                                             drCheck[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(tplCheck.State.GetDescription(), null);
                                             drCheck[MutualShotCheckSearchTableColumnNames.colVoltage.ToString()] = tplCheck.Voltage;
                                             drCheck[MutualShotCheckSearchTableColumnNames.colCurrent.ToString()] = tplCheck.Current;
@@ -294,7 +294,7 @@ namespace LorroVan.AMProVIStarting
                                                     tppTemp.LineItem = new LineItem("", new[] { tppTemp.Position.X }, new[] { tppTemp.Position.Y }, System.Drawing.Color.Gray, SymbolType.Circle, 10, false);
                                                     switch (tppTemp.State)
                                                     {
-                                                        case TestState.NotTested:
+                                                        case TestState.Not_Tested:
                                                             tppTemp.LineItem.Symbol.Type = SymbolType.Circle;
                                                             tppTemp.LineItem.Color = System.Drawing.Color.Gray;
                                                             tppTemp.LineItem.Symbol.Border.Width = 2;
@@ -317,7 +317,7 @@ namespace LorroVan.AMProVIStarting
                                                             tppTemp.LineItem.Symbol.Border.Width = 3;
                                                             tppTemp.LineItem.Symbol.Size = 8;
                                                             break;
-                                                        case TestState.OutOfRange:
+                                                        case TestState.Out_Of_Range:
                                                             tppTemp.LineItem.Symbol.Type = SymbolType.Circle;
                                                             tppTemp.LineItem.Color = System.Drawing.Color.Magenta;
                                                             tppTemp.LineItem.Symbol.Border.Width = 2;
@@ -328,7 +328,7 @@ namespace LorroVan.AMProVIStarting
 
                                             var drTemp = DtblSearch[tplTemp.FaultType].NewRow();
 
-                                            drTemp[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = tplTemp.State == TestState.OutOfRange ? Properties.Resources.outOfRange : Properties.Resources.notTested;
+                                            drTemp[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = tplTemp.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.notTested;
                                             drTemp[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(tplTemp.State.GetDescription(), null);
                                             drTemp[MutualShotCheckSearchTableColumnNames.colVoltage.ToString()] = tplTemp.Voltage;
                                             drTemp[MutualShotCheckSearchTableColumnNames.colCurrent.ToString()] = tplTemp.Current;
@@ -345,7 +345,7 @@ namespace LorroVan.AMProVIStarting
                                             // and have no reach text yet, so text already saved in
                                             // the file is kept. The generated text is then locked
                                             // as read-only.
-                                            if (tplTemp.State != TestState.NotTested && string.IsNullOrEmpty(tplTemp.Reach.SText))
+                                            if (tplTemp.State != TestState.Not_Tested && string.IsNullOrEmpty(tplTemp.Reach.SText))
                                             {
                                                 var s = "";
                                                 for (var tf = 0; tf < tplTemp.TestFolks.Count; tf++)
@@ -382,7 +382,7 @@ namespace LorroVan.AMProVIStarting
                             default:
                                 // Unknown sections are reported as critical but skipped, so
                                 // loading continues with the next sibling.
-                                ErrorWarnings.Add(new ErrorWarning("Unknown element", stackTrace, childElement.Name.LocalName, Utilities.GetPath(childElement, "/", false), ErrorWarningTypes.Critical));
+                                ErrorWarnings.Add(new ErrorWarning("Unknown element", stackTrace, childElement.Name.LocalName, Utilities.GetPath(childElement, "/", false), ErrorWarningTypes.Error));
                                 break;
                         }
 
@@ -401,14 +401,14 @@ namespace LorroVan.AMProVIStarting
                 {
                     // The root name does not match. Nothing is loaded and the current tables keep
                     // their rows.
-                    ErrorWarnings.Add(new ErrorWarning("Invalid element", stackTrace, xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : Utilities.GetPath(xElement, "/", false), ErrorWarningTypes.Critical));
+                    ErrorWarnings.Add(new ErrorWarning("Invalid element", stackTrace, xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : Utilities.GetPath(xElement, "/", false), ErrorWarningTypes.Error));
                 }
             }
             catch
             {
                 // Any exception is reduced to one critical entry. Rows and settings loaded before
                 // the failure are kept, not rolled back.
-                ErrorWarnings.Add(new ErrorWarning("Invalid element", stackTrace, xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : Utilities.GetPath(xElement, "/", false), ErrorWarningTypes.Critical));
+                ErrorWarnings.Add(new ErrorWarning("Invalid element", stackTrace, xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : Utilities.GetPath(xElement, "/", false), ErrorWarningTypes.Error));
             }
         }
         #endregion

@@ -1,7 +1,7 @@
 using QuareLia;
 using QuareLia.DataManager;
 using System.Collections.Generic;
-using static QuareLia.Global;
+using QuareLia.Global;
 using static System.Math;
 using LorroVan.Medium;
 using System;
@@ -23,8 +23,8 @@ namespace LorroVan.AMProVIStarting
             base.InitReport(byTemplate);
             // The clone is cast with "as", so if the template package holds a settings object of
             // another type, ReportSettings becomes null and ReportForm fails on first use.
-            ReportSettings = byTemplate ? SWS.Settings.ReportSettingsPackage.VIStartingReportSettings.Clone() as ReportSettings : new VIStartingReportSettings(ReportAndSettingTypes.DigitalBourceGenerator);
-            InternalReportSettings = byTemplate ? SWS.Settings.ReportSettingsPackage.VIStartingReportSettings.Clone() as ReportSettings : new VIStartingReportSettings(ReportAndSettingTypes.DigitalBourceGenerator);
+            ReportSettings = byTemplate ? SWS.Settings.ReportSettingsPackage.VIStartingReportSettings.Clone() as ReportSettings : new VIStartingReportSettings(ReportAndSettingTypes.VIStarting);
+            InternalReportSettings = byTemplate ? SWS.Settings.ReportSettingsPackage.VIStartingReportSettings.Clone() as ReportSettings : new VIStartingReportSettings(ReportAndSettingTypes.VIStarting);
         }
 
        /// <summary>
@@ -67,24 +67,24 @@ namespace LorroVan.AMProVIStarting
             // HtmlData already holds is returned.
             if (ReportForm._checked == true)
             {
-                Add_Data_To_Array(Utilities.ReportAddHeader($"AMPro VI Starting: {FileName}", LevelIncludeNumber.NoInclude,
+                Add_Data_To_Array(Utilities.ReportAddHeader($"AMPro VI Starting: {FileName}", LevelIncludeNumber.H1,
                                                         ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 #region ReportForm.Abstract
                 if (ReportForm.Abstract._checked == true)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader($"Abstract: ", LevelIncludeNumber.NoInclude, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader($"Abstract: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     #region   Test_State
                     if (ReportForm.Abstract.Test_State._checked == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test State: ", LevelIncludeNumber.NoInclude, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)); 
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test State: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4)); 
                         if (ReportForm.Abstract.Test_State.Summary == true)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Summary", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Summary", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             Test_State_Summary();
                         }
                         if (ReportForm.Abstract.Test_State.Detail == true)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Detail", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Detail", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             ___ReportForm_Abstract_Test_State_Detail();
                         }
                     }
@@ -95,7 +95,7 @@ namespace LorroVan.AMProVIStarting
                     // if single options inside are set.
                     if (ReportForm.Abstract.Date_and_Time._checked == true && ReportForm.Abstract.Date_and_Time.Format_Type._checked == true && ReportForm.Abstract.Date_and_Time.Cases._checked == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Date and Time", LevelIncludeNumber.NoInclude, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Date and Time", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Abstract_Date_and_Time(ReportForm.Abstract.Date_and_Time.Format_Type._checked,
                             ReportForm.Abstract.Date_and_Time.Format_Type.Persian,
                             ReportForm.Abstract.Date_and_Time.Format_Type.Christian,
@@ -118,7 +118,7 @@ namespace LorroVan.AMProVIStarting
                     #region Test_Module
                     if (ReportForm.Abstract.Test_Module == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Module", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Module", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Abstract_Test_Module(
                           ReportForm.ReportDocumentSettings.ShowBorder);
                     }
@@ -146,12 +146,12 @@ namespace LorroVan.AMProVIStarting
                 #region ReportForm.Test_Object___General_Data
                 if (ReportForm.Test_Object___General_Data._checked == true)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader($"Test Object - General Data: ", LevelIncludeNumber.NoInclude, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader($"Test Object - General Data: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     #region   Device_Settings
                     if (ReportForm.Test_Object___General_Data.Device_Settings._checked == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Device Settings: ", LevelIncludeNumber.NoInclude, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Device Settings: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Substation_Bay == true)
                         {
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Substation_Bay();
@@ -162,27 +162,27 @@ namespace LorroVan.AMProVIStarting
                         }
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Nominal_Value == true)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Nominal Value", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Nominal Value", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Nominal_Value();
                         }
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Residual_Voltage_Current_Factors == true)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Residual Voltage/Current Factors", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Residual Voltage/Current Factors", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Residual_Voltage_Current_Factors();
                         }
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Limits == true)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Limits", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Limits", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Limits();
                         }
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Debounce_Deglitch_Filters == true)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Debounce/Deglitch Filters", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Debounce/Deglitch Filters", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Debounce_Deglitch_Filters();
                         }
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Overload_Detection == true)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Overload Detection", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Overload Detection", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Overload_Detection();
                         }
                     }
@@ -190,7 +190,7 @@ namespace LorroVan.AMProVIStarting
                     #region Other_RIO_Functions
                     if (ReportForm.Test_Object___General_Data.Other_RIO_Functions == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Other RIO Functions", LevelIncludeNumber.NoInclude, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Other RIO Functions", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Object___General_Data_Other_RIO_Functions();
                     }
                     #endregion
@@ -199,20 +199,20 @@ namespace LorroVan.AMProVIStarting
                 #region ReportForm.Test_Object___VI_Starting_Parameters
                 if (ReportForm.Test_Object___VI_Starting_Parameters._checked == true)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader($"Test Object - VI Starting Parameters: ", LevelIncludeNumber.NoInclude, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader($"Test Object - VI Starting Parameters: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     // The Setting and Characteristic options both emit a heading titled
                     // "Characteristic". If both are checked, the report shows two headings with
                     // the same title.
                     if (ReportForm.Test_Object___VI_Starting_Parameters.Setting == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Characteristic", LevelIncludeNumber.NoInclude, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Characteristic", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Object___VIStarting_Parameters_Setting();
                     }
                     #region   Characteristic
                     if (ReportForm.Test_Object___VI_Starting_Parameters.Characteristic == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Characteristic", LevelIncludeNumber.NoInclude, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Characteristic", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Object___VIStarting_Parameters_Characteristic();
                     }
                     #endregion
@@ -229,18 +229,18 @@ namespace LorroVan.AMProVIStarting
                 #region ReportForm.Hardware_Configuration
                 if (ReportForm.Hardware_Configuration._checked == true)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader($"Hardware Configuration: ", LevelIncludeNumber.NoInclude, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader($"Hardware Configuration: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     #region Test_Equipment
                     if (ReportForm.Hardware_Configuration.Test_Equipment == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Equipment", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Equipment", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Hardware_Configuration_Test_Equipment();
                     }
                     #endregion
                     #region Hardware_Check
                     if (ReportForm.Hardware_Configuration.Hardware_Check == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Check", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Check", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Hardware_Configuration_Hardware_Check();
                     }
                     #endregion
@@ -249,28 +249,28 @@ namespace LorroVan.AMProVIStarting
                     // selected, so this option has no effect unless that section is checked.
                     if (ReportForm.Hardware_Configuration.Analog_Outputs == true && ReportForm.Test_Object___General_Data._checked == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog Outputs", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog Outputs", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Hardware_Configuration_Analog_Outputs();
                     }
                     #endregion
                     #region Analog_Inputs
                     if (ReportForm.Hardware_Configuration.Binary_Analog_Inputs == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary/Analog Inputs", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary/Analog Inputs", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Hardware_Configuration_Binary_Analog_Inputs();
                     }
                     #endregion
                     #region Binary_Outputs
                     if (ReportForm.Hardware_Configuration.Binary_Outputs == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary Outputs", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary Outputs", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Hardware_Configuration_Binary_Outputs();
                     }
                     #endregion
                     #region Analog_DC_Input
                     if (ReportForm.Hardware_Configuration.Analog_DC_Input == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog DC Input", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog DC Input", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Hardware_Configuration_Analog_DC_Input();
                     }
                     #endregion
@@ -281,32 +281,32 @@ namespace LorroVan.AMProVIStarting
                 // around it.
                 if (ReportForm.Linked_XRIO_References == true)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Linked XRIO References", LevelIncludeNumber.NoInclude, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Linked XRIO References", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     ___ReportForm_Linked_XRIO_References(); 
                 }
                 #endregion
                 #region ReportForm.Test_Settings
                 if (ReportForm.Test_Settings._checked == true)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader($"Test Settings: ", LevelIncludeNumber.NoInclude, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader($"Test Settings: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     #region   Times                    
                     if (ReportForm.Test_Settings.Times == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Times", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Times", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Settings_Times();
                     }
                     #endregion
                     #region Other
                     if (ReportForm.Test_Settings.Other == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Other", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Other", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Settings_Other();
                     }
                     #endregion
                     #region Search_Settings
                     if (ReportForm.Test_Settings.Search_Settings == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Search Settings", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Search Settings", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Settings_Search_Settings();
                     }
                     #endregion
@@ -320,7 +320,7 @@ namespace LorroVan.AMProVIStarting
                     #region Trigger_Details
                     if (ReportForm.Test_Settings.Trigger_Details == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Trigger Details", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Trigger Details", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Settings_Trigger_Details();
                     }
                     #endregion
@@ -330,7 +330,7 @@ namespace LorroVan.AMProVIStarting
                 #region ReportForm.Test_Results
                 if (ReportForm.Test_Results._checked == true)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader($"Test Results: ", LevelIncludeNumber.NoInclude, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader($"Test Results: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     #region   Shot_Test
                     // The Shot, Check and Search result writers add no heading in this method.
                     if (ReportForm.Test_Results.Shot_Test._checked == true)
@@ -354,7 +354,7 @@ namespace LorroVan.AMProVIStarting
                     #region Final_Shots
                     if (ReportForm.Test_Results.Final_Shots._checked == true)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Final Shots: ", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Final Shots: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         // Cursor data has no heading here, while Signal View below gets a Level3
                         // heading under the Level2 "Final Shots".
@@ -364,7 +364,7 @@ namespace LorroVan.AMProVIStarting
                         }
                         if (ReportForm.Test_Results.Final_Shots.Signal_View == true)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             ___ReportForm_Test_Results_Final_Shots_Signal_View("");
 
                         }

@@ -85,7 +85,7 @@ namespace LorroVan.Communication
         }
         private string RequestCommunicationController_String(InterCommunicationCommands rqst, string option)
         {
-            return Request_String(rqst, option, KnownAppIDs.AMT_CC.ToString());
+            return Request_String(rqst, option, KnownAppIDs.CommunicationController.ToString());
         }
         /// <summary>
         /// destinationIDs is not passed on, so the request goes out with only MyID, the command
@@ -120,7 +120,7 @@ namespace LorroVan.Communication
         }
 
         /// <summary>
-        /// Unparseable options leave index at 0, and unknown commands become NoneCommand and are
+        /// Unparseable options leave index at 0, and unknown commands become InvalidCMD and are
         /// ignored. Only the three window and order commands raise Changed.
         /// </summary>
         public void NotifyMessage(string sourceID, string rqst, string option)
@@ -128,13 +128,13 @@ namespace LorroVan.Communication
             int index = 0;
             int.TryParse(option, out index);
 
-            InterCommunicationCommands Rqst = InterCommunicationCommands.NoneCommand;
+            InterCommunicationCommands Rqst = InterCommunicationCommands.InvalidCMD;
             Enum.TryParse(rqst, out Rqst);
             switch (Rqst)
             {
 
 
-                case InterCommunicationCommands.CloseWindowCMD:
+                case InterCommunicationCommands.CloseWindow:
                     OnChanged(new AMTDeviceControllerChangeEventArgs() { Type = AMTDeviceControllerChangeEventArgs.Types.CloseWindowCMD, Option = option });
                     break;
 
@@ -160,7 +160,7 @@ namespace LorroVan.Communication
             int index = 0;
             int.TryParse(option, out index);
 
-            InterCommunicationCommands Rqst = InterCommunicationCommands.NoneCommand;
+            InterCommunicationCommands Rqst = InterCommunicationCommands.InvalidCMD;
             Enum.TryParse(rqst, out Rqst);
 
            
@@ -172,14 +172,14 @@ namespace LorroVan.Communication
         {
 
 
-            RequestCommunicationController_String(InterCommunicationCommands.ConnectAMT, string.Format("{0}", DeviceIndex));
+            RequestCommunicationController_String(InterCommunicationCommands.Connect, string.Format("{0}", DeviceIndex));
 
 
         }
         public void Disconnect(bool waitForDisconnect = true, bool connectAfterAFewSecond = false)
         {
 
-            RequestCommunicationController_String(InterCommunicationCommands.DisconnectAMT, string.Format("{0}", DeviceIndex));
+            RequestCommunicationController_String(InterCommunicationCommands.Disconnect, string.Format("{0}", DeviceIndex));
 
 
 
@@ -187,14 +187,14 @@ namespace LorroVan.Communication
 
         public void Rent(string tenantName)
         {
-            RequestCommunicationController_String(InterCommunicationCommands.RentAMT, string.Format("{0}", DeviceIndex));
+            RequestCommunicationController_String(InterCommunicationCommands.Rent, string.Format("{0}", DeviceIndex));
 
         }
 
         public void GiveBack()
         {
 
-            RequestCommunicationController_String(InterCommunicationCommands.GiveBackAMT, string.Format("{0}", DeviceIndex));
+            RequestCommunicationController_String(InterCommunicationCommands.GiveBack, string.Format("{0}", DeviceIndex));
 
 
 
@@ -202,7 +202,7 @@ namespace LorroVan.Communication
 
         /// <summary>
         /// A null reply triggers Disconnect(false, true) and returns null. Disconnect ignores both
-        /// flags and only sends DisconnectAMT.
+        /// flags and only sends Disconnect.
         /// </summary>
         public AMProRecievePacket SendAndRecieve(AMProSendPacket packet)
         {
@@ -231,12 +231,12 @@ namespace LorroVan.Communication
 
         public void SetIsSilentToFalse()
         {
-            RequestCommunicationController_String(InterCommunicationCommands.SetIsSilentToFalse, string.Format("{0}", DeviceIndex));
+            RequestCommunicationController_String(InterCommunicationCommands.IsSilentFalse, string.Format("{0}", DeviceIndex));
         }
 
         public void SetIsSilentToTrue()
         {
-            RequestCommunicationController_String(InterCommunicationCommands.SetIsSilentToTrue, string.Format("{0}", DeviceIndex));
+            RequestCommunicationController_String(InterCommunicationCommands.IsSilentTrue, string.Format("{0}", DeviceIndex));
         }
 
         public void StartSendSync()
@@ -260,7 +260,7 @@ namespace LorroVan.Communication
                 string result = "";
                 try
                 {
-                    result = RequestCommunicationController_String(InterCommunicationCommands.GetLiveData, DeviceIndex.ToString());
+                    result = RequestCommunicationController_String(InterCommunicationCommands.LiveData, DeviceIndex.ToString());
                     // An empty reply when not joined makes XElement.Parse throw, which leads to
                     // the catch path.
                     LiveData.LoadXml(System.Xml.Linq.XElement.Parse(result));
@@ -297,7 +297,7 @@ namespace LorroVan.Communication
                     {
                         if (Global.SWS.Settings.UseService)
                         {
-                            MySystem.Windows.Forms.MessageBox.Show("Service connection has faced problems, Service must be Restart, this may cause you to disconnect from your device. ", "Error In Connection", MySystem.Windows.Forms.MessageBoxButtons.OK, MySystem.Windows.Forms.MessageBoxIcon.Warning);
+                            System.Windows.Forms.MessageBox.Show("Service connection has faced problems, Service must be Restart, this may cause you to disconnect from your device. ", "Error In Connection", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                             Utilities.Diagnostics_Print("Parent: " + ParentName + "   client.UpdateLiveData_And_TroubleshootConnection ==>> catch ==>> RestartService\n" + "**********************************************\n\n");
                         }
                         counterForRestartService = 0;
@@ -321,14 +321,14 @@ namespace LorroVan.Communication
         public void OpenPreference(int selectTab)
         {
 
-            RequestCommunicationController_String(InterCommunicationCommands.OpenPreference, selectTab.ToString());
+            RequestCommunicationController_String(InterCommunicationCommands.OpenPreferences, selectTab.ToString());
 
 
         }
         public void OnOpenAboutUs()
         {
 
-            RequestCommunicationController_String(InterCommunicationCommands.OpenAboutUs, "");
+            RequestCommunicationController_String(InterCommunicationCommands.OnOpenAboutUs, "");
 
         }
 
@@ -367,7 +367,7 @@ namespace LorroVan.Communication
             // ForceSave is set only for serialization and reset afterwards, so the caller's orders
             // object keeps its original flag. If SendMessage throws, the flag stays true.
             orders.ForceSave = true;
-            SendMessage(InterCommunicationCommands.CloseWindowCMD, orders.GetXml(false).ToString(System.Xml.Linq.SaveOptions.DisableFormatting), roomID);
+            SendMessage(InterCommunicationCommands.CloseWindow, orders.GetXml(false).ToString(System.Xml.Linq.SaveOptions.DisableFormatting), roomID);
             orders.ForceSave = false;
         }
     }

@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioDifferential
+namespace LorroVan.AMProDifferential
 {
     /// <summary>
     /// Member names read as column names; renaming one changes the column it refers to.

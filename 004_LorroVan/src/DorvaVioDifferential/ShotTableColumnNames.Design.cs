@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioDifferential
+namespace LorroVan.AMProDifferential
 {
     /// <summary>
     /// Same members as CheckSearchTableColumnNames, but a separate type.

@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioDistance
+namespace LorroVan.AMProDistance
 {
     /// <summary>
     /// Declaration order sets the underlying values; append new columns at the end.

@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioDistance
+namespace LorroVan.AMProDistance
 {
     /// <summary>
     /// Begins with the same seven members as DistanceCheckSearchTableColumns, then adds three.

@@ -2,54 +2,26 @@ using LorroVan.Medium;
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using MySystem;
-using MySystem.Drawing;
+using System.Drawing;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 
-namespace LorroVan.DorvaVioDistance
+namespace LorroVan.AMProDistance
 {
     /// <summary>
     /// Class implementing the Controller for the distance test
     /// </summary>
-    public class DorvaVioDistanceController : MediumController, IDisposable
+    public partial class AMProDistanceController : MediumController, IDisposable
     {
         #region Properties
-        /// <summary>
-        /// Get the fault type count
-        /// </summary>
-        public override int FaultTypeCount => MagnitudeAndAngleColumns.PC_And_IL_PN - MagnitudeAndAngleColumns.PC_And_IL_N + 1;
-
         /// <summary>
         /// If true LL equals LE for PreFault, Fault and PostFault
         /// </summary>
         [DisplayName("LL = LE")]
         [Description("If true LL equals LE for PreFault, Fault and PostFault")]
         public bool LL_Same_as_LE { get; set; }
-
-        /// <summary>
-        /// Gets or sets the Magnetic Cursor 
-        /// </summary>
-        public DistanceTestPointElement MagneticCursor { get; set; }
-        /// <summary>
-        /// Gets or sets the Magnetic Check Line
-        /// </summary>
-        public DistanceTestLineElement MagneticCheckLine { get; set; }
-        /// <summary>
-        /// Gets or sets the Magnetic Search Line
-        /// </summary>
-        public DistanceTestLineElement MagneticSearchLine { get; set; }
-
-        /// <summary>
-        /// Gets the list of "Of" options for a fault type
-        /// </summary>
-        public List<List<string>> OfList { get; set; }
-        /// <summary>
-        /// Gets the list of values of "Of" options for a fault type
-        /// </summary>
-        public List<List<double>> OfValue { get; set; }
         #endregion
 
         #region MediumController overrides
@@ -63,15 +35,15 @@ namespace LorroVan.DorvaVioDistance
             // contents set up below must already exist.
             base.InitDataSourcesAndVariables();
 
-            AbsoluteSearchResolution.FormatType = FormatTypes.time;
+            AbsoluteSearchResolution.FormatType = FormatTypes.Time;
             AbsoluteSearchResolution.Value = Constants.DefaultAbsoluteResolution;
 
-            RelativeSearchResolution.FormatType = FormatTypes.percentage;
+            RelativeSearchResolution.FormatType = FormatTypes.Percent;
 
-            SearchInterval.FormatType = FormatTypes.time;
+            SearchInterval.FormatType = FormatTypes.Time;
             SearchInterval.Value = Constants.DefaultSearchInterval;
 
-            ILoadAmplitude.FormatType = FormatTypes.current_A;
+            ILoadAmplitude.FormatType = FormatTypes.Current;
 
             MaxFaultTimeAbs.Value = Constants.DefaultMaxFaultTimeAbs;
 
@@ -178,7 +150,7 @@ namespace LorroVan.DorvaVioDistance
                 // The three test contents must exist before SetMinMaxOfContet and the LinkToXrio
                 // calls below, which dereference them. ITestLE and ITestLL share limits and the
                 // same XRIO links and differ only in Tag.
-                ITestLE = new Content(GlobalSetting, FormatTypes.current_A, XRioData, TypeOfTextNumbers.unsigned_with_sign, Constants.DefaultMinCurrentITest, Constants.DefaultMaxCurrentITest, Constants.MinLimitToAutoMode, false, "na", "na", "", false)
+                ITestLE = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Constants.DefaultMinCurrentITest, Constants.DefaultMaxCurrentITest, Constants.MinLimitToAutoMode, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     DefaultSelectionBackColor = System.Drawing.Color.White,
@@ -186,7 +158,7 @@ namespace LorroVan.DorvaVioDistance
                     Tag = "ITest"
                 };
 
-                ITestLL = new Content(GlobalSetting, FormatTypes.current_A, XRioData, TypeOfTextNumbers.unsigned_with_sign, Constants.DefaultMinCurrentITest, Constants.DefaultMaxCurrentITest, Constants.MinLimitToAutoMode, false, "na", "na", "", false)
+                ITestLL = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Constants.DefaultMinCurrentITest, Constants.DefaultMaxCurrentITest, Constants.MinLimitToAutoMode, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     DefaultSelectionBackColor = System.Drawing.Color.White,
@@ -194,7 +166,7 @@ namespace LorroVan.DorvaVioDistance
                     Tag = "ITestLL"
                 };
 
-                VTest = new Content(GlobalSetting, FormatTypes.voltage_phase_V, XRioData, TypeOfTextNumbers.unsigned_with_sign, Constants.DefaultMinVTest, Constants.DefaultMaxVOutput, Constants.MinLimitToAutoMode, false, "na", "na", "", false)
+                VTest = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Constants.DefaultMinVTest, Constants.DefaultMaxVOutput, Constants.MinLimitToAutoMode, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     DefaultSelectionBackColor = System.Drawing.Color.White,
@@ -444,9 +416,9 @@ namespace LorroVan.DorvaVioDistance
             // entry.
             for (int i = 0; i < FaultTypeCount; i++)
             {
-                for (int j = 0; j < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.AllRows); j++)
+                for (int j = 0; j < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.AllItems); j++)
                 {
-                    if (RioData.Distance.ProtectionDevice.Zones[j, CollectionIndexerOption.AllRows].BelongsToFaultType(i) && RioData.Distance.ProtectionDevice.Zones[j, CollectionIndexerOption.AllRows].ZoneActive)
+                    if (RioData.Distance.ProtectionDevice.Zones[j, CollectionIndexerOption.AllItems].BelongsToFaultType(i) && RioData.Distance.ProtectionDevice.Zones[j, CollectionIndexerOption.AllItems].ZoneActive)
                     {
                         // The all-zones entry is inserted once, just before the first matching
                         // zone, so it always sits at index 1 when any zone qualifies.
@@ -455,8 +427,8 @@ namespace LorroVan.DorvaVioDistance
                             OfList[i].Add(Constants.OfZones);
                             OfValue[i].Add(RioData.Distance.ProtectionDevice.AllZoneZMax(i));
                         }
-                        OfList[i].Add(RioData.Distance.ProtectionDevice.Zones[j, CollectionIndexerOption.AllRows].Label.ToString());
-                        OfValue[i].Add(RioData.Distance.ProtectionDevice.Zones[j, CollectionIndexerOption.AllRows].Z);
+                        OfList[i].Add(RioData.Distance.ProtectionDevice.Zones[j, CollectionIndexerOption.AllItems].Label.ToString());
+                        OfValue[i].Add(RioData.Distance.ProtectionDevice.Zones[j, CollectionIndexerOption.AllItems].Z);
                     }
                 }
             }
@@ -478,7 +450,7 @@ namespace LorroVan.DorvaVioDistance
                 // because this is double division. Row 0 of the decimal places table must exist.
                 if (RioData.Distance.ProtectionDevice.ImpedanceInPrimaryValues)
                 {
-                    return 1 / (GlobalSetting.NumberOfDecimalPlaces.DtblNumberOfDecimalPlacesData.Rows[0][DTBLNumberOfDecimalPlaces.Z.ToString()] as NumberOfDecimalPlacesData).PrimaryBaseValue;
+                    return 1 / (GlobalSetting.NumberOfDecimalPlaces.DtblNumberOfDecimalPlacesData.Rows[0][DTBLNumberOfDecimalPlaces.colObject.ToString()] as NumberOfDecimalPlacesData).PrimaryBaseValue;
                 }
                 // Secondary values need no scaling.
                 return 1;

@@ -3,67 +3,35 @@ using System.Runtime.CompilerServices;
 
 using QuareLia;
 using QuareLia.Arithmetic;
-using QuareLia.CheckSearch;
-using QuareLia.CheckSearch.Messages;
 
 using QuareLia.DataManager;
-using QuareLia.DataManager.Tests;
-using QuareLia.DataManager.Tests.MemberVariable;
-using QuareLia.DataManager.Tests.Values;
 
-using QuareLia.Printing;
 using QuareLia.Rio;
-using QuareLia.Rio.Channel;
-using QuareLia.Rio.Channel.Driver;
-using QuareLia.Rio.Device;
-using QuareLia.RioDevice;
 
 
-using MySystem;
-using QuareLia.DataManager.Tests.Values.TripCounter;
 
 using System.Data;
 using System.Drawing;
 using System.Xml.Linq;
-using QuareLia.RioDevice.ProtectionFunction;
-using QuareLia.Report;
-using QuareLia.Tests.General;
-using QuareLia.Utility;
-using QuareLia.Tests;
 using QuareLia.ComponentModel;
-using QuareLia.ComponentModel.TypeConverter;
 using System.Drawing.Design;
-using QuareLia.Collections;
-using QuareLia.Tests.General.TapeAdjustment;
-using QuareLia.Arithmetic.TI.StateMachine;
-using static QuareLia.Arithmetic.TI.TransducerModel;
-using QuareLia.DataManager.Result;
-using QuareLia.Comtrade;
-using QuareLia.Comtrade.ComtradeCompetition;
-using QuareLia.Arithmetic.TI.DTBL;
 using ZedGraph;
 using LorroVan.Medium;
-using LorroVan.StateMachine;
-using QuareLia.Arithmetic.Filters;
-using LorroVan.Distance;
-using LorroVan.VoltageLine;
-using QuareLia.SystemManagement;
-using QuareLia.Grid;
 
 
 
 
-namespace LorroVan.DorvaVioDistance
+namespace LorroVan.AMProDistance
 {
-    public partial class DorvaVioDistanceController: MediumController, IDisposable
+    public partial class AMProDistanceController: MediumController, IDisposable
     {
         protected override void UpdateTest(_Test test, BaseTestPointElement bPoint, Content source = null)
         {
             // Frame 0 must be of DTBL type before its fragments are read as DTBL content; the
             // frame indices below assume pre-fault = 0, fault = 1 and post-CB = 2.
-            if (test.FrameList[0].Type != FrameType.DTBL)
+            if (test.FrameList[0].Type != FrameType.Main)
             {
-                test.FrameList[0].ChangeType(FrameType.DTBL);
+                test.FrameList[0].ChangeType(FrameType.Main);
             }
 
             _BaseFrag fragPreFault = test.FrameList[0].FragMain;
@@ -86,7 +54,7 @@ namespace LorroVan.DorvaVioDistance
                     }
                     else
                     {
-                        if (lAOpType == FaultTypesx.A_B || lAOpType == FaultTypesx.B_C || lAOpType == FaultTypesx.C_A || lAOpType == FaultTypesx.Three_P)
+                        if (lAOpType == FaultTypesx.L1L2 || lAOpType == FaultTypesx.L2L3 || lAOpType == FaultTypesx.L3L1 || lAOpType == FaultTypesx.L1L2L3)
                         {
                             diffCompMain.ITest.Value = ITestLL.Value;
                         }
@@ -130,13 +98,13 @@ namespace LorroVan.DorvaVioDistance
             double fic = 0d;     // fault inception angle
             switch (FaultInceptionModel)
             {
-                case FaultInceptionModels.Base:
+                case FaultInceptionModels.FixedAngle:
                     fic = FaultInceptionAngle.Value;
                     break;
-                case FaultInceptionModels.e_ph_min_90:
+                case FaultInceptionModels.MaximumOffset:
                     fic = diffCompMain.ZFault_Phase.Value - 90;
                     break;
-                case FaultInceptionModels.e_ph:
+                case FaultInceptionModels.ZeroOffset:
                     fic = diffCompMain.ZFault_Phase.Value;
                     break;
             }
@@ -207,7 +175,7 @@ namespace LorroVan.DorvaVioDistance
             double preFaultAngle = 0; // in degree, angle of Va1
             switch (lAOpType)
             {
-                case FaultTypesx.A_G:
+                case FaultTypesx.L1E:
                     // The DC offset amplitude is I * sin(phi - fic), so it vanishes when the fault
                     // starts at the impedance angle (fic = phi) and is largest at fic = phi - 90.
                     // With the offset off the channel stays at the 0 set above.
@@ -233,7 +201,7 @@ namespace LorroVan.DorvaVioDistance
                     }
 
                     break;
-                case FaultTypesx.B_G:
+                case FaultTypesx.L2E:
                     faultValuesMain.Ia2_Amplitude.Value = IsActiveDCOffsett ? diffCompMain.Ia2_Amplitude.Value * Math.Sin(faultAngleRadian - ficR) : 0;
                     faultValuesMain.Ia2_Phase.Value = IsActiveDCOffsett ? 1 / tauDC : 0;
                     if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.ZSource)
@@ -246,7 +214,7 @@ namespace LorroVan.DorvaVioDistance
                         preFaultAngle = diffCompMain.Va1_Phase.Value;
                     }
                     break;
-                case FaultTypesx.C_G:
+                case FaultTypesx.L3E:
                     faultValuesMain.Ia3_Amplitude.Value = IsActiveDCOffsett ? diffCompMain.Ia3_Amplitude.Value * Math.Sin(faultAngleRadian - ficR) : 0;
                     faultValuesMain.Ia3_Phase.Value = IsActiveDCOffsett ? 1 / tauDC : 0;
                     if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.ZSource)
@@ -259,7 +227,7 @@ namespace LorroVan.DorvaVioDistance
                         preFaultAngle = diffCompMain.Va1_Phase.Value;
                     }
                     break;
-                case FaultTypesx.A_B:
+                case FaultTypesx.L1L2:
                     if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.ZSource)
                     {
                         // Angle of the phase-to-phase voltage Vb - Va is computed twice, once for
@@ -287,7 +255,7 @@ namespace LorroVan.DorvaVioDistance
                         preFaultAngle = diffCompMain.Va3_Phase.Value - 120;
                     }
                     break;
-                case FaultTypesx.B_C:
+                case FaultTypesx.L2L3:
                     if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.ZSource)
                     {
                         double angleBC1 = Math.Atan2(diffCompMain.Va3_Amplitude.Value * Math.Sin(Math.PI / 180 * diffCompMain.Va3_Phase.Value) - diffCompMain.Va2_Amplitude.Value * Math.Sin(Math.PI / 180 * diffCompMain.Va2_Phase.Value),
@@ -310,7 +278,7 @@ namespace LorroVan.DorvaVioDistance
                         preFaultAngle = diffCompMain.Va1_Phase.Value;
                     }
                     break;
-                case FaultTypesx.C_A:
+                case FaultTypesx.L3L1:
                     if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.ZSource)
                     {
                         double angleCA1 = Math.Atan2(diffCompMain.Va1_Amplitude.Value * Math.Sin(Math.PI / 180 * diffCompMain.Va1_Phase.Value) - diffCompMain.Va3_Amplitude.Value * Math.Sin(Math.PI / 180 * diffCompMain.Va3_Phase.Value),
@@ -333,7 +301,7 @@ namespace LorroVan.DorvaVioDistance
                         preFaultAngle = diffCompMain.Va2_Phase.Value + 120;
                     }
                     break;
-                case FaultTypesx.Three_P:
+                case FaultTypesx.L1L2L3:
                     if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.ZSource)
                     {
                         fic -= diffCompMain.Va1_Phase.Value;
@@ -350,39 +318,39 @@ namespace LorroVan.DorvaVioDistance
 
             // With a V-angle PT connection the post-fault voltages are set to 0 (factor 0);
             // otherwise they return to full nominal (factor 1).
-            int voltageFactor = RioData.Distance.ProtectedObject.PTConnection == PTConnectionTypes.V_Angle ? 0 : 1; // set post fault voltage to 100% or 0% of nominal value
+            int voltageFactor = RioData.Distance.ProtectedObject.PTConnection == PTConnectionTypes.LINE ? 0 : 1; // set post fault voltage to 100% or 0% of nominal value
 
             double ILModule = 0;
             double ILAngle = 0;
             switch (lAOpType)
             {
-                case FaultTypesx.A_G:
+                case FaultTypesx.L1E:
                     ILModule = diffCompMain.Ia1_Amplitude.Value;
                     ILAngle = diffCompMain.Ia1_Phase.Value;
                     break;
-                case FaultTypesx.B_G:
+                case FaultTypesx.L2E:
                     ILModule = diffCompMain.Ia2_Amplitude.Value;
                     // The angle is rotated back by +-120 deg to the phase A reference, because the
                     // three-phase pre-fault set below is built from Ia1 with -120/+120 steps.
                     ILAngle = diffCompMain.Ia2_Phase.Value + 120;
                     break;
-                case FaultTypesx.C_G:
+                case FaultTypesx.L3E:
                     ILModule = diffCompMain.Ia3_Amplitude.Value;
                     ILAngle = diffCompMain.Ia3_Phase.Value - 120;
                     break;
-                case FaultTypesx.A_B:
+                case FaultTypesx.L1L2:
                     ILModule = diffCompMain.Ia1_Amplitude.Value;
                     ILAngle = diffCompMain.Ia1_Phase.Value;
                     break;
-                case FaultTypesx.B_C:
+                case FaultTypesx.L2L3:
                     ILModule = diffCompMain.Ia2_Amplitude.Value;
                     ILAngle = diffCompMain.Ia2_Phase.Value + 120;
                     break;
-                case FaultTypesx.C_A:
+                case FaultTypesx.L3L1:
                     ILModule = diffCompMain.Ia1_Amplitude.Value;
                     ILAngle = diffCompMain.Ia3_Phase.Value - 120;
                     break;
-                case FaultTypesx.Three_P:
+                case FaultTypesx.L1L2L3:
                     ILModule = diffCompMain.Ia1_Amplitude.Value;
                     ILAngle = diffCompMain.Ia1_Phase.Value;
                     break;
@@ -515,7 +483,7 @@ namespace LorroVan.DorvaVioDistance
         }
         public override void AfterLoad(bool forReport)
         {
-            CharacteristicViewData.Type = CharacteristicViewTypes.RX;
+            CharacteristicViewData.Type = CharacteristicViewTypes.Distance;
             this.UpdateOfList();
             LoadIgnoreCharacteristic();
             Utilities.SetLink(this, linkManager);
@@ -553,7 +521,7 @@ namespace LorroVan.DorvaVioDistance
             // The row goes into the table for the new element's fault type. The curve is added and
             // labelled before the row is appended.
             DataRow newRow = DtblCheck[tleitem.FaultType].NewRow();
-            newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (tleitem.State == TestState.OutOfRange ? Properties.Resources.outOfRange : Properties.Resources.notTested);
+            newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (tleitem.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.notTested);
             newRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(tleitem.State.GetDescription(), XRioData);
             newRow[DistanceCheckSearchTableColumns.colZ.ToString()] = tleitem.Z;
             newRow[DistanceCheckSearchTableColumns.colPhi.ToString()] = tleitem.Phi;
@@ -600,7 +568,7 @@ namespace LorroVan.DorvaVioDistance
 
             // Search rows add the reach and ignore columns that check rows do not have.
             DataRow newRow = DtblSearch[faultType].NewRow();
-            newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (tleitem.State == TestState.OutOfRange ? Properties.Resources.outOfRange : Properties.Resources.notTested);
+            newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (tleitem.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.notTested);
             newRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(tleitem.State.GetDescription(), XRioData);
             newRow[DistanceCheckSearchTableColumns.colZ.ToString()] = tleitem.Z;
             newRow[DistanceCheckSearchTableColumns.colPhi.ToString()] = tleitem.Phi;
@@ -628,9 +596,9 @@ namespace LorroVan.DorvaVioDistance
             // point is treated as no trip.
             if (tpe.ZoneIndex != -1)
             {
-                tpe.OutputMinDouble = RioData.Distance.ProtectionDevice.Zones[tpe.ZoneIndex, CollectionIndexerOption.Tripping].TMin;
-                tpe.OutputMaxDouble = RioData.Distance.ProtectionDevice.Zones[tpe.ZoneIndex, CollectionIndexerOption.Tripping].TMax;
-                tpe.OutputNomDouble = RioData.Distance.ProtectionDevice.Zones[tpe.ZoneIndex, CollectionIndexerOption.Tripping].TripTime;
+                tpe.OutputMinDouble = RioData.Distance.ProtectionDevice.Zones[tpe.ZoneIndex, CollectionIndexerOption.AllItems].TMin;
+                tpe.OutputMaxDouble = RioData.Distance.ProtectionDevice.Zones[tpe.ZoneIndex, CollectionIndexerOption.AllItems].TMax;
+                tpe.OutputNomDouble = RioData.Distance.ProtectionDevice.Zones[tpe.ZoneIndex, CollectionIndexerOption.AllItems].TripTime;
             }
             else
             {

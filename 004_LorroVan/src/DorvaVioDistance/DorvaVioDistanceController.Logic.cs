@@ -4,33 +4,21 @@ using System.Linq;
 
 using LorroVan.Medium;
 
-using QuareLia.Vectors;
 using QuareLia.ComponentModel;
-using QuareLia.Phasors;
 using QuareLia;
 using QuareLia.DataManager;
 using QuareLia.DataManager.DistanceReport;
-using QuareLia.Distance;
 
 
-namespace LorroVan.DorvaVioDistance
+namespace LorroVan.AMProDistance
 {
     /// <summary>
     /// Controller class of DorvaVio Distance software, this class is inherited from the base class MediumController and implemented its
     /// all functionalities.
     /// </summary>
-    public partial class DorvaVioDistanceController : MediumController
+    public partial class AMProDistanceController : MediumController
     {
         #region Report Functions
-        /// <summary>
-        /// Report definition that decides which sections GenerateHTML emits. Each `_checked` flag
-        /// gates a whole section, and each plain bool gates one item inside it.
-        /// </summary>
-        public DorvaVioDistanceReportDefenitionData ReportForm
-        {
-            get;
-            set;
-        }
 
         /// <summary>
         /// Emits headings and tables in a fixed order: abstract, test object data, distance
@@ -67,7 +55,7 @@ namespace LorroVan.DorvaVioDistance
                 // beneath it.
                 this.Add_Data_To_Array(Utilities.ReportAddHeader(
                    "DorvaVio Distance: " + FileName,
-                   LevelIncludeNumber.Zero,
+                   LevelIncludeNumber.H1,
                    ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                    this.ContinuousHeadingNumber,
                    ref RA_counter1,
@@ -82,7 +70,7 @@ namespace LorroVan.DorvaVioDistance
                 {
                     this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Abstract: ",
-                        LevelIncludeNumber.One,
+                        LevelIncludeNumber.H1,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -97,7 +85,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                            "Test State: ",
-                           LevelIncludeNumber.Two,
+                           LevelIncludeNumber.H2,
                            ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                            this.ContinuousHeadingNumber,
                            ref RA_counter1,
@@ -109,7 +97,7 @@ namespace LorroVan.DorvaVioDistance
                         {
                             this.Add_Data_To_Array(Utilities.ReportAddHeader(
                                "Summary",
-                               LevelIncludeNumber.Three,
+                               LevelIncludeNumber.H3,
                                ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                this.ContinuousHeadingNumber,
                                ref RA_counter1,
@@ -123,7 +111,7 @@ namespace LorroVan.DorvaVioDistance
                         {
                             this.Add_Data_To_Array(Utilities.ReportAddHeader(
                                "Detail",
-                               LevelIncludeNumber.Three,
+                               LevelIncludeNumber.H3,
                                ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                this.ContinuousHeadingNumber,
                                ref RA_counter1,
@@ -142,7 +130,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                            "Date and Time",
-                           LevelIncludeNumber.Two,
+                           LevelIncludeNumber.H2,
                            ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                            this.ContinuousHeadingNumber,
                            ref RA_counter1,
@@ -174,7 +162,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                        "Test Module",
-                       LevelIncludeNumber.Two,
+                       LevelIncludeNumber.H2,
                        ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                        this.ContinuousHeadingNumber,
                        ref RA_counter1,
@@ -215,7 +203,7 @@ namespace LorroVan.DorvaVioDistance
                 {
                     this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Test Object - General Data: ",
-                        LevelIncludeNumber.One,
+                        LevelIncludeNumber.H1,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -228,7 +216,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Device Settings: ",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -250,7 +238,7 @@ namespace LorroVan.DorvaVioDistance
                         {
                             this.Add_Data_To_Array(Utilities.ReportAddHeader(
                          "Nominal Value",
-                         LevelIncludeNumber.Three,
+                         LevelIncludeNumber.H3,
                          ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                          this.ContinuousHeadingNumber,
                          ref RA_counter1,
@@ -264,7 +252,7 @@ namespace LorroVan.DorvaVioDistance
                         {
                             this.Add_Data_To_Array(Utilities.ReportAddHeader(
                          "Residual Voltage/Current Factors",
-                         LevelIncludeNumber.Three,
+                         LevelIncludeNumber.H3,
                          ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                          this.ContinuousHeadingNumber,
                          ref RA_counter1,
@@ -278,7 +266,7 @@ namespace LorroVan.DorvaVioDistance
                         {
                             this.Add_Data_To_Array(Utilities.ReportAddHeader(
                          "Limits",
-                         LevelIncludeNumber.Three,
+                         LevelIncludeNumber.H3,
                          ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                          this.ContinuousHeadingNumber,
                          ref RA_counter1,
@@ -292,7 +280,7 @@ namespace LorroVan.DorvaVioDistance
                         {
                             this.Add_Data_To_Array(Utilities.ReportAddHeader(
                          "Debounce/Deglitch Filters",
-                         LevelIncludeNumber.Three,
+                         LevelIncludeNumber.H3,
                          ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                          this.ContinuousHeadingNumber,
                          ref RA_counter1,
@@ -306,7 +294,7 @@ namespace LorroVan.DorvaVioDistance
                         {
                             this.Add_Data_To_Array(Utilities.ReportAddHeader(
                          "Overload Detection",
-                         LevelIncludeNumber.Three,
+                         LevelIncludeNumber.H3,
                          ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                          this.ContinuousHeadingNumber,
                          ref RA_counter1,
@@ -324,7 +312,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Other RIO Functions",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -345,7 +333,7 @@ namespace LorroVan.DorvaVioDistance
                 {
                     this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Test Object - Distance Parameters: ",
-                        LevelIncludeNumber.One,
+                        LevelIncludeNumber.H1,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -357,7 +345,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                        "System Settings: ",
-                       LevelIncludeNumber.Two,
+                       LevelIncludeNumber.H2,
                        ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                        this.ContinuousHeadingNumber,
                        ref RA_counter1,
@@ -369,7 +357,7 @@ namespace LorroVan.DorvaVioDistance
                         {
                             this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "System Parameters",
-                        LevelIncludeNumber.Three,
+                        LevelIncludeNumber.H3,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -383,7 +371,7 @@ namespace LorroVan.DorvaVioDistance
                         {
                             this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Tolerances",
-                        LevelIncludeNumber.Three,
+                        LevelIncludeNumber.H3,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -397,7 +385,7 @@ namespace LorroVan.DorvaVioDistance
                         {
                             this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Grounding Factor",
-                        LevelIncludeNumber.Three,
+                        LevelIncludeNumber.H3,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -411,7 +399,7 @@ namespace LorroVan.DorvaVioDistance
                     // The zone settings block is skipped entirely when no zone counts as active,
                     // even if Table or Graphic is ticked.
                     if (ReportForm.Test_Object___Distance_Parameters.Zone_Settings._checked &&
-                        RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.ActiveZone) > 0)
+                        RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.OnlyEnabledItems) > 0)
                     {
 
                         // Active can only become true when Graphic is ticked. With Graphic off,
@@ -420,9 +408,9 @@ namespace LorroVan.DorvaVioDistance
                         // Scans the active-zone view and stops at the first zone whose ZoneActive
                         // flag is set.
                         if (ReportForm.Test_Object___Distance_Parameters.Zone_Settings.Graphic)
-                            for (int i = 0; i < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.ActiveZone); i++)
+                            for (int i = 0; i < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.OnlyEnabledItems); i++)
                             {
-                                if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.ActiveZone].ZoneActive)
+                                if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.OnlyEnabledItems].ZoneActive)
                                 {
                                     Active = true;
                                     break;
@@ -437,7 +425,7 @@ namespace LorroVan.DorvaVioDistance
                         {
                             this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Zone Settings: ",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -476,7 +464,7 @@ namespace LorroVan.DorvaVioDistance
                 {
                     this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Hardware Configuration: ",
-                        LevelIncludeNumber.One,
+                        LevelIncludeNumber.H1,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -488,7 +476,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Test Equipment",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -502,7 +490,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Hardware Check",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -516,7 +504,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Analog Outputs",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -530,7 +518,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Binary/Analog Inputs",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -544,7 +532,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Binary Outputs",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -558,7 +546,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Analog DC Input",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -580,7 +568,7 @@ namespace LorroVan.DorvaVioDistance
                 {
                     this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Linked XRIO References",
-                        LevelIncludeNumber.One,
+                        LevelIncludeNumber.H1,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -599,7 +587,7 @@ namespace LorroVan.DorvaVioDistance
                 {
                     this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Test Settings: ",
-                        LevelIncludeNumber.One,
+                        LevelIncludeNumber.H1,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -611,7 +599,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Test model",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -626,7 +614,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Fault Inception",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -641,7 +629,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Times",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -656,7 +644,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Other",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -671,7 +659,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Search Settings",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -692,7 +680,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Trigger Details",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -713,7 +701,7 @@ namespace LorroVan.DorvaVioDistance
                 {
                     this.Add_Data_To_Array(Utilities.ReportAddHeader(
                     "Test Results: ",
-                    LevelIncludeNumber.One,
+                    LevelIncludeNumber.H1,
                     ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                     this.ContinuousHeadingNumber,
                     ref RA_counter1,
@@ -739,7 +727,7 @@ namespace LorroVan.DorvaVioDistance
                     {
                         this.Add_Data_To_Array(Utilities.ReportAddHeader(
                         "Final Shots: ",
-                        LevelIncludeNumber.Two,
+                        LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         this.ContinuousHeadingNumber,
                         ref RA_counter1,
@@ -756,7 +744,7 @@ namespace LorroVan.DorvaVioDistance
                         {
                             this.Add_Data_To_Array(Utilities.ReportAddHeader(
                             "Signal View",
-                            LevelIncludeNumber.Three,
+                            LevelIncludeNumber.H3,
                             ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                             this.ContinuousHeadingNumber,
                             ref RA_counter1,
@@ -771,7 +759,7 @@ namespace LorroVan.DorvaVioDistance
                         {
                             this.Add_Data_To_Array(Utilities.ReportAddHeader(
                             "ZT Diagram",
-                            LevelIncludeNumber.Three,
+                            LevelIncludeNumber.H3,
                             ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                             this.ContinuousHeadingNumber,
                             ref RA_counter1,
@@ -856,9 +844,9 @@ namespace LorroVan.DorvaVioDistance
                     {
                     "",
                     "ZS mag.:",
-                    TestModel.ZS.Magnitude.ToContentString(FormatTypes.DecimalNumber, GlobalSetting: GlobalSetting, ReplaceInfinity: "+∞"),
+                    TestModel.ZS.Magnitude.ToContentString(FormatTypes.NoUnit_Double, globalSetting: GlobalSetting, positiveInfinityValue: "+∞"),
                     "ZS angle:",
-                    TestModel.ZS.Magnitude.ToContentString(FormatTypes.Engineering, GlobalSetting: GlobalSetting, ReplaceInfinity: "+∞")
+                    TestModel.ZS.Magnitude.ToContentString(FormatTypes.Engineering, globalSetting: GlobalSetting, positiveInfinityValue: "+∞")
                 });
             // kS follows the same layout as ZS: decimal first, then engineering, with "+∞"
             // standing in for infinity.
@@ -866,9 +854,9 @@ namespace LorroVan.DorvaVioDistance
                     {
                     "",
                     "kS mag.:",
-                    TestModel.KS.Magnitude.ToContentString(FormatTypes.DecimalNumber, GlobalSetting: GlobalSetting, ReplaceInfinity: "+∞"),
+                    TestModel.KS.Magnitude.ToContentString(FormatTypes.NoUnit_Double, globalSetting: GlobalSetting, positiveInfinityValue: "+∞"),
                     "kS angle:",
-                    TestModel.KS.Magnitude.ToContentString(FormatTypes.Engineering, GlobalSetting: GlobalSetting, ReplaceInfinity: "+∞")
+                    TestModel.KS.Magnitude.ToContentString(FormatTypes.Engineering, globalSetting: GlobalSetting, positiveInfinityValue: "+∞")
                 });
 
             // Five widths match the five cells per row. The first, 10 wide, is the empty indent

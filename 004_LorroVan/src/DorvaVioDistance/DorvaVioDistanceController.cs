@@ -1,5 +1,6 @@
 using LorroVan.Medium;
 using QuareLia;
+using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.DataManager.DistanceReport;
@@ -12,11 +13,10 @@ using System.Data;
 using System.IO;
 using System.Xml.Linq;
 
-namespace LorroVan.DorvaVioDistance
+namespace LorroVan.AMProDistance
 {
-    public partial class DorvaVioDistanceController : MediumController, IDisposable
+    public partial class AMProDistanceController : MediumController, IDisposable
     {
-        public DorvaVioDistanceReportDefenitionData ReportForm { get; set; }
         public void ___ReportForm_Test_Results_Final_Shots_ZT_Diagram()
         {
             // The ZT diagram is expected under ImagePath as "Distance_ZT" with the image type from
@@ -323,8 +323,17 @@ namespace LorroVan.DorvaVioDistance
         }
 
         #endregion
-        public bool LL_Same_as_LE { get; set; }
         public DataTable DtblTestModel { get; set; }
+        /// <summary>
+        /// Test current of the phase-to-earth loops, of the phase-to-phase loops, and test voltage.
+        /// </summary>
+        public Content ITestLE { get; set; }
+        public Content ITestLL { get; set; }
+        public Content VTest { get; set; }
+        /// <summary>
+        /// Settings of the Z/t diagram, saved with the test file.
+        /// </summary>
+        public ZTSaveLoadDataClass ZTForSaveLoadData { get; set; }
         public override TargetDirectoryData RoomSaveAndLoadDirectoryData
         {
             get { return SWS.Settings.GeneralDirectoryData.DistanceDirectory; }
@@ -395,11 +404,11 @@ namespace LorroVan.DorvaVioDistance
         public List<List<double>> OfValue { get; set; }
         #endregion
 
-        public DorvaVioDistanceController(VccArgumentSwitch vccSwitch = null, NewArgumentParameters newArgument = null, InitialControllerTypes initialControllerType = InitialControllerTypes.VCCSoftware) : base(vccSwitch, initialControllerType)
+        public AMProDistanceController(VccArgumentSwitch vccSwitch = null, NewArgumentParameters newArgument = null, InitialControllerTypes initialControllerType = InitialControllerTypes.Normal) : base(vccSwitch, initialControllerType)
         {
             New(newArgument, false);
         }
-        ~DorvaVioDistanceController()
+        ~AMProDistanceController()
         {
         }
         public override void InitialData(NewArgumentParameters newArgument)
@@ -476,21 +485,21 @@ namespace LorroVan.DorvaVioDistance
 
             // Only binary output 0 is used, to signal the test start.
             HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.TestStart;
-            HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.Disabled;
-            HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.Disabled;
-            HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.Disabled;
+            HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.Not_Used;
+            HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.Not_Used;
+            HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.Not_Used;
 
             HardwareData.BinaryOutputConfig.ContactDataList[0].Label = BinaryOutputContactTargets.TestStart.GetDescription();
-            HardwareData.BinaryOutputConfig.ContactDataList[1].Label = BinaryOutputContactTargets.Disabled.GetDescription();
-            HardwareData.BinaryOutputConfig.ContactDataList[2].Label = BinaryOutputContactTargets.Disabled.GetDescription();
-            HardwareData.BinaryOutputConfig.ContactDataList[3].Label = BinaryOutputContactTargets.Disabled.GetDescription();
+            HardwareData.BinaryOutputConfig.ContactDataList[1].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
+            HardwareData.BinaryOutputConfig.ContactDataList[2].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
+            HardwareData.BinaryOutputConfig.ContactDataList[3].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
             // This call comes last so the hardware channels follow the targets set above.
             HardwareData.AnalogOutputConfig.UpdateSoftwareHardwawreChannel();
         }
         protected override void InitRioObjects(NewArgumentParameters newArgument)
         {
             base.InitRioObjects(newArgument);
-            RioData.RoomRioType = RioTypes.Category0;
+            RioData.RoomRioType = RioTypes.Distance;
             RioData.OrderBlocks();
         }
         /// <summary>
@@ -516,8 +525,8 @@ namespace LorroVan.DorvaVioDistance
             frame.AddFrag(baseFrag);
             frame.TriggerSetting.TimeOut.Value = 2.0;
             // The fault state ends on whichever comes first, the trip or its timeout of 2.0.
-            frame.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.OneOfThem;
-            frame.TriggerSetting.TriggerType[0] = QuareLia.DataManager.Trigger.TriggerConditions.TripTime;
+            frame.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut_and_BinaryInput;
+            frame.TriggerSetting.Conditions[0] = QuareLia.DataManager.Trigger.TriggerConditions._01;
             // After the trip, the state keeps running for the breaker trip time taken from the
             // XRIO data, scaled by 1.0 with offset 0.0.
             frame.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME", 1.0, 0.0);
@@ -574,21 +583,21 @@ namespace LorroVan.DorvaVioDistance
             SignalViewData.C5Time = SignalViewData.C3Time - SignalViewData.C2Time;
             SignalViewData.C6Time = SignalViewData.C1Time - SignalViewData.C3Time;
             // A diagram may be missing, so each one is set only when it is present.
-            if (SignalViewData.ZedgraphData[SignalViewDiagrams.WaveformPrimary] != null)
+            if (SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogVa] != null)
             {
-                SignalViewData.ZedgraphData[SignalViewDiagrams.WaveformPrimary].Ymin = -98.79609;
-                SignalViewData.ZedgraphData[SignalViewDiagrams.WaveformPrimary].Ymax = 99.24516;
-                SignalViewData.ZedgraphData[SignalViewDiagrams.WaveformPrimary].Visibility = true;
+                SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogVa].Ymin = -98.79609;
+                SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogVa].Ymax = 99.24516;
+                SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogVa].Visibility = true;
             }
-            if (SignalViewData.ZedgraphData[SignalViewDiagrams.WaveformSecondary] != null)
+            if (SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogIa] != null)
             {
-                SignalViewData.ZedgraphData[SignalViewDiagrams.WaveformSecondary].Ymin = -3.11127;
-                SignalViewData.ZedgraphData[SignalViewDiagrams.WaveformSecondary].Ymax = 3.12541;
-                SignalViewData.ZedgraphData[SignalViewDiagrams.WaveformSecondary].Visibility = true;
+                SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogIa].Ymin = -3.11127;
+                SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogIa].Ymax = 3.12541;
+                SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogIa].Visibility = true;
             }
-            if (SignalViewData.ZedgraphData[SignalViewDiagrams.ResultsPanel] != null)
+            if (SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcDigital] != null)
             {
-                SignalViewData.ZedgraphData[SignalViewDiagrams.ResultsPanel].Visibility = true;
+                SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcDigital].Visibility = true;
             }
 
             // Every signal is first marked as not used; then only the first two are named, after

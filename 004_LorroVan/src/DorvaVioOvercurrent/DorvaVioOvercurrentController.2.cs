@@ -10,15 +10,11 @@ using static QuareLia.DataManager.Constants;
 using static QuareLia.TestTypes;
 using LorroVan.Medium;
 using LorroVan.Properties;
-using QuareLia.Native;
-using LorroVan.DorvaVioDistance;
-using QuareLia.DataManager.TestObject;
-using static QuareLia.DataManager.MainSetting.RIOIndexes;
-using QuareLia.DataManager.MainSetting;
+using LorroVan.AMProDistance;
 
-namespace LorroVan.DorvaVioOvercurrent
+namespace LorroVan.AMProOvercurrent
 {
-    public partial class DorvaVioOvercurrentController : MediumController, IDisposable
+    public partial class AMProOvercurrentController : MediumController, IDisposable
     {
 
         protected override void InitCharacteristicViewSaveLoad()
@@ -67,14 +63,14 @@ namespace LorroVan.DorvaVioOvercurrent
             CharacteristicViewData.showZL2L3 = false;
             CharacteristicViewData.showZL3L1 = false;
             CharacteristicViewData.showL2ZL3 = false;
-            CharacteristicViewData.Type = CharacteristicViewTypes.Impedance;
+            CharacteristicViewData.Type = CharacteristicViewTypes.Overcurrent;
         }
 
         public override void SetMagneticCursorPosition_FromPoint(PointPair point)
         {
             // In pickup/drop-off mode only the X value of the clicked point is used, as the pickup
             // current; Y is ignored.
-            if (MagneticCursor.TestType == TestTypes.PickUpDropOff)
+            if (MagneticCursor.TestType == TestTypes.PickUp_DropOff)
             {
                 PickUpDropOff.IPD.Value = point.X;
             }
@@ -140,7 +136,7 @@ namespace LorroVan.DorvaVioOvercurrent
                     // A shot is shown only when its fault type is the visible one, the check-point
                     // view is active, shots are enabled, and its directional angle equals the
                     // cursor's, so shots taken at other angles are hidden from the current curve.
-                    p.IsVisible = faultTypeVisibility == i && testType == TestTypes.CheckPoint && CharacteristicViewData.ImpShow_Tests_Shots && Mathematics.IsEqual(p.DirectionalAngle.Value, MagneticCursor.DirectionalAngle.Value);
+                    p.IsVisible = faultTypeVisibility == i && testType == TestTypes.Shot && CharacteristicViewData.ImpShow_Tests_Shots && Mathematics.IsEqual(p.DirectionalAngle.Value, MagneticCursor.DirectionalAngle.Value);
                 }
             }
             for (int i = 0; i < FaultTypeCount; i++)
@@ -150,18 +146,18 @@ namespace LorroVan.DorvaVioOvercurrent
                     var p = (OvercurrentPickupDropoff)DtblPD[i].Rows[j][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
                     // Same filter for pickup/drop-off points, matched against the pickup/drop-off
                     // element's angle instead of the cursor's.
-                    p.IsVisible = faultTypeVisibility == i && testType == TestTypes.PickUpDropOff && CharacteristicViewData.ImpShow_Tests_Shots && Mathematics.IsEqual(p.DirectionalAngle.Value, PickUpDropOff.DirectionalAngle.Value);
+                    p.IsVisible = faultTypeVisibility == i && testType == TestTypes.PickUp_DropOff && CharacteristicViewData.ImpShow_Tests_Shots && Mathematics.IsEqual(p.DirectionalAngle.Value, PickUpDropOff.DirectionalAngle.Value);
                 }
             }
             switch (testType)
             {
-                case TestTypes.CheckPoint:
+                case TestTypes.Shot:
                     // In report output the interactive cursors are hidden for either test type.
                     MagneticCursor.IsVisible = !ForReport;
                     PickUpDropOff.IsVisible = false;
                     CanDrawDragLine = false;
                     break;
-                case TestTypes.PickUpDropOff:
+                case TestTypes.PickUp_DropOff:
                     MagneticCursor.IsVisible = false;
                     PickUpDropOff.IsVisible = !ForReport;
                     break;
@@ -260,11 +256,11 @@ namespace LorroVan.DorvaVioOvercurrent
             UpdateTest(test, bPoint);
             // A shot counts as out of range when either the test or the point reports an error;
             // otherwise it is marked complete, and the border colour below follows that state.
-            bPoint.State = (test.HaveError || bPoint.TestInfo.HaveError) ? TestState.OutOfRange : TestState.Complete;
+            bPoint.State = (test.HaveError || bPoint.TestInfo.HaveError) ? TestState.Out_Of_Range : TestState.Not_Tested;
             bPoint.LineItem.Symbol.Type = SymbolType.Circle;
             bPoint.LineItem.Symbol.IsAntiAlias = true;
             bPoint.LineItem.Symbol.Size = 10f;
-            bPoint.LineItem.Symbol.Border.Color = bPoint.State == TestState.OutOfRange ? Color.Magenta : Color.Gray;
+            bPoint.LineItem.Symbol.Border.Color = bPoint.State == TestState.Out_Of_Range ? Color.Magenta : Color.Gray;
             bPoint.LineItem.Symbol.Border.Width = 2f;
             bPoint.LineItem.Symbol.DoChangeSizeScale = false;
             var frag = test.FrameList[1].FragMain;
@@ -279,13 +275,13 @@ namespace LorroVan.DorvaVioOvercurrent
             // The new element is built from the source point's position and then takes its
             // relative/unit/factor settings, so the table row keeps the same current expression as
             // the cursor.
-            var t = new OvercurrentTestPointElement(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, CheckPoint);
+            var t = new OvercurrentTestPointElement(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, TestTypes.Shot);
             t.Set_IPickUpRelative_UnitName_IPickUp_Factor_From_Angle(tpe as OvercurrentTestPointElement);
             CalcShotPointValues(test, t);
             var row = DtblShot[faultType].NewRow();
             // Complete shots start with the not-tested image; only out-of-range shots get the
             // out-of-range image.
-            row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = t.State == TestState.Complete ? Resources.notTested : Resources.outOfRange;
+            row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = t.State == TestState.Not_Tested ? Resources.notTested : Resources.outOfRange;
             row[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = t.StateContent;
             row[OvercurrentShotTableColumns.colITest.ToString()] = t.ITest;
             row[OvercurrentShotTableColumns.colAngle.ToString()] = t.DirectionalAngle;
@@ -310,11 +306,11 @@ namespace LorroVan.DorvaVioOvercurrent
         {
             // Builds the row exactly as AddShotTest does; only the final insert position differs,
             // and any change to the columns must be made in both.
-            var t = new OvercurrentTestPointElement(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, CheckPoint);
+            var t = new OvercurrentTestPointElement(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, TestTypes.Shot);
             t.Set_IPickUpRelative_UnitName_IPickUp_Factor_From_Angle(tpe as OvercurrentTestPointElement);
             CalcShotPointValues(test, t);
             var row = DtblShot[faultType].NewRow();
-            row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = t.State == TestState.Complete ? Resources.notTested : Resources.outOfRange;
+            row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = t.State == TestState.Not_Tested ? Resources.notTested : Resources.outOfRange;
             row[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = t.StateContent;
             row[OvercurrentShotTableColumns.colITest.ToString()] = t.ITest;
             row[OvercurrentShotTableColumns.colAngle.ToString()] = t.DirectionalAngle;
@@ -359,9 +355,9 @@ namespace LorroVan.DorvaVioOvercurrent
             // Phase-to-phase fault types get the line-to-line voltage; every other fault type,
             // including any added later, gets line-to-neutral.
             if (
-                fltOC == FaultTypesx.OC_AB
-                || fltOC == FaultTypesx.OC_BC
-                || fltOC == FaultTypesx.OC_CA
+                fltOC == FaultTypesx.L1L2
+                || fltOC == FaultTypesx.L2L3
+                || fltOC == FaultTypesx.L3L1
                 )
             {
                 framnTest.VoltageOvercurrent.Value = VoltageLL.Value;

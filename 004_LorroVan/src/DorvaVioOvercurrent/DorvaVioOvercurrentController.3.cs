@@ -5,13 +5,11 @@ using QuareLia.DataManager;
 using QuareLia.Rio;
 using System;
 
-namespace LorroVan.DorvaVioOvercurrent
+namespace LorroVan.AMProOvercurrent
 {
-    public partial class DorvaVioOvercurrentController : MediumController, IDisposable
+    public partial class AMProOvercurrentController : MediumController, IDisposable
     {
         #region Properties
-        public OvercurrentTestPointElement MagneticCursor { get; set; } 
-        public OvercurrentPickupDropoff PickUpDropOff { get; set; }
 
         #endregion Properties
         
@@ -52,14 +50,14 @@ namespace LorroVan.DorvaVioOvercurrent
             // the line-to-line voltage. Every other fault type falls back to line-to-neutral.
             switch (faultTypesx)
             {
-                case FaultTypesx.AN:
-                case FaultTypesx.BN:
-                case FaultTypesx.CN:
+                case FaultTypesx.L1E:
+                case FaultTypesx.L2E:
+                case FaultTypesx.L3E:
                     faultFrag.VoltageOvercurrent.Value = VoltageLN.Value;
                     break;
-                case FaultTypesx.AB:
-                case FaultTypesx.BC:
-                case FaultTypesx.CA:
+                case FaultTypesx.L1L2:
+                case FaultTypesx.L2L3:
+                case FaultTypesx.L3L1:
                     faultFrag.VoltageOvercurrent.Value = VoltageLL.Value;
                     break;
                 default:
@@ -91,11 +89,11 @@ namespace LorroVan.DorvaVioOvercurrent
 
             // Postfault voltages stay at nominal only when voltage output is on and the VT is
             // connected phase to neutral. In every other case the postfault voltages are zero.
-            postfaultFrag.Va1_Amplitude.Value = IsVoltageEnable == true && RioData.Overcurrent.VT.VTConnection == OvercurrentVTConnection.PhaseToNeutral ? postfaultFrag.Vnom : 0;
+            postfaultFrag.Va1_Amplitude.Value = IsVoltageEnable == true && RioData.Overcurrent.VT.VTConnection == OvercurrentVTConnection.NOTATPROTECTEDOBJECT ? postfaultFrag.Vnom : 0;
             postfaultFrag.Va1_Phase.Value = 0;
-            postfaultFrag.Va2_Amplitude.Value = IsVoltageEnable == true && RioData.Overcurrent.VT.VTConnection == OvercurrentVTConnection.PhaseToNeutral ? postfaultFrag.Vnom : 0;
+            postfaultFrag.Va2_Amplitude.Value = IsVoltageEnable == true && RioData.Overcurrent.VT.VTConnection == OvercurrentVTConnection.NOTATPROTECTEDOBJECT ? postfaultFrag.Vnom : 0;
             postfaultFrag.Va2_Phase.Value = -120;
-            postfaultFrag.Va3_Amplitude.Value = IsVoltageEnable == true && RioData.Overcurrent.VT.VTConnection == OvercurrentVTConnection.PhaseToNeutral ? postfaultFrag.Vnom : 0;
+            postfaultFrag.Va3_Amplitude.Value = IsVoltageEnable == true && RioData.Overcurrent.VT.VTConnection == OvercurrentVTConnection.NOTATPROTECTEDOBJECT ? postfaultFrag.Vnom : 0;
             postfaultFrag.Va3_Phase.Value = 120;
 
             double Iamplitude = 0;
@@ -103,44 +101,44 @@ namespace LorroVan.DorvaVioOvercurrent
 
             switch (faultTypesx)
             {
-                case FaultTypesx.AN:
+                case FaultTypesx.L1E:
                     Iamplitude = faultFrag.Ia1_Amplitude.Value;
                     Iphase = faultFrag.Ia1_Phase.Value;
                     break;
-                case FaultTypesx.BN:
+                case FaultTypesx.L2E:
                     Iamplitude = faultFrag.Ia2_Amplitude.Value;
                     // BN and BC read the B-phase current and add 120 to turn it back to an A-phase
                     // reference. The prefault set below then puts B and C back at -120 and +120
                     // from that value.
                     Iphase = faultFrag.Ia2_Phase.Value + 120;
                     break;
-                case FaultTypesx.CN:
+                case FaultTypesx.L3E:
                     Iamplitude = faultFrag.Ia3_Amplitude.Value;
                     // CN subtracts 120 from the C-phase angle so that it lines up with the A-phase
                     // reference.
                     Iphase = faultFrag.Ia3_Phase.Value - 120;
                     break;
-                case FaultTypesx.AB:
+                case FaultTypesx.L1L2:
                     Iamplitude = faultFrag.Ia1_Amplitude.Value;
                     Iphase = faultFrag.Ia1_Phase.Value;
                     break;
-                case FaultTypesx.BC:
+                case FaultTypesx.L2L3:
                     Iamplitude = faultFrag.Ia2_Amplitude.Value;
                     Iphase = faultFrag.Ia2_Phase.Value + 120;
                     break;
-                case FaultTypesx.CA:
+                case FaultTypesx.L3L1:
                     Iamplitude = faultFrag.Ia1_Amplitude.Value;
                     Iphase = faultFrag.Ia3_Phase.Value - 120;
                     break;
-                case FaultTypesx.ABN:
+                case FaultTypesx.PhaseToPhaseToG:
                     Iamplitude = faultFrag.Ia1_Amplitude.Value;
                     Iphase = faultFrag.Ia1_Phase.Value;
                     break;
-                case FaultTypesx.ABC:
+                case FaultTypesx.L1L2L3:
                     Iamplitude = faultFrag.Ia1_Amplitude.Value;
                     Iphase = faultFrag.Ia1_Phase.Value;
                     break;
-                case FaultTypesx.ABCN:
+                case FaultTypesx.ABCG:
                     Iamplitude = faultFrag.Ia1_Amplitude.Value;
                     Iphase = faultFrag.Ia1_Phase.Value;
                     break;
@@ -391,7 +389,7 @@ namespace LorroVan.DorvaVioOvercurrent
             UpdatePointIPickUp(MagneticCursor);
             // Pickup/dropout results replace FinalTestInfo. For a shot, FinalTestInfo is loaded
             // again from the nearby test.
-            if(MagneticCursor.TestType == TestTypes.PickUpDropOut)
+            if(MagneticCursor.TestType == TestTypes.PickUp_DropOff)
             {
                 CalcPDPointValues(TestNear, PickUpDropOff);
                 FinalTestInfo = PickUpDropOff.TestInfo;
@@ -435,11 +433,11 @@ namespace LorroVan.DorvaVioOvercurrent
         {
             OvercurrentPickupDropoff userPD = UpdatePDTest(test, tpe);
             userPD.State = test.HaveError || userPD.TestInfo.HaveError ? TestState.Error : TestState.Tested;
-            userPD.PickupAct.TypeOfTextNumber = TypeOfTextNumbers.OneNAfterPoint;
-            userPD.DropoffAct.TypeOfTextNumber = TypeOfTextNumbers.OneNAfterPoint;
-            userPD.RatioPickupDropoff.TypeOfTextNumber = TypeOfTextNumbers.OneNAfterPoint;
-            userPD.ErrorPickupAct.TypeOfTextNumber = TypeOfTextNumbers.OneNAfterPoint;
-            userPD.ErrorDropoffAct.TypeOfTextNumber = TypeOfTextNumbers.OneNAfterPoint;
+            userPD.PickupAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
+            userPD.DropoffAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
+            userPD.RatioPickupDropoff.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
+            userPD.ErrorPickupAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
+            userPD.ErrorDropoffAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
 
             // This temporary point is used only to work out times at the pickup/dropoff current,
             // and it is never added to the test list.

@@ -2,22 +2,17 @@ using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.HardwareController;
-using QuareLia.Settings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using Util = QuareLia.Utilities;
-using DorvaVioAppLuncherController;
 using LorroVan.Medium;
 using LorroVan.Properties;
-using QuareLia.FileController;
-using QuareLia.LogHelper;
 
-namespace LorroVan.DorvaVioOvercurrent
+namespace LorroVan.AMProOvercurrent
 {
-    public partial class DorvaVioOvercurrentController : MediumController, IDisposable
+    public partial class AMProOvercurrentController : MediumController, IDisposable
     {
         /// <summary>
         /// Loads the XML content.
@@ -26,7 +21,7 @@ namespace LorroVan.DorvaVioOvercurrent
         /// <param name="oldVersion">if set to <c>true</c> [old version].</param>
         public override void LoadXml(XElement xElement, bool oldVersion = false)
         {
-            string tClassName = "DorvaVioOvercurrentController";
+            string tClassName = "AMProOvercurrentController";
             try
             {
                 // Accepts both the current class name and the older "AMTOvercurrent" root name.
@@ -122,7 +117,7 @@ namespace LorroVan.DorvaVioOvercurrent
                                                 // empty.
                                                 switch (tTestPointTest.State)
                                                 {
-                                                    case TestState.NotTested:
+                                                    case TestState.Not_Tested:
                                                         {
                                                             iRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Resources.notTested;
                                                             tTestPointTest.LineItem.Symbol.Type = ZedGraph.SymbolType.Circle;
@@ -147,7 +142,7 @@ namespace LorroVan.DorvaVioOvercurrent
                                                     case TestState.OutDropoffLimit:
                                                     case TestState.NotTripWithoutIpickup:
                                                     case TestState.NotTrippingBlock:
-                                                    case TestState.MultiTrip:
+                                                    case TestState.MultipleTrip:
                                                     case TestState.Failed:
                                                         {
                                                             iRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Resources.failed;
@@ -157,7 +152,7 @@ namespace LorroVan.DorvaVioOvercurrent
                                                             tTestPointTest.LineItem.Symbol.Size = 8;
                                                             break;
                                                         }
-                                                    case TestState.OutOfRange:
+                                                    case TestState.Out_Of_Range:
                                                         {
                                                             iRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Resources.outOfRange;
                                                             tTestPointTest.LineItem.Symbol.Type = ZedGraph.SymbolType.Circle;
@@ -250,7 +245,7 @@ namespace LorroVan.DorvaVioOvercurrent
                                                 // unlisted states get no icon.
                                                 switch (tTestPointTest.State)
                                                 {
-                                                    case TestState.NotTested:
+                                                    case TestState.Not_Tested:
                                                         {
                                                             iRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Resources.notTested;
                                                             tTestPointTest.LineItem.Line.Color = System.Drawing.Color.Gray;
@@ -265,7 +260,7 @@ namespace LorroVan.DorvaVioOvercurrent
                                                     case TestState.OutDropoffLimit:
                                                     case TestState.NotTripWithoutIpickup:
                                                     case TestState.NotTrippingBlock:
-                                                    case TestState.MultiTrip:
+                                                    case TestState.MultipleTrip:
                                                     case TestState.VarDidNotPickup:
                                                     case TestState.DidNotLeadThePickup:
                                                     case TestState.LowDtPickup:
@@ -275,7 +270,7 @@ namespace LorroVan.DorvaVioOvercurrent
                                                             iRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Resources.failed;
                                                             break;
                                                         }
-                                                    case TestState.OutOfRange:
+                                                    case TestState.Out_Of_Range:
                                                         {
                                                             iRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Resources.outOfRange;
                                                             tTestPointTest.LineItem.Line.Color = System.Drawing.Color.Magenta;
@@ -287,7 +282,7 @@ namespace LorroVan.DorvaVioOvercurrent
 
                                                 iRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(tTestPointTest.State.GetDescription(), XRioData, true);
 
-                                                iRow[LorroVan.DorvaVioOvercurrent.OvercurrentPDTableColumns.colTargetType.ToString()] = tTestPointTest.TargetType;
+                                                iRow[LorroVan.AMProOvercurrent.OvercurrentPDTableColumns.colTargetType.ToString()] = tTestPointTest.TargetType;
                                                 iRow[OvercurrentPDTableColumns.colITest.ToString()] = tTestPointTest.IPD;
                                                 iRow[OvercurrentPDTableColumns.colAngle.ToString()] = tTestPointTest.DirectionalAngle;
                                                 iRow[OvercurrentPDTableColumns.colDTPickup.ToString()] = tTestPointTest.DeltaTPickup;
@@ -318,18 +313,18 @@ namespace LorroVan.DorvaVioOvercurrent
                                                     // above were assigned the same objects.
                                                     if (tTestPointTest.TargetType == PDTargetTypes.OFF)
                                                     {
-                                                        tTestPointTest.PickupAct.FormatType = FormatTypes.Throughput;
-                                                        tTestPointTest.DropoffAct.FormatType = FormatTypes.Throughput;
-                                                        tTestPointTest.ErrorPickupAct.FormatType = FormatTypes.RelativeRatio;
-                                                        tTestPointTest.ErrorDropoffAct.FormatType = FormatTypes.RelativeRatio;
+                                                        tTestPointTest.PickupAct.FormatType = FormatTypes.Current;
+                                                        tTestPointTest.DropoffAct.FormatType = FormatTypes.Current;
+                                                        tTestPointTest.ErrorPickupAct.FormatType = FormatTypes.Percent;
+                                                        tTestPointTest.ErrorDropoffAct.FormatType = FormatTypes.Percent;
                                                     }
                                                     else
                                                     {
 
-                                                        tTestPointTest.PickupAct.FormatType = FormatTypes.MilliSeconds;
-                                                        tTestPointTest.DropoffAct.FormatType = FormatTypes.MilliSeconds;
-                                                        tTestPointTest.ErrorPickupAct.FormatType = FormatTypes.MilliSeconds;
-                                                        tTestPointTest.ErrorDropoffAct.FormatType = FormatTypes.MilliSeconds;
+                                                        tTestPointTest.PickupAct.FormatType = FormatTypes.Time_ms;
+                                                        tTestPointTest.DropoffAct.FormatType = FormatTypes.Time_ms;
+                                                        tTestPointTest.ErrorPickupAct.FormatType = FormatTypes.Time_ms;
+                                                        tTestPointTest.ErrorDropoffAct.FormatType = FormatTypes.Time_ms;
                                                     }
                                                 }
 
@@ -351,7 +346,7 @@ namespace LorroVan.DorvaVioOvercurrent
                                     // Unrecognised children are recorded and skipped, so the rest
                                     // of the file still loads.
                                     ErrorWarnings.Add(new ErrorWarning("Unknown element", tClassName, element.Name.LocalName,
-                                        Util.GetPath(element, "/", false), ErrorWarningTypes.XmlFile));
+                                        Util.GetPath(element, "/", false), ErrorWarningTypes.Warning));
                                     break;
                                 }
                         }
@@ -368,7 +363,7 @@ namespace LorroVan.DorvaVioOvercurrent
                 else
                 {
                     ErrorWarnings.Add(new ErrorWarning("Invalid element", tClassName, xElement == null ? "" : xElement.Name.LocalName,
-                        xElement == null ? "" : Util.GetPath(xElement, "/", false), ErrorWarningTypes.XmlFile));
+                        xElement == null ? "" : Util.GetPath(xElement, "/", false), ErrorWarningTypes.Warning));
                 }
             }
             catch 
@@ -377,7 +372,7 @@ namespace LorroVan.DorvaVioOvercurrent
                 // root and is not rethrown. Whatever was loaded before the failure stays in place,
                 // so the tables can be left partly filled.
                 ErrorWarnings.Add(new ErrorWarning("Invalid element", tClassName, xElement == null ? "" : xElement.Name.LocalName,
-                        xElement == null ? "" : Util.GetPath(xElement, "/", false), ErrorWarningTypes.XmlFile));
+                        xElement == null ? "" : Util.GetPath(xElement, "/", false), ErrorWarningTypes.Warning));
             }
 
         }

@@ -3,15 +3,14 @@ using System;
 using LorroVan.General;
 using LorroVan.Medium;
 
-using DorvaVioLauncherController.Log;
 
 using QuareLia;
 using QuareLia.DataManager;
 using QuareLia.Arithmetic;
 
-namespace LorroVan.DorvaVioOvercurrent
+namespace LorroVan.AMProOvercurrent
 {
-    public partial class DorvaVioOvercurrentController
+    public partial class AMProOvercurrentController
     {
         /// <summary>
         /// These working fragments are fields, so they persist from call to call. They are created
@@ -39,7 +38,7 @@ namespace LorroVan.DorvaVioOvercurrent
             // ip is dereferenced below.
             ip = tpe as OvercurrentPickupDropoff;
             // This holds the test settings that are varied step by step. Each change is pushed
-            // through UpdateTestKomaki, and the resulting fragment is read back from
+            // through UpdateTest, and the resulting fragment is read back from
             // test.FrameList[1].
             OvercurrentTestPointElement testOptNew = new OvercurrentTestPointElement(XRioData, HardwareData, GlobalSetting);
             testOptNew.FaultType = tpe.FaultType;
@@ -111,39 +110,39 @@ namespace LorroVan.DorvaVioOvercurrent
             // current at IPD and ramps the directional angle instead.
             switch (ip.TargetType)
             {
-                case PDTargetTypes.Mag:
+                case PDTargetTypes.Current:
                     testOptNew.DirectionalAngle.Value = ip.DirectionalAngle.Value;
                     testOptNew.ITest.Value = ip.StartVar.Value;
-                    // UpdateTestKomaki writes into test, and the result is read straight back from
+                    // UpdateTest writes into test, and the result is read straight back from
                     // FrameList[1].FragMain. Each Copy must follow its own update before ITest
                     // changes again, or the snapshot captures the wrong point.
-                    UpdateTestKomaki(test, testOptNew, null);
+                    UpdateTest(test, testOptNew, null);
                     fragPickupStartKomak.Copy(test.FrameList[1].FragMain, true, true); // ---> start pickup
 
                     // This is one step away from the start, toward EndPickup. The sign follows the
                     // ramp direction: StartVar 2, EndPickup 1, DeltaVar 0.1 gives 1.9, and
                     // StartVar 1, EndPickup 2 gives 1.1.
                     testOptNew.ITest.Value = ip.StartVar.Value + (ip.StartVar.Value > ip.EndPickup.Value ? -1 : 1) * ip.DeltaVar.Value;
-                    UpdateTestKomaki(test, testOptNew, null);
+                    UpdateTest(test, testOptNew, null);
                     // This snapshot exists only to measure how far each channel moves in one step.
                     // Its difference from the start fragment becomes the pickup delta.
                     Komak_For_Calculate_Delta_Pickup.Copy(test.FrameList[1].FragMain, true, true); // ---> start pickup + mizane tagheer
 
                     testOptNew.ITest.Value = ip.EndPickup.Value;
-                    UpdateTestKomaki(test, testOptNew, null);
+                    UpdateTest(test, testOptNew, null);
                     fragPickupEndOrDropOffStartKomak.Copy(test.FrameList[1].FragMain, true, true); // ---> end pickup
 
                     // This is one step back from EndPickup, toward the start, so the drop-off ramp
                     // runs opposite to the pickup ramp. StartVar 1, EndPickup 2, DeltaVar 0.1
                     // gives 1.9.
                     testOptNew.ITest.Value = ip.EndPickup.Value - (ip.StartVar.Value > ip.EndPickup.Value ? -1 : 1) * ip.DeltaVar.Value;
-                    UpdateTestKomaki(test, testOptNew, null);
+                    UpdateTest(test, testOptNew, null);
                     Komak_For_Calculate_Delta_Dropoff.Copy(test.FrameList[1].FragMain, true, true); // ---> end pickup - mizane tagheer
 
                     // The drop-off ramp ends at EndDropOff. It starts from the pickup end state,
                     // which is shared by both ramps.
                     testOptNew.ITest.Value = ip.EndDropOff.Value;
-                    UpdateTestKomaki(test, testOptNew, null);
+                    UpdateTest(test, testOptNew, null);
                     fragDropOffEndKomak.Copy(test.FrameList[1].FragMain, true, true); // ---> dropoff end
 
                     // Only current magnitude may change between the pickup start and pickup end.
@@ -189,34 +188,34 @@ namespace LorroVan.DorvaVioOvercurrent
                     fragDeltaDropoffKomak.Ib3PhaseDoub = 0;
                     // In Mag mode ResetRatio is an editable plain number. In Time mode it is a
                     // read-only percent.
-                    ip.ResetRatio.TypeOfTextNumber = TypeOfTextNumbers.Double;
+                    ip.ResetRatio.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
                     ip.ResetRatio.ReadOnly = false;
                     break;
 
-                case PDTargetTypes.Time:
+                case PDTargetTypes.Angle:
                     // The current is held at IPD while the directional angle is ramped from
                     // StartVar through EndPickup to EndDropOff.
                     testOptNew.ITest.Value = ip.IPD.Value;
                     testOptNew.DirectionalAngle.Value = ip.StartVar.Value;
-                    UpdateTestKomaki(test, testOptNew, null);
+                    UpdateTest(test, testOptNew, null);
                     // In this case the second Copy argument is false, where the Mag case passes
                     // true.
                     fragPickupStartKomak.Copy(test.FrameList[1].FragMain, false, true); // ---> start pickup
 
                     testOptNew.DirectionalAngle.Value = ip.StartVar.Value + (ip.StartVar.Value > ip.EndPickup.Value ? -1 : 1) * ip.DeltaVar.Value;
-                    UpdateTestKomaki(test, testOptNew, null);
+                    UpdateTest(test, testOptNew, null);
                     Komak_For_Calculate_Delta_Pickup.Copy(test.FrameList[1].FragMain, false, true); // ---> start pickup + mizane tagheer
 
                     testOptNew.DirectionalAngle.Value = ip.EndPickup.Value;
-                    UpdateTestKomaki(test, testOptNew, null);
+                    UpdateTest(test, testOptNew, null);
                     fragPickupEndOrDropOffStartKomak.Copy(test.FrameList[1].FragMain, false, true); // ---> end pickup
 
                     testOptNew.DirectionalAngle.Value = ip.EndPickup.Value - (ip.StartVar.Value > ip.EndPickup.Value ? -1 : 1) * ip.DeltaVar.Value;
-                    UpdateTestKomaki(test, testOptNew, null);
+                    UpdateTest(test, testOptNew, null);
                     Komak_For_Calculate_Delta_Dropoff.Copy(test.FrameList[1].FragMain, false, true); // ---> end pickup - mizane tagheer
 
                     testOptNew.DirectionalAngle.Value = ip.EndDropOff.Value;
-                    UpdateTestKomaki(test, testOptNew, null);
+                    UpdateTest(test, testOptNew, null);
                     fragDropOffEndKomak.Copy(test.FrameList[1].FragMain, false, true); // ---> dropoff end
 
                     // Here the current amplitudes must stay constant, together with all voltages.
@@ -322,7 +321,7 @@ namespace LorroVan.DorvaVioOvercurrent
                     fragDeltaDropoffKomak.Ib1AmplitudeDoub = 0;
                     fragDeltaDropoffKomak.Ib2AmplitudeDoub = 0;
                     fragDeltaDropoffKomak.Ib3AmplitudeDoub = 0;
-                    ip.ResetRatio.TypeOfTextNumber = TypeOfTextNumbers.Percent;
+                    ip.ResetRatio.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
                     ip.ResetRatio.ReadOnly = true;
                     break;
             }
@@ -331,7 +330,7 @@ namespace LorroVan.DorvaVioOvercurrent
             fragDeltaPickupKomak.RampTime.Value = ip.DeltaTPickup.Value;
             // The prefault state is built fresh on each call and always becomes FrameInfoList[0].
             _Frame frameprefault = new _Frame("Prefault", XRioData, HardwareData, GlobalSetting, CharacteristicViewData);
-            frameprefault.Type = FrameType.State;
+            frameprefault.Type = FrameType.Normal;
             frameprefault.AddFrag(new _BaseFrag(XRioData, HardwareData, GlobalSetting, false));
             // The timeout and binary output settings come from the first test frame. Clone keeps
             // later edits to this frame from reaching the test.
@@ -401,7 +400,7 @@ namespace LorroVan.DorvaVioOvercurrent
 
             // frame1 ramps from the pickup start toward the pickup end using the pickup delta. The
             // reset, copy and offset fragments are zero.
-            frame1.Type = FrameType.Ramp;
+            frame1.Type = FrameType.StepRamp;
 
             frame1.FragMain.Copy(fragPickupStartKomak, false, false);
             frame1.FragDelta.Copy(fragDeltaPickupKomak, false, false);
@@ -415,14 +414,14 @@ namespace LorroVan.DorvaVioOvercurrent
             // The ramp stops either on the end key pulse or on the relay binary output, depending
             // on SpacekeyIsActive.
             if (SpacekeyIsActive)
-                frame1.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.ByPulseOfKeyForEnd;
+                frame1.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.SpaceKeyPress;
             else
-                frame1.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.ByRelayBinaryOut;
+                frame1.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.BinaryInput;
             // Only the pickup trip input is armed, on a rising edge. Every other binary input is
             // set to None so it cannot end the ramp.
             for (int i = 0; i < QuareLia.DataManager.Constants.BinaryInputCount; i++)
             {
-                frame1.TriggerSetting.Conditions[i] = i == triggerOnIndexOfPickupTrip ? QuareLia.DataManager.Trigger.TriggerConditions.Rising : QuareLia.DataManager.Trigger.TriggerConditions.None;
+                frame1.TriggerSetting.Conditions[i] = i == triggerOnIndexOfPickupTrip ? QuareLia.DataManager.Trigger.TriggerConditions._01 : QuareLia.DataManager.Trigger.TriggerConditions._X;
             }
             // frame1 takes the binary output setup of test frame 1, and frame2 takes that of test
             // frame 2.
@@ -433,7 +432,7 @@ namespace LorroVan.DorvaVioOvercurrent
             fragDeltaDropoffKomak.RampTime.Value = ip.DeltaTDropOff.Value;
             // frame2 starts where frame1 ends, at the pickup end, and ramps toward the drop-off
             // end.
-            frame2.Type = FrameType.Ramp;
+            frame2.Type = FrameType.StepRamp;
 
             frame2.FragMain.Copy(fragPickupEndOrDropOffStartKomak, false, false);
             frame2.FragDelta.Copy(fragDeltaDropoffKomak, false, false);
@@ -444,14 +443,14 @@ namespace LorroVan.DorvaVioOvercurrent
 
             frame2.CalculateRampAndCorrectLinkToXRioandCalculateStepNumber(null);
             if (SpacekeyIsActive)
-                frame2.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.ByPulseOfKeyForEnd;
+                frame2.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.SpaceKeyPress;
             else
-                frame2.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.ByRelayBinaryOut;
+                frame2.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.BinaryInput;
             // The same input is armed for the drop-off, but on a falling edge, so the ramp ends
             // when the pickup signal releases.
             for (int i = 0; i < QuareLia.DataManager.Constants.BinaryInputCount; i++)
             {
-                frame2.TriggerSetting.Conditions[i] = i == triggerOnIndexOfPickupTrip ? QuareLia.DataManager.Trigger.TriggerConditions.Falling : QuareLia.DataManager.Trigger.TriggerConditions.None;
+                frame2.TriggerSetting.Conditions[i] = i == triggerOnIndexOfPickupTrip ? QuareLia.DataManager.Trigger.TriggerConditions._10 : QuareLia.DataManager.Trigger.TriggerConditions._X;
             }
             frame2.BinOutConfig = test.FrameList[2].BinOutConfig.Clone();
 
@@ -459,7 +458,7 @@ namespace LorroVan.DorvaVioOvercurrent
 
             // Only magnitude ramps copy the ContinueLastStateAmplitudeStatus flag from frame 2 of
             // TestNear.
-            if (ip.TargetType == PDTargetTypes.Mag)
+            if (ip.TargetType == PDTargetTypes.Current)
             {
                 frame2.ContinueLastStateAmplitudeStatus = TestNear.FrameList[2].ContinueLastStateAmplitudeStatus;
             }

@@ -3,8 +3,6 @@ using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.DataManager.OvercurrentReport;
 using QuareLia.Extra;
-using QuareLia.IO;
-using QuareLia.IO.DorvaVioBilinManager;
 using QuareLia.Rio;
 using QuareLia.Rio.ObjectModel;
 using LorroVan.Medium;
@@ -15,12 +13,11 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using MySystem;
 using ZedGraph;
 
-namespace LorroVan.DorvaVioOvercurrent
+namespace LorroVan.AMProOvercurrent
 {
-    public partial class DorvaVioOvercurrentController : MediumController, IDisposable
+    public partial class AMProOvercurrentController : MediumController, IDisposable
     {
         private void ___ReportForm_Test_Object___Overcurrent_Parameters_Elements()
         {
@@ -40,17 +37,16 @@ namespace LorroVan.DorvaVioOvercurrent
                         "Reset Ratio",
                         "Direction"});
 
-                // Elements are read by list position; FindOvercurrentElement is called with the
-                // same index, so both must use list indexing.
-                for (int i = 0; i < XRioData.XRio.Rio.Overcurrent.OvercurrentElements.Count(QuareLia.CollectionIndexerOption.ListIndex); i++)
+                // Elements are read by list position, over all elements.
+                for (int i = 0; i < XRioData.XRio.Rio.Overcurrent.OvercurrentElements.Count(QuareLia.CollectionIndexerOption.AllItems); i++)
                 {
-                    if ((int)XRioData.XRio.Rio.Overcurrent.OvercurrentElements.FindOvercurrentElement(i).SupervisedCurrent == supervisedCurrentIndex)
+                    if ((int)XRioData.XRio.Rio.Overcurrent.OvercurrentElements[i, QuareLia.CollectionIndexerOption.AllItems].SupervisedCurrent == supervisedCurrentIndex)
                     {
-                        var SelectedElement = XRioData.XRio.Rio.Overcurrent.OvercurrentElements.FindOvercurrentElement(i);
+                        var SelectedElement = XRioData.XRio.Rio.Overcurrent.OvercurrentElements[i, QuareLia.CollectionIndexerOption.AllItems];
                         // Only the first operating curve of an element is reported.
                         RA_inputData.Add(new List<string>() { SelectedElement.ElementActive ? "Yes" : "No",
                             SelectedElement.ElementNameParameter.Data.ValueContent.ToString(),
-                            SelectedElement.OperatingCurves.FindOvercurrentElementOperatingCurve(0).CurveName_Table.Text,
+                            SelectedElement.OperatingCurves[0, QuareLia.CollectionIndexerOption.AllItems].CurveName_Table.Text,
                             SelectedElement.IPickUp_Table.Text,
                             SelectedElement.TimeMultiplierTripTime_Table.Text,
                             SelectedElement.PickUpDropOffRatio.NomValParameter.Data.ValueContent.ToString(),
@@ -60,7 +56,7 @@ namespace LorroVan.DorvaVioOvercurrent
 
                 if (RA_inputData.Count > 1)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Elements - " + EnumExtentions.GetDescription((OvercurrentElementSupervisedCurrentTypes)supervisedCurrentIndex, 0) + ":", LevelIncludeNumber.Level3,
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Elements - " + EnumExtentions.GetDescription((OvercurrentElementSupervisedCurrentTypes)supervisedCurrentIndex, 0) + ":", LevelIncludeNumber.H3,
                                                      ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     // Seven widths, one per column of the header row above.
                     Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(12, 11, false, RA_inputData, new int[] { 50, 150, 200, 75, 75, 100, 100 }));
@@ -72,19 +68,19 @@ namespace LorroVan.DorvaVioOvercurrent
             RA_inputData.Clear();
             RA_inputData.Add(new List<string>(){"",
                                                 "Time Tolerance Abs.:",
-                                                Utilities.ToContentString(RioData.Overcurrent.General.TolTimeAbs, FormatTypes._DoubleFormat_3f_nostar, this.GlobalSetting) });
+                                                Utilities.ToContentString(RioData.Overcurrent.General.TolTimeAbs, FormatTypes.Time, this.GlobalSetting) });
 
             RA_inputData.Add(new List<string>(){"",
                                                 "Time Tolerance Rel.:",
-                                                Utilities.ToContentString(RioData.Overcurrent.General.TolTimeRel, FormatTypes._DoubleFormat_0f_noStar_Prcent, this.GlobalSetting) });
+                                                Utilities.ToContentString(RioData.Overcurrent.General.TolTimeRel, FormatTypes.Percent, this.GlobalSetting) });
 
             RA_inputData.Add(new List<string>(){"",
                                                 "Current Tolerance Abs.:",
-                                                Utilities.ToContentString(RioData.Overcurrent.General.TolCurrentAbs, FormatTypes._DoubleFormat_3f_nostar_currentUnitSuperfluous, this.GlobalSetting) });
+                                                Utilities.ToContentString(RioData.Overcurrent.General.TolCurrentAbs, FormatTypes.Current, this.GlobalSetting) });
 
             RA_inputData.Add(new List<string>(){"",
                                                 "Current Tolerance Rel.:",
-                                                Utilities.ToContentString(RioData.Overcurrent.General.TolCurrentRel, FormatTypes._DoubleFormat_0f_noStar_Prcent_currentUnitSuperfluous, this.GlobalSetting) });
+                                                Utilities.ToContentString(RioData.Overcurrent.General.TolCurrentRel, FormatTypes.Percent, this.GlobalSetting) });
 
             RA_inputData.Add(new List<string>(){"",
                                                 "Directional:",
@@ -116,8 +112,8 @@ namespace LorroVan.DorvaVioOvercurrent
             RA_inputData = new List<List<string>>();
             // The same index is cast to two different enums, so both must have a member at each
             // fault-type value the cursor can hold.
-            RA_inputData.Add(new List<string>() { "Important Note: Characteristic for <b>FaultType=" +  EnumExtentions.GetDescription<FaultTypesx>((FaultTypesx)MagneticCursor.FaultType) + "</b> and <b>FaultType="
-                                                  + EnumExtentions.GetDescription<OvercurrentFaultTypes>((OvercurrentFaultTypes)MagneticCursor.FaultType) + "</b> and <b>Angle=" + MagneticCursor.DirectionalAngle+ "</b>" });
+            RA_inputData.Add(new List<string>() { "Important Note: Characteristic for <b>FaultType=" +  EnumExtentions.GetDescription((FaultTypesx)MagneticCursor.FaultType) + "</b> and <b>FaultType="
+                                                  + EnumExtentions.GetDescription((OvercurrentFaultTypes)MagneticCursor.FaultType) + "</b> and <b>Angle=" + MagneticCursor.DirectionalAngle+ "</b>" });
 
             Add_Data_To_Array(Utilities.ReportAddTable_NoBorder(false, RA_inputData, new int[] { 700 }));
 
@@ -142,12 +138,12 @@ namespace LorroVan.DorvaVioOvercurrent
                 MagneticCursor.FaultType = 0;
             }
 
-            Add_Data_To_Array(Utilities.ReportAddHeader("Directional Plane", LevelIncludeNumber.Level2,
+            Add_Data_To_Array(Utilities.ReportAddHeader("Directional Plane", LevelIncludeNumber.H2,
                                                          ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
             RA_inputData = new List<List<string>>();
-            RA_inputData.Add(new List<string>() { "Important Note: Characteristic for <b>FaultType=" +  EnumExtentions.GetDescription<FaultTypesx>((FaultTypesx)MagneticCursor.FaultType) 
-                                                  + "</b> and <b>FaultType=" + EnumExtentions.GetDescription<OvercurrentFaultTypes>((OvercurrentFaultTypes)MagneticCursor.FaultType)
+            RA_inputData.Add(new List<string>() { "Important Note: Characteristic for <b>FaultType=" +  EnumExtentions.GetDescription((FaultTypesx)MagneticCursor.FaultType) 
+                                                  + "</b> and <b>FaultType=" + EnumExtentions.GetDescription((OvercurrentFaultTypes)MagneticCursor.FaultType)
                                                   + "</b> and <b>Angle=" + MagneticCursor.DirectionalAngle+ "</b>" });
 
             Add_Data_To_Array(Utilities.ReportAddTable_NoBorder(false, RA_inputData, new int[] { 700 }));
@@ -417,12 +413,12 @@ namespace LorroVan.DorvaVioOvercurrent
 
         public  GraphicData GraphicData { get; set; } = new GraphicData();
 
-        public DorvaVioOvercurrentController(VccArgumentSwitch vccSwitch = null, NewArgumentParameters newArgument = null, InitialControllerTypes initialControllerType = InitialControllerTypes.Normal) : base(vccSwitch, initialControllerType)
+        public AMProOvercurrentController(VccArgumentSwitch vccSwitch = null, NewArgumentParameters newArgument = null, InitialControllerTypes initialControllerType = InitialControllerTypes.Normal) : base(vccSwitch, initialControllerType)
         {
             New(newArgument);
         }
 
-        ~DorvaVioOvercurrentController()
+        ~AMProOvercurrentController()
         {
         }
 
@@ -468,18 +464,13 @@ namespace LorroVan.DorvaVioOvercurrent
         }
         #endregion
 
-        private _BaseFrag fragPickupStartKomak { get; set; }
-        private _BaseFrag fragPickupEndOrDropOffStartKomak { get; set; }
-        private _BaseFrag fragDropOffEndKomak { get; set; }
-        private _BaseFrag fragDeltaPickupKomak { get; set; }
-        private _BaseFrag fragDeltaDropoffKomak { get; set; }
-        private _BaseFrag emptyFragKomak { get; set; }
-
-        private _BaseFrag Komak_For_Calculate_Delta_Pickup { get; set; }
-        private _BaseFrag Komak_For_Calculate_Delta_Dropoff { get; set; }
-
         public List<List<string>> UnitNameList { get; set; }
         public List<List<double>> IPickUpValueList { get; set; }
+        /// <summary>
+        /// The characteristic curves last drawn (tolerance fill and main curves), removed from the
+        /// graph before the next redraw.
+        /// </summary>
+        public List<ZedGraph.LineItem> CharacteristicCurveList { get; set; }
 
         public _BaseFrag FragPDOnline { get; set; }
 
@@ -542,7 +533,7 @@ namespace LorroVan.DorvaVioOvercurrent
         {
             if (GlobalSetting == null)
             {
-                GlobalSetting = byTemplate ? Global.SWS.Settings.GlobalSettingsPackage.OvercurrentGlobalSettings.Clone() as GlobalSetting : new GlobalSetting(ReportAndSettingTypes.OVC);
+                GlobalSetting = byTemplate ? Global.SWS.Settings.GlobalSettingsPackage.OvercurrentGlobalSettings.Clone() as GlobalSetting : new GlobalSetting(ReportAndSettingTypes.Overcurrent);
             }
             else if (byTemplate)
             {

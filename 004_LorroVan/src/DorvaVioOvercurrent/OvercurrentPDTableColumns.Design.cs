@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioOvercurrent
+namespace LorroVan.AMProOvercurrent
 {
     /// <summary>
     /// Member names read as column names; keep order when adding entries.

@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioOvercurrent
+namespace LorroVan.AMProOvercurrent
 {
     /// <summary>
     /// Declaration order sets the underlying values; append new columns at the end.

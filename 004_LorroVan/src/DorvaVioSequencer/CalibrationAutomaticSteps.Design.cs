@@ -1,6 +1,6 @@
 using QuareLia.ComponentModel;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
     /// <summary>
     /// Suspend has value 0, so it is the default of an unset field of this type.

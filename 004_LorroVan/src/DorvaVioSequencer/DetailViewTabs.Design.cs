@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
     /// <summary>
     /// Declaration order sets the underlying values, so a reordering shifts any tab index use.

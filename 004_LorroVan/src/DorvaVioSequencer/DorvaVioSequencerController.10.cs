@@ -3,26 +3,20 @@ using QuareLia;
 using QuareLia.DataManager;
 using QuareLia.DataManager.SequencerReport;
 using QuareLia.Global;
-using QuareLia.XrioData;
-using QuareLia.XrioTables;
 using LorroVan.Master;
 using QuareLia.Arithmetic;
 using System.Data;
 using System;
-using QuareLia.DataGridFunctions.DataGridViewFunctions;
-using MySystem.ExceptionHandler;
-using DorvaVioAppLuncherController.ContainerControllers.ReportManagerControllers;
 using MySystem;
 using Ionic.Zip;
-using DorvaVioAppLuncherController.VisualControllers.RigidTestControllers.UO_VoltageTestAction;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
     /// <summary>
     /// Controller Class to change data in Sequencer
     /// </summary>
 
-    public partial class DorvaVioSequencerController : MasterController
+    public partial class AMProSequencerController : MasterController
     {
         #region teststuf
 
@@ -32,7 +26,7 @@ namespace LorroVan.DorvaVioSequencer
             // Both tables are read with the same RowIndex, so row n of dt_TestObject and row n of
             // dt_UOVTest must describe the same threshold. A wrong column type makes the "as" cast
             // return null, and the Value accesses below then throw.
-            var UOThreholdSetting = rw[ColUOVoltageTest.UO_Threhold_Setting.ToString()] as FunctionTest_UOV.Function_TestObject_Result;
+            var UOThreholdSetting = rw[ColUOVoltageTest.colObject.ToString()] as FunctionTest_UOV.Function_TestObject_Result;
 
             DataRow uorw = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[RowIndex];
             var UO_Threhold_SettingData = uorw[ColUOVTest.UO_Threhold_Setting_Data.ToString()] as FunctionTest_UOV.Function_UnderOver_Voltage_result;
@@ -66,20 +60,20 @@ namespace LorroVan.DorvaVioSequencer
 
                 SignalType = "Amplitude",
                 
-                Nom = new Content(GlobalSetting, FormatTypes.frm5posnumber, XRioData, TypeOfTextNumbers.Number,
+                Nom = new Content(GlobalSetting, FormatTypes.frm5posnumber, XRioData, TypeOfTextNumbers.NumberWithoutEmpty,
                     UO_Threhold_SettingData.AssessmentPU.Value)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 },
 
-                DevMinus = new Content(GlobalSetting, FormatTypes.frm5posnumber, XRioData, TypeOfTextNumbers.Number,
+                DevMinus = new Content(GlobalSetting, FormatTypes.frm5posnumber, XRioData, TypeOfTextNumbers.NumberWithoutEmpty,
                     UO_Threhold_SettingData.AssessmentPU.Value * UOThreholdSetting.TolVoltage.Value / 100)                    
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems                    
                 },
-                DevPlus = new Content(GlobalSetting, FormatTypes.frm5posnumber, XRioData, TypeOfTextNumbers.Number,
+                DevPlus = new Content(GlobalSetting, FormatTypes.frm5posnumber, XRioData, TypeOfTextNumbers.NumberWithoutEmpty,
                     UO_Threhold_SettingData.AssessmentPU.Value * UOThreholdSetting.TolVoltage.Value / 100)                    
                 {
                     CanLinkToXRIO = true,
@@ -97,7 +91,7 @@ namespace LorroVan.DorvaVioSequencer
         {
 
             DataRow rw = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[RowIndex];
-            var UOThreholdSetting = rw[ColUOVoltageTest.UO_Threhold_Setting.ToString()] as FunctionTest_UOV.Function_TestObject_Result;
+            var UOThreholdSetting = rw[ColUOVoltageTest.colObject.ToString()] as FunctionTest_UOV.Function_TestObject_Result;
 
             DataRow uorw = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[RowIndex];
             var UO_Threhold_SettingData = uorw[ColUOVTest.UO_Threhold_Setting_Data.ToString()] as FunctionTest_UOV.Function_UnderOver_Voltage_result;
@@ -132,20 +126,20 @@ namespace LorroVan.DorvaVioSequencer
 
                 SignalType = "Amplitude",
                 
-                Nom = new Content(GlobalSetting, FormatTypes.frm5posnumber, XRioData, TypeOfTextNumbers.Number,
+                Nom = new Content(GlobalSetting, FormatTypes.frm5posnumber, XRioData, TypeOfTextNumbers.NumberWithoutEmpty,
                     UO_Threhold_SettingData.AssessmentPU.Value * UOThreholdSetting.ResetRatio.Value)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 },
 
-                DevMinus = new Content(GlobalSetting, FormatTypes.frm5posnumber, XRioData, TypeOfTextNumbers.Number,
+                DevMinus = new Content(GlobalSetting, FormatTypes.frm5posnumber, XRioData, TypeOfTextNumbers.NumberWithoutEmpty,
                 UO_Threhold_SettingData.AssessmentPU.Value * UOThreholdSetting.ResetRatio.Value * UOThreholdSetting.TolVoltage.Value / 100)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 },
-                DevPlus = new Content(GlobalSetting, FormatTypes.frm5posnumber, XRioData, TypeOfTextNumbers.Number,
+                DevPlus = new Content(GlobalSetting, FormatTypes.frm5posnumber, XRioData, TypeOfTextNumbers.NumberWithoutEmpty,
                 UO_Threhold_SettingData.AssessmentPU.Value * UOThreholdSetting.ResetRatio.Value * UOThreholdSetting.TolVoltage.Value / 100)
                 {
                     CanLinkToXRIO = true,
@@ -188,18 +182,18 @@ namespace LorroVan.DorvaVioSequencer
         /// Defenition Report Spesiffic to the Current Test Type
         /// 
         /// </summary>
-        public DorvaVioSequencerReportDefenitionData ReportForm
+        public AMProSequencerReportDefenitionData ReportForm
         {
             // Returns null when the current ReportForm is not a
-            // DorvaVioSequencerReportDefenitionData.
-            get { return ReportSettings.ReportForm as DorvaVioSequencerReportDefenitionData; }
+            // AMProSequencerReportDefenitionData.
+            get { return ReportSettings.ReportForm as AMProSequencerReportDefenitionData; }
             set { ReportSettings.ReportForm = value; }
         }
 
         public void UOVoltage_TimeAssessment_TimeTest(int RowIndex, string PhaseName)
         {
             DataRow rw = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[RowIndex];
-            var UOThreholdSetting = rw[ColUOVoltageTest.UO_Threhold_Setting.ToString()] as FunctionTest_UOV.Function_TestObject_Result;
+            var UOThreholdSetting = rw[ColUOVoltageTest.colObject.ToString()] as FunctionTest_UOV.Function_TestObject_Result;
 
             // IgnoreBefore, IgnoreAfter and Start all refer to the last frame, so timing starts
             // with that state. Timing stops on the rising edge of contact C1 (index 0), whatever
@@ -233,7 +227,7 @@ namespace LorroVan.DorvaVioSequencer
         public void DropOff_CalculatedRampAssessment_UOVoltage(int RowIndex,int Counter)
         {
             DataRow rw = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[RowIndex];
-            var UOThreholdSetting = rw[ColUOVoltageTest.UO_Threhold_Setting.ToString()] as FunctionTest_UOV.Function_TestObject_Result;
+            var UOThreholdSetting = rw[ColUOVoltageTest.colObject.ToString()] as FunctionTest_UOV.Function_TestObject_Result;
 
             DataRow uorw = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[RowIndex];
             // The row value is read but not used. A RowIndex outside dt_UOVTest still throws here,
@@ -248,20 +242,20 @@ namespace LorroVan.DorvaVioSequencer
                 X = "R (0" + Counter + "): " + DtblRampAssessment.Rows[Counter - 1].ItemArray[0],                
                 Y = "R (0" + (Counter - 1) + "): " + DtblRampAssessment.Rows[Counter - 2].ItemArray[0], 
 
-                Nom = new Content(GlobalSetting, FormatTypes.frm4posnumber, XRioData, TypeOfTextNumbers.Number,
+                Nom = new Content(GlobalSetting, FormatTypes.frm4posnumber, XRioData, TypeOfTextNumbers.NumberWithoutEmpty,
                     UOThreholdSetting.ResetRatio.Value)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 },
 
-                DevMinus = new Content(GlobalSetting, FormatTypes.frm4posnumber, XRioData, TypeOfTextNumbers.Number,
+                DevMinus = new Content(GlobalSetting, FormatTypes.frm4posnumber, XRioData, TypeOfTextNumbers.NumberWithoutEmpty,
                     UOThreholdSetting.ResetRatio.Value * 0.1)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 },
-                DevPlus = new Content(GlobalSetting, FormatTypes.frm4posnumber, XRioData, TypeOfTextNumbers.Number,
+                DevPlus = new Content(GlobalSetting, FormatTypes.frm4posnumber, XRioData, TypeOfTextNumbers.NumberWithoutEmpty,
                     UOThreholdSetting.ResetRatio.Value * 0.1)
                 {
                     CanLinkToXRIO = true,
@@ -286,55 +280,55 @@ namespace LorroVan.DorvaVioSequencer
                     // settings, so edits here do not reach the shared package. Without one, fresh
                     // defaults of the matching type are built. Both fields are set from the same
                     // source but as separate objects.
-                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.SequencerReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.SequencerReportSettings);
-                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.SequencerReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.SequencerReportSettings);
+                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.SequencerReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.Sequencer);
+                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.SequencerReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.Sequencer);
 
                     break;
                 case SequencerTestTypes.CT://CT Test
-                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.CTReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.CTReportSettings);
-                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.CTReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.CTReportSettings);
+                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.CTReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.CT);
+                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.CTReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.CT);
                     break;
                 case SequencerTestTypes.CB://CB Test
-                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.CBReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.CBReportSettings);
-                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.CBReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.CBReportSettings);
+                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.CBReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.CB);
+                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.CBReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.CB);
                     break;
                 case SequencerTestTypes.CVT://CVT Test
-                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.CVTReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.CVTReportSettings);
-                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.CVTReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.CVTReportSettings);
+                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.CVTReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.CVT);
+                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.CVTReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.CVT);
                     break;
-                case SequencerTestTypes.TRANSF://TRANSF Test
-                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.TRANSReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.TRANSReportSettings);
-                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.TRANSReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.TRANSReportSettings);
+                case SequencerTestTypes.TRANS://TRANSF Test
+                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.TRANSReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.TRANS);
+                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.TRANSReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.TRANS);
                     break;
                 case SequencerTestTypes.RESISTANCE://RESISTANCE Test
-                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.RESISTANCEReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.RESISTANCEReportSettings);
-                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.RESISTANCEReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.RESISTANCEReportSettings);
+                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.RESISTANCEReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.RESISTANCE);
+                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.RESISTANCEReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.RESISTANCE);
                     break;
                 case SequencerTestTypes.RTD://RTD Test
-                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.RTDReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.RTDReportSettings);
-                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.RTDReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.RTDReportSettings);
+                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.RTDReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.RTD);
+                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.RTDReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.RTD);
                     break;
-                case SequencerTestTypes.Template://Template Test
+                case SequencerTestTypes.TEMPLATE://Template Test
                 case SequencerTestTypes.Test_Wizard://Test Wizard
-                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.TEMPLATEReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.TEMPLATEReportSettings);
-                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.TEMPLATEReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.TEMPLATEReportSettings);
+                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.TEMPLATEReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.TEMPLATE);
+                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.TEMPLATEReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.TEMPLATE);
                     break;
-                case SequencerTestTypes.FuncionTest:
+                case SequencerTestTypes.FUNCTION:
 
-                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.FUNCTIONReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.FUNCTIONReportSettings);
-                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.FUNCTIONReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.FUNCTIONReportSettings);
-                    break;
-
-                case SequencerTestTypes.OC_Quick_Start:
-
-                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.OC_QuickReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.OC_QuickReportSettings);
-                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.OC_QuickReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.OC_QuickReportSettings);
+                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.FUNCTIONReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.FUNCTION);
+                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.FUNCTIONReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.FUNCTION);
                     break;
 
-                case SequencerTestTypes.UO_Voltage_Start:
+                case SequencerTestTypes.OC_Quick:
 
-                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.UO_VoltageReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.UO_VoltageReportSettings);
-                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.UO_VoltageReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.UO_VoltageReportSettings);
+                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.OC_QuickReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.OC_Quick);
+                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.OC_QuickReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.OC_Quick);
+                    break;
+
+                case SequencerTestTypes.UO_Voltage:
+
+                    ReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.UO_VoltageReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.UO_Voltage);
+                    InternalReportSettings = byTemplate ? (QuareLia.Global.SWS.Settings.ReportSettingsPackage.UO_VoltageReportSettings.Clone() as ReportSettings) : new SequencerReportSettings(ReportAndSettingTypes.UO_Voltage);
                     break;
 
 

@@ -1,16 +1,15 @@
 using QuareLia;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Trigger;
+using static QuareLia.DataManager.Trigger;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static LorroVan.DorvaVioSequencer.DorvaVioSequencerView;
 using QuareLia.ComponentModel;
 using LorroVan.Master;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
-    public partial class DorvaVioSequencerController : MasterController
+    public partial class AMProSequencerController : MasterController
     {
         /// <summary>             اطلاعات گزارش حالت - نمایش کامل همه ی حالت ها
         /// </summary>
@@ -111,11 +110,11 @@ namespace LorroVan.DorvaVioSequencer
                     #region  Va1 Row
                     // The first frame's ShowInReport cell decides whether this channel's row
                     // appears in every table. The cell must hold a boxed bool, or the cast throws.
-                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Va1][FragDTBLColumn.ShowInReport.ToString()]))
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL1E][FragDTBLColumn.ShowInReport.ToString()]))
                     {
                         List<string> Row1Colum_1 = new List<string>() { };
                         Row1Colum_1.Clear();
-                        Row1Colum_1.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Va1][FragDTBLColumn.Label.ToString()].ToString());
+                        Row1Colum_1.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL1E][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
@@ -126,9 +125,9 @@ namespace LorroVan.DorvaVioSequencer
                                 // 1, 2 of DTBLAnalogSignal feed Va1 to Va3, row 3 feeds Vb1, and
                                 // rows 6 to 11 feed Ia1 to Ib3. The signal table must have at
                                 // least as many rows as the highest index used.
-                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_1.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[0][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                    Row1Colum_1.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[0][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
@@ -136,7 +135,7 @@ namespace LorroVan.DorvaVioSequencer
                                     // fragment 4 instead of fragment 0, so FragList must then hold
                                     // at least five fragments. All other state types always read
                                     // fragment 0.
-                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
                                     // Amplitude, phase and frequency are stacked in one cell, one
                                     // per line.
                                     Row1Colum_1.Add(TestNear.FrameList[i].FragList[index].Va1_Amplitude +
@@ -155,23 +154,23 @@ namespace LorroVan.DorvaVioSequencer
 
                     // Same rule as the Va1 row, using the Va2 entry of the first frame's table and
                     // Comtrade signal row 1.
-                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Va2][FragDTBLColumn.ShowInReport.ToString()]))
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL2E][FragDTBLColumn.ShowInReport.ToString()]))
                     {
                         List<string> Row2Colum_1 = new List<string>() { };
                         Row2Colum_1.Clear();
-                        Row2Colum_1.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Va2][FragDTBLColumn.Label.ToString()].ToString());
+                        Row2Colum_1.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL2E][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
                             if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
                             {
-                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row2Colum_1.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[1][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                    Row2Colum_1.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[1][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
-                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
                                     Row2Colum_1.Add(TestNear.FrameList[i].FragList[index].Va2_Amplitude +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Va2_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Va2_Frequency);
@@ -186,23 +185,23 @@ namespace LorroVan.DorvaVioSequencer
 
                     #region  Va3 Row
                     // Same rule as the Va1 row, using the Va3 entry and Comtrade signal row 2.
-                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Va3][FragDTBLColumn.ShowInReport.ToString()]))
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL3E][FragDTBLColumn.ShowInReport.ToString()]))
                     {
                         List<string> Row3Colum_1 = new List<string>() { };
                         Row3Colum_1.Clear();
-                        Row3Colum_1.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Va3][FragDTBLColumn.Label.ToString()].ToString());
+                        Row3Colum_1.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL3E][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
                             if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
                             {
-                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row3Colum_1.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[2][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                    Row3Colum_1.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[2][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
-                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
                                     Row3Colum_1.Add(TestNear.FrameList[i].FragList[index].Va3_Amplitude +
                                                      "\n" + TestNear.FrameList[i].FragList[index].Va3_Phase +
                                                      "\n" + TestNear.FrameList[i].FragList[index].Va3_Frequency);
@@ -217,23 +216,23 @@ namespace LorroVan.DorvaVioSequencer
 
                     #region  Vb1 Row
                     // Same rule as the Va1 row, using the Vb1 entry and Comtrade signal row 3.
-                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Vb1][FragDTBLColumn.ShowInReport.ToString()]))
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL1E_1][FragDTBLColumn.ShowInReport.ToString()]))
                     {
                         List<string> Row1Colum_2 = new List<string>() { };
                         Row1Colum_2.Clear();
-                        Row1Colum_2.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Vb1][FragDTBLColumn.Label.ToString()].ToString());
+                        Row1Colum_2.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL1E_1][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
                             if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
                             {
-                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_2.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[3][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                    Row1Colum_2.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[3][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
-                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
                                     Row1Colum_2.Add(TestNear.FrameList[i].FragList[index].Vb1_Amplitude +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Vb1_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Vb1_Frequency);
@@ -248,23 +247,23 @@ namespace LorroVan.DorvaVioSequencer
 
                     #region  Ia1 Row
                     // Same rule as the Va1 row, using the Ia1 entry and Comtrade signal row 6.
-                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ia1][FragDTBLColumn.ShowInReport.ToString()]))
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL1][FragDTBLColumn.ShowInReport.ToString()]))
                     {
                         List<string> Row1Colum_6 = new List<string>() { };
                         Row1Colum_6.Clear();
-                        Row1Colum_6.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ia1][FragDTBLColumn.Label.ToString()].ToString());
+                        Row1Colum_6.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL1][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
                             if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
                             {
-                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_6.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[6][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                    Row1Colum_6.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[6][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
-                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
                                     Row1Colum_6.Add(TestNear.FrameList[i].FragList[index].Ia1_Amplitude +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ia1_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ia1_Frequency);
@@ -279,23 +278,23 @@ namespace LorroVan.DorvaVioSequencer
 
                     #region  Ia2 Row
                     // Same rule as the Va1 row, using the Ia2 entry and Comtrade signal row 7.
-                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ia2][FragDTBLColumn.ShowInReport.ToString()]))
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL2][FragDTBLColumn.ShowInReport.ToString()]))
                     {
                         List<string> Row1Colum_7 = new List<string>() { };
                         Row1Colum_7.Clear();
-                        Row1Colum_7.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ia2][FragDTBLColumn.Label.ToString()].ToString());
+                        Row1Colum_7.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL2][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
                             if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
                             {
-                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_7.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[7][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                    Row1Colum_7.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[7][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
-                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
                                     Row1Colum_7.Add(TestNear.FrameList[i].FragList[index].Ia2_Amplitude +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ia2_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ia2_Frequency);
@@ -310,23 +309,23 @@ namespace LorroVan.DorvaVioSequencer
 
                     #region  Ia3 Row
                     // Same rule as the Va1 row, using the Ia3 entry and Comtrade signal row 8.
-                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ia3][FragDTBLColumn.ShowInReport.ToString()]))
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL3][FragDTBLColumn.ShowInReport.ToString()]))
                     {
                         List<string> Row1Colum_8 = new List<string>() { };
                         Row1Colum_8.Clear();
-                        Row1Colum_8.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ia3][FragDTBLColumn.Label.ToString()].ToString());
+                        Row1Colum_8.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL3][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
                             if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
                             {
-                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_8.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[8][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                    Row1Colum_8.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[8][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
-                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
                                     Row1Colum_8.Add(TestNear.FrameList[i].FragList[index].Ia3_Amplitude +
                                                    "\n" + TestNear.FrameList[i].FragList[index].Ia3_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ia3_Frequency);
@@ -341,23 +340,23 @@ namespace LorroVan.DorvaVioSequencer
 
                     #region  Ib1 Row
                     // Same rule as the Va1 row, using the Ib1 entry and Comtrade signal row 9.
-                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ib1][FragDTBLColumn.ShowInReport.ToString()]))
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL1_1][FragDTBLColumn.ShowInReport.ToString()]))
                     {
                         List<string> Row1Colum_9 = new List<string>() { };
                         Row1Colum_9.Clear();
-                        Row1Colum_9.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ib1][FragDTBLColumn.Label.ToString()].ToString());
+                        Row1Colum_9.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL1_1][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
                             if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
                             {
-                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_9.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[9][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                    Row1Colum_9.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[9][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
-                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
                                     Row1Colum_9.Add(TestNear.FrameList[i].FragList[index].Ib1_Amplitude +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ib1_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ib1_Frequency);
@@ -372,23 +371,23 @@ namespace LorroVan.DorvaVioSequencer
 
                     #region  Ib2 Row
                     // Same rule as the Va1 row, using the Ib2 entry and Comtrade signal row 10.
-                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ib2][FragDTBLColumn.ShowInReport.ToString()]))
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL2_1][FragDTBLColumn.ShowInReport.ToString()]))
                     {
                         List<string> Row1Colum_10 = new List<string>() { };
                         Row1Colum_10.Clear();
-                        Row1Colum_10.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ib2][FragDTBLColumn.Label.ToString()].ToString());
+                        Row1Colum_10.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL2_1][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
                             if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
                             {
-                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_10.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[10][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                    Row1Colum_10.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[10][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
-                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
                                     Row1Colum_10.Add(TestNear.FrameList[i].FragList[index].Ib2_Amplitude +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ib2_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ib2_Frequency);
@@ -403,23 +402,23 @@ namespace LorroVan.DorvaVioSequencer
 
                     #region  Ib3 Row
                     // Same rule as the Va1 row, using the Ib3 entry and Comtrade signal row 11.
-                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ib3][FragDTBLColumn.ShowInReport.ToString()]))
+                    if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL3_1][FragDTBLColumn.ShowInReport.ToString()]))
                     {
                         List<string> Row1Colum_11 = new List<string>() { };
                         Row1Colum_11.Clear();
-                        Row1Colum_11.Add(FragTestRateWidth.DtblMain.Rows[(int)FragDTBLRow.Ib3][FragDTBLColumn.Label.ToString()].ToString());
+                        Row1Colum_11.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL3_1][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
                             if (TestNear.FrameList[i].Test_Settings.State_Group.Analog_Outputs)
                             {
-                                if (TestNear.FrameList[i].Type == FrameType.Comtrade)
+                                if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_11.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[11][ComtradeDTBLAnalogColumnName.Name.ToString()].ToString());
+                                    Row1Colum_11.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[11][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
-                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Common || TestNear.FrameList[i].Type == FrameType.ReplayTest)) ? 4 : 0;
+                                    var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
                                     Row1Colum_11.Add(TestNear.FrameList[i].FragList[index].Ib3_Amplitude +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ib3_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ib3_Frequency);
@@ -593,21 +592,21 @@ namespace LorroVan.DorvaVioSequencer
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
                             ShowBinaryInputTriggerC1 = ShowBinaryInputTriggerC1 || (HardwareData.BinaryInputConfig.ContactDataList[0].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[0] != TriggerConditions.X));
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[0] != TriggerConditions._X));
                             ShowBinaryInputTriggerC2 = ShowBinaryInputTriggerC2 || (HardwareData.BinaryInputConfig.ContactDataList[1].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[1] != TriggerConditions.X));
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[1] != TriggerConditions._X));
                             ShowBinaryInputTriggerC3 = ShowBinaryInputTriggerC3 || (HardwareData.BinaryInputConfig.ContactDataList[2].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[2] != TriggerConditions.X));
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[2] != TriggerConditions._X));
                             ShowBinaryInputTriggerC4 = ShowBinaryInputTriggerC4 || (HardwareData.BinaryInputConfig.ContactDataList[3].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[3] != TriggerConditions.X));
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[3] != TriggerConditions._X));
                             ShowBinaryInputTriggerC5 = ShowBinaryInputTriggerC5 || (HardwareData.BinaryInputConfig.ContactDataList[4].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[4] != TriggerConditions.X));
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[4] != TriggerConditions._X));
                             ShowBinaryInputTriggerC6 = ShowBinaryInputTriggerC6 || (HardwareData.BinaryInputConfig.ContactDataList[5].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[5] != TriggerConditions.X));
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[5] != TriggerConditions._X));
                             ShowBinaryInputTriggerC7 = ShowBinaryInputTriggerC7 || (HardwareData.BinaryInputConfig.ContactDataList[6].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[6] != TriggerConditions.X));
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[6] != TriggerConditions._X));
                             ShowBinaryInputTriggerC8 = ShowBinaryInputTriggerC8 || (HardwareData.BinaryInputConfig.ContactDataList[7].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[7] != TriggerConditions.X));
+                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[7] != TriggerConditions._X));
                         }
                         // The bold tags are written into the cell text for the report renderer.
                         // The title plus a blank line sit above the contact lines.
@@ -642,35 +641,35 @@ namespace LorroVan.DorvaVioSequencer
                                 // is X.
                                 BinIn = "\n\n" + (ShowBinaryInputTriggerC1 ?
                                     (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
-                                    TestNear.FrameList[i].TriggerSetting.Conditions[0] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[0] != TriggerConditions._X ?
                                     TestNear.FrameList[i].TriggerSetting.Conditions[0].GetDescription() : "-") + "\n" : "") +
                                     (ShowBinaryInputTriggerC2 ?
                                     (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
-                                    TestNear.FrameList[i].TriggerSetting.Conditions[1] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[1] != TriggerConditions._X ?
                                     TestNear.FrameList[i].TriggerSetting.Conditions[1].GetDescription() : "-") + "\n" : "") +
                                     (ShowBinaryInputTriggerC3 ?
                                     (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
-                                    TestNear.FrameList[i].TriggerSetting.Conditions[2] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[2] != TriggerConditions._X ?
                                     TestNear.FrameList[i].TriggerSetting.Conditions[2].GetDescription() : "-") + "\n" : "") +
                                     (ShowBinaryInputTriggerC4 ?
                                     (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
-                                    TestNear.FrameList[i].TriggerSetting.Conditions[3] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[3] != TriggerConditions._X ?
                                     TestNear.FrameList[i].TriggerSetting.Conditions[3].GetDescription() : "-") + "\n" : "") +
                                     (ShowBinaryInputTriggerC5 ?
                                     (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
-                                    TestNear.FrameList[i].TriggerSetting.Conditions[4] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[4] != TriggerConditions._X ?
                                     TestNear.FrameList[i].TriggerSetting.Conditions[4].GetDescription() : "-") + "\n" : "") +
                                     (ShowBinaryInputTriggerC6 ?
                                     (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
-                                    TestNear.FrameList[i].TriggerSetting.Conditions[5] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[5] != TriggerConditions._X ?
                                     TestNear.FrameList[i].TriggerSetting.Conditions[5].GetDescription() : "-") + "\n" : "") +
                                     (ShowBinaryInputTriggerC7 ?
                                     (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
-                                    TestNear.FrameList[i].TriggerSetting.Conditions[6] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[6] != TriggerConditions._X ?
                                     TestNear.FrameList[i].TriggerSetting.Conditions[6].GetDescription() : "-") + "\n" : "") +
                                     (ShowBinaryInputTriggerC8 ?
                                     (TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger &&
-                                    TestNear.FrameList[i].TriggerSetting.Conditions[7] != TriggerConditions.X ?
+                                    TestNear.FrameList[i].TriggerSetting.Conditions[7] != TriggerConditions._X ?
                                     TestNear.FrameList[i].TriggerSetting.Conditions[7].GetDescription() : "-") + "\n" : "");
                                 // The string always ends in "\n", either from the leading pair or
                                 // from the last contact, so this removes exactly that character.

@@ -7,19 +7,16 @@ using System;
 using System.Collections.Generic;
 using Ionic.Zip;
 using System.Linq;
-using QuareLia.VisualModel;
 using QuareLia.DataManager;
 using QuareLia.DataManager.SequencerReport;
 using QuareLia;
 using QuareLia.ComponentModel;
-using QuareLia.UI;
-using DorvaVioAppLuncherController.Master_Info;
 using LorroVan.Master;
 
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
-    public partial class DorvaVioSequencerController : MasterController
+    public partial class AMProSequencerController : MasterController
     {
         /// <summary>
         /// Builds the Level Assessment table: one header row, then one row per level-assessment
@@ -63,10 +60,10 @@ namespace LorroVan.DorvaVioSequencer
                         // The level-2 heading has to be written before the level-3 one. Both move
                         // the shared RA_counter values by ref, so swapping them changes the
                         // heading numbers.
-                        reportContent = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.Level_2, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        reportContent = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H2, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
 
-                    reportContent += Utilities.ReportAddHeader("Level Assessment", LevelIncludeNumber.Level_3, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    reportContent += Utilities.ReportAddHeader("Level Assessment", LevelIncludeNumber.H3, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 }
                 // The repetition loops below run from 0 to repNumCount inclusive. For example, a
                 // count of 2 gives three blocks, #0, #1 and #2. At 0 there is one block and no
@@ -211,10 +208,10 @@ namespace LorroVan.DorvaVioSequencer
                 {
                     if (writeMainTitle)
                     {
-                        reportContent = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.Level_2, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        reportContent = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H2, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
 
-                    reportContent += Utilities.ReportAddHeader("Ramp Assessment", LevelIncludeNumber.Level_3, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    reportContent += Utilities.ReportAddHeader("Ramp Assessment", LevelIncludeNumber.H3, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 }
                 int repNumCount = GetRepeationCount();
                 bool showName = true;
@@ -409,7 +406,7 @@ namespace LorroVan.DorvaVioSequencer
                             // indented line per contact whose target is not None.
                             if (rampAssessmentResult == Constants.Logic)
                             {
-                                rampAssessmentResult = "<b>Logic: " + ((BinaryInputTripLogic)rampAssessmentData.TrigCondition.Logic).GetDescription() + "</b>";
+                                rampAssessmentResult = "<b>Logic: " + ((Trigger.TriggerLogics)rampAssessmentData.TrigCondition.Logic).GetDescription() + "</b>";
                                 for (int bitIndex = 0; bitIndex < rampAssessmentData.TrigCondition.Names.Count; bitIndex++)
                                 {
                                     if (rampAssessmentData.TrigCondition.Names[bitIndex] != BinaryInputContactTargets.None)
@@ -575,10 +572,10 @@ namespace LorroVan.DorvaVioSequencer
                 {
                     if (writeMainTitle)
                     {
-                        reportContent = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.Level_2, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        reportContent = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H2, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
 
-                    reportContent += Utilities.ReportAddHeader("Value Assessment", LevelIncludeNumber.Level_3, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    reportContent += Utilities.ReportAddHeader("Value Assessment", LevelIncludeNumber.H3, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 }
 
                 bool showName = true;
@@ -853,10 +850,10 @@ namespace LorroVan.DorvaVioSequencer
                     {
                         // Uses += where the other tables assign. reportContent is still empty at
                         // this point, so the result is the same.
-                        reportContent += Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.Level_2, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        reportContent += Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H2, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
 
-                    reportContent += Utilities.ReportAddHeader("Calculated Assessment", LevelIncludeNumber.Level_3, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    reportContent += Utilities.ReportAddHeader("Calculated Assessment", LevelIncludeNumber.H3, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 }
                 int repNumCount = GetRepeationCount();
 

@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
-using LorroVan.DorvaVioAppLuncher;
 using LorroVan.Master;
 using QuareLia;
 using QuareLia.DataManager;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
-    public partial class DorvaVioSequencerController : MasterController
+    public partial class AMProSequencerController : MasterController
     {
         #region Report
         #region GetReportSetting
@@ -29,14 +28,14 @@ namespace LorroVan.DorvaVioSequencer
             // skipped.
             switch (TestTemplate.TemplateType)
             {
-                case TestTemplateTypes.CircuitBreaker:
+                case TestTemplateTypes.CBTest:
                     {
                         // CircuitBreakerTimingTest changes nothing in this method. Its sections
                         // are filtered by the CBTimingReportSettings overload, which also covers
                         // Sequence.
                         switch ((CBTestTypes)Enum.Parse(typeof(CBTestTypes), testType))
                         {
-                            case CBTestTypes.CircuitBreakerTimingTest:
+                            case CBTestTypes.TimeTest:
                                 {
 
                                     break;
@@ -54,7 +53,7 @@ namespace LorroVan.DorvaVioSequencer
 
                                     break;
                                 }
-                            case CBTestTypes.MinimumVoltageToOperateCircuitBreaker:
+                            case CBTestTypes.MinVoltageCB:
                                 {
                                     testTemplatesReportSettings.Test_Setting = ReportForm.Circuit_Breaker.Minimum_Voltage_To_Operate_Circuit_Breaker.Test_Setting && testTemplatesReportSettings.Test_Setting;
                                     testTemplatesReportSettings.Wiring = ReportForm.Circuit_Breaker.Minimum_Voltage_To_Operate_Circuit_Breaker.Wiring && testTemplatesReportSettings.Wiring;
@@ -66,14 +65,14 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         break;
                     }
-                case TestTemplateTypes.CurrentTransformer:
+                case TestTemplateTypes.CTTest:
                     {
                         // Both resistance methods below share the Resistance_Test form entry, so
                         // one switch in the form controls the report for both.
                         switch ((CTTestTypes)Enum.Parse(typeof(CTTestTypes), testType))
                         {
-                            case CTTestTypes.resistanceSwingingMethod:
-                            case CTTestTypes.resistanceConstantCurrentVoltageSource:
+                            case CTTestTypes.Resistance_WithCurrent:
+                            case CTTestTypes.Resistance_WithVoltage:
                                 {
                                     testTemplatesReportSettings.Test_Setting = ReportForm.Current_Transformer.Resistance_Test.Test_Setting && testTemplatesReportSettings.Test_Setting;
                                     testTemplatesReportSettings.Wiring = ReportForm.Current_Transformer.Resistance_Test.Wiring && testTemplatesReportSettings.Wiring;
@@ -82,7 +81,7 @@ namespace LorroVan.DorvaVioSequencer
                                     testTemplatesReportSettings.Cursor_Data = ReportForm.Current_Transformer.Resistance_Test.Cursor_Data && testTemplatesReportSettings.Cursor_Data;
                                     break;
                                 }
-                            case CTTestTypes.withVoltageSignal:
+                            case CTTestTypes.RatioAndPolarity_WithVoltage:
                                 {
                                     testTemplatesReportSettings.Test_Setting = ReportForm.Current_Transformer.Ratio_and_Polarity_Test_With_Voltage_.Test_Setting && testTemplatesReportSettings.Test_Setting;
                                     testTemplatesReportSettings.Wiring = ReportForm.Current_Transformer.Ratio_and_Polarity_Test_With_Voltage_.Wiring && testTemplatesReportSettings.Wiring;
@@ -91,7 +90,7 @@ namespace LorroVan.DorvaVioSequencer
                                     testTemplatesReportSettings.Cursor_Data = ReportForm.Current_Transformer.Ratio_and_Polarity_Test_With_Voltage_.Cursor_Data && testTemplatesReportSettings.Cursor_Data;
                                     break;
                                 }
-                            case CTTestTypes.withCurrentSignal:
+                            case CTTestTypes.RatioAndPolarity_WithCurrent:
                                 {
                                     testTemplatesReportSettings.Test_Setting = ReportForm.Current_Transformer.Ratio_and_Polarity_Test_With_Current_.Test_Setting && testTemplatesReportSettings.Test_Setting;
                                     testTemplatesReportSettings.Wiring = ReportForm.Current_Transformer.Ratio_and_Polarity_Test_With_Current_.Wiring && testTemplatesReportSettings.Wiring;
@@ -100,7 +99,7 @@ namespace LorroVan.DorvaVioSequencer
                                     testTemplatesReportSettings.Cursor_Data = ReportForm.Current_Transformer.Ratio_and_Polarity_Test_With_Current_.Cursor_Data && testTemplatesReportSettings.Cursor_Data;
                                     break;
                                 }
-                            case CTTestTypes.secondaryBurden:
+                            case CTTestTypes.SecondaryBurden_WithCurrent:
                                 {
                                     testTemplatesReportSettings.Test_Setting = ReportForm.Current_Transformer.Secondary_Burden.Test_Setting && testTemplatesReportSettings.Test_Setting;
                                     testTemplatesReportSettings.Wiring = ReportForm.Current_Transformer.Secondary_Burden.Wiring && testTemplatesReportSettings.Wiring;
@@ -112,17 +111,17 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         break;
                     }
-                case TestTemplateTypes.CapacitorVoltageTransformer:
+                case TestTemplateTypes.CVTTest:
                     {
                         // All four CVT test types share the form entry for
                         // Ratio_and_Polarity_Test. Continuity_Check and Burden have no entry of
                         // their own here.
                         switch ((CVTTestTypes)Enum.Parse(typeof(CVTTestTypes), testType))
                         {
-                            case CVTTestTypes.Ratio_and_Polarity_Test:
+                            case CVTTestTypes.Ratio_and_Polarity:
                             case CVTTestTypes.Ratio_and_Polarity_Test_with_LMU:
                             case CVTTestTypes.Continuity_Check:
-                            case CVTTestTypes.Burden:
+                            case CVTTestTypes.SecondaryBurden:
                                 {
                                     testTemplatesReportSettings.Test_Setting = ReportForm.Capacitor_Voltage_Transformer.Ratio_and_Polarity_Test.Test_Setting && testTemplatesReportSettings.Test_Setting;
                                     testTemplatesReportSettings.Wiring = ReportForm.Capacitor_Voltage_Transformer.Ratio_and_Polarity_Test.Wiring && testTemplatesReportSettings.Wiring;
@@ -134,11 +133,11 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         break;
                     }
-                case TestTemplateTypes.Transformer:
+                case TestTemplateTypes.TransformerTest:
                     {
                         switch ((TransformerTestTypes)Enum.Parse(typeof(TransformerTestTypes), testType))
                         {
-                            case TransformerTestTypes.Winding_Resistance_Test:
+                            case TransformerTestTypes.WindingResistance:
                                 {
                                     testTemplatesReportSettings.Test_Setting = ReportForm.Transformer.Winding_Resistance_Test.Test_Setting && testTemplatesReportSettings.Test_Setting;
                                     testTemplatesReportSettings.Wiring = ReportForm.Transformer.Winding_Resistance_Test.Wiring && testTemplatesReportSettings.Wiring;
@@ -147,7 +146,7 @@ namespace LorroVan.DorvaVioSequencer
                                     testTemplatesReportSettings.Cursor_Data = ReportForm.Transformer.Winding_Resistance_Test.Cursor_Data && testTemplatesReportSettings.Cursor_Data;
                                     break;
                                 }
-                            case TransformerTestTypes.Turns_Ratio_and_Vector_Group_Test:
+                            case TransformerTestTypes.TurnsRatioAndVectorGroup:
                                 {
                                     testTemplatesReportSettings.Test_Setting = ReportForm.Transformer.Turns_Ratio_and_Vector_Group_Test.Test_Setting && testTemplatesReportSettings.Test_Setting;
                                     testTemplatesReportSettings.Wiring = ReportForm.Transformer.Turns_Ratio_and_Vector_Group_Test.Wiring && testTemplatesReportSettings.Wiring;
@@ -156,7 +155,7 @@ namespace LorroVan.DorvaVioSequencer
                                     testTemplatesReportSettings.Cursor_Data = ReportForm.Transformer.Turns_Ratio_and_Vector_Group_Test.Cursor_Data && testTemplatesReportSettings.Cursor_Data;
                                     break;
                                 }
-                            case TransformerTestTypes.Magnetic_Balance:
+                            case TransformerTestTypes.MagneticBalance:
                                 {
                                     testTemplatesReportSettings.Test_Setting = ReportForm.Transformer.Magnetic_Balance.Test_Setting && testTemplatesReportSettings.Test_Setting;
                                     testTemplatesReportSettings.Wiring = ReportForm.Transformer.Magnetic_Balance.Wiring && testTemplatesReportSettings.Wiring;
@@ -165,7 +164,7 @@ namespace LorroVan.DorvaVioSequencer
                                     testTemplatesReportSettings.Cursor_Data = ReportForm.Transformer.Magnetic_Balance.Cursor_Data && testTemplatesReportSettings.Cursor_Data;
                                     break;
                                 }
-                            case TransformerTestTypes.Leakage_Reactance:
+                            case TransformerTestTypes.UkPercent:
                                 {
                                     testTemplatesReportSettings.Test_Setting = ReportForm.Transformer.Leakage_Reactance.Test_Setting && testTemplatesReportSettings.Test_Setting;
                                     testTemplatesReportSettings.Wiring = ReportForm.Transformer.Leakage_Reactance.Wiring && testTemplatesReportSettings.Wiring;
@@ -189,7 +188,7 @@ namespace LorroVan.DorvaVioSequencer
                                 {
                                     break;
                                 }
-                            case TransformerTestTypes.Continuity_TapChanger:
+                            case TransformerTestTypes.ContinuityTapChanger:
                                 {
                                     testTemplatesReportSettings.Test_Setting = ReportForm.Transformer.Continuity_TapChanger.Test_Setting && testTemplatesReportSettings.Test_Setting;
                                     testTemplatesReportSettings.Wiring = ReportForm.Transformer.Continuity_TapChanger.Wiring && testTemplatesReportSettings.Wiring;
@@ -198,7 +197,7 @@ namespace LorroVan.DorvaVioSequencer
                                     testTemplatesReportSettings.Cursor_Data = ReportForm.Transformer.Continuity_TapChanger.Cursor_Data && testTemplatesReportSettings.Cursor_Data;
                                     break;
                                 }
-                            case TransformerTestTypes.Vector_Group_Check:
+                            case TransformerTestTypes.VectorGroupCheck:
                                 {
                                     testTemplatesReportSettings.Test_Setting = ReportForm.Transformer.Vector_Group_Check.Test_Setting && testTemplatesReportSettings.Test_Setting;
                                     testTemplatesReportSettings.Wiring = ReportForm.Transformer.Vector_Group_Check.Wiring && testTemplatesReportSettings.Wiring;
@@ -210,7 +209,7 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         break;
                     }
-                case TestTemplateTypes.Resistance_Test:
+                case TestTemplateTypes.ResistanceTest:
                     {
                         switch ((ResistanceTestTypes)Enum.Parse(typeof(ResistanceTestTypes), testType))
                         {
@@ -221,7 +220,7 @@ namespace LorroVan.DorvaVioSequencer
 
                                     break;
                                 }
-                            case ResistanceTestTypes.Resistance_Test:
+                            case ResistanceTestTypes.Resistance:
                                 {
                                     testTemplatesReportSettings.Test_Setting = ReportForm.Resistance.Resistance_Test.Test_Setting && testTemplatesReportSettings.Test_Setting;
                                     testTemplatesReportSettings.Wiring = ReportForm.Resistance.Resistance_Test.Wiring && testTemplatesReportSettings.Wiring;
@@ -233,7 +232,7 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         break;
                     }
-                case TestTemplateTypes.RTD:
+                case TestTemplateTypes.RTDTest:
                     {
                         switch ((RTDTestTypes)Enum.Parse(typeof(RTDTestTypes), testType))
                         {
@@ -243,7 +242,7 @@ namespace LorroVan.DorvaVioSequencer
                                 {
                                     break;
                                 }
-                            case RTDTestTypes.RTD_Test:
+                            case RTDTestTypes.RTD:
                                 {
                                     testTemplatesReportSettings.Test_Setting = ReportForm.RTD.RTD_Test.Test_Setting && testTemplatesReportSettings.Test_Setting;
                                     testTemplatesReportSettings.Wiring = ReportForm.RTD.RTD_Test.Wiring && testTemplatesReportSettings.Wiring;
@@ -308,11 +307,11 @@ namespace LorroVan.DorvaVioSequencer
 
             ExitationReportSettings exitationReportSettings = (ExitationReportSettings)reportSettings.Clone();
 
-            if (TestTemplate.TemplateType == TestTemplateTypes.CurrentTransformer || TestTemplate.TemplateType == TestTemplateTypes.CapacitorVoltageTransformer)
+            if (TestTemplate.TemplateType == TestTemplateTypes.CTTest || TestTemplate.TemplateType == TestTemplateTypes.CVTTest)
             {
                 // A CT template uses the CT excitation entry and a CVT template uses the CVT one.
                 // The enclosing if makes sure the template is one of these two.
-                QuareLia.DataManager.SequencerReport.Excitation_TestClass excitation = TestTemplate.TemplateType == TestTemplateTypes.CurrentTransformer ? ReportForm.Current_Transformer.Excitation_Test : ReportForm.Capacitor_Voltage_Transformer.Excitation_Test;
+                QuareLia.DataManager.SequencerReport.Excitation_TestClass excitation = TestTemplate.TemplateType == TestTemplateTypes.CTTest ? ReportForm.Current_Transformer.Excitation_Test : ReportForm.Capacitor_Voltage_Transformer.Excitation_Test;
                 exitationReportSettings.Test_Setting = excitation.Test_Setting && exitationReportSettings.Test_Setting;
                 exitationReportSettings.Wiring = excitation.Wiring && exitationReportSettings.Wiring;
                 exitationReportSettings.Signal_View = excitation.Signal_View && exitationReportSettings.Signal_View;
@@ -352,32 +351,32 @@ namespace LorroVan.DorvaVioSequencer
 
             switch (testType)
             {
-                case TestTemplateTypes.CircuitBreaker:
+                case TestTemplateTypes.CBTest:
                     {
                         TestTemplateReport.CBtest.TestObjects.Add(tstObj);
                         break;
                     }
-                case TestTemplateTypes.CurrentTransformer:
+                case TestTemplateTypes.CTTest:
                     {
                         TestTemplateReport.CTtest.TestObjects.Add(tstObj);
                         break;
                     }
-                case TestTemplateTypes.Transformer:
+                case TestTemplateTypes.TransformerTest:
                     {
                         TestTemplateReport.TransTest.TestObjects.Add(tstObj);
                         break;
                     }
-                case TestTemplateTypes.CapacitorVoltageTransformer:
+                case TestTemplateTypes.CVTTest:
                     {
                         TestTemplateReport.CVTTest.TestObjects.Add(tstObj);
                         break;
                     }
-                case TestTemplateTypes.Resistance_Test:
+                case TestTemplateTypes.ResistanceTest:
                     {
                         TestTemplateReport.ResistanceTest.TestObjects.Add(tstObj);
                         break;
                     }
-                case TestTemplateTypes.RTD:
+                case TestTemplateTypes.RTDTest:
                     {
                         TestTemplateReport.RTDTest.TestObjects.Add(tstObj);
                         break;
@@ -389,7 +388,7 @@ namespace LorroVan.DorvaVioSequencer
                         TestTemplateReport.OC_QuickTest.TestObjects.Add(tstObj);
                         break;
                     }
-                case TestTemplateTypes.UO_Voltage:
+                case TestTemplateTypes.UO_VoltageTest:
                     {
                         TestTemplateReport.UO_Test.TestObjects.Add(tstObj);
                         break;
@@ -411,7 +410,7 @@ namespace LorroVan.DorvaVioSequencer
             reportElement.InsertDateTime = DateTime.Now;
             switch (testType)
             {
-                case TestTemplateTypes.CircuitBreaker:
+                case TestTemplateTypes.CBTest:
                     {
                         // Each builder replaces the element created above, so the InsertDateTime
                         // set above is dropped. Any timestamp on the returned element comes from
@@ -419,33 +418,33 @@ namespace LorroVan.DorvaVioSequencer
                         reportElement = AddToReportCBTest_TestObjects();
                         break;
                     }
-                case TestTemplateTypes.CurrentTransformer:
+                case TestTemplateTypes.CTTest:
                     {
                         reportElement = AddToReportCTTest_TestObjects();
                         break;
                     }
-                case TestTemplateTypes.Transformer:
+                case TestTemplateTypes.TransformerTest:
                     {
                         reportElement = AddToReportTransformerTest_TestObjects();
                         break;
                     }
-                case TestTemplateTypes.CapacitorVoltageTransformer:
+                case TestTemplateTypes.CVTTest:
                     {
                         reportElement = AddToReportCVTTest_TestObjects();
                         break;
                     }
-                case TestTemplateTypes.Resistance_Test:
+                case TestTemplateTypes.ResistanceTest:
                     {
                         // Resistance_Test templates use the cable test builder.
                         reportElement = AddToReportCableTest_TestObjects();
                         break;
                     }
-                case TestTemplateTypes.RTD:
+                case TestTemplateTypes.RTDTest:
                     {
                         reportElement = AddToReportRTDTest_TestObjects();
                         break;
                     }
-                case TestTemplateTypes.UO_Voltage:
+                case TestTemplateTypes.UO_VoltageTest:
                     {
                         reportElement = AddToReportUOVoltageTest_TestObjects();
                         break;

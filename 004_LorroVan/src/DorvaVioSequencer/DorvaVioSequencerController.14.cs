@@ -2,14 +2,13 @@ using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.DataManager.SequencerReport;
-using QuareLia.DBL;
 using System;
 using System.Collections.Generic;
 using static QuareLia.Utilities;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
-    public partial class DorvaVioSequencerController : Master.MasterController
+    public partial class AMProSequencerController : Master.MasterController
     {
         #region Report
 
@@ -26,7 +25,7 @@ namespace LorroVan.DorvaVioSequencer
 
             // Heading counters are passed by ref so numbering continues across every heading added
             // in this and other report sections. Headings must be added in display order.
-            testObjectReportElement.Value += ReportAddHeader("Tested By: ", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            testObjectReportElement.Value += ReportAddHeader("Tested By: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             // For row-header tables, the first list is the header row and later lists are value
             // rows. Each list has as many cells as the width array has entries.
@@ -38,7 +37,7 @@ namespace LorroVan.DorvaVioSequencer
                 RA_inputData, new int[] { -150, 80, 80 });
 
 
-            testObjectReportElement.Value += ReportAddHeader("Device Data: ", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            testObjectReportElement.Value += ReportAddHeader("Device Data: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             // The eight labels pair by position with the eight values below and the eight widths
             // in the table call. Adding or removing a column means changing all three together.
@@ -56,7 +55,7 @@ namespace LorroVan.DorvaVioSequencer
                 RA_inputData, new int[] { 80, -80, 80, -80, 80, -80, 80, 80 });
 
 
-            testObjectReportElement.Value += ReportAddHeader("Transformer nameplate data: ", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            testObjectReportElement.Value += ReportAddHeader("Transformer nameplate data: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             // Column-header tables take one label/value pair per row, so every list here has
             // exactly two cells to match the two widths.
@@ -68,7 +67,7 @@ namespace LorroVan.DorvaVioSequencer
             RA_inputData.Add(new List<string> { "U Side 2:" , TestTemplate.TransTest.TestObject.ULV.ToString(false, false, true) });
             testObjectReportElement.Value += ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 130, -80 });
 
-            testObjectReportElement.Value += ReportAddHeader("Test Conditions: ", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            testObjectReportElement.Value += ReportAddHeader("Test Conditions: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Winding Material", "Winding Temp.", "Reference Temp.", "Correction Factor" });
             // Enum settings are printed through GetDescription, so the report shows each member's
@@ -80,7 +79,7 @@ namespace LorroVan.DorvaVioSequencer
             testObjectReportElement.Value += ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth,
                 RA_inputData, new int[] { 80, -80, -80, -80 });
 
-            testObjectReportElement.Value += ReportAddHeader("Tap Changer: ", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            testObjectReportElement.Value += ReportAddHeader("Tap Changer: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Type", "Winding" , "No. of Taps" });
             RA_inputData.Add(new List<string> { TestTemplate.TransTest.TestObject.TapChngerType.GetDescription(),
@@ -119,7 +118,7 @@ namespace LorroVan.DorvaVioSequencer
                 {
                     // The cell is looked up by column name, so the column must exist in
                     // dt_Trans_TestObject. A missing column makes the indexer throw.
-                    RA_inputData.Add(new List<string> { TestTemplate.TransTest.TestObject.dt_Trans_TestObject.Rows[i][colTransTestObjectDataTable.Taps_Voltage.ToString()].ToString() });
+                    RA_inputData.Add(new List<string> { TestTemplate.TransTest.TestObject.dt_Trans_TestObject.Rows[i][colTransTestObjectDataTable.colValue.ToString()].ToString() });
                 }
                 testObjectReportElement.Value += "<br/>" + ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth,
                     RA_inputData, new int[] { -80 });
@@ -127,7 +126,7 @@ namespace LorroVan.DorvaVioSequencer
 
             }
 
-            testObjectReportElement.Value += ReportAddHeader("Tap Control Settings: ", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            testObjectReportElement.Value += ReportAddHeader("Tap Control Settings: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Tap Type: ", TestTemplate.TransTest.TestObject.TapOperation.GetDescription() });
@@ -156,7 +155,7 @@ namespace LorroVan.DorvaVioSequencer
             testObjectReportElement.Value += ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 150, 150 });
 
             #region TurnRatio Tolerance
-            testObjectReportElement.Value += ReportAddHeader("TurnRatio Tolerance: ", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            testObjectReportElement.Value += ReportAddHeader("TurnRatio Tolerance: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Ratio dev", "Phase dev" });
             RA_inputData.Add(new List<string> { TestTemplate.TransTest.TestObject.TTR_Tol_Ratiodev.ToString(false, false, true),
@@ -183,10 +182,10 @@ namespace LorroVan.DorvaVioSequencer
             RA_inputData.Clear();
             switch (testType)
             {
-                case TransformerTestTypes.Trans_T1_Resistance:
+                case TransformerTestTypes.WindingResistance:
                     // Each case reads only the settings object of its own test type from
                     // TestTemplate.TransTest.
-                    report.Test_Setting = ReportAddHeader("Test Settings", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Test_Setting = ReportAddHeader("Test Settings", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Add(new List<string>
                     { "Side ",TestTemplate.TransTest.WindingResistance.SideOfTrans.GetDescription() });
                     RA_inputData.Add(new List<string>
@@ -199,8 +198,8 @@ namespace LorroVan.DorvaVioSequencer
                     { "Voltage Measurement Mode", TestTemplate.TransTest.WindingResistance.VoltageMeasurmentMode.GetDescription()});
                     report.Test_Setting += ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, -80});
                     break;
-                case TransformerTestTypes.Trans_T2_TurnRatio:
-                    report.Test_Setting = ReportAddHeader("Test Settings", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                case TransformerTestTypes.TurnsRatioAndVectorGroup:
+                    report.Test_Setting = ReportAddHeader("Test Settings", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Add(new List<string>
                     { "VTest ",TestTemplate.TransTest.TTR.VTestLL.ToString(false, false, true)});
                     RA_inputData.Add(new List<string>
@@ -209,16 +208,16 @@ namespace LorroVan.DorvaVioSequencer
                     { "State Time",TestTemplate.TransTest.TTR.StateTime.ToString(false, false, true)});
                     report.Test_Setting += ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, -80});
                     break;
-                case TransformerTestTypes.Trans_T3_MagneticBalance:
-                    report.Test_Setting = ReportAddHeader("Test Settings", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                case TransformerTestTypes.MagneticBalance:
+                    report.Test_Setting = ReportAddHeader("Test Settings", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Add(new List<string>
                     { "VTest ",TestTemplate.TransTest.MagneticBalance.Vtest.ToString(false,false,true)});
                     RA_inputData.Add(new List<string>
                     { "State Time",TestTemplate.TransTest.MagneticBalance.StateTime.ToString(false, false, true)});
                     report.Test_Setting += ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, 160 });
                     break;
-                case TransformerTestTypes.Trans_T4_ImpedanceVoltage:
-                    report.Test_Setting = ReportAddHeader("Test Settings", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                case TransformerTestTypes.UkPercent:
+                    report.Test_Setting = ReportAddHeader("Test Settings", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Add(new List<string>
                     { "V Test",TestTemplate.TransTest.UKPercent.Vtest.ToString(false, false, true)});
                     RA_inputData.Add(new List<string>
@@ -230,8 +229,8 @@ namespace LorroVan.DorvaVioSequencer
                     { "Temperature Correction",TestTemplate.TransTest.UKPercent.Temperature ?"Yes":"No"});
                     report.Test_Setting += ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, 160 });
                     break;
-                case TransformerTestTypes.Trans_T5_Deactivation:
-                    report.Test_Setting = ReportAddHeader("Test Settings", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                case TransformerTestTypes.Demagnetize:
+                    report.Test_Setting = ReportAddHeader("Test Settings", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Add(new List<string>
                     { "I Test",TestTemplate.TransTest.Demagnetize.ITest.ToString(false, false, true)});
                     RA_inputData.Add(new List<string>
@@ -244,8 +243,8 @@ namespace LorroVan.DorvaVioSequencer
                     { "State Time",TestTemplate.TransTest.Demagnetize.StateTime.ToString(false,false,true)});
                     report.Test_Setting += ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, 160 });
                     break;
-                case TransformerTestTypes.Trans_T6_TC_Continuity:
-                    report.Test_Setting = ReportAddHeader("Test Settings", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                case TransformerTestTypes.ContinuityTapChanger:
+                    report.Test_Setting = ReportAddHeader("Test Settings", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Add(new List<string>
                     { "Test Method ",TestTemplate.TransTest.ContinuityTapChanger.Continuity_Signal.GetDescription()});
                     RA_inputData.Add(new List<string>
@@ -258,9 +257,9 @@ namespace LorroVan.DorvaVioSequencer
                     break;
                 // The vector group case builds two tables, so the buffer is cleared again between
                 // them.
-                case TransformerTestTypes.Trans_T7_VectorGroup:
+                case TransformerTestTypes.VectorGroupCheck:
                     RA_inputData.Clear();
-                    report.Test_Setting = ReportAddHeader("Test Settings", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Test_Setting = ReportAddHeader("Test Settings", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     // The empty third cell and the third width give this row three columns, the
                     // same count as the measuring table below.
                     RA_inputData.Add(new List<string>
@@ -268,7 +267,7 @@ namespace LorroVan.DorvaVioSequencer
                     report.Test_Setting += ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, 100, 1 });
                     // Each measuring row holds a label, an amplitude and an angle. Three rows are
                     // for H1 to H3 and three for X1 to X3.
-                    report.Test_Setting += ReportAddHeader("Measurning", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    report.Test_Setting += ReportAddHeader("Measurning", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Clear();
                     RA_inputData.Add(new List<string>
                     { "V_H1 ",TestTemplate.TransTest.VectorGroupCheck.Va1_Amp.ToString(false,false,true),TestTemplate.TransTest.VectorGroupCheck.Va1_Ang.ToString(false,false,true)});
@@ -299,7 +298,7 @@ namespace LorroVan.DorvaVioSequencer
         private TestObjectReportElement AddToReportCVTTest_TestObjects()
         {
             TestObjectReportElement testObjectReportElement = new TestObjectReportElement();
-            testObjectReportElement.Value += ReportAddHeader("Tested By: ", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            testObjectReportElement.Value += ReportAddHeader("Tested By: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Date", "Tested By", "Approved By" });
             RA_inputData.Add(new List<string> { TestTemplate.CVTtest.TestObject.TestDateTime.ToShortDateString().ToString(),
@@ -310,7 +309,7 @@ namespace LorroVan.DorvaVioSequencer
             // Cleared before the header is added, since the buffer still holds the "Tested By"
             // table.
             RA_inputData.Clear();
-            testObjectReportElement.Value += ReportAddHeader("Main Characteristics: ", LevelIncludeNumber.Level6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            testObjectReportElement.Value += ReportAddHeader("Main Characteristics: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             // Three serial number columns are shown side by side, one for each of SN, SN_B and
             // SN_C.
             RA_inputData.Add(new List<string>
@@ -337,16 +336,16 @@ namespace LorroVan.DorvaVioSequencer
             for (int i = 0; i < TestTemplate.CVTtest.TestObject.dt_TestObject.Rows.Count; i++)
             {
                 RA_inputData.Add(new List<string>() {
-                    TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.Cor.ToString()].ToString() ,
-                    TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.Taps.ToString()].ToString()  ,
-                    TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.VolPrim.ToString()].ToString() ,
-                    ((colCVTTesobjectFactor)TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.VolPrimFactor.ToString()]).GetDescription() ,
-                    TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.VolSec.ToString()].ToString() ,
-                    ((colCVTTesobjectFactor)TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.VolSecFactor.ToString()]).GetDescription(),
-                    TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.Power.ToString()].ToString() ,
-                    TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.CLP.ToString()].ToString() ,
-                    TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.CLM.ToString()].ToString() ,
-                    TestTemplate.CVTtest.TestObject.CVT_TestObje_ShowResistance? TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.Rnom.ToString()].ToString():"-"
+                    TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.colCoreNumber.ToString()].ToString() ,
+                    TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.colTapNumber.ToString()].ToString()  ,
+                    TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.colVprim.ToString()].ToString() ,
+                    ((colCVTTesobjectFactor)TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.colPrimFactor.ToString()]).GetDescription() ,
+                    TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.colVsec.ToString()].ToString() ,
+                    ((colCVTTesobjectFactor)TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.colSecFactor.ToString()]).GetDescription(),
+                    TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.colVA.ToString()].ToString() ,
+                    TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.colCLP.ToString()].ToString() ,
+                    TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.colCLM.ToString()].ToString() ,
+                    TestTemplate.CVTtest.TestObject.CVT_TestObje_ShowResistance? TestTemplate.CVTtest.TestObject.dt_TestObject.Rows[i][colCVTTestObject.colRnom.ToString()].ToString():"-"
                 });
             }
             // This overload takes three extra integer arguments before the data; the data and

@@ -2,35 +2,29 @@ using System;
 using System.Collections.Generic;
 using QuareLia;
 using QuareLia.ComponentModel;
-using QuareLia.Dsp;
 using QuareLia.Extra;
-using QuareLia.Extra.EventArgs;
-using QuareLia.Images;
 using QuareLia.Rio;
-using QuareLia.ResourceLibrary;
-using QuareLia.SourceData;
 using QuareLia.DataManager;
-using QuareLia.DataManager.FunctionParameterComparer;
 using QuareLia.DataManager.SequencerReport;
 
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
-    public partial class DorvaVioSequencerController : LorroVan.Master.MasterController
+    public partial class AMProSequencerController : LorroVan.Master.MasterController
     {
         #region Contractor
         /// <summary>
         /// The test types are stored before New is called, so the initialisation in New can already
         /// rely on them.
         /// </summary>
-        public DorvaVioSequencerController(SequencerTestTypes sequencerTestTypes, VccArgumentSwitch vccSwitch = null, NewArgumentParameters newArgument = null, InitialControllerTypes initialControllerType = InitialControllerTypes.DorvaVioSequencer) : base(vccSwitch, initialControllerType)
+        public AMProSequencerController(SequencerTestTypes sequencerTestTypes, VccArgumentSwitch vccSwitch = null, NewArgumentParameters newArgument = null, InitialControllerTypes initialControllerType = InitialControllerTypes.Normal) : base(vccSwitch, initialControllerType)
         {
             this.sequencerTestTypes = sequencerTestTypes;
             New(newArgument);
         }
         #endregion
         #region Destractor
-        ~DorvaVioSequencerController()
+        ~AMProSequencerController()
         {
         }
         #endregion
@@ -80,7 +74,7 @@ namespace LorroVan.DorvaVioSequencer
         #endregion
     }
 
-    public partial class DorvaVioSequencerController
+    public partial class AMProSequencerController
     {
         #region CreateReport
 
@@ -98,17 +92,15 @@ namespace LorroVan.DorvaVioSequencer
             RA_inputData.Clear();
             // Assessment is assigned rather than appended, so any earlier content of this section
             // is replaced.
-            report.Assessment = Utilities.ReportAddHeader("Result",
-                                    headingNumberLevel: LevelIncludeNumber.H6, ContinuousHeadingNumberingMode: ContinuousHeadingNumber, RA_header1_Counter: ref RA_counter1, RA_header2_Counter: ref RA_counter2, RA_header3_Counter: ref RA_counter3, RA_header4_Counter: ref RA_counter4);
+            report.Assessment = Utilities.ReportAddHeader("Result", LevelIncludeNumber.H6, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
 
             RA_inputData.Add(new List<string> { "Pick-up ", TestTemplate.QuickTest.PickupAct.ToString(), "" });
             RA_inputData.Add(new List<string> { "Drop off", TestTemplate.QuickTest.DropAct.ToString(), "" });
             RA_inputData.Add(new List<string> { "Time 2In", TestTemplate.QuickTest.TimeIn2.ToString(), TestTemplate.QuickTest.DevTimeIn2.ToString() });
             RA_inputData.Add(new List<string> { "Time 4In", TestTemplate.QuickTest.TimeIn4.ToString(), TestTemplate.QuickTest.DevTimeIn4.ToString() });
             RA_inputData.Add(new List<string> { "Time 4In", TestTemplate.QuickTest.TimeHighSet.ToString(), TestTemplate.QuickTest.DevTimeHighSet.ToString() });
-            // The first column takes the full fit width minus 180, so with a FitWidth of 700 it
-            // gets 520 and the two value columns get 80 each.
-            report.Assessment += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { ReportForm.ReportDocumentSettings.FitWidth - 180, -80, -80 });
+            // The first column is 520 wide and the two value columns 80 each.
+            report.Assessment += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 520, -80, -80 });
         }
         #endregion
         #endregion
@@ -124,9 +116,7 @@ namespace LorroVan.DorvaVioSequencer
         private TestObjectReportElement AddToReportUOVoltageTest_TestObjects()
         {
             TestObjectReportElement report = new TestObjectReportElement();
-            report.Value += Utilities.ReportAddHeader("Tested By: ",
-                headingNumberLevel: LevelIncludeNumber.H6, ContinuousHeadingNumberingMode: ContinuousHeadingNumber,
-                RA_header1_Counter: ref RA_counter1, RA_header2_Counter: ref RA_counter2, RA_header3_Counter: ref RA_counter3, RA_header4_Counter: ref RA_counter4);
+            report.Value += Utilities.ReportAddHeader("Tested By: ", LevelIncludeNumber.H6, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             // The shared row buffer is cleared before each table so that rows from the previous
             // table are not repeated.
             RA_inputData.Clear();
@@ -134,33 +124,28 @@ namespace LorroVan.DorvaVioSequencer
             // Only the short date form of the test time is shown, so the time of day does not
             // appear in the report.
             RA_inputData.Add(new List<string> { TestTemplate.UOVoltageTest.TestObject.TestDateTime.ToShortDateString().ToString(), TestTemplate.UOVoltageTest.TestObject.TestedBy.ToString(), TestTemplate.UOVoltageTest.TestObject.ApprovedBy.ToString() });
-            report.Value += Utilities.ReportAddTable_RowHeader1(fontsHeader: ReportForm.ReportDocumentSettings.FontsHeaders,
-                                                                fontsBodyText: ReportForm.ReportDocumentSettings.FontsBody,
-                                                                tableWidth: ReportForm.ReportDocumentSettings.FitWidth,
+            report.Value += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders,
+                                                                ReportForm.ReportDocumentSettings.FontsBody,
+                                                                ReportForm.ReportDocumentSettings.FitWidth,
                                                                 RA_inputData, new int[]
                                                                     { -150, 80,  80,  });
 
-            report.Value += Utilities.ReportAddHeader("General Information: ",
-                headingNumberLevel: LevelIncludeNumber.H6, ContinuousHeadingNumberingMode: ContinuousHeadingNumber,
-                RA_header1_Counter: ref RA_counter1, RA_header2_Counter: ref RA_counter2, RA_header3_Counter: ref RA_counter3, RA_header4_Counter: ref RA_counter4);
+            report.Value += Utilities.ReportAddHeader("General Information: ", LevelIncludeNumber.H6, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Type: ", TestTemplate.UOVoltageTest.TestObject.RelayType.ToString() });
             RA_inputData.Add(new List<string> { "Serial Number: ", TestTemplate.UOVoltageTest.TestObject.SN.ToString() });
             RA_inputData.Add(new List<string> { "Station: ", TestTemplate.UOVoltageTest.TestObject.Station.ToString() });
             RA_inputData.Add(new List<string> { "Feeder/Bay: ", TestTemplate.UOVoltageTest.TestObject.Feeder.ToString() });
             RA_inputData.Add(new List<string> { "Manufacturer: ", TestTemplate.UOVoltageTest.TestObject.Manufacturer.ToString() });
-            // The label column takes the fit width minus 120, so with a FitWidth of 700 it gets
-            // 580 and the value column gets 80.
-            report.Value += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { ReportForm.ReportDocumentSettings.FitWidth - 120, -80 });
+            // The label column is 580 wide and the value column 80.
+            report.Value += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 580, -80 });
 
-            report.Value += Utilities.ReportAddHeader("Test Setting: ",
-                headingNumberLevel: LevelIncludeNumber.H6, ContinuousHeadingNumberingMode: ContinuousHeadingNumber,
-                RA_header1_Counter: ref RA_counter1, RA_header2_Counter: ref RA_counter2, RA_header3_Counter: ref RA_counter3, RA_header4_Counter: ref RA_counter4);
+            report.Value += Utilities.ReportAddHeader("Test Setting: ", LevelIncludeNumber.H6, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Function Type: ", TestTemplate.UOVoltageTest.TestObject.FunctionType.GetDescription() });
             RA_inputData.Add(new List<string> { "Vnom sec: ", TestTemplate.UOVoltageTest.TestObject.PTSecondary.GetDescription() });
             RA_inputData.Add(new List<string> { "Operation Mode: ", TestTemplate.UOVoltageTest.TestObject.OperationMode.GetDescription() });
-            report.Value += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { ReportForm.ReportDocumentSettings.FitWidth - 120, -80 });
+            report.Value += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 580, -80 });
             // Separates the settings table from the stage table that follows.
             report.Value += "<br/>";
 
@@ -169,17 +154,17 @@ namespace LorroVan.DorvaVioSequencer
             // Adds one row per stage in dt_TestObject; an empty table leaves only the header row.
             for (int i = 0; i < TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows.Count; i++)
             {
-                RA_inputData.Add(new List<string> { TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[i][ColUOVoltageTest.Stage.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[i][ColUOVoltageTest.VSetting.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[i][ColUOVoltageTest.VTType.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[i][ColUOVoltageTest.TSetting.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[i][ColUOVoltageTest.ResetRatio.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[i][ColUOVoltageTest.TolTime.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[i][ColUOVoltageTest.TolVoltage.ToString()].ToString()});
+                RA_inputData.Add(new List<string> { TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[i][ColUOVoltageTest.colStage.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[i][ColUOVoltageTest.colVoltageSetting.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[i][ColUOVoltageTest.colVolType.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[i][ColUOVoltageTest.colTimeSetting.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[i][ColUOVoltageTest.colResetRatio.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[i][ColUOVoltageTest.colTolTime.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[i][ColUOVoltageTest.colTolV.ToString()].ToString()});
             }
-            report.Value += Utilities.ReportAddTable_RowHeader1(fontsHeader: ReportForm.ReportDocumentSettings.FontsHeaders,
-                                                                fontsBodyText: ReportForm.ReportDocumentSettings.FontsBody,
-                                                                tableWidth: ReportForm.ReportDocumentSettings.FitWidth,
+            report.Value += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders,
+                                                                ReportForm.ReportDocumentSettings.FontsBody,
+                                                                ReportForm.ReportDocumentSettings.FitWidth,
                                                                 RA_inputData, new int[]
                                                                     { -70 , 70, -90, -90, -90, -80, -80,  });
             // The assessment value table is appended directly under the stage table, after a line
@@ -214,22 +199,22 @@ namespace LorroVan.DorvaVioSequencer
                     RA_inputData.Clear();
                     RA_inputData.Add(new List<string> { "Stage No.", "FaultType", "Time Test", "Pickup Test", "Drop Test", "Pickup Start", "PickUp End", "DropOff End", "dt pickup", "dt dropoff", "dv" });
                     for (int i = 0; i < TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows.Count; i++)
-                        RA_inputData.Add(new List<string> { TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.Stage.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.FaultType.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.TTestType.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.PickTestType.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.DropTestType.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.PickStart.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.PickEnd.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.DropEnd.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.DtPickup.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.DtDropOff.ToString()].ToString(),
-                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.Dv.ToString()].ToString()});
+                        RA_inputData.Add(new List<string> { TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.colStageNO.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.colFaultType.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.colISTimeTest.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.colISPickup.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.colISDropoff.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.colFrom.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.colTo.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.colEnd.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.coldt.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.coldtDropoff.ToString()].ToString(),
+                                                          TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[i][ColUOVTest.coldv.ToString()].ToString()});
                     // Test_Plan is appended to, not assigned, so calling this more than once on
                     // the same element adds the table again.
-                    report.Test_Plan += Utilities.ReportAddTable_RowHeader1(fontsHeader: ReportForm.ReportDocumentSettings.FontsHeaders,
-                                                                       fontsBodyText: ReportForm.ReportDocumentSettings.FontsBody,
-                                                                       tableWidth: ReportForm.ReportDocumentSettings.FitWidth,
+                    report.Test_Plan += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders,
+                                                                       ReportForm.ReportDocumentSettings.FontsBody,
+                                                                       ReportForm.ReportDocumentSettings.FitWidth,
                                                                        RA_inputData, new int[]
                                                                            { -70 , 70,
                                                             -90, -90, -90, -80, -80,

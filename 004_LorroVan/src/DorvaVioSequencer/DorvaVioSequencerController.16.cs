@@ -4,15 +4,11 @@ using System.Data;
 using LorroVan.General;
 using QuareLia;
 using QuareLia.Arithmetic;
-using QuareLia.DataAcquisition;
 using QuareLia.DataManager;
 using LorroVan.Master;
-using DorvaVioAppLuncherController;
-using MySystem.Util;
-using LorroVan.AnotherApplication;
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
-    public partial class DorvaVioSequencerController : MasterController
+    public partial class AMProSequencerController : MasterController
     {
         /// <summary>
         /// Brings every state in line with a hardware change without touching graph visibility. The
@@ -36,7 +32,7 @@ namespace LorroVan.DorvaVioSequencer
                     for (int j = 0; j < FrameCount; j++)
                     {
 
-                        TestNear.FrameList[j].BinOutConfig.BinaryOutputContacts[i].Status = BinaryOutputContactStatus.Off;
+                        TestNear.FrameList[j].BinOutConfig.BinaryOutputContacts[i].Status = BinaryOutputContactStatus.OpenCircuit;
                         TestNear.FrameList[j].BinOutConfig.BinaryOutputContacts[i].ChangeState1.Value = 0;
                         TestNear.FrameList[j].BinOutConfig.BinaryOutputContacts[i].ChangeState2.Value = 0;
                         TestNear.FrameList[j].BinOutConfig.BinaryOutputContacts[i].ChangeState3.Value = 0;
@@ -149,12 +145,12 @@ namespace LorroVan.DorvaVioSequencer
         /// </summary>
         public void CalculateTestInfoByFrameIndexAndExtraDataForRamps(int calculatedIndex,Content c=null)
         {
-            if (TestNear.FrameList[calculatedIndex].Type == FrameType.Ramp)
+            if (TestNear.FrameList[calculatedIndex].Type == FrameType.StepRamp)
             {
                 TestNear.FrameList[calculatedIndex].CalculateRampAndCorrectLinkToXRioandCalculateStepNumber(c);
                 TestNear.FrameList[calculatedIndex].FragDelta.UpdateRampCellReadonly(TestNear.FrameList[calculatedIndex].FragMain);
             }
-            else if (TestNear.FrameList[calculatedIndex].Type == FrameType.ContinueRamp)
+            else if (TestNear.FrameList[calculatedIndex].Type == FrameType.ContinuousRamp)
             {
                 TestNear.FrameList[calculatedIndex].CalculateDeltaForContinueRamp();
             }
@@ -208,13 +204,13 @@ namespace LorroVan.DorvaVioSequencer
             if (cmd)
             {
                 AddState();
-                CurrentFrame.ChangeType(FrameType.Comtrade);
+                CurrentFrame.ChangeType(FrameType.Transient);
                 VectorViewData.InitData();
             }
             bool done = TestNear.FrameList[CurrentFrameIndex].OriginalComtrade.Import(path);
             if (!done)
             {
-                CursorForbidden(ForbiddenText.ReadingComtrade);
+                CursorForbidden(ForbiddenText.ReadingComtrade, MessageTypes.Error, MessageFormats.Ok);
             }
             return done;
         }
@@ -270,7 +266,7 @@ namespace LorroVan.DorvaVioSequencer
         /// </summary>
         void SetFrameDefaultValues(_Frame frame, string header)
         {
-            frame.ChangeType(FrameType.Step);
+            frame.ChangeType(FrameType.Normal);
             frame.CalculateRMSAndOther = true;
             frame.ContinuesFrequency = false;
             frame.DisableErrorOther = false;
@@ -296,7 +292,7 @@ namespace LorroVan.DorvaVioSequencer
             frame.InitializeFrag(F);
             for (int i = 0; i < Constants.BinaryOutputCount; i++)
             {
-                frame.BinOutConfig.BinaryOutputContacts[i].Status = BinaryOutputContactStatus.Off;
+                frame.BinOutConfig.BinaryOutputContacts[i].Status = BinaryOutputContactStatus.OpenCircuit;
                 frame.BinOutConfig.BinaryOutputContacts[i].ChangeState1.Value = 0;
                 frame.BinOutConfig.BinaryOutputContacts[i].ChangeState2.Value = 0;
                 frame.BinOutConfig.BinaryOutputContacts[i].ChangeState3.Value = 0;
@@ -309,7 +305,7 @@ namespace LorroVan.DorvaVioSequencer
             }
             frame.TriggerSetting.CommentForSpaceKey.SText = "";
             frame.TriggerSetting.TimeOut.Value = 1;
-            frame.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.Time;
+            frame.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut;
             frame.TriggerSetting.TimeOut.RemoveLink();
 
             frame.TriggerSetting.DelayAfterTrigger.RemoveLink();
@@ -376,7 +372,7 @@ namespace LorroVan.DorvaVioSequencer
         {
             this.InsertBefore();
             TestNear.FrameList[0].Header = "Prefault";
-            TestNear.FrameList[0].ChangeType(FrameType.Step);
+            TestNear.FrameList[0].ChangeType(FrameType.Normal);
             TestNear.FrameList[0].TriggerSetting.ResetToDefult(false);
             TestNear.FrameList[0].UpdateFragsHardwareChange();
         }
@@ -410,7 +406,7 @@ namespace LorroVan.DorvaVioSequencer
             data.StateName = tmpFrame.Header;
             data.State = TestState.NotRanDue;
             AddLevelAssessmentItem(data, frameIndex);
-            UpdateMeaserment(StateOperations.InsertBefore, frameIndex);
+            UpdateMeaserment(StateOperations.InsertPasteBefore, frameIndex);
             UpdateGraphVisibility();
             ValidationSignalViewData();
 
@@ -443,7 +439,7 @@ namespace LorroVan.DorvaVioSequencer
             data.StateName = tmpFrame.Header;
             data.State = TestState.NotRanDue;
             AddLevelAssessmentItem(data, frameIndex + 1);
-            UpdateMeaserment(StateOperations.InsertAfter, frameIndex);
+            UpdateMeaserment(StateOperations.InsertPasteAfter, frameIndex);
             if (doCopy)
             {
                 CurrentFrameIndex++;
@@ -497,7 +493,7 @@ namespace LorroVan.DorvaVioSequencer
                 UpdateStateHeaders();
                 Constants.CopyOfLevelAssessmentData.StateName = tmpFrame.Header;
                 AddLevelAssessmentItem((LevelAssessmentData)Constants.CopyOfLevelAssessmentData.Clone(), CurrentFrameIndex + 1);
-                UpdateMeaserment(StateOperations.InsertAfter, CurrentFrameIndex);
+                UpdateMeaserment(StateOperations.InsertPasteAfter, CurrentFrameIndex);
                 CurrentFrameIndex++;
 
                 
@@ -522,7 +518,7 @@ namespace LorroVan.DorvaVioSequencer
                 UpdateStateHeaders();
                 Constants.CopyOfLevelAssessmentData.StateName = tmpFrame.Header;
                 AddLevelAssessmentItem((LevelAssessmentData)Constants.CopyOfLevelAssessmentData.Clone(), CurrentFrameIndex);
-                UpdateMeaserment(StateOperations.InsertBefore, CurrentFrameIndex);                
+                UpdateMeaserment(StateOperations.InsertPasteBefore, CurrentFrameIndex);                
             }
             UpdateGraphVisibility();
             ValidationSignalViewData();

@@ -1,19 +1,14 @@
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using QuareLia.MCCMessage;
-using QuareLia.TestTemplate;
-using QuareLia.XRio_Operations;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZedGraph;
-using static QuareLia.TestTemplate.CTTestTemplate;
-using static QuareLia.TestTemplate.CVTTestTemplate;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
-    public partial class DorvaVioSequencerController : Master.MasterController
+    public partial class AMProSequencerController : Master.MasterController
     {
 
         /// <summary>
@@ -108,8 +103,8 @@ namespace LorroVan.DorvaVioSequencer
                         // integral, which becomes the Y value in energy mode.
                         while (tx < t1)
                         {
-                            result1 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.Both, false, tx, dt, 0, false, false, false, false);
-                            result2 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[1].Operation_CalcType, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.Both, false, tx, dt, 0, false, false, false, false);
+                            result1 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.all, false, tx, dt, 0, false, false, false, false);
+                            result2 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[1].Operation_CalcType, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.all, false, tx, dt, 0, false, false, false, false);
 
                             time += (result2.Value - SignalViewData.OperationList[0].RCT * result1.Value) * SignalViewData.OperationList[0].Signals[1].Coef
                                 * SignalViewData.PeriodForRMS / (NumberOfPointInGraph / iInDt) / SignalViewData.OperationList[0].WindingTurn;
@@ -122,7 +117,7 @@ namespace LorroVan.DorvaVioSequencer
                     {
                         t1 = tminAll + (tmaxAll - tminAll) / NumberOfPointInGraph * ii;
 
-                        if (SignalViewData.OperationList[0].OperationType == SignalViewOperation.XYMagNet && TestNear.FrameList[0].Type == FrameType.Ramp)
+                        if (SignalViewData.OperationList[0].OperationType == SignalViewOperation.XYMagNet && TestNear.FrameList[0].Type == FrameType.StepRamp)
                         {
                             // For ramp frames, snap t1 to 1 ms before the end of the delta ramp in
                             // its delta+reset cycle. With delta 2 s and reset 1 s, t1 = 4.5
@@ -215,10 +210,10 @@ namespace LorroVan.DorvaVioSequencer
 
                         if (tim3 != -1)
                         {
-                            Master.SignalResult result11 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.Both, false, t21, dt);
-                            Master.SignalResult result21 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[1].Operation_CalcType, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.Both, false, t21, dt);
-                            Master.SignalResult result12 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.Both, false, t22, dt);
-                            Master.SignalResult result22 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[1].Operation_CalcType, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.Both, false, t22, dt);
+                            Master.SignalResult result11 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.all, false, t21, dt);
+                            Master.SignalResult result21 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[1].Operation_CalcType, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.all, false, t21, dt);
+                            Master.SignalResult result12 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.all, false, t22, dt);
+                            Master.SignalResult result22 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[1].Operation_CalcType, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.all, false, t22, dt);
 
                             double SIn1 = 0;
                             double CIn1 = 0;
@@ -231,8 +226,8 @@ namespace LorroVan.DorvaVioSequencer
                             for (int ii = 0; ii < 20; ii++)
                             {
                                 double t = tim3 - ii * 1 / XRioData.XRio.Rio.Device.NominalValues.FNom / 20;
-                                Master.SignalResult sampleResult1 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.Both, false, t, dt);
-                                Master.SignalResult sampleResult2 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[1].Operation_CalcType, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.Both, false, t, dt);
+                                Master.SignalResult sampleResult1 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.all, false, t, dt);
+                                Master.SignalResult sampleResult2 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[1].Operation_CalcType, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.all, false, t, dt);
                                 SIn1 += sampleResult1.Value * Math.Cos(2 * Math.PI * ii / 20);
                                 CIn1 += sampleResult1.Value * Math.Sin(2 * Math.PI * ii / 20);
 
@@ -335,7 +330,7 @@ namespace LorroVan.DorvaVioSequencer
                         for (int ii = 20; ii >= 1; ii--)
                         {
                             double doubletime = tminAll + ii * (tmaxAll - tminAll) / 20;
-                            Master.SignalResult tempResult = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.Both, false, doubletime, dt);
+                            Master.SignalResult tempResult = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.all, false, doubletime, dt);
                             double rmsInAverageWave = tempResult.RMS;
                             double degInAverageWave = tempResult.Phase;
 
@@ -346,7 +341,7 @@ namespace LorroVan.DorvaVioSequencer
                             for (int jj = 0; jj < 20; jj++)
                             {
                                 double sampleTime = doubletime - jj * 1 / (dtInAverageWave * 20);
-                                tempResult = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.Both, false, sampleTime, dt);
+                                tempResult = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.all, false, sampleTime, dt);
                                 fMax = Math.Max(fMax, Math.Abs(tempResult.Value));
                             }
                             fMax /= Constants.Sqrt2;
@@ -361,11 +356,11 @@ namespace LorroVan.DorvaVioSequencer
 
                         if (startTimesForCurrentCorrection != -1 && endTimesForCurrentCorrection != -1)
                         {
-                            Master.SignalResult result11 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.Both, false, startTimesForCurrentCorrection, dt);
-                            Master.SignalResult result21 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[1].Operation_CalcType, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.Both, false, startTimesForCurrentCorrection, dt);
+                            Master.SignalResult result11 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.all, false, startTimesForCurrentCorrection, dt);
+                            Master.SignalResult result21 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[1].Operation_CalcType, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.all, false, startTimesForCurrentCorrection, dt);
 
-                            Master.SignalResult result12 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.Both, false, endTimesForCurrentCorrection, dt);
-                            Master.SignalResult result22 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[1].Operation_CalcType, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.Both, false, endTimesForCurrentCorrection, dt);
+                            Master.SignalResult result12 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.all, false, endTimesForCurrentCorrection, dt);
+                            Master.SignalResult result22 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[1].Operation_CalcType, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Analog, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.all, false, endTimesForCurrentCorrection, dt);
 
                             // The ratio of current differences to voltage differences between the
                             // two instants gives an admittance. Its real part sets the resistance
@@ -505,7 +500,7 @@ namespace LorroVan.DorvaVioSequencer
                                     double vKnee = Knee.Points[0].Y;
                                     double cKnee = Knee.Points[0].X;
 
-                                    ExtraPointOfLissajous.Add(cKnee, vKnee, " " + Utilities.ToContentString(vKnee, FormatTypes.VALUE | FormatTypes.UNIT, GlobalSetting, IsRelative) + "\n" + Utilities.ToContentString(cKnee, FormatTypes.TIME | FormatTypes.UNIT, GlobalSetting, IsRelative)
+                                    ExtraPointOfLissajous.Add(cKnee, vKnee, " " + Utilities.ToContentString(vKnee, FormatTypes.VALUE | FormatTypes.UNIT, GlobalSetting, IsRelative) + "\n" + Utilities.ToContentString(cKnee, FormatTypes.Time | FormatTypes.UNIT, GlobalSetting, IsRelative)
                                         );
 
 
@@ -518,7 +513,7 @@ namespace LorroVan.DorvaVioSequencer
                                             break;
                                         }
 
-                                        ExtraPointOfLissajous.Add(cKnee, vKnee, " " + Utilities.ToContentString(vKnee, FormatTypes.VALUE | FormatTypes.UNIT, GlobalSetting, IsRelative) + "\n" + Utilities.ToContentString(cKnee, FormatTypes.TIME | FormatTypes.UNIT, GlobalSetting, IsRelative)
+                                        ExtraPointOfLissajous.Add(cKnee, vKnee, " " + Utilities.ToContentString(vKnee, FormatTypes.VALUE | FormatTypes.UNIT, GlobalSetting, IsRelative) + "\n" + Utilities.ToContentString(cKnee, FormatTypes.Time | FormatTypes.UNIT, GlobalSetting, IsRelative)
                                             );
                                     }
 
@@ -549,7 +544,7 @@ namespace LorroVan.DorvaVioSequencer
                                             break;
                                         }
 
-                                        ExtraPointOfLissajous.Add(cKnee, vKnee, " " + Utilities.ToContentString(vKnee, FormatTypes.VALUE | FormatTypes.UNIT, GlobalSetting, IsRelative) + "\n" + Utilities.ToContentString(cKnee, FormatTypes.TIME | FormatTypes.UNIT, GlobalSetting, IsRelative)
+                                        ExtraPointOfLissajous.Add(cKnee, vKnee, " " + Utilities.ToContentString(vKnee, FormatTypes.VALUE | FormatTypes.UNIT, GlobalSetting, IsRelative) + "\n" + Utilities.ToContentString(cKnee, FormatTypes.Time | FormatTypes.UNIT, GlobalSetting, IsRelative)
                                             );
                                     }
 
@@ -596,7 +591,7 @@ namespace LorroVan.DorvaVioSequencer
                         {
                             a1 = strt + kkk * diii;
                             bb1 = GetCurentByVoltage(a1);
-                            ExtraPointOfLissajous.Add(bb1, a1, " " + Utilities.ToContentString(a1, FormatTypes.VALUE | FormatTypes.UNIT, GlobalSetting, IsRelative) + "\n" + Utilities.ToContentString(bb1, FormatTypes.TIME | FormatTypes.UNIT, GlobalSetting, IsRelative)
+                            ExtraPointOfLissajous.Add(bb1, a1, " " + Utilities.ToContentString(a1, FormatTypes.VALUE | FormatTypes.UNIT, GlobalSetting, IsRelative) + "\n" + Utilities.ToContentString(bb1, FormatTypes.Time | FormatTypes.UNIT, GlobalSetting, IsRelative)
                                 );
                         }
                     }

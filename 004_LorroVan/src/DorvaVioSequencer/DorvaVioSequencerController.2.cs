@@ -1,14 +1,13 @@
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
     using LorroVan.Master;
     using QuareLia;
-    using QuareLia.DorvaVioFileConverter;
     using QuareLia.DataManager;
     using System;
     using System.Collections.Generic;
     using System.Linq;
 
-    public partial class DorvaVioSequencerController : MasterController
+    public partial class AMProSequencerController : MasterController
     {
         private void CalculateRDC()
         {
@@ -67,7 +66,7 @@ namespace LorroVan.DorvaVioSequencer
             _BaseFrag temp = new _BaseFrag(base.XRioData, base.HardwareData, base.GlobalSetting, false);
             // The calibration amplitude is read at 80% of the first step, before the ratio
             // sampling window begins.
-            CalculateValueOfAllParametersOfFragByTime(temp, this.TestNear.TimeArray[0] * 0.8, BothRMSINS.True_InputRMS, false, 0.0, false, false, "None", false, true);
+            CalculateValueOfAllParametersOfFragByTime(temp, this.TestNear.TimeArray[0] * 0.8, BothRMSINS.RMS, false, 0.0, false, false, "None", false, true);
             int PrimityFlag = 1;
             if (Calibration)
             {
@@ -111,24 +110,24 @@ namespace LorroVan.DorvaVioSequencer
                 // The first window supplies the reference measured sample Io and the injected
                 // sample Vo. The second, third and fourth windows reuse the same millisecond
                 // offset, shifted by the cumulative TimeArray steps 1, 1+2 and 1+2+3.
-                SignalResult temp1 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.True_InputRMS, true, ((double) i) * 0.001, 0.0, -1, false, false, false, false);
-                SignalResult temp2 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.True_InputRMS, true, ((double) i) * 0.001, 0.0, -1, false, false, false, false);
+                SignalResult temp1 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, ((double) i) * 0.001, 0.0, -1, false, false, false, false);
+                SignalResult temp2 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, ((double) i) * 0.001, 0.0, -1, false, false, false, false);
                 Io.Add(temp1.Value);
                 Vo.Add(temp2.Value);
 
 
-                SignalResult temp3 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.True_InputRMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1], 0.0, -1, false, false, false, false);
-                SignalResult temp4 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.True_InputRMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1], 0.0, -1, false, false, false, false);
+                SignalResult temp3 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1], 0.0, -1, false, false, false, false);
+                SignalResult temp4 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1], 0.0, -1, false, false, false, false);
                 Vp.Add(temp3.Value);
                 Ip.Add(temp4.Value);
 
-                SignalResult temp5 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.True_InputRMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1]+this.TestNear.TimeArray[2], 0.0, -1, false, false, false, false);
-                SignalResult temp6 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.True_InputRMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2], 0.0, -1, false, false, false, false);
+                SignalResult temp5 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1]+this.TestNear.TimeArray[2], 0.0, -1, false, false, false, false);
+                SignalResult temp6 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2], 0.0, -1, false, false, false, false);
                 Vo3.Add(temp5.Value);
                 Io3.Add(temp6.Value);
 
-                SignalResult temp7 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.True_InputRMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2]+this.TestNear.TimeArray[3], 0.0, -1, false, false, false, false);
-                SignalResult temp8 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.True_InputRMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2] + this.TestNear.TimeArray[3], 0.0, -1, false, false, false, false);
+                SignalResult temp7 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2]+this.TestNear.TimeArray[3], 0.0, -1, false, false, false, false);
+                SignalResult temp8 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2] + this.TestNear.TimeArray[3], 0.0, -1, false, false, false, false);
                 Is3.Add(temp7.Value);
                 Io2.Add(temp8.Value);
 
@@ -371,11 +370,11 @@ namespace LorroVan.DorvaVioSequencer
             // A deviation exactly equal to the limit passes, because the comparison is >=.
             if (Dev_Permit >= Math.Abs(this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.DevAct))
             {
-                this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.RatioAssess = Assessment.Pass;
+                this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.RatioAssess = PolAssessment.Passed;
             }
             else
             {
-                this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.RatioAssess = Assessment.Fail;
+                this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.RatioAssess = PolAssessment.Failed;
             }
             // The angle limits are compared with the phase displacement expressed in minutes. A
             // value of 360 minutes is the loosest band used.
@@ -510,22 +509,22 @@ namespace LorroVan.DorvaVioSequencer
             }
             if (Angle_Permit >= Math.Abs(this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PolarityActminute))
             {
-                this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PhaseAssess = Assessment.Pass;
+                this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PhaseAssess = PolAssessment.Passed;
             }
             else
             {
-                this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PhaseAssess = Assessment.Fail;
+                this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PhaseAssess = PolAssessment.Failed;
             }
             // In the voltage method, a correct polarity is accepted when the phase lies strictly
             // between 45 and 135 degrees, with both bounds excluded. The current method below uses
             // a window of ±45 degrees around 0.
             if ((this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PolarityPhaseAct < 135) && (this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PolarityPhaseAct > 45))
             {
-                this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PolAssess = PolAssessment.Correct;
+                this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PolAssess = PolAssessment.Passed;
             }
             else
             {
-                this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PolAssess = PolAssessment.Incorrect;
+                this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.PolAssess = PolAssessment.Failed;
             }
 
         }
@@ -668,11 +667,11 @@ namespace LorroVan.DorvaVioSequencer
             Dev_Permit = this.TestTemplate.CTtest.TestObject.ClassMultiplier * Dev_Permit;
             if (Dev_Permit >= Math.Abs(this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.Dev))
             {
-                this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.RatioAssess = Assessment.Pass;
+                this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.RatioAssess = PolAssessment.Passed;
             }
             else
             {
-                this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.RatioAssess = Assessment.Fail;
+                this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.RatioAssess = PolAssessment.Failed;
             }
             double Angle_Permit = 0;
             switch (this.TestTemplate.CTtest.TestObject.CoreType)
@@ -805,19 +804,19 @@ namespace LorroVan.DorvaVioSequencer
             }
             if (Angle_Permit >= Math.Abs(this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.ActPhase_Minute))
             {
-                this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.PhaseAssess = Assessment.Pass;
+                this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.PhaseAssess = PolAssessment.Passed;
             }
             else
             {
-                this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.PhaseAssess = Assessment.Fail;
+                this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.PhaseAssess = PolAssessment.Failed;
             }
             if ((this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.ActPhase < 45) && (this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.ActPhase > -45))
             {
-                this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.PolAssess = PolAssessment.Correct;
+                this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.PolAssess = PolAssessment.Passed;
             }
             else
             {
-                this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.PolAssess = PolAssessment.Incorrect;
+                this.TestTemplate.CTtest.RatioAndPolarity_WithCurrent.PolAssess = PolAssessment.Failed;
             }
         }
 
@@ -839,12 +838,12 @@ namespace LorroVan.DorvaVioSequencer
                         if (this.TestTemplate.CTtest.ExcitationTest.VexAct >= testvexc && this.TestTemplate.CTtest.ExcitationTest.IexAct <= this.TestTemplate.CTtest.TestObject.ExcitingCurrent)
                         {
                           
-                            this.TestTemplate.CTtest.ExcitationTest.Assess_Excitation = Assessment.Pass;
+                            this.TestTemplate.CTtest.ExcitationTest.Assess_Excitation = PolAssessment.Passed;
                             
                         }
                         else
                         {
-                            this.TestTemplate.CTtest.ExcitationTest.Assess_Excitation = Assessment.Fail;
+                            this.TestTemplate.CTtest.ExcitationTest.Assess_Excitation = PolAssessment.Failed;
                         }
                         return;
                 }
@@ -853,11 +852,11 @@ namespace LorroVan.DorvaVioSequencer
             // exist, since no limit is checked, and is graded NA otherwise.
             if (this.TestTemplate.CTtest.ExcitationTest.VexAct != -1E+16 && this.TestTemplate.CTtest.ExcitationTest.IexAct != -1E+16)
             {
-                this.TestTemplate.CTtest.ExcitationTest.Assess_Excitation = Assessment.Pass;
+                this.TestTemplate.CTtest.ExcitationTest.Assess_Excitation = PolAssessment.Passed;
             }
             else
             {
-                this.TestTemplate.CTtest.ExcitationTest.Assess_Excitation = Assessment.NA;
+                this.TestTemplate.CTtest.ExcitationTest.Assess_Excitation = PolAssessment.Not_Tested;
             }
         }
     }

@@ -7,9 +7,9 @@ using System.Data;
 using System.Linq;
 using LorroVan.Master;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
-    public partial class DorvaVioSequencerController : MasterController
+    public partial class AMProSequencerController : MasterController
     {
         #region Assessment
 
@@ -67,14 +67,14 @@ namespace LorroVan.DorvaVioSequencer
             TimeAssessmentData tad = dr[DtblTimeAssessmentColumnNames.colObj.ToString()] as TimeAssessmentData;
             UpdateTimeAssessmentResult(CurrentRepetionNumberresultList, tad);
             // The image column mirrors the state: passed, failed, or not tested for anything else.
-            dr[DtblTimeAssessmentColumnNames.colImage.ToString()] = tad.State == TestState.PASSED ? Properties.Resources.passed : (tad.State == TestState.FAILED) ? Properties.Resources.failed : Properties.Resources.notTested;
+            dr[DtblTimeAssessmentColumnNames.colImage.ToString()] = tad.State == TestState.Passed ? Properties.Resources.passed : (tad.State == TestState.Failed) ? Properties.Resources.failed : Properties.Resources.notTested;
             // The flag can only be cleared here. IsDTBLTimeAssessmentPassed rebuilds it from all
             // rows.
-            TimeAssessmentIsPassed &= tad.State != TestState.FAILED;
+            TimeAssessmentIsPassed &= tad.State != TestState.Failed;
         }
         public void UpdateTimeAssessmentResult(List<TestResultData> CurrentRepetionNumberresultList, TimeAssessmentData tad)
         {
-            tad.State = TestState.NotTested;
+            tad.State = TestState.Not_Tested;
             double minTime = 0;
             // Stands for "no upper limit" until an ignore-after state is found in the results.
             double maxTime = 10000000000000000;
@@ -189,13 +189,13 @@ namespace LorroVan.DorvaVioSequencer
                                         {
                                             // Passes inside [TNom - DevMinus, TNom + DevPlus],
                                             // with both ends included.
-                                            tad.State = (tad.TAct.Value >= tad.TNom.Value - tad.DevMinus.Value && tad.TAct.Value <= tad.TNom.Value + tad.DevPlus.Value) ? TestState.PASSED : TestState.FAILED;
+                                            tad.State = (tad.TAct.Value >= tad.TNom.Value - tad.DevMinus.Value && tad.TAct.Value <= tad.TNom.Value + tad.DevPlus.Value) ? TestState.Passed : TestState.Failed;
                                         }
                                         else
                                         {
                                             // Without a plus tolerance, the actual value may not
                                             // exceed the nominal.
-                                            tad.State = (tad.TAct.Value >= tad.TNom.Value - tad.DevMinus.Value && tad.TAct.Value <= tad.TNom.Value) ? TestState.PASSED : TestState.FAILED;
+                                            tad.State = (tad.TAct.Value >= tad.TNom.Value - tad.DevMinus.Value && tad.TAct.Value <= tad.TNom.Value) ? TestState.Passed : TestState.Failed;
                                         }
                                     }
                                     else
@@ -204,12 +204,12 @@ namespace LorroVan.DorvaVioSequencer
                                         {
                                             // Without a minus tolerance, the actual value may not
                                             // fall below the nominal.
-                                            tad.State = (tad.TAct.Value >= tad.TNom.Value && tad.TAct.Value <= tad.TNom.Value + tad.DevPlus.Value) ? TestState.PASSED : TestState.FAILED;
+                                            tad.State = (tad.TAct.Value >= tad.TNom.Value && tad.TAct.Value <= tad.TNom.Value + tad.DevPlus.Value) ? TestState.Passed : TestState.Failed;
                                         }
                                         else
                                         {
                                             // Without any tolerance, only an exact match passes.
-                                            tad.State = (tad.TAct.Value == tad.TNom.Value) ? TestState.PASSED : TestState.FAILED;
+                                            tad.State = (tad.TAct.Value == tad.TNom.Value) ? TestState.Passed : TestState.Failed;
                                         }
                                     }
                                     return;
@@ -223,7 +223,7 @@ namespace LorroVan.DorvaVioSequencer
                             // set.
                             if (targetTimeStart == -1 || targetTimeStop == -1)
                             {
-                                tad.State = TestState.FAILED;
+                                tad.State = TestState.Failed;
                                 return;
                             }
                         }
@@ -234,12 +234,12 @@ namespace LorroVan.DorvaVioSequencer
                         // fails when both events occurred.
                         if (targetTimeStart == -1 || targetTimeStop == -1)
                         {
-                            tad.State = TestState.PASSED;
+                            tad.State = TestState.Passed;
                             return;
                         }
                         else
                         {
-                            tad.State = TestState.FAILED;
+                            tad.State = TestState.Failed;
                             return;
                         }
 
@@ -248,8 +248,8 @@ namespace LorroVan.DorvaVioSequencer
                 else
                 {
                     // When start or stop is empty, both values are shown as current time.
-                    tad.TAct.TypeOfTextNumber = TypeOfTextNumbers.CurrentTime;
-                    tad.TDev.TypeOfTextNumber = TypeOfTextNumbers.CurrentTime;
+                    tad.TAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
+                    tad.TDev.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
                 }
 
             }
@@ -263,7 +263,7 @@ namespace LorroVan.DorvaVioSequencer
             for (int rowIndex = 0; rowIndex < DtblTimeAssessment.Rows.Count; rowIndex++)
             {
                 TimeAssessmentData tad = (TimeAssessmentData)DtblTimeAssessment.Rows[rowIndex][DtblTimeAssessmentColumnNames.colObj.ToString()];
-                if (tad.State == TestState.FAILED)
+                if (tad.State == TestState.Failed)
                 {
                     TimeAssessmentIsPassed = false;
                     return TimeAssessmentIsPassed;
@@ -317,7 +317,7 @@ namespace LorroVan.DorvaVioSequencer
             dr[DtblTimeAssessmentColumnNames.colTDevPlus.ToString()] = data.DevPlus;
             dr[DtblTimeAssessmentColumnNames.colTAct.ToString()] = data.TAct;
             dr[DtblTimeAssessmentColumnNames.colTDev.ToString()] = data.TDev;
-            dr[DtblTimeAssessmentColumnNames.colImage.ToString()] = data.State == TestState.PASSED ? Properties.Resources.passed : (data.State == TestState.FAILED) ? Properties.Resources.failed : Properties.Resources.notTested;
+            dr[DtblTimeAssessmentColumnNames.colImage.ToString()] = data.State == TestState.Passed ? Properties.Resources.passed : (data.State == TestState.Failed) ? Properties.Resources.failed : Properties.Resources.notTested;
             dr[DtblTimeAssessmentColumnNames.colResult.ToString()] = data.ResultContent;
             dr[DtblTimeAssessmentColumnNames.colComment.ToString()] = data.Comment;
             dr[DtblTimeAssessmentColumnNames.colObj.ToString()] = data;
@@ -427,7 +427,7 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         break;
                     }
-                case StateOperations.DeleteState:
+                case StateOperations.Remove:
                     {
                         for (int i = 0; i < DtblTimeAssessment.Rows.Count; i++)
                         {
@@ -451,7 +451,7 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         break;
                     }
-                case StateOperations.InsertState:
+                case StateOperations.InsertPasteBefore:
                     {
                         for (int i = 0; i < DtblTimeAssessment.Rows.Count; i++)
                         {
@@ -522,7 +522,7 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         break;
                     }
-                case StateOperations.ChangeHardware:
+                case StateOperations.Hardware:
                     {
                         if (DtblTimeAssessment != null)
                         {

@@ -1,17 +1,13 @@
 using QuareLia;
-using LorroVan.ViewModels.Sequencer;
 using ZedGraph;
-using DorvaVioCode.Drawing;
 using QuareLia.DataManager;
-using QuareLia.SubAdminstrator;
-using QuareLia.DataManager.Trigger;
+using static QuareLia.DataManager.Trigger;
 using QuareLia.Arithmetic;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
-    public partial class DorvaVioSequencerController
+    public partial class AMProSequencerController
     {
-        public TestTemplates TestTemplate { get; set; }
         /// <summary>
         /// Adds up to three frames to TestNear, in this order: the check frame (when CG or
         /// Corresponding check is on), the SC check frame, then the Min Voltage frame, which is
@@ -27,14 +23,14 @@ namespace LorroVan.DorvaVioSequencer
                 TestNear.AddFrame(NewFrame);
                 NewFrame.HaveUserHeader = true;
                 InitialFrame(NewFrame, "CG and Corresponding Check");
-                NewFrame.ChangeType(FrameType.Binary_Type_1);
+                NewFrame.ChangeType(FrameType.Normal);
                 // Amplitude, phase and frequency are all zero, so this frame applies no voltage.
                 // DisableRelay is 33 and the binary overvoltage error stays enabled.
                 NewFrame.FragMain.Va1AmplitudeDoub = 0;
                 NewFrame.FragMain.Va1PhaseDoub = 0;
                 NewFrame.FragMain.Va1FrequencyDoub = 0;
-                NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.StateTime;
-                NewFrame.TriggerSetting.Logic = TriggerLogics.OR;
+                NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                NewFrame.TriggerSetting.Logic = TriggerLogics.Or;
                 NewFrame.DisableRelay = 33;
                 NewFrame.DisableErrorOvervoltageOfBinary = false;
                 NewFrame.FragMain.UpdateRowVisiblity();
@@ -46,14 +42,14 @@ namespace LorroVan.DorvaVioSequencer
                 TestNear.AddFrame(NewFrame);
                 NewFrame.HaveUserHeader = true;
                 InitialFrame(NewFrame, " SC Check");
-                NewFrame.ChangeType(FrameType.Binary_Type_1);
+                NewFrame.ChangeType(FrameType.Normal);
                 NewFrame.FragMain.Va1AmplitudeDoub = (TestTemplate.CBtest.MinimumVoltage.SC_Check) ? TestTemplate.CBtest.MinimumVoltage.SC_Vtest : 0;
                 NewFrame.FragMain.Va1PhaseDoub = 0;
                 // The frequency is zero for a DC test object. Otherwise it is the test object's
                 // frequency. The same rule is used for every frequency set in this file.
                 NewFrame.FragMain.Va1FrequencyDoub = (TestTemplate.CBtest.TestObject.IsDC) ? 0 : TestTemplate.CBtest.TestObject.Freq;
-                NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.StateTime;
-                NewFrame.TriggerSetting.Logic = TriggerLogics.OR;
+                NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                NewFrame.TriggerSetting.Logic = TriggerLogics.Or;
                 NewFrame.FragMain.UpdateRowVisiblity();
                 NewFrame.FragMain.UpdateValue();
             }
@@ -66,7 +62,7 @@ namespace LorroVan.DorvaVioSequencer
                 TestNear.AddFrame(NewFrame);
                 NewFrame.HaveUserHeader = true;
                 InitialFrame(NewFrame, "Min Voltage");
-                NewFrame.ChangeType(FrameType.Ramp_Type_1);
+                NewFrame.ChangeType(FrameType.StepRamp);
                 // In easy mode the serial command is written to the shared HardwareData, so it is
                 // set on the hardware config itself, not on the frame. A later
                 // InsertContactResistance call in easy mode overwrites it.
@@ -123,8 +119,8 @@ namespace LorroVan.DorvaVioSequencer
 
                 // Trigger termination is set before the contact conditions. AND is the default
                 // logic, and the branches below may replace it.
-                NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.Trigger;
-                NewFrame.TriggerSetting.Logic = TriggerLogics.AND;
+                NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
+                NewFrame.TriggerSetting.Logic = TriggerLogics.And;
                 if (TestTemplate.CBtest.MinimumVoltage.CBTrigger == CB_MinVoltage_Trigger.Contact_Trigger)
                 {
 
@@ -132,16 +128,16 @@ namespace LorroVan.DorvaVioSequencer
                     // slots, so any slot it leaves alone keeps the value InitialFrame gave it.
                     if ((TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Open) || (TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Close_Before_Trip))
                     {
-                        NewFrame.TriggerSetting.Conditions[0] = TriggerConditions.Falling;
-                        NewFrame.TriggerSetting.Conditions[2] = TriggerConditions.Falling;
-                        NewFrame.TriggerSetting.Conditions[4] = TriggerConditions.Falling;
+                        NewFrame.TriggerSetting.Conditions[0] = TriggerConditions._10;
+                        NewFrame.TriggerSetting.Conditions[2] = TriggerConditions._10;
+                        NewFrame.TriggerSetting.Conditions[4] = TriggerConditions._10;
                         if (TestTemplate.CBtest.MinimumVoltage.CBTriggerLogic == CB_MinVoltage_Triggerlogic.AND)
                         {
-                            NewFrame.TriggerSetting.Logic = TriggerLogics.AND;
+                            NewFrame.TriggerSetting.Logic = TriggerLogics.And;
                         }
                         else
                         {
-                            NewFrame.TriggerSetting.Logic = TriggerLogics.OR; ;
+                            NewFrame.TriggerSetting.Logic = TriggerLogics.Or; ;
                         }
 
                     }
@@ -149,17 +145,17 @@ namespace LorroVan.DorvaVioSequencer
                     {
                         if (TestTemplate.CBtest.MinimumVoltage.CBTriggerLogic == CB_MinVoltage_Triggerlogic.AND)
                         {
-                            NewFrame.TriggerSetting.Conditions[0] = TriggerConditions.Rising;
-                            NewFrame.TriggerSetting.Conditions[2] = TriggerConditions.Rising;
-                            NewFrame.TriggerSetting.Conditions[4] = TriggerConditions.Rising;
-                            NewFrame.TriggerSetting.Logic = TriggerLogics.AND;
+                            NewFrame.TriggerSetting.Conditions[0] = TriggerConditions._01;
+                            NewFrame.TriggerSetting.Conditions[2] = TriggerConditions._01;
+                            NewFrame.TriggerSetting.Conditions[4] = TriggerConditions._01;
+                            NewFrame.TriggerSetting.Logic = TriggerLogics.And;
                         }
                         else
                         {
                             // With OR logic on a closing status, only input 0 is armed for a
                             // rising edge. Inputs 2 and 4 keep their earlier condition.
-                            NewFrame.TriggerSetting.Conditions[0] = TriggerConditions.Rising;
-                            NewFrame.TriggerSetting.Logic = TriggerLogics.OR; ;
+                            NewFrame.TriggerSetting.Conditions[0] = TriggerConditions._01;
+                            NewFrame.TriggerSetting.Logic = TriggerLogics.Or; ;
                         }
                     }
                 }
@@ -168,9 +164,9 @@ namespace LorroVan.DorvaVioSequencer
                     // Without contact triggers, all three inputs are cleared. With Trigger
                     // termination and no conditions, the frame depends on the ramp reaching its
                     // end.
-                    NewFrame.TriggerSetting.Conditions[0] = TriggerConditions.NONE;
-                    NewFrame.TriggerSetting.Conditions[2] = TriggerConditions.NONE;
-                    NewFrame.TriggerSetting.Conditions[4] = TriggerConditions.NONE;
+                    NewFrame.TriggerSetting.Conditions[0] = TriggerConditions._X;
+                    NewFrame.TriggerSetting.Conditions[2] = TriggerConditions._X;
+                    NewFrame.TriggerSetting.Conditions[4] = TriggerConditions._X;
 
                 }
                 NewFrame.FragMain.UpdateRowVisiblity();
@@ -184,16 +180,16 @@ namespace LorroVan.DorvaVioSequencer
                 TestNear.AddFrame(NewFrame);
                 NewFrame.HaveUserHeader = true;
                 InitialFrame(NewFrame, "Min Voltage");
-                NewFrame.ChangeType(FrameType.Binary_Type_1);
+                NewFrame.ChangeType(FrameType.Normal);
                 NewFrame.FragMain.Va1AmplitudeDoub = TestTemplate.CBtest.MinimumVoltage.StateType_Vnom;
                 NewFrame.FragMain.Va1PhaseDoub = 0;
                 NewFrame.FragMain.Va1FrequencyDoub = (TestTemplate.CBtest.TestObject.IsDC) ? 0 : TestTemplate.CBtest.TestObject.Freq;
-                NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.StateTime;
-                NewFrame.TriggerSetting.Logic = TriggerLogics.OR;
+                NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                NewFrame.TriggerSetting.Logic = TriggerLogics.Or;
                 // The second ChangeType call and the TimeOut setting come after the StateTime
                 // line. The last value written is the one the frame keeps, so this frame uses
                 // TimeOut.
-                NewFrame.ChangeType(FrameType.Binary_Type_1);
+                NewFrame.ChangeType(FrameType.Normal);
                 NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
                 NewFrame.TriggerSetting.TimeOut.Value = 0.3;
                 NewFrame.FragMain.UpdateRowVisiblity();
@@ -219,14 +215,14 @@ namespace LorroVan.DorvaVioSequencer
             NewFrame.FragMain.Ia1PhaseDoub = 0;
             NewFrame.FragMain.Ia1FrequencyDoub = 0;
             NewFrame.FragMain.UpdateRowVisiblity();
-            NewFrame.TriggerSetting.Logic = TriggerLogics.AND;
+            NewFrame.TriggerSetting.Logic = TriggerLogics.And;
             // Each frame has a 0.05 minimum trigger-logic time and clears inputs 0, 2, 3 and 4.
             // Input 1 is the only binary slot this method leaves alone.
             NewFrame.TriggerSetting.TriggerLogicMinimumTime.Value = 0.05;
-            NewFrame.TriggerSetting.Conditions[0] = TriggerConditions.NONE;
-            NewFrame.TriggerSetting.Conditions[2] = TriggerConditions.NONE;
-            NewFrame.TriggerSetting.Conditions[3] = TriggerConditions.NONE;
-            NewFrame.TriggerSetting.Conditions[4] = TriggerConditions.NONE;
+            NewFrame.TriggerSetting.Conditions[0] = TriggerConditions._X;
+            NewFrame.TriggerSetting.Conditions[2] = TriggerConditions._X;
+            NewFrame.TriggerSetting.Conditions[3] = TriggerConditions._X;
+            NewFrame.TriggerSetting.Conditions[4] = TriggerConditions._X;
             // The 10 VDC measurement mode selects the BIN10 command. Any other mode selects BIN1.
             if (TestTemplate.CBtest.TestObject.EasyMode)
             {
@@ -245,18 +241,18 @@ namespace LorroVan.DorvaVioSequencer
             NewFrame2.HaveUserHeader = true;
             // This frame ends on a trigger but also sets a StateTime timeout. If the shown
             // conditions never fire, the timeout is the only limit on how long Itest is injected.
-            NewFrame2.TriggerSetting.StateTerminationType = StateTerminationTypes.Trigger;
+            NewFrame2.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
             NewFrame2.TriggerSetting.TimeOut.Value = TestTemplate.CBtest.ContactResistance.StateTime;
             NewFrame2.FragMain.Ia1AmplitudeDoub = TestTemplate.CBtest.ContactResistance.Itest;
             NewFrame2.FragMain.Ia1PhaseDoub = 0;
             NewFrame2.FragMain.Ia1FrequencyDoub = 0;
             NewFrame2.FragMain.UpdateRowVisiblity();
-            NewFrame2.TriggerSetting.Logic = TriggerLogics.AND;
+            NewFrame2.TriggerSetting.Logic = TriggerLogics.And;
             NewFrame2.TriggerSetting.TriggerLogicMinimumTime.Value = 0.05;
-            NewFrame2.TriggerSetting.Conditions[0] = TriggerConditions.NONE;
-            NewFrame2.TriggerSetting.Conditions[2] = TriggerConditions.NONE;
-            NewFrame2.TriggerSetting.Conditions[3] = TriggerConditions.NONE;
-            NewFrame2.TriggerSetting.Conditions[4] = TriggerConditions.NONE;
+            NewFrame2.TriggerSetting.Conditions[0] = TriggerConditions._X;
+            NewFrame2.TriggerSetting.Conditions[2] = TriggerConditions._X;
+            NewFrame2.TriggerSetting.Conditions[3] = TriggerConditions._X;
+            NewFrame2.TriggerSetting.Conditions[4] = TriggerConditions._X;
         }
     }
 }

@@ -2,8 +2,8 @@ using QuareLia;
 using QuareLia.DataManager;
 
 
-namespace LorroVan.DorvaVioSequencer {
-    public partial class DorvaVioSequencerController : LorroVan.Master.MasterController {      
+namespace LorroVan.AMProSequencer {
+    public partial class AMProSequencerController : LorroVan.Master.MasterController {      
 
         /// <summary>
         /// In simplified test mode, sets the binary link setting from the power supply source and

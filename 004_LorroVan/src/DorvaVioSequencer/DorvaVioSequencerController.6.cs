@@ -1,28 +1,15 @@
 using System;
 using System.Linq;
 using QuareLia;
-using QuareLia.AMTEXE;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.DataManager.RelayConfig;
-using QuareLia.DataManager.Trigger;
-using QuareLia.HardwareSelection;
-using QuareLia.NoLoadTest;
-using QuareLia.ReportGeneration.ExceReport;
-using QuareLia.UserManager.AuditTrails;
-using QuareLia.UserManager;
-using QuareLia.UserManager.Audit;
+using static QuareLia.DataManager.Trigger;
 using LorroVan.Master;
-using QuareLia.NetworkControl;
-using QuareLia.ReportGeneration;
-using LorroVan.SettingControllers;
-using QuareLia.AMTEXE.AMTCharacterisitic;
 using LorroVan.General;
-using QuareLia.ParseTestDataFile;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
-    public partial class DorvaVioSequencerController : MasterController
+    public partial class AMProSequencerController : MasterController
     {
 
         #region CT
@@ -41,8 +28,8 @@ namespace LorroVan.DorvaVioSequencer
                 b18.HaveUserHeader = true;
                 b18.FragMain.Va1AmplitudeDoub = 30; b18.FragMain.Va1PhaseDoub = 0; b18.FragMain.Va1FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom;
                 b18.FragMain.UpdateRowVisiblity();
-                b18.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
-                b18.ChangeType(QuareLia.FrameType.General);
+                b18.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                b18.ChangeType(QuareLia.FrameType.Normal);
                 b18.TriggerSetting.TimeOut.Value = 1.0;
                 // Relay number 39 stays as it is written. Its meaning is set outside this method.
                 b18.DisableRelay = 39;
@@ -73,8 +60,8 @@ namespace LorroVan.DorvaVioSequencer
                         HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CT_RATIO_VOLTAGE_450#";
                     }
                 }
-                b17.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
-                b17.ChangeType(QuareLia.FrameType.General);
+                b17.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                b17.ChangeType(QuareLia.FrameType.Normal);
                 b17.TriggerSetting.TimeOut.Value = 1.0;
 
                 _Frame b19 = new _Frame("", XRioData, HardwareData, GlobalSetting);
@@ -87,7 +74,7 @@ namespace LorroVan.DorvaVioSequencer
                 b19.FragMain.Va1AmplitudeDoub = TestTemplate.CTtest.TestObject.Burden / TestTemplate.CTtest.TestObject.SecondaryCurrent / 2;
                 b19.FragMain.Va1PhaseDoub = 90; b19.FragMain.Va1FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom;
                 b19.FragMain.UpdateRowVisiblity();
-                b19.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
+                b19.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
                 // Overcurrent stops the state as a trigger instead of raising an error, so a
                 // calibration step can end early without failing the test.
                 b19.TriggerSetting.EnableOvercurrentError = false;
@@ -102,7 +89,7 @@ namespace LorroVan.DorvaVioSequencer
                 b20.FragMain.Va1AmplitudeDoub = TestTemplate.CTtest.TestObject.Burden / TestTemplate.CTtest.TestObject.SecondaryCurrent;
                 b20.FragMain.Va1PhaseDoub = 90; b20.FragMain.Va1FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom;
                 b20.FragMain.UpdateRowVisiblity();
-                b20.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
+                b20.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
                 b20.TriggerSetting.EnableOvercurrentError = false;
                 b20.TriggerSetting.EnableOvercurrentTrigger = true;
                 b20.TriggerSetting.OvercurrentError.Value = 10;
@@ -115,7 +102,7 @@ namespace LorroVan.DorvaVioSequencer
                 b21.FragMain.Va1AmplitudeDoub = TestTemplate.CTtest.TestObject.Burden / TestTemplate.CTtest.TestObject.SecondaryCurrent * 2;
                 b21.FragMain.Va1PhaseDoub = 90; b21.FragMain.Va1FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom;
                 b21.FragMain.UpdateRowVisiblity();
-                b21.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
+                b21.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
                 b21.TriggerSetting.EnableOvercurrentError = false;
                 b21.TriggerSetting.EnableOvercurrentTrigger = true;
                 b21.TriggerSetting.OvercurrentError.Value = 10;
@@ -127,7 +114,7 @@ namespace LorroVan.DorvaVioSequencer
                 _Frame b4 = new _Frame("", XRioData, HardwareData, GlobalSetting);
                 TestNear.AddFrame(b4);
                 b4.HaveUserHeader = true; InitialFrame(b4, "Init Rdc");
-                b4.ChangeType(QuareLia.FrameType.Ramp);
+                b4.ChangeType(QuareLia.FrameType.StepRamp);
                 b4.FragMain.Va1_Amplitude.Value = 0; b4.FragMain.Va1_Phase.Value = 0; b4.FragMain.Va1_Frequency.Value = 0;
                 // Resistance ramp rises in steps of 5 % of Exc_ActRct from 0 up to 50 % of
                 // Exc_ActRct at 0 Hz, which is DC. For example, with 10 it climbs 0.5 at a time to
@@ -135,8 +122,8 @@ namespace LorroVan.DorvaVioSequencer
                 b4.FragDelta.Va1_Amplitude.Value = 0.05 * TestTemplate.CTtest.ExcitationTest.Exc_ActRct; b4.FragDelta.Va1_Phase.Value = 0; b4.FragDelta.Va1_Frequency.Value = 0;
                 b4.FragFinal.Va1_Amplitude.Value = 0.5 * TestTemplate.CTtest.ExcitationTest.Exc_ActRct; b4.FragFinal.Va1_Phase.Value = 0; b4.FragFinal.Va1_Frequency.Value = 0;
                 b4.FragDelta.RampTime.Value = 6;
-                b4.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
-                b4.TriggerSetting.Logic = TriggerLogics.or;
+                b4.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                b4.TriggerSetting.Logic = TriggerLogics.Or;
                 b4.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
                 b4.DisableErrorOther = false;
                 b4.TriggerSetting.EnableOvercurrentTrigger = true;
@@ -155,13 +142,13 @@ namespace LorroVan.DorvaVioSequencer
                 _Frame b2 = new _Frame("", XRioData, HardwareData, GlobalSetting);
                 TestNear.AddFrame(b2);
                 b2.HaveUserHeader = true; InitialFrame(b2, "Rdc");
-                b2.ChangeType(QuareLia.FrameType.General);
+                b2.ChangeType(QuareLia.FrameType.Normal);
                 // Holds the DC level the ramp ended at (50 % of Exc_ActRct) for 10 s.
                 // ContinueLastStateAmplitudeStatus carries the previous state's amplitude forward.
                 b2.FragMain.Va1_Amplitude.Value = 0.5 * TestTemplate.CTtest.ExcitationTest.Exc_ActRct; b2.FragMain.Va1_Phase.Value = 0; b2.FragMain.Va1_Frequency.Value = 0;
                 b2.TriggerSetting.TimeOut.Value = 10;
-                b2.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
-                b2.TriggerSetting.Logic = TriggerLogics.or;
+                b2.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                b2.TriggerSetting.Logic = TriggerLogics.Or;
                 b2.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
                 b2.DisableErrorOther = false;
                 b2.BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.HW;
@@ -174,7 +161,7 @@ namespace LorroVan.DorvaVioSequencer
                 _Frame b3 = new _Frame("", XRioData, HardwareData, GlobalSetting);
                 TestNear.AddFrame(b3);
                 b3.HaveUserHeader = true; InitialFrame(b3, "Reset");
-                b3.ChangeType(QuareLia.FrameType.General);
+                b3.ChangeType(QuareLia.FrameType.Normal);
                 // Zeroes every channel and then restores each frequency to the nominal frequency,
                 // so the next state does not start from the 0 Hz left by the DC states.
                 b3.FragMain.SetToZero_Amplitude_Phase_Frequency_Channels();
@@ -182,7 +169,7 @@ namespace LorroVan.DorvaVioSequencer
                 b3.FragMain.Vb1FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom; b3.FragMain.Vb2FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom; b3.FragMain.Vb3FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom;
                 b3.FragMain.Ia1FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom; b3.FragMain.Ia2FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom; b3.FragMain.Ia3FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom;
                 b3.FragMain.Ib1FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom; b3.FragMain.Ib2FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom; b3.FragMain.Ib3FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom;
-                b3.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
+                b3.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
                 // Period of the excitation test frequency times ten, floored at 2 s. For example,
                 // at 50 Hz that is 10 × 0.02 = 0.2 s, so 2 s is used. If Exc_Frequency_Test is
                 // zero, 1/0 gives infinity in double arithmetic and the timeout becomes infinite.
@@ -195,7 +182,7 @@ namespace LorroVan.DorvaVioSequencer
                 _Frame b10 = new _Frame("", XRioData, HardwareData, GlobalSetting);
                 TestNear.AddFrame(b10);
                 b10.HaveUserHeader = true; InitialFrame(b10, "(" + TestTemplate.CTtest.ExcitationTest.DemagnetizeVoltage.ToString() + "%" + TestTemplate.CTtest.ExcitationTest.VMax.ToString("#.##") + " Volt) Demagnetize +");
-                b10.ChangeType(QuareLia.FrameType.Demagnetize);
+                b10.ChangeType(QuareLia.FrameType.Normal);
                 if (TestTemplate.CTtest.TestObject.EasyMode)
                 {
                     if (TestTemplate.CTtest.ExcitationTest.ISRatioTable)
@@ -250,8 +237,8 @@ namespace LorroVan.DorvaVioSequencer
                 // point even if DemagnetizeVoltage is an integer type.
                 b10.FragFinal.Va1_Amplitude.Value = TestTemplate.CTtest.ExcitationTest.VMax * (TestTemplate.CTtest.ExcitationTest.DemagnetizeVoltage / 100.0); b10.FragFinal.Va1_Phase.Value = 90; b10.FragFinal.Va1_Frequency.Value = TestTemplate.CTtest.TestObject.Frequency_TestObject;
                 b10.TriggerSetting.TimeOut.Value = TestTemplate.CTtest.ExcitationTest.DemagnetizeTime;
-                b10.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
-                b10.TriggerSetting.Logic = TriggerLogics.or;
+                b10.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                b10.TriggerSetting.Logic = TriggerLogics.Or;
                 b10.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
                 b10.DisableErrorOther = true;
                 b10.TriggerSetting.EnableOvercurrentError = false;
@@ -263,15 +250,15 @@ namespace LorroVan.DorvaVioSequencer
                 _Frame b11 = new _Frame("", XRioData, HardwareData, GlobalSetting);
                 TestNear.AddFrame(b11);
                 b11.HaveUserHeader = true; InitialFrame(b11, "(" + TestTemplate.CTtest.ExcitationTest.DemagnetizeVoltage.ToString() + "%" + TestTemplate.CTtest.ExcitationTest.VMax.ToString("#.##") + " Volt) Demagnetize -");
-                b11.ChangeType(QuareLia.FrameType.Demagnetize);
+                b11.ChangeType(QuareLia.FrameType.Normal);
 
                 // Begins at the same peak the "+" state ramps up to (VMax × percentage / 100),
                 // then ramps down to zero over DemagnetizeTime.
                 b11.FragMain.Va1_Amplitude.Value = TestTemplate.CTtest.ExcitationTest.VMax * (TestTemplate.CTtest.ExcitationTest.DemagnetizeVoltage / 100.0); b11.FragMain.Va1_Phase.Value = 90; b11.FragMain.Va1_Frequency.Value = TestTemplate.CTtest.TestObject.Frequency_TestObject;
                 b11.FragFinal.Va1_Amplitude.Value = 0; b11.FragFinal.Va1_Phase.Value = 90; b11.FragFinal.Va1_Frequency.Value = TestTemplate.CTtest.TestObject.Frequency_TestObject;
                 b11.TriggerSetting.TimeOut.Value = TestTemplate.CTtest.ExcitationTest.DemagnetizeTime;
-                b11.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
-                b11.TriggerSetting.Logic = TriggerLogics.or;
+                b11.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                b11.TriggerSetting.Logic = TriggerLogics.Or;
                 b11.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
                 b11.DisableErrorOther = true;
                 b11.TriggerSetting.EnableOvercurrentTrigger = true;
@@ -288,13 +275,13 @@ namespace LorroVan.DorvaVioSequencer
                 _Frame b12 = new _Frame("", XRioData, HardwareData, GlobalSetting);
                 TestNear.AddFrame(b12);
                 b12.HaveUserHeader = true; InitialFrame(b12, "Reset");
-                b12.ChangeType(QuareLia.FrameType.General);
+                b12.ChangeType(QuareLia.FrameType.Normal);
                 b12.FragMain.SetToZero_Amplitude_Phase_Frequency_Channels();
                 b12.FragMain.Va1FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom; b12.FragMain.Va2FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom; b12.FragMain.Va3FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom;
                 b12.FragMain.Vb1FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom; b12.FragMain.Vb2FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom; b12.FragMain.Vb3FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom;
                 b12.FragMain.Ia1FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom; b12.FragMain.Ia2FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom; b12.FragMain.Ia3FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom;
                 b12.FragMain.Ib1FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom; b12.FragMain.Ib2FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom; b12.FragMain.Ib3FrequencyDoub = XRioData.XRio.Rio.Device.NominalValues.FNom;
-                b12.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
+                b12.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
                 // Same hold as the reset after the resistance ramp: ten periods of the excitation
                 // frequency, never less than 2 s. A zero frequency makes the timeout infinite.
                 b12.TriggerSetting.TimeOut.Value = Math.Max(10 * (1 / TestTemplate.CTtest.ExcitationTest.Exc_Frequency_Test), 2);
@@ -303,7 +290,7 @@ namespace LorroVan.DorvaVioSequencer
             _Frame b1 = new _Frame("", XRioData, HardwareData, GlobalSetting);
             TestNear.AddFrame(b1);
             b1.HaveUserHeader = true; InitialFrame(b1, "Saturation");
-            b1.ChangeType(QuareLia.FrameType.Demagnetize);
+            b1.ChangeType(QuareLia.FrameType.Normal);
             // The range command is picked here only when the demagnetise block did not run. When
             // it did, that block already set the same command from the same VMax and mode.
             if (!TestTemplate.CTtest.ExcitationTest.Demagnetize)
@@ -358,8 +345,8 @@ namespace LorroVan.DorvaVioSequencer
             b1.FragMain.Va1_Amplitude.Value = 0; b1.FragMain.Va1_Phase.Value = 90; b1.FragMain.Va1_Frequency.Value = TestTemplate.CTtest.ExcitationTest.Exc_Frequency_Test;
             b1.FragFinal.Va1_Amplitude.Value = TestTemplate.CTtest.ExcitationTest.VMax; b1.FragFinal.Va1_Phase.Value = 90; b1.FragFinal.Va1_Frequency.Value = TestTemplate.CTtest.ExcitationTest.Exc_Frequency_Test;
             b1.TriggerSetting.TimeOut.Value = TestTemplate.CTtest.ExcitationTest.TimeTest_Or_ResTime;
-            b1.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
-            b1.TriggerSetting.Logic = TriggerLogics.or;
+            b1.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+            b1.TriggerSetting.Logic = TriggerLogics.Or;
             b1.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
             b1.DisableErrorOther = true;
             b1.TriggerSetting.EnableOvercurrentTrigger = true;
@@ -391,7 +378,7 @@ namespace LorroVan.DorvaVioSequencer
             _Frame b1 = new _Frame("", XRioData, HardwareData, GlobalSetting);
             TestNear.AddFrame(b1);
             b1.HaveUserHeader = true; InitialFrame(b1, "Ratio State");
-            b1.ChangeType(QuareLia.FrameType.Demagnetize);
+            b1.ChangeType(QuareLia.FrameType.Normal);
             // The start amplitude and frequency are written twice. The second write repeats the
             // same values, so the ramp runs from 0 to Vtest at the nominal frequency over
             // StateTime.
@@ -400,8 +387,8 @@ namespace LorroVan.DorvaVioSequencer
             b1.FragMain.Va1_Amplitude.Value = 0; b1.FragMain.Va1_Phase.Value = 0; b1.FragMain.Va1_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
             b1.FragFinal.Va1_Amplitude.Value = Vtest; b1.FragFinal.Va1_Phase.Value = 0; b1.FragFinal.Va1_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
             b1.FragFinal.Va1_Phase.Value = 0; b1.FragFinal.Va1_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
-            b1.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
-            b1.TriggerSetting.Logic = TriggerLogics.or;
+            b1.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+            b1.TriggerSetting.Logic = TriggerLogics.Or;
             b1.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
             b1.DisableErrorOther = true;
             b1.TriggerSetting.EnableOvercurrentError = true;
@@ -429,8 +416,8 @@ namespace LorroVan.DorvaVioSequencer
             TestNear.AddFrame(b1);
             InitialFrame(b1, TestTemplate.CTtest.CTTestType.GetDescription());
             b1.HaveUserHeader = true;
-            b1.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
-            b1.ChangeType(QuareLia.FrameType.General);
+            b1.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+            b1.ChangeType(QuareLia.FrameType.Normal);
             if (TestTemplate.CTtest.TestObject.EasyMode)
             {
                 HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CT_RESISTANCE#";
@@ -445,8 +432,8 @@ namespace LorroVan.DorvaVioSequencer
             TestNear.AddFrame(b2);
             InitialFrame(b2, TestTemplate.CTtest.CTTestType.GetDescription());
             b2.HaveUserHeader = true;
-            b2.TriggerSetting.StateTerminationType = StateTerminationTypes.Time;
-            b2.ChangeType(QuareLia.FrameType.General);
+            b2.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+            b2.ChangeType(QuareLia.FrameType.Normal);
             b2.FragMain.Ia1_Amplitude.Value = TestTemplate.CTtest.Resistance_WithCurrent.Itest; b2.FragMain.Ia1_Phase.Value = 0; b2.FragMain.Ia1_Frequency.Value = 0;
             b2.TriggerSetting.TimeOut.Value = 1;
             b2.DisableErrorOther = false;

@@ -1,12 +1,11 @@
-using LorroVan.InstrumentManualControls;
 using LorroVan.Master;
 using QuareLia;
 using QuareLia.DataManager;
 using MySystem;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
-    public partial class DorvaVioSequencerController : MasterController
+    public partial class AMProSequencerController : MasterController
     {
         /// <summary>
         /// This picks the switching-matrix code for the ratio test in simplified wiring. It depends
@@ -27,7 +26,7 @@ namespace LorroVan.DorvaVioSequencer
                     // selection for this test. The IHV direction takes the lower code of each
                     // pair. For example, a TransStar HV with a YN LV and IHV gives 111, otherwise
                     // 114.
-                    if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Y || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.YN)
+                    if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Y || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Yn)
                         HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 111 : 114;
                     else
                         HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 112 : 115;
@@ -36,7 +35,7 @@ namespace LorroVan.DorvaVioSequencer
                 {
                     // There is no else branch here. A non-star HV with a non-Y/YN LV sets no code
                     // and leaves BinaryLinkeSerial at its previous value.
-                    if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Y || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.YN)
+                    if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Y || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Yn)
                         HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 113 : 116;
                 }
             }
@@ -148,11 +147,11 @@ namespace LorroVan.DorvaVioSequencer
             // SelectedInstrumentRows, whose entry is then the index into dt_Trans_Winding. Both
             // indexes must be in range or the row lookup throws. The cell text is compared exactly
             // against "HV", "LV" and "TV".
-            bool sideHV = TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.SideOfWinding.ToString()].ToString() == "HV";
-            bool sideLV = TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.SideOfWinding.ToString()].ToString() == "LV";
+            bool sideHV = TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colSide.ToString()].ToString() == "HV";
+            bool sideLV = TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colSide.ToString()].ToString() == "LV";
             // TV is taken only when ThreeWinding is set. On a two-winding object, a row marked
             // "TV" matches none of the sides and no code is written.
-            bool sideTV = (TestTemplate.TransTest.TestObject.ThreeWinding) && (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.SideOfWinding.ToString()].ToString() == "TV");
+            bool sideTV = (TestTemplate.TransTest.TestObject.ThreeWinding) && (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colSide.ToString()].ToString() == "TV");
             bool directionIV = TestTemplate.TransTest.TestObject.TapOperation == TapOperationType.IHV;
 
             // The code is set only in EasyMode. When it is off, the side and phase values above
@@ -173,7 +172,7 @@ namespace LorroVan.DorvaVioSequencer
                                 // Phase is compared as the exact text "A", "B" or "C". Any other
                                 // text, including an empty cell, matches no case and leaves
                                 // BinaryLinkeSerial at its earlier value.
-                                switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                                switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                                 {
                                     // Within each group, phases A, B and C take consecutive codes.
                                     // The non-IHV code is the IHV code plus 48. For example, HV
@@ -187,7 +186,7 @@ namespace LorroVan.DorvaVioSequencer
                             {
                                 // A non-TransStar HV shifts the phase codes up by three from the
                                 // star case. For example, phase A gives 18 instead of 15 with IHV.
-                                switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                                switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                                 {
                                     case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 18 : 66; break;
                                     case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 19 : 67; break;
@@ -199,9 +198,9 @@ namespace LorroVan.DorvaVioSequencer
                         {
                             // As in the ratio method, Y and YN share codes. Any other LV
                             // connection takes the next three codes.
-                            if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Y || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.YN)
+                            if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Y || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Yn)
                             {
-                                switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                                switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                                 {
                                     case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 21 : 69; break;
                                     case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 22 : 70; break;
@@ -210,7 +209,7 @@ namespace LorroVan.DorvaVioSequencer
                             }
                             else
                             {
-                                switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                                switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                                 {
                                     case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 24 : 72; break;
                                     case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 25 : 73; break;
@@ -226,7 +225,7 @@ namespace LorroVan.DorvaVioSequencer
                             // tertiary.
                             if (TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny || TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny_HV)
                             {
-                                switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                                switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                                 {
                                     case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 21 : 69; break;
                                     case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 22 : 70; break;
@@ -235,7 +234,7 @@ namespace LorroVan.DorvaVioSequencer
                             }
                             else
                             {
-                                switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                                switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                                 {
                                     case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 24 : 72; break;
                                     case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 25 : 73; break;
@@ -248,7 +247,7 @@ namespace LorroVan.DorvaVioSequencer
                     {
                         if (TestTemplate.TransTest.TestObject.VecGS1 == VectorGroupS1.TransStar)
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 27 : 75; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 28 : 76; break;
@@ -257,7 +256,7 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         else
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 30 : 78; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 31 : 79; break;
@@ -267,9 +266,9 @@ namespace LorroVan.DorvaVioSequencer
                     }
                     else if (sideLV)
                     {
-                        if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Y || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.YN)
+                        if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Y || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Yn)
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 33 : 81; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 34 : 82; break;
@@ -278,7 +277,7 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         else
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 36 : 84; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 37 : 85; break;
@@ -290,7 +289,7 @@ namespace LorroVan.DorvaVioSequencer
                     {
                         if (TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny || TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny_HV)
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 33 : 81; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 34 : 82; break;
@@ -299,7 +298,7 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         else
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 36 : 84; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 37 : 85; break;
@@ -314,7 +313,7 @@ namespace LorroVan.DorvaVioSequencer
                     {
                         if (TestTemplate.TransTest.TestObject.VecGS1 == VectorGroupS1.TransStar)
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 39 : 87; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 40 : 88; break;
@@ -323,7 +322,7 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         else
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 42 : 90; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 43 : 91; break;
@@ -333,9 +332,9 @@ namespace LorroVan.DorvaVioSequencer
                     }
                     else if (sideLV)
                     {
-                        if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Y || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.YN)
+                        if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Y || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Yn)
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 45 : 93; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 46 : 94; break;
@@ -344,7 +343,7 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         else
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 48 : 96; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 49 : 97; break;
@@ -356,7 +355,7 @@ namespace LorroVan.DorvaVioSequencer
                     {
                         if (TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny || TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny_HV)
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 45 : 93; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 46 : 94; break;
@@ -365,7 +364,7 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         else
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 48 : 96; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 49 : 97; break;
@@ -380,7 +379,7 @@ namespace LorroVan.DorvaVioSequencer
                     {
                         if (TestTemplate.TransTest.TestObject.VecGS1 == VectorGroupS1.TransStar)
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 51 : 99; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 52 : 100; break;
@@ -389,7 +388,7 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         else
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 54 : 102; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 55 : 103; break;
@@ -399,9 +398,9 @@ namespace LorroVan.DorvaVioSequencer
                     }
                     else if (sideLV)
                     {
-                        if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Y || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.YN)
+                        if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Y || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Yn)
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 57 : 105; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 58 : 106; break;
@@ -410,7 +409,7 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         else
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 60 : 108; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 61 : 109; break;
@@ -422,7 +421,7 @@ namespace LorroVan.DorvaVioSequencer
                     {
                         if (TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny || TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny_HV)
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 57 : 105; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 58 : 106; break;
@@ -431,7 +430,7 @@ namespace LorroVan.DorvaVioSequencer
                         }
                         else
                         {
-                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.Phase.ToString()].ToString())
+                            switch (TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[rowIndex]][colTransWindingDataTable.colPhase.ToString()].ToString())
                             {
                                 case "A": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 60 : 108; break;
                                 case "B": HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (directionIV == true) ? 61 : 109; break;

@@ -2,9 +2,9 @@ using System;
 using QuareLia;
 using QuareLia.DataManager;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
-	public partial class DorvaVioSequencerController : Master.MasterController
+	public partial class AMProSequencerController : Master.MasterController
 	{
 		/// <summary>
 		/// Each call adds one healthy frame and one fault frame, followed by two time checks and a
@@ -20,7 +20,7 @@ namespace LorroVan.DorvaVioSequencer
 			TestNear.AddFrame(f);
 			InitialFrame(f, "");
 			f.HaveUserHeader = true;
-			f.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.Duration;
+			f.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
 			f.TriggerSetting.TimeOut.Value = 1;
 			// Pre-fault state at twice the pickup setting, capped at 150. For example, a setting
 			// of 50 gives 100 and a setting of 90 gives 150, so every phase starts well above
@@ -59,10 +59,10 @@ namespace LorroVan.DorvaVioSequencer
 				InitialFrame(f, "");
 
 				f.HaveUserHeader = true;
-				f.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.Tripping;
+				f.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.BinaryInput;
 				// The state ends on a trip. This branch switches trigger condition index 1 off,
 				// while the other two branches switch off index 0.
-				f.TriggerSetting.Conditions[1] = Trigger.TriggerConditions.Off;
+				f.TriggerSetting.Conditions[1] = Trigger.TriggerConditions._0;
 
 				f.FragMain.Va1_Amplitude.Value = Math.Round(A * TestTemplate.elvotecRelay.InjectVoltage_27_127, 3);
 				f.FragMain.Va2_Amplitude.Value = Math.Round(B * TestTemplate.elvotecRelay.InjectVoltage_27_127, 3);
@@ -114,8 +114,8 @@ namespace LorroVan.DorvaVioSequencer
 				InitialFrame(f, "");
 				f.HaveUserHeader = true;
 				f.FragMain.AnalogeOutputMode = AnalogOutputModes.AB;
-				f.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.Tripping;
-				f.TriggerSetting.Conditions[0] = Trigger.TriggerConditions.Off;
+				f.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.BinaryInput;
+				f.TriggerSetting.Conditions[0] = Trigger.TriggerConditions._0;
 				f.FragMain.V12_Amplitude.Value = TestTemplate.elvotecRelay.InjectVoltage_27_127;
 				// In the AB and A output modes, values are recomputed and row visibility is
 				// refreshed after the amplitude is set. This keeps the frame consistent with the
@@ -156,9 +156,9 @@ namespace LorroVan.DorvaVioSequencer
 				TestNear.AddFrame(f);
 				InitialFrame(f, "");
 				f.HaveUserHeader = true;
-				f.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.Tripping;
+				f.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.BinaryInput;
 				f.FragMain.AnalogeOutputMode = AnalogOutputModes.A;
-				f.TriggerSetting.Conditions[0] = Trigger.TriggerConditions.Off;
+				f.TriggerSetting.Conditions[0] = Trigger.TriggerConditions._0;
 				f.FragMain.V1_Amplitude.Value = TestTemplate.elvotecRelay.InjectVoltage_27_127;
 				f.FragMain.UpdateValue(null, false, TransducerMeterChangedRefrences.None);
 				f.FragMain.UpdateRowVisiblity();

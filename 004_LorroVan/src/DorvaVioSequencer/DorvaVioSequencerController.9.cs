@@ -1,22 +1,14 @@
 using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.DataManager.FunctionTest_OCG;
-using QuareLia.DataManager.FunctionTest_UOV;
-using QuareLia.DataManager.FunctionTest_VTCT;
-using QuareLia.DataManager.Switches;
-using QuareLia.DataManager.Trigger;
-using QuareLia.ProgressDlgTools;
-using QuareLia.TestInfo;
-using XRioData.Model.DataAccess;
+using static QuareLia.DataManager.FunctionTest_UOV;
+using static QuareLia.DataManager.Trigger;
 using System;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
-    public class DorvaVioSequencerController : LorroVan.Master.MasterController
+    public partial class AMProSequencerController : LorroVan.Master.MasterController
     {
-        private SaveAndLoadZedGraphs graph;
-        public TestTemplates TestTemplate { get; set; }
 
         public void InsertOverVoltage()
         {
@@ -75,7 +67,7 @@ namespace LorroVan.DorvaVioSequencer
 
             // The type is changed before the Main and Final fragments are filled, so the ramp
             // values are not overwritten by the change.
-            frame.ChangeType(FrameType.StateWithRampingEvent);
+            frame.ChangeType(FrameType.StepRamp);
 
             frame.FragMain.Va1_Amplitude.Value = 0;
             frame.FragMain.Va1_Phase.Value = 90;
@@ -158,14 +150,14 @@ namespace LorroVan.DorvaVioSequencer
                 graph.Visibility = true;
 
                 graph.CurveList[0].symbolType = ZedGraph.SymbolType.None;
-                graph.CurveList[0].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+                graph.CurveList[0].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                 graph.CurveList[0].LineWidth = 1;
                 graph.CurveList[0].color = System.Drawing.Color.Red;
             }
 
             // Iout-Iset
             SignalViewData.LineItemAnalogActualValue[6].symbolType = ZedGraph.SymbolType.None;
-            SignalViewData.LineItemAnalogActualValue[6].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+            SignalViewData.LineItemAnalogActualValue[6].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
             SignalViewData.LineItemAnalogActualValue[6].LineWidth = 1;
             SignalViewData.LineItemAnalogActualValue[6].color = System.Drawing.Color.Green;
             SignalViewData.LineItemAnalogActualValue[6].LineVisibility = true;
@@ -175,7 +167,7 @@ namespace LorroVan.DorvaVioSequencer
                 graph.Visibility = true;
 
                 graph.CurveList[0].symbolType = ZedGraph.SymbolType.None;
-                graph.CurveList[0].dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+                graph.CurveList[0].dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                 graph.CurveList[0].LineWidth = 1;
                 graph.CurveList[0].color = System.Drawing.Color.Green;
             }
@@ -208,7 +200,7 @@ namespace LorroVan.DorvaVioSequencer
 
 
             #region  set ramping step
-            frame.ChangeType(FrameType.StateWithStaticEvent);
+            frame.ChangeType(FrameType.Normal);
             frame.HaveUserHeader = true;
 
             frame.TriggerSetting.StateTerminationType = StateTerminationTypes.MaximumOperatingTime;
@@ -228,8 +220,8 @@ namespace LorroVan.DorvaVioSequencer
             frame.TriggerSetting.Logic = TriggerLogics.And;
             frame.TriggerSetting.TriggerLogicMinimumTime.Value = 0;
 
-            frame.TriggerSetting.Conditions[0] = TriggerConditions.AB_Contact_Closed;
-            frame.TriggerSetting.Conditions[1] = TriggerConditions.AB_Contact_Closed;
+            frame.TriggerSetting.Conditions[0] = TriggerConditions._1;
+            frame.TriggerSetting.Conditions[1] = TriggerConditions._1;
 
             frame.DisableErrorOther = true;
 
@@ -328,7 +320,7 @@ namespace LorroVan.DorvaVioSequencer
             for (int rowNumber = 0; rowNumber < TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows.Count; rowNumber++)
             {
                 var TypeOfTest = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[rowNumber][ColUOVoltageTest.TestType.ToString()];
-                var TypeOfFault = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[rowNumber][ColUOVTest.FaultType.ToString()] as Function_UnderOver_Voltage_result;
+                var TypeOfFault = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[rowNumber][ColUOVTest.colFaultType.ToString()] as Function_UnderOver_Voltage_result;
 
                 bool _ISPickuptest = false;
                 bool _ISDropoffTest = false;
@@ -505,7 +497,7 @@ namespace LorroVan.DorvaVioSequencer
                 {
                     if ((rowNumber < 1))
                     {
-                        var nextTypeOfFault = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[1][ColUOVTest.FaultType.ToString()] as Function_UnderOver_Voltage_result;
+                        var nextTypeOfFault = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[1][ColUOVTest.colFaultType.ToString()] as Function_UnderOver_Voltage_result;
 
                         if (nextTypeOfFault.ISPickuptest == YesNoQuestion.Yes)
                         {

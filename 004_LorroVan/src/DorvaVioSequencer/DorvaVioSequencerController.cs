@@ -6,16 +6,14 @@ using System.Data;
 using QuareLia;
 using LorroVan.Master;
 using QuareLia.Arithmetic;
-using QuareLia.Network;
 using LorroVan.General;
 using QuareLia.DataManager;
 using QuareLia.ComponentModel;
 using System.Drawing;
-using QuareLia.Report;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
-	public partial class DorvaVioSequencerController : MasterController
+	public partial class AMProSequencerController : MasterController
 	{
 		private SaveAndLoadZedGraphs graph;
 		private bool _signal = false;
@@ -314,7 +312,7 @@ namespace LorroVan.DorvaVioSequencer
 				bool isValueColumn = ((i + 1) % Constants.CountCalibrationAnalogOutputColumns == 0);
 
 
-				CalibrationAnalogOutputList.Add(new Content(GlobalSetting, (isValueColumn ? FormatTypes.UnsignedEditableGrid : (IsVoltage ? FormatTypes.SignedEditable : FormatTypes.SignedReadOnlyGrid)), XRioData, TypeOfTextNumbers.Float) { DefaultBackColor = (IsVoltage ? Color.LemonChiffon : Color.White) });
+				CalibrationAnalogOutputList.Add(new Content(GlobalSetting, (isValueColumn ? FormatTypes.UnsignedEditableGrid : (IsVoltage ? FormatTypes.SignedEditable : FormatTypes.SignedReadOnlyGrid)), XRioData, TypeOfTextNumbers.NumberWithoutEmpty) { DefaultBackColor = (IsVoltage ? Color.LemonChiffon : Color.White) });
 
 			}
 			// Defaults are set before the table is built, but the rows hold the same Content
@@ -372,7 +370,7 @@ namespace LorroVan.DorvaVioSequencer
 			{
 				// Even positions are unsigned editable and odd ones signed; the limits are 0 as
 				// value, 1e+16 as maximum and -1e+16 as minimum.
-				CalibrationVoltageCurrentList.Add(new Content(GlobalSetting, (i % 2 == 0 ? FormatTypes.UnsignedEditable : FormatTypes.SignedEditableGrid), XRioData, TypeOfTextNumbers.Float, 0, 1e+16, -1e+16, i % 2 == 0));
+				CalibrationVoltageCurrentList.Add(new Content(GlobalSetting, (i % 2 == 0 ? FormatTypes.UnsignedEditable : FormatTypes.SignedEditableGrid), XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, i % 2 == 0));
 			}
 
 			SetDefaultCalibrationVoltageCurrentValues();
@@ -404,7 +402,7 @@ namespace LorroVan.DorvaVioSequencer
 			{
 				// The last column of each binary input row is signed, the others unsigned; all are
 				// integers.
-				CalibrationBinaryInputList.Add(new Content(GlobalSetting, ((i + 1) % Constants.CountCalibrationBinaryInputColumns == 0 ? FormatTypes.SignedEditable : FormatTypes.UnsignedEditable), XRioData, TypeOfTextNumbers.Int));
+				CalibrationBinaryInputList.Add(new Content(GlobalSetting, ((i + 1) % Constants.CountCalibrationBinaryInputColumns == 0 ? FormatTypes.SignedEditable : FormatTypes.UnsignedEditable), XRioData, TypeOfTextNumbers.NumberWithoutEmpty));
 			}
 			SetDefaultCalibrationBinaryInputValues();
 			DtblCalibrationBinaryInput = new DataTable();

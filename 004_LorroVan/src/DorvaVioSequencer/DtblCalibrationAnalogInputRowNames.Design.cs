@@ -1,6 +1,6 @@
 using QuareLia.ComponentModel;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
     /// <summary>
     /// Each description is the row label; descriptions and member names follow the same pattern and

@@ -1,6 +1,6 @@
 using QuareLia.ComponentModel;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
     /// <summary>
     /// Descriptions are the row labels; the Vl*b and Il4 to Il6 members show as the "(2)" rows.

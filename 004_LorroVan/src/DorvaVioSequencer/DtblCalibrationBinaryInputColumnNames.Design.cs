@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
     /// <summary>
     /// colBin1 to colBin8 sit between colName and colCommand, so adding a binary column shifts

@@ -1,6 +1,6 @@
 using QuareLia.ComponentModel;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
     /// <summary>
     /// Each description is the row label and lists the P10 and P11 levels that row uses.

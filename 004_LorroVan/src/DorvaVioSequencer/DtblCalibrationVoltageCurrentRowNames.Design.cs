@@ -1,6 +1,6 @@
 using QuareLia.ComponentModel;
 
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
     /// <summary>
     /// Descriptions are the row labels; the Vl*b rows carry "(1)" in the label.

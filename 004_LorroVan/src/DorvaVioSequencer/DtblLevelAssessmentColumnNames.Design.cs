@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
     /// <summary>
     /// colTrip1 to colTrip8 are consecutive, so adding a trip column shifts colComment and colObj.

@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
     /// <summary>
     /// Member names read as column names; keep order when adding entries.

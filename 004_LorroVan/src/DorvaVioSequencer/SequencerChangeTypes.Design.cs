@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
     /// <summary>
     /// IndexChange has value 0, so it is the default of an unset field of this type; append new

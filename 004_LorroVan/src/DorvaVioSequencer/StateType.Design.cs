@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioSequencer
+namespace LorroVan.AMProSequencer
 {
 	/// <summary>
 	/// AllState has value 0, so it is the default.

@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioTransducer
+namespace LorroVan.AMProTransducer
 {
     /// <summary>
     /// These members carry no labels, and their numbers follow declaration order. For example,

@@ -10,17 +10,16 @@ using LorroVan.Medium;
 using LorroVan.Properties;
 using ZedGraph;
 using System.Drawing;
-using QuareLia.Comtrade;
 
-namespace LorroVan.DorvaVioVIStarting
+namespace LorroVan.AMProVIStarting
 {
-    public partial class DorvaVioVIStartingController : MediumController, IDisposable
+    public partial class AMProVIStartingController : MediumController, IDisposable
     {
         public override void AddShotTest(_Test test, BaseTestPointElement tpe, int faultType)
         {
             VIStartingTestPointElement Point = tpe as VIStartingTestPointElement;
 
-            VIStartingTestPointElement TestPointElement = new VIStartingTestPointElement(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, TestTypes.SingleShot);
+            VIStartingTestPointElement TestPointElement = new VIStartingTestPointElement(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, TestTypes.Shot);
 
             // Only the angle is copied from the source point. Position and fault type come from
             // the arguments, and voltage and current are recomputed by CalcShotPointValues.
@@ -32,7 +31,7 @@ namespace LorroVan.DorvaVioVIStarting
 
             // A shot row shows the not-tested icon for NotTested and the out-of-range icon for
             // every other state.
-            DTBLRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (TestPointElement.State == TestState.NotTested) ?
+            DTBLRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (TestPointElement.State == TestState.Not_Tested) ?
                                                                        Resources.notTested : Resources.outOfRange;
 
             DTBLRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = TestPointElement.StateContent;
@@ -61,7 +60,7 @@ namespace LorroVan.DorvaVioVIStarting
         {
             VIStartingTestPointElement Point = tpe as VIStartingTestPointElement;
 
-            VIStartingTestPointElement TestPointElement = new VIStartingTestPointElement(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, TestTypes.SingleShot);
+            VIStartingTestPointElement TestPointElement = new VIStartingTestPointElement(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, TestTypes.Shot);
 
             TestPointElement.Phi.Value = Point.Phi.Value;
 
@@ -69,7 +68,7 @@ namespace LorroVan.DorvaVioVIStarting
 
             DataRow DTBLRow = DtblShot[faultType].NewRow();
 
-            DTBLRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (TestPointElement.State == TestState.NotTested) ?
+            DTBLRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (TestPointElement.State == TestState.Not_Tested) ?
                                                                        Resources.notTested : Resources.outOfRange;
 
             DTBLRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = TestPointElement.StateContent;
@@ -183,7 +182,7 @@ namespace LorroVan.DorvaVioVIStarting
 
             FragPost.FaultType = bPoint.FaultType;
 
-            FragPost.AnalogeOutputMode = AnalogOutputModes.VI_Starting;
+            FragPost.AnalogeOutputMode = AnalogOutputModes.VIStarting;
 
             // UpdateValue must run after voltage, current, angle, fault type and output mode are
             // all set, because it derives the per-channel values from them.
@@ -340,7 +339,6 @@ namespace LorroVan.DorvaVioVIStarting
 
             TestLineElement.LineElement.LineItem.Symbol.Size = 2f;
 
-            TestLineElement.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
 
             CalcCheckLineValues(test, TestLineElement);
 
@@ -352,7 +350,7 @@ namespace LorroVan.DorvaVioVIStarting
 
             // Line rows show the out-of-range icon only for Tested_OUTzone, the reverse of the
             // shot-row test.
-            DTBLRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (TestLineElement.State == TestState.Tested_OUTzone) ?
+            DTBLRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (TestLineElement.State == TestState.Out_Of_Range) ?
                                                                        Resources.outOfRange : Resources.notTested;
 
             DTBLRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(EnumExtentions.GetDescription(TestLineElement.State));
@@ -400,13 +398,12 @@ namespace LorroVan.DorvaVioVIStarting
 
             TestLineElement.LineElement.LineItem.Symbol.Size = 2f;
 
-            TestLineElement.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
 
             CalcSearchLineValues(test, TestLineElement);
 
             DataRow DTBLRow = DtblSearch[faultType].NewRow();
 
-            DTBLRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (TestLineElement.State == TestState.Tested_OUTzone) ?
+            DTBLRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (TestLineElement.State == TestState.Out_Of_Range) ?
                                                                        Resources.outOfRange : Resources.notTested;
 
             DTBLRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(EnumExtentions.GetDescription(TestLineElement.State));
@@ -525,7 +522,7 @@ namespace LorroVan.DorvaVioVIStarting
             CalculateShotCheckSearchStabilityState(tpe, isOnlineTestResult);
 
             // Returns true only when the state computed above is Tested_INzone.
-            return tpe.State == TestState.Tested_INzone;
+            return tpe.State == TestState.Passed;
         }
 
         public override void Dispose()

@@ -1,18 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using LorroVan.DorvaVioImpedanceStepDistance;
 using LorroVan.Medium;
-using DorvaVioDataManager;
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using QuareLia.DataManager.TestNear;
-using MySystem;
 using ZedGraph;
 
-namespace LorroVan.DorvaVioVIStarting {
-    public partial class DorvaVioVIStartingController : MediumController, IDisposable {
+namespace LorroVan.AMProVIStarting {
+    public partial class AMProVIStartingController : MediumController, IDisposable {
 
         public override void InitImpedanceViewCurveList() {
             base.InitImpedanceViewCurveList();
@@ -29,7 +25,6 @@ namespace LorroVan.DorvaVioVIStarting {
             // this two-point item, with no symbol and dark gray color, stays in effect, and it
             // must exist before the curve list adds it below.
             MagneticTempLine.LineElement.LineItem = new LineItem("", new double[2], new double[2], Color.DarkGray, SymbolType.None);
-            MagneticTempLine.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
             // MagneticCheckLine and MagneticSearchLine are already built by InitCursor at this
             // point. All magnetic lines start hidden until UpdateGraphVisibility selects a test
             // type.
@@ -95,12 +90,10 @@ namespace LorroVan.DorvaVioVIStarting {
                             CharacteristicViewCurveListAddAndAntiAlias(
                                 tle.TestFolks[indexi].TestPointElements[indexj].LineItem);
                         }
-                        // A search line that has passed marks its last point as the reach. The
-                        // star is rotated by 90 minus the line angle, which makes the marker
-                        // square to the search line. This assumes TestPointElements is not empty.
-                        if (tle.TestFolks[indexi].SearchState == TestState.Pass) {
+                        // A search line that has passed marks its last point as the reach. This
+                        // assumes TestPointElements is not empty.
+                        if (tle.TestFolks[indexi].SearchState == TestState.Passed) {
                             tle.TestFolks[indexi].TestPointElements[tle.TestFolks[indexi].TestPointElements.Count - 1].LineItem.Symbol.Type = SymbolType.Star;
-                            tle.TestFolks[indexi].TestPointElements[tle.TestFolks[indexi].TestPointElements.Count - 1].LineItem.Symbol.Angle = 90 - tle.LineElement.Angle;
                             tle.TestFolks[indexi].TestPointElements[tle.TestFolks[indexi].TestPointElements.Count - 1].LineItem.Symbol.Size = 50;
                             tle.TestFolks[indexi].TestPointElements[tle.TestFolks[indexi].TestPointElements.Count - 1].LineItem.Symbol.Border.Width = 3;
                             tle.TestFolks[indexi].TestPointElements[tle.TestFolks[indexi].TestPointElements.Count - 1].LineItem.Symbol.Border.Color = Color.Green;
@@ -154,7 +147,7 @@ namespace LorroVan.DorvaVioVIStarting {
             CharacteristicViewData.ImpColor_Characteristic_Extended = Constants.ExtendedColor;
             CharacteristicViewData.ImpColor_Characteristic_NonTripping = Constants.NonTrippingColor;
 
-            CharacteristicViewData.Type = CharacteristicViewTypes.VIStarting;
+            CharacteristicViewData.Type = CharacteristicViewTypes.Other;
         }
 
         /// <summary>
@@ -176,31 +169,31 @@ namespace LorroVan.DorvaVioVIStarting {
                 case TestTypes.Shot:
                 case TestTypes.Check:
                 case TestTypes.Search:
-                    // The LL characteristic and its bands are shown for the AN, BN, CN and WS
-                    // fault types. The LN set is shown for AB, BC and CA. The visibility rules for
+                    // The LL characteristic and its bands are shown for the phase-phase fault
+                    // types. The LN set is shown for the phase-earth ones. The visibility rules for
                     // each set must be kept in step with the other set.
                     MainCharacteristicLLLineItem.IsVisible =
                         faultTypeVisibility == -1 ||
-                        ft == FaultTypesx.AN || ft == FaultTypesx.BN || ft == FaultTypesx.CN || ft == FaultTypesx.WS;
+                        ft == FaultTypesx.L1L2 || ft == FaultTypesx.L2L3 || ft == FaultTypesx.L3L1 || ft == FaultTypesx.L1L2L3;
                     UpBandToleranceLLLineItem.IsVisible = (faultTypeVisibility == -1
                             ||
-                            ft == FaultTypesx.AN || ft == FaultTypesx.BN || ft == FaultTypesx.CN ||
-                            ft == FaultTypesx.WS) && CharacteristicViewData.ImpShow_Curve_Tolerance;
+                            ft == FaultTypesx.L1L2 || ft == FaultTypesx.L2L3 || ft == FaultTypesx.L3L1 ||
+                            ft == FaultTypesx.L1L2L3) && CharacteristicViewData.ImpShow_Curve_Tolerance;
                     LowBandToleranceLLLineItem.IsVisible = (faultTypeVisibility == -1
                         ||
-                        ft == FaultTypesx.AN || ft == FaultTypesx.BN || ft == FaultTypesx.CN ||
-                        ft == FaultTypesx.WS) && CharacteristicViewData.ImpShow_Curve_Tolerance;
+                        ft == FaultTypesx.L1L2 || ft == FaultTypesx.L2L3 || ft == FaultTypesx.L3L1 ||
+                        ft == FaultTypesx.L1L2L3) && CharacteristicViewData.ImpShow_Curve_Tolerance;
 
                     MainCharacteristicLNLineItem.IsVisible =
                        faultTypeVisibility == -1 ||
-                       ft == FaultTypesx.AB || ft == FaultTypesx.BC || ft == FaultTypesx.CA;
+                       ft == FaultTypesx.L1E || ft == FaultTypesx.L2E || ft == FaultTypesx.L3E;
                     UpBandToleranceLNLineItem.IsVisible = (faultTypeVisibility == -1
                            ||
-                           ft == FaultTypesx.AB || ft == FaultTypesx.BC || ft == FaultTypesx.CA) &&
+                           ft == FaultTypesx.L1E || ft == FaultTypesx.L2E || ft == FaultTypesx.L3E) &&
                            CharacteristicViewData.ImpShow_Curve_Tolerance;
                     LowBandToleranceLNLineItem.IsVisible = (faultTypeVisibility == -1
                        ||
-                       ft == FaultTypesx.AB || ft == FaultTypesx.BC || ft == FaultTypesx.CA) &&
+                       ft == FaultTypesx.L1E || ft == FaultTypesx.L2E || ft == FaultTypesx.L3E) &&
                        CharacteristicViewData.ImpShow_Curve_Tolerance;
 
                     UpBandToleranceLLLineItem.Line.Color = UpBandToleranceLNLineItem.Line.Color = CharacteristicViewData.ImpColor_Tolerance;
@@ -233,7 +226,7 @@ namespace LorroVan.DorvaVioVIStarting {
                                     // this loop. That point is the reach marker styled as a star
                                     // in InitImpedanceViewCurveList, and its visibility is set
                                     // separately below.
-                                    for (int indexPoint = 0; indexPoint < tle.TestFolks[indexfolks].TestPointElements.Count - ((tle.State == TestState.Pass) ? 1 : 0); indexPoint++) {
+                                    for (int indexPoint = 0; indexPoint < tle.TestFolks[indexfolks].TestPointElements.Count - ((tle.State == TestState.Passed) ? 1 : 0); indexPoint++) {
                                             // When building a report, shot points inside search
                                             // lines also depend on the report setting.
                                             tle.TestFolks[indexfolks].TestPointElements[indexPoint].IsVisible =
@@ -241,7 +234,7 @@ namespace LorroVan.DorvaVioVIStarting {
                                                 ((!ForReport) || (ReportSettings.ReportForm.ShowShotPointInSearch));
 
                                     }
-                                    if (tle.State == TestState.Pass) {
+                                    if (tle.State == TestState.Passed) {
                                         // The reach marker appears only when reaches are enabled
                                         // in the view settings.
                                         tle.TestFolks[indexfolks].TestPointElements[tle.TestFolks[indexfolks].TestPointElements.Count - 1].IsVisible = CharacteristicViewData.ImpShow_Result_Reaches
@@ -285,14 +278,14 @@ namespace LorroVan.DorvaVioVIStarting {
         protected override void SetMinMaxOfContet() {
             var imax = TestNear.FrameList[1].FragMain.Imax;
             var vmax = TestNear.FrameList[1].FragMain.Vmax;
-            // For any fault type other than STFault, HifFault and MPVFault, the voltage limit is
+            // For any fault type other than the phase-earth ones, the voltage limit is
             // scaled by sqrt(3). For example, a vmax of 100 becomes about 173.2. The cursor range
             // is symmetric about zero on both axes.
-            if (((FaultTypesx)(MagneticCursor.FaultType)) != FaultTypesx.STFault
+            if (((FaultTypesx)(MagneticCursor.FaultType)) != FaultTypesx.L1E
                 &&
-                ((FaultTypesx)(MagneticCursor.FaultType)) != FaultTypesx.HifFault
+                ((FaultTypesx)(MagneticCursor.FaultType)) != FaultTypesx.L2E
                 &&
-                ((FaultTypesx)(MagneticCursor.FaultType)) != FaultTypesx.MPVFault) {
+                ((FaultTypesx)(MagneticCursor.FaultType)) != FaultTypesx.L3E) {
                 vmax *= Constants.Sqrt3;
             }
             MagneticCursor.Voltage.Min = -vmax;
@@ -452,8 +445,8 @@ namespace LorroVan.DorvaVioVIStarting {
         protected override void CalcShotPointValues(_Test test, BaseTestPointElement tpe) {
             var vitpe = tpe as VIStartingTestPointElement;
             UpdateTest(test, vitpe);
-            vitpe.State = (test.HaveError || vitpe.TestInfo.HaveError) ? TestState.Fail : default(TestState);
-            if (vitpe.State == TestState.Fail) {
+            vitpe.State = (test.HaveError || vitpe.TestInfo.HaveError) ? TestState.Failed : default(TestState);
+            if (vitpe.State == TestState.Failed) {
                 vitpe.OutputMinDouble = Double.NaN;
                 vitpe.OutputMaxDouble = Double.NaN;
                 vitpe.OutputNomDouble = Double.NaN;
@@ -463,11 +456,9 @@ namespace LorroVan.DorvaVioVIStarting {
             vitpe.LineItem.Symbol.Type = SymbolType.Circle;
             vitpe.LineItem.Symbol.IsAntiAlias = true;
             vitpe.LineItem.Symbol.Size = 10;
-            // A magenta border marks a failed shot and a gray border marks the rest. The symbol
-            // size does not scale with zoom.
-            vitpe.LineItem.Symbol.Border.Color = vitpe.State == TestState.Fail ? Color.Magenta : Color.Gray;
+            // A magenta border marks a failed shot and a gray border marks the rest.
+            vitpe.LineItem.Symbol.Border.Color = vitpe.State == TestState.Failed ? Color.Magenta : Color.Gray;
             vitpe.LineItem.Symbol.Border.Width = 2;
-            vitpe.LineItem.Symbol.DoChangeSizeScale = false;
             // The cursor limits are refreshed after each shot, since UpdateTest may change the
             // source maxima.
             SetMinMaxOfContet();

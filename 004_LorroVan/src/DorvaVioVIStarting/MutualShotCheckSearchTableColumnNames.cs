@@ -1,7 +1,7 @@
 using QuareLia;
 using QuareLia.ComponentModel;
 
-namespace LorroVan.DorvaVioVIStarting
+namespace LorroVan.AMProVIStarting
 {
     /// <summary>
     /// colVoltage is 0, colCurrent is 1 and colPhi is 2.

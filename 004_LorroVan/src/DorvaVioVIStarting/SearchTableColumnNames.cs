@@ -1,7 +1,7 @@
 using QuareLia;
 using QuareLia.ComponentModel;
 
-namespace LorroVan.DorvaVioVIStarting
+namespace LorroVan.AMProVIStarting
 {
     /// <summary>
     /// colPickup is 0 and colResetRatio is 3.

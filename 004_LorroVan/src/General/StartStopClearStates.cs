@@ -10,13 +10,15 @@ namespace LorroVan.General
     public enum StartStopClearStates : int
     {
         /// <summary>
-        /// Values are 0 to 4 in declaration order; the names are bit patterns, not the numeric
+        /// Values count up from 0 in declaration order; the names are bit patterns, not the numeric
         /// values.
         /// </summary>
         _000,
         _001,
         _010,
         _100,
-        _101
+        _101,
+        _110,
+        _011
     }
 }

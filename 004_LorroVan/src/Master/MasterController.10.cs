@@ -7,23 +7,10 @@ using System.Linq;
 using ZedGraph;
 using QuareLia.Arithmetic;
 using AMProAppLuncherController;
-using MySystem;
 namespace LorroVan.Master
 {
-    public class MasterController : RoomController
+    public partial class MasterController : RoomController
     {
-        public CalibrationType CalibrationTypeForCalibration { get; set; }
-        public _Test TestNear { get; set; }
-        public SaveAndLoadSignalView SignalViewData { get; set; }
-        public HardwareConfiguration HardwareData { get; set; }
-        /// <summary>
-        /// dc'ها
-        /// </summary>
-        private double[] dc;
-        /// <summary>
-        /// متغیر شمارنده
-        /// </summary>
-        private int[] Counterdc;
 
 
         #region انتخاب سیگنال، محاسبه عملکرد و بازسازی عملگر برای کال
@@ -38,10 +25,10 @@ namespace LorroVan.Master
             int temp2 = -1, temp3 = -1;
             if (SignalViewData.OperationList[operationIndex].HaveOperationSignal())
             {
-                for (int i = 0; i < operation.NumberOfSignal; i++)
+                for (int i = 0; i < (int)operation.NumberOfSignal; i++)
                 {
                     int Operation_Line_Item_Index = operationIndex;
-                    if (SignalViewData.OperationList[operationIndex].OperationMode == SignalViewOperationMode.Analog)
+                    if (SignalViewData.OperationList[operationIndex].OperationMode == SignalViewOperationMode.BySignal)
                     {
                         CalculateCalcTypeAndSignalAnalogDigital(operation.Signals[i].Operation_Signal, out temp, out temp2, out temp3, out Operation_Line_Item_Index);
                         operation.Signals[i].Operation_CalcType = temp;
@@ -147,7 +134,7 @@ namespace LorroVan.Master
                                         }
                                         else
                                         {
-                                            value = CalculateValueFromLineItemMainInNonEqualDistanceOfTime1(lineItems[LineItemNumber], time, delta_FirstState, ordind);
+                                            value = CalculateValueFromLineItemMainInNonEqualDistanceOfTime1(lineItems[LineItemNumber], time, delta_FirstState, ordind, false);
                                         }
                                         counter++;
                                     }
@@ -204,7 +191,7 @@ namespace LorroVan.Master
         {
             if (TestNear.TimeArray == null || TestNear.TimeArray.Count == 0)
             {
-                CalculateTimeArray();
+                CalculateTimeArray(true);
             }
             // The pre-fault duration is the first entry of the time array when a pre-fault exists.
             // Display times are shifted so that the fault starts at zero.
@@ -252,7 +239,7 @@ namespace LorroVan.Master
         /// <summary>
         /// محاسبه آرایه سیگنالهاي اندازه گیری شده (خروجی سنسورها)
         /// </summary>
-        public void CalculateLineItemActualMainAndItsRMS(int startIndex)
+        public void CalculateLineItemActualMainAndItsRMS(int startIndex, bool skipCalibrationValues = true)
         {
             int i, j, k;
             // A startIndex of zero or less means a full rebuild. Curves and DC accumulators are
@@ -277,9 +264,9 @@ namespace LorroVan.Master
 
 
             int temp_count = startIndex;
-            // Readings before StartOfActualAfterCalibration are skipped, so processing always
-            // starts at that index or later.
-            if (startIndex <= Constants.StartOfActualAfterCalibration)
+            // Readings before StartOfActualAfterCalibration (the calibration values) are skipped, so
+            // processing starts at that index or later; files of the older layout have none.
+            if (skipCalibrationValues && startIndex <= Constants.StartOfActualAfterCalibration)
             {
                 temp_count = Constants.StartOfActualAfterCalibration;
             }
@@ -293,13 +280,13 @@ namespace LorroVan.Master
                 throw new InvalidOperationException();
             }
 
-            CalculateTimeArray();//for get time difference
+            CalculateTimeArray(true);//for get time difference
             // Each step consumes indices i and i + 1. The bound of Count - 2 keeps i + 1 inside
             // the data.
             for (i = temp_count; i <= TestNear.AnalogActualCount() - 2; i += 2)
             {
                 int fixedI = 0; double timeAnalog = 0;
-                Utilities.GetTimeOfAnalogActualValueByIndex(TestNear.AnalogActualRead(i), ref fixedI, ref timeAnalog, NumberOf100u);
+                Utilities.GetTimeOfAnalogActualValueByIndex(TestNear.AnalogActualRead(i), out fixedI, out timeAnalog, NumberOf100u);
                 // Identifiers below NumberOFSignalsForActual are analog measurements. The
                 // remaining ones are binary inputs, offset by that count.
                 if (fixedI < Constants.NumberOFSignalsForActual)
@@ -394,7 +381,7 @@ namespace LorroVan.Master
                                 CreatePhaseAddedForContinuseFrequency(k_);
                                 SignalResult result_cal = CalculatePointByTimeAnySignal(SignalViewCalculateType.AnalogOutputSignal,
                                     k_ == 5 ? (HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes.Short ? 0 : 3) : k_,
-                                    -1, BothRMSINS.Both, false, timeDiff, 0, -1, true);
+                                    -1, BothRMSINS.all, false, timeDiff, 0, -1, true);
                                 Complex res_calc = new Complex(0, 0);
                                 switch (HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType)
                                 {
@@ -473,7 +460,7 @@ namespace LorroVan.Master
                         }
                         CreatePhaseAddedForContinuseFrequency(k_);
                         // Unlike the correction above, channel 5 always maps to output 3 here.
-                        rms = CalculatePointByTimeAnySignal(SignalViewCalculateType.AnalogOutputSignal, k_ == 5 ? 3 : k_, -1, BothRMSINS.Both, false, timeDiff, 0, -1, true);
+                        rms = CalculatePointByTimeAnySignal(SignalViewCalculateType.AnalogOutputSignal, k_ == 5 ? 3 : k_, -1, BothRMSINS.all, false, timeDiff, 0, -1, true);
 
                         // The point is treated as AC when its output frequency is neither 0 nor
                         // 1E+16.

@@ -2,7 +2,7 @@ using System;
 
 namespace LorroVan.Master
 {
-    public class MasterController:LorroVan.Room.RoomController
+    public partial class MasterController:LorroVan.Room.RoomController
     {
     
 
@@ -11,22 +11,6 @@ namespace LorroVan.Master
 
 
 
-        /// <summary>
-        /// Format applied to every operation result written to the table.
-        /// </summary>
-        public QuareLia.FormatTypes CalculatedFormatType;
-
-        public QuareLia.DataManager.XRioDataContainer XRioData { get; set; }
-        public QuareLia.DataManager.SaveAndLoadSignalView SignalViewData { get; set; }
-        public QuareLia.DataManager.HardwareConfiguration HardwareData { get; set; }
-        /// <summary>
-        /// Time added to exactTime for analog outputs when the state type is the current state.
-        /// </summary>
-        public double StartTimeForCurrentState { get; set; }
-        public double TotalTimeResult { get; set; }
-        public double TotalTimeActual { get; set; }
-        public double PrefTime { get; set; }
-        public QuareLia.DataManager.SignalProperty SignalProperty { get; set; }
        
         #endregion Public Prop
 
@@ -50,7 +34,7 @@ QuareLia.DataManager. _BaseFrag frag, double exactTime, QuareLia.BothRMSINS curs
 , double phaseReferenceSignal, bool considerInfinityFrequency, bool withoutOffset, string referencedSignalName,bool isAllSignalInTransient, bool stateTypeIsCurrentState,bool calculateTimeArray)
         {
 
-            QuareLia.DataManager.SignalResult signalResult = new QuareLia.DataManager.SignalResult();
+            SignalResult signalResult = new SignalResult();
             QuareLia.DataManager.SignalProperty signalProperty = new QuareLia.DataManager.SignalProperty(this.XRioData);
 
           
@@ -84,7 +68,7 @@ QuareLia.DataManager. _BaseFrag frag, double exactTime, QuareLia.BothRMSINS curs
                 // alongside it.
                 if (HardwareData.AnalogOutputConfig.Channels[i].Active)
                     signalResult = CalculatePointByTimeAnySignal(QuareLia.SignalViewCalculateType.Analog, i, -1,
-                        QuareLia.BothRMSINS.Instanteneous, true, exactTime + (stateTypeIsCurrentState ?StartTimeForCurrentState:0), 0, -1, false, withoutOffset, false, isAllSignalInTransient, stateTypeIsCurrentState);
+                        QuareLia.BothRMSINS.INS, true, exactTime + (stateTypeIsCurrentState ?StartTimeForCurrentState:0), 0, -1, false, withoutOffset, false, isAllSignalInTransient, stateTypeIsCurrentState);
 
               
 

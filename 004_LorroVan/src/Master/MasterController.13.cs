@@ -6,9 +6,7 @@ using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.Rio;
-using QuareLia.XLIO;
 
-using AMProAppLuncherController.Controllers;
 
 using static QuareLia.Utilities;
 
@@ -30,7 +28,7 @@ namespace LorroVan.Master
             {
                 // The header call advances the shared RA_counter values by reference. Changing the
                 // order of the header calls changes the heading numbers that follow.
-                Add_Data_To_Array(ReportAddHeader("Substation/Bay", LevelIncludeNumber.Level3, ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(ReportAddHeader("Substation/Bay", LevelIncludeNumber.H3, ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                 // RA_inputData is a buffer shared by every section builder, so each one clears it
                 // before adding rows.
@@ -58,7 +56,7 @@ namespace LorroVan.Master
                 !string.IsNullOrWhiteSpace(RioData.Device.Location.ProtectedObjectName) ||
                 !string.IsNullOrWhiteSpace(RioData.Device.NamePlate.AdditionalInfo2))
             {
-                Add_Data_To_Array(ReportAddHeader("Device", LevelIncludeNumber.Level3, ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(ReportAddHeader("Device", LevelIncludeNumber.H3, ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                 RA_inputData.Clear();
 
@@ -84,7 +82,7 @@ namespace LorroVan.Master
             RA_inputData.Clear();
 
             RA_inputData.Add(new List<string> { "", "f nom:", RioData.Device.NominalValues.FNom.ToContentString(FormatTypes.Fnom, GlobalSetting), "Number of phases:", RioData.Device.NominalValues.Phases.ToString() });
-            RA_inputData.Add(new List<string> { "", "V nom (primary):", RioData.Device.NominalValues.VPrim.ToContentString(FormatTypes.V, GlobalSetting), "V nom (secondary):", RioData.Device.NominalValues.VNom.ToContentString(FormatTypes.V, GlobalSetting) });
+            RA_inputData.Add(new List<string> { "", "V nom (primary):", RioData.Device.NominalValues.VPrim.ToContentString(FormatTypes.Voltage, GlobalSetting), "V nom (secondary):", RioData.Device.NominalValues.VNom.ToContentString(FormatTypes.Voltage, GlobalSetting) });
             RA_inputData.Add(new List<string> { "", "I nom (primary):", RioData.Device.NominalValues.IPrim.ToContentString(FormatTypes.Ipsc, GlobalSetting), "I nom (secondary):", RioData.Device.NominalValues.INom.ToContentString(FormatTypes.Ipsc, GlobalSetting) });
 
             Add_Data_To_Array(ReportAddTable_NoBorder(ReportSettings.ReportForm.ReportDocumentSettings.ShowBorder, RA_inputData, new int[] { 10, 150, 300, 150, 300 }));
@@ -101,7 +99,7 @@ namespace LorroVan.Master
         public void ___ReportForm_Test_Object___General_Data_Device_Settings_Limits()
         {
             RA_inputData.Clear();
-            RA_inputData.Add(new List<string> { "", "V max:", RioData.Device.Limits.VMax.ToContentString(FormatTypes.V, GlobalSetting, "+∞"), "I max:", RioData.Device.Limits.IMax.ToContentString(FormatTypes.Ipsc, GlobalSetting) });
+            RA_inputData.Add(new List<string> { "", "V max:", RioData.Device.Limits.VMax.ToContentString(FormatTypes.Voltage, GlobalSetting, "+∞"), "I max:", RioData.Device.Limits.IMax.ToContentString(FormatTypes.Ipsc, GlobalSetting) });
 
             Add_Data_To_Array(ReportAddTable_NoBorder(ReportSettings.ReportForm.ReportDocumentSettings.ShowBorder, RA_inputData, new int[] { 10, 150, 300, 150, 300 }));
         }
@@ -145,7 +143,7 @@ namespace LorroVan.Master
         {
             RA_inputData.Clear();
 
-            RA_inputData.Add(new List<string> { "", "Line length:", RioData.Distance.ProtectedObject.LineLength.ToContentString(FormatTypes.Length, GlobalSetting, "+∞"), "Line angle:", RioData.Distance.ProtectedObject.LineAngle.ToContentString(FormatTypes.PhaseAngle, GlobalSetting) });
+            RA_inputData.Add(new List<string> { "", "Line length:", RioData.Distance.ProtectedObject.LineLength.ToContentString(FormatTypes.Length, GlobalSetting, "+∞"), "Line angle:", RioData.Distance.ProtectedObject.LineAngle.ToContentString(FormatTypes.Angle, GlobalSetting) });
             RA_inputData.Add(new List<string> { "", "PT connection:", RioData.Distance.ProtectedObject.PTConnection.ToString(), "CT starpoint:", RioData.Distance.ProtectedObject.CTStarPoint.ToString() });
             // The "\n" splits the label over two lines in the cell. "yes" appears only when the
             // value is exactly true, and anything else prints "no".
@@ -174,13 +172,13 @@ namespace LorroVan.Master
             switch (RioData.Distance.ProtectedObject.GroundingFactorMode)
             {
                 case GroundingFactorModes.KL:
-                    RA_inputData.Add(new List<string> { "", "kL mag.:", RioData.Distance.ProtectedObject.KL_Magnitude.ToContentString(FormatTypes.Opf3, GlobalSetting), "kL angle:", RioData.Distance.ProtectedObject.KL_Angle.ToContentString(FormatTypes.PhaseAngle, GlobalSetting) });
+                    RA_inputData.Add(new List<string> { "", "kL mag.:", RioData.Distance.ProtectedObject.KL_Magnitude.ToContentString(FormatTypes.Opf3, GlobalSetting), "kL angle:", RioData.Distance.ProtectedObject.KL_Angle.ToContentString(FormatTypes.Angle, GlobalSetting) });
                     break;
                 case GroundingFactorModes.RXE:
                     RA_inputData.Add(new List<string> { "", "RE/RL:", RioData.Distance.ProtectedObject.ReRl.ToContentString(FormatTypes.Opf3, GlobalSetting), "XE/XL:", RioData.Distance.ProtectedObject.XeXl.ToContentString(FormatTypes.Opf3, GlobalSetting) });
                     break;
                 case GroundingFactorModes.Z0Z1:
-                    RA_inputData.Add(new List<string> { "", "Z0/Z1 mag.:", RioData.Distance.ProtectedObject.Z0Z1_Magnitude.ToContentString(FormatTypes.Opf3, GlobalSetting), "Z0/Z1 angle:", RioData.Distance.ProtectedObject.Z0Z1_Angle.ToContentString(FormatTypes.PhaseAngle, GlobalSetting) });
+                    RA_inputData.Add(new List<string> { "", "Z0/Z1 mag.:", RioData.Distance.ProtectedObject.Z0Z1_Magnitude.ToContentString(FormatTypes.Opf3, GlobalSetting), "Z0/Z1 angle:", RioData.Distance.ProtectedObject.Z0Z1_Angle.ToContentString(FormatTypes.Angle, GlobalSetting) });
                     break;
             }
             // The arc resistance row is added after the switch, whatever the mode.
@@ -192,18 +190,18 @@ namespace LorroVan.Master
 
         public void ___ReportForm_Test_Object___Distance_Parameters_Zone_Settings_Table()
         {
-            Add_Data_To_Array(ReportAddHeader("Table", LevelIncludeNumber.Level3, ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+            Add_Data_To_Array(ReportAddHeader("Table", LevelIncludeNumber.H3, ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
             RA_inputData.Clear();
 
             // The header lists nine columns, and each zone row below must fill them in the same
             // order. The width array passed at the end also has nine entries.
             RA_inputData.Add(new List<string> { "Label", "Type", "Fault loop", "Trip time", "Tol.T rel", "Tol.T abs+", "Tol.T abs-", "Tol.Z rel.", "Tol.Z abs" });
-            // Count and each indexer call use CollectionIndexerOption.AlwaysCopies. The row below
+            // Count and each indexer call use CollectionIndexerOption.AllItems. The row below
             // reads the same zone nine times through that indexer, once for each column.
-            for (int i = 0; i < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.AlwaysCopies); i++)
+            for (int i = 0; i < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.AllItems); i++)
             {
-                RA_inputData.Add(new List<string> { RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AlwaysCopies].Label.SText, RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AlwaysCopies].ZoneType.ToString(), RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AlwaysCopies].FaultLoop.ToString(), RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AlwaysCopies].TripTime.ToContentString(FormatTypes.TimeFilter, GlobalSetting), RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AlwaysCopies].Tolerances.TolTRelative.ToContentString(FormatTypes.Percent, GlobalSetting), RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AlwaysCopies].Tolerances.TolTAbsolutePlus.ToContentString(FormatTypes.TimeFilter, GlobalSetting), RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AlwaysCopies].Tolerances.TolTAbsoluteMinus.ToContentString(FormatTypes.TimeFilter, GlobalSetting), RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AlwaysCopies].Tolerances.TolZRelative.ToContentString(FormatTypes.Percent, GlobalSetting), RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AlwaysCopies].Tolerances.TolZAbsolute.ToContentString(FormatTypes.Length, GlobalSetting) });
+                RA_inputData.Add(new List<string> { RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].Label.SText, RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType.ToString(), RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].FaultLoop.ToString(), RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].TripTime.ToContentString(FormatTypes.TimeFilter, GlobalSetting), RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].Tolerances.TolTRelative.ToContentString(FormatTypes.Percent, GlobalSetting), RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].Tolerances.TolTAbsolutePlus.ToContentString(FormatTypes.TimeFilter, GlobalSetting), RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].Tolerances.TolTAbsoluteMinus.ToContentString(FormatTypes.TimeFilter, GlobalSetting), RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].Tolerances.TolZRelative.ToContentString(FormatTypes.Percent, GlobalSetting), RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].Tolerances.TolZAbsolute.ToContentString(FormatTypes.Length, GlobalSetting) });
             }
 
             Add_Data_To_Array(ReportAddTable_RowHeader1(12, 11, false, RA_inputData, new int[] { 80, 100, 80, 80, 80, 80, 80, 80, 80 }));
@@ -219,7 +217,7 @@ namespace LorroVan.Master
             // heading.
             if (XRioBlockReportItems.Count(r => r.isSelected) > 0)
             {
-                Add_Data_To_Array(ReportAddHeader("Custom Report", LevelIncludeNumber.Level2, ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(ReportAddHeader("Custom Report", LevelIncludeNumber.H2, ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                 for (int i = 0; i < XRioBlockReportItems.Count; i++)
                 {

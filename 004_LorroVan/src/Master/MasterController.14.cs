@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml.Linq;
-using MySystem.Configuration;
+using System.Configuration;
 using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
@@ -34,7 +34,7 @@ namespace LorroVan.Master
             RA_inputData.Add(new List<string>() { "Contact 8", HardwareData.BinaryInputConfig.ContactDataList[7].Target != BinaryInputContactTargets.NOT_ACTIVE ? "Active" : "Not Used", HardwareData.BinaryInputConfig.ContactDataList[7].Target != BinaryInputContactTargets.NOT_ACTIVE ? HardwareData.BinaryInputConfig.ContactDataList[7].Label : "-" });
             // The three widths line up with the three header columns. If a column is added or
             // removed, this array must change with it.
-            Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(fontSize: 12, dataFontSize: 11, equalColumnWidth: false, data: RA_inputData, ColumnWidth: new int[3] { 150, 150, 150 }));
+            Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(12, 11, false, RA_inputData, new int[3] { 150, 150, 150 }));
         }
         public void ___ReportForm_Hardware_Configuration_Binary_Outputs()
         {
@@ -46,7 +46,7 @@ namespace LorroVan.Master
             RA_inputData.Add(new List<string>() { "Binary 2", HardwareData.BinaryOutputConfig.ContactDataList[1].Active ? "Active" : "Not Used", HardwareData.BinaryOutputConfig.ContactDataList[1].Active ? HardwareData.BinaryOutputConfig.ContactDataList[1].Label : "-" });
             RA_inputData.Add(new List<string>() { "Binary 3", HardwareData.BinaryOutputConfig.ContactDataList[2].Active ? "Active" : "Not Used", HardwareData.BinaryOutputConfig.ContactDataList[2].Active ? HardwareData.BinaryOutputConfig.ContactDataList[2].Label : "-" });
             RA_inputData.Add(new List<string>() { "Binary 4", HardwareData.BinaryOutputConfig.ContactDataList[3].Active ? "Active" : "Not Used", HardwareData.BinaryOutputConfig.ContactDataList[3].Active ? HardwareData.BinaryOutputConfig.ContactDataList[3].Label : "-" });
-            Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(fontSize: 12, dataFontSize: 11, equalColumnWidth: false, data: RA_inputData, ColumnWidth: new int[3] { 150, 150, 150 }));
+            Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(12, 11, false, RA_inputData, new int[3] { 150, 150, 150 }));
         }
         public void ___ReportForm_Hardware_Configuration_Analog_DC_Input()
         {
@@ -56,7 +56,7 @@ namespace LorroVan.Master
             // key is missing, the value is null, which compares unequal to "0", so the row shows
             // "Not Used" and the value cell shows just "V".
             RA_inputData.Add(new List<string>() { ConfigurationManager.AppSettings["VDC"] == "0" ? "Active" : "Not Used", "DC", ConfigurationManager.AppSettings["VDC"] + "V" });
-            Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(fontSize: 12, dataFontSize: 11, equalColumnWidth: false, data: RA_inputData, ColumnWidth: new int[3] { 150, 100, 100 }));
+            Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(12, 11, false, RA_inputData, new int[3] { 150, 100, 100 }));
         }
         public void ___ReportForm_Linked_XRIO_References()
         {
@@ -103,7 +103,7 @@ namespace LorroVan.Master
                 RA_inputData.Add(new List<string> { LPR[i].LinkedItem, LPR[i].LinkPath, LPR[i].Value, LPR[i].Status });
             }
             // Four widths for the four header columns. The two path columns get most of the space.
-            Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(fontSize: 12, dataFontSize: 11, equalColumnWidth: false, data: RA_inputData, ColumnWidth: new int[4] { 300, 300, 100, 100 }));
+            Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(12, 11, false, RA_inputData, new int[4] { 300, 300, 100, 100 }));
         }
         public string ___ReportForm_Test_Results_Time_Signal(string imagePath = "", string extention = "", bool checkExistFile = true)
         {

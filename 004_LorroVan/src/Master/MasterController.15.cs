@@ -1,14 +1,10 @@
-using LorroVan.DorvaVioDifferential.Normal;
-using LorroVan.DorvaVioDistance;
-using LorroVan.DorvaVioOvercurrent;
-using LorroVan.DorvaVioSequencer;
+using LorroVan.AMProDifferential.Normal;
+using LorroVan.AMProDistance;
+using LorroVan.AMProOvercurrent;
+using LorroVan.AMProSequencer;
 using QuareLia;
-using QuareLia.AS_CHSettings;
-using QuareLia.Calculator;
-using QuareLia.Calculator.SimpleInterface;
-using QuareLia.Calculator.Static_VBMethods;
 using QuareLia.DataManager;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -16,8 +12,6 @@ using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using static LorroVan.General.StartStopClearStates;
-using static QuareLia.Calculator.Static_VBMethods.GeneralMethod;
-using static QuareLia.Calculator.Static_VBMethods.SendToDevice;
 using static QuareLia.Utilities;
 
 namespace LorroVan.Master
@@ -98,21 +92,21 @@ namespace LorroVan.Master
         public void ___ReportForm_Abstract_Test_Module(bool showBorder)
         {
             RA_inputData.Clear();
-            if (this is DorvaVioSequencerController)
+            if (this is AMProSequencerController)
             {
                 // The version and serial of the device actually tested take priority; the
                 // currently connected device's values are used only while those are empty.
                 RA_inputData.Add(new List<string> { "Name:", "AMT Sequencer", "Version:", (string.IsNullOrEmpty(DeviceVersionTestedForReportAndSaveToFile) ? DeviceVersion : DeviceVersionTestedForReportAndSaveToFile) });
             }
-            else if (this is DorvaVioDistanceController)
+            else if (this is AMProDistanceController)
             {
                 RA_inputData.Add(new List<string> { "Name:", "AMT Distance", "Version:", (string.IsNullOrEmpty(DeviceVersionTestedForReportAndSaveToFile) ? DeviceVersion : DeviceVersionTestedForReportAndSaveToFile) });
             }
-            else if (this is DorvaVioDifferentialNormalController)
+            else if (this is AMProDifferentialNormalController)
             {
                 RA_inputData.Add(new List<string> { "Name:", "AMT Differential", "Version:", (string.IsNullOrEmpty(DeviceVersionTestedForReportAndSaveToFile) ? DeviceVersion : DeviceVersionTestedForReportAndSaveToFile) });
             }
-            else if (this is DorvaVioOvercurrentController)
+            else if (this is AMProOvercurrentController)
             {
                 RA_inputData.Add(new List<string> { "Name:", "AMT Overcurrent", "Version:", (string.IsNullOrEmpty(DeviceVersionTestedForReportAndSaveToFile) ? DeviceVersion : DeviceVersionTestedForReportAndSaveToFile) });
             }
@@ -193,7 +187,7 @@ namespace LorroVan.Master
             bool VsearchEnd = false;
             for (int i = 0; i < DvVector.Count; i++)
             {
-                if (DvVector[i][FragDTBLColumn.Signal.ToString()].ToString().Contains("V") && !VsearchEnd)
+                if (DvVector[i][FragDTBLColumn.colSignal.ToString()].ToString().Contains("V") && !VsearchEnd)
                 {
                     NumRowV++;
                 }
@@ -202,11 +196,11 @@ namespace LorroVan.Master
                     VsearchEnd = true;
                 }
                 RA_inputData.Add(new List<string>() {
-                    DvVector[i][FragDTBLColumn.Signal.ToString()].ToString() + "",
-                    DvVector[i][FragDTBLColumn.Amplitude.ToString()].ToString() +"",
-                    DvVector[i][FragDTBLColumn.Phase.ToString()].ToString()+"",
-                    DvVector[i][FragDTBLColumn.Real.ToString()].ToString() +"",
-                    DvVector[i][FragDTBLColumn.Imaginary.ToString()].ToString()+""
+                    DvVector[i][FragDTBLColumn.colSignal.ToString()].ToString() + "",
+                    DvVector[i][FragDTBLColumn.colMagnitude.ToString()].ToString() +"",
+                    DvVector[i][FragDTBLColumn.colPhase.ToString()].ToString()+"",
+                    DvVector[i][FragDTBLColumn.colReal.ToString()].ToString() +"",
+                    DvVector[i][FragDTBLColumn.colImaginary.ToString()].ToString()+""
                 });
             }
             // NumRowV is passed here so that only the leading voltage rows receive the row-header
@@ -423,11 +417,11 @@ namespace LorroVan.Master
         }
         protected virtual void GetXmlOfTableLayout(XElement xToSave)
         {
-            GetGetXmlOfTable(xToSave, AutoSaveFolder, "VectorView" + Constants.ShowHideTableFileExtention);
-            GetGetXmlOfTable(xToSave, AutoSaveFolder, "VectorView" + Constants.ShowHideTableInReportFileExtention);
-            GetGetXmlOfTable(xToSave, AutoSaveFolder, "SignalView" + Constants.ShowHideTableFileExtention);
-            GetGetXmlOfTable(xToSave, AutoSaveFolder, "SignalView" + Constants.ShowHideTableInReportFileExtention);
-            GetGetXmlOfTable(xToSave, AutoSaveFolder, "TestObject" + Constants.ShowHideTableFileExtention);
+            Utilities.GetGetXmlOfTable(xToSave, AutoSaveFolder, "VectorView" + Constants.ShowHideTableFileExtention);
+            Utilities.GetGetXmlOfTable(xToSave, AutoSaveFolder, "VectorView" + Constants.ShowHideTableInReportFileExtention);
+            Utilities.GetGetXmlOfTable(xToSave, AutoSaveFolder, "SignalView" + Constants.ShowHideTableFileExtention);
+            Utilities.GetGetXmlOfTable(xToSave, AutoSaveFolder, "SignalView" + Constants.ShowHideTableInReportFileExtention);
+            Utilities.GetGetXmlOfTable(xToSave, AutoSaveFolder, "TestObject" + Constants.ShowHideTableFileExtention);
         }
         #endregion
     }

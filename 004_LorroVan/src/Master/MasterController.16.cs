@@ -9,18 +9,9 @@ using System.Xml.Linq;
 
 namespace LorroVan.Master
 {
-    public class MasterController : Room.RoomController
+    public partial class MasterController : Room.RoomController
     {
         #region Public Properties
-        public string ReferencedSignalName { get; set; }
-        public MasterControllerRoomFile OldRoomFile { get; set; }
-        public MasterControllerRoomFile OldRoomFileAutoSave { get; set; }
-        public XRioDataContainer XRioData { get; set; }
-        public _Test TestNear { get; set; }
-        public VectorViewsData VectorViewData { get; set; }
-        public HardwareConfiguration HardwareData { get; set; }
-        public ReportSettings ReportSettings { get; set; }
-        public List<XRio_Block_Report> XRioBlockReportItems { get; set; }
         #endregion
 
         #region Methods

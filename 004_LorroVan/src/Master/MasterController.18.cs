@@ -1,16 +1,11 @@
 using System.IO.Compression;
-using QuareLia.CompressedFiles;
-using QuareLia.PublicDataManager;
 using QuareLia;
 using ZedGraph;
 using QuareLia.DataManager;
-using LorroVan.Report;
 using LorroVan.Room;
 using Ionic.Zip;
-using QuareLia.ExportFile;
 using LorroVan.General;
 using System.Threading;
-using QuareLia.ReportEditor;
 
 namespace LorroVan.Master
 {

@@ -1,4 +1,3 @@
-using LorroVan.AutomationMachine;
 using QuareLia;
 using System;
 using ZedGraph;
@@ -108,18 +107,18 @@ namespace LorroVan.Master
                         this.WattFinalTime = timeTemp;
                         // Channels 0 to 2 are read as the three voltages and 4 to 6 as the three
                         // currents, all as instantaneous values at this time.
-                        double VA_Ampl = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 0, BothRMSINS.Instantaneous,
+                        double VA_Ampl = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 0, BothRMSINS.INS,
                               true, timeTemp, 0, -1, false, false, false, false).Value;
-                        double VA_AmplC = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 1, BothRMSINS.Instantaneous,
+                        double VA_AmplC = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 1, BothRMSINS.INS,
                              true, timeTemp, 0, -1, false, false, false, false).Value;
-                        double VA_AmplD = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 2, BothRMSINS.Instantaneous,
+                        double VA_AmplD = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 2, BothRMSINS.INS,
                              true, timeTemp, 0, -1, false, false, false, false).Value;
 
-                        double IA_Ampl = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 4, BothRMSINS.Instantaneous,
+                        double IA_Ampl = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 4, BothRMSINS.INS,
                              true, timeTemp, 0, -1, false, false, false, false).Value;
-                        double IA_AmplC = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 5, BothRMSINS.Instantaneous,
+                        double IA_AmplC = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 5, BothRMSINS.INS,
                              true, timeTemp, 0, -1, false, false, false, false).Value;
-                        double IA_AmplD = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 6, BothRMSINS.Instantaneous,
+                        double IA_AmplD = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 6, BothRMSINS.INS,
                              true, timeTemp, 0, -1, false, false, false, false).Value;
                         this.WattDeltaStoreEValueintegral += ((VA_Ampl * IA_Ampl) + (VA_AmplC * IA_AmplC) + (VA_AmplD * IA_AmplD));
                     }
@@ -141,9 +140,9 @@ namespace LorroVan.Master
                     // For primary pulse settings the factor is divided by the product of the
                     // primary base values in rows 5 and 6 of the decimal places table.
                     PulsesPerPower = 1d / (
-                        (GlobalSetting.NumberOfDecimalPlaces.DtblNumberOfDecimalPlacesData.Rows[5][DTBLNumberOfDecimalPlaces.Value.ToString()]
+                        (GlobalSetting.NumberOfDecimalPlaces.DtblNumberOfDecimalPlacesData.Rows[5][DTBLNumberOfDecimalPlaces.colObject.ToString()]
                         as NumberOfDecimalPlacesData).PrimaryBaseValue
-                        * (GlobalSetting.NumberOfDecimalPlaces.DtblNumberOfDecimalPlacesData.Rows[6][DTBLNumberOfDecimalPlaces.Value.ToString()]
+                        * (GlobalSetting.NumberOfDecimalPlaces.DtblNumberOfDecimalPlacesData.Rows[6][DTBLNumberOfDecimalPlaces.colObject.ToString()]
                         as NumberOfDecimalPlacesData).PrimaryBaseValue
                         ); // Wh
                 }
@@ -217,18 +216,18 @@ namespace LorroVan.Master
 
                         isNeedFinalCalc = true;
                         this.VarFinalTime = timeTemp;
-                        double VA_Ampl = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 0, BothRMSINS.Instantaneous,
+                        double VA_Ampl = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 0, BothRMSINS.INS,
                               true, timeTemp, 0, -1, false, false, false, false).Value;
-                        double VA_AmplC = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 1, BothRMSINS.Instantaneous,
+                        double VA_AmplC = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 1, BothRMSINS.INS,
                              true, timeTemp, 0, -1, false, false, false, false).Value;
-                        double VA_AmplD = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 2, BothRMSINS.Instantaneous,
+                        double VA_AmplD = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 2, BothRMSINS.INS,
                              true, timeTemp, 0, -1, false, false, false, false).Value;
 
-                        double IA_Ampl = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 4, BothRMSINS.Instantaneous,
+                        double IA_Ampl = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 4, BothRMSINS.INS,
                              true, timeTemp + 0.25 / this.XRioData.XRio.Rio.Device.NominalValues.FNom, 0, -1, false, false, false, false).Value;
-                        double IA_AmplC = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 5, BothRMSINS.Instantaneous,
+                        double IA_AmplC = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 5, BothRMSINS.INS,
                              true, timeTemp + 0.25 / this.XRioData.XRio.Rio.Device.NominalValues.FNom, 0, -1, false, false, false, false).Value;
-                        double IA_AmplD = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 6, BothRMSINS.Instantaneous,
+                        double IA_AmplD = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculateSignalValueByTime, -1, 6, BothRMSINS.INS,
                              true, timeTemp + 0.25 / this.XRioData.XRio.Rio.Device.NominalValues.FNom, 0, -1, false, false, false, false).Value;
 
                         this.VarDeltaStoreEValueintegral += ((VA_Ampl * IA_Ampl) + (VA_AmplC * IA_AmplC) + (VA_AmplD * IA_AmplD));
@@ -246,9 +245,9 @@ namespace LorroVan.Master
                 if (this.TestNear.Var_PulseSettings_isPrimary)
                 {
                     PulsesPerPower = 1d / (
-                        (GlobalSetting.NumberOfDecimalPlaces.DtblNumberOfDecimalPlacesData.Rows[5][DTBLNumberOfDecimalPlaces.Value.ToString()]
+                        (GlobalSetting.NumberOfDecimalPlaces.DtblNumberOfDecimalPlacesData.Rows[5][DTBLNumberOfDecimalPlaces.colObject.ToString()]
                         as NumberOfDecimalPlacesData).PrimaryBaseValue
-                        * (GlobalSetting.NumberOfDecimalPlaces.DtblNumberOfDecimalPlacesData.Rows[6][DTBLNumberOfDecimalPlaces.Value.ToString()]
+                        * (GlobalSetting.NumberOfDecimalPlaces.DtblNumberOfDecimalPlacesData.Rows[6][DTBLNumberOfDecimalPlaces.colObject.ToString()]
                         as NumberOfDecimalPlacesData).PrimaryBaseValue
                         ); // VARh
                 }

@@ -20,14 +20,14 @@ namespace LorroVan.Master
                 // The signal list is rebuilt only when some per-type count no longer matches the
                 // active hardware channels. If every count still matches, the existing list and
                 // any Status choices on it are kept.
-                if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware.Count(r => r.Active) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.AnalogVoltageOutput))
-                    if (HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware.Count(r => r.Active) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.AnalogCurrentOutput))
+                if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware.Count(r => r.Active) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.Voltage))
+                    if (HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware.Count(r => r.Active) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.Current))
                         if (HardwareData.BinaryInputConfig.ContactDataList.Count(r => r.Active) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.BinaryInput))
                             if (HardwareData.BinaryOutputConfig.ContactDataList.Count(r => r.Active) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.BinaryOutput))
-                                if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware.Count(r => r.Active && r.ShowActual) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.AnalogVoltageOutputActual))
+                                if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware.Count(r => r.Active && r.ShowActual) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.ActualVoltage))
                                     if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware.Count(r => r.Active && r.ShowActual) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.AnalogVoltageOutputPhase))
-                                        if (HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware.Count(r => r.Active && r.ShowActual) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.AnalogCurrentOutputActual))
-                                            if (HardwareData.BinaryInputConfig.ContactDataList.Count(r => r.Active && r.ShowActualBinary) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.BinaryInputActual))
+                                        if (HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware.Count(r => r.Active && r.ShowActual) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.ActualCurrent))
+                                            if (HardwareData.BinaryInputConfig.ContactDataList.Count(r => r.Active && r.ShowActualBinary) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.ActualBinaryInput))
                                                 return;
 
             }
@@ -41,7 +41,7 @@ namespace LorroVan.Master
                 {
                     ExportComtradeParameters.Signals.Add(new ExportComtradeSignals()
                     {
-                        SignalType = ExportComtradeSignalType.AnalogVoltageOutput,
+                        SignalType = ExportComtradeSignalType.Voltage,
                         SignalIndex = i,
                         SignalName = HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[i].Target + "(" +
                                      HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[i].Label + ")",
@@ -54,7 +54,7 @@ namespace LorroVan.Master
                     {
                         ExportComtradeParameters.Signals.Add(new ExportComtradeSignals()
                         {
-                            SignalType = ExportComtradeSignalType.AnalogVoltageOutputActual,
+                            SignalType = ExportComtradeSignalType.ActualVoltage,
                             SignalIndex = i,
                             SignalName =
                                 HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[i].Target +
@@ -79,7 +79,7 @@ namespace LorroVan.Master
                 {
                     ExportComtradeParameters.Signals.Add(new ExportComtradeSignals()
                     {
-                        SignalType = ExportComtradeSignalType.AnalogCurrentOutput,
+                        SignalType = ExportComtradeSignalType.Current,
                         SignalIndex = i,
                         SignalName = HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[i].Target + "(" +
                                      HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[i].Label + ")",
@@ -90,7 +90,7 @@ namespace LorroVan.Master
                     {
                         ExportComtradeParameters.Signals.Add(new ExportComtradeSignals()
                         {
-                            SignalType = ExportComtradeSignalType.AnalogCurrentOutputActual,
+                            SignalType = ExportComtradeSignalType.ActualCurrent,
                             SignalIndex = i,
                             SignalName = HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[i].Target +
                                          "(" + HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[i].Label +
@@ -109,7 +109,7 @@ namespace LorroVan.Master
                 {
                     ExportComtradeParameters.Signals.Add(new ExportComtradeSignals()
                     {
-                        SignalType = ExportComtradeSignalType.BinaryInputActual,
+                        SignalType = ExportComtradeSignalType.ActualBinaryInput,
                         SignalIndex = i,
                         SignalName =
                             "Analog Input(" + HardwareData.BinaryInputConfig.ContactDataList[i].Label + ")",
@@ -183,7 +183,7 @@ namespace LorroVan.Master
                 i++)
             {
                 var data = GlobalSetting.NumberOfDecimalPlaces
-                    .DtblNumberOfDecimalPlacesData.Rows[i][DTBLNumberOfDecimalPlaces.PrintedFormat.ToString()] as NumberOfDecimalPlacesData;
+                    .DtblNumberOfDecimalPlacesData.Rows[i][DTBLNumberOfDecimalPlaces.colObject.ToString()] as NumberOfDecimalPlacesData;
                 switch ((FormatTypes)i)
                 {
                     case FormatTypes.Impedance:
@@ -232,17 +232,17 @@ namespace LorroVan.Master
                         data.RelativeBaseValue =
                             (GlobalSetting.NumberOfDecimalPlaces
                                 .DtblNumberOfDecimalPlacesData.Rows[(int)FormatTypes.VoltagePH][
-                                    DTBLNumberOfDecimalPlaces.PrintedFormat.ToString()] as NumberOfDecimalPlacesData).RelativeBaseValue *
+                                    DTBLNumberOfDecimalPlaces.colObject.ToString()] as NumberOfDecimalPlacesData).RelativeBaseValue *
                             (GlobalSetting.NumberOfDecimalPlaces
                                 .DtblNumberOfDecimalPlacesData.Rows[(int)FormatTypes.CurrentPH][
-                                    DTBLNumberOfDecimalPlaces.PrintedFormat.ToString()] as NumberOfDecimalPlacesData).RelativeBaseValue;
+                                    DTBLNumberOfDecimalPlaces.colObject.ToString()] as NumberOfDecimalPlacesData).RelativeBaseValue;
                         data.PrimaryBaseValue =
                             (GlobalSetting.NumberOfDecimalPlaces
                                 .DtblNumberOfDecimalPlacesData.Rows[(int)FormatTypes.VoltagePH][
-                                    DTBLNumberOfDecimalPlaces.PrintedFormat.ToString()] as NumberOfDecimalPlacesData).PrimaryBaseValue *
+                                    DTBLNumberOfDecimalPlaces.colObject.ToString()] as NumberOfDecimalPlacesData).PrimaryBaseValue *
                             (GlobalSetting.NumberOfDecimalPlaces
                                 .DtblNumberOfDecimalPlacesData.Rows[(int)FormatTypes.CurrentPH][
-                                    DTBLNumberOfDecimalPlaces.PrintedFormat.ToString()] as NumberOfDecimalPlacesData).PrimaryBaseValue;
+                                    DTBLNumberOfDecimalPlaces.colObject.ToString()] as NumberOfDecimalPlacesData).PrimaryBaseValue;
                         break;
                     case FormatTypes.FrequencyMhz:
                     case FormatTypes.FrequencyHz:
@@ -321,9 +321,9 @@ namespace LorroVan.Master
         {
             lock (LockFillSendList)
             {
-                // Only TimeSync packets refresh finalTimeSendSync, and they do it under the same
+                // Only Sync packets refresh finalTimeSendSync, and they do it under the same
                 // lock that guards the ring indices.
-                if (sendPacket.Type == SendAndRecievePacketTypes.TimeSync)
+                if (sendPacket.Type == SendAndRecievePacketTypes.Sync)
                     finalTimeSendSync = DateTime.Now;
 
                 // The send list is a ring buffer: the slot at ListSendFront is overwritten, then
@@ -425,7 +425,7 @@ namespace LorroVan.Master
             // The start time is built for today from hour, minute and second, converted to local
             // time, then compared with the tester's real time. If it has already passed, the user
             // is asked whether to continue.
-            if (TestNear.StartCondition == StartTestConditions.StartTimeCondition)
+            if (TestNear.StartCondition == StartTestConditions.OnGps_StartTime)
                 if (DateTime.ParseExact(TestNear.Hour.ToString("00") + ":" + TestNear.Minute.ToString("00") + ":" + TestNear.Second.ToString("00"), "HH:mm:ss", CultureInfo.InvariantCulture).ToLocalTime() < Communication.RecivePacket.Sync_TesterTimeReal)
                 {
                     if (OnControllerShowMessageBox(new OnControllerShowMessageEventArgs
@@ -485,19 +485,19 @@ namespace LorroVan.Master
             {
                 try
                 {
-                    if (HardwareData.ExtraSettingConfig.SerialConfigSoftware.DataType == Serial_DataType.Plaintext)
+                    if (HardwareData.ExtraSettingConfig.SerialConfigSoftware.DataType == Serial_DataType.String)
                     {
                         string strCommand = HardwareData.ExtraSettingConfig.SerialConfigSoftware.Command;
                         switch (HardwareData.ExtraSettingConfig.SerialConfigSoftware.EndBy)
                         {
-                            case Serial_EndBy.LF:
+                            case Serial_EndBy.LineFeed:
                                 // LF appends "\r" and CR appends "\n", as the code stands.
                                 strCommand += "\r";
                                 break;
-                            case Serial_EndBy.CR:
+                            case Serial_EndBy.CarriageReturn:
                                 strCommand += "\n";
                                 break;
-                            case Serial_EndBy.LF_CR:
+                            case Serial_EndBy.EndOfLine:
                                 strCommand += "\r\n";
                                 break;
                             default:

@@ -1,4 +1,3 @@
-using LorroVan.AutomationMachine;
 using QuareLia;
 using System.Collections.Generic;
 using QuareLia.Arithmetic;
@@ -22,18 +21,18 @@ namespace LorroVan.Master
                 {
                     if (TestNear.FrameList[i].FragMain.RowVisibility[j])
                     {
-                        if (!signalList.Contains(TestNear.FrameList[i].FragMain.DtblMain.Rows[j][FragDTBLColumn.Main.ToString()].ToString()))
+                        if (!signalList.Contains(TestNear.FrameList[i].FragMain.DtblMain.Rows[j][FragDTBLColumn.colSignal.ToString()].ToString()))
                         {
-                            signalList.Add(TestNear.FrameList[i].FragMain.DtblMain.Rows[j][FragDTBLColumn.Main.ToString()].ToString());
+                            signalList.Add(TestNear.FrameList[i].FragMain.DtblMain.Rows[j][FragDTBLColumn.colSignal.ToString()].ToString());
 
                             if (TestNear.FrameList[i].Type == FrameType.Automatic || TestNear.FrameList[i].Type == FrameType.Machine ||
                                 TestNear.FrameList[i].Type == FrameType.ManualChangeFunction)
                             {
-                                if ((bool)TestNear.FrameList[i].FragOffset.DtblMain.Rows[j][FragDTBLColumn.Enable.ToString()])
+                                if ((bool)TestNear.FrameList[i].FragOffset.DtblMain.Rows[j][FragDTBLColumn.colVisibleDetailView.ToString()])
                                 {
-                                    if ((TestNear.FrameList[i].FragOffset.DtblMain.Rows[j][FragDTBLColumn.Value.ToString()] as Content).Value != 0)
+                                    if ((TestNear.FrameList[i].FragOffset.DtblMain.Rows[j][FragDTBLColumn.colMagnitude.ToString()] as Content).Value != 0)
                                     {
-                                        signalList.Add(TestNear.FrameList[i].FragMain.DtblMain.Rows[j][FragDTBLColumn.Main.ToString()].ToString() + " Without Offset");
+                                        signalList.Add(TestNear.FrameList[i].FragMain.DtblMain.Rows[j][FragDTBLColumn.colSignal.ToString()].ToString() + " Without Offset");
                                     }
                                 }
 
@@ -61,17 +60,17 @@ namespace LorroVan.Master
                 {
                     if (TestNear.FrameList[i].FragMain.RowVisibility[j])
                     {
-                        if (!signalList.Contains(TestNear.FrameList[i].FragMain.DtblMain.Rows[j][FragDTBLColumn.Main.ToString()].ToString()))
+                        if (!signalList.Contains(TestNear.FrameList[i].FragMain.DtblMain.Rows[j][FragDTBLColumn.colSignal.ToString()].ToString()))
                         {
-                            signalList.Add(TestNear.FrameList[i].FragMain.DtblMain.Rows[j][FragDTBLColumn.Main.ToString()].ToString());
+                            signalList.Add(TestNear.FrameList[i].FragMain.DtblMain.Rows[j][FragDTBLColumn.colSignal.ToString()].ToString());
                             if (TestNear.FrameList[i].Type == FrameType.Automatic || TestNear.FrameList[i].Type == FrameType.Machine
                                 || TestNear.FrameList[i].Type == FrameType.ManualChangeFunction)
                             {
-                                if ((bool)TestNear.FrameList[i].FragOffset.DtblMain.Rows[j][FragDTBLColumn.Enable.ToString()])
+                                if ((bool)TestNear.FrameList[i].FragOffset.DtblMain.Rows[j][FragDTBLColumn.colVisibleDetailView.ToString()])
                                 {
-                                    if ((TestNear.FrameList[i].FragOffset.DtblMain.Rows[j][FragDTBLColumn.Value.ToString()] as Content).Value != 0)
+                                    if ((TestNear.FrameList[i].FragOffset.DtblMain.Rows[j][FragDTBLColumn.colMagnitude.ToString()] as Content).Value != 0)
                                     {
-                                        signalList.Add(TestNear.FrameList[i].FragMain.DtblMain.Rows[j][FragDTBLColumn.Main.ToString()].ToString() + " Without Offset");
+                                        signalList.Add(TestNear.FrameList[i].FragMain.DtblMain.Rows[j][FragDTBLColumn.colSignal.ToString()].ToString() + " Without Offset");
                                     }
                                 }
 
@@ -104,11 +103,11 @@ namespace LorroVan.Master
                 }
                 for (int k = 0; k < this.SignalViewData.NumberOfOperation; k++)
                 {
-                    bool isCal = this.SignalViewData.OperationList[k].OperationType != SignalViewCalculationType.None;
+                    bool isCal = this.SignalViewData.OperationList[k].OperationType != SignalViewOperation.None;
 
                     // isCal stays true only while every operand names a real signal; the loop
                     // stops at the first empty or none signal.
-                    for (int p = 0; p < this.SignalViewData.OperationList[k].NumberOfSignal && isCal; p++)
+                    for (int p = 0; p < (int)this.SignalViewData.OperationList[k].NumberOfSignal && isCal; p++)
                     {
                         isCal = (this.SignalViewData.OperationList[k].Signals[p].Operation_Signal != ""
                             && this.SignalViewData.OperationList[k].Signals[p].Operation_Signal != QuareLia.DataManager.Constants.NoneSignal);
@@ -121,10 +120,10 @@ namespace LorroVan.Master
 
                         if (isCal)
                         {
-                            SignalResult result = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculatedByFormula, -1, -1, BothRMSINS.Instantaneous,
+                            SignalResult result = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.CalculatedByFormula, -1, -1, BothRMSINS.INS,
                                               true, 0, 0, k, false, false, false, false);
-                            (TestNear.FrameList[i].FragMain.DtblMain.Rows[(int)SignalType.Operation + k][FragDTBLColumn.Value.ToString()] as Content).Value = result.Value;
-                            (TestNear.FrameList[i].FragMain.DtblMain.Rows[(int)SignalType.Operation + k][FragDTBLColumn.Value.ToString()] as Content).FormatType = CalculatedFormatType;
+                            (TestNear.FrameList[i].FragMain.DtblMain.Rows[(int)SignalType.Operation + k][FragDTBLColumn.colMagnitude.ToString()] as Content).Value = result.Value;
+                            (TestNear.FrameList[i].FragMain.DtblMain.Rows[(int)SignalType.Operation + k][FragDTBLColumn.colMagnitude.ToString()] as Content).FormatType = CalculatedFormatType;
 
                         }
 

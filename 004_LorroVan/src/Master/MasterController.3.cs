@@ -3,17 +3,9 @@ using LorroVan.General;
 using LorroVan.Properties;
 using LorroVan.Room;
 using QuareLia;
-using QuareLia.Collection;
-using QuareLia.Communication;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.Locator;
-using QuareLia.SaveFileAndReportUPD;
-using QuareLia.Sequencer;
-using QuareLia.Settings;
-using QuareLia.UI.Report;
 using Ionic.Zlib;
-using MySytem;
 using System;
 using System.Linq;
 using System.Net.NetworkInformation;
@@ -139,7 +131,7 @@ namespace LorroVan.Master
                         // StartTest, Sync and HardwareConfig block further queued sends until
                         // their reply clears the wait flag. If no reply comes, the 8-second
                         // timeout above clears it.
-                        if (ListSend[ListSendRear].Type == SendAndRecievePacketTypes.StartTest || ListSend[ListSendRear].Type == SendAndRecievePacketTypes.Sync || ListSend[ListSendRear].Type == SendAndRecievePacketTypes.HardwareConfig)
+                        if (ListSend[ListSendRear].Type == SendAndRecievePacketTypes.Start || ListSend[ListSendRear].Type == SendAndRecievePacketTypes.Sync || ListSend[ListSendRear].Type == SendAndRecievePacketTypes.HardwareConfig)
                             Wait_SyncAnalyzeOrStartAnalyzeOrHardwareFinished = true;
 
                         SendConsumer_OnConsume(ListSend[ListSendRear]);
@@ -214,7 +206,7 @@ namespace LorroVan.Master
                                                                            this.Communication.AMTData.PWM_Set_For_Test, 
                                                                            this.Communication.AMTData.CombinationCable_IsVoltage,
                                                                            this.Communication.AMTData.MaximumTemperatureTotal,
-                                                                           SendQuickAndAnswer.No_Send_Quick_Packet, 
+                                                                           SendQuickAndAnswer.none, 
                                                                            null, 0,0,this.Communication.AMTData.TimeForIgnoreOVOfBinary,sender));
 
         }
@@ -243,7 +235,7 @@ namespace LorroVan.Master
         internal bool SendConsumer_OnConsume(AMProSendPacket item)
         {
 
-            if (item.Type == SendAndRecievePacketTypes.StartTest)
+            if (item.Type == SendAndRecievePacketTypes.Start)
             {
 
                 this.Communication.Rent(RandomName);
@@ -265,7 +257,7 @@ namespace LorroVan.Master
                 // unchanged.
                 if (recievePacket == null)
                 {
-                    ShowMessage(QuareLia.Utilities.GetErrorMessage(156780, item.Type.ToString()), MessageTypes.Error);
+                    ShowMessage(QuareLia.Utilities.GetErrorMessage(156780, item.Type.ToString()), MessageTypes.Error, default(MessageFormats));
                     return true;
                 }
                 else ProcessReceivedData(recievePacket);
@@ -287,7 +279,7 @@ namespace LorroVan.Master
                 {
                     case SendAndRecievePacketTypes.Readout_Status:
                         break;
-                    case SendAndRecievePacketTypes.StartTest:
+                    case SendAndRecievePacketTypes.Start:
                         if (recievePacket.CountByte != recievePacket.NumberOFBYteAcordingToType)
                         {
                             StopTest();
@@ -323,7 +315,7 @@ namespace LorroVan.Master
                             if (BeforeSendQuickPacket == SendQuickAndAnswer.WillSendQuickStopTest_5)
                             {
                                 RoomChangeFrameAck(recievePacket.ChangeFrame_ChangeFrameTime, recievePacket.ChangeFrame_FragInfoData, recievePacket.ChangeFrame_TripStatus);
-                                BeforeSendQuickPacket = SendQuickAndAnswer.No_Send_Quick_Packet;
+                                BeforeSendQuickPacket = SendQuickAndAnswer.none;
                                 Wait_SyncAnalyzeOrStartAnalyzeOrHardwareFinished = false;
                             }
                             else
@@ -338,7 +330,7 @@ namespace LorroVan.Master
                             StopTest();
                             CursorForbidden(ForbiddenText.Read_Error_TCA_and_Stop_Test, MessageTypes.Error, MessageFormats.Detailed, 0, " Byte Of " + recievePacket.Type.ToString() + " is: " + recievePacket.NumberOFBYteAcordingToType.ToString() + ". But Now it is" + recievePacket.CountByte.ToString());
                         }
-                        else if (TestNear.StartCondition >= StartCondition.First_GPS_20_Min_After_Sync && Global.SWS.Settings.GeneralSettings.GPSSyncStatus != 1)
+                        else if (TestNear.StartCondition >= StartTestConditions.OnGps_NextFull_05s && Global.SWS.Settings.GeneralSettings.GPSSyncStatus != 1)
                         {
                             OnControllerShowMessageBox(new OnControllerShowMessageEventArgs() { Message = "Hardware is not Sync with GPS. Please go to \"Start Condition->On GPS\" in Start-Condition Repetition screen and press \"Start Sync\"" });
                             StopTest();
@@ -348,7 +340,7 @@ namespace LorroVan.Master
                             FillExternalEventList(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.f01_Abstract_HardwareByDevice, Tag1 = new AMProRecievePacket(recievePacket) });
                         }
                         break;
-                    case SendAndRecievePacketTypes.GetValue:
+                    case SendAndRecievePacketTypes.FrameInfo:
                         if (recievePacket.CountByte != recievePacket.NumberOFBYteAcordingToType)
                         {
                             StopTest();
@@ -419,7 +411,7 @@ namespace LorroVan.Master
                             CursorForbidden(ForbiddenText.Read_Error_TCA_and_Stop_Test, MessageTypes.Error, MessageFormats.Detailed, 0, " Byte Of " + recievePacket.Type.ToString() + " is: " + recievePacket.NumberOFBYteAcordingToType.ToString() + ". But Now it is" + recievePacket.CountByte.ToString());
                         }
                         break;
-                    case SendAndRecievePacketTypes.CalibrationDownload:
+                    case SendAndRecievePacketTypes.DownloadCalibration:
                         if (recievePacket.CountByte != recievePacket.NumberOFBYteAcordingToType)
                         {
                             StopTest();
@@ -435,7 +427,7 @@ namespace LorroVan.Master
                         ExitFromSyncThread();
 
                         break;
-                    case SendAndRecievePacketTypes.CalibrationUpload:
+                    case SendAndRecievePacketTypes.UploadCalibration:
                         if (recievePacket.CountByte != recievePacket.NumberOFBYteAcordingToType)
                         {
                             StopTest();
@@ -452,7 +444,7 @@ namespace LorroVan.Master
                 // Every reply except Other retires the packet at the rear of the circular send
                 // list. The list is a ring of Constants.SendExtraEventListSize slots, so the index
                 // wraps to 0. The list is empty when front equals rear.
-                if (recievePacket.Type != SendAndRecievePacketTypes.Other)
+                if (recievePacket.Type != SendAndRecievePacketTypes.Alive)
                     ListSendRear = (ListSendRear + 1) % Constants.SendExtraEventListSize;
                 recievePacket?.Dispose();
                 recievePacket = null;
@@ -471,7 +463,7 @@ namespace LorroVan.Master
 
                 OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.f01_Abstract_ErrorByDevice });
             }
-            if (TestNear.StartCondition >= StartCondition.First_GPS_20_Min_After_Sync && Global.SWS.Settings.GeneralSettings.GPSSyncStatus == 1)
+            if (TestNear.StartCondition >= StartTestConditions.OnGps_NextFull_05s && Global.SWS.Settings.GeneralSettings.GPSSyncStatus == 1)
             {
                 // The GPS start time is captured once, from the first usable sync. Later syncs
                 // leave it unchanged until it is reset to default.
@@ -532,7 +524,7 @@ namespace LorroVan.Master
 
                     TestInfo info = TestPackages[CurrentPackageNumberForPackage].TestSets[CurrentSetNumberForPackage].TestInfoList[CurrentTestInfoNumberForPackage];
 
-                    FillSendList(new AMProSendPacket(AMProDataImplementor.GetHardwareConfigCommand(info, this.Communication.AMTData.AbsVoltage, this.Communication.AMTData.AbsCurrent, this.Communication.AMTData.Relative, -1, (CalibrationType)(-1))));
+                    FillSendList(new AMProSendPacket(AMProDataImplementor.GetHardwareConfigCommand(info, this.Communication.AMTData.AbsVoltage, this.Communication.AMTData.AbsCurrent, this.Communication.AMTData.Relative, -1, (CalibrationType)(-1), CalibrationVoltageCurrentAndAnalogInputIndex, CalibrationForBinaryOldCalibration)));
 
                 }
             }
@@ -556,7 +548,7 @@ namespace LorroVan.Master
                         case Result_Reason.Binary_OV_And_InternalFault:
                         case Result_Reason.Binary_Close_Not_Opened_In_PDMode:
                         case Result_Reason.Frequency_Activation_Of:
-                            ShowMessage(EnumExtentions.GetDescription(TestNear.ResultDataList[i].Reason), MessageTypes.Info, MessageFormats.DetailedIcon, 5000);
+                            ShowMessage(EnumExtentions.GetDescription(TestNear.ResultDataList[i].Reason), MessageTypes.Information, MessageFormats.DetailedIcon, 5000);
                             needToBreak = true;
                             break;
                     }
@@ -621,7 +613,7 @@ namespace LorroVan.Master
                             // whenever the row index and row list conditions before them are all
                             // false. Magnetization tests on a transformer or CVT always end the
                             // whole package here, whatever rows are still selected.
-                            if (CurrentRowIndexOfSelectedInstrumentRows == -1 || SelectedInstrumentRows.Count == 0 || SelectedInstrumentRows.Count <= CurrentRowIndexOfSelectedInstrumentRows || ((this as AMProSequencerController).TestTemplate.TemplateType == TestTemplateTypes.Transformer && (this as AMProSequencerController).TestTemplate.TransTest.TransTestType == TransformerTestTypes.Magnetization) || ((this as AMProSequencerController).TestTemplate.TemplateType == TestTemplateTypes.CVT && ((this as AMProSequencerController).TestTemplate.CVTtest.CVTTestType == CVTTestTypes.Magnetization_2kVStd || (this as AMProSequencerController).TestTemplate.CVTtest.CVTTestType == CVTTestTypes.Magnetization_9kVStd || (this as AMProSequencerController).TestTemplate.CVTtest.CVTTestType == CVTTestTypes.Magnetization_Custom)))
+                            if (CurrentRowIndexOfSelectedInstrumentRows == -1 || SelectedInstrumentRows.Count == 0 || SelectedInstrumentRows.Count <= CurrentRowIndexOfSelectedInstrumentRows || ((this as AMProSequencerController).TestTemplate.TemplateType == TestTemplateTypes.TransformerTest && (this as AMProSequencerController).TestTemplate.TransTest.TransTestType == TransformerTestTypes.Magnetization) || ((this as AMProSequencerController).TestTemplate.TemplateType == TestTemplateTypes.CVTTest && ((this as AMProSequencerController).TestTemplate.CVTtest.CVTTestType == CVTTestTypes.Magnetization_2kVStd || (this as AMProSequencerController).TestTemplate.CVTtest.CVTTestType == CVTTestTypes.Magnetization_9kVStd || (this as AMProSequencerController).TestTemplate.CVTtest.CVTTestType == CVTTestTypes.Magnetization_Custom)))
                             {
                                 FlagStartCheckSerial = false;
                                 OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.f01_Abstract_TestEndPackageByDevice });
@@ -643,7 +635,7 @@ namespace LorroVan.Master
 
                     TestInfo info = TestPackages[CurrentPackageNumberForPackage].TestSets[CurrentSetNumberForPackage].TestInfoList[CurrentTestInfoNumberForPackage];
 
-                    FillSendList(new AMProSendPacket(AMProDataImplementor.GetHardwareConfigCommand(info, this.Communication.AMTData.AbsVoltage, this.Communication.AMTData.AbsCurrent, this.Communication.AMTData.Relative, -1, (CalibrationType)(-1))));
+                    FillSendList(new AMProSendPacket(AMProDataImplementor.GetHardwareConfigCommand(info, this.Communication.AMTData.AbsVoltage, this.Communication.AMTData.AbsCurrent, this.Communication.AMTData.Relative, -1, (CalibrationType)(-1), CalibrationVoltageCurrentAndAnalogInputIndex, CalibrationForBinaryOldCalibration)));
 
                 }
 

@@ -166,6 +166,6 @@ namespace LorroVan.Master
 
 
 
-        public MySystem.Windows.Forms.HtmlElement HtmlElementRef { get; set; }
+        public System.Windows.Forms.HtmlElement HtmlElementRef { get; set; }
     }
 }

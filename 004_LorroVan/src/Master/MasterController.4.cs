@@ -2,13 +2,12 @@ using System;
 using System.Linq;
 using LorroVan.AMProSequencer;
 using LorroVan.General;
-using LorroVan.Handler;
 using LorroVan.Room;
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
 using QuareLia.Rio;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 using ZedGraph;
 
 namespace LorroVan.Master
@@ -46,7 +45,7 @@ namespace LorroVan.Master
                 int firstIndex = 0;
                 // After the removal, the sample now at StartOfActualAfterCalibration is the oldest
                 // one kept. Its time becomes the cut-off for the chart points and results below.
-                Utilities.GetTimeOfAnalogActualValueByIndex(TestNear.AnalogActualRead(Constants.StartOfActualAfterCalibration), ref firstIndex, ref firstTime, NumberOf100u);
+                Utilities.GetTimeOfAnalogActualValueByIndex(TestNear.AnalogActualRead(Constants.StartOfActualAfterCalibration), out firstIndex, out firstTime, NumberOf100u);
                 // Leading points older than the cut-off are dropped from every analog curve. The
                 // loop reads Points[0] with no emptiness check, so each curve must still have a
                 // point at or after firstTime.
@@ -120,7 +119,7 @@ namespace LorroVan.Master
         /// </summary>
         public void DisableVDCDirect()
         {
-            SendConsumer_OnConsume(new AMProSendPacket(AMProDataImplementor.GetVdcCommand(enable: false, 0, 0, Communication.AMTData.Disable_Error_Self_DC, 0, 1)));
+            SendConsumer_OnConsume(new AMProSendPacket(AMProDataImplementor.GetVdcCommand(false, 0, 0, Communication.AMTData.Disable_Error_Self_DC, 0, 1)));
             FillSendList(new AMProSendPacket(AMProDataImplementor.GetKeyTriggerCommand()));
         }
 
@@ -131,7 +130,7 @@ namespace LorroVan.Master
         /// </summary>
         public void DisableVDC()
         {
-            if (CalibrationTypeForCalibration != CalibrationType.CalibrateAnalogInput && DC_Set_For_During_Test)
+            if (CalibrationTypeForCalibration != CalibrationType.AnalogInputDC && DC_Set_For_During_Test)
             {
                 bool applyVdc = false;
                 for (int i = 0; i < Constants.BinaryInputCount; i++)
@@ -146,7 +145,7 @@ namespace LorroVan.Master
                 }
                 if (applyVdc)
                 {
-                    SendConsumer_OnConsume(new AMProSendPacket(AMProDataImplementor.GetVdcCommand(enable: false, 0, 0, Communication.AMTData.Disable_Error_Self_DC, 0, 1)));
+                    SendConsumer_OnConsume(new AMProSendPacket(AMProDataImplementor.GetVdcCommand(false, 0, 0, Communication.AMTData.Disable_Error_Self_DC, 0, 1)));
                 }
             }
         }
@@ -157,7 +156,7 @@ namespace LorroVan.Master
         /// </summary>
         public void SetVDCForCalibration(int value)
         {
-            SendConsumer_OnConsume(new AMProSendPacket(AMProDataImplementor.GetVdcCommand(enable: false, 0, value, Communication.AMTData.Disable_Error_Self_DC, 0, 1)));
+            SendConsumer_OnConsume(new AMProSendPacket(AMProDataImplementor.GetVdcCommand(false, 0, value, Communication.AMTData.Disable_Error_Self_DC, 0, 1)));
         }
 
         /// <summary>
@@ -207,7 +206,7 @@ namespace LorroVan.Master
                 TestNear.FrameList[0].FragMain.IsLinkFrequency = false;
                 switch (CalibrationTypeForCalibration)
                 {
-                    case CalibrationType.CalibrateAnalogOutput:
+                    case CalibrationType.AnalogOutput:
                         {
                             // The signal number encodes a row and a column: row = signal /
                             // CountCalibrationAnalogOutputColumns, column = signal %
@@ -302,7 +301,7 @@ namespace LorroVan.Master
                             TestPackages.Add(new TestPackage(new TestSet(new TestInfo(calibrationTest, FragNew, FragDelta, FragFinal, Type, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding)), 0, 0, 0));
                             break;
                         }
-                    case CalibrationType.CalibrateVoltageAndCurrent:
+                    case CalibrationType.VoltageCurrent:
                         {
                             // Each row comes in pairs. An even row drives the channel positive and
                             // the next row drives it negative, both at DC with zero phase. Direct
@@ -373,7 +372,7 @@ namespace LorroVan.Master
                             TestPackages.Add(new TestPackage(new TestSet(new TestInfo(calibrationTest, FragNew, FragDelta, FragFinal, Type, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding)), 0, 0, 0));
                             break;
                         }
-                    case CalibrationType.CalibrateBinaryInput:
+                    case CalibrationType.BinaryInputDC:
                         {
                             // Every binary input except the last column gets a target by index, a
                             // threshold of 200 and a time display. The contact type is chosen per
@@ -578,9 +577,9 @@ namespace LorroVan.Master
                 // an on test with a binary output type set, or a cold load test whose minimum
                 // voltage applies before the end. DC_Set_For_During_Test lets DisableVDC turn it
                 // off later.
-                if (Communication.RecivePacket.DC_Value != 100 && Type == ControllerRoomTypes.Application && (this as AMProSequencerController).TestTemplate.TemplateType == TestTemplateTypes.CB && ((this as AMProSequencerController).TestTemplate.CBtest.CBTestType == CBTestTypes.On && (this as AMProSequencerController).TestTemplate.CBtest.TimingTest.CB_Binout_BinType != 0 || (this as AMProSequencerController).TestTemplate.CBtest.CBTestType == CBTestTypes.ColdLoad && (this as AMProSequencerController).TestTemplate.CBtest.MinimumVoltage.BinType != 0 && (this as AMProSequencerController).TestTemplate.CBtest.MinimumVoltage.TestSet != CB_MinVoltage_TestSet.AtTheEnd))
+                if (Communication.RecivePacket.DC_Value != 100 && Type == ControllerRoomTypes.Sequencer && (this as AMProSequencerController).TestTemplate.TemplateType == TestTemplateTypes.CBTest && ((this as AMProSequencerController).TestTemplate.CBtest.CBTestType == CBTestTypes.On && (this as AMProSequencerController).TestTemplate.CBtest.TimingTest.CB_Binout_BinType != 0 || (this as AMProSequencerController).TestTemplate.CBtest.CBTestType == CBTestTypes.ColdLoad && (this as AMProSequencerController).TestTemplate.CBtest.MinimumVoltage.BinType != 0 && (this as AMProSequencerController).TestTemplate.CBtest.MinimumVoltage.TestSet != CB_MinVoltage_TestSet.AtTheEnd))
                 {
-                    FillSendList(new AMProSendPacket(AMProDataImplementor.GetVdcCommand(enable: false, 0, 100, Communication.AMTData.Disable_Error_Self_DC, 0, 1)));
+                    FillSendList(new AMProSendPacket(AMProDataImplementor.GetVdcCommand(false, 0, 100, Communication.AMTData.Disable_Error_Self_DC, 0, 1)));
                     DC_Set_For_During_Test = true;
                 }
                 // The configuration is taken from the package, set and test info that the current

@@ -3,17 +3,12 @@ using LorroVan.Room;
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using QuareLia.Export_Import;
-using QuareLia.Logger;
 using QuareLia.Rio;
 using QuareLia.Rio.ObjectModel;
-using MySystem;
 using QuareLia.Rio;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using QuareLia.DataManager.HardwareConfig;
-using QuareLia.Rio.EnumBlock;
 using ZedGraph;
 
 namespace LorroVan.Master
@@ -80,7 +75,7 @@ namespace LorroVan.Master
             // The auto up and down check runs only for normal-format frames in a sequencer room.
             // The trip monitor value is cut to a byte.
             _Frame frame = TestNear.FrameList[data.FrameNumber];
-            if (Type == ControllerRoomTypes.SequencerRoom && frame.Type == FrameType.NormalFormatFrame)
+            if (Type == ControllerRoomTypes.Sequencer && frame.Type == FrameType.Normal)
             {
                 CheckBinaryForAutoUpAutoDown((byte)data.TripMonitor, frame, true);
             }
@@ -110,14 +105,14 @@ namespace LorroVan.Master
             {
                 // The cast to the sequencer controller is only reached in a sequencer room that is
                 // not a distance relay test set, because && and || stop early.
-                return (Type == ControllerRoomTypes.SequencerRoom) && ((InitialControllerType == InitialControllerTypes.DistanceRelayTestSet) || ((this as AMProSequencer.AMProSequencerController).stateType == LorroVan.AMProSequencer.StateType.CurrentState));
+                return (Type == ControllerRoomTypes.Sequencer) && ((InitialControllerType == InitialControllerTypes.DistanceRelayTestSet) || ((this as AMProSequencer.AMProSequencerController).stateType == LorroVan.AMProSequencer.StateType.CurrentState));
             }
         }
         public bool CurrentFrameIsTransient
         {
             get
             {
-                return (Type == ControllerRoomTypes.SequencerRoom) && (CurrentFrame.Type == FrameType.TransientFrame);
+                return (Type == ControllerRoomTypes.Sequencer) && (CurrentFrame.Type == FrameType.Transient);
             }
         }
 
@@ -149,7 +144,7 @@ namespace LorroVan.Master
                    int repNumber = 0;
                    // A sequencer room keeps its own repetition counter; other rooms take the
                    // repetition number from the newest result.
-                   if (Type == ControllerRoomTypes.SequencerRoom)
+                   if (Type == ControllerRoomTypes.Sequencer)
                        repNumber = (this as AMProSequencer.AMProSequencerController).CurrentRepNumber;
                    else
                    {
@@ -239,7 +234,7 @@ namespace LorroVan.Master
                 if (TestNear != null && TestNear.FrameList[CurrentFrameIndex].CharacteristicViewData != null && 
                     CharacteristicViewData != TestNear.FrameList[CurrentFrameIndex].CharacteristicViewData)
                 {
-                    if (Type == ControllerRoomTypes.SequencerRoom)
+                    if (Type == ControllerRoomTypes.Sequencer)
                         CharacteristicViewData = TestNear.FrameList[CurrentFrameIndex].CharacteristicViewData;
                     else
                         TestNear.FrameList[CurrentFrameIndex].CharacteristicViewData = CharacteristicViewData;
@@ -261,37 +256,37 @@ namespace LorroVan.Master
         }
         public void UpdateCharacteristicColors()
         {
-            if (Type == ControllerRoomTypes.DistanceRoom || Type == ControllerRoomTypes.SequencerRoom)
+            if (Type == ControllerRoomTypes.Distance || Type == ControllerRoomTypes.Sequencer)
             {
                 _Zones zones = RioData.Distance.ProtectionDevice.Zones;
-                for (int i = 0; i < zones.Count(CollectionIndexerOption.UsedItems); i++)
+                for (int i = 0; i < zones.Count(CollectionIndexerOption.OnlyEnabledItems); i++)
                 {
-                    if (zones[i, CollectionIndexerOption.UsedItems].Enabled)
+                    if (zones[i, CollectionIndexerOption.OnlyEnabledItems].Enabled)
                     {
                         // A zone is shown only while it is active, and only when the fault type is
                         // -1 (all types) or the zone belongs to that fault type.
-                        zones[i, CollectionIndexerOption.UsedItems].Visible = zones[i, CollectionIndexerOption.UsedItems].ZoneActive && (FaultType == -1 || zones[i, CollectionIndexerOption.UsedItems].BelongsToFaultType(FaultType));
+                        zones[i, CollectionIndexerOption.OnlyEnabledItems].Visible = zones[i, CollectionIndexerOption.OnlyEnabledItems].ZoneActive && (FaultType == -1 || zones[i, CollectionIndexerOption.OnlyEnabledItems].BelongsToFaultType(FaultType));
                         // The line colour depends on the zone type; an unknown type raises an
                         // internal-error warning and leaves the colour unchanged.
-                        switch (zones[i, CollectionIndexerOption.UsedItems].ZoneType)
+                        switch (zones[i, CollectionIndexerOption.OnlyEnabledItems].ZoneType)
                         {
-                            case DistanceZoneTypes.ZoneTrip: zones[i, CollectionIndexerOption.UsedItems].Shape.LineItem.Color = CharacteristicViewData.ImpColor_Characteristic_Tripping;
+                            case DistanceZoneTypes.TRIPPING: zones[i, CollectionIndexerOption.OnlyEnabledItems].Shape.LineItem.Color = CharacteristicViewData.ImpColor_Characteristic_Tripping;
                                 break;
-                            case DistanceZoneTypes.ZoneStart: zones[i, CollectionIndexerOption.UsedItems].Shape.LineItem.Color = CharacteristicViewData.ImpColor_Characteristic_Starting;
+                            case DistanceZoneTypes.STARTING: zones[i, CollectionIndexerOption.OnlyEnabledItems].Shape.LineItem.Color = CharacteristicViewData.ImpColor_Characteristic_Starting;
                                 break;
-                            case DistanceZoneTypes.ZonePow: zones[i, CollectionIndexerOption.UsedItems].Shape.LineItem.Color = CharacteristicViewData.ImpColor_Characteristic_Extended;
+                            case DistanceZoneTypes.EXTENDED: zones[i, CollectionIndexerOption.OnlyEnabledItems].Shape.LineItem.Color = CharacteristicViewData.ImpColor_Characteristic_Extended;
                                 break;
-                            case DistanceZoneTypes.ZoneNTrip: zones[i, CollectionIndexerOption.UsedItems].Shape.LineItem.Color = CharacteristicViewData.ImpColor_Characteristic_NonTripping;
+                            case DistanceZoneTypes.NONTRIPPING: zones[i, CollectionIndexerOption.OnlyEnabledItems].Shape.LineItem.Color = CharacteristicViewData.ImpColor_Characteristic_NonTripping;
                                 break;
-                            default: CursorForbidden(ForbiddenText.f0909_Characteristicxbbc_InternalError, MessageTypes.WarningMsg, MessageFormats.FormatError, 0x3E345, "");
+                            default: CursorForbidden(ForbiddenText.f0909_Characteristicxbbc_InternalError, MessageTypes.Warning, MessageFormats.FormatError, 0x3E345, "");
                                 break;
                         }
-                        foreach (ShapeElement elemnt in zones[i, CollectionIndexerOption.UsedItems].TolElementList)
+                        foreach (ShapeElement elemnt in zones[i, CollectionIndexerOption.OnlyEnabledItems].TolElementList)
                         {
                             // Tolerance curves follow their zone's visibility. For a report, the
                             // report settings decide whether they are shown; otherwise the view
                             // setting does.
-                            elemnt.LineItem.IsVisible = zones[i, CollectionIndexerOption.UsedItems].Visible && (ForReport ? ReportSettings.ReportForm.ShowTolerance : CharacteristicViewData.ImpShow_Curve_Tolerance);
+                            elemnt.LineItem.IsVisible = zones[i, CollectionIndexerOption.OnlyEnabledItems].Visible && (ForReport ? ReportSettings.ReportForm.ShowTolerance : CharacteristicViewData.ImpShow_Curve_Tolerance);
                             elemnt.LineItem.Color = CharacteristicViewData.ImpColor_Tolerance;
 
                         }

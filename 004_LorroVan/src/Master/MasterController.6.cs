@@ -4,8 +4,7 @@ using System.Linq;
 using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Comtrade;
-using MySystem;
+using static QuareLia.DataManager.Comtrade;
 using ZedGraph;
 
 namespace LorroVan.Master
@@ -20,60 +19,60 @@ namespace LorroVan.Master
         public override void ValidationSignalViewData()
         {
             bool _NotTransientStateType = !CurrentFrameIsTransientAndStateTypeIsCurrentState;
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.Voltage, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[0].Active || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[1].Active || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[2].Active);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.VoltageU, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[3].Active || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[4].Active || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[5].Active);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.Current, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[0].Active || HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[1].Active || HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[2].Active);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.CurrendU, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[3].Active || HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[4].Active || HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[5].Active);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcAnalogVa, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[0].Active || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[1].Active || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[2].Active);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcAnalogVb, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[3].Active || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[4].Active || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[5].Active);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcAnalogIa, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[0].Active || HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[1].Active || HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[2].Active);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcAnalogIb, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[3].Active || HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[4].Active || HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[5].Active);
 
             // Operation diagrams are checked before the actual-signal and transient entries that
             // follow.
             ValidationOperationDataInSignalViewData();
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.MainLineAmountforActualSignal, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[0].ShowActual || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[1].ShowActual || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[2].ShowActual || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[3].ShowActual || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[4].ShowActual || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[5].ShowActual);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcActualAnalogCurrentVoltage, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[0].ShowActual || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[1].ShowActual || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[2].ShowActual || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[3].ShowActual || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[4].ShowActual || HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[5].ShowActual);
 
             // Transient main-line diagrams depend on the base diagram entries already set above,
             // so the order of these calls matters.
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.MainLineAmountTransientVoltage, SignalViewData.ZedgraphData[SignalViewDiagrams.Voltage] != null && CurrentFrameIsTransientAndStateTypeIsCurrentState);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.MainLineAmountTransientCurrent, SignalViewData.ZedgraphData[SignalViewDiagrams.Current] != null && CurrentFrameIsTransientAndStateTypeIsCurrentState);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.MainLineAmountTransientVoltage, SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogVa] != null && CurrentFrameIsTransientAndStateTypeIsCurrentState);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.MainLineAmountTransientCurrent, SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogIa] != null && CurrentFrameIsTransientAndStateTypeIsCurrentState);
 
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.MainLineAmountTransientVoltageU, SignalViewData.ZedgraphData[SignalViewDiagrams.VoltageU] != null && CurrentFrameIsTransientAndStateTypeIsCurrentState);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.MainLineAmountTransientCurrentU, SignalViewData.ZedgraphData[SignalViewDiagrams.CurrendU] != null && CurrentFrameIsTransientAndStateTypeIsCurrentState);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.MainLineAmountTransientVoltageU, SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogVb] != null && CurrentFrameIsTransientAndStateTypeIsCurrentState);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.MainLineAmountTransientCurrentU, SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogIb] != null && CurrentFrameIsTransientAndStateTypeIsCurrentState);
 
             SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.MainLineAmountForBinaryInput, HardwareData.IsUsedDigital);
             SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.MainLineAmountForBinaryOutput, CurrentFrameIsTransientAndStateTypeIsCurrentState);
 
             // A binary input diagram needs the contact to have a target and to be set to show its
             // actual binary value.
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.DIG10, HardwareData.BinaryInputConfig.ContactDataList[0].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[0].ShowActualBinary);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.DIG11, HardwareData.BinaryInputConfig.ContactDataList[1].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[1].ShowActualBinary);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.DIG12, HardwareData.BinaryInputConfig.ContactDataList[2].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[2].ShowActualBinary);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.DIG13, HardwareData.BinaryInputConfig.ContactDataList[3].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[3].ShowActualBinary);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.DIG14, HardwareData.BinaryInputConfig.ContactDataList[4].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[4].ShowActualBinary);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.DIG15, HardwareData.BinaryInputConfig.ContactDataList[5].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[5].ShowActualBinary);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.DIG16, HardwareData.BinaryInputConfig.ContactDataList[6].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[6].ShowActualBinary);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.DIG17, HardwareData.BinaryInputConfig.ContactDataList[7].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[7].ShowActualBinary);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.DIG18, HardwareData.BinaryInputConfig.ContactDataList[8].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[8].ShowActualBinary);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.DIG19, HardwareData.BinaryInputConfig.ContactDataList[9].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[9].ShowActualBinary);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcBinaryInput1, HardwareData.BinaryInputConfig.ContactDataList[0].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[0].ShowActualBinary);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcBinaryInput2, HardwareData.BinaryInputConfig.ContactDataList[1].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[1].ShowActualBinary);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcBinaryInput3, HardwareData.BinaryInputConfig.ContactDataList[2].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[2].ShowActualBinary);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcBinaryInput4, HardwareData.BinaryInputConfig.ContactDataList[3].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[3].ShowActualBinary);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcBinaryInput5, HardwareData.BinaryInputConfig.ContactDataList[4].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[4].ShowActualBinary);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcBinaryInput6, HardwareData.BinaryInputConfig.ContactDataList[5].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[5].ShowActualBinary);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcBinaryInput7, HardwareData.BinaryInputConfig.ContactDataList[6].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[6].ShowActualBinary);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcBinaryInput8, HardwareData.BinaryInputConfig.ContactDataList[7].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[7].ShowActualBinary);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcBinaryInput9, HardwareData.BinaryInputConfig.ContactDataList[8].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[8].ShowActualBinary);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcBinaryInput10, HardwareData.BinaryInputConfig.ContactDataList[9].Target != BinaryInputContactTargets.None && HardwareData.BinaryInputConfig.ContactDataList[9].ShowActualBinary);
 
 
             SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.FirstMainLineGraphForU, HardwareData.AnalogOutputConfig.Voltage.ActiveChanelsForSendToDevice != 0 & _NotTransientStateType);
             SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.SecondMainLineGraphForU, HardwareData.AnalogOutputConfig.Current.ActiveChanelsForSendToDevice != 0 & _NotTransientStateType);
             SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ThirdMainLineGraphForU, false);
 
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.U1, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[0].Target.GetDescription(false), HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[0].Active & _NotTransientStateType);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.U2, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[1].Target.GetDescription(false), HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[1].Active & _NotTransientStateType);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.U3, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[2].Target.GetDescription(false), HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[2].Active & _NotTransientStateType);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.U4, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[3].Target.GetDescription(false), HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[3].Active & _NotTransientStateType);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.U5, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[4].Target.GetDescription(false), HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[4].Active & _NotTransientStateType);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.U6, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[5].Target.GetDescription(false), HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[5].Active & _NotTransientStateType);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcV1, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[0].Target.GetDescription(), HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[0].Active & _NotTransientStateType);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcV2, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[1].Target.GetDescription(), HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[1].Active & _NotTransientStateType);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcV3, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[2].Target.GetDescription(), HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[2].Active & _NotTransientStateType);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcV4, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[3].Target.GetDescription(), HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[3].Active & _NotTransientStateType);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcV5, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[4].Target.GetDescription(), HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[4].Active & _NotTransientStateType);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcV6, HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[5].Target.GetDescription(), HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[5].Active & _NotTransientStateType);
             SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.FirstMainLineGraphForI, false);
             SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.SecondMainLineGraphForI, false);
 
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.I1, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[0].Target.GetDescription(false), HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[0].Active & _NotTransientStateType);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.I2, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[1].Target.GetDescription(false), HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[1].Active & _NotTransientStateType);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.I3, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[2].Target.GetDescription(false), HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[2].Active & _NotTransientStateType);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.I4, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[3].Target.GetDescription(false), HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[3].Active & _NotTransientStateType);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.I5, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[4].Target.GetDescription(false), HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[4].Active & _NotTransientStateType);
-            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.I6, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[5].Target.GetDescription(false), HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[5].Active & _NotTransientStateType);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcI1, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[0].Target.GetDescription(), HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[0].Active & _NotTransientStateType);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcI2, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[1].Target.GetDescription(), HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[1].Active & _NotTransientStateType);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcI3, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[2].Target.GetDescription(), HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[2].Active & _NotTransientStateType);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcI4, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[3].Target.GetDescription(), HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[3].Active & _NotTransientStateType);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcI5, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[4].Target.GetDescription(), HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[4].Active & _NotTransientStateType);
+            SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcI6, HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[5].Target.GetDescription(), HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[5].Active & _NotTransientStateType);
 
             SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.EXTRAAG1, false);
             SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.EXTRAAG2, false);
@@ -105,7 +104,7 @@ namespace LorroVan.Master
                 // Operation diagrams past NumberOfOperation are always hidden. The short-circuit
                 // also keeps OperationList from being indexed for them. Types from DIFFERENTIAL to
                 // PEAK inclusive are never shown here.
-                SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.Operation1 + i, i < SignalViewData.NumberOfOperation && SignalViewData.OperationList[i].HaveOperationSignal(false) && (SignalViewData.OperationList[i].OperationType < OperationSignalsTypes.DIFFERENTIAL || SignalViewData.OperationList[i].OperationType > OperationSignalsTypes.PEAK));
+                SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcCalculated_01 + i, i < SignalViewData.NumberOfOperation && SignalViewData.OperationList[i].HaveOperationSignal(false) && (SignalViewData.OperationList[i].OperationType < SignalViewOperation.DIFFERENTIAL || SignalViewData.OperationList[i].OperationType > SignalViewOperation.PEAK));
             }
         }
 
@@ -169,7 +168,7 @@ namespace LorroVan.Master
             {
                 // A presentable diagram is shown only if it exists and at least one of its curves
                 // is visible.
-                SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.PG1 + i, SignalViewData.ZedgraphData[SignalViewDiagrams.PG1 + i] != null && SignalViewData.ZedgraphData[SignalViewDiagrams.PG1 + i].CurveList.Any(r => r.Visibility));
+                SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcSignals_Voltage + i, SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcSignals_Voltage + i] != null && SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcSignals_Voltage + i].CurveList.Any(r => r.Visibility));
             }
         }
 
@@ -186,7 +185,7 @@ namespace LorroVan.Master
                 {
                     // Each unit group in the recording gets a title row holding the number of
                     // signals in that group.
-                    SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ComtradeTransientAnalogSignalTitleFirst + i, "Group " + UnitInComtradeFileList[i].Unit, true, UnitInComtradeFileList[i].Count);
+                    SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcTransient_01 + i, "Group " + UnitInComtradeFileList[i].Unit, true, UnitInComtradeFileList[i].Count);
                 }
                 int CurrentFrameOriginalComtradeAnalogSignalsCount = CurrentFrame.OriginalComtrade.AnalogSignals.Count;
                 string str = "";
@@ -198,26 +197,26 @@ namespace LorroVan.Master
                         // This is a reference comparison. A row's Signal cell must be the same
                         // object as the analog signal for its Name to be used as a prefix.
                         // Otherwise only the channel is shown.
-                        if (CurrentFrame.OriginalComtrade.DTBLAnalogSignal.Rows[j][ComtradeDTBLAnalogColumnName.Signal.ToString()] == (object)CurrentFrame.OriginalComtrade.AnalogSignals[i])
+                        if (CurrentFrame.OriginalComtrade.DTBLAnalogSignal.Rows[j][ComtradeDTBLAnalogColumnName.colReferenceSignal.ToString()] == (object)CurrentFrame.OriginalComtrade.AnalogSignals[i])
                         {
-                            str = CurrentFrame.OriginalComtrade.DTBLAnalogSignal.Rows[j][ComtradeDTBLAnalogColumnName.Name.ToString()] + ": " + ((Signal)CurrentFrame.OriginalComtrade.AnalogSignals[i]).Channel;
+                            str = CurrentFrame.OriginalComtrade.DTBLAnalogSignal.Rows[j][ComtradeDTBLAnalogColumnName.colSignal.ToString()] + ": " + ((Signal)CurrentFrame.OriginalComtrade.AnalogSignals[i]).Channel;
                             break;
                         }
                     }
                     // Signal rows follow directly after the group rows, so their index is offset
                     // by the group count.
-                    SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ComtradeTransientAnalogSignalTitleFirst + UnitInComtradeFileListCount + i, str + "(" + CurrentFrame.OriginalComtrade.AnalogSignals[i].MainUnit + ")", true, 1);
+                    SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcTransient_01 + UnitInComtradeFileListCount + i, str + "(" + CurrentFrame.OriginalComtrade.AnalogSignals[i].MainUnit + ")", true, 1);
                 }
                 // The remaining transient slots, up to but not including COMTRADETAB9_1, are
                 // hidden. The else branch below hides that entry too.
-                for (var i = SignalViewDiagrams.ComtradeTransientAnalogSignalTitleFirst + CurrentFrameOriginalComtradeAnalogSignalsCount + UnitInComtradeFileListCount; i < SignalViewDiagrams.COMTRADETAB9_1; i++)
+                for (var i = SignalViewDiagrams.ZgcTransient_01 + CurrentFrameOriginalComtradeAnalogSignalsCount + UnitInComtradeFileListCount; i < SignalViewDiagrams.ZgcTransient_99; i++)
                 {
                     SignalViewData.ZedgraphData.Verify(i, false);
                 }
             }
             else
             {
-                for (var i = SignalViewDiagrams.ComtradeTransientAnalogSignalTitleFirst; i <= SignalViewDiagrams.COMTRADETAB9_1; i++)
+                for (var i = SignalViewDiagrams.ZgcTransient_01; i <= SignalViewDiagrams.ZgcTransient_99; i++)
                 {
                     SignalViewData.ZedgraphData.Verify(i, false);
                 }
@@ -376,7 +375,7 @@ namespace LorroVan.Master
                 // In Normal mode, ramp index 1 starts from the Range value. Each later index adds
                 // one Step: with Range 10 and Step 2, index 3 gives 14.
                 double temp = frameinfoForCalcNonTransient.FragInfoList[(int)FrameInfoRowsIndex.Range].Table[(int)frameInfoColumn][signalNumber];
-                if (frameinfoForCalcNonTransient.ContinueLastStateAmplitudeStatus && frameInfoColumn == FrameInfoColumns.ChangeAtom)
+                if (frameinfoForCalcNonTransient.ContinueLastStateAmplitudeStatus && frameInfoColumn == FrameInfoColumns.Amplitude)
                     temp = GetAmplitudeOfLastFrame(signalNumber, framenumber, false);
                 double result = temp + (currentFragActualForRampIndex - 1) * frameinfoForCalcNonTransient.FragInfoList[(int)FrameInfoRowsIndex.Step].Table[(int)frameInfoColumn][signalNumber];
                 // The ramp is clamped at Final in the direction of the step, so 10 + 5*2 = 20 with
@@ -411,7 +410,7 @@ namespace LorroVan.Master
             }
             // Sampling 0.001 before the frame start reads the amplitude at the end of the previous
             // frame rather than at the first point of this one.
-            PointInformation TotalFragArr = CalculatePointByTimeAnySignal(SignalViewCalculateType.Voltage, signalNumber, -1, BothRMSINS.RMS, true, TimeTemp - 0.001, 0, -1, false, false, dontChangeOneStepBefore, false, false);
+            SignalResult TotalFragArr = CalculatePointByTimeAnySignal(SignalViewCalculateType.Voltage, signalNumber, -1, BothRMSINS.RMS, true, TimeTemp - 0.001, 0, -1, false, false, dontChangeOneStepBefore, false, false);
             return TotalFragArr.RMS;
         }
 

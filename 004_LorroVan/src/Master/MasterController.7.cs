@@ -2,9 +2,7 @@ using QuareLia;
 using System;
 using System.Collections.Generic;
 using QuareLia.DataManager;
-using LorroVan.DataManager;
 using System.Net.Sockets;
-using AMProController;
 using LorroVan.Room;
 using QuareLia.Arithmetic;
 
@@ -221,7 +219,7 @@ namespace LorroVan.Master
 
             return timeToCalculate;
         }
-        public SignalResult CalculatePointByTimeAnySignal(SignalViewCalculateType calType, int signalNumberAnalog, int signalNumberDigital, BothRMSINS bothRMSINS, bool isRMS, double time, double tafazolForSignalView, int operationIndex, bool dontConsiderActualResultForZeroOrNA, bool withoutOffsetOnlyForAssessment, bool dontChangeOneStepBefore, bool isAllSignalInTransient)
+        public SignalResult CalculatePointByTimeAnySignal(SignalViewCalculateType calType, int signalNumberAnalog, int signalNumberDigital, BothRMSINS bothRMSINS, bool isRMS, double time, double tafazolForSignalView, int operationIndex, bool dontConsiderActualResultForZeroOrNA, bool withoutOffsetOnlyForAssessment = false, bool dontChangeOneStepBefore = false, bool isAllSignalInTransient = false)
         {
             // Same call as the full overload, with StateTypeIsCurrentState supplied from the
             // controller's state.

@@ -1,49 +1,15 @@
-using LorroVan.Acceptance_Test;
-using LorroVan.Acceptance_Test.Configuration;
-using LorroVan.Acceptance_Test.Configuration.Model;
-using LorroVan.Acceptance_Test.Configuration.Struct;
-using LorroVan.Acceptance_Test.Monitoring.Model;
-using LorroVan.AcceptanceTest.Monitoring.Model;
-using LorroVan.HeatRunTest;
-using LorroVan.NearFaultTest;
-using LorroVan.NearFaultTest.Struct;
-using LorroVan.NominalTest;
-using LorroVan.NominalTest.Config.Struct;
 using LorroVan.Room;
-using LorroVan.SignalViewTest;
-using LorroVan.SignalViewTest.Config.Struct;
-using LorroVan.Struct;
-using LorroVan.Synchronization;
-using LorroVan.Synchronization.Config.Enum;
-using LorroVan.Synchronization.Monitoring.Model;
-using LorroVan.Synchronization.Monitoring.Struct;
-using LorroVan.SystemTest.Monitoring;
-using LorroVan.SystemTest.Monitoring.Model;
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Struct;
-using QuareLia.DatStruct;
-using QuareLia.FileManagement.Struct;
-using QuareLia.ProtoPackets.PacketStruct;
-using QuareLia.ProtoPackets.Protocols.Struct;
-using QuareLia.Protocol.Packets.Struct;
-using QuareLia.Sound;
-using QuareLia.SoundManager;
-using QuareLia.SoundManager.Struct;
-using ModelViewData;
-using MySystem;
-using MySystem.Web.FileServer;
-using MySystem.Web.FileServer.Struct;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZedGraph;
-using static LorroVan.NearFaultTest.FaultLocationModel;
 
 namespace LorroVan.Master
 {
-    public class MasterController : RoomController
+    public partial class MasterController : RoomController
     {
         /// <summary>
         /// Works out one signal's value at a given test time. Value is the instantaneous value, RMS
@@ -188,10 +154,10 @@ namespace LorroVan.Master
                     // frames read fragment 1; other non-steady frames read fragment 0.
                     if (signalResultCal.FrameNumber != -1 && FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FrameType != FrameType.SteadyState)
                         //in damodale jaryan FOUT  baraye decay DC sefr ast va amudi sefr nemishavad
-                        if (FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FrameType == FrameType.TransientState)
-                            nonHarmonicFout = !(FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FragInfoList[1].TableOutput[(int)HeadingHarmonicFrequency.Frec][signalIndexes[0] >= 12 ? signalIndexes[0] - 12 : signalIndexes[0]] == 0);
+                        if (FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FrameType == FrameType.Transient)
+                            nonHarmonicFout = !(FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FragInfoList[1].TableOutput[(int)FrameInfoColumns.Frequency][signalIndexes[0] >= 12 ? signalIndexes[0] - 12 : signalIndexes[0]] == 0);
                         else
-                            nonHarmonicFout = !(FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FragInfoList[0].TableOutput[(int)HeadingHarmonicFrequency.Frec][signalIndexes[0] >= 12 ? signalIndexes[0] - 12 : signalIndexes[0]] == 0);
+                            nonHarmonicFout = !(FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FragInfoList[0].TableOutput[(int)FrameInfoColumns.Frequency][signalIndexes[0] >= 12 ? signalIndexes[0] - 12 : signalIndexes[0]] == 0);
 
 
                     // Each mapped channel is evaluated on its own. The fields of signalResultCal
@@ -505,14 +471,14 @@ namespace LorroVan.Master
 
                     // The unit comes from the signal number alone: numbers below
                     // AnalogVoltageOutputCount are volts, all others are amperes.
-                    signalResultCal.FormatType = signalNumberAnalog < Constants.AnalogVoltageOutputCount ? FormatTypes.Volt : FormatTypes.Ampere;
+                    signalResultCal.FormatType = signalNumberAnalog < Constants.AnalogVoltageOutputCount ? FormatTypes.Voltage : FormatTypes.Current;
 
                     if (signalResultCal.FrameNumber >= 0 && signalResultCal.FrameNumber < FinalTestInfo.FrameInfoList.Count)
                     {
                         if (FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FrameType != FrameType.SteadyState)
                         {
                             if (nonHarmonicFout)
-                                signalResultCal.Frequency = FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FragInfoList[0].Table[(int)HeadingHarmonicFrequency.Frec][0];
+                                signalResultCal.Frequency = FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FragInfoList[0].Table[(int)FrameInfoColumns.Frequency][0];
                             else
                                 signalResultCal.Frequency = 10000000000000000;
                         }
@@ -594,7 +560,7 @@ namespace LorroVan.Master
 
                     // The unit follows the configured display unit. Only the exact string "A"
                     // gives amperes; anything else gives volts.
-                    signalResultCal.FormatType = SignalViewData.ShowActualSignalsInDiagrams[signalNumberDigital].SignalUnit == "A" ? FormatTypes.Ampere : FormatTypes.Volt;
+                    signalResultCal.FormatType = SignalViewData.ShowActualSignalsInDiagrams[signalNumberDigital].SignalUnit == "A" ? FormatTypes.Current : FormatTypes.Voltage;
                     // The frequency is not measured. It is taken from the RMS period; for example,
                     // PeriodForRMS = 0.02 gives 50.
                     signalResultCal.Frequency = (1 / SignalViewData.PeriodForRMS);
@@ -603,7 +569,7 @@ namespace LorroVan.Master
                 case SignalViewCalculateType.Operation:
                     // A general operation is a weighted sum of dry-contact states. It has no RMS,
                     // phase, frequency or unit.
-                    if (SignalViewData.OperationList[operationIndex].OperationMode == SignalViewOperationMode.General)
+                    if (SignalViewData.OperationList[operationIndex].OperationMode == SignalViewOperationMode.ByDryValue)
                     {
                         signalResultCal.Value = 0;
 
@@ -613,7 +579,7 @@ namespace LorroVan.Master
                             if (HardwareData.BinaryInputConfig.ContactDataList[digitalIndex].Active && HardwareData.BinaryInputConfig.ContactDataList[digitalIndex].Type == BinaryInputContactTypes.DryContact)
                                 signalResultCal.Value += (CalculateDryContactByTime(time, digitalIndex) * (SignalViewData.OperationList[operationIndex].DtblOperationByDryValue.Rows[0][digitalIndex] as Content).Value);
 
-                        signalResultCal.FormatType = FormatTypes.NoUnit;
+                        signalResultCal.FormatType = FormatTypes.NoUnit_Double;
 
                         signalResultCal.RMS = 10000000000000000;
                         signalResultCal.Phase = 10000000000000000;
@@ -634,17 +600,17 @@ namespace LorroVan.Master
                                 for (int i = 0; i < SignalViewData.NumberOfOperation; i++)
                                     if (SignalViewData.OperationList[i].OperationGraph_Title == SignalViewData.OperationList[operationIndex].Signals[signalIndex].Operation_Signal)
                                     {
-                                        // Nested calls always ask for BothRMSINS.Both, so every
+                                        // Nested calls always ask for BothRMSINS.all, so every
                                         // field of the operand is filled in whatever the caller
                                         // requested.
                                         signalResultTemp = CalculatePointByTimeAnySignal(SignalViewCalculateType.Operation, -1, -1,
-                                                          BothRMSINS.Both, false, time, tafazolForSignalView, i, false, false, false, false);
+                                                          BothRMSINS.all, false, time, tafazolForSignalView, i, false, false, false, false);
                                         break;
                                     }
                             }
                             else//سیگنالهای غیر از عملگر
                                 signalResultTemp = CalculatePointByTimeAnySignal(SignalViewData.OperationList[operationIndex].Signals[signalIndex].Operation_CalcType, SignalViewData.OperationList[operationIndex].Signals[signalIndex].Operation_Signal_Analog,
-                                                  SignalViewData.OperationList[operationIndex].Signals[signalIndex].Operation_Signal_Digital, BothRMSINS.Both, false, time, tafazolForSignalView, operationIndex, false, false, false, false);
+                                                  SignalViewData.OperationList[operationIndex].Signals[signalIndex].Operation_Signal_Digital, BothRMSINS.all, false, time, tafazolForSignalView, operationIndex, false, false, false, false);
                             // Coef scales value and RMS only. Phase keeps its own value.
                             signalResultTemp.RMS *= SignalViewData.OperationList[operationIndex].Signals[signalIndex].Coef;
                             signalResultTemp.Value *= SignalViewData.OperationList[operationIndex].Signals[signalIndex].Coef;
@@ -654,8 +620,8 @@ namespace LorroVan.Master
                             // unit set, the operand falls back to signalResultCal.FormatType,
                             // which is still its default at this point.
                             signalResultTemp.FormatType = !string.IsNullOrEmpty(SignalViewData.OperationList[operationIndex].Signals[signalIndex].UnitCoef) ?
-                                SignalViewData.OperationList[operationIndex].Signals[signalIndex].UnitCoef == "V" ? FormatTypes.Volt : SignalViewData.OperationList[operationIndex].Signals[signalIndex].UnitCoef == "wb" ?
-                                FormatTypes.Wb : FormatTypes.Ampere : signalResultCal.FormatType;
+                                SignalViewData.OperationList[operationIndex].Signals[signalIndex].UnitCoef == "V" ? FormatTypes.Voltage : SignalViewData.OperationList[operationIndex].Signals[signalIndex].UnitCoef == "wb" ?
+                                FormatTypes.Wb : FormatTypes.Current : signalResultCal.FormatType;
 
                             signalResult.Add(signalResultTemp);
                         }
@@ -753,7 +719,7 @@ namespace LorroVan.Master
                         valueResultOperation = double.IsNaN(valueResultOperation) || double.IsInfinity(valueResultOperation) ? 0 : valueResultOperation;
                         signalResultCal.Value = valueResultOperation;
 
-                        signalResultCal.FormatType = FormatTypes.NoUnit;
+                        signalResultCal.FormatType = FormatTypes.NoUnit_Double;
                         // The unit of the result comes from the operand units. Any pairing not
                         // listed here stays NoUnit.
                         switch (SignalViewData.OperationList[operationIndex].OperationType)
@@ -762,9 +728,9 @@ namespace LorroVan.Master
                             case SignalViewOperation.DivideRMS:
                             case SignalViewOperation.DividePart_Im:
                             case SignalViewOperation.DividePart_RMS:
-                                if (signalResult[0].FormatType == FormatTypes.Volt && signalResult[1].FormatType == FormatTypes.Ampere)
-                                    signalResultCal.FormatType = FormatTypes.Ohm;
-                                else if (signalResult[0].FormatType == FormatTypes.Ampere && signalResult[1].FormatType == FormatTypes.Volt)
+                                if (signalResult[0].FormatType == FormatTypes.Voltage && signalResult[1].FormatType == FormatTypes.Current)
+                                    signalResultCal.FormatType = FormatTypes.Impedance;
+                                else if (signalResult[0].FormatType == FormatTypes.Current && signalResult[1].FormatType == FormatTypes.Voltage)
                                     signalResultCal.FormatType = FormatTypes.AmperePerVolt;
                                 break;
                             case SignalViewOperation.PlusMagnitude:
@@ -786,17 +752,17 @@ namespace LorroVan.Master
                                     signalResultCal.FormatType = signalResult[1].FormatType;
                                 if (signalResult[1].FormatType.ToString().Contains("NoUnit"))
                                     signalResultCal.FormatType = signalResult[0].FormatType;
-                                else if ((signalResult[0].FormatType == FormatTypes.Ampere && signalResult[1].FormatType == FormatTypes.Volt) ||
-                                         (signalResult[0].FormatType == FormatTypes.Volt && signalResult[1].FormatType == FormatTypes.Ampere))
+                                else if ((signalResult[0].FormatType == FormatTypes.Current && signalResult[1].FormatType == FormatTypes.Voltage) ||
+                                         (signalResult[0].FormatType == FormatTypes.Voltage && signalResult[1].FormatType == FormatTypes.Current))
                                     signalResultCal.FormatType = FormatTypes.VA;
                                 break;
                             case SignalViewOperation.ZERO_Mag:
                                 // An impedance-like unit is only given when each pair shares a
                                 // unit and the two pairs differ.
                                 if (signalResult[0].FormatType == signalResult[1].FormatType && signalResult[2].FormatType == signalResult[3].FormatType && signalResult[0].FormatType != signalResult[2].FormatType)
-                                    if (signalResult[0].FormatType == FormatTypes.Volt && signalResult[2].FormatType == FormatTypes.Ampere)
-                                        signalResultCal.FormatType = FormatTypes.Ohm;
-                                    else if (signalResult[0].FormatType == FormatTypes.Ampere && signalResult[2].FormatType == FormatTypes.Volt)
+                                    if (signalResult[0].FormatType == FormatTypes.Voltage && signalResult[2].FormatType == FormatTypes.Current)
+                                        signalResultCal.FormatType = FormatTypes.Impedance;
+                                    else if (signalResult[0].FormatType == FormatTypes.Current && signalResult[2].FormatType == FormatTypes.Voltage)
                                         signalResultCal.FormatType = FormatTypes.AmperePerVolt;
                                 break;
                             case SignalViewOperation.ZERO_Angle:
@@ -848,7 +814,7 @@ namespace LorroVan.Master
 
                     // Here signal numbers up to 3 are voltages. For steady-state frames, the
                     // recorded unit may replace this below.
-                    signalResultCal.FormatType = signalNumberAnalog <= 3 ? FormatTypes.Volt : FormatTypes.Ampere;
+                    signalResultCal.FormatType = signalNumberAnalog <= 3 ? FormatTypes.Voltage : FormatTypes.Current;
 
                     if (signalResultCal.FrameNumber != -1)
                         if (time >= 0 && ((Math.Round(time - preFaultTestTime, 4) <= Math.Round(TotalTimeResult, 4)) || dontConsiderActualResultForZeroOrNA))
@@ -863,7 +829,7 @@ namespace LorroVan.Master
                                 // signal table have an entry for this number.
                                 if (TestNear.FrameList[signalResultCal.FrameNumber].OriginalComtrade.AnalogSignals.Count > signalNumberAnalog && TestNear.FrameList[signalResultCal.FrameNumber].OriginalComtrade.DTBLAnalogSignal.Rows.Count > signalNumberAnalog)
                                 {
-                                    int index = TestNear.FrameList[signalResultCal.FrameNumber].OriginalComtrade.AnalogSignals.IndexOf(TestNear.FrameList[signalResultCal.FrameNumber].OriginalComtrade.DTBLAnalogSignal.Rows[signalNumberAnalog][ComtradeDTBLAnalogColumnName.Phase.ToString()] as QuareLia.DataManager.AnalogSignal);
+                                    int index = TestNear.FrameList[signalResultCal.FrameNumber].OriginalComtrade.AnalogSignals.IndexOf(TestNear.FrameList[signalResultCal.FrameNumber].OriginalComtrade.DTBLAnalogSignal.Rows[signalNumberAnalog][ComtradeDTBLAnalogColumnName.colReferenceSignal.ToString()] as QuareLia.DataManager.AnalogSignal);
 
                                     if (index == -1)       // تبدیل سیگنالها بین سه سری و مرزی و درونی از ابزارهای دیگر می آید و ایندکسهای آنها قبل و بعد از تبدیل متفاوت می باشد
                                         index = signalNumberAnalog;

@@ -30,7 +30,7 @@ namespace LorroVan.Master
             // index. The same index j is then used for the RMS, phase and harmonic tables below.
             if (TestNear.FrameList[frameNumber].CalculateRMSAndOther || (stateTypeIsCurrentState && !isAllSignalInTransient && TestNear.FrameList[frameNumber].OriginalComtrade.T.Count > 0))
             {
-                j = TestNear.FrameList[frameNumber].OriginalComtrade.AnalogSignals.IndexOf(TestNear.FrameList[frameNumber].OriginalComtrade.DTBLAnalogSignal.Rows[signalNumber][(int)ComtradeDTBLAnalogColumnName.Channel_ID] as AnalogSignal);
+                j = TestNear.FrameList[frameNumber].OriginalComtrade.AnalogSignals.IndexOf(TestNear.FrameList[frameNumber].OriginalComtrade.DTBLAnalogSignal.Rows[signalNumber][(int)ComtradeDTBLAnalogColumnName.colReferenceSignal] as AnalogSignal);
                 // When the configured channel is not among the recording's analog signals, every
                 // output is set to the 1e16 marker and the method returns 0. The interpolation
                 // below is skipped in that case.
@@ -195,21 +195,21 @@ namespace LorroVan.Master
                         if (frmInfo.AnalogOutputMode != AnalogOutputModes.Normal)
                             step = Math.Min(step, frmInfo.FragInfoList.Count - 1);
                         
-                        amplitudeSignalCalc = CalculateAmplituseFrequencyPhaseStepRampAcording2FragForNormalAndExtraForOtherType(index, framenumber, step, frmInfo, FrameInfoColumns.U1);
-                        frequencySignalCalc = CalculateAmplituseFrequencyPhaseStepRampAcording2FragForNormalAndExtraForOtherType(index, framenumber, step, frmInfo, FrameInfoColumns.FAI);
+                        amplitudeSignalCalc = CalculateAmplituseFrequencyPhaseStepRampAcording2FragForNormalAndExtraForOtherType(index, framenumber, step, frmInfo, FrameInfoColumns.Amplitude);
+                        frequencySignalCalc = CalculateAmplituseFrequencyPhaseStepRampAcording2FragForNormalAndExtraForOtherType(index, framenumber, step, frmInfo, FrameInfoColumns.Frequency);
 
                         // The continuous-frequency phase reads PhaseAdd[step - 1]. When step is 0
                         // the index is -1, so this branch relies on step being at least 1 here.
-                        phaseSignalCalc = frmInfo.ContinuseFreq && step <= TestNear.PhaseAdd[index][framenumber].Count ? Mathematics.AngleFullSimplify(TestNear.PhaseAdd[index][framenumber][step -1]) : CalculateAmplituseFrequencyPhaseStepRampAcording2FragForNormalAndExtraForOtherType(index, framenumber, step, frmInfo, FrameInfoColumns.THEDA);
+                        phaseSignalCalc = frmInfo.ContinuseFreq && step <= TestNear.PhaseAdd[index][framenumber].Count ? Mathematics.AngleFullSimplify(TestNear.PhaseAdd[index][framenumber][step -1]) : CalculateAmplituseFrequencyPhaseStepRampAcording2FragForNormalAndExtraForOtherType(index, framenumber, step, frmInfo, FrameInfoColumns.Phase);
                         SignalProperty.ResetRMSPhaseFrequencyFinalValue();
                         CalculateWave(time, frametime, isRMS, forDataTable, SignalProperty, tafazolForSignalView, frequencySignalCalc, amplitudeSignalCalc, phaseSignalCalc, frmInfo.TimeRefrenceFromThisState, index, dontChangeOneStepBefore);
                         // Unless withoutOffset is set, the last fragment's amplitude, phase and
                         // frequency are added as a second component on top of the stepped wave.
                         if (!withoutOffset)
                         {
-                            amplitudeSignalCalc = frmInfo.FragInfoList[frmInfo.FragInfoList.Count - 1].Table[(int)FrameInfoColumns.U1][index];
-                            phaseSignalCalc = frmInfo.FragInfoList[frmInfo.FragInfoList.Count - 1].Table[(int)FrameInfoColumns.THEDA][index];
-                            frequencySignalCalc = frmInfo.FragInfoList[frmInfo.FragInfoList.Count - 1].Table[(int)FrameInfoColumns.FAI][index];
+                            amplitudeSignalCalc = frmInfo.FragInfoList[frmInfo.FragInfoList.Count - 1].Table[(int)FrameInfoColumns.Amplitude][index];
+                            phaseSignalCalc = frmInfo.FragInfoList[frmInfo.FragInfoList.Count - 1].Table[(int)FrameInfoColumns.Phase][index];
+                            frequencySignalCalc = frmInfo.FragInfoList[frmInfo.FragInfoList.Count - 1].Table[(int)FrameInfoColumns.Frequency][index];
                             CalculateWave(time, frametime, isRMS, forDataTable, SignalProperty, tafazolForSignalView, frequencySignalCalc, amplitudeSignalCalc, phaseSignalCalc, frmInfo.TimeRefrenceFromThisState, index, dontChangeOneStepBefore);
                         }
                         break;
@@ -220,24 +220,24 @@ namespace LorroVan.Master
                         if (frmInfo.ContinueLastStateAmplitudeStatus)
                             amp1 = GetAmplitudeOfLastFrame(index, framenumber, dontChangeOneStepBefore);
                         else
-                            amp1 = frmInfo.FragInfoList[0].Table[(int)FrameInfoColumns.U1][index];
+                            amp1 = frmInfo.FragInfoList[0].Table[(int)FrameInfoColumns.Amplitude][index];
 
-                        amp2 = frmInfo.FragInfoList[1].Table[(int)FrameInfoColumns.U1][index];
+                        amp2 = frmInfo.FragInfoList[1].Table[(int)FrameInfoColumns.Amplitude][index];
 
                         // Linear ramp over TimeOut: at frametime = TimeOut / 2 the amplitude is
                         // the midpoint of amp1 and amp2. Frequency ramps the same way between
                         // fragments 0 and 1.
                         amplitudeSignalCalc = (amp1) + ((frametime) / (frmInfo.TimeOut)) * (amp2 - amp1);
-                        frequencySignalCalc = frmInfo.FragInfoList[0].Table[(int)FrameInfoColumns.FAI][index] + ((frametime) / (frmInfo.TimeOut)) * (frmInfo.FragInfoList[1].Table[(int)FrameInfoColumns.FAI][index] - frmInfo.FragInfoList[0].Table[(int)FrameInfoColumns.FAI][index]);
+                        frequencySignalCalc = frmInfo.FragInfoList[0].Table[(int)FrameInfoColumns.Frequency][index] + ((frametime) / (frmInfo.TimeOut)) * (frmInfo.FragInfoList[1].Table[(int)FrameInfoColumns.Frequency][index] - frmInfo.FragInfoList[0].Table[(int)FrameInfoColumns.Frequency][index]);
                         // The phase correction is quadratic in time: 180 * t^2 * slope, with slope
                         // = (f1 - f0) / TimeOut. It integrates a linear frequency ramp into
                         // degrees. It uses absolute time, not frametime.
-                        double summ = 180.0 * time * time * (frmInfo.FragInfoList[1].Table[(int)FrameInfoColumns.FAI][index] - frmInfo.FragInfoList[0].Table[(int)FrameInfoColumns.FAI][index]) / frmInfo.TimeOut;
+                        double summ = 180.0 * time * time * (frmInfo.FragInfoList[1].Table[(int)FrameInfoColumns.Frequency][index] - frmInfo.FragInfoList[0].Table[(int)FrameInfoColumns.Frequency][index]) / frmInfo.TimeOut;
 
                         if (frmInfo.ContinuseFreq)
                             phaseSignalCalc = Mathematics.AngleFullSimplify(TestNear.PhaseAdd[index][framenumber][0] - summ);
                         else
-                            phaseSignalCalc = -summ + (frmInfo.FragInfoList[0].Table[(int)FrameInfoColumns.THEDA][index] + ((frametime) / (frmInfo.TimeOut)) * (frmInfo.FragInfoList[1].Table[(int)FrameInfoColumns.THEDA][index] - frmInfo.FragInfoList[0].Table[(int)FrameInfoColumns.THEDA][index]));
+                            phaseSignalCalc = -summ + (frmInfo.FragInfoList[0].Table[(int)FrameInfoColumns.Phase][index] + ((frametime) / (frmInfo.TimeOut)) * (frmInfo.FragInfoList[1].Table[(int)FrameInfoColumns.Phase][index] - frmInfo.FragInfoList[0].Table[(int)FrameInfoColumns.Phase][index]));
 
                         SignalProperty.ResetRMSPhaseFrequencyFinalValue();
                         CalculateWave(time, frametime, isRMS, forDataTable, SignalProperty, tafazolForSignalView, frequencySignalCalc, amplitudeSignalCalc, phaseSignalCalc, frmInfo.TimeRefrenceFromThisState, index, dontChangeOneStepBefore);
@@ -245,9 +245,9 @@ namespace LorroVan.Master
                         {
                             // Fragment 2 holds the offset component of the ramp, so a ramp frame
                             // must have at least three fragments when offset is on.
-                            amplitudeSignalCalc = frmInfo.FragInfoList[2].Table[(int)FrameInfoColumns.U1][index];
-                            phaseSignalCalc = frmInfo.FragInfoList[2].Table[(int)FrameInfoColumns.THEDA][index];
-                            frequencySignalCalc = frmInfo.FragInfoList[2].Table[(int)FrameInfoColumns.FAI][index];
+                            amplitudeSignalCalc = frmInfo.FragInfoList[2].Table[(int)FrameInfoColumns.Amplitude][index];
+                            phaseSignalCalc = frmInfo.FragInfoList[2].Table[(int)FrameInfoColumns.Phase][index];
+                            frequencySignalCalc = frmInfo.FragInfoList[2].Table[(int)FrameInfoColumns.Frequency][index];
                             CalculateWave(time, frametime, isRMS, forDataTable, SignalProperty, tafazolForSignalView, frequencySignalCalc, amplitudeSignalCalc, phaseSignalCalc, frmInfo.TimeRefrenceFromThisState, index, dontChangeOneStepBefore);
                         }
                         break;
@@ -270,9 +270,9 @@ namespace LorroVan.Master
                         if (frmInfoChangeFrame == null)
                             frmInfoChangeFrame = FinalTestInfo.FrameInfoList[framenumber];
 
-                        amplitudeSignalCalc = frmInfoChangeFrame.FragInfoList[0].Table[(int)FrameInfoColumns.U1][index];
-                        frequencySignalCalc = frmInfoChangeFrame.FragInfoList[0].Table[(int)FrameInfoColumns.FAI][index];
-                        phaseSignalCalc = frmInfoChangeFrame.FragInfoList[0].Table[(int)FrameInfoColumns.THEDA][index];
+                        amplitudeSignalCalc = frmInfoChangeFrame.FragInfoList[0].Table[(int)FrameInfoColumns.Amplitude][index];
+                        frequencySignalCalc = frmInfoChangeFrame.FragInfoList[0].Table[(int)FrameInfoColumns.Frequency][index];
+                        phaseSignalCalc = frmInfoChangeFrame.FragInfoList[0].Table[(int)FrameInfoColumns.Phase][index];
 
                         SignalProperty.ResetRMSPhaseFrequencyFinalValue();
                         CalculateWave(time, frametime, isRMS, forDataTable, SignalProperty, tafazolForSignalView, frequencySignalCalc, amplitudeSignalCalc, phaseSignalCalc, frmInfoChangeFrame.TimeRefrenceFromThisState, index, dontChangeOneStepBefore);
@@ -296,9 +296,9 @@ namespace LorroVan.Master
                             }
 
                                 step += stepPlus;
-                            amplitudeSignalCalc = frmInfo.FragInfoList[step].Table[(int)FrameInfoColumns.U1][index];
-                            frequencySignalCalc = frmInfo.FragInfoList[step].Table[(int)FrameInfoColumns.FAI][index];
-                            phaseSignalCalc = frmInfo.FragInfoList[step].Table[(int)FrameInfoColumns.THEDA][index];
+                            amplitudeSignalCalc = frmInfo.FragInfoList[step].Table[(int)FrameInfoColumns.Amplitude][index];
+                            frequencySignalCalc = frmInfo.FragInfoList[step].Table[(int)FrameInfoColumns.Frequency][index];
+                            phaseSignalCalc = frmInfo.FragInfoList[step].Table[(int)FrameInfoColumns.Phase][index];
 
                             SignalProperty.ResetRMSPhaseFrequencyFinalValue();
                             CalculateWave(time, frametime, isRMS, forDataTable, SignalProperty, tafazolForSignalView, frequencySignalCalc, amplitudeSignalCalc, phaseSignalCalc, frmInfo.TimeRefrenceFromThisState, index, dontChangeOneStepBefore);
@@ -323,14 +323,14 @@ namespace LorroVan.Master
                                     SignalProperty.ResetRMSPhaseFrequencyFinalValue();
                                 }
                                 else
-                                    amplitudeSignalCalc = frmInfo.FragInfoList[i].Table[(int)FrameInfoColumns.U1][index];
+                                    amplitudeSignalCalc = frmInfo.FragInfoList[i].Table[(int)FrameInfoColumns.Amplitude][index];
 
-                                frequencySignalCalc = frmInfo.FragInfoList[i].Table[(int)FrameInfoColumns.FAI][index];
+                                frequencySignalCalc = frmInfo.FragInfoList[i].Table[(int)FrameInfoColumns.Frequency][index];
 
                                 if (frmInfo.ContinuseFreq)
                                     phaseSignalCalc = Mathematics.AngleFullSimplify(TestNear.PhaseAdd[index][framenumber][0]);
                                 else
-                                    phaseSignalCalc = frmInfo.FragInfoList[i].Table[(int)FrameInfoColumns.THEDA][index];
+                                    phaseSignalCalc = frmInfo.FragInfoList[i].Table[(int)FrameInfoColumns.Phase][index];
 
                                 // Synchronizer adjustment applies only to the selected system-2
                                 // signal in mode 1. Amplitude and frequency drift in proportion to

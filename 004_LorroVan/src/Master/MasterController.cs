@@ -3,17 +3,14 @@ using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.Extra;
-using QuareLia.Rio._Base;
 using QuareLia.Rio.ObjectModel;
 using System;
 using System.Collections.Generic;
 using ZedGraph;
-using Device = QuareLia.Rio.Device;
 using DataManager = QuareLia.DataManager;
 using Extra = QuareLia.Extra;
 using LorroVan.AMProSequencer;
 using System.Text;
-using QuareLia.Global.SWS.Settings;
 
 namespace LorroVan.Master
 {
@@ -68,7 +65,7 @@ namespace LorroVan.Master
         public FormatTypes CalculatedFormatType;
         private System.Xml.Linq.XElement bak_roomReportSettings;
 
-        public MasterController(VccArgumentSwitch vccSwitch = null, InitialControllerTypes initialControllerType = InitialControllerTypes.Client) : base(vccSwitch, initialControllerType)
+        public MasterController(VccArgumentSwitch vccSwitch = null, InitialControllerTypes initialControllerType = InitialControllerTypes.Normal) : base(vccSwitch, initialControllerType)
         {
         }
 
@@ -103,7 +100,7 @@ namespace LorroVan.Master
                     return CharacteristicViewData.FaultType;
                 // For DifferentialHarmonics the getter writes back into the cursor, so any stored
                 // value above 3 becomes 3 on the first read. Reading therefore changes state.
-                if (Type == ControllerRoomTypes.DifferentialHarmonics && MagneticCursor.FaultType > 3)
+                if (Type == ControllerRoomTypes.DifferentialHarmonic && MagneticCursor.FaultType > 3)
                     MagneticCursor.FaultType = 3;
                 return MagneticCursor.FaultType;
             }
@@ -116,14 +113,14 @@ namespace LorroVan.Master
                 CurrentFrame.FragMain.FaultType = value;
                 // Check and search lines exist only for the distance and differential rooms, so
                 // they are touched only there.
-                if (Type == ControllerRoomTypes.Distance || Type == ControllerRoomTypes.Differential || Type == ControllerRoomTypes.DifferentialHarmonics)
+                if (Type == ControllerRoomTypes.Distance || Type == ControllerRoomTypes.DifferentialNormal || Type == ControllerRoomTypes.DifferentialHarmonic)
                 {
                     MagneticCheckLine.FaultType = value;
                     MagneticSearchLine.FaultType = value;
                 }
                 // MagneticStability and PickUpDropOff are cast to BaseTestPointElement. They are
                 // set only in the room type that uses them.
-                if (Type == ControllerRoomTypes.Differential)
+                if (Type == ControllerRoomTypes.DifferentialNormal)
                     ((DataManager.BaseTestPointElement)MagneticStability).FaultType = value;
                 if (Type == ControllerRoomTypes.Overcurrent)
                     ((DataManager.BaseTestPointElement)PickUpDropOff).FaultType = value;
@@ -365,10 +362,10 @@ namespace LorroVan.Master
                 case ControllerRoomTypes.VIStarting:
                     str = ((VIStartingFaultTypes)faultTypeIndex).GetDescription();
                     break;
-                case ControllerRoomTypes.Differential:
+                case ControllerRoomTypes.DifferentialNormal:
                     str = ((DifferentialFaultTypes)faultTypeIndex).GetDescription();
                     break;
-                case ControllerRoomTypes.DifferentialHarmonics:
+                case ControllerRoomTypes.DifferentialHarmonic:
                     str = ((DifferentialHarmonicsFaultTypes)faultTypeIndex).GetDescription();
                     break;
                 case ControllerRoomTypes.Overcurrent:
@@ -525,7 +522,7 @@ namespace LorroVan.Master
             //CustomTemplate
             if (newArgument.IsCustomTemplate && newArgument.Devices)
             {
-                XRioData.XRio.Rio.Device.LoadXml(GeneralSettings.DeviceTemplate.GetXml(false));
+                XRioData.XRio.Rio.Device.LoadXml(Global.SWS.Settings.GeneralSettings.DeviceTemplate.GetXml(false));
             }
         }
         protected virtual void InitHardwareConfiguration()
@@ -590,7 +587,7 @@ namespace LorroVan.Master
             // reused by index instead of being added.
             for (Int32 i = 0; i < DataManager.Constants.SendExtraEventListSize; i++)
             {
-                ListSend.Add(new DataManager.AMProSendPacket(null));
+                ListSend.Add(new DataManager.AMProSendPacket((byte[])null));
             }
 
             // Front and rear both start at zero, and both stop flags start false, so a new list is

@@ -5,11 +5,8 @@ using LorroVan.General;
 using LorroVan.Master;
 using QuareLia.DataManager;
 using QuareLia;
-using QuareLia.CalculationMethod;
 using QuareLia.ComponentModel;
-using QuareLia.SystemControl;
 using ZedGraph;
-using QuareLia.ReportFactory;
 
 namespace LorroVan.Medium
 {
@@ -53,13 +50,13 @@ namespace LorroVan.Medium
 
             // When onlyNotResult is true, rows that already hold a result keep their state and
             // assessment. Only untested rows are recalculated.
-            if (onlyNotResult == false || btle.State == TestState.Notested)
+            if (onlyNotResult == false || btle.State == TestState.Not_Tested)
             {
                 CalcSearchLineValues(test, btle);
 
                 // Only the out-of-range and not-tested icons are possible here. Any other state
                 // shows the not-tested icon.
-                DtblSearch[faultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = btle.State == TestState.OutOfRange ? Properties.Resources.outOfRange : Properties.Resources.notTested;
+                DtblSearch[faultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = btle.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.notTested;
                 DtblSearch[faultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new QuareLia.Arithmetic.Content(btle.State.GetDescription(0), XRioData, true);
             }
         }
@@ -274,7 +271,7 @@ namespace LorroVan.Medium
 
             // The PD icon shows not-tested for Notested and out-of-range for every other state,
             // including pass and fail.
-            DtblPD[ocpd.FaultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = ocpd.State == TestState.Notested ? Properties.Resources.notTested : Properties.Resources.outOfRange;
+            DtblPD[ocpd.FaultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = ocpd.State == TestState.Not_Tested ? Properties.Resources.notTested : Properties.Resources.outOfRange;
             DtblPD[ocpd.FaultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new QuareLia.Arithmetic.Content(ocpd.State.GetDescription(0), XRioData, true);
         }
 
@@ -539,7 +536,7 @@ namespace LorroVan.Medium
 
             // State-to-icon mapping: Notested, Passed and OutOfRange each have their own icon, and
             // every other state shows failed.
-            DtblStability[bdns.FaultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = bdns.State == TestState.Notested ? Properties.Resources.notTested : bdns.State == TestState.Passed ? Properties.Resources.passed : bdns.State == TestState.OutOfRange ? Properties.Resources.outOfRange : Properties.Resources.failed;
+            DtblStability[bdns.FaultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = bdns.State == TestState.Not_Tested ? Properties.Resources.notTested : bdns.State == TestState.Passed ? Properties.Resources.passed : bdns.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.failed;
             // Unlike the search and PD tables, the assessment is stored as a plain description
             // string, not a Content object.
             DtblStability[bdns.FaultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = bdns.State.GetDescription(0);

@@ -29,7 +29,7 @@ namespace LorroVan.Medium
             // through data.FaultType rather than the faultType argument, so the icon and text land
             // in the table of the element's own fault type.
             DtblFunction[data.FaultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = data.State == TestState.Tested
-                ? Resources.passed : data.State == TestState.OutOfRange ? Resources.outOfRange : (data.State == TestState.NotTested) ? Resources.notTested : Resources.failed;
+                ? Resources.passed : data.State == TestState.Out_Of_Range ? Resources.outOfRange : (data.State == TestState.Not_Tested) ? Resources.notTested : Resources.failed;
             (DtblFunction[data.FaultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] as Content).SText = data.State.GetDescription();
         }
 

@@ -2,8 +2,6 @@ using LorroVan;
 using LorroVan.Master;
 using QuareLia;
 using QuareLia.DataManager;
-using QuareLia.DLL;
-using MySystem;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -218,7 +216,7 @@ namespace LorroVan.Medium
                             case "ZTForSaveLoadData":
                                 // Only the distance controller type has this data. For any other
                                 // type the element is consumed silently, with no warning added.
-                                if (Type == ControllerRoomTypes.AMProDistance)
+                                if (Type == ControllerRoomTypes.Distance)
                                 {
                                     (this as AMProDistance.AMProDistanceController).ZTForSaveLoadData.LoadXml(_xElement.FirstNode as XElement);
                                     ErrorWarnings.AddRange((this as AMProDistance.AMProDistanceController).ZTForSaveLoadData.ErrorWarnings);

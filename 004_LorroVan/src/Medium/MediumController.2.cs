@@ -10,7 +10,6 @@ using System.Linq;
 using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Tables;
 using QuareLia.Rio;
 
 using ZedGraph;
@@ -23,28 +22,10 @@ using QuareLia.Arithmetic;
 
 using LorroVan.Properties;
 
-using General.AMProSharedForm;
 
-using LorroVan.Medium.Tables;
 #endregion
-    public class MediumController : MasterController
+    public partial class MediumController : MasterController
     {
-        #region Field
-        _Test testNearCloneForRunningTest;
-        #endregion
-
-        #region Fields
-        public List<DataTable> DtblShot { get; set; }
-        public List<DataTable> DtblCheck { get; set; }
-        public TimeRefrences TimeReference { get; set; }
-
-        public bool ShotPassedOnlyActInZone { get; set; }
-
-        public bool TestPassedOnlyActInZones { get; set; }
-
-        public bool PassIfGetAnyTrip { get; set; }
-
-        #endregion
         #region Shot Methods
 
         #region Protected
@@ -192,7 +173,7 @@ using LorroVan.Medium.Tables;
                 {
                     btpe.State = TestState.Failed;
                 }
-                else if (btpe.TestType == TestTypes.S && ShotPassedOnlyActInZone)
+                else if (btpe.TestType == TestTypes.Shot && ShotPassedOnlyActInZone)
                 {
                     CalculateStateBasedTestPassOnlyActInZones(btpe, true);
                 }
@@ -335,10 +316,10 @@ using LorroVan.Medium.Tables;
             Time_SendStartTest_ToSendList = DateTime.Now;
             for (int i = 0; i < testLine.TestFolks.Count; i++)
             {
-                if (testLine.TestType == TestTypes.O || testLine.State == TestState.NotTest)
+                if (testLine.TestType == TestTypes.O || testLine.State == TestState.Not_Tested)
                 {
                     TestFolkElement testFolk = testLine.TestFolks[i];
-                    if (testFolk.SearchState == TestState.NotTest)
+                    if (testFolk.SearchState == TestState.Not_Tested)
                     {
 
                         #region FuncForSearch فاز از نوع سرچ فانکشن پاکسازی نقاط نامربوط
@@ -366,7 +347,7 @@ using LorroVan.Medium.Tables;
                         {
                             for (int n = 0; n < testFolk.TestPointElements.Count; n++)
                             {
-                                testFolk.TestPointElements[n].State = TestState.NotTest;
+                                testFolk.TestPointElements[n].State = TestState.Not_Tested;
                                 testFolk.TestPointElements[n].TestIndex = -1;
                             }
                         }
@@ -378,7 +359,7 @@ using LorroVan.Medium.Tables;
                         for (int j = 0; j < testFolk.TestPointElements.Count; j++)
                         {
                             BaseTestPointElement btpe = testFolk.TestPointElements[j];
-                            if (btpe.State == TestState.NotTest)
+                            if (btpe.State == TestState.Not_Tested)
                             {
                                 // A fresh point (or any N point) takes its list position as its
                                 // send order. A point with index 1 instead pushes the following
@@ -387,7 +368,7 @@ using LorroVan.Medium.Tables;
                                 {
                                     btpe.TestIndex = j;
                                 }
-                                else if (btpe.TestIndex == 1 && testFolk.TestPointElements.Count > j + 1 && testFolk.TestPointElements[j + 1].State == TestState.NotTest)
+                                else if (btpe.TestIndex == 1 && testFolk.TestPointElements.Count > j + 1 && testFolk.TestPointElements[j + 1].State == TestState.Not_Tested)
                                 {
                                     testFolk.TestPointElements[j + 1].TestIndex = 0;
                                     isimportant = true;
@@ -491,12 +472,12 @@ using LorroVan.Medium.Tables;
         {
             if (IsSingleTest)
             {
-                if (SingleTestType == TestTypes.S)
+                if (SingleTestType == TestTypes.Shot)
                 {
                     BaseTestPointElement shot = MagneticCursor;
                     CalcShotPointValues(testNearCloneForRunningTest, shot);
                     shot.TestInfo.Fill(testNearCloneForRunningTest, Type, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
-                    if (shot.State == TestState.NotTest)
+                    if (shot.State == TestState.Not_Tested)
                     {
                         TestPackages.Add(new TestPackage(new TestSet(shot.TestInfo), 0, shot.FaultType, 0));
                     }
@@ -551,7 +532,7 @@ using LorroVan.Medium.Tables;
         /// </summary>
         private void MakeOneShotTest(int i, int j, BaseTestPointElement dtpe)
         {
-            if (dtpe.State == TestState.NotTest)
+            if (dtpe.State == TestState.Not_Tested)
             {
                 Time_SendStartTest_ToSendList = DateTime.Now;
                 CalcShotPointValues(testNearCloneForRunningTest, dtpe);
@@ -587,9 +568,9 @@ using LorroVan.Medium.Tables;
                     for (int j = 0; j < DtblShot[i].Rows.Count; j++)
                     {
                         TestState state = (DtblShot[i].Rows[j][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestPointElement).State;
-                        if (state != TestState.NotTest)
+                        if (state != TestState.Not_Tested)
                         {
-                            if (state != TestState.OutOfRange)
+                            if (state != TestState.Out_Of_Range)
                             {
                                 if (state != TestState.Passed)
                                 {
@@ -630,7 +611,7 @@ using LorroVan.Medium.Tables;
         private void ClearOneShot(_Test TestNearClone, DataRow dr)
         {
             BaseTestPointElement btpe = dr[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestPointElement;
-            if (IsResultReady && btpe.State != TestState.OutOfRange && btpe.State != TestState.NotTest)
+            if (IsResultReady && btpe.State != TestState.Out_Of_Range && btpe.State != TestState.Not_Tested)
             {
                 ClearPoint(btpe);
                 // Only transformer overcurrent recomputes the point values after clearing.
@@ -638,7 +619,7 @@ using LorroVan.Medium.Tables;
                 {
                     CalcShotPointValues(TestNearClone, btpe);
                 }
-                dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = ((btpe.State == TestState.OutOfRange) ? Resources.outOfRange : Resources.notTested);
+                dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = ((btpe.State == TestState.Out_Of_Range) ? Resources.outOfRange : Resources.notTested);
                 btpe.CorrectLineItem();
             }
             (dr[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] as Content).SText = btpe.State.GetDescription(0);
@@ -763,9 +744,9 @@ using LorroVan.Medium.Tables;
                         for (int j = 0; j < DtblCheck[i].Rows.Count; j++)
                         {
                             TestState state = (DtblCheck[i].Rows[j][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestLineElement).State;
-                            if (state != TestState.NotTest)
+                            if (state != TestState.Not_Tested)
                             {
-                                if (state != TestState.OutOfRange)
+                                if (state != TestState.Out_Of_Range)
                                 {
                                     if (state != TestState.Passed)
                                     {
@@ -810,7 +791,7 @@ using LorroVan.Medium.Tables;
                 for (int j = 0; j < btle.TestFolks[0].TestPointElements.Count; j++)
                 {
                     BaseTestPointElement btpe = btle.TestFolks[0].TestPointElements[j];
-                    if (btpe.State != TestState.OutOfRange)
+                    if (btpe.State != TestState.Out_Of_Range)
                     {
                         if (!IsFaildCheckTest || btpe.State != TestState.Passed)
                         {
@@ -829,15 +810,15 @@ using LorroVan.Medium.Tables;
                             btpe.LineItem.Symbol.Border.Color = System.Drawing.Color.Gray;
                             btpe.LineItem.Symbol.Border.Width = 2f;
                             btpe.Comment = "";
-                            btpe.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.Number;
-                            btpe.Dev.TypeOfTextNumber = TypeOfTextNumbers.Number;
-                            btpe.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.Number;
-                            btpe.State = TestState.NotTest;
+                            btpe.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsNumber;
+                            btpe.Dev.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsNumber;
+                            btpe.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsNumber;
+                            btpe.State = TestState.Not_Tested;
                         }
                     }
                 }
                 // The row image follows the line's state, not the state of its points.
-                if ((btle.State == TestState.OutOfRange))
+                if ((btle.State == TestState.Out_Of_Range))
                 {
                     dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Resources.outOfRange;
                 }

@@ -10,14 +10,9 @@ using System.Linq;
 using QuareLia.DataManager;
 using ZedGraph;
 using System.Drawing;
-using static LorroVan.Atlas.SearchTableColumns;
-using static LorroVan.General.MenuElement;
-using QuareLia.LinesEquipement;
 using QuareLia.ComponentModel;
 using QuareLia.Arithmetic;
 using LorroVan.AMProVIStarting;
-using QuareLia.Report;
-using LorroVan.Medium.Atlas;
 
 namespace LorroVan.Medium
 {
@@ -69,7 +64,7 @@ namespace LorroVan.Medium
             if(!IsSingleTest)
             {
                 DataRow dr = DtblCheck[CurrentPackageFaultType].Rows[CurrentPackageRowNumber];
-                dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = currentTestLine.State == TestState.DuringTest ? Resources.DuringTest : (currentTestLine.State == TestState.Passed ? Resources.passed : (currentTestLine.State == TestState.NotTested ? Resources.notTested : (currentTestLine.State == TestState.OutOfRange ? Resources.outOfRange : Resources.failed)));
+                dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = currentTestLine.State == TestState.DuringTest ? Resources.DuringTest : (currentTestLine.State == TestState.Passed ? Resources.passed : (currentTestLine.State == TestState.Not_Tested ? Resources.notTested : (currentTestLine.State == TestState.Out_Of_Range ? Resources.outOfRange : Resources.failed)));
                 (dr[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] as Content).SText = currentTestLine.State.GetDescription();
             }
 			TestNear.State = currentTestPoint.State;
@@ -139,7 +134,7 @@ namespace LorroVan.Medium
 							var state = ((BaseTestLineElement)DtblSearch[ft].Rows[search][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()]).State;
 							// In failed-only mode, rows whose line passed, is out of range or was
 							// never tested are left untouched.
-							if (state == TestState.Passed || state == TestState.OutOfRange || state == TestState.NotTested) continue;
+							if (state == TestState.Passed || state == TestState.Out_Of_Range || state == TestState.Not_Tested) continue;
 							DataRow dr = DtblSearch[ft].Rows[search];
 							ClearOneSearch(TestNearClone, dr);
 						}
@@ -179,7 +174,7 @@ namespace LorroVan.Medium
 					{
 						// Folks that passed or are out of range keep their search results, and
 						// only the others are cleared.
-						if (tle.TestFolks[folk].SearchState == TestState.OutOfRange || tle.TestFolks[folk].SearchState == TestState.Passed) continue;
+						if (tle.TestFolks[folk].SearchState == TestState.Out_Of_Range || tle.TestFolks[folk].SearchState == TestState.Passed) continue;
 						ClearFolkInSeachLine(dr, folk);
 					}
 				}
@@ -191,7 +186,7 @@ namespace LorroVan.Medium
 					tle.SearchCriticalPoints.Clear();
 					for (int folk = 0; folk < tle.TestFolks.Count; folk++)
 					{
-						tle.TestFolks[folk].SearchState = TestState.NotTested;
+						tle.TestFolks[folk].SearchState = TestState.Not_Tested;
 						// Reach is reset inside the folk loop, so a line with no folks keeps its
 						// old reach text.
 						tle.Reach.SText = "";
@@ -200,7 +195,7 @@ namespace LorroVan.Medium
 				}
 				// The image is reset only when results exist. The assessment and reach cells below
 				// are refreshed in every case.
-				dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = tle.State == TestState.OutOfRange ? Resources.outOfRange : Resources.notTested;
+				dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = tle.State == TestState.Out_Of_Range ? Resources.outOfRange : Resources.notTested;
 			}
 			(dr[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] as Content).SText = tle.State.GetDescription();
 			(dr[MutualCheckSearchTableColumns.colReach.ToString()] as Content).SText = tle.Reach.SText;
@@ -226,7 +221,7 @@ namespace LorroVan.Medium
 				// and the current point. That means the pre-search has crossed a zone boundary,
 				// and the search must restart from the passed points. The index of at least 2
 				// keeps the lookback from running off the front of the list.
-				if (currentTestLine.State != TestState.NotTested || (Type == ControllerRoomTypes.DifferentialNormal || Type == ControllerRoomTypes.DifferentialHarmonic) && CurrentInfoTestPointIndex >= 2
+				if (currentTestLine.State != TestState.Not_Tested || (Type == ControllerRoomTypes.DifferentialNormal || Type == ControllerRoomTypes.DifferentialHarmonic) && CurrentInfoTestPointIndex >= 2
 					&& currentTestLine.TestFolks[CurrentSetTestFolkIndex].TestPointElements[CurrentInfoTestPointIndex - 2].ZoneIndex != currentTestLine.TestFolks[CurrentSetTestFolkIndex].TestPointElements[CurrentInfoTestPointIndex - 1].ZoneIndex && currentTestLine.TestFolks[CurrentSetTestFolkIndex].TestPointElements[CurrentInfoTestPointIndex - 2].ZoneIndex != currentTestLine.TestFolks[CurrentSetTestFolkIndex].TestPointElements[CurrentInfoTestPointIndex].ZoneIndex)
 				{
 					// Only passed points of folk 0 become critical points, and each keeps its
@@ -281,7 +276,7 @@ namespace LorroVan.Medium
 				CalculateShotCheckSearchStabilityState(currentTestPoint, isOnlineTestResult);
 				if (currentTestPoint.State == TestState.Passed)
 				{
-					currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.NotTested;
+					currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.Not_Tested;
 					currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchPoints.Add(currentTestPoint);
 					result = true;
 				}
@@ -302,7 +297,7 @@ namespace LorroVan.Medium
 				if (currentTestPoint.State == TestState.Passed)
 				{
 					result = true;
-					currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.NotTested;
+					currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.Not_Tested;
 					currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchPoints.Add(currentTestPoint);
 					// The returned resolution is not used here. Only the first two test points of
 					// the folk are passed.
@@ -338,7 +333,7 @@ namespace LorroVan.Medium
 					}
 					// Only points still NotTested are queued, so a generated point that already
 					// has a state is not sent to the tester.
-					if (sPTestPoint.State==TestState.NotTested)
+					if (sPTestPoint.State==TestState.Not_Tested)
 						TestPackages[CurrentPackageNumberForPackage].TestSets[CurrentSetNumberForPackage].TestInfoList.Add(sPTestPoint.TestInfo);
 
 				}
@@ -366,7 +361,7 @@ namespace LorroVan.Medium
 				if (currentTestPoint.State == TestState.Passed)
 				{
 					currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchPoints.RemoveAt(0);
-					currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.NotTested;
+					currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.Not_Tested;
 					result = true;
 				}
 				else
@@ -381,7 +376,7 @@ namespace LorroVan.Medium
 					if (currentTestPoint.State == TestState.Passed)
 					{
 						currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchPoints.RemoveAt(1);
-						currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.NotTested;
+						currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.Not_Tested;
 						result = true;
 					}
 					else
@@ -408,7 +403,7 @@ namespace LorroVan.Medium
 								{
 									result = true;
 									currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchPoints.RemoveAt(1);
-									currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.NotTested;
+									currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.Not_Tested;
 								}
 							}
 							else
@@ -422,7 +417,7 @@ namespace LorroVan.Medium
 								{
 									result = true;
 									currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchPoints.RemoveAt(0);
-									currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.NotTested;
+									currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.Not_Tested;
 								}
 							}
 						}
@@ -452,7 +447,7 @@ namespace LorroVan.Medium
 						cpeDistanceProtectionDevice.TestInfo.Fill(testNearCloneForRunningTest, Type, Communication.AMTData, TesterSampleRate,
 							TurnOffRelayForWinding);
 						cpeDistanceProtectionDevice.TestInfo.TestPointIndex = cpeDistanceProtectionDevice.TestIndex; 
-						currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.NotTested;
+						currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.Not_Tested;
 						if ((int)TestNear.StartCondition >= 31)
 						{
 							if (!IsFirstPoint)
@@ -464,18 +459,17 @@ namespace LorroVan.Medium
 								cpeDistanceProtectionDevice.TestInfo.HardwareConfigInfo.StartCondition = 21;
 							}
 						}
-						if (cpeDistanceProtectionDevice.State == TestState.NotTested)
+						if (cpeDistanceProtectionDevice.State == TestState.Not_Tested)
 							TestPackages[CurrentPackageNumberForPackage].TestSets[CurrentSetNumberForPackage].TestInfoList.Add(cpeDistanceProtectionDevice.TestInfo);
 					}
 					else
 					{
-						// This is the final point of the folk. The circle is drawn rotated to be
-						// perpendicular to the line, and its size marks the found boundary. It is
+						// This is the final point of the folk. The circle (ZedGraph draws symbols without
+						// rotation) marks the found boundary by its size. It is
 						// set before the generic symbol update below, which skips circles.
 						currentTestPoint.State = isOnlineTestResult ? TestState.DuringTest : TestState.Passed;
 						currentTestPoint.LineItem.Symbol.Type = SymbolType.Circle;
 						currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.Passed;
-						currentTestPoint.LineItem.Symbol.Angle = 90 - currentTestLine.LineElement.Angle;
 						currentTestPoint.LineItem.Symbol.Size = 50;
 						currentTestPoint.LineItem.Symbol.Border.Width = 3;
 						currentTestPoint.LineItem.Symbol.Border.Color = Color.Green;
@@ -511,7 +505,7 @@ namespace LorroVan.Medium
 				if (!IsSingleTest)
 				{
                     DataRow dr = DtblSearch[CurrentPackageFaultType].Rows[CurrentPackageRowNumber];
-                    dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = currentTestLine.State == TestState.DuringTest ? Resources.DuringTest : (currentTestLine.State == TestState.Passed ? Resources.passed : (currentTestLine.State == TestState.NotTested ? Resources.notTested : (currentTestLine.State == TestState.OutOfRange ? Resources.outOfRange : Resources.failed)));
+                    dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = currentTestLine.State == TestState.DuringTest ? Resources.DuringTest : (currentTestLine.State == TestState.Passed ? Resources.passed : (currentTestLine.State == TestState.Not_Tested ? Resources.notTested : (currentTestLine.State == TestState.Out_Of_Range ? Resources.outOfRange : Resources.failed)));
                     (dr[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] as Content).SText = currentTestLine.State.GetDescription();
 					string SReach = "";
 					

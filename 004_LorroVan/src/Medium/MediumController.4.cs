@@ -6,8 +6,6 @@ using QuareLia;
 using QuareLia.DataManager;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
-using QuareLia.GraphManagement;
-using QuareLia.Communications;
 using LorroVan.General;
 using LorroVan.Master;
 
@@ -38,10 +36,10 @@ namespace LorroVan.Medium
 						lineElement.TestFolks[folkNumber].TestPointElements.RemoveAt(i);
 					}
 
-					lineElement.TestFolks[folkNumber].SearchState = TestState.NotTested;
+					lineElement.TestFolks[folkNumber].SearchState = TestState.Not_Tested;
 
 					// The image reflects the whole line's state, not this folk's search state.
-					searchRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = lineElement.State == TestState.Passed ? Properties.Resources.passed : lineElement.State == TestState.NotTested ? Properties.Resources.notTested : lineElement.State == TestState.OutOfRange ? Properties.Resources.outOfRange : Properties.Resources.failed;
+					searchRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = lineElement.State == TestState.Passed ? Properties.Resources.passed : lineElement.State == TestState.Not_Tested ? Properties.Resources.notTested : lineElement.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.failed;
 					((Content)searchRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()]).SText = lineElement.State.GetDescription(0);
 
 					ClearPoint(lineElement.TestFolks[folkNumber].TestPointElements[0]);
@@ -68,16 +66,16 @@ namespace LorroVan.Medium
 
 				if (IsSingleTest)
 				{
-					if (SingleTestType == TestTypes.PD)
+					if (SingleTestType == TestTypes.PickUp_DropOff)
 					{
 						BasePickUpDropOff pickUpDropOff = PickUpDropOff;
 
 						CalcPDPointValues(testNearCloneForRunningTest, pickUpDropOff);
 						pickUpDropOff.TestInfo.HardwareConfigInfo.Load(testNearCloneForRunningTest, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
 
-						if (pickUpDropOff.State == TestState.NotTested)
+						if (pickUpDropOff.State == TestState.Not_Tested)
 						{
-							TestPackages.Add(new TestPackage(new TestSet(pickUpDropOff.TestInfo), (int)TestTypes.PD, pickUpDropOff.FaultType, 0));
+							TestPackages.Add(new TestPackage(new TestSet(pickUpDropOff.TestInfo), (int)TestTypes.PickUp_DropOff, pickUpDropOff.FaultType, 0));
 						}
 
 						// An empty package list here means the single point was already tested, so
@@ -132,16 +130,16 @@ namespace LorroVan.Medium
 		/// </summary>
 		private void MakeOnePDTest(int i, int j, BasePickUpDropOff bpd)
 		{
-			if (bpd.State == TestState.NotTested)
+			if (bpd.State == TestState.Not_Tested)
 			{
 				Time_SendStartTest_ToSendList = System.DateTime.Now;
 
 				CalcPDPointValues(testNearCloneForRunningTest, bpd);
 				bpd.TestInfo.HardwareConfigInfo.Load(testNearCloneForRunningTest, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
-				// For start conditions from Reserved3 up, the first queued point uses condition 21
+				// For start conditions from OnGps_StartTime_NextFull05s (31) up, the first queued point uses condition 21
 				// and later points use the configured value minus 20. IsFirstPoint must be reset
 				// by the caller before a new run.
-				if (TestNear.StartCondition >= StartConditionTypes.Reserved3)
+				if (TestNear.StartCondition >= StartTestConditions.OnGps_StartTime_NextFull05s)
 				{
 					if (!IsFirstPoint)
 					{
@@ -154,7 +152,7 @@ namespace LorroVan.Medium
 
 				}
 
-				TestPackages.Add(new TestPackage(new TestSet(bpd.TestInfo), (int)TestTypes.PD, i, j));
+				TestPackages.Add(new TestPackage(new TestSet(bpd.TestInfo), (int)TestTypes.PickUp_DropOff, i, j));
 
 				IsFirstPoint = false;
 			}
@@ -178,7 +176,7 @@ namespace LorroVan.Medium
 
 						// Failed-only mode skips rows that are untested, out of range or passed,
 						// and resets every other state.
-						if (state == TestState.NotTested || state == TestState.OutOfRange || state == TestState.Passed)
+						if (state == TestState.Not_Tested || state == TestState.Out_Of_Range || state == TestState.Passed)
 						{ }
 						else
 						{
@@ -221,7 +219,7 @@ namespace LorroVan.Medium
 			{
 				CalcPDPointValues(TestNearClone, bpd);
 				ClearPoint(bpd);
-				dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = bpd.State == TestState.OutOfRange ? Properties.Resources.outOfRange : Properties.Resources.notTested;
+				dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = bpd.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.notTested;
 			}
 
 			((Content)dr[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()]).SText = bpd.State.GetDescription(0);
@@ -242,7 +240,7 @@ namespace LorroVan.Medium
 
 			if (!IsSingleTest)
 			{
-				DtblPD[faultTypeNo].Rows[rowNo][MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = bpd.State == TestState.InProgress ? Properties.Resources.DuringTest : bpd.State == TestState.Passed ? Properties.Resources.passed : Properties.Resources.failed;
+				DtblPD[faultTypeNo].Rows[rowNo][MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = bpd.State == TestState.DuringTest ? Properties.Resources.DuringTest : bpd.State == TestState.Passed ? Properties.Resources.passed : Properties.Resources.failed;
 				((Content)DtblPD[faultTypeNo].Rows[rowNo][MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()]).SText = bpd.State.GetDescription(0);
 			}
 
@@ -281,7 +279,7 @@ namespace LorroVan.Medium
 				// here. A later trip count or error figure never overwrites this state.
 				if (transitionCount1 == 0)
 				{
-					opd.State = isOnlineTestResult ? TestState.InProgress : TestState.TimedoutDuringFrame1;
+					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.TimedoutDuringFrame1;
 					opd.CorrectLineItem();
 					return;
 				}
@@ -289,7 +287,7 @@ namespace LorroVan.Medium
 				// stops the same way as for no trip.
 				if (transitionCount1 >= 2)
 				{
-					opd.State = isOnlineTestResult ? TestState.InProgress : TestState.DualTripsDuringFrame1;
+					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.DualTripsDuringFrame1;
 					opd.CorrectLineItem();
 					return;
 				}				
@@ -306,12 +304,12 @@ namespace LorroVan.Medium
 				// value.
 				if (transitionCount2 == 0)
 				{
-					opd.State = isOnlineTestResult ? TestState.InProgress : TestState.TimedoutDuringFrame2;
+					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.TimedoutDuringFrame2;
 					opd.LineItem.Color = System.Drawing.Color.Red;
 				}
 				if (transitionCount2 >= 2)
 				{
-					opd.State = isOnlineTestResult ? TestState.InProgress : TestState.DualTripsDuringFrame2;
+					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.DualTripsDuringFrame2;
 					opd.LineItem.Color = System.Drawing.Color.Red;
 				}				
 				for (int k = 0; k < resultList.Count - 2; k++)
@@ -352,13 +350,13 @@ namespace LorroVan.Medium
 				// limit with no trip. This is an exact double comparison.
 				if (Freq1 == opd.TestInfo.FrameInfoList[1].TimeOut)
 				{
-					opd.State = isOnlineTestResult ? TestState.InProgress : TestState.TimedoutDuringFrame1;
+					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.TimedoutDuringFrame1;
 					opd.CorrectLineItem();
 					return;
 				}
 				if (Freq2 == opd.TestInfo.FrameInfoList[2].TimeOut)
 				{
-					opd.State = isOnlineTestResult ? TestState.InProgress : TestState.TimedoutDuringFrame2;
+					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.TimedoutDuringFrame2;
 					opd.LineItem.Color = System.Drawing.Color.Red;
 					return;
 				}
@@ -424,10 +422,10 @@ namespace LorroVan.Medium
 			if (opd.State == TestState.TimedoutDuringFrame2)
 			{
 				opd.DropoffAct.Value = 0;
-				opd.DropoffAct.TypeOfTextNumber = TypeOfTextNumbers.NonNumeric;
+				opd.DropoffAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly;
 			}
 
-			if (opd.TargetType == PDTargetTypes.Amplitude)
+			if (opd.TargetType == PDTargetTypes.Current)
 			{
 				opd.PickupAct.FormatType = FormatTypes.AmplifierPerUnit3Digits;
 				opd.DropoffAct.FormatType = FormatTypes.AmplifierPerUnit3Digits;
@@ -438,11 +436,11 @@ namespace LorroVan.Medium
 				if (Mathematics.IsInRange(Math.Max(Math.Abs(opd.IPD.Value - opd.PickupAct.Value), Math.Abs((opd.IPD.Value * opd.ResetRatio.Value)
 					- (opd.DropoffAct.Value))), 0, Math.Max(XRioData.XRio.Rio.Overcurrent.General.TolCurrentAbs, (XRioData.XRio.Rio.Overcurrent.General.TolCurrentRel * opd.IPD.Value) / 100), 3))
 				{
-					opd.State = isOnlineTestResult ? TestState.InProgress : TestState.Passed;
+					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.Passed;
 				}
 				else
 				{
-					opd.State = isOnlineTestResult ? TestState.InProgress : TestState.Failed;
+					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.Failed;
 				}
 
 				if ((opd.State != TestState.TimedoutDuringFrame2) && (opd.State != TestState.DualTripsDuringFrame2))
@@ -458,8 +456,8 @@ namespace LorroVan.Medium
 			}
 			else
 			{
-				opd.PickupAct.FormatType = FormatTypes.AngleDegree;
-				opd.DropoffAct.FormatType = FormatTypes.AngleDegree;
+				opd.PickupAct.FormatType = FormatTypes.Angle;
+				opd.DropoffAct.FormatType = FormatTypes.Angle;
 
 				// For angle targets, both pickup and dropoff are compared with DirectionalAngle
 				// against the single angle tolerance. Errors are plain degree differences, and the
@@ -467,18 +465,18 @@ namespace LorroVan.Medium
 				if (Mathematics.IsInRange(Math.Max(Math.Abs(opd.DirectionalAngle.Value - opd.PickupAct.Value),
 					                                  Math.Abs(opd.DirectionalAngle.Value - opd.DropoffAct.Value)), 0, XRioData.XRio.Rio.Overcurrent.General.TolAngle, 3))
 				{
-					opd.State = isOnlineTestResult ? TestState.InProgress : TestState.Passed;
+					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.Passed;
 				}
 				else
 				{
-					opd.State = isOnlineTestResult ? TestState.InProgress : TestState.Failed;
+					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.Failed;
 				}
 
-				opd.RatioPickupDropoff.TypeOfTextNumber = TypeOfTextNumbers.NonNumeric;
+				opd.RatioPickupDropoff.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly;
 				opd.ErrorPickupAct.Value = opd.PickupAct.Value - opd.DirectionalAngle.Value;
-				opd.ErrorPickupAct.FormatType = FormatTypes.AngleDegree;
+				opd.ErrorPickupAct.FormatType = FormatTypes.Angle;
 				opd.ErrorDropoffAct.Value = opd.DropoffAct.Value - opd.DirectionalAngle.Value;
-				opd.ErrorDropoffAct.FormatType = FormatTypes.AngleDegree;
+				opd.ErrorDropoffAct.FormatType = FormatTypes.Angle;
 			}
 
 			opd.CorrectLineItem();
@@ -504,7 +502,7 @@ namespace LorroVan.Medium
 						CalcShotPointValues(testNearCloneForRunningTest, bpd);
 						bpd.TestInfo.Fill(testNearCloneForRunningTest, Type, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
 
-						if (bpd.State == TestState.NotTested)
+						if (bpd.State == TestState.Not_Tested)
 						{
 							TestPackages.Add(new TestPackage(new TestSet(bpd.TestInfo), (int)TestTypes.Stability, bpd.FaultType, 0));
 						}
@@ -555,12 +553,12 @@ namespace LorroVan.Medium
 
 		private void MakeOneStabilityTest(int i, int j, BaseStability bpd)
 		{
-			if (bpd.State == TestState.NotTested)
+			if (bpd.State == TestState.Not_Tested)
 			{
 				CalcStabilityPointValues(testNearCloneForRunningTest, bpd);
 				bpd.TestInfo.Fill(testNearCloneForRunningTest, Type, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
 				// Same first-point start-condition rule as PD.
-				if (TestNear.StartCondition >= StartConditionTypes.Reserved3)
+				if (TestNear.StartCondition >= StartTestConditions.OnGps_StartTime_NextFull05s)
 				{
 					if (!IsFirstPoint)
 					{
@@ -595,7 +593,7 @@ namespace LorroVan.Medium
 					{
 						TestState state = ((BaseTestPointElement)DtblStability[FaultType].Rows[j][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()]).State;
 
-						if (state == TestState.NotTested || state == TestState.OutOfRange || state == TestState.Passed)
+						if (state == TestState.Not_Tested || state == TestState.Out_Of_Range || state == TestState.Passed)
 						{ }
 						else
 						{
@@ -636,7 +634,7 @@ namespace LorroVan.Medium
 			{
 				CalcStabilityPointValues(TestNearClone, bpd);
 				ClearPoint(bpd);
-				dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = bpd.State == TestState.OutOfRange ? Properties.Resources.outOfRange : Properties.Resources.notTested;
+				dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = bpd.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.notTested;
 			}
 
 			((Content)dr[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()]).SText = bpd.StateContent.SText;

@@ -1,11 +1,7 @@
-using LorroVan.Master.Internal;
-using LorroVan.Medium.Internal;
 using QuareLia;
 using QuareLia.Arithmetic;
-using QuareLia.Calculation;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.Trans;
 using LorroVan.Master;
 using System;
 using System.Collections.Generic;
@@ -247,7 +243,7 @@ namespace LorroVan.Medium
                     switch (ts)
                     {
                         case TestState.None:
-                        case TestState.OutOfRange:
+                        case TestState.Out_Of_Range:
                         case TestState.Passed:
                             break;
                         default:
@@ -312,7 +308,7 @@ namespace LorroVan.Medium
 
                 // ClearPoint runs before this, so the image reflects the state after clearing. An
                 // out-of-range point keeps its out-of-range image.
-                dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (stpe.State == TestState.OutOfRange ? Properties.Resources.outOfRange : Properties.Resources.notTested);
+                dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (stpe.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.notTested);
             }
 
             (dr[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] as Content).SText = stpe.StateContent.SText;
@@ -360,11 +356,11 @@ namespace LorroVan.Medium
             if (!isActive)
                 return;
 
-            Add_Data_To_Array(Utilities.ReportAddHeader("Auxiliary Binary Outputs", LevelIncludeNumber.Level2, base.ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+            Add_Data_To_Array(Utilities.ReportAddHeader("Auxiliary Binary Outputs", LevelIncludeNumber.H2, base.ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
 
             RA_inputData.Clear();
-            Add_Data_To_Array(Utilities.ReportAddHeader("Prefault", LevelIncludeNumber.Level3, base.ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+            Add_Data_To_Array(Utilities.ReportAddHeader("Prefault", LevelIncludeNumber.H3, base.ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
             RA_inputData.Add(new List<string> { "Output", "Name","State" });
             // Only active outputs get a row. The number shown is the 1-based output index, so
             // output 0 is listed as 1.
@@ -376,7 +372,7 @@ namespace LorroVan.Medium
             Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(12, 11, false, RA_inputData, new int[] { 40, 200, 200 }));
 
             RA_inputData.Clear();
-            Add_Data_To_Array(Utilities.ReportAddHeader("Fault", LevelIncludeNumber.Level3, base.ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+            Add_Data_To_Array(Utilities.ReportAddHeader("Fault", LevelIncludeNumber.H3, base.ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
             RA_inputData.Add(new List<string> { "Output", "Name", "State" });
             for (int i = 0; i < Constants.BinaryOutputCount; i++)
             {
@@ -386,7 +382,7 @@ namespace LorroVan.Medium
             Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(12, 11, false, RA_inputData, new int[] { 40, 200, 200 }));
 
             RA_inputData.Clear();
-            Add_Data_To_Array(Utilities.ReportAddHeader("Postfault", LevelIncludeNumber.Level3, base.ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+            Add_Data_To_Array(Utilities.ReportAddHeader("Postfault", LevelIncludeNumber.H3, base.ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
             RA_inputData.Add(new List<string> { "Output", "Name", "State" });
             for (int i = 0; i < Constants.BinaryOutputCount; i++)
             {
@@ -443,7 +439,7 @@ namespace LorroVan.Medium
             else if (notTestedCount >= 1)
                 ts = TestState.None;
             else if (outofRangeCount >= 1)
-                ts = TestState.OutOfRange;
+                ts = TestState.Out_Of_Range;
 
             RA_inputData.Add(new List<string> { "", ts.GetDescription(0) });
 
@@ -604,7 +600,7 @@ namespace LorroVan.Medium
             string msg = ___ReportForm_Test_Results_Cursor_Data();
             if (!string.IsNullOrEmpty(msg))
             {
-                msg = Utilities.ReportAddHeader("Cursor Data", LevelIncludeNumber.Level2, base.ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                msg = Utilities.ReportAddHeader("Cursor Data", LevelIncludeNumber.H2, base.ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 
                 Add_Data_To_Array(msg);
             }

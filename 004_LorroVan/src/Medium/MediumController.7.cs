@@ -1,8 +1,7 @@
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using MySystem;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -14,15 +13,8 @@ namespace LorroVan.Medium
     /// Holds the result tables of each test kind, one DataTable per zone; a null list means that
     /// kind is not part of this module and it gets no summary row and no share of the progress.
     /// </summary>
-    public class MediumController : Master.MasterController
+    public partial class MediumController : Master.MasterController
     {
-        public List<DataTable> DtblShot { get; set; }
-        public List<DataTable> DtblCheck { get; set; }
-        public List<DataTable> DtblSearch { get; set; }
-        public List<DataTable> DtblPD { get; set; }
-        public List<DataTable> DtblStability { get; set; }
-
-        public List<string> HarmonicOrders { get; set; }
 
         public virtual void UpdateHarmonicList()
         {
@@ -149,7 +141,7 @@ namespace LorroVan.Medium
                         totalCount += 1;
                         switch ((DtblShot[zoneNumber].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestPointElement).State)
                         {
-                            case TestState.NotTested:
+                            case TestState.Not_Tested:
                                 notTestedCount += 1;
                                 break;
 
@@ -157,11 +149,11 @@ namespace LorroVan.Medium
                                 passedCount += 1;
                                 break;
 
-                            case TestState.Faild:
+                            case TestState.Failed:
                                 faildCount += 1;
                                 break;
 
-                            case TestState.OutOfRange:
+                            case TestState.Out_Of_Range:
                                 outOfRangeCount += 1;
                                 break;
 
@@ -188,7 +180,7 @@ namespace LorroVan.Medium
                         totalCount += 1;
                         switch ((DtblCheck[zoneNumber].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestLineElement).State)
                         {
-                            case TestState.NotTested:
+                            case TestState.Not_Tested:
                                 notTestedCount += 1;
                                 break;
 
@@ -196,11 +188,11 @@ namespace LorroVan.Medium
                                 passedCount += 1;
                                 break;
 
-                            case TestState.Faild:
+                            case TestState.Failed:
                                 faildCount += 1;
                                 break;
 
-                            case TestState.OutOfRange:
+                            case TestState.Out_Of_Range:
                                 outOfRangeCount += 1;
                                 break;
 
@@ -226,7 +218,7 @@ namespace LorroVan.Medium
                         totalCount += 1;
                         switch ((DtblSearch[zoneNumber].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestLineElement).State)
                         {
-                            case TestState.NotTested:
+                            case TestState.Not_Tested:
                                 notTestedCount += 1;
                                 break;
 
@@ -234,11 +226,11 @@ namespace LorroVan.Medium
                                 passedCount += 1;
                                 break;
 
-                            case TestState.Faild:
+                            case TestState.Failed:
                                 faildCount += 1;
                                 break;
 
-                            case TestState.OutOfRange:
+                            case TestState.Out_Of_Range:
                                 outOfRangeCount += 1;
                                 break;
 
@@ -264,7 +256,7 @@ namespace LorroVan.Medium
                         totalCount += 1;
                         switch ((DtblPD[zoneNumber].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestPointElement).State)
                         {
-                            case TestState.NotTested:
+                            case TestState.Not_Tested:
                                 notTestedCount += 1;
                                 break;
 
@@ -272,11 +264,11 @@ namespace LorroVan.Medium
                                 passedCount += 1;
                                 break;
 
-                            case TestState.Faild:
+                            case TestState.Failed:
                                 faildCount += 1;
                                 break;
 
-                            case TestState.OutOfRange:
+                            case TestState.Out_Of_Range:
                                 outOfRangeCount += 1;
                                 break;
 
@@ -302,7 +294,7 @@ namespace LorroVan.Medium
                         totalCount += 1;
                         switch ((DtblStability[zoneNumber].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestPointElement).State)
                         {
-                            case TestState.NotTested:
+                            case TestState.Not_Tested:
                                 notTestedCount += 1;
                                 break;
 
@@ -310,11 +302,11 @@ namespace LorroVan.Medium
                                 passedCount += 1;
                                 break;
 
-                            case TestState.Faild:
+                            case TestState.Failed:
                                 faildCount += 1;
                                 break;
 
-                            case TestState.OutOfRange:
+                            case TestState.Out_Of_Range:
                                 outOfRangeCount += 1;
                                 break;
 
@@ -487,39 +479,39 @@ namespace LorroVan.Medium
             // Current outputs are checked by target instead of by Active. Ia1 gets nominal values
             // only when neither software channel 0 nor channel 3 drives _1I1. The blocks below
             // pair channels 1/4 and 2/5 in the same way.
-            if (HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[0].Target != AnalogOutputI._1I1 && HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[3].Target != AnalogOutputI._1I1)
+            if (!Equals(HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[0].Target, AnalogOutputI._1I1) && !Equals(HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[3].Target, AnalogOutputI._1I1))
             {
                 frag.Ia1AmplitudeDoub = frag.Inom;
                 frag.Ia1PhaseDoub = 0;
                 frag.Ia1FrequencyDoub = RioData.Device.NominalValues.FNom;
             }
 
-            if (HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[1].Target != AnalogOutputI._2I1 && HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[4].Target != AnalogOutputI._2I1)
+            if (!Equals(HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[1].Target, AnalogOutputI._2I1) && !Equals(HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[4].Target, AnalogOutputI._2I1))
             {
                 frag.Ia2AmplitudeDoub = frag.Inom;
                 frag.Ia2PhaseDoub = -120;
                 frag.Ia2FrequencyDoub = RioData.Device.NominalValues.FNom;
             }
-            if (HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[2].Target != AnalogOutputI._3I1 && HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[5].Target != AnalogOutputI._3I1)
+            if (!Equals(HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[2].Target, AnalogOutputI._3I1) && !Equals(HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[5].Target, AnalogOutputI._3I1))
             {
                 frag.Ia3AmplitudeDoub = frag.Inom;
                 frag.Ia3PhaseDoub = 120;
                 frag.Ia3FrequencyDoub = RioData.Device.NominalValues.FNom;
             }
             // Ib1 is checked against _4I2 on the same channels 0 and 3 that are used for Ia1.
-            if (HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[0].Target != AnalogOutputI._4I2 && HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[3].Target != AnalogOutputI._4I2)
+            if (!Equals(HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[0].Target, AnalogOutputI._4I2) && !Equals(HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[3].Target, AnalogOutputI._4I2))
             {
                 frag.Ib1AmplitudeDoub = frag.Inom;
                 frag.Ib1PhaseDoub = 0;
                 frag.Ib1FrequencyDoub = RioData.Device.NominalValues.FNom;
             }
-            if (HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[1].Target != AnalogOutputI._5I2 && HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[4].Target != AnalogOutputI._5I2)
+            if (!Equals(HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[1].Target, AnalogOutputI._5I2) && !Equals(HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[4].Target, AnalogOutputI._5I2))
             {
                 frag.Ib2AmplitudeDoub = frag.Inom;
                 frag.Ib2PhaseDoub = -120;
                 frag.Ib2FrequencyDoub = RioData.Device.NominalValues.FNom;
             }
-            if (HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[2].Target != AnalogOutputI._6I2 && HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[5].Target != AnalogOutputI._6I2)
+            if (!Equals(HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[2].Target, AnalogOutputI._6I2) && !Equals(HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[5].Target, AnalogOutputI._6I2))
             {
                 frag.Ib3AmplitudeDoub = frag.Inom;
                 frag.Ib3PhaseDoub = 120;
@@ -545,12 +537,12 @@ namespace LorroVan.Medium
             AbsoluteSearchResolution = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Dot, 0.5, 10000000000000000, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "AbsoluteSearchResolution", DefaultSelectionBackColor = Color.White };
             RelativeSearchResolution = new Content(GlobalSetting, FormatTypes.Percent, XRioData, TypeOfTextNumbers.Dot, 1, 100) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "RelativeSearchResolution", DefaultSelectionBackColor = Color.White };
             SearchInterval = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Dot, 0.4, 10000000000000000, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "SearchInterval", DefaultSelectionBackColor = Color.White };
-            FaultInceptionAngle = new Content(GlobalSetting, FormatTypes.AngleNonModulo, XRioData, TypeOfTextNumbers.Dot, 0, 10000000000000000, -10000000000000000) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "FaultInceptionAngle", DefaultSelectionBackColor = Color.White };
+            FaultInceptionAngle = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.Dot, 0, 10000000000000000, -10000000000000000) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "FaultInceptionAngle", DefaultSelectionBackColor = Color.White };
             // The point-count value is restricted to the range 4 to 20.
             SearchMaxPointNumber = new Content(GlobalSetting, FormatTypes.FaultInceptionPointsNumber, XRioData, TypeOfTextNumbers.Dot, 12, 20, 4) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "SearchMaxPointNumber", DefaultSelectionBackColor = Color.White };
             // The load current may range from zero up to the first frame's Imax.
             ILoadAmplitude = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.Dot, 0, Imax, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ILoadAmplitude" };
-            ILoadAngle = new Content(GlobalSetting, FormatTypes.AngleModulo, XRioData, TypeOfTextNumbers.Dot, 0, 180, -180) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ILoadAngle" };
+            ILoadAngle = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.Dot, 0, 180, -180) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ILoadAngle" };
             // The object initializer sets Max and Min after the constructor runs, so
             // Constants.DcDelayMax and DcDelayMin replace the limits passed to the constructor.
             DCDelay = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Dot, 0, 10000000000000000, -10000000000000000) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "DCDelay", Max = Constants.DcDelayMax, Min = Constants.DcDelayMin };
@@ -560,17 +552,17 @@ namespace LorroVan.Medium
             // three. For example, 57.7 V becomes about 100 V.
             VoltageLL = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.Dot, xmin * Constants.Sqrt3, xmax * Constants.Sqrt3, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VoltageLL" };
             VoltageVB_Amp = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.Dot, xmin, xmax, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VoltageVB_Amp" };
-            VoltageVB_Phase = new Content(GlobalSetting, FormatTypes.AngleModulo, XRioData, TypeOfTextNumbers.Dot, 0, 360, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VoltageVB_Phase" };
+            VoltageVB_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.Dot, 0, 360, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VoltageVB_Phase" };
             // These fault-time and added-signal values have no XRIO link menu, unlike the settings
             // above.
             MaxFaultTimeAbs = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Dot, 1.5, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeAbs" };
-            MaxFaultTimeRel_AddPercentOfTNom = new Content(GlobalSetting, FormatTypes.TimePercent, XRioData, TypeOfTextNumbers.Dot, 0.1, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeRel_AddPercentOfTNom" };
+            MaxFaultTimeRel_AddPercentOfTNom = new Content(GlobalSetting, FormatTypes.Time_Percent, XRioData, TypeOfTextNumbers.Dot, 0.1, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeRel_AddPercentOfTNom" };
             MaxFaultTimeRel_AddAbsolute = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Dot, 0.1, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeRel_AddAbsolute" };
             MaxFaultTimeRel_NoTripTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Dot, 0.1, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeRel_NoTripTime" };
             DCDecayPhase_AddSignal = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Dot, 0.1, 10000000000000000, -10000000000000000) { Tag = "DCDecayTime_AddSignal" };
             DCDecayAmplitiude_AddSignal = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.Dot, 15, 10000000000000000, -10000000000000000) { Tag = "DCDecayAmplitiude_AddSignal" };
             Amplitude_AddSignal = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.Dot, 0.1, 10000000000000000, -10000000000000000) { Tag = "Amplitude_AddSignal" };
-            Phase_AddSignal = new Content(GlobalSetting, FormatTypes.AngleModulo, XRioData, TypeOfTextNumbers.Dot, 0.1, 10000000000000000, -10000000000000000) { Tag = "Phase_AddSignal" };
+            Phase_AddSignal = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.Dot, 0.1, 10000000000000000, -10000000000000000) { Tag = "Phase_AddSignal" };
         }
 
         /// <summary>
@@ -579,12 +571,12 @@ namespace LorroVan.Medium
         /// </summary>
         public override void OnOnlineOnlineTestResultChange()
         {
-            switch (TestPackages[CurrentPackageNumberForPackage].TestMode)
+            switch ((TestTypes)TestPackages[CurrentPackageNumberForPackage].TestMode)
             {
                 case TestTypes.Shot:
                     UseShotTestResult(true);
                     break;
-                case TestTypes.PD:
+                case TestTypes.PickUp_DropOff:
                     UsePDTestResult(true);
                     break;
                 case TestTypes.Check:

@@ -7,38 +7,18 @@ using System.Linq;
 using LorroVan.General;
 
 using QuareLia;
-using QuareLia.ApplyModification;
 using QuareLia.Arithmetic;
-using QuareLia.Mathematic;
 using QuareLia.DataManager;
-using QuareLia.DeviceController;
-using QuareLia.Forms;
 using QuareLia.Rio;
 using QuareLia.ComponentModel;
 
-using MySystem;
 
 using ZedGraph;
 
 namespace LorroVan.Medium
 {
-    public class MediumController:Master.MasterController 
+    public partial class MediumController:Master.MasterController 
     {
-        public List<System.Data.DataTable> DtblShot { get; set; }
-        public List<System.Data.DataTable> DtblCheck { get; set; }
-        public List<System.Data.DataTable> DtblSearch { get; set; }
-        public int ShotSelectedIndex { get; set; }
-        public int CheckSelectedIndex { get; set; }
-        public int SearchSelectedIndex { get; set; }
-        public int PDSelectedIndex { get; set; }
-        public int StabilitySelectedIndex { get; set; }
-        public int FunctionSelectedIndex { get; set; }
-        public TestViewTabs TestViewSelectedTab { get; set; }
-        public bool IsActiveDCOffsett { get; set; }
-        public bool IsVoltageEnable { get; set; }
-        public bool IsVoltageVBEnable { get; set; }
-        public bool PreFaultCurrentAmplitudeIsFixedCurrent { get; set; }
-        public bool PreFaultCurrentAngleIsFixedAngle { get; set; }
 
 
 
@@ -123,10 +103,10 @@ namespace LorroVan.Medium
             SetFaultTypeOfOtherMagnetic();
             CalculateMagneticCursorShape_Normal();
 
-            if (this.TestViewSelectedTab==MySystem.TestViewTabs.Check)
+            if (this.TestViewSelectedTab==TestViewTabs.Check)
                 CalculateMagneticCheckLine();
 
-            if (this.TestViewSelectedTab == MySystem.TestViewTabs.Search)
+            if (this.TestViewSelectedTab == TestViewTabs.Search)
                 CalculateMagneticSearchLine();
 
         }
@@ -252,10 +232,10 @@ namespace LorroVan.Medium
             this.FunctionSelectedIndex = -1;
             UpdateTestNear();
             CalculateMagneticCursorShape_Normal();
-            if (TestViewSelectedTab == MySystem.TestViewTabs.Check)
+            if (TestViewSelectedTab == TestViewTabs.Check)
                 CalculateMagneticCheckLine();
 
-            if (this.TestViewSelectedTab == MySystem.TestViewTabs.Search)
+            if (this.TestViewSelectedTab == TestViewTabs.Search)
                 CalculateMagneticSearchLine();
 
             UpdateGraphVisibility();
@@ -264,7 +244,7 @@ namespace LorroVan.Medium
         {
 
             MagneticCursor.TestType = testType;
-            this.TestViewSelectedTab = testType;
+            this.TestViewSelectedTab = (TestViewTabs)testType;
             MagneticCursor.FaultType = faultType;
             FaultType = faultType;
             SetFaultTypeOfOtherMagnetic();
@@ -292,7 +272,7 @@ namespace LorroVan.Medium
             // computed afterwards, it would always be false.
             bool flagTestTypeFalutTypeChanged = MagneticCursor.TestType != testType || faultType != FaultType;
             MagneticCursor.TestType = testType;
-            this.TestViewSelectedTab = testType;
+            this.TestViewSelectedTab = (TestViewTabs)testType;
             MagneticCursor.FaultType = faultType;
             FaultType = faultType;
             SetFaultTypeOfOtherMagnetic();
@@ -369,7 +349,7 @@ namespace LorroVan.Medium
             if (tpe.OutputNomDouble >= TestNear.FrameList[1].TriggerSetting.TimeOut.Value && tpe.OutputNomDouble != 1e16)
                 tpe.OutputNom.ReadOnlyColor = Color.LightBlue;
             else
-                tpe.OutputNom.ReadOnlyColor = MySystem.Drawing.SystemColors.Control;
+                tpe.OutputNom.ReadOnlyColor = System.Drawing.SystemColors.Control;
             tpe.CorrectLineItem();
 
         }
@@ -706,7 +686,7 @@ namespace LorroVan.Medium
             // In the Transducer room, fault types whose transducer function is null are skipped.
             // Every fault type index doubles as a TransducerFunctionTypes value.
             for (int faultType = 0; faultType < this.FaultTypeCount; faultType++)
-                if (Type != ControllerRoomTypes.TransducerControllerRoom ||
+                if (Type != ControllerRoomTypes.Transducer ||
                     this.XRioData.XRio.Rio.Transducer.Function((TransducerFunctionTypes)faultType) != null)
                     for (int rowNumber = 0; rowNumber < this.DtblShot[faultType].Rows.Count; rowNumber++)
                         this.RefreshOneRowShot(test, faultType, rowNumber);

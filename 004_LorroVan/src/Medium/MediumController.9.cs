@@ -9,7 +9,6 @@ namespace LorroVan.Medium
     using QuareLia;
     using QuareLia.ComponentModel;
     using QuareLia.Arithmetic;
-    using QuareLia.Searching;
     using QuareLia.DataManager;
     using LorroVan.General;
     using LorroVan.Master;
@@ -420,7 +419,7 @@ namespace LorroVan.Medium
                         eArg.Tag1 =
                             "Adding " + numberOfElements + "th points of " +
                             (selectedFaults.Count * testLineElements.Count) + " points";
-                        eArg.Tag2 = MessageTypes.Infomation;
+                        eArg.Tag2 = MessageTypes.Information;
                         eArg.Tag3 = MessageFormats.General;
                         OnControllerChanged(eArg);
                     }
@@ -464,7 +463,7 @@ namespace LorroVan.Medium
             CalcCheckLineValues(test, tle);
             // Only out-of-range or not-tested is shown here; the row is re-marked as untested
             // after each recalculation.
-            DtblCheck[faultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (tle.State == TestState.OutOfRange) ? Resources.outOfRange : Resources.notTested;
+            DtblCheck[faultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (tle.State == TestState.Out_Of_Range) ? Resources.outOfRange : Resources.notTested;
             DtblCheck[faultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(tle.State.GetDescription(), XRioData, true);
         }
 
@@ -599,7 +598,7 @@ namespace LorroVan.Medium
                 CalcShotPointValues(test, tpe);
                 // Out-of-range points are dropped, so fewer than two may remain and then no folk
                 // is built below.
-                if (tpe.State != TestState.OutOfRange)
+                if (tpe.State != TestState.Out_Of_Range)
                     tle.SearchCriticalPoints.Add(tpe);
             }
             if (tle.SearchCriticalPoints.Count >= 2)
@@ -885,7 +884,7 @@ namespace LorroVan.Medium
                         eArg.Tag1 =
                             "Adding " + numberOfElements + "th points of " +
                             (selectedFaults.Count * testLineElements.Count) + " points";
-                        eArg.Tag2 = MessageTypes.Infomation;
+                        eArg.Tag2 = MessageTypes.Information;
                         eArg.Tag3 = MessageFormats.General;
                         OnControllerChanged(eArg);
                     }

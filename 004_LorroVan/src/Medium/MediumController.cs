@@ -1,7 +1,6 @@
 using QuareLia;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Trigger;
-using QuareLia.Utility;
+using static QuareLia.DataManager.Trigger;
 using System;
 using System.Collections.Generic;
 using ZedGraph;
@@ -68,7 +67,7 @@ namespace LorroVan.Medium
             // Frame 0 of the copy is made to end on a trip and takes over frame 1's trigger logic,
             // binary input conditions and minimum logic time. Frame 0 then trips under the same
             // rules as frame 1.
-            testNearCloneForRunningTest.FrameList[0].TriggerSetting.StateTerminationType = StateTerminationTypes.ByTrip;
+            testNearCloneForRunningTest.FrameList[0].TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
             testNearCloneForRunningTest.FrameList[0].TriggerSetting.Logic = testNearCloneForRunningTest.FrameList[1].TriggerSetting.Logic;
             for (int i = 0; i < Constants.BinaryInputCount; i++)
                 testNearCloneForRunningTest.FrameList[0].TriggerSetting.Conditions[i] = testNearCloneForRunningTest.FrameList[1].TriggerSetting.Conditions[i];
@@ -158,7 +157,7 @@ namespace LorroVan.Medium
                     ControllerChangeEventArgs.Type = ControllerChangeTypes.f01_Abstract_MagneticCursorUpdate_RunNormalTestByDevice;
                     this.FillExternalEventList(ControllerChangeEventArgs);
                 }
-                else if (testMode == TestTypes.PickUpDropOff)
+                else if (testMode == TestTypes.PickUp_DropOff)
                 {
                     if (PDPauseBeforeStart && !PDPauseBeforeStartApplied)
                     {
@@ -314,7 +313,7 @@ namespace LorroVan.Medium
                     ControllerChangeEventArgs.Type = ControllerChangeTypes.f01_Abstract_MagneticSearchLineUpdate_RunSingleTestByDevice;
                     this.FillExternalEventList(ControllerChangeEventArgs);
                 }
-                else if (TestSelected == TestTypes.PickUpDropOff)
+                else if (TestSelected == TestTypes.PickUp_DropOff)
                 {
                     TestNear.ResultDataList = PickUpDropOff.TestInfo.ResultDataList;
                     TestNear.AnalogActualEqualReference(PickUpDropOff.TestInfo.AnalogActualValue);
@@ -348,7 +347,7 @@ namespace LorroVan.Medium
                 case TestTypes.Shot:
                     UseShotTestResult(false);
                     break;
-                case TestTypes.PickUpDropOff:
+                case TestTypes.PickUp_DropOff:
                     UsePDTestResult(false);
                     break;
                 case TestTypes.Check:
@@ -384,7 +383,7 @@ namespace LorroVan.Medium
                     {
                         BaseTestPointElement bPoint = (BaseTestPointElement)DtblShot[j].Rows[i][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
                         if (bPoint.State != TestState.None &&
-                            bPoint.State != TestState.Fail)
+                            bPoint.State != TestState.Failed)
                         {
                             Ans = false;
                             break;
@@ -402,7 +401,7 @@ namespace LorroVan.Medium
                         {
                             BasePickUpDropOff dtpe = (BasePickUpDropOff)DtblPD[j].Rows[i][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
                             if (dtpe.State != TestState.None &&
-                                dtpe.State != TestState.Fail)
+                                dtpe.State != TestState.Failed)
                             {
                                 Ans = false;
                                 break;
@@ -421,7 +420,7 @@ namespace LorroVan.Medium
                             BaseTestLineElement temp = (BaseTestLineElement)DtblCheck[j].Rows[i][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
                             for (int p = 0; p < temp.TestFolks.Count && Ans; p++)
                                 for (int m = 0; m < temp.TestFolks[p].TestPointElements.Count && Ans; m++)
-                                    if (temp.TestFolks[p].TestPointElements[m].State != TestState.None && temp.TestFolks[p].TestPointElements[m].State != TestState.Fail)
+                                    if (temp.TestFolks[p].TestPointElements[m].State != TestState.None && temp.TestFolks[p].TestPointElements[m].State != TestState.Failed)
                                     {
                                         Ans = false;
                                         break;
@@ -429,7 +428,7 @@ namespace LorroVan.Medium
                         }
                     }
                     // Synchrocheck rooms check function rows in place of search rows.
-                    if (Type != ControllerRoomTypes.Synchrocheck)
+                    if (Type != ControllerRoomTypes.Synchronizer)
                     {
                         for (int j = 0; j < FaultTypeCount && Ans; j++)
                         {
@@ -438,7 +437,7 @@ namespace LorroVan.Medium
                                 BaseTestLineElement temp = (BaseTestLineElement)DtblSearch[j].Rows[i][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
                                 for (int p = 0; p < temp.TestFolks.Count && Ans; p++)
                                     for (int m = 0; m < temp.TestFolks[p].TestPointElements.Count && Ans; m++)
-                                        if (temp.TestFolks[p].TestPointElements[m].State != TestState.None && temp.TestFolks[p].TestPointElements[m].State != TestState.Fail)
+                                        if (temp.TestFolks[p].TestPointElements[m].State != TestState.None && temp.TestFolks[p].TestPointElements[m].State != TestState.Failed)
                                         {
                                             Ans = false;
                                             break;
@@ -446,7 +445,7 @@ namespace LorroVan.Medium
                             }
                         }
                     }
-                    else if (Type == ControllerRoomTypes.Synchrocheck)
+                    else if (Type == ControllerRoomTypes.Synchronizer)
                     {
                         for (int j = 0; j < FaultTypeCount && Ans; j++)
                         {
@@ -454,7 +453,7 @@ namespace LorroVan.Medium
                             {
                                 BaseTestPointElement btpe = (BaseTestPointElement)DtblFunction[j].Rows[i][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
                                 if (btpe.State != TestState.None &&
-                                    btpe.State != TestState.Fail)
+                                    btpe.State != TestState.Failed)
                                 {
                                     Ans = false;
                                     break;
@@ -470,7 +469,7 @@ namespace LorroVan.Medium
                             {
                                 BaseTestPointElement btpe = (BaseTestPointElement)DtblStability[j].Rows[i][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
                                 if (btpe.State != TestState.None &&
-                                    btpe.State != TestState.Fail)
+                                    btpe.State != TestState.Failed)
                                 {
                                     Ans = false;
                                     break;
@@ -506,7 +505,7 @@ namespace LorroVan.Medium
                 }
                 this.ClearCheck();
                 this.ClearSearch();
-                if (Type == ControllerRoomTypes.Synchrocheck)
+                if (Type == ControllerRoomTypes.Synchronizer)
                 {
                     this.ClearFunction();
                 }
@@ -560,10 +559,10 @@ namespace LorroVan.Medium
             btpe.LineItem.Symbol.Border.Color = System.Drawing.Color.Gray;
             btpe.LineItem.Symbol.Border.Width = 2;
             btpe.Comment = "";
-            btpe.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.NotHaveValue;
+            btpe.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
             btpe.OutputAct.PositiveInfinityValue = (btpe is TransducerTestPointElement) ? "na" : "No-Trip";
-            btpe.Dev.TypeOfTextNumber = TypeOfTextNumbers.NotHaveValue;
-            btpe.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.NotHaveValue;
+            btpe.Dev.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
+            btpe.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
             btpe.State = TestState.None;
         }
 
@@ -574,10 +573,10 @@ namespace LorroVan.Medium
             OvercurrentPickupDropoff btpe = dtpe as OvercurrentPickupDropoff;
             btpe.TestInfo.ResultDataList.Clear();
             btpe.TestInfo.AnalogActualValue.Clear();
-            btpe.PickupAct.TypeOfTextNumber = TypeOfTextNumbers.NotHaveValue;
-            btpe.DropoffAct.TypeOfTextNumber = TypeOfTextNumbers.NotHaveValue;
-            btpe.ErrorPickupAct.TypeOfTextNumber = TypeOfTextNumbers.NotHaveValue;
-            btpe.ErrorDropoffAct.TypeOfTextNumber = TypeOfTextNumbers.NotHaveValue;
+            btpe.PickupAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
+            btpe.DropoffAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
+            btpe.ErrorPickupAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
+            btpe.ErrorDropoffAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
             btpe.CorrectLineItem();
             btpe.State = TestState.None;
         }
@@ -589,9 +588,9 @@ namespace LorroVan.Medium
             DifferentialNormalStability btpe = dtpe as DifferentialNormalStability;
             btpe.TestInfo.ResultDataList.Clear();
             btpe.TestInfo.AnalogActualValue.Clear();
-            btpe.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.NotHaveValue;
-            btpe.Dev.TypeOfTextNumber = TypeOfTextNumbers.NotHaveValue;
-            btpe.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.NotHaveValue;
+            btpe.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
+            btpe.Dev.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
+            btpe.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
             btpe.State = TestState.None;
             // The line item is corrected after the state is reset to None.
             btpe.CorrectLineItem();

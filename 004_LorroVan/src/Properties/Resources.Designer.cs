@@ -2,15 +2,15 @@ namespace LorroVan.Properties {
     public class Resources {
         
         public static object outOfRange;
-        public static MySystem.Drawing.Bitmap passed;
-        public static MySystem.Drawing.Bitmap failed;
+        public static System.Drawing.Bitmap passed;
+        public static System.Drawing.Bitmap failed;
         private static global::System.Globalization.CultureInfo resourceCulture;
 
-        internal static MySystem.Drawing.Bitmap notTested
+        internal static System.Drawing.Bitmap notTested
         {
             get
             {
-                return new MySystem.Drawing.Bitmap();
+                return new System.Drawing.Bitmap(1, 1);
             }
         }
 

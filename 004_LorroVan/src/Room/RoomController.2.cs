@@ -1,7 +1,6 @@
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.Interfaces;
-using MySystem.Graph;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -8,8 +8,6 @@ using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.Extra;
 using QuareLia.Interfaces;
-using AMTCDA.Lib;
-using MySystem.Graph;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -43,7 +41,7 @@ namespace LorroVan.Room
         public void OnControllerChanged(OnControllerChangeEventArgs e)
         {
             #region General
-            if (InitialControllerType != InitialControllerTypes._00_Normal)
+            if (InitialControllerType != InitialControllerTypes.Normal)
             {
                 return;
             }
@@ -570,10 +568,10 @@ namespace LorroVan.Room
                                 case VCCOrderTypes.StartTest:
                                     if (IsTestRunning == false && 
                                         Communication.IsConnected == true && 
-                                        RoomSummary.RoomState == RoomStates._100)
+                                        (int)RoomSummary.RoomState == (int)StartStopClearStates._100)
                                     {
                                         (this as MasterController).CalibrationSignalForCalibration = -1;
-                                        (this as MasterController).CalibrationTypeForCalibration = CalibrationType.Undefine;
+                                        (this as MasterController).CalibrationTypeForCalibration = CalibrationType.None;
                                         (this as MasterController).StaticOutput = false;
                                         if (PreStartTest(SelectModeOfStates.betweenStates) == true)
                                         {
@@ -827,7 +825,7 @@ namespace LorroVan.Room
             return AMPro_DialogResult.OK;
         }
       
-        public RoomController(VccArgumentSwitch vccSwitch = null, InitialControllerTypes initialControllerType = InitialControllerTypes._00_Normal)
+        public RoomController(VccArgumentSwitch vccSwitch = null, InitialControllerTypes initialControllerType = InitialControllerTypes.Normal)
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
 
@@ -940,23 +938,23 @@ namespace LorroVan.Room
         {
             get
             {
-                return InitialControllerType == InitialControllerTypes.Report_RealTime ||
-                       InitialControllerType == InitialControllerTypes.Report_RoomFileData ||
-                       InitialControllerType == InitialControllerTypes.Report_CalculatedAndLissajousSignals;
+                return InitialControllerType == InitialControllerTypes.ForReportCurrentState ||
+                       InitialControllerType == InitialControllerTypes.ForReport ||
+                       InitialControllerType == InitialControllerTypes.ForReportCalculatedAndLissajousSignals;
             }
         }
         public bool ForReportCalculatedAndLissajousSignals
         {
             get
             {
-                return InitialControllerType == InitialControllerTypes.Report_CalculatedAndLissajousSignals;
+                return InitialControllerType == InitialControllerTypes.ForReportCalculatedAndLissajousSignals;
             }
         }
         public bool ForExportComtrade
         {
             get
             {
-                return InitialControllerType == InitialControllerTypes.ExportComtrade;
+                return InitialControllerType == InitialControllerTypes.ForExportComtrade;
             }
         }
 
@@ -1273,7 +1271,7 @@ namespace LorroVan.Room
 
         #region ByDevice Event
 
-        private void Communication_Changed(object sender, AMTCDA.Lib.AMTDeviceControllerChangeEventArgs e)
+        private void Communication_Changed(object sender, AMTDeviceControllerChangeEventArgs e)
         {
             switch (e.Type)
             {
@@ -1333,7 +1331,7 @@ namespace LorroVan.Room
 
             SetOldRoomFile();
            
-            if (ForReport == false && InitialControllerType != InitialControllerTypes.GetReport)
+            if (ForReport == false && InitialControllerType != InitialControllerTypes.WhitoutTimerAndSyncThread)
             {
                 CreateAutoSave(false);
 
@@ -1408,7 +1406,7 @@ namespace LorroVan.Room
                 ListSendFront = 0;
                 ListSendRear = 0;
                 Wait_SyncAnalyzeOrStartAnalyzeOrHardwareFinished = false;
-                Block_Quick_Stuff = BlockQuickTypes.Non;
+                Block_Quick_Stuff = BlockQuickTypes.None;
             }
         }
         #endregion
@@ -1476,7 +1474,7 @@ namespace LorroVan.Room
         {
             //Communication
             ErrorWarnings = new List<ErrorWarning>();
-            Communication = new IntercommunicationController(ForReport || InitialControllerType == InitialControllerTypes.GetReport, this);
+            Communication = new IntercommunicationController(ForReport || InitialControllerType == InitialControllerTypes.WhitoutTimerAndSyncThread, this);
             Communication.Changed += Communication_Changed;
             Communication.Parent = this;
 
@@ -1632,7 +1630,7 @@ namespace LorroVan.Room
             {
                 if (reportText != "-1")
                 {
-                    RequestVccOrders(reportState: (int)RoomReportStates.UpdatingReportIsFinished);
+                    RequestVccOrders(reportState: (int)RoomReportStates.ReportIsReady);
                   
                     File.WriteAllText(Constants.Path_Rooming_Elvotec_TempFolder + Path.GetFileName(WorkSpace) + "Report", reportText);
                     File.WriteAllText(Constants.Path_Rooming_Elvotec_TempFolder + Path.GetFileName(WorkSpace) + "Summary", GetSummeryOfRoom().ToString());
@@ -1641,7 +1639,7 @@ namespace LorroVan.Room
                     Utilities.Diagnostics_Print("RoomController ==>> GenerateReport");
                     if (VccSwitch.ExportReport == false)
                     {
-                        RequestVccOrders(reportState: (int)RoomReportStates.NoReport);
+                        RequestVccOrders(reportState: (int)RoomReportStates.None);
                     }
                     else
                     {
@@ -1650,7 +1648,7 @@ namespace LorroVan.Room
                 } 
                 else
                 {
-                    RequestVccOrders(reportState: (int)RoomReportStates.ErrorInUpdateReport);
+                    RequestVccOrders(reportState: (int)RoomReportStates.Failure);
                 }
 
             }

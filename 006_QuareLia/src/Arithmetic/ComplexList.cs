@@ -2,6 +2,7 @@ using QuareLia.DataManager;
 using QuareLia.Interfaces;
 using System;
 using System.Collections.Generic;
+using System.Xml.Linq;
 
 namespace QuareLia.Arithmetic
 {
@@ -101,6 +102,40 @@ namespace QuareLia.Arithmetic
         public void Add(double x, double y)
         {
             Add(new Complex(x, y));
+        }
+        #endregion
+
+        #region IXmlProvider
+        public void ClearErrors()
+        {
+            ErrorWarnings.Clear();
+        }
+
+        public List<ErrorWarning> GetErrors()
+        {
+            return ErrorWarnings;
+        }
+
+        /// <summary>
+        /// One child element per item, inside an element named by Tag.
+        /// </summary>
+        public XElement GetXml(bool forReport = false)
+        {
+            XElement element = new XElement(XName.Get(string.IsNullOrEmpty(Tag) ? "ComplexList" : Tag));
+            foreach (Complex c in this)
+                element.Add(c.GetXml());
+            return element;
+        }
+
+        public void LoadXml(XElement xElement)
+        {
+            Clear();
+            foreach (XElement e in xElement.Elements())
+            {
+                Complex c = new Complex();
+                ErrorWarnings.AddRange(c.LoadXml(e));
+                Add(c);
+            }
         }
         #endregion
 

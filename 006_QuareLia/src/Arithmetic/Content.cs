@@ -9,7 +9,7 @@ using QuareLia.DataManager;
 using QuareLia.ComponentModel;
 using QuareLia.Rio.ObjectModel;
 using System.Xml.Linq;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 
 namespace QuareLia.Arithmetic
 {
@@ -170,7 +170,7 @@ namespace QuareLia.Arithmetic
         #endregion
 
         #region TextAlignment       
-        public MySystem.Windows.Forms.DataGridViewContentAlignment TextAlignment { get; set; }
+        public System.Windows.Forms.DataGridViewContentAlignment TextAlignment { get; set; }
         #endregion
  
         #region Filter
@@ -980,7 +980,7 @@ namespace QuareLia.Arithmetic
             ErrorWarnings = new List<ErrorWarning>();
             MenuItemNames = new List<string>();
             ToolTipText = "";
-            DefaultBackColor = MySystem.Drawing.SystemColors.Window;
+            DefaultBackColor = System.Drawing.SystemColors.Window;
             DefaultSelectionBackColor = System.Drawing.Color.Silver;
             DefaultSelectionForeColor = System.Drawing.Color.Black;
             DefaultForeColor = System.Drawing.Color.Black;
@@ -989,7 +989,7 @@ namespace QuareLia.Arithmetic
             LinkColor = Constants.LinkColor;
             BrokenColor = Constants.BrokenColor;
             ErrorColor = Constants.ErrorColor;
-            ReadOnlyColor = MySystem.Drawing.SystemColors.Control;
+            ReadOnlyColor = System.Drawing.SystemColors.Control;
             ShowError = true;
             Filter = "";
             ManualMultiplier = Multipliers.NoMultiplier;
@@ -1003,7 +1003,7 @@ namespace QuareLia.Arithmetic
 
         #region Content(format, typesOfTextNumber, sValue, max, min, readOnly, losChar, unit)
 
-        public Content(GlobalSetting globalSetting, FormatTypes format, XRioDataContainer xRioData, TypeOfTextNumbers typesOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty, double sValue = 0, double max = 10000000000000000.0, double min = -10000000000000000.0, bool readOnly = false, string positiveInfinityValue = "na", string negativeInfinityValue = "na", string linkAddress = "", bool useManulaMultiplier = false)
+        public Content(GlobalSetting GlobalSetting, FormatTypes format, XRioDataContainer xRioData, TypeOfTextNumbers typesOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty, double sValue = 0, double max = 10000000000000000.0, double min = -10000000000000000.0, bool readOnly = false, string positiveInfinityValue = "na", string negativeInfinityValue = "na", string linkAddress = "", bool useManulaMultiplier = false)
             : this()
         {
             XRioData = xRioData;
@@ -1011,7 +1011,7 @@ namespace QuareLia.Arithmetic
             // The type must be set before the custom unit setters run, because they refuse to
             // change anything for a type other than CustomRio.
             Type_Det_Rio_Custom = Type_Det_Rio_Custom_s.det_Ft;
-            this.formatType = format; this.GlobalSetting = globalSetting; this.typeOfTextNumber = typesOfTextNumber;
+            this.formatType = format; this.GlobalSetting = GlobalSetting; this.typeOfTextNumber = typesOfTextNumber;
             InitialContent(sValue, max, min, readOnly, positiveInfinityValue, negativeInfinityValue, useManulaMultiplier);
 
             CustomText = "";
@@ -1040,7 +1040,7 @@ namespace QuareLia.Arithmetic
         public Content(string sText, bool readOnly = false)
             : this()
         {
-            TextAlignment = MySystem.Windows.Forms.DataGridViewContentAlignment.TopLeft;
+            TextAlignment = System.Windows.Forms.DataGridViewContentAlignment.TopLeft;
             typeOfTextNumber = TypeOfTextNumbers.Text;
             // SText is assigned only after typeOfTextNumber is set to Text, because SetSText
             // expects a text content.
@@ -1062,7 +1062,7 @@ namespace QuareLia.Arithmetic
         {
             XRioData = xRioData;
 
-            TextAlignment = MySystem.Windows.Forms.DataGridViewContentAlignment.TopLeft;
+            TextAlignment = System.Windows.Forms.DataGridViewContentAlignment.TopLeft;
             typeOfTextNumber = TypeOfTextNumbers.Text;
             this.SText = sText; this.ReadOnly = readOnly;
 
@@ -1185,7 +1185,7 @@ namespace QuareLia.Arithmetic
 
         void InitialContent(double sValue, double max, double min, bool readOnly, string positiveInfinityValue, string negativeInfinityValue, bool useManulaMultiplier, Multipliers manualMultiPlier = Multipliers.NoMultiplier)
         {
-            TextAlignment = MySystem.Windows.Forms.DataGridViewContentAlignment.TopRight;
+            TextAlignment = System.Windows.Forms.DataGridViewContentAlignment.TopRight;
             this.maximum = max; this.minimum = min; this._Value = sValue; this.stext = "";
             this.ReadOnly = readOnly;
             PositiveInfinityValue = positiveInfinityValue;
@@ -2059,7 +2059,7 @@ namespace QuareLia.Arithmetic
 
             // An unknown unit shows a message box and falls back to NoUnit_Double without changing
             // FormatType.
-            MySystem.Windows.Forms.MessageBox.Show("Unknown Format Type!", "Error", MySystem.Windows.Forms.MessageBoxButtons.OK, MySystem.Windows.Forms.MessageBoxIcon.Error);
+            System.Windows.Forms.MessageBox.Show("Unknown Format Type!", "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             return FormatTypes.NoUnit_Double;
         }
         #endregion

@@ -188,7 +188,7 @@ namespace QuareLia.Arithmetic
             return Angle;
         }
 
-        public static double Angle180(double Angle)
+        public static double Angle180(this double Angle)
         {
             // NaN, infinity and exactly ±1E+16 are returned as they stand; other values are folded
             // into -180..180, so 190 gives -170.

@@ -32,6 +32,14 @@ namespace QuareLia.ComponentModel
     public static class PropertyExtentions
     {
         /// <summary>
+        /// Casts the object to T (throws InvalidCastException when it is not a T).
+        /// </summary>
+        public static T To<T>(this object obj)
+        {
+            return (T)obj;
+        }
+
+        /// <summary>
         /// Returns null when the property has no PropertyDescriptionAttribute; with a null sender,
         /// Value is left null.
         /// </summary>

@@ -1,5 +1,5 @@
 using QuareLia.DataManager;
-using MySystem.Media;
+using System.Media;
 using System;
 using System.IO;
 using System.Net.NetworkInformation;
@@ -184,7 +184,7 @@ namespace QuareLia.ConnectionManager
         /// errors such as timeouts are swallowed between tries. It returns null if not connected or
         /// no reply arrives.
         /// </summary>
-        public DorvaVioRecievePacket SendAndReceive(byte[] packet)
+        public AMProRecievePacket SendAndReceive(byte[] packet)
         {
             lock (this)
             {
@@ -195,7 +195,7 @@ namespace QuareLia.ConnectionManager
                     // 290000 bytes bounds both a single read and a reassembled sync packet.
                     byte[] data = new byte[290000];
                     int recievedByte = 0;
-                    DorvaVioRecievePacket recievePacket = null;
+                    AMProRecievePacket recievePacket = null;
                     stream.Write(packet, 0, packet.Length);
                     stream.Flush();
 
@@ -224,7 +224,7 @@ namespace QuareLia.ConnectionManager
 
                             if (recievedByte > 0)
                             {
-                                recievePacket = new DorvaVioRecievePacket(data, recievedByte);
+                                recievePacket = new AMProRecievePacket(data, recievedByte);
 
                                 int total = recievedByte;
                                 // A sync reply can span several reads. Its declared total length
@@ -256,7 +256,7 @@ namespace QuareLia.ConnectionManager
                                         total += recievedByte;
                                     }
 
-                                    recievePacket = new DorvaVioRecievePacket(dt, total);
+                                    recievePacket = new AMProRecievePacket(dt, total);
                                 }
 
                                 // Only sync or start replies go through the setter. Other replies

@@ -1,5 +1,4 @@
 using QuareLia.Arithmetic;
-using QuareLia.Check;
 using QuareLia.ComponentModel;
 using QuareLia.Interfaces;
 using System;

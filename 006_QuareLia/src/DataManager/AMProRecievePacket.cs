@@ -1,5 +1,4 @@
 using System;
-using MyLibrary.Tool;
 
 namespace QuareLia.DataManager
 {

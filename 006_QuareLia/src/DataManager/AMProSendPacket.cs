@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 
 namespace QuareLia.DataManager
 {

@@ -3,7 +3,6 @@ using QuareLia;
 using QuareLia.ComponentModel;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using QuareLia.Arithmetic.ArithmeticContent;
 using QuareLia.Interfaces;
 using QuareLia.Arithmetic;
 

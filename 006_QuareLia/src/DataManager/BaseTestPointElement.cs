@@ -31,6 +31,19 @@ namespace QuareLia.DataManager
         /// </summary>
         public string Label { get; set; }
         /// <summary>
+        /// Test point graphic (ZedGraph curve with one point at Position)
+        /// </summary>
+        public LineItem LineItem { get; set; }
+        /// <summary>
+        /// Second graphic of the test point (e.g. the pick-up/drop-off or test range curve)
+        /// </summary>
+        public LineItem LineItem2 { get; set; }
+        /// <summary>
+        /// Graphic of the directional point of overcurrent test points (test current at the
+        /// directional angle)
+        /// </summary>
+        public LineItem DirectionalLineItem { get; set; }
+        /// <summary>
         /// Test point graphic is visible or not (to be selected or not)
         /// </summary>
         public virtual bool IsVisible { get { return LineItem.IsVisible; } set { LineItem.IsVisible = value; } }
@@ -528,13 +541,13 @@ namespace QuareLia.DataManager
             Dev = new Arithmetic.Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty)
             {
                 ReadOnly = true,
-                ErrorColor = MySystem.Drawing.SystemColors.Control,
+                ErrorColor = System.Drawing.SystemColors.Control,
                 PositiveInfinityValue = "na"
             };
             Dev_Sec = new Arithmetic.Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty)
             {
                 ReadOnly = true,
-                ErrorColor = MySystem.Drawing.SystemColors.Control,
+                ErrorColor = System.Drawing.SystemColors.Control,
                 PositiveInfinityValue = "na"
             };
 

@@ -16,8 +16,8 @@ namespace QuareLia.DataManager
         /// <summary> True if target is active, false otherwise. </summary>
         public bool Active
         {
-            // Any target other than None counts as active.
-            get { return Target != BinaryOutputContactTargets.None; }
+            // Any target other than Not_Used counts as active.
+            get { return Target != BinaryOutputContactTargets.Not_Used; }
         }
 
         /// <summary> Identifying contacts for example 'B#: Name'</summary>

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using QuareLia.Arithmetic;
-using QuareLia.AOVTest;
-using QuareLia.FO;
 using QuareLia.Interfaces;
 
 namespace QuareLia.DataManager

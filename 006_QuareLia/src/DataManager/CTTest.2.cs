@@ -4,20 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Xml.Linq;
-using QuareLia.GalririaXRIO;
 using QuareLia.ComponentModel;
-using QuareLia.Config;
 using QuareLia.Interfaces;
-using QuareLia.Language;
-using QuareLia.LogFileManager;
-using QuareLia.TestData;
-using QuareLia.TestReport;
-using QuareLia.TestReport.QTester;
-using QuareLia.UControls;
-using QuareLia.UForms;
-using desUsb;
-using MySystem;
-using LogFile;
 
 #endregion
 
@@ -574,7 +562,7 @@ namespace QuareLia.DataManager
                 TimeTest_Or_ResTime = 30;
                 StepNumber =  10;
 
-				Assess_Excitation = Assessment.Not_Tested;
+				Assess_Excitation = PolAssessment.Not_Tested;
 				// Starts with the same 4 value as the test object's default MaxRct.
 				Exc_ActRct = 4;
 				CorrectionFactor = 1;
@@ -690,7 +678,7 @@ namespace QuareLia.DataManager
 			public double IPrim_for_Saturation_CT{ get; set; }
 		    public double VExcTime{ get; set; }
             public double Calc_Vexc_Nominal {get; set; }
-			public Assessment Assess_Excitation{ get; set; }
+			public PolAssessment Assess_Excitation{ get; set; }
 			public double Exc_ActRct{ get; set; }
 			public double EquivalentVMax{ get; set; } //area
 			public bool ExtraData{ get; set; }

@@ -156,7 +156,7 @@ namespace QuareLia.DataManager
                                 case "Assess_Excitation":
                                     // A stored "Passed" is read as ManualPass. Every other text
                                     // must match an Assessment member exactly.
-                                    Assess_Excitation = (Assessment)Enum.Parse(typeof(Assessment), childElement.Value == "Passed" ? "ManualPass" : childElement.Value);
+                                    Assess_Excitation = (PolAssessment)Enum.Parse(typeof(PolAssessment), childElement.Value == "Passed" ? "ManualPass" : childElement.Value);
                                     break;
                                 // The first label in each pair like this is an older element name.
                                 // GetXml always writes the second one.

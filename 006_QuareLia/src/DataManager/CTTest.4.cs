@@ -245,8 +245,8 @@ namespace QuareLia.DataManager
                 NomPhase = 0;
                 Ampermeter = CTMeaurmentType.Automatic;
                 CalibrationState = true;
-                RatioAssess = Assessment.Not_Tested;
-                PhaseAssess = Assessment.Not_Tested;
+                RatioAssess = PolAssessment.Not_Tested;
+                PhaseAssess = PolAssessment.Not_Tested;
                 PolAssess = PolAssessment.Not_Tested;
                 DontChangeHardwareSettings = false;
             }
@@ -416,11 +416,11 @@ namespace QuareLia.DataManager
                                     break;
                                 case "RatioAssess":
                                     // Compatibility for older xml files (to convert Passed to ManualPass) - 220912
-                                    RatioAssess = (Assessment)Enum.Parse(typeof(Assessment), xEl.Value == "Passed" ? "ManualPass" : xEl.Value);
+                                    RatioAssess = (PolAssessment)Enum.Parse(typeof(PolAssessment), xEl.Value == "Passed" ? "ManualPass" : xEl.Value);
                                     break;
                                 case "PhaseAssess":
                                     // Compatibility for older xml files (to convert Passed to ManualPass) - 220912
-                                    PhaseAssess = (Assessment)Enum.Parse(typeof(Assessment), xEl.Value == "Passed" ? "ManualPass" : xEl.Value);
+                                    PhaseAssess = (PolAssessment)Enum.Parse(typeof(PolAssessment), xEl.Value == "Passed" ? "ManualPass" : xEl.Value);
                                     break;
                                 case "PolAssess":
                                     PolAssess = (PolAssessment)Enum.Parse(typeof(PolAssessment), xEl.Value);
@@ -627,12 +627,12 @@ namespace QuareLia.DataManager
             /// <summary>
             /// Transformer Ratio state
             /// </summary>
-            public Assessment RatioAssess
+            public PolAssessment RatioAssess
             { get; set; }
             /// <summary>
             /// Phase Angle state
             /// </summary>
-            public Assessment PhaseAssess
+            public PolAssessment PhaseAssess
             { get; set; }
             /// <summary>
             /// Polarity state
@@ -1046,8 +1046,8 @@ namespace QuareLia.DataManager
                 PolarityPhaseNom = 90.0;
                 CalibrationState = true;
                 DontChangeHardwareSettings = false;
-                RatioAssess = Assessment.Not_Tested;
-                PhaseAssess = Assessment.Not_Tested;
+                RatioAssess = PolAssessment.Not_Tested;
+                PhaseAssess = PolAssessment.Not_Tested;
                 PolAssess = PolAssessment.Not_Tested;
                 VoltageMeasurmentMode = CBResistanceVMM.Bin10_200mV;
             }
@@ -1199,10 +1199,10 @@ namespace QuareLia.DataManager
                                 // ManualPass here, so such a value must be a valid Assessment name
                                 // or the load stops.
                                 case "RatioAssess":
-                                    RatioAssess = (Assessment)Enum.Parse(typeof(Assessment), xEl.Value);
+                                    RatioAssess = (PolAssessment)Enum.Parse(typeof(PolAssessment), xEl.Value);
                                     break;
                                 case "PhaseAssess":
-                                    PhaseAssess = (Assessment)Enum.Parse(typeof(Assessment), xEl.Value);
+                                    PhaseAssess = (PolAssessment)Enum.Parse(typeof(PolAssessment), xEl.Value);
                                     break;
                                 case "PolAssess":
                                     PolAssess = (PolAssessment)Enum.Parse(typeof(PolAssessment), xEl.Value);
@@ -1241,121 +1241,6 @@ namespace QuareLia.DataManager
         /////////////////////////////////////////////////////////////////////////////////////////////////////// 
         public partial class CT_SecondaryBurden_WithCurrent : IDisposable, ICloneable, IXmlProvider, IErrorWarningProvider
         {
-            #region Properties
-            public List<ErrorWarning> ErrorWarnings
-            {
-                get;
-                set;
-            }
-            public XRioDataContainer XRioData
-            { get; set; }
-            public HardwareConfiguration HardwareData
-            { get; set; }
-            public GlobalSetting GlobalSetting
-            { get; set; }
-            /// <summary>
-            /// Test CT_SecondaryBurden_WithCurrent
-            /// </summary>
-            public CT_TestObject TestObject
-            { get; set; }
-            /// <summary>
-            /// 1 Test Current In Amper
-            /// </summary>
-            public double Itest
-            {
-                get;
-                set;
-            }
-            /// <summary>
-            /// 2 State Time In Seconds
-            /// </summary>
-            public double StateTime
-            {
-                get;
-                set;
-            }
-            /// <summary>
-            /// 3 Impedance In Ohm
-            /// </summary>
-            public double Impedance
-            {
-                get;
-                set;
-            }
-            /// <summary>
-            /// 4 Power In VA
-            /// </summary>
-            public double Power
-            {
-                get;
-                set;
-            }
-            /// <summary>
-            /// 4 Power_watt In Watt
-            /// </summary>
-            public double Power_Watt
-            {
-                get;
-                set;
-            }
-            /// <summary>
-            /// 5 Angle
-            /// </summary>
-            public double Angle
-            {
-                get;
-                set;
-            }
-            /// <summary>
-            /// 6 Real Part In Ohm
-            /// </summary>
-            public double R
-            {
-                get;
-                set;
-            }
-            /// <summary>
-            /// 7 Imaginary Part In Ohm
-            /// </summary>
-            public double X
-            {
-                get;
-                set;
-            }
-            /// <summary>
-            /// 8 Injected Current In Amper
-            /// </summary>
-            public double Iinj
-            {
-                get;
-                set;
-            }
-            /// <summary>
-            /// 9 Measured Voltage In Volt
-            /// </summary>
-            public double Vmeas
-            {
-                get;
-                set;
-            }
-            /// <summary>
-            ///10 Inductance
-            /// </summary>
-            public double L
-            {
-                get;
-                set;
-            }
-            /// <summary>
-            /// 13 DontChangeHardwareSettings
-            /// </summary>
-            public bool DontChangeHardwareSettings
-            {
-                get;
-                set;
-            }
-            #endregion
-
             #region Constructors
             /// <summary>
             /// The burden test defaults to a 5 s state time. Calc_ItestBurden sets the test current

@@ -13,7 +13,7 @@ namespace QuareLia.DataManager
         /// Holds one secondary-burden measurement. Scalars are copied by value, while XRioData,
         /// HardwareData, GlobalSetting and TestObject are shared by reference with any copy.
         /// </summary>
-        public class CT_SecondaryBurden_WithCurrent : IDisposable, ICloneable, IXmlProvider, IErrorWarningProvider
+        public partial class CT_SecondaryBurden_WithCurrent : IDisposable, ICloneable, IXmlProvider, IErrorWarningProvider
         {
             public List<ErrorWarning> ErrorWarnings { get; set; }
             public XRioDataContainer XRioData { get; set; }

@@ -1,4 +1,3 @@
-using MySystem;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -156,7 +155,7 @@ namespace QuareLia.DataManager
             /// <summary>
             /// Assessment
             /// </summary>
-            public Assessment Assessment { get; set; }
+            public PolAssessment Assessment { get; set; }
             #endregion
 
             #region _Constructor
@@ -179,7 +178,7 @@ namespace QuareLia.DataManager
                 // "na", unlike the other quantities.
                 this.Rdev = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "Infinity");
                 this.TempManufacturer = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Temperature, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na");
-                this.Assessment = Assessment.Not_Tested;
+                this.Assessment = PolAssessment.Not_Tested;
             }
 
             /// <summary>
@@ -326,7 +325,7 @@ namespace QuareLia.DataManager
                                     TempManufacturer.LoadXml(subElement.FirstNode as XElement);
                                     break;
                                 case "Assessment":
-                                    Assessment assessment = Assessment.Not_Tested;
+                                    PolAssessment assessment = PolAssessment.Not_Tested;
                                     // Spaces are turned into underscores so text such as "Not
                                     // Tested" matches the enum member Not_Tested. If parsing
                                     // fails, the current Assessment is kept unchanged.
@@ -599,12 +598,12 @@ return TestState.Failed;
                             // The table cell receives the TestState description text, while the
                             // result object receives the Assessment enum value.
                             dt_CT_Resistance.Rows[i][colCTResistance.colAssessment.ToString()] = ComponentModel.EnumExtentions.GetDescription(TestState.Passed, 0);
-                            res.Assessment = Assessment.Passed;
+                            res.Assessment = PolAssessment.Passed;
                         }
                         else
                         {
                             dt_CT_Resistance.Rows[i][colCTResistance.colAssessment.ToString()] = ComponentModel.EnumExtentions.GetDescription(TestState.Failed, 0);
-                            res.Assessment = Assessment.Failed;
+                            res.Assessment = PolAssessment.Failed;
                         }
                     }
                 }
@@ -775,7 +774,7 @@ return TestState.Failed;
                                 // comparison.
                                 firstRes.Rcorr.Value = this.Rref;
                                 firstRes.Rdev.Value = this.Rdev;
-                                firstRes.Assessment = Assessment.Passed;
+                                firstRes.Assessment = PolAssessment.Passed;
                             }
                             subElement = (XElement)subElement.NextNode;
                         }
@@ -855,8 +854,8 @@ return TestState.Failed;
             public CTMeaurmentType Ampermeter { get; set; }
             public Polarity Pol { get; set; }
             public bool CalibrationState { get; set; }
-            public Assessment RatioAssess { get; set; }
-            public Assessment PhaseAssess { get; set; }
+            public PolAssessment RatioAssess { get; set; }
+            public PolAssessment PhaseAssess { get; set; }
             public PolAssessment PolAssess { get; set; }
 
             /// <summary>

@@ -1094,7 +1094,7 @@ namespace QuareLia.DataManager
                 // The deviation content is given the text "Infinity", in the same argument
                 // position the other fields use for their defaults.
                 Rdev = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true, "Infinity");
-                this.Assessment = Assessment.Not_Tested;
+                this.Assessment = PolAssessment.Not_Tested;
             }
 
             //COPY CONSTRUCTOR
@@ -1143,7 +1143,7 @@ namespace QuareLia.DataManager
                 Rmeas.Value = 0;
                 Rcorr.Value = 0;
                 Rdev.Value = 0;
-                this.Assessment = Assessment.Not_Tested;
+                this.Assessment = PolAssessment.Not_Tested;
             }
             /// <summary>
             /// Copies values into the Content instances this row already has, unlike the copy
@@ -1181,7 +1181,7 @@ namespace QuareLia.DataManager
             public Arithmetic.Content Rmeas { get; set; }
             public Arithmetic.Content Rcorr { get; set; }
             public Arithmetic.Content Rdev { get; set; }
-            public Assessment Assessment { get; set; }
+            public PolAssessment Assessment { get; set; }
             #endregion Properties
 
             #region :::::::: ICloneable Members ::::::::
@@ -1344,7 +1344,7 @@ namespace QuareLia.DataManager
                                     this.Rdev.LoadXml(node.FirstNode as XElement);
                                     break;
                                 case "Assessment":
-                                    this.Assessment = (Assessment)Enum.Parse(typeof(Assessment), node.Value);
+                                    this.Assessment = (PolAssessment)Enum.Parse(typeof(PolAssessment), node.Value);
                                     break;
                                 default:
                                     ErrorWarnings.Add(
@@ -2913,7 +2913,7 @@ namespace QuareLia.DataManager
                 // PolCheck starts as the description of Not_Tested. CVTAssessment later writes the
                 // enum name (ToString), not the description.
                 PolCheck = TestState.Not_Tested.GetDescription();
-                this.Assessment = Assessment.Not_Tested;
+                this.Assessment = PolAssessment.Not_Tested;
             }
 
             //COPY CONSTRUCTOR
@@ -3003,7 +3003,7 @@ namespace QuareLia.DataManager
                 PhaseAct.Value = 0;
                 PhaseDev.Value = 00;
                 this.PolCheck = TestState.Not_Tested.GetDescription();
-                this.Assessment = Assessment.Not_Tested;
+                this.Assessment = PolAssessment.Not_Tested;
             }
 
             #endregion Constructrors
@@ -3025,7 +3025,7 @@ namespace QuareLia.DataManager
             public Arithmetic.Content PhaseAct { get; set; }
             public Arithmetic.Content PhaseDev { get; set; }
             public string PolCheck { get; set; }
-            public Assessment Assessment { get; set; }
+            public PolAssessment Assessment { get; set; }
             #endregion Properties
 
             #region :::::::: ICloneable Members ::::::::
@@ -3233,7 +3233,7 @@ namespace QuareLia.DataManager
                                     this.PolCheck = node.Value;
                                     break;
                                 case "Assessment":
-                                    Assessment ass = Assessment.Not_Tested;
+                                    PolAssessment ass = PolAssessment.Not_Tested;
                                     // An Assessment name that cannot be parsed leaves Not_Tested
                                     // in place instead of throwing.
                                     Enum.TryParse(node.Value, out ass);
@@ -3950,15 +3950,15 @@ namespace QuareLia.DataManager
                             && phaseDevM >= Math.Abs(data.PhaseDev.Value))
                             && (ratioDeviationP >= Math.Abs(data.RatioDev.Value)
                             && phaseDevP >= Math.Abs(data.PhaseDev.Value))
-                            ? Assessment.Passed : Assessment.Failed;
+                            ? PolAssessment.Passed : PolAssessment.Failed;
                         if (this.ChoiceAssessment == CVTRatioAssessment.Measurning)
                             data.Assessment = (ratioDeviationM >= Math.Abs(data.RatioDev.Value)
                             && phaseDevM >= Math.Abs(data.PhaseDev.Value)
-                            ? Assessment.Passed : Assessment.Failed);
+                            ? PolAssessment.Passed : PolAssessment.Failed);
                         if(this.ChoiceAssessment == CVTRatioAssessment.Protection)
                             data.Assessment = (ratioDeviationP >= Math.Abs(data.RatioDev.Value)
                             && phaseDevP >= Math.Abs(data.PhaseDev.Value)
-                            ? Assessment.Passed : Assessment.Failed);
+                            ? PolAssessment.Passed : PolAssessment.Failed);
  
                         #region Polarity
                         // Polarity passes when the actual phase is strictly between -45 and +45

@@ -5,7 +5,7 @@ using ZedGraph;
 using System.IO;
 using System.Text;
 using System.Linq;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 using System.Drawing;
 using QuareLia.ComponentModel;
 using QuareLia.Arithmetic;
@@ -1685,7 +1685,7 @@ namespace QuareLia.DataManager
                                                     {
                                                         if (element.FirstNode is XElement)
                                                         {
-                                                            Arithmetic.Content content = new Arithmetic.Content(this.GlobalSetting, Arithmetic.FormatTypes.Percent_ForComtradeSignalScale, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16) { DefaultBackColor = (row[ComtradeDTBLAnalogColumnName.colScale.ToString()] as Arithmetic.Content).DefaultBackColor };
+                                                            Arithmetic.Content content = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_ForComtradeSignalScale, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16) { DefaultBackColor = (row[ComtradeDTBLAnalogColumnName.colScale.ToString()] as Arithmetic.Content).DefaultBackColor };
                                                             content.LoadXml(element.FirstNode as XElement);
                                                             row[ComtradeDTBLAnalogColumnName.colScale.ToString()] = content;
                                                         }

@@ -1738,8 +1738,8 @@ namespace QuareLia.DataManager
         /// Same unchecked ARGB cast as above, with opaque alpha.
         /// </summary>
         public static Color DefaultTextBackColorOfGroupBox { get; } = Color.FromArgb(unchecked((int)(0xFFF0F0F0)));
-        private static MySystem.Drawing.Font defaultFontOfGroupBox = null;
-        public static MySystem.Drawing.Font DefaultFontOfGroupBox { get => defaultFontOfGroupBox; }
+        private static System.Drawing.Font defaultFontOfGroupBox = null;
+        public static System.Drawing.Font DefaultFontOfGroupBox { get => defaultFontOfGroupBox; }
         #endregion "For Box Group"
         //******************************************************************************    
 
@@ -3249,6 +3249,136 @@ namespace QuareLia.DataManager
             }
         }
         #endregion "For Overcurrent"
+        #region "Report tree labels and element names"
+        /// <summary>
+        /// Texts of the report tree nodes; they read as the words of their names, like the
+        /// literal node texts of the other report settings.
+        /// </summary>
+        public const string StringAMProOvercurrentReportForms = "AMProOvercurrent";
+        public const string StringAbstractTitle_s = "Abstract";
+        public const string StringTestState_s = "Test State";
+        public const string StringSummary_s = "Summary";
+        public const string StringDetail_s = "Detail";
+        public const string StringDateAndTime_s = "Date and Time";
+        public const string StringFormatType_s = "Format Type";
+        public const string StringPersian_s = "Persian";
+        public const string StringChristian_s = "Christian";
+        public const string StringCases_s = "Cases";
+        public const string StringStartDateAndTime_s = "Start Date and Time";
+        public const string StringEndDateAndTime_s = "End Date and Time";
+        public const string StringTimeElapsed_s = "Time Elapsed";
+        public const string StringReportDateAndTime = "Report Date and Time";
+        public const string StringLocation_s = "Location";
+        public const string StringTestModule_s = "Test Module";
+        public const string StringComment = "Comment";
+        public const string StringTestedBy = "Tested By";
+        public const string StringTestObjectGeneralData_s = "Test Object - General Data";
+        public const string StringDeviceSettings_s = "Device Settings";
+        public const string StringSubstationBay_s = "Substation/Bay";
+        public const string StringDevice_s = "Device";
+        public const string StringNominalValue_s = "Nominal Value";
+        public const string StringResidualVoltageCurrentFactors_s = "Residual Voltage/Current Factors";
+        public const string StringLimitsTitle_s = "Limits";
+        public const string StringDebounceDeglitchFilters_s = "Debounce/Deglitch Filters";
+        public const string StringOverloadDetection_s = "Overload Detection";
+        public const string StringOtherRIOFunctions_s = "Other RIO Functions";
+        public const string StringTestObjectOvercurrentParameters_s = "Test Object - Overcurrent Parameters";
+        public const string StringCharacteristicsTitle_s = "Characteristics";
+        public const string StringElements_s = "Elements";
+        public const string StringDirectionalPlane_s = "Directional Plane";
+        public const string StringTolerancesReport_s = "Tolerances";
+        public const string StringCustomReport_s = "Custom Report";
+        public const string StringHardwareConfiguration_s = "Hardware Configuration";
+        public const string StringTestEquipment_s = "Test Equipment";
+        public const string StringHardwareCheck_s = "Hardware Check";
+        public const string StringAnalogOutputs_s = "Analog Outputs";
+        public const string StringBinaryAnalogInputs_s = "Binary/Analog Inputs";
+        public const string StringBinaryOutputs_s = "Binary Outputs";
+        public const string StringAnalogDCInput_s = "Analog DC Input";
+        public const string StringLinkedXRIOReferences_s = "Linked XRIO References";
+        public const string StringTestSettings_s = "Test Settings";
+        public const string StringFaultInception_s = "Fault Inception";
+        public const string StringTimes_s = "Times";
+        public const string StringOther_s = "Other";
+        public const string StringPickUpDropOffContact_s = "PickUp/DropOff Contact";
+        public const string StringAuxiliaryBinaryOutputs_s = "Auxiliary Binary Outputs";
+        public const string StringTriggerDetails_s = "Trigger Details";
+        public const string StringTestResults_s = "Test Results";
+        public const string StringShotTest_s = "Shot Test";
+        public const string StringTable_s = "Table";
+        public const string StringShortTable_s = "Short Table";
+        public const string StringCharacteristicPlane_s = "Characteristic Plane";
+        public const string StringSignalView_s = "Signal View";
+        public const string StringVectorView_s = "Vector View";
+        public const string StringCursorData_s = "Cursor Data";
+        public const string StringDCPowerGraph_s = "DC Power Graph";
+        public const string StringFinalShots_s = "Final Shots";
+        public const string StringPickupDropOffTest_s = "Pickup/DropOff Test";
+        public const string StringL1E_s = "L1-E";
+        public const string StringL2E_s = "L2-E";
+        public const string StringL3E_s = "L3-E";
+        public const string StringL1L2_s = "L1L2";
+        public const string StringL2L3_s = "L2L3";
+        public const string StringL3L1_s = "L3L1";
+        public const string StringL1L2L3_s = "L1L2L3";
+        public const string StringL1_s = "L1";
+        public const string StringL2_s = "L2";
+        public const string StringL3_s = "L3";
+        public const string StringI2_s = "I2";
+        public const string StringI30String = "3I0";
+        /// <summary>
+        /// XML element names; each is the name of what it stores.
+        /// </summary>
+        public const string BinaryOutputHardwareConfiguration = "BinaryOutputHardwareConfiguration";
+        public const string XRio_Block_Report = "XRio_Block_Report";
+        public const string isSelected = "isSelected";
+        public const string title = "title";
+        public const string table = "table";
+        #endregion "Report tree labels and element names"
+
+        #region "Test defaults"
+        /// <summary>
+        /// The value RIO parameters take as their unbounded limit, the same 1e16 the other
+        /// parameter blocks use.
+        /// </summary>
+        public const double RioInfinity = DoubleMax;
+        /// <summary>
+        /// Degrees to radians.
+        /// </summary>
+        public const double ToRad = Math.PI / 180.0;
+        /// <summary>
+        /// The prefault frame is the first frame of a test.
+        /// </summary>
+        public const int IndexFramePrefault = 0;
+        /// <summary>
+        /// Trigger conditions of binary inputs 1 to 8.
+        /// </summary>
+        public const int C00 = 0, C01 = 1, C02 = 2, C03 = 3, C04 = 4, C05 = 5, C06 = 6, C07 = 7;
+        /// <summary>
+        /// The column of the CT excitation extra data that holds the whole result object.
+        /// </summary>
+        public static string VALUE_COL => CTExctExtraDataColumn.colObject.ToString();
+        /// <summary>
+        /// The "Of" entry that refers a test point to the largest reach of all zones.
+        /// </summary>
+        public const string OfZones = "All zones";
+        /// <summary>
+        /// Search settings of a distance test: resolution in ohm, search interval and longest
+        /// fault time in seconds.
+        /// </summary>
+        public const double DefaultAbsoluteResolution = 0.05;
+        public const double DefaultSearchInterval = 0.2;
+        public const double DefaultMaxFaultTimeAbs = 2;
+        /// <summary>
+        /// Test current and voltage of a distance test start at 0 and may reach the largest
+        /// output of the test set (32 A per current output, 450 V per voltage output).
+        /// </summary>
+        public const double DefaultMinCurrentITest = 0;
+        public const double DefaultMaxCurrentITest = 32;
+        public const double DefaultMinVTest = 0;
+        public const double DefaultMaxVOutput = 450;
+        public const double MinLimitToAutoMode = 0;
+        #endregion "Test defaults"
         //******************************************************************************    
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Linq;
-using MySystem;
 using QuareLia.DataManager.DifferentialHarmonicReport;
 
 namespace QuareLia.DataManager
@@ -60,52 +59,52 @@ namespace QuareLia.DataManager
         /// Builds the fixed tree of report sections that a user can tick. A new tree is returned on
         /// every call, so no node is shared between settings instances.
         /// </summary>
-        protected override MySystem.Windows.Forms.TreeNode InitReportTree()
+        protected override System.Windows.Forms.TreeNode InitReportTree()
         {
-            MySystem.Windows.Forms.TreeNode reportTreeNode = new MySystem.Windows.Forms.TreeNode();
-            reportTreeNode = new MySystem.Windows.Forms.TreeNode("Summary");
-            MySystem.Windows.Forms.TreeNode treeNode2 = new MySystem.Windows.Forms.TreeNode("Detail");
+            System.Windows.Forms.TreeNode reportTreeNode = new System.Windows.Forms.TreeNode();
+            reportTreeNode = new System.Windows.Forms.TreeNode("Summary");
+            System.Windows.Forms.TreeNode treeNode2 = new System.Windows.Forms.TreeNode("Detail");
             // A child node has to be created before the parent whose array lists it, so the nodes
             // are built from the leaves upward to the root.
-            MySystem.Windows.Forms.TreeNode treeNode3 = new MySystem.Windows.Forms.TreeNode("Test State", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode3 = new System.Windows.Forms.TreeNode("Test State", new System.Windows.Forms.TreeNode[] {
             reportTreeNode,
             treeNode2});
-            MySystem.Windows.Forms.TreeNode treeNode4 = new MySystem.Windows.Forms.TreeNode("Persian");
-            MySystem.Windows.Forms.TreeNode treeNode5 = new MySystem.Windows.Forms.TreeNode("Christian");
-            MySystem.Windows.Forms.TreeNode treeNode6 = new MySystem.Windows.Forms.TreeNode("Format Type", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode4 = new System.Windows.Forms.TreeNode("Persian");
+            System.Windows.Forms.TreeNode treeNode5 = new System.Windows.Forms.TreeNode("Christian");
+            System.Windows.Forms.TreeNode treeNode6 = new System.Windows.Forms.TreeNode("Format Type", new System.Windows.Forms.TreeNode[] {
             treeNode4,
             treeNode5});
-            MySystem.Windows.Forms.TreeNode treeNode7 = new MySystem.Windows.Forms.TreeNode("Start Date and Time");
-            MySystem.Windows.Forms.TreeNode treeNode8 = new MySystem.Windows.Forms.TreeNode("End Date and Time");
-            MySystem.Windows.Forms.TreeNode treeNode9 = new MySystem.Windows.Forms.TreeNode("Time Elapsed");
-            MySystem.Windows.Forms.TreeNode treeNode10 = new MySystem.Windows.Forms.TreeNode("Report Date and Time");
-            MySystem.Windows.Forms.TreeNode treeNode11 = new MySystem.Windows.Forms.TreeNode("Cases", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode7 = new System.Windows.Forms.TreeNode("Start Date and Time");
+            System.Windows.Forms.TreeNode treeNode8 = new System.Windows.Forms.TreeNode("End Date and Time");
+            System.Windows.Forms.TreeNode treeNode9 = new System.Windows.Forms.TreeNode("Time Elapsed");
+            System.Windows.Forms.TreeNode treeNode10 = new System.Windows.Forms.TreeNode("Report Date and Time");
+            System.Windows.Forms.TreeNode treeNode11 = new System.Windows.Forms.TreeNode("Cases", new System.Windows.Forms.TreeNode[] {
             treeNode7,
             treeNode8,
             treeNode9,
             treeNode10});
-            MySystem.Windows.Forms.TreeNode treeNode12 = new MySystem.Windows.Forms.TreeNode("Date and Time", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode12 = new System.Windows.Forms.TreeNode("Date and Time", new System.Windows.Forms.TreeNode[] {
             treeNode6,
             treeNode11});
-            MySystem.Windows.Forms.TreeNode treeNode13 = new MySystem.Windows.Forms.TreeNode("Location");
-            MySystem.Windows.Forms.TreeNode treeNode14 = new MySystem.Windows.Forms.TreeNode("Test Module");
-            MySystem.Windows.Forms.TreeNode treeNode15 = new MySystem.Windows.Forms.TreeNode("Comment");
-            MySystem.Windows.Forms.TreeNode treeNode16 = new MySystem.Windows.Forms.TreeNode("Tested By");
-            MySystem.Windows.Forms.TreeNode treeNode17 = new MySystem.Windows.Forms.TreeNode("Abstract", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode13 = new System.Windows.Forms.TreeNode("Location");
+            System.Windows.Forms.TreeNode treeNode14 = new System.Windows.Forms.TreeNode("Test Module");
+            System.Windows.Forms.TreeNode treeNode15 = new System.Windows.Forms.TreeNode("Comment");
+            System.Windows.Forms.TreeNode treeNode16 = new System.Windows.Forms.TreeNode("Tested By");
+            System.Windows.Forms.TreeNode treeNode17 = new System.Windows.Forms.TreeNode("Abstract", new System.Windows.Forms.TreeNode[] {
             treeNode3,
             treeNode12,
             treeNode13,
             treeNode14,
             treeNode15,
             treeNode16});
-            MySystem.Windows.Forms.TreeNode treeNode18 = new MySystem.Windows.Forms.TreeNode("Substation/Bay");
-            MySystem.Windows.Forms.TreeNode treeNode19 = new MySystem.Windows.Forms.TreeNode("Device");
-            MySystem.Windows.Forms.TreeNode treeNode20 = new MySystem.Windows.Forms.TreeNode("Nominal Value");
-            MySystem.Windows.Forms.TreeNode treeNode21 = new MySystem.Windows.Forms.TreeNode("Residual Voltage/Current Factors");
-            MySystem.Windows.Forms.TreeNode treeNode22 = new MySystem.Windows.Forms.TreeNode("Limits");
-            MySystem.Windows.Forms.TreeNode treeNode23 = new MySystem.Windows.Forms.TreeNode("Debounce/Deglitch Filters");
-            MySystem.Windows.Forms.TreeNode treeNode24 = new MySystem.Windows.Forms.TreeNode("Overload Detection");
-            MySystem.Windows.Forms.TreeNode treeNode25 = new MySystem.Windows.Forms.TreeNode("Device Settings", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode18 = new System.Windows.Forms.TreeNode("Substation/Bay");
+            System.Windows.Forms.TreeNode treeNode19 = new System.Windows.Forms.TreeNode("Device");
+            System.Windows.Forms.TreeNode treeNode20 = new System.Windows.Forms.TreeNode("Nominal Value");
+            System.Windows.Forms.TreeNode treeNode21 = new System.Windows.Forms.TreeNode("Residual Voltage/Current Factors");
+            System.Windows.Forms.TreeNode treeNode22 = new System.Windows.Forms.TreeNode("Limits");
+            System.Windows.Forms.TreeNode treeNode23 = new System.Windows.Forms.TreeNode("Debounce/Deglitch Filters");
+            System.Windows.Forms.TreeNode treeNode24 = new System.Windows.Forms.TreeNode("Overload Detection");
+            System.Windows.Forms.TreeNode treeNode25 = new System.Windows.Forms.TreeNode("Device Settings", new System.Windows.Forms.TreeNode[] {
             treeNode18,
             treeNode19,
             treeNode20,
@@ -113,115 +112,115 @@ namespace QuareLia.DataManager
             treeNode22,
             treeNode23,
             treeNode24});
-            MySystem.Windows.Forms.TreeNode treeNode26 = new MySystem.Windows.Forms.TreeNode("Other RIO Functions");
+            System.Windows.Forms.TreeNode treeNode26 = new System.Windows.Forms.TreeNode("Other RIO Functions");
             // Node Texts line up with the properties of the report definition data, with spaces,
             // "-" and "/" turned into underscores. For example, "Test Object - General Data"
             // becomes Test_Object___General_Data and "Substation/Bay" becomes Substation_Bay. A
             // renamed node should keep that match with the property it stands for.
-            MySystem.Windows.Forms.TreeNode treeNode27 = new MySystem.Windows.Forms.TreeNode("Test Object - General Data", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode27 = new System.Windows.Forms.TreeNode("Test Object - General Data", new System.Windows.Forms.TreeNode[] {
             treeNode25,
             treeNode26});
-            MySystem.Windows.Forms.TreeNode treeNode28 = new MySystem.Windows.Forms.TreeNode("Protected Object");
-            MySystem.Windows.Forms.TreeNode treeNode29 = new MySystem.Windows.Forms.TreeNode("CT");
-            MySystem.Windows.Forms.TreeNode treeNode30 = new MySystem.Windows.Forms.TreeNode("Protection Device");
-            MySystem.Windows.Forms.TreeNode treeNode31 = new MySystem.Windows.Forms.TreeNode("Characteristic");
-            MySystem.Windows.Forms.TreeNode treeNode32 = new MySystem.Windows.Forms.TreeNode("Custom Report");
-            MySystem.Windows.Forms.TreeNode treeNode33 = new MySystem.Windows.Forms.TreeNode("Test Object - Differential Harmonic Parameters", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode28 = new System.Windows.Forms.TreeNode("Protected Object");
+            System.Windows.Forms.TreeNode treeNode29 = new System.Windows.Forms.TreeNode("CT");
+            System.Windows.Forms.TreeNode treeNode30 = new System.Windows.Forms.TreeNode("Protection Device");
+            System.Windows.Forms.TreeNode treeNode31 = new System.Windows.Forms.TreeNode("Characteristic");
+            System.Windows.Forms.TreeNode treeNode32 = new System.Windows.Forms.TreeNode("Custom Report");
+            System.Windows.Forms.TreeNode treeNode33 = new System.Windows.Forms.TreeNode("Test Object - Differential Harmonic Parameters", new System.Windows.Forms.TreeNode[] {
             treeNode28,
             treeNode29,
             treeNode30,
             treeNode31,
             treeNode32});
-            MySystem.Windows.Forms.TreeNode treeNode34 = new MySystem.Windows.Forms.TreeNode("Test Equipment");
-            MySystem.Windows.Forms.TreeNode treeNode35 = new MySystem.Windows.Forms.TreeNode("Hardware Check");
-            MySystem.Windows.Forms.TreeNode treeNode36 = new MySystem.Windows.Forms.TreeNode("Analog Outputs");
-            MySystem.Windows.Forms.TreeNode treeNode37 = new MySystem.Windows.Forms.TreeNode("Binary/Analog Inputs");
-            MySystem.Windows.Forms.TreeNode treeNode38 = new MySystem.Windows.Forms.TreeNode("Binary Outputs");
-            MySystem.Windows.Forms.TreeNode treeNode39 = new MySystem.Windows.Forms.TreeNode("Analog DC Input");
-            MySystem.Windows.Forms.TreeNode treeNode40 = new MySystem.Windows.Forms.TreeNode("Hardware Configuration", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode34 = new System.Windows.Forms.TreeNode("Test Equipment");
+            System.Windows.Forms.TreeNode treeNode35 = new System.Windows.Forms.TreeNode("Hardware Check");
+            System.Windows.Forms.TreeNode treeNode36 = new System.Windows.Forms.TreeNode("Analog Outputs");
+            System.Windows.Forms.TreeNode treeNode37 = new System.Windows.Forms.TreeNode("Binary/Analog Inputs");
+            System.Windows.Forms.TreeNode treeNode38 = new System.Windows.Forms.TreeNode("Binary Outputs");
+            System.Windows.Forms.TreeNode treeNode39 = new System.Windows.Forms.TreeNode("Analog DC Input");
+            System.Windows.Forms.TreeNode treeNode40 = new System.Windows.Forms.TreeNode("Hardware Configuration", new System.Windows.Forms.TreeNode[] {
             treeNode34,
             treeNode35,
             treeNode36,
             treeNode37,
             treeNode38,
             treeNode39});
-            MySystem.Windows.Forms.TreeNode treeNode41 = new MySystem.Windows.Forms.TreeNode("Test Object - Harmonic Settings");
-            MySystem.Windows.Forms.TreeNode treeNode42 = new MySystem.Windows.Forms.TreeNode("Linked XRIO References");
-            MySystem.Windows.Forms.TreeNode treeNode43 = new MySystem.Windows.Forms.TreeNode("Fault Inception");
-            MySystem.Windows.Forms.TreeNode treeNode44 = new MySystem.Windows.Forms.TreeNode("Times");
-            MySystem.Windows.Forms.TreeNode treeNode45 = new MySystem.Windows.Forms.TreeNode("Other");
-            MySystem.Windows.Forms.TreeNode treeNode46 = new MySystem.Windows.Forms.TreeNode("Search Settings");
-            MySystem.Windows.Forms.TreeNode treeNode47 = new MySystem.Windows.Forms.TreeNode("Auxiliary Binary Outputs");
-            MySystem.Windows.Forms.TreeNode treeNode48 = new MySystem.Windows.Forms.TreeNode("Trigger Details");
-            MySystem.Windows.Forms.TreeNode treeNode49 = new MySystem.Windows.Forms.TreeNode("Test Settings", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode41 = new System.Windows.Forms.TreeNode("Test Object - Harmonic Settings");
+            System.Windows.Forms.TreeNode treeNode42 = new System.Windows.Forms.TreeNode("Linked XRIO References");
+            System.Windows.Forms.TreeNode treeNode43 = new System.Windows.Forms.TreeNode("Fault Inception");
+            System.Windows.Forms.TreeNode treeNode44 = new System.Windows.Forms.TreeNode("Times");
+            System.Windows.Forms.TreeNode treeNode45 = new System.Windows.Forms.TreeNode("Other");
+            System.Windows.Forms.TreeNode treeNode46 = new System.Windows.Forms.TreeNode("Search Settings");
+            System.Windows.Forms.TreeNode treeNode47 = new System.Windows.Forms.TreeNode("Auxiliary Binary Outputs");
+            System.Windows.Forms.TreeNode treeNode48 = new System.Windows.Forms.TreeNode("Trigger Details");
+            System.Windows.Forms.TreeNode treeNode49 = new System.Windows.Forms.TreeNode("Test Settings", new System.Windows.Forms.TreeNode[] {
             treeNode43,
             treeNode44,
             treeNode45,
             treeNode46,
             treeNode47,
             treeNode48});
-            MySystem.Windows.Forms.TreeNode treeNode50 = new MySystem.Windows.Forms.TreeNode("Short Table");
-            MySystem.Windows.Forms.TreeNode treeNode51 = new MySystem.Windows.Forms.TreeNode("Table");
-            MySystem.Windows.Forms.TreeNode treeNode52 = new MySystem.Windows.Forms.TreeNode("L1-E");
-            MySystem.Windows.Forms.TreeNode treeNode53 = new MySystem.Windows.Forms.TreeNode("L2-E");
-            MySystem.Windows.Forms.TreeNode treeNode54 = new MySystem.Windows.Forms.TreeNode("L3-E");
-            MySystem.Windows.Forms.TreeNode treeNode55 = new MySystem.Windows.Forms.TreeNode("L1L2L3");
-            MySystem.Windows.Forms.TreeNode treeNode56 = new MySystem.Windows.Forms.TreeNode("Vector view", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode50 = new System.Windows.Forms.TreeNode("Short Table");
+            System.Windows.Forms.TreeNode treeNode51 = new System.Windows.Forms.TreeNode("Table");
+            System.Windows.Forms.TreeNode treeNode52 = new System.Windows.Forms.TreeNode("L1-E");
+            System.Windows.Forms.TreeNode treeNode53 = new System.Windows.Forms.TreeNode("L2-E");
+            System.Windows.Forms.TreeNode treeNode54 = new System.Windows.Forms.TreeNode("L3-E");
+            System.Windows.Forms.TreeNode treeNode55 = new System.Windows.Forms.TreeNode("L1L2L3");
+            System.Windows.Forms.TreeNode treeNode56 = new System.Windows.Forms.TreeNode("Vector view", new System.Windows.Forms.TreeNode[] {
             treeNode52,
             treeNode53,
             treeNode54,
             treeNode55});
-            MySystem.Windows.Forms.TreeNode treeNode57 = new MySystem.Windows.Forms.TreeNode("L1-E");
-            MySystem.Windows.Forms.TreeNode treeNode58 = new MySystem.Windows.Forms.TreeNode("L2-E");
-            MySystem.Windows.Forms.TreeNode treeNode59 = new MySystem.Windows.Forms.TreeNode("L3-E");
-            MySystem.Windows.Forms.TreeNode treeNode60 = new MySystem.Windows.Forms.TreeNode("L1L2L3");
-            MySystem.Windows.Forms.TreeNode treeNode61 = new MySystem.Windows.Forms.TreeNode("Signal view", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode57 = new System.Windows.Forms.TreeNode("L1-E");
+            System.Windows.Forms.TreeNode treeNode58 = new System.Windows.Forms.TreeNode("L2-E");
+            System.Windows.Forms.TreeNode treeNode59 = new System.Windows.Forms.TreeNode("L3-E");
+            System.Windows.Forms.TreeNode treeNode60 = new System.Windows.Forms.TreeNode("L1L2L3");
+            System.Windows.Forms.TreeNode treeNode61 = new System.Windows.Forms.TreeNode("Signal view", new System.Windows.Forms.TreeNode[] {
             treeNode57,
             treeNode58,
             treeNode59,
             treeNode60});
-            MySystem.Windows.Forms.TreeNode treeNode62 = new MySystem.Windows.Forms.TreeNode("Characteristic Plane");
-            MySystem.Windows.Forms.TreeNode treeNode63 = new MySystem.Windows.Forms.TreeNode("Shot Test", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode62 = new System.Windows.Forms.TreeNode("Characteristic Plane");
+            System.Windows.Forms.TreeNode treeNode63 = new System.Windows.Forms.TreeNode("Shot Test", new System.Windows.Forms.TreeNode[] {
             treeNode50,
             treeNode51,
             treeNode56,
             treeNode61,
             treeNode62});
-            MySystem.Windows.Forms.TreeNode treeNode64 = new MySystem.Windows.Forms.TreeNode("Short Table");
-            MySystem.Windows.Forms.TreeNode treeNode65 = new MySystem.Windows.Forms.TreeNode("Check Lines");
-            MySystem.Windows.Forms.TreeNode treeNode66 = new MySystem.Windows.Forms.TreeNode("Check Shots");
-            MySystem.Windows.Forms.TreeNode treeNode67 = new MySystem.Windows.Forms.TreeNode("Tables", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode64 = new System.Windows.Forms.TreeNode("Short Table");
+            System.Windows.Forms.TreeNode treeNode65 = new System.Windows.Forms.TreeNode("Check Lines");
+            System.Windows.Forms.TreeNode treeNode66 = new System.Windows.Forms.TreeNode("Check Shots");
+            System.Windows.Forms.TreeNode treeNode67 = new System.Windows.Forms.TreeNode("Tables", new System.Windows.Forms.TreeNode[] {
             treeNode65,
             treeNode66});
-            MySystem.Windows.Forms.TreeNode treeNode68 = new MySystem.Windows.Forms.TreeNode("Characteristic Plane");
-            MySystem.Windows.Forms.TreeNode treeNode69 = new MySystem.Windows.Forms.TreeNode("Check Test", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode68 = new System.Windows.Forms.TreeNode("Characteristic Plane");
+            System.Windows.Forms.TreeNode treeNode69 = new System.Windows.Forms.TreeNode("Check Test", new System.Windows.Forms.TreeNode[] {
             treeNode64,
             treeNode67,
             treeNode68});
-            MySystem.Windows.Forms.TreeNode treeNode70 = new MySystem.Windows.Forms.TreeNode("Short Table");
-            MySystem.Windows.Forms.TreeNode treeNode71 = new MySystem.Windows.Forms.TreeNode("Search Lines");
-            MySystem.Windows.Forms.TreeNode treeNode72 = new MySystem.Windows.Forms.TreeNode("Details");
-            MySystem.Windows.Forms.TreeNode treeNode73 = new MySystem.Windows.Forms.TreeNode("Vector view");
-            MySystem.Windows.Forms.TreeNode treeNode74 = new MySystem.Windows.Forms.TreeNode("Signal view");
-            MySystem.Windows.Forms.TreeNode treeNode75 = new MySystem.Windows.Forms.TreeNode("Search Shots", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode70 = new System.Windows.Forms.TreeNode("Short Table");
+            System.Windows.Forms.TreeNode treeNode71 = new System.Windows.Forms.TreeNode("Search Lines");
+            System.Windows.Forms.TreeNode treeNode72 = new System.Windows.Forms.TreeNode("Details");
+            System.Windows.Forms.TreeNode treeNode73 = new System.Windows.Forms.TreeNode("Vector view");
+            System.Windows.Forms.TreeNode treeNode74 = new System.Windows.Forms.TreeNode("Signal view");
+            System.Windows.Forms.TreeNode treeNode75 = new System.Windows.Forms.TreeNode("Search Shots", new System.Windows.Forms.TreeNode[] {
             treeNode72,
             treeNode73,
             treeNode74});
-            MySystem.Windows.Forms.TreeNode treeNode76 = new MySystem.Windows.Forms.TreeNode("Nominal and Act Values");
-            MySystem.Windows.Forms.TreeNode treeNode77 = new MySystem.Windows.Forms.TreeNode("Characteristic Plane");
-            MySystem.Windows.Forms.TreeNode treeNode78 = new MySystem.Windows.Forms.TreeNode("Search Test", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode76 = new System.Windows.Forms.TreeNode("Nominal and Act Values");
+            System.Windows.Forms.TreeNode treeNode77 = new System.Windows.Forms.TreeNode("Characteristic Plane");
+            System.Windows.Forms.TreeNode treeNode78 = new System.Windows.Forms.TreeNode("Search Test", new System.Windows.Forms.TreeNode[] {
             treeNode70,
             treeNode71,
             treeNode75,
             treeNode76,
             treeNode77});
-            MySystem.Windows.Forms.TreeNode treeNode79 = new MySystem.Windows.Forms.TreeNode("Cursor Data");
-            MySystem.Windows.Forms.TreeNode treeNode80 = new MySystem.Windows.Forms.TreeNode("Signal View");
-            MySystem.Windows.Forms.TreeNode treeNode81 = new MySystem.Windows.Forms.TreeNode("Final Shots", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode79 = new System.Windows.Forms.TreeNode("Cursor Data");
+            System.Windows.Forms.TreeNode treeNode80 = new System.Windows.Forms.TreeNode("Signal View");
+            System.Windows.Forms.TreeNode treeNode81 = new System.Windows.Forms.TreeNode("Final Shots", new System.Windows.Forms.TreeNode[] {
             treeNode79,
             treeNode80});
-            MySystem.Windows.Forms.TreeNode treeNode82 = new MySystem.Windows.Forms.TreeNode("DC Power Graph");
-            MySystem.Windows.Forms.TreeNode treeNode83 = new MySystem.Windows.Forms.TreeNode("Test Results", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode82 = new System.Windows.Forms.TreeNode("DC Power Graph");
+            System.Windows.Forms.TreeNode treeNode83 = new System.Windows.Forms.TreeNode("Test Results", new System.Windows.Forms.TreeNode[] {
             treeNode63,
             treeNode69,
             treeNode78,
@@ -230,7 +229,7 @@ namespace QuareLia.DataManager
             // This root, "AMProDifferentialHarmonic", is the node that is returned. Its eight
             // children are placed in report order, and adding a section means creating its node
             // above and inserting it into this array at the place it should appear.
-            MySystem.Windows.Forms.TreeNode treeNode84 = new MySystem.Windows.Forms.TreeNode("AMProDifferentialHarmonic", new MySystem.Windows.Forms.TreeNode[] {
+            System.Windows.Forms.TreeNode treeNode84 = new System.Windows.Forms.TreeNode("AMProDifferentialHarmonic", new System.Windows.Forms.TreeNode[] {
             treeNode17,
             treeNode27,
             treeNode33,

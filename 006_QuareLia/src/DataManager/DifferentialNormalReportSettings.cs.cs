@@ -1,6 +1,5 @@
 using QuareLia.DataManager.DifferentialNormalReport;
-using MySystem;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 using System;
 using System.Xml.Linq;
 

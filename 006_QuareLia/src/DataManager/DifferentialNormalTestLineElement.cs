@@ -7,7 +7,6 @@ using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
 using QuareLia.Interfaces;
 using System.Xml.Linq;
-using AMShared;
 
 namespace QuareLia.DataManager
 {

@@ -79,6 +79,13 @@ namespace QuareLia.DataManager
             set;
         }
 
+        /// <summary>
+        /// Extra graphic points (star symbols) of the test point
+        /// </summary>
+        public LineItem LineItemB { get; set; }
+
+        public LineItem LineItemC { get; set; }
+
         #endregion
 
         #region Event handler

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using ZedGraph;
-using AMShared;
 
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;

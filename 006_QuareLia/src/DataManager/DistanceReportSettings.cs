@@ -1,10 +1,8 @@
 using System;
-using MySystem;
 using System.Xml.Linq;
 using QuareLia.DataManager.DistanceReport;
-using QuareLia.DataManager.ReportItems;
 using QuareLia.Interfaces;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 
 namespace QuareLia.DataManager
 {

@@ -7,7 +7,7 @@ namespace QuareLia.DataManager
     /// packet type code and then writes fields in a fixed order. The device reads those fields by
     /// position, so reordering, adding or resizing any field changes the wire layout.
     /// </summary>
-    public class DorvaVioDataImplementor
+    public class AMProDataImplementor
     {
         #region Attributtion
         /// <summary>
@@ -23,25 +23,25 @@ namespace QuareLia.DataManager
         /// This command writes the literal 1 as its type code instead of a
         /// SendAndRecievePacketTypes value.
         /// </summary>
-        public static DorvaVioSendPacket GetStartCommand()
+        public static AMProSendPacket GetStartCommand()
         {
             List<byte> data = new List<byte>();
             data.AddRange(Utilities.GetBytes((int)1));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
-        public static DorvaVioSendPacket GetTestLanCommand()
+        public static AMProSendPacket GetTestLanCommand()
         {
             List<byte> data = new List<byte>();
             data.AddRange(Utilities.GetBytes(SendAndRecievePacketTypes.TestLan));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
         /// <summary>
         /// vdc is written as a 16-bit field right after the type code. The time parameter is
         /// converted with GetMili before it is written.
         /// </summary>
-        public static DorvaVioSendPacket GetVdcCommand(bool record, int DC_SecoundTimeForActual, int vdc, bool Disable_Error_Self_DC, int isCalibration, int timeFault)
+        public static AMProSendPacket GetVdcCommand(bool record, int DC_SecoundTimeForActual, int vdc, bool Disable_Error_Self_DC, int isCalibration, int timeFault)
         {
             List<byte> data = new List<byte>();
             //1 4
@@ -58,29 +58,29 @@ namespace QuareLia.DataManager
             //6 4
             data.AddRange(Utilities.GetBytes(timeFault));
 
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
-        public static DorvaVioSendPacket GetVdcMaximumCurrentResetCommand()
+        public static AMProSendPacket GetVdcMaximumCurrentResetCommand()
         {
             List<byte> data = new List<byte>();
             data.AddRange(Utilities.GetBytes(SendAndRecievePacketTypes.DCReset));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
-        public static DorvaVioSendPacket GetCheckRAMCommand(int rep)
+        public static AMProSendPacket GetCheckRAMCommand(int rep)
         {
             List<byte> data = new List<byte>();
             data.AddRange(Utilities.GetBytes(SendAndRecievePacketTypes.CheckRAM));
             data.AddRange(Utilities.GetBytes(rep));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
         /// <summary>
         /// Each calibration value is cast to int, which truncates toward zero: 2.9 sends 2 and -2.9
         /// sends -2. An empty list sends only the type code.
         /// </summary>
-        public static DorvaVioSendPacket GetCalibrationUploadCommand(List<Arithmetic.Content> data)
+        public static AMProSendPacket GetCalibrationUploadCommand(List<Arithmetic.Content> data)
         {
             List<byte> _data = new List<byte>();
             _data.AddRange(Utilities.GetBytes(SendAndRecievePacketTypes.UploadCalibration));
@@ -88,12 +88,12 @@ namespace QuareLia.DataManager
             {
                 _data.AddRange(Utilities.GetBytes((int)data[i].Value));
             }
-            return new DorvaVioSendPacket(_data.ToArray());
+            return new AMProSendPacket(_data.ToArray());
         }
         /// <summary>
         /// This overload applies the same truncating cast, here to plain doubles.
         /// </summary>
-        public static DorvaVioSendPacket GetCalibrationUploadCommand(List<double> data)
+        public static AMProSendPacket GetCalibrationUploadCommand(List<double> data)
         {
             List<byte> _data = new List<byte>();
             _data.AddRange(Utilities.GetBytes(SendAndRecievePacketTypes.UploadCalibration));
@@ -101,25 +101,25 @@ namespace QuareLia.DataManager
             {
                 _data.AddRange(Utilities.GetBytes((int)data[i]));
             }
-            return new DorvaVioSendPacket(_data.ToArray());
+            return new AMProSendPacket(_data.ToArray());
         }
 
-        public static DorvaVioSendPacket GetCalibrationDownloadComand()
+        public static AMProSendPacket GetCalibrationDownloadComand()
         {
             List<byte> data = new List<byte>();
             data.AddRange(Utilities.GetBytes(SendAndRecievePacketTypes.DownloadCalibration));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
         /// <summary>
         /// The erase selector is written as a single byte after the type code.
         /// </summary>
-        public static DorvaVioSendPacket GetCalibrationEraseComand(int data)
+        public static AMProSendPacket GetCalibrationEraseComand(int data)
         {
             List<byte> _data = new List<byte>();
             _data.AddRange(Utilities.GetBytes(SendAndRecievePacketTypes.EraseCalibration));
             _data.Add(Utilities.ToByte(data));
-            return new DorvaVioSendPacket(_data.ToArray());
+            return new AMProSendPacket(_data.ToArray());
         }
         #endregion
 
@@ -128,7 +128,7 @@ namespace QuareLia.DataManager
         /// Field order follows the numbered comments below. Note that EarthConnect is sent
         /// inverted.
         /// </summary>
-        public static DorvaVioSendPacket GetSyncCommand(bool enableDancingLight, bool startSync, 
+        public static AMProSendPacket GetSyncCommand(bool enableDancingLight, bool startSync, 
             bool isSilent, bool enableEarth, bool switch1, bool switch2, 
             int disable_Error_Overcurrent, int disable_Error_Thermal, bool disable_Error_OvercurrentBinary9,
             int Start_Test_Stage0_Turn_ON_Command, int Start_Test_Stage1_Turn_OFF_OPTO_To_Turn_On_Relay,
@@ -187,7 +187,7 @@ namespace QuareLia.DataManager
                 // With BeforeSend, a full test-frame packet, including its own FrameInfo type
                 // code, is embedded in the sync packet. A start fragment index of 0 and a
                 // calibration signal of -1 make it use the TableOutput branch.
-                DorvaVioSendPacket framePacket = GetTestDataCommand(frame, fragCount, 0, frameNumber, -1, CalibrationType.None, -1);
+                AMProSendPacket framePacket = GetTestDataCommand(frame, fragCount, 0, frameNumber, -1, CalibrationType.None, -1);
                 data.AddRange(framePacket.Data);
             }
             else
@@ -199,14 +199,14 @@ namespace QuareLia.DataManager
                     data.Add((byte)0);
                 }
             }
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
         /// <summary>
         /// This packet also changes with the calibration type. Fields 13 and 24 switch on it, so a
         /// calibration type missing from either switch drops that field and shortens the packet.
         /// </summary>
-        public static DorvaVioSendPacket GetHardwareConfigCommand(TestInfo testInfo, int absVoltage, int absCurrent, int relative,
+        public static AMProSendPacket GetHardwareConfigCommand(TestInfo testInfo, int absVoltage, int absCurrent, int relative,
             int calibrationSignalForCalibration, CalibrationType calibrationType, int calibrationVoltageCurrentIndex, bool CalibrationOldBinary)
         {
             List<byte> data = new List<byte>();
@@ -463,14 +463,14 @@ namespace QuareLia.DataManager
             //51 1
             data.Add((byte)sendBytes.Length);
 
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
         /// <summary>
         /// The fragment loops below use startFragIndex and totalFragCount only in the header
         /// branch, where totalFragCount is written. All fragments are always sent from index 0.
         /// </summary>
-        public static DorvaVioSendPacket GetTestDataCommand(FrameInfo frameInfo, int totalFragCount, int startFragIndex, int frameNumber,
+        public static AMProSendPacket GetTestDataCommand(FrameInfo frameInfo, int totalFragCount, int startFragIndex, int frameNumber,
             int calibrationSignalForCalibration, CalibrationType calibrationType, int calibrationVoltageCurrentIndex)
         {
             List<byte> data = new List<byte>();
@@ -707,87 +707,87 @@ namespace QuareLia.DataManager
                     }
                 }
             }
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
-        public static DorvaVioSendPacket GetStopCommandWihoutGetData()
+        public static AMProSendPacket GetStopCommandWihoutGetData()
         {
             List<byte> data = new List<byte>();
             data.AddRange(Utilities.GetBytes(SendAndRecievePacketTypes.Stop));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
-        public static DorvaVioSendPacket GetClearErrorCommand()
+        public static AMProSendPacket GetClearErrorCommand()
         {
             List<byte> data = new List<byte>();
             data.AddRange(Utilities.GetBytes(SendAndRecievePacketTypes.ClearError));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
-        public static DorvaVioSendPacket GetResetCommand()
+        public static AMProSendPacket GetResetCommand()
         {
             List<byte> data = new List<byte>();
             data.AddRange(Utilities.GetBytes(SendAndRecievePacketTypes.ResetHardware));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
-        public static DorvaVioSendPacket GetKeyTriggerCommand()
+        public static AMProSendPacket GetKeyTriggerCommand()
         {
             List<byte> data = new List<byte>();
             data.AddRange(Utilities.GetBytes(SendAndRecievePacketTypes.KeyTrigger));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
-        public static DorvaVioSendPacket GetAliveCommand()
+        public static AMProSendPacket GetAliveCommand()
         {
             List<byte> data = new List<byte>();
             data.AddRange(Utilities.GetBytes(SendAndRecievePacketTypes.Alive));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
         #endregion
         #region General Settings Command
         /// <summary>
         /// The network and flashing commands write their type codes as literal 32-bit values.
         /// </summary>
-        public static DorvaVioSendPacket GeneralSettings_GetReadIpConfigCommand()
+        public static AMProSendPacket GeneralSettings_GetReadIpConfigCommand()
         {
             List<byte> data = new List<byte>();
             data.AddRange(Utilities.GetUInt32ToByte(183));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
-        public static DorvaVioSendPacket GeneralSettings_GetStartFlashImageCommand(int version)
+        public static AMProSendPacket GeneralSettings_GetStartFlashImageCommand(int version)
         {
             List<byte> data = new List<byte>();
             data.AddRange(Utilities.GetUInt32ToByte(123456123));
             data.AddRange(Utilities.GetUInt32ToByte(version));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
         /// <summary>
         /// The segment bytes are appended as given, with no length field, so the receiver can only
         /// tell the segment size from the packet size.
         /// </summary>
-        public static DorvaVioSendPacket GeneralSettings_GetImage1KSegmentCommand(int segmentNumber, List<byte> lstImage1KBSegment)
+        public static AMProSendPacket GeneralSettings_GetImage1KSegmentCommand(int segmentNumber, List<byte> lstImage1KBSegment)
         {
             List<byte> data = new List<byte>();
             data.AddRange(Utilities.GetUInt32ToByte(123));
             data.AddRange(Utilities.GetUInt32ToByte(segmentNumber));
             data.AddRange(lstImage1KBSegment);
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
-        public static DorvaVioSendPacket GeneralSettings_GetEndFlashImageCommand()
+        public static AMProSendPacket GeneralSettings_GetEndFlashImageCommand()
         {
             List<byte> data = new List<byte>();
             data.AddRange(Utilities.GetUInt32ToByte(167));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
         /// <summary>
         /// The ip, subnet, gateWay and dns arrays must each hold at least four entries, and
         /// macAddress at least six, or indexing throws.
         /// </summary>
-        public static DorvaVioSendPacket GeneralSettings_GetIPSubnetGatewayDNSCommand(int[] ip, int[] subnet, int[] gateWay, int[] dns, int port,
+        public static AMProSendPacket GeneralSettings_GetIPSubnetGatewayDNSCommand(int[] ip, int[] subnet, int[] gateWay, int[] dns, int port,
                             int serialNumber, int minimunVersion, int[] macAddress)
         {
             List<byte> data = new List<byte>();
@@ -827,55 +827,55 @@ namespace QuareLia.DataManager
             data.Add(Utilities.ToByte(macAddress[4]));
             data.Add(Utilities.ToByte(macAddress[5]));
 
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
         #endregion
 
-        public static DorvaVioSendPacket GetClearCounterErrorOvercurrentCommand()
+        public static AMProSendPacket GetClearCounterErrorOvercurrentCommand()
         {
             // The list starts with the type code, and no payload follows.
             List<byte> data = new List<byte>(Utilities.GetUInt32ToByte(3072));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
 
-        public static DorvaVioSendPacket GetVDCActualValueCommand(int offset)
+        public static AMProSendPacket GetVDCActualValueCommand(int offset)
         {
             // The offset follows the type code as a 32-bit field.
             List<byte> data = new List<byte>(Utilities.GetUInt32ToByte(65537));
             data.AddRange(Utilities.GetUInt32ToByte((int)offset));
 
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
 
         #region SPI
-        public static DorvaVioSendPacket GetSPITestCommand(int index)
+        public static AMProSendPacket GetSPITestCommand(int index)
         {
             // The index is written as one byte after the type code.
             List<byte> data = new List<byte>(Utilities.GetUInt32ToByte(5));
             data.Add(Utilities.ToByte(index));
 
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
         #endregion
 
         #region Others
 
-        public static DorvaVioSendPacket GetADDEbugCommand(int index)
+        public static AMProSendPacket GetADDEbugCommand(int index)
         {
             List<byte> data = new List<byte>(Utilities.GetUInt32ToByte(65539));
             data.Add(Utilities.ToByte(index));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
 
-        public static DorvaVioSendPacket GetOtherCommand(string value)
+        public static AMProSendPacket GetOtherCommand(string value)
         {
             // A zero from GetBytes comes before the text. ASCII encoding turns any character
             // outside ASCII into '?'.
             List<byte> data = new List<byte>(Utilities.GetBytes(0));
             data.AddRange(System.Text.Encoding.ASCII.GetBytes(value));
-            return new DorvaVioSendPacket(data.ToArray());
+            return new AMProSendPacket(data.ToArray());
         }
         #endregion
         #endregion

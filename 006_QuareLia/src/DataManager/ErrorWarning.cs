@@ -11,14 +11,18 @@ namespace QuareLia.DataManager
     /// </summary>
     public class ErrorWarning : ICloneable, IDisposable
     {
-        public ErrorWarning(string description, string tag, string targetName, string targetLocation,
-                            ErrorWarningTypes type)
+        /// <summary>
+        /// Callers name the arguments type (the description), element (the tag), textfield, path
+        /// and errorwarningtype; without the last one the entry is a warning.
+        /// </summary>
+        public ErrorWarning(string type, string element, string textfield, string path,
+                            ErrorWarningTypes errorwarningtype = ErrorWarningTypes.Warning)
         {
-            Type = type;
-            Description = description;
-            Tag = tag;
-            TargetName = targetName;
-            TargetLocation = targetLocation;
+            Type = errorwarningtype;
+            Description = type;
+            Tag = element;
+            TargetName = textfield;
+            TargetLocation = path;
         }
 
         /// <summary>

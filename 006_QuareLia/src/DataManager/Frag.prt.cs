@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using QuareLia.Arithmetic;
-using QuareLia.GUI;
-using QuareLia.Logic;
 using QuareLia.Rio;
 
 namespace QuareLia.DataManager

@@ -6,8 +6,6 @@ using QuareLia.Rio;
 using QuareLia.Interfaces;
 using QuareLia.ComponentModel;
 using System.Xml.Linq;
-using MySystem;
-using TB_Comtrade;
 
 namespace QuareLia.DataManager
     {
@@ -544,7 +542,7 @@ namespace QuareLia.DataManager
 			        ( FrameType == FrameType.Harmonic && FragInfoList.Count != 3 ) ||
 			        ( FrameType == FrameType.Normal && FragInfoList.Count != frame.FragList.Count ) )
 			    {
-				    MySystem.Windows.Forms.MessageBox.Show( "ERROR:Library.DataManager.FrameInfo Line 250" );
+				    System.Windows.Forms.MessageBox.Show( "ERROR:Library.DataManager.FrameInfo Line 250" );
 			    }
 			    AnalogOutputMode = AnalogOutputModes.Direct;
 			    // The continuous-frequency flag is read only when a main fragment exists and the
@@ -1251,7 +1249,7 @@ namespace QuareLia.DataManager
 										    // The error kind is offset from Va or Ia by the
 										    // channel number, which relies on the channels being
 										    // consecutive in SignalAnalogsError.
-										    SignalError = (SignalAnalogsError)( SignalAnalogsError.Va + j );
+										    SignalError = (SignalAnalogsError)( SignalAnalogsError.VA1_Value + j );
 									    }
 								    }
 							    }
@@ -1267,7 +1265,7 @@ namespace QuareLia.DataManager
 									    if( FrameError == -1 )
 									    {
 										    FrameError = j;
-										    SignalError = (SignalAnalogsError)( SignalAnalogsError.Ia + j );
+										    SignalError = (SignalAnalogsError)( SignalAnalogsError.IA1_Value + j );
 									    }
 								    }
 							    }
@@ -1376,7 +1374,7 @@ namespace QuareLia.DataManager
 							    }
 						    }
 
-						    double KL = RioData.Distance.ProtectedObject.KL;
+						    Complex KL = RioData.Distance.ProtectedObject.KL;
 
 						    Complex VaF1 = new Complex( 0 , 0 ), VbF1 = new Complex( 0 , 0 ), VcF1 = new Complex( 0 , 0 );
 						    Complex IaF1 = new Complex( 0 , 0 ), IbF1 = new Complex( 0 , 0 ), IcF1 = new Complex( 0 , 0 );
@@ -2034,13 +2032,13 @@ namespace QuareLia.DataManager
 
 	    private void ManipulateVoltageOfTableXY(int fragIndex, int signalAnalogIndex, int channelIndex)
 	    {
-		    if( HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[ channelIndex ].Target != AnalogOutputV.Null )
+		    if( (AnalogOutputV)HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[ channelIndex ].Target != AnalogOutputV.Null )
 		    {
 			    // Enum value 0 is Null. Value i selects source column i-1, so a target routes one
 			    // source channel to this output.
 			    for( int i = 1 ; i < EnumExtentions.Count( typeof(AnalogOutputV) ); i++ )
 			    {
-				    if( HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[ channelIndex ].Target == (AnalogOutputV)i )
+				    if( (AnalogOutputV)HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[ channelIndex ].Target == (AnalogOutputV)i )
 				    {
 					    TableXY[ 0 ][ signalAnalogIndex ] = FragInfoList[ fragIndex ].Table[ 0 ][ i - 1 ];
 					    TableXY[ 1 ][ signalAnalogIndex ] = FragInfoList[ fragIndex ].Table[ 1 ][ i - 1 ];
@@ -2052,11 +2050,11 @@ namespace QuareLia.DataManager
 
 	    private void ManipulateCurrentOfTableXY(int fragIndex, int signalAnalogIndex, int channelIndex)
 	    {
-		    if( HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[ channelIndex ].Target != AnalogOutputI.Null )
+		    if( (AnalogOutputI)HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[ channelIndex ].Target != AnalogOutputI.Null )
 		    {
 			    for( int i = 1 ; i < EnumExtentions.Count( typeof(AnalogOutputI) ); i++ )
 			    {
-				    if( HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[ channelIndex ].Target == (AnalogOutputI)i )
+				    if( (AnalogOutputI)HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[ channelIndex ].Target == (AnalogOutputI)i )
 				    {
 					    // Current sources start after the voltage columns.
 					    TableXY[ 0 ][ signalAnalogIndex ] = FragInfoList[ fragIndex ].Table[ 0 ][ Constants.AnalogVoltageOutputCount + i - 1 ];

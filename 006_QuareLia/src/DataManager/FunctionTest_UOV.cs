@@ -5,8 +5,6 @@ using System.Xml.Linq;
 using System.Data;
 using QuareLia;
 using QuareLia.Interfaces;
-using QuareLia.DataValidation;
-using MySystem.FunctionOperators.StringOperator.NumberString;
 
 namespace QuareLia.DataManager
 {

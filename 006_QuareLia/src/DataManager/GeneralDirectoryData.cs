@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Xml.Linq;
-using static QuareLia.DataManager.DirectorySettings;
 
 namespace QuareLia.DataManager
 {

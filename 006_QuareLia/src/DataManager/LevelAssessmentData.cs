@@ -1,7 +1,5 @@
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
-using QuareLia.FileManager;
-using QuareLia.TransFunctions;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;

@@ -26,7 +26,7 @@ namespace QuareLia.DataManager
 
                 // Inside decides which crossing is the start, so swapping the branches reverses
                 // the line's direction.
-                if (this.Inside == InsideType.Start)
+                if (this.Inside == ShapeElementInsideType.Start)
                 {
                     this.StartPoint = P + (a * new Complex(1, this.Angle, 0));
                     this.EndPoint = P + (b * new Complex(1, this.Angle, 0));
@@ -86,7 +86,7 @@ namespace QuareLia.DataManager
             double a = -(P.Real * Math.Cos(angle)) - (P.Imaginary * Math.Sin(angle)) - Math.Sqrt(Math.Pow(Constants.ZMax + 1, 2) - Math.Pow(P.Imaginary, 2) - Math.Pow(P.Real, 2) + Math.Pow((P.Real * Math.Cos(angle)) + (P.Imaginary * Math.Sin(angle)), 2));
             double b = -(P.Real * Math.Cos(angle)) - (P.Imaginary * Math.Sin(angle)) + Math.Sqrt(Math.Pow(Constants.ZMax + 1, 2) - Math.Pow(P.Imaginary, 2) - Math.Pow(P.Real, 2) + Math.Pow((P.Real * Math.Cos(angle)) + (P.Imaginary * Math.Sin(angle)), 2));
 
-            if (this.Inside == InsideType.Start)
+            if (this.Inside == ShapeElementInsideType.Start)
             {
                 this.StartPoint = P + (a * new Complex(1, angle, 0));
                 this.EndPoint = P + (b * new Complex(1, angle, 0));

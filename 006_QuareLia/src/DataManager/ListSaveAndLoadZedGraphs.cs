@@ -88,7 +88,7 @@ namespace QuareLia.DataManager
             if (signalCount > 0)
             {
                 int index = -1;
-                var color = MySystem.Drawing.SystemColors.Control;
+                var color = System.Drawing.SystemColors.Control;
                 for (int i = 0; i < signalCount; i++)
                 {
                     if (zgcIndex.ToString().Contains("ZgcDigital"))

@@ -150,7 +150,7 @@ namespace QuareLia.DataManager
             xElement.Add(new XElement(XName.Get("Column"), Column.GetXml(forReport)));
             // The table is written under the name dt_Megger, which LoadXml matches when it reads
             // the file back.
-            xElement.Add(dt_Megger.GetXml("dt_Megger"));
+            xElement.Add(dt_Megger.GetXml("dt_Megger", ""));
 
             return xElement;
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Xml.Linq;
 using SWS = QuareLia.Global.SWS;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 using QuareLia.Interfaces;
 using QuareLia.DataManager.MeterReport;
 

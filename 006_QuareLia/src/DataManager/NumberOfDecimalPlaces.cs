@@ -122,8 +122,8 @@ namespace QuareLia.DataManager
             }
             else
             {
-                Row[DTBLNumberOfDecimalPlaces.colAbsoluteEngineeringFactor.ToString()] = new Content(FormatTypes.NoUnit_Integer, enDateTimeCode: "XXXXXXXXXX", nMaxLenInput: -1, nMaxLen: -1, nTypeNumbers: TypeOfTextNumbers.NumberWithoutEmpty, aValue: (double)data.AbsoluteEngineeringFactor, aUpperLimit: 15, aLowLimit: 0, SpaceFirst: false, HighLimitFormat: "na", LowLimitFormat: "na", Unit: "", DotAfterChar: false, multi: Multipliers.NoMultiplier);
-                Row[DTBLNumberOfDecimalPlaces.colAbsoluteAccuracy.ToString()] = new Content(FormatTypes.NoUnit_Integer, enDateTimeCode: "XXXXXXXXXX", nMaxLenInput: -1, nMaxLen: -1, nTypeNumbers: TypeOfTextNumbers.NumberWithoutEmpty, aValue: (double)data.AbsoluteAccuracy, aUpperLimit: 15, aLowLimit: 0, SpaceFirst: false, HighLimitFormat: "na", LowLimitFormat: "na", Unit: "", DotAfterChar: false, multi: Multipliers.NoMultiplier);
+                Row[DTBLNumberOfDecimalPlaces.colAbsoluteEngineeringFactor.ToString()] = new Content(FormatTypes.NoUnit_Integer, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, (double)data.AbsoluteEngineeringFactor, 15, 0, false, "na", "na", "", false, Multipliers.NoMultiplier);
+                Row[DTBLNumberOfDecimalPlaces.colAbsoluteAccuracy.ToString()] = new Content(FormatTypes.NoUnit_Integer, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, (double)data.AbsoluteAccuracy, 15, 0, false, "na", "na", "", false, Multipliers.NoMultiplier);
             }
             Row[DTBLNumberOfDecimalPlaces.colAbsoluteDisplay.ToString()] = new Content("", true);
 
@@ -138,8 +138,8 @@ namespace QuareLia.DataManager
             else
             {
                 Row[DTBLNumberOfDecimalPlaces.colRelativeUnit.ToString()] = new Content(data.RelativeUnit, false);
-                Row[DTBLNumberOfDecimalPlaces.colRelativeEngineeringFactor.ToString()] = new Content(FormatTypes.NoUnit_Integer, enDateTimeCode: "XXXXXXXXXX", nMaxLenInput: -1, nMaxLen: -1, nTypeNumbers: TypeOfTextNumbers.NumberWithoutEmpty, aValue: (double)data.RelativeEngineeringFactor, aUpperLimit: 15, aLowLimit: 0, SpaceFirst: false, HighLimitFormat: "na", LowLimitFormat: "na", Unit: "", DotAfterChar: false, multi: Multipliers.NoMultiplier);
-                Row[DTBLNumberOfDecimalPlaces.colRelativeAccuracy.ToString()] = new Content(FormatTypes.NoUnit_Integer, enDateTimeCode: "XXXXXXXXXX", nMaxLenInput: -1, nMaxLen: -1, nTypeNumbers: TypeOfTextNumbers.NumberWithoutEmpty, aValue: (double)data.RelativeAccuracy, aUpperLimit: 15, aLowLimit: 0, SpaceFirst: false, HighLimitFormat: "na", LowLimitFormat: "na", Unit: "", DotAfterChar: false, multi: Multipliers.NoMultiplier);
+                Row[DTBLNumberOfDecimalPlaces.colRelativeEngineeringFactor.ToString()] = new Content(FormatTypes.NoUnit_Integer, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, (double)data.RelativeEngineeringFactor, 15, 0, false, "na", "na", "", false, Multipliers.NoMultiplier);
+                Row[DTBLNumberOfDecimalPlaces.colRelativeAccuracy.ToString()] = new Content(FormatTypes.NoUnit_Integer, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, (double)data.RelativeAccuracy, 15, 0, false, "na", "na", "", false, Multipliers.NoMultiplier);
             }
             Row[DTBLNumberOfDecimalPlaces.colRelativeDisplay.ToString()] = new Content("", true);
 

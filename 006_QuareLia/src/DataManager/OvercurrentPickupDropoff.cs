@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Xml.Linq;
-using MySys = MySystem;
+using MySys = System;
 
 namespace QuareLia.DataManager
 {

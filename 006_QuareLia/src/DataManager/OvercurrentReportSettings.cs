@@ -1,6 +1,6 @@
 using System;
 using System.Xml.Linq;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 using QuareLia.Interfaces;
 using QuareLia.Global;
 using QuareLia.DataManager.OvercurrentReport;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ZedGraph;
-using QuareLia.LinkInDll;
 using QuareLia.Arithmetic;
 using System.Xml.Linq;
 using QuareLia.Interfaces;

@@ -1,4 +1,3 @@
-using MySystem;
 using QuareLia.Interfaces;
 using QuareLia.Arithmetic;
 using System.Collections.Generic;
@@ -61,9 +60,9 @@ namespace QuareLia.DataManager
             StartValue = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 1E+16, -1E+16, false, "na", "na", "", false);
             // Measured trip times start as the text "0.0 s" and are right-aligned for grid
             // display.
-            TimeIn2 = new Content("0.0 s", XRioData, true) { TextAlignment = MySystem.Windows.Forms.DataGridViewContentAlignment.TopRight };
-            TimeIn4 = new Content("0.0 s", XRioData, true) { TextAlignment = MySystem.Windows.Forms.DataGridViewContentAlignment.TopRight };
-            TimeHighSet = new Content("0.0 s", XRioData, true) { TextAlignment = MySystem.Windows.Forms.DataGridViewContentAlignment.TopRight };
+            TimeIn2 = new Content("0.0 s", XRioData, true) { TextAlignment = System.Windows.Forms.DataGridViewContentAlignment.TopRight };
+            TimeIn4 = new Content("0.0 s", XRioData, true) { TextAlignment = System.Windows.Forms.DataGridViewContentAlignment.TopRight };
+            TimeHighSet = new Content("0.0 s", XRioData, true) { TextAlignment = System.Windows.Forms.DataGridViewContentAlignment.TopRight };
             // Deviations are stored as percent values starting at 0.0.
             DevTimeIn2 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1E+16, -1E+16, true, "na", "na", "", false);
             DevTimeIn4 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1E+16, -1E+16, true, "na", "na", "", false);

@@ -1,8 +1,5 @@
 using QuareLia.Arithmetic;
-using QuareLia.Calculation;
 using QuareLia.Interfaces;
-using QuareLia.Parsers;
-using QuareLia.XLayerDataInterface;
 using System;
 using System.Collections.Generic;
 using System.Data;

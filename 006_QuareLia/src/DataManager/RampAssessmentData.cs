@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using QuareLia.Arithmetic;
-using QuareLia.TransFunctions;
 using System.Xml.Linq;
 using QuareLia.ComponentModel;
 

@@ -262,7 +262,7 @@ namespace QuareLia.DataManager
         /// Copies one sync packet into this object and converts the raw SSP readings in place. Both
         /// error lists are cleared first, so only the errors from this packet remain.
         /// </summary>
-        public void AnalyzeSync(DorvaVioRecievePacket rp, AMTData AMTData)
+        public void AnalyzeSync(AMProRecievePacket rp, AMTData AMTData)
         {
             ErrorsListShow.Clear();
             ErrorsListRow.Clear();
@@ -429,7 +429,7 @@ namespace QuareLia.DataManager
             AD_Version_AD_3 = rp.Sync_AD_Version(3);
             AD_Version_AD_4 = rp.Sync_AD_Version(4);
         }
-        public void GenerateAllError(DorvaVioRecievePacket recievePacket, bool enSW1, bool enSW2)
+        public void GenerateAllError(AMProRecievePacket recievePacket, bool enSW1, bool enSW2)
         {
             // Each error word is tested bit by bit against every value of its enum, in the order
             // P, S, T, F. One message is added for each set bit that has an enum value.
@@ -462,7 +462,7 @@ namespace QuareLia.DataManager
                 }
             }
         }
-        public void AddErrorToErrorsList(string error, DorvaVioRecievePacket recievePacket, bool enSW1, bool enSW2)
+        public void AddErrorToErrorsList(string error, AMProRecievePacket recievePacket, bool enSW1, bool enSW2)
         {
             string errorTemp = error;
             // Details are appended by comparing description strings. Two enum values that share a
@@ -541,7 +541,7 @@ namespace QuareLia.DataManager
                 ErrorsListRow.Add(error);
             }
         }
-        public void AnalyzeIpConfig(DorvaVioRecievePacket rp)
+        public void AnalyzeIpConfig(AMProRecievePacket rp)
         {
             // Fixed byte offsets in the IP config reply: gateway at 8..11, subnet at 12..15, DNS
             // at 16..19. Serial, version and minimum version are Int32 values at 22, 26 and 30,

@@ -1,6 +1,5 @@
 using QuareLia.DataManager.SequencerReport;
 using QuareLia.Interfaces;
-using QuareLia.LinkInDll;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;

@@ -1,5 +1,5 @@
 using QuareLia.Interfaces;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
@@ -39,7 +39,7 @@ namespace QuareLia.DataManager
         internal ReportSettings(ReportSettings other)
         {
             this.ErrorWarnings = Utilities.Clone(other.ErrorWarnings);
-            this.ReportTree_RootNode = other.ReportTree_RootNode.Clone();
+            this.ReportTree_RootNode = (TreeNode)other.ReportTree_RootNode.Clone();
             this.ReportForm = (ReportDefenitionData)other.ReportForm.Clone();
             this.ReportForms = Utilities.Clone(other.ReportForms);
             this.Type = other.Type;

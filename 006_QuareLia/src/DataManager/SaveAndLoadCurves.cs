@@ -22,7 +22,7 @@ namespace QuareLia.DataManager
         public bool LineVisibility { get; set; }
         public double LineWidth { get; set; }
         public ZedGraph.SymbolType symbolType { get; set; }
-        public MySystem.Drawing.Drawing2D.DashStyle dashStyle { get; set; }
+        public System.Drawing.Drawing2D.DashStyle dashStyle { get; set; }
         public System.Drawing.Color color { get; set; }
         public int SpaceBetweenSymbol { get; set; }
         public ZedGraph.PointPairList Points { get; set; }
@@ -85,7 +85,7 @@ namespace QuareLia.DataManager
                                 symbolType = (ZedGraph.SymbolType)Enum.Parse(typeof(ZedGraph.SymbolType), child.Value);
                                 break;
                             case "dashStyle":
-                                dashStyle = (MySystem.Drawing.Drawing2D.DashStyle)Enum.Parse(typeof(MySystem.Drawing.Drawing2D.DashStyle), child.Value);
+                                dashStyle = (System.Drawing.Drawing2D.DashStyle)Enum.Parse(typeof(System.Drawing.Drawing2D.DashStyle), child.Value);
                                 break;
                             case "color":
                                 // int.Parse throws on a non-integer, which also stops the load at
@@ -145,10 +145,10 @@ namespace QuareLia.DataManager
             LineVisibility = true;
             LineWidth = 1;
             symbolType = ZedGraph.SymbolType.None;
-            dashStyle = MySystem.Drawing.Drawing2D.DashStyle.Solid;
+            dashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
             // The default color is the system control color until a loaded or assigned one
             // replaces it.
-            color = MySystem.Drawing.SystemColors.Control;
+            color = System.Drawing.SystemColors.Control;
             SpaceBetweenSymbol = 20;
             Points = new ZedGraph.PointPairList();            
         }

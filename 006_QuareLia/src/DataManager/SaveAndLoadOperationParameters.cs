@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Xml.Linq;
-using QuareLia.Forms;
 using ZedGraph;
 
 namespace QuareLia.DataManager
@@ -287,6 +286,10 @@ namespace QuareLia.DataManager
         public bool AdvancedOperation { get; set; }
         public string OperationGraph_Title { get; set; }
         public double RCT { get; set; }
+        /// <summary>
+        /// The curve of the calculated signal.
+        /// </summary>
+        public LineItem CalculatedSignal { get; set; }
         public NumberOfSignalForCalculated NumberOfSignal { get; set; }
         public List<SaveAndLoadOperationSignals> Signals { get; set; }
         public DataTable DtblOperationByDryValue { get; set; }

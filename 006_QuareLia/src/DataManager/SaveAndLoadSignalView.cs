@@ -1,6 +1,6 @@
 using QuareLia;
 using QuareLia.ComponentModel;
-using MySystem.Drawing.Drawing2D;
+using System.Drawing.Drawing2D;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -1415,7 +1415,7 @@ namespace QuareLia.DataManager
                     LineWidth = i >= Constants.NumberOFSignalsBeforActualInMainLineItem ? 1 : 4,
                     dashStyle = DashStyle.Solid,
                     CurveName = "ActualAnalog" + i.ToString(),
-                    color = MySystem.Drawing.SystemColors.Control,
+                    color = System.Drawing.SystemColors.Control,
                     SpaceBetweenSymbol = 20
                 });
             }

@@ -211,6 +211,11 @@ namespace QuareLia.DataManager
         public DataTable DtblTripCharTable { get; set; }
 
         /// <summary>
+        /// The drawn trip characteristic.
+        /// </summary>
+        public LineItem TripCharLineItem { get; set; }
+
+        /// <summary>
         /// Min x
         /// </summary>
         public double xmin { get; set; }

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Xml.Linq;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 using QuareLia.DataManager.SequencerReport;
 using QuareLia.Interfaces;
 

@@ -79,6 +79,11 @@ namespace QuareLia.DataManager
         /// </summary>
         public ShapeElementTypes Type { get; set; }
 
+        /// <summary>
+        /// Graphic (ZedGraph curve) of the Shape Element
+        /// </summary>
+        public LineItem LineItem { get; set; }
+
         public virtual PointPair RefPoint { get; set; }
 
         /// <summary>
@@ -212,11 +217,11 @@ namespace QuareLia.DataManager
                                     // non-zero here.
                                     perpendicularPoint = new PointPair(0, (Math.Pow(SEA1.RefPoint.X, 2) + Math.Pow(SEA1.RefPoint.Y, 2) - Math.Pow(SEA1.Radius, 2) - (Math.Pow(SEA.RefPoint.X, 2) + Math.Pow(SEA.RefPoint.Y, 2) - Math.Pow(SEA.Radius, 2))) / (2 * (SEA1.RefPoint.Y - SEA.RefPoint.Y)));
                                 }
-                                LineElement SEL = new LineElement__RefPoint_Angle(perpendicularPoint, k) { Inside = ShapeElementInsideType.LEFT };
+                                LineElement SEL3 = new LineElement__RefPoint_Angle(perpendicularPoint, k) { Inside = ShapeElementInsideType.LEFT };
                                 // Circle and circle crossing is reduced to crossing the first
                                 // circle with the radical line, so both circles share the same
                                 // points.
-                                crossPoints.AddRange(Cross(SEA1, SEL));
+                                crossPoints.AddRange(Cross(SEA1, SEL3));
                             }
                             break;
                         default:

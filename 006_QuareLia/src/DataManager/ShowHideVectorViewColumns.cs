@@ -1,5 +1,4 @@
 using QuareLia.Interfaces;
-using QuareLia.LinkInDll;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ZedGraph;
 using System.Drawing;
 using QuareLia.Arithmetic;
-using QuareLia.Exporter;
 
 namespace QuareLia.DataManager
 {

@@ -6,6 +6,7 @@ namespace QuareLia.DataManager
     public enum SignalType
     {
         Analog,
-        Digital
+        Digital,
+        Operation
     }
 }

@@ -1,7 +1,6 @@
 using System;
-using QuareLia.DataManager.Commands;
 using Xml = System.Xml.Linq;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 using QuareLia.Interfaces;
 
 namespace QuareLia.DataManager
@@ -63,23 +62,23 @@ namespace QuareLia.DataManager
         protected override TreeNode InitReportTree()
         {
             TreeNode ReportTreeNode1 = new TreeNode();
-            TreeNode treeNode9 = new MySystem.Windows.Forms.TreeNode("Summary");
-            TreeNode treeNode10 = new MySystem.Windows.Forms.TreeNode("Detail");
-            TreeNode treeNode11 = new MySystem.Windows.Forms.TreeNode("Test State", new TreeNode[] {treeNode9, treeNode10});
-            TreeNode treeNode12 = new MySystem.Windows.Forms.TreeNode("Date and Time");
-            TreeNode treeNode13 = new MySystem.Windows.Forms.TreeNode("Location");
-            TreeNode treeNode14 = new MySystem.Windows.Forms.TreeNode("Test Module");
-            TreeNode treeNode15 = new MySystem.Windows.Forms.TreeNode("Comment");
-            TreeNode treeNode16 = new MySystem.Windows.Forms.TreeNode("Tested By");
-            TreeNode treeNode17 = new MySystem.Windows.Forms.TreeNode("Abstract", new TreeNode[] { treeNode11, treeNode12, treeNode13, treeNode14, treeNode15, treeNode16});
-            TreeNode treeNode18 = new MySystem.Windows.Forms.TreeNode("Substation/Bay");
-            TreeNode treeNode19 = new MySystem.Windows.Forms.TreeNode("Device");
-            TreeNode treeNode20 = new MySystem.Windows.Forms.TreeNode("Nominal Value");
-            TreeNode treeNode21 = new MySystem.Windows.Forms.TreeNode("Residual Voltage/Current Factors");
-            TreeNode treeNode22 = new MySystem.Windows.Forms.TreeNode("Limits");
-            TreeNode treeNode23 = new MySystem.Windows.Forms.TreeNode("Debounce/Deglitch Filters");
-            TreeNode treeNode24 = new MySystem.Windows.Forms.TreeNode("Overload Detection");
-            TreeNode treeNode25 = new MySystem.Windows.Forms.TreeNode("Device Settings", new TreeNode[] {
+            TreeNode treeNode9 = new System.Windows.Forms.TreeNode("Summary");
+            TreeNode treeNode10 = new System.Windows.Forms.TreeNode("Detail");
+            TreeNode treeNode11 = new System.Windows.Forms.TreeNode("Test State", new TreeNode[] {treeNode9, treeNode10});
+            TreeNode treeNode12 = new System.Windows.Forms.TreeNode("Date and Time");
+            TreeNode treeNode13 = new System.Windows.Forms.TreeNode("Location");
+            TreeNode treeNode14 = new System.Windows.Forms.TreeNode("Test Module");
+            TreeNode treeNode15 = new System.Windows.Forms.TreeNode("Comment");
+            TreeNode treeNode16 = new System.Windows.Forms.TreeNode("Tested By");
+            TreeNode treeNode17 = new System.Windows.Forms.TreeNode("Abstract", new TreeNode[] { treeNode11, treeNode12, treeNode13, treeNode14, treeNode15, treeNode16});
+            TreeNode treeNode18 = new System.Windows.Forms.TreeNode("Substation/Bay");
+            TreeNode treeNode19 = new System.Windows.Forms.TreeNode("Device");
+            TreeNode treeNode20 = new System.Windows.Forms.TreeNode("Nominal Value");
+            TreeNode treeNode21 = new System.Windows.Forms.TreeNode("Residual Voltage/Current Factors");
+            TreeNode treeNode22 = new System.Windows.Forms.TreeNode("Limits");
+            TreeNode treeNode23 = new System.Windows.Forms.TreeNode("Debounce/Deglitch Filters");
+            TreeNode treeNode24 = new System.Windows.Forms.TreeNode("Overload Detection");
+            TreeNode treeNode25 = new System.Windows.Forms.TreeNode("Device Settings", new TreeNode[] {
             treeNode18,
             treeNode19,
             treeNode20,
@@ -87,97 +86,97 @@ namespace QuareLia.DataManager
             treeNode22,
             treeNode23,
             treeNode24});
-            TreeNode treeNode26 = new MySystem.Windows.Forms.TreeNode("Other RIO Functions");
-            TreeNode treeNode27 = new MySystem.Windows.Forms.TreeNode("Test Object - General Data", new TreeNode[] {
+            TreeNode treeNode26 = new System.Windows.Forms.TreeNode("Other RIO Functions");
+            TreeNode treeNode27 = new System.Windows.Forms.TreeNode("Test Object - General Data", new TreeNode[] {
             treeNode25,
             treeNode26});
-            TreeNode treeNode28 = new MySystem.Windows.Forms.TreeNode("System Parameters");
-            TreeNode treeNode29 = new MySystem.Windows.Forms.TreeNode("Tolerances");
-            TreeNode treeNode30 = new MySystem.Windows.Forms.TreeNode("Grounding Factor");
-            TreeNode treeNode31 = new MySystem.Windows.Forms.TreeNode("System Settings", new TreeNode[] {
+            TreeNode treeNode28 = new System.Windows.Forms.TreeNode("System Parameters");
+            TreeNode treeNode29 = new System.Windows.Forms.TreeNode("Tolerances");
+            TreeNode treeNode30 = new System.Windows.Forms.TreeNode("Grounding Factor");
+            TreeNode treeNode31 = new System.Windows.Forms.TreeNode("System Settings", new TreeNode[] {
             treeNode28,
             treeNode29,
             treeNode30});
-            TreeNode treeNode32 = new MySystem.Windows.Forms.TreeNode("Table");
-            TreeNode treeNode33 = new MySystem.Windows.Forms.TreeNode("Graphic");
-            TreeNode treeNode34 = new MySystem.Windows.Forms.TreeNode("Zone Settings", new TreeNode[] {
+            TreeNode treeNode32 = new System.Windows.Forms.TreeNode("Table");
+            TreeNode treeNode33 = new System.Windows.Forms.TreeNode("Graphic");
+            TreeNode treeNode34 = new System.Windows.Forms.TreeNode("Zone Settings", new TreeNode[] {
             treeNode32,
             treeNode33});
-            TreeNode treeNode35 = new MySystem.Windows.Forms.TreeNode("Custom Report");
-            TreeNode treeNode36 = new MySystem.Windows.Forms.TreeNode("Test Object - Synchronizer Parameters", new TreeNode[] {
+            TreeNode treeNode35 = new System.Windows.Forms.TreeNode("Custom Report");
+            TreeNode treeNode36 = new System.Windows.Forms.TreeNode("Test Object - Synchronizer Parameters", new TreeNode[] {
             treeNode31,
             treeNode34,
             treeNode35});
-            TreeNode treeNode37 = new MySystem.Windows.Forms.TreeNode("Test Equipment");
-            TreeNode treeNode38 = new MySystem.Windows.Forms.TreeNode("Hardware Check");
-            TreeNode treeNode39 = new MySystem.Windows.Forms.TreeNode("Analog Outputs");
-            TreeNode treeNode40 = new MySystem.Windows.Forms.TreeNode("Binary/Analog Inputs");
-            TreeNode treeNode41 = new MySystem.Windows.Forms.TreeNode("Binary Outputs");
-            TreeNode treeNode42 = new MySystem.Windows.Forms.TreeNode("Analog DC Input");
-            TreeNode treeNode43 = new MySystem.Windows.Forms.TreeNode("Hardware Configuration", new TreeNode[] {
+            TreeNode treeNode37 = new System.Windows.Forms.TreeNode("Test Equipment");
+            TreeNode treeNode38 = new System.Windows.Forms.TreeNode("Hardware Check");
+            TreeNode treeNode39 = new System.Windows.Forms.TreeNode("Analog Outputs");
+            TreeNode treeNode40 = new System.Windows.Forms.TreeNode("Binary/Analog Inputs");
+            TreeNode treeNode41 = new System.Windows.Forms.TreeNode("Binary Outputs");
+            TreeNode treeNode42 = new System.Windows.Forms.TreeNode("Analog DC Input");
+            TreeNode treeNode43 = new System.Windows.Forms.TreeNode("Hardware Configuration", new TreeNode[] {
             treeNode37,
             treeNode38,
             treeNode39,
             treeNode40,
             treeNode41,
             treeNode42});
-            TreeNode treeNode44 = new MySystem.Windows.Forms.TreeNode("Linked XRIO References");
-            TreeNode treeNode45 = new MySystem.Windows.Forms.TreeNode("Test model");
-            TreeNode treeNode46 = new MySystem.Windows.Forms.TreeNode("Fault Inception");
-            TreeNode treeNode47 = new MySystem.Windows.Forms.TreeNode("Times");
-            TreeNode treeNode48 = new MySystem.Windows.Forms.TreeNode("Other");
-            TreeNode treeNode49 = new MySystem.Windows.Forms.TreeNode("Search Settings");
-            TreeNode treeNode50 = new MySystem.Windows.Forms.TreeNode("Auxiliary Binary Outputs");
-            TreeNode treeNode51 = new MySystem.Windows.Forms.TreeNode("Test Settings", new TreeNode[] {
+            TreeNode treeNode44 = new System.Windows.Forms.TreeNode("Linked XRIO References");
+            TreeNode treeNode45 = new System.Windows.Forms.TreeNode("Test model");
+            TreeNode treeNode46 = new System.Windows.Forms.TreeNode("Fault Inception");
+            TreeNode treeNode47 = new System.Windows.Forms.TreeNode("Times");
+            TreeNode treeNode48 = new System.Windows.Forms.TreeNode("Other");
+            TreeNode treeNode49 = new System.Windows.Forms.TreeNode("Search Settings");
+            TreeNode treeNode50 = new System.Windows.Forms.TreeNode("Auxiliary Binary Outputs");
+            TreeNode treeNode51 = new System.Windows.Forms.TreeNode("Test Settings", new TreeNode[] {
             treeNode45,
             treeNode46,
             treeNode47,
             treeNode48,
             treeNode49,
             treeNode50});
-            TreeNode treeNode52 = new MySystem.Windows.Forms.TreeNode("Table");
-            TreeNode treeNode53 = new MySystem.Windows.Forms.TreeNode("Signal view");
-            TreeNode treeNode54 = new MySystem.Windows.Forms.TreeNode("Impedance Plane");
-            TreeNode treeNode55 = new MySystem.Windows.Forms.TreeNode("Shot Test", new TreeNode[] {
+            TreeNode treeNode52 = new System.Windows.Forms.TreeNode("Table");
+            TreeNode treeNode53 = new System.Windows.Forms.TreeNode("Signal view");
+            TreeNode treeNode54 = new System.Windows.Forms.TreeNode("Impedance Plane");
+            TreeNode treeNode55 = new System.Windows.Forms.TreeNode("Shot Test", new TreeNode[] {
             treeNode52,
             treeNode53,
             treeNode54});
-            TreeNode treeNode56 = new MySystem.Windows.Forms.TreeNode("Check Lines");
-            TreeNode treeNode57 = new MySystem.Windows.Forms.TreeNode("Check Shots");
-            TreeNode treeNode58 = new MySystem.Windows.Forms.TreeNode("Tables", new TreeNode[] {
+            TreeNode treeNode56 = new System.Windows.Forms.TreeNode("Check Lines");
+            TreeNode treeNode57 = new System.Windows.Forms.TreeNode("Check Shots");
+            TreeNode treeNode58 = new System.Windows.Forms.TreeNode("Tables", new TreeNode[] {
             treeNode56,
             treeNode57});
-            TreeNode treeNode59 = new MySystem.Windows.Forms.TreeNode("Impedance Plane");
-            TreeNode treeNode60 = new MySystem.Windows.Forms.TreeNode("Check Test", new TreeNode[] {
+            TreeNode treeNode59 = new System.Windows.Forms.TreeNode("Impedance Plane");
+            TreeNode treeNode60 = new System.Windows.Forms.TreeNode("Check Test", new TreeNode[] {
             treeNode58,
             treeNode59});
-            TreeNode treeNode61 = new MySystem.Windows.Forms.TreeNode("Search Lines");
-            TreeNode treeNode62 = new MySystem.Windows.Forms.TreeNode("Search Shots");
-            TreeNode treeNode63 = new MySystem.Windows.Forms.TreeNode("Search Min Max Operation");
-            TreeNode treeNode64 = new MySystem.Windows.Forms.TreeNode("Zone Data");
-            TreeNode treeNode65 = new MySystem.Windows.Forms.TreeNode("Nominal Values");
-            TreeNode treeNode66 = new MySystem.Windows.Forms.TreeNode("Act Values");
-            TreeNode treeNode67 = new MySystem.Windows.Forms.TreeNode("Complete", new TreeNode[] {
+            TreeNode treeNode61 = new System.Windows.Forms.TreeNode("Search Lines");
+            TreeNode treeNode62 = new System.Windows.Forms.TreeNode("Search Shots");
+            TreeNode treeNode63 = new System.Windows.Forms.TreeNode("Search Min Max Operation");
+            TreeNode treeNode64 = new System.Windows.Forms.TreeNode("Zone Data");
+            TreeNode treeNode65 = new System.Windows.Forms.TreeNode("Nominal Values");
+            TreeNode treeNode66 = new System.Windows.Forms.TreeNode("Act Values");
+            TreeNode treeNode67 = new System.Windows.Forms.TreeNode("Complete", new TreeNode[] {
             treeNode61,
             treeNode62,
             treeNode63,
             treeNode64,
             treeNode65,
             treeNode66});
-            TreeNode treeNode68 = new MySystem.Windows.Forms.TreeNode("Summary");
-            TreeNode treeNode69 = new MySystem.Windows.Forms.TreeNode("Impedance Plane");
-            TreeNode treeNode70 = new MySystem.Windows.Forms.TreeNode("Search Test", new TreeNode[] {
+            TreeNode treeNode68 = new System.Windows.Forms.TreeNode("Summary");
+            TreeNode treeNode69 = new System.Windows.Forms.TreeNode("Impedance Plane");
+            TreeNode treeNode70 = new System.Windows.Forms.TreeNode("Search Test", new TreeNode[] {
             treeNode67,
             treeNode68,
             treeNode69});
-            TreeNode treeNode71 = new MySystem.Windows.Forms.TreeNode("Cursor Data");
-            TreeNode treeNode72 = new MySystem.Windows.Forms.TreeNode("Signal View");
-            TreeNode treeNode73 = new MySystem.Windows.Forms.TreeNode("ZT Diagram");
-            TreeNode treeNode74 = new MySystem.Windows.Forms.TreeNode("Final Shots", new TreeNode[] {
+            TreeNode treeNode71 = new System.Windows.Forms.TreeNode("Cursor Data");
+            TreeNode treeNode72 = new System.Windows.Forms.TreeNode("Signal View");
+            TreeNode treeNode73 = new System.Windows.Forms.TreeNode("ZT Diagram");
+            TreeNode treeNode74 = new System.Windows.Forms.TreeNode("Final Shots", new TreeNode[] {
             treeNode71,
             treeNode72,
             treeNode73});
-            TreeNode treeNode75 = new MySystem.Windows.Forms.TreeNode("Test Results", new TreeNode[] {
+            TreeNode treeNode75 = new System.Windows.Forms.TreeNode("Test Results", new TreeNode[] {
             treeNode55,
             treeNode60,
             treeNode70,
@@ -185,7 +184,7 @@ namespace QuareLia.DataManager
             // Root node. Its top-level sections appear in this order: Abstract, Test Object -
             // General Data, Test Object - Synchronizer Parameters, Hardware Configuration, Linked
             // XRIO References, Test Settings, Test Results.
-            TreeNode treeNode76 = new MySystem.Windows.Forms.TreeNode("AMProSynchronizer", new TreeNode[] {
+            TreeNode treeNode76 = new System.Windows.Forms.TreeNode("AMProSynchronizer", new TreeNode[] {
             treeNode17,
             treeNode27,
             treeNode36,

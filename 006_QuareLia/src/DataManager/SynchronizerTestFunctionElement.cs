@@ -1,7 +1,4 @@
-using QuareLia.DataManager.RIO.Targets;
-using QuareLia.EnumTypes;
-using MySystem;
-using MySystem.Drawing.Drawing2D;
+using System.Drawing.Drawing2D;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
@@ -102,7 +99,7 @@ namespace QuareLia.DataManager
         {
             // TestType defaults to Function. The overload below may override it with the given
             // testType.
-            this.TestType = QuareLia.EnumTypes.TestTypes.Function;
+            this.TestType = TestTypes.Function;
             this.GeneratorModel = new SynchronizerGeneratorModel(xRioData, hardwareData, globalSetting);
             this.System1.SetReadOnly(true);
         }

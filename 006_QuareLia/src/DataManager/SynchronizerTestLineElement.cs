@@ -1,13 +1,10 @@
 using QuareLia.Arithmetic;
-using MySystem;
 using ZedGraph;
-using ES = QuareLia.DataManager.RIO.Targets.ElementStructures;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using QuareLia.DataManager.RIO.Targets;
-using QuareLia.EnumTypes;
 using QuareLia.Interfaces;
+using SynchronizerSystemDataEventArgs = QuareLia.EventArguments.SynchronizerSystemDataEventArgs;
 using System.Xml.Linq;
 
 namespace QuareLia.DataManager

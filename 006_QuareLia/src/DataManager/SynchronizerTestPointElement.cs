@@ -1,18 +1,10 @@
 using QuareLia.Arithmetic;
-using QuareLia.Core.Executors;
-using QuareLia.DataManager.RIO.Targets;
-using QuareLia.Emulator;
-using QuareLia.EnumTypes;
 using QuareLia.EventArguments;
 using QuareLia.Interfaces;
-using MySystem;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using ZedGraph;
-using CS = QuareLia.DataManager.RIO.Targets.CommandStructures;
-using ES = QuareLia.DataManager.RIO.Targets.ElementStructures;
-using US = QuareLia.DataManager.RIO.Targets.UnitStructures;
 
 namespace QuareLia.DataManager
 {

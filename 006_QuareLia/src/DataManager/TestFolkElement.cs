@@ -1,14 +1,8 @@
 using QuareLia.Arithmetic;
-using Sltools.Logger;
-using Sltools.SLProtectionAutomation;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using xRio;
 using ZedGraph;
-using QuareLia.DataManager.TestModules;
-using QuareLia.Units.RIO;
-using QuareLia.Units.RIO.Modules;
 using QuareLia.Interfaces;
 using QuareLia.DataManager;
 
@@ -46,7 +40,7 @@ namespace QuareLia.DataManager
 
             // NominalPosition is written through a Complex conversion, so its X and Y become the
             // real and imaginary parts. LoadXml reverses this.
-            NodeTestPoint.Add(new XElement("NominalPosition", ((Complex)this.NominalPosition).GetXml(false)));
+            NodeTestPoint.Add(new XElement("NominalPosition", ((Complex)this.NominalPosition).GetXml()));
             NodeTestPoint.Add(new XElement("NominalZone", this.NominalZone));
 
             NodeTestPoint.Add(new XElement("DevReal", this.DevReal.GetXml(false)));

@@ -1,4 +1,4 @@
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 using System;
 using System.Xml.Linq;
 

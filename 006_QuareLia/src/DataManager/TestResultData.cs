@@ -75,7 +75,7 @@ namespace QuareLia.DataManager
                                 BinaryOutputMonitor = int.Parse(el.Value);
                                 break;
                             case nameof(Reason):
-                                Reason = (Enums.Result_Reason)Enum.Parse(typeof(Enums.Result_Reason), el.Value);
+                                Reason = (Result_Reason)Enum.Parse(typeof(Result_Reason), el.Value);
                                 break;
                             default:
                                 // Unknown children only add a warning and reading goes on with the
@@ -144,7 +144,7 @@ namespace QuareLia.DataManager
         public bool HaveContactTriggerEndOfDelayAfterTrigger { get; set; }
         public bool HaveContactTriggerStartOfDelayAfterTrigger { get; set; }
         public int RepetitionNumber { get; set; }
-        public QuareLia.Enums.Result_Reason Reason { get; set; }
+        public QuareLia.Result_Reason Reason { get; set; }
 
         public int[] TripValues
         {

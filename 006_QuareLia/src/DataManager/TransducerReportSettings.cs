@@ -3,13 +3,12 @@ namespace QuareLia.DataManager
     using System;
     using System.Collections.Generic;
     using System.Xml.Linq;
-    using MySystem.Windows.Forms;
+    using System.Windows.Forms;
 
     using QuareLia.Interfaces;
     using QuareLia.DataManager.TransducerReport;
 
     using Utilities = QuareLia.Utilities;
-    using Constants = QuareLia.Constants;
     using AMPro = QuareLia.Global;
 
     /// <summary>

@@ -1035,7 +1035,7 @@ namespace QuareLia.DataManager
             // afterwards it shows the measured output, and the 1e+16 marker is drawn at the
             // function's Ymax so it stays on the chart.
             var v = OutputAct.Value;
-            if (State == TestStates.Waiting)
+            if (State == TestState.Waiting)
             {
                 v = OutputNom.Value;
             }

@@ -2,25 +2,10 @@ using System;
 using System.Windows.Forms;
 using System.Linq;
 
-using QuareLia.Transformer;
 using QuareLia.Arithmetic;
-using QuareLia.TreeNode_Class;
 
-using DevExpress.Utils;
-using DevExpress.XtraEditors;
-using NationalInstruments.Visa;
-using Ivi.Visa;
-using GardeZo;
-using GardeZo.IEC60076;
-using GardeZo.MathUtil;
-using Excel = Microsoft.Office.Interop.Excel;
-using SettingFormat = QuareLia.DataManager.SettingTemplateManagement.SettingFormat;
 using ZedGraph;
-using QuareLia.Report.XrNormalReport;
-using QuareLia.Report.XrNormalReport.All_Visual_Studio.DataSources.SimpleListDataSourceTableAdapters;
-using QuareLia.Report.XrNormalReport.AllMeasureReport.All_Visual_Studio.DataSources.AllMeasure_NMReportTableAdapters;
 using QuareLia.Interfaces;
-using QuareLia.Hardware;
 
 
 namespace QuareLia.DataManager
@@ -416,10 +401,10 @@ namespace QuareLia.DataManager
                 if (dt_Trans_MB.Rows.Count == 0)
                 {
                     trans_MB_Result = new Transformer_MB_Result(
-                        XRioData: XRioData,
-                        HardwareData: HardwareData,
-                        GlobalSetting_P: GlobalSetting,
-                        TestObject_P: TestObject
+                        xRioData: XRioData,
+                        hardwareData: HardwareData,
+                        globalSetting: GlobalSetting,
+                        testObject: TestObject
                         );
                 }
                 else
@@ -486,10 +471,10 @@ namespace QuareLia.DataManager
                     for (int i = 0; i < sl_AddInsertMode.Count; i++)
                     {
                         Transformer_MB_Result trans_MB_Result = new Transformer_MB_Result(
-                                                                                        XRioData: XRioData,
-                                                                                        HardwareData: HardwareData,
-                                                                                        GlobalSetting_P: GlobalSetting,
-                                                                                        TestObject_P: TestObject);
+                                                                                        xRioData: XRioData,
+                                                                                        hardwareData: HardwareData,
+                                                                                        globalSetting: GlobalSetting,
+                                                                                        testObject: TestObject);
                         // In each list entry, the Value holds the tap number shown in the row, and
                         // the Key indexes TapVoltagList.
                         trans_MB_Result.TapNo = sl_AddInsertMode[i].Value.ToString();

@@ -1,17 +1,7 @@
 using QuareLia.Arithmetic;
-using QuareLia.Devices.Relays.P521;
-using QuareLia.Exceptions;
-using QuareLia.HardwareControl;
 using QuareLia.Interfaces;
-using QuareLia.Regulations;
-using QuareLia.ZedGraph;
 using System;
 using System.Xml.Linq;
-using MyExMessageBoxLibrary;
-using SystemSettings = QuareLia.SystemParam.SystemSettings;
-using GeneratorSettings = QuareLia.SystemParam.GeneratorSettings;
-using QuareLia.Language;
-using QuareLia.tMemPer;
 
 namespace QuareLia.DataManager
 {

@@ -1,7 +1,5 @@
 using QuareLia.Arithmetic;
 using QuareLia.Interfaces;
-using QuareLia.Log;
-using QuareLia.Queries;
 using System;
 using System.Collections.Generic;
 using System.Linq;

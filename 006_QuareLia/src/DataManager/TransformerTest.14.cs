@@ -505,11 +505,5 @@ namespace QuareLia.DataManager
                 }
             }
         }
-        public partial class Transformer_VectorGroupCheck : IDisposable, ICloneable, IXmlProvider, IErrorWarningProvider
-        {
-            public List<ErrorWarning> ErrorWarnings { get; set; }
-            public XRioDataContainer XRioData { get; set; }
-            public HardwareConfiguration HardwareData { get; set; }
-        }
     }
 }

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 using System.Xml.XPath;
 using System.Xml.Linq;
 
-using MySystem;
 using QuareLia.Arithmetic;
-using QuareLia.HardwareTest;
 using QuareLia.Interfaces;
-using QuareLia.PostTestAnalysisTools;
 using static QuareLia.DataManager.TransformerTest;
 
 namespace QuareLia.DataManager

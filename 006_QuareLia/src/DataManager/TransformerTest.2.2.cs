@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Linq;
-using QuareLia.SubDevices;
 using QuareLia.DataManager;
 using QuareLia.Interfaces;
 namespace QuareLia.DataManager

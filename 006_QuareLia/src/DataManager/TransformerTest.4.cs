@@ -1,9 +1,6 @@
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
-using QuareLia.DataManager.MachineSettings;
-using QuareLia.Exceptions;
 using QuareLia.Interfaces;
-using QuareLia.Resources;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -154,7 +151,7 @@ namespace QuareLia.DataManager
                 // every other mode starts at A.
                 TransPhase selectPhase()
                 {
-                    if (InsertTapMode.InsertMode == InsertMode.Inside && InsertTapMode.SortDirection == SortDirection.Down)
+                    if (InsertTapMode.InsertMode == InsertModes.Inside && InsertTapMode.SortDirection == SortDirection.Down)
                     {
                         return TransPhase.PhaseC;
                     }

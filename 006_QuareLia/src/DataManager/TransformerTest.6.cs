@@ -1,10 +1,5 @@
 using QuareLia.Arithmetic;
-using QuareLia.Compare;
-using QuareLia.Executer;
-using QuareLia.FactoryReport;
 using QuareLia.Interfaces;
-using QuareLia.IO.XRio;
-using QuareLia.IO.XRio.ObjectList;
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.CommonLibrary;
-using System.UIShared;
 using QuareLia.Interfaces;
 
 namespace QuareLia.DataManager

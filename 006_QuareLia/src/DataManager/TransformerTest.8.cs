@@ -1,15 +1,7 @@
 using QuareLia.Arithmetic;
-using QuareLia.DataManager.CounterInterface;
-using QuareLia.DataManager.Symmetricompoments;
-using QuareLia.Enums;
-using QuareLia.GeneralInterface;
 using QuareLia.Interfaces;
-using QuareLia.ResoruceDataManager;
-using QuareLia.ResoruceDataManager.TransformerModels;
-using QuareLia.UnitData;
 using System;
 using System.Xml.Linq;
-using UnitDataMeter = QuareLia.UnitData.UnitDataMeter;
 
 namespace QuareLia.DataManager
 {

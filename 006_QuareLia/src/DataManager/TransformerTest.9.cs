@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using QuareLia.SubDevices;
 using QuareLia.DataManager;
 using QuareLia.Interfaces;
 

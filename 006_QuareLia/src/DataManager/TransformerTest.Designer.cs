@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using QuareLia.Arithmetic;
-using QuareLia.CommonArithmetic;
 using QuareLia.Interfaces;
 
 namespace QuareLia.DataManager

@@ -1,7 +1,3 @@
-using QuareLia.Calculations;
-using QuareLia.DatabaseAccess;
-using QuareLia.DatabaseAccessFunctions;
-using QuareLia.Databaseaccess.TestResultDataManager;
 using QuareLia.Interfaces;
 using Microsoft.Win32;
 using System;

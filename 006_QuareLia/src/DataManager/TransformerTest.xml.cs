@@ -1,6 +1,3 @@
-using QuareLia.Connection;
-using QuareLia.DataManagement;
-using QuareLia.Settings;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -9,17 +6,7 @@ using System.Xml;
 using System.Xml.Linq;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
-using QuareLia.Devices;
-using QuareLia.Forms;
-using QuareLia.FormStateManagement;
-using QuareLia.Hardware;
-using QuareLia.Hardware.Switches;
 using QuareLia.Interfaces;
-using QuareLia.ITW;
-using QuareLia.Meyer;
-using QuareLia.Multiplexer;
-using QuareLia.Plugins;
-using QuareLia.Tool_Functions;
 
 namespace QuareLia.DataManager
 {
@@ -834,85 +821,5 @@ namespace QuareLia.DataManager
 
         #endregion Transformer  WindingResistance Result
 
-        #region Transformer WindingResistance
-
-        #region WindingResistance
-        public partial class Transformer_WindingResistance : IDisposable, ICloneable, IXmlProvider, IErrorWarningProvider
-        {
-            #region Contents - Test environment
-            public List<ErrorWarning> ErrorWarnings { get; set; }
-            public XRioDataContainer XRioData { get; set; }
-            public HardwareConfiguration HardwareData { get; set; }
-            public GlobalSetting GlobalSetting { get; set; }
-
-            public Transformer_TestObject TestObject { get; set; }
-
-
-
-
-            #endregion Contents - Test environment
-
-            #region Parameters - TestModule
-
-            /// <summary>
-            /// Test for which side is used in the this test module (ie. HV, LV, TV)
-            /// passed manually
-            /// </summary>
-            public WRTrans SideOfTrans { get; set; }
-
-            /// <summary>
-            /// reference to the report, if it is not there use the Plugins.Report reference
-            /// </summary>
-            public Trans_Report Report { get; set; }
-
-
-            #endregion Parameters - TestModule
-
-            #region Variables
-
-            public Content Deviation { get; set; }
-
-            public Content DeviationTime { get; set; }
-
-            public Content StableTime { get; set; }
-            public Content ITest { get; set; }
-            public Content StateTime { get; set; }
-
-            public Content Ract { get; set; }
-            public Content Rdev { get; set; }
-
-            public Content Rcorr { get; set; }
-
-            public Content IDC { get; set; }
-
-            public Content VDC { get; set; }
-
-            public Content Error { get; set; }
-            public Content Time { get; set; }
-
-            /// <summary>
-            /// Index of the selected row in dt_Trans_Winding.
-            /// </summary>
-            public int SelectedRowIndexOfTable { get; set; }
-
-            public bool ChartRact { get; set; }
-
-            public bool ChartPhaseComparision { get; set; }
-
-            public TransWindingCurrentMeasurmentModes CurrentMeasurmentMode { get; set; }
-            public TransWindingVMM VoltageMeasurmentMode { get; set; }
-
-            public DataTable dt_Trans_Winding { get; set; }
-
-            public bool Trans_dt_EqualTap_Winding { get; set; }
-            public InsertModel InsertTapMode { get; set; }
-
-            public bool DontChangeHardwareSettings { get; set; }
-            #endregion Variables
-
-        }
-        #endregion Transformer WindingResistance
-
-        #endregion Transformer WindingResistance
     }
 }

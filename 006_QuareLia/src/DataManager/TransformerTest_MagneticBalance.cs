@@ -1,5 +1,4 @@
 using QuareLia.Arithmetic;
-using QuareLia.Enums;
 using QuareLia.DataManager;
 using System;
 using System.Data;

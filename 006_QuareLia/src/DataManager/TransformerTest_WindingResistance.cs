@@ -1,7 +1,6 @@
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
 using QuareLia.Interfaces;
-using StartupAttach;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -283,11 +282,11 @@ namespace QuareLia.DataManager
                                 // With DoNotSort and a downward direction, the first block is
                                 // labelled phase C and the third block phase A, instead of the
                                 // usual A then C.
-                                resis.Phase.SText = InsertTapMode.InsertMode == InsertMode.DoNotSort && InsertTapMode.SortDirection == SortDirection.Down ? TransPhase.PhaseC.GetDescription() : TransPhase.PhaseA.GetDescription();
+                                resis.Phase.SText = InsertTapMode.InsertMode == InsertModes.DoNotSort && InsertTapMode.SortDirection == SortDirection.Down ? TransPhase.PhaseC.GetDescription() : TransPhase.PhaseA.GetDescription();
                                 // Each row's nominal error limit is taken from the current
                                 // Deviation setting at the time the row is added.
                                 resis.ErrorNom.Value = Deviation.Value;
-                                if (InsertTapMode.InsertMode == InsertMode.DoNotSort && InsertTapMode.SortDirection == SortDirection.Down)
+                                if (InsertTapMode.InsertMode == InsertModes.DoNotSort && InsertTapMode.SortDirection == SortDirection.Down)
                                 {
                                     // For the vector groups listed here on the measured side, the
                                     // label is a phase pair (AB, BC, CA). Otherwise it is the
@@ -338,9 +337,9 @@ namespace QuareLia.DataManager
                             else
                             {
                                 resis.TapNo = list[i - 2 * NoOfChecked].Value.ToString();
-                                resis.Phase.SText = InsertTapMode.InsertMode == InsertMode.DoNotSort && InsertTapMode.SortDirection == SortDirection.Down ? TransPhase.PhaseA.GetDescription() : TransPhase.PhaseC.GetDescription();
+                                resis.Phase.SText = InsertTapMode.InsertMode == InsertModes.DoNotSort && InsertTapMode.SortDirection == SortDirection.Down ? TransPhase.PhaseA.GetDescription() : TransPhase.PhaseC.GetDescription();
                                 resis.ErrorNom.Value = Deviation.Value;
-                                if (InsertTapMode.InsertMode == InsertMode.DoNotSort && InsertTapMode.SortDirection == SortDirection.Down)
+                                if (InsertTapMode.InsertMode == InsertModes.DoNotSort && InsertTapMode.SortDirection == SortDirection.Down)
                                 {
                                     if ((SideOfTrans == WRTrans.HV && (TestObject.VecGS1 == VectorGroupS1.D || TestObject.VecGS1 == VectorGroupS1.Y)) ||
                                         (SideOfTrans == WRTrans.LV && (TestObject.VecGS2 == VectorGroupS2.D || TestObject.VecGS2 == VectorGroupS2.Y || TestObject.VecGS2 == VectorGroupS2.Z)))

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using QuareLia.Arithmetic;
-using QuareLia.Enums;
 using QuareLia.Interfaces;
-using QuareLia.XRio.Packages;
 
 namespace QuareLia.DataManager
 {

@@ -1,8 +1,6 @@
 using QuareLia.Arithmetic;
-using QuareLia.Arithmetic.TestReport;
 using QuareLia.ComponentModel;
 using QuareLia.Interfaces;
-using QuareLia.Utility;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;

@@ -62,7 +62,7 @@ namespace QuareLia.DataManager
 
         public override void ClearResult()
         {
-            State = AssessmentData.TestState.Not_Tested;
+            State = TestState.Not_Tested;
 
         }
 

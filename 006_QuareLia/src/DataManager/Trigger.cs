@@ -18,7 +18,10 @@ namespace QuareLia.DataManager
 		public enum TriggerLogics
 		{
 			And,
-			Or
+			Or,
+			NoLogic,
+			IO1234,
+			None
 		}
 		public enum TriggerConditions
 		{
@@ -33,7 +36,15 @@ namespace QuareLia.DataManager
 			[EnumDescription("0->1,1->0")]
 			_0110,
 			[EnumDescription("X")]
-			_X
+			_X,
+			DeviceAndOrLogic,
+			BinaryInput2,
+			Develop,
+			IsNotTimeout,
+			BinaryInput1,
+			Disable,
+			Time,
+			NoSignal
 		}
 		public enum StateTerminationTypes
 		{
@@ -50,7 +61,17 @@ namespace QuareLia.DataManager
 			[EnumDescription("SpaceKey Press and Binary Input")]
 			SpaceKeyPress_and_BinaryInput,
 			[EnumDescription("Time Out and SpaceKey Press and Binary Input")]
-			TimeOut_and_SpaceKeyPress_and_BinaryInput
+			TimeOut_and_SpaceKeyPress_and_BinaryInput,
+			StabilityDetection,
+			AutomaticTermination,
+			ByTrigger3,
+			DigitalTriggerOrHardwareFail,
+			ByTrigger2,
+			MaximumOperatingTime,
+			MinimumOperatingTime,
+			None,
+			Trig_TimeStamp,
+			SetValue
 		}
 		public XElement GetXml(bool forReport = false)
 		{

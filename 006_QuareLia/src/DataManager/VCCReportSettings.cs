@@ -6,7 +6,6 @@ namespace QuareLia.DataManager
 
     using Interfaces;
 
-    using Constants = QuareLia.Constants;
     using AMPro = QuareLia.Global;
 
     /// <summary>

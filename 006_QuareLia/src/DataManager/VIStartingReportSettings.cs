@@ -1,4 +1,3 @@
-using QuareLia.Enums;
 using QuareLia.Interfaces;
 using System;
 using System.Xml.Linq;
@@ -7,7 +6,6 @@ namespace QuareLia.DataManager
 {
     using QuareLia.DataManager.VIStartingReport;
     using Global = QuareLia.Global;
-    using Utilities = QuareLia.Functions.Utilities;
 
     /// <summary>
     /// Report settings for the VI starting test module. The XML form is a
@@ -58,125 +56,125 @@ namespace QuareLia.DataManager
         /// them. That is why the tree is declared bottom-up. The root "AMProVIStarting" has seven
         /// top-level sections, in the order they appear on screen.
         /// </summary>
-        protected override MySystem.Windows.Forms.TreeNode InitReportTree()
+        protected override System.Windows.Forms.TreeNode InitReportTree()
         {
-            var summaryNode = new MySystem.Windows.Forms.TreeNode("Summary");
-            var detailNode = new MySystem.Windows.Forms.TreeNode("Detail");
+            var summaryNode = new System.Windows.Forms.TreeNode("Summary");
+            var detailNode = new System.Windows.Forms.TreeNode("Detail");
             // The children array fixes display order. Summary is listed before Detail here, even
             // though the default forms set Detail first.
-            var testStateNode = new MySystem.Windows.Forms.TreeNode("Test State",
+            var testStateNode = new System.Windows.Forms.TreeNode("Test State",
                 new[] { summaryNode, detailNode });
-            var persianNode = new MySystem.Windows.Forms.TreeNode("Persian");
-            var christianNode = new MySystem.Windows.Forms.TreeNode("Christian");
-            var formatTypeNode = new MySystem.Windows.Forms.TreeNode("Format Type",
+            var persianNode = new System.Windows.Forms.TreeNode("Persian");
+            var christianNode = new System.Windows.Forms.TreeNode("Christian");
+            var formatTypeNode = new System.Windows.Forms.TreeNode("Format Type",
                 new[] { persianNode, christianNode });
-            var startDateTimeNode = new MySystem.Windows.Forms.TreeNode("Start Date and Time");
-            var endDateTimeNode = new MySystem.Windows.Forms.TreeNode("End Date and Time");
-            var timeElapsedNode = new MySystem.Windows.Forms.TreeNode("Time Elapsed");
-            var reportDateTimeNode = new MySystem.Windows.Forms.TreeNode("Report Date and Time");
-            var casesNode = new MySystem.Windows.Forms.TreeNode("Cases",
+            var startDateTimeNode = new System.Windows.Forms.TreeNode("Start Date and Time");
+            var endDateTimeNode = new System.Windows.Forms.TreeNode("End Date and Time");
+            var timeElapsedNode = new System.Windows.Forms.TreeNode("Time Elapsed");
+            var reportDateTimeNode = new System.Windows.Forms.TreeNode("Report Date and Time");
+            var casesNode = new System.Windows.Forms.TreeNode("Cases",
                 new[] { startDateTimeNode, endDateTimeNode, timeElapsedNode, reportDateTimeNode });
-            var dateAndTimeNode = new MySystem.Windows.Forms.TreeNode("Date and Time",
+            var dateAndTimeNode = new System.Windows.Forms.TreeNode("Date and Time",
                 new[] { formatTypeNode, casesNode });
-            var locationNode = new MySystem.Windows.Forms.TreeNode("Location");
-            var testModuleNode = new MySystem.Windows.Forms.TreeNode("Test Module");
-            var commentNode = new MySystem.Windows.Forms.TreeNode("Comment");
-            var testedByNode = new MySystem.Windows.Forms.TreeNode("Tested By");
-            var abstractNode = new MySystem.Windows.Forms.TreeNode("Abstract",
+            var locationNode = new System.Windows.Forms.TreeNode("Location");
+            var testModuleNode = new System.Windows.Forms.TreeNode("Test Module");
+            var commentNode = new System.Windows.Forms.TreeNode("Comment");
+            var testedByNode = new System.Windows.Forms.TreeNode("Tested By");
+            var abstractNode = new System.Windows.Forms.TreeNode("Abstract",
                 new[] { testStateNode, dateAndTimeNode, locationNode, testModuleNode, commentNode, testedByNode });
-            var substationBayNode = new MySystem.Windows.Forms.TreeNode("Substation/Bay");
-            var deviceNode = new MySystem.Windows.Forms.TreeNode("Device");
-            var nominalValueNode = new MySystem.Windows.Forms.TreeNode("Nominal Value");
-            var residualFactorsNode = new MySystem.Windows.Forms.TreeNode("Residual Voltage/Current Factors");
-            var limitsNode = new MySystem.Windows.Forms.TreeNode("Limits");
-            var filtersNode = new MySystem.Windows.Forms.TreeNode("Debounce/Deglitch Filters");
-            var overloadDetectionNode = new MySystem.Windows.Forms.TreeNode("Overload Detection");
-            var deviceSettingsNode = new MySystem.Windows.Forms.TreeNode("Device Settings",
+            var substationBayNode = new System.Windows.Forms.TreeNode("Substation/Bay");
+            var deviceNode = new System.Windows.Forms.TreeNode("Device");
+            var nominalValueNode = new System.Windows.Forms.TreeNode("Nominal Value");
+            var residualFactorsNode = new System.Windows.Forms.TreeNode("Residual Voltage/Current Factors");
+            var limitsNode = new System.Windows.Forms.TreeNode("Limits");
+            var filtersNode = new System.Windows.Forms.TreeNode("Debounce/Deglitch Filters");
+            var overloadDetectionNode = new System.Windows.Forms.TreeNode("Overload Detection");
+            var deviceSettingsNode = new System.Windows.Forms.TreeNode("Device Settings",
                 new[] { substationBayNode, deviceNode, nominalValueNode, residualFactorsNode, limitsNode, filtersNode, overloadDetectionNode });
-            var otherRioFunctionsNode = new MySystem.Windows.Forms.TreeNode("Other RIO Functions");
-            var generalDataNode = new MySystem.Windows.Forms.TreeNode("Test Object - General Data",
+            var otherRioFunctionsNode = new System.Windows.Forms.TreeNode("Other RIO Functions");
+            var generalDataNode = new System.Windows.Forms.TreeNode("Test Object - General Data",
                 new[] { deviceSettingsNode, otherRioFunctionsNode });
-            var settingNode = new MySystem.Windows.Forms.TreeNode("Setting");
-            var characteristicNode = new MySystem.Windows.Forms.TreeNode("Characteristic");
-            var customReportNode = new MySystem.Windows.Forms.TreeNode("Custom Report");
-            var viStartingParametersNode = new MySystem.Windows.Forms.TreeNode("Test Object - VI Starting Parameters",
+            var settingNode = new System.Windows.Forms.TreeNode("Setting");
+            var characteristicNode = new System.Windows.Forms.TreeNode("Characteristic");
+            var customReportNode = new System.Windows.Forms.TreeNode("Custom Report");
+            var viStartingParametersNode = new System.Windows.Forms.TreeNode("Test Object - VI Starting Parameters",
                 new[] { settingNode, characteristicNode, customReportNode });
-            var testEquipmentNode = new MySystem.Windows.Forms.TreeNode("Test Equipment");
-            var hardwareCheckNode = new MySystem.Windows.Forms.TreeNode("Hardware Check");
-            var analogOutputsNode = new MySystem.Windows.Forms.TreeNode("Analog Outputs");
-            var binaryAnalogInputsNode = new MySystem.Windows.Forms.TreeNode("Binary/Analog Inputs");
-            var binaryOutputsNode = new MySystem.Windows.Forms.TreeNode("Binary Outputs");
-            var analogDcInputNode = new MySystem.Windows.Forms.TreeNode("Analog DC Input");
-            var hardwareConfigurationNode = new MySystem.Windows.Forms.TreeNode("Hardware Configuration",
+            var testEquipmentNode = new System.Windows.Forms.TreeNode("Test Equipment");
+            var hardwareCheckNode = new System.Windows.Forms.TreeNode("Hardware Check");
+            var analogOutputsNode = new System.Windows.Forms.TreeNode("Analog Outputs");
+            var binaryAnalogInputsNode = new System.Windows.Forms.TreeNode("Binary/Analog Inputs");
+            var binaryOutputsNode = new System.Windows.Forms.TreeNode("Binary Outputs");
+            var analogDcInputNode = new System.Windows.Forms.TreeNode("Analog DC Input");
+            var hardwareConfigurationNode = new System.Windows.Forms.TreeNode("Hardware Configuration",
                 new[] { testEquipmentNode, hardwareCheckNode, analogOutputsNode, binaryAnalogInputsNode, binaryOutputsNode, analogDcInputNode });
-            var linkedXrioReferencesNode = new MySystem.Windows.Forms.TreeNode("Linked XRIO References");
-            var timesNode = new MySystem.Windows.Forms.TreeNode("Times");
-            var otherNode = new MySystem.Windows.Forms.TreeNode("Other");
-            var searchSettingsNode = new MySystem.Windows.Forms.TreeNode("Search Settings");
-            var auxiliaryBinaryOutputsNode = new MySystem.Windows.Forms.TreeNode("Auxiliary Binary Outputs");
-            var triggerDetailsNode = new MySystem.Windows.Forms.TreeNode("Trigger Details");
-            var testSettingsNode = new MySystem.Windows.Forms.TreeNode("Test Settings",
+            var linkedXrioReferencesNode = new System.Windows.Forms.TreeNode("Linked XRIO References");
+            var timesNode = new System.Windows.Forms.TreeNode("Times");
+            var otherNode = new System.Windows.Forms.TreeNode("Other");
+            var searchSettingsNode = new System.Windows.Forms.TreeNode("Search Settings");
+            var auxiliaryBinaryOutputsNode = new System.Windows.Forms.TreeNode("Auxiliary Binary Outputs");
+            var triggerDetailsNode = new System.Windows.Forms.TreeNode("Trigger Details");
+            var testSettingsNode = new System.Windows.Forms.TreeNode("Test Settings",
                 new[] { timesNode, otherNode, searchSettingsNode, auxiliaryBinaryOutputsNode, triggerDetailsNode });
             // Shot Test, Check Test and Search Test each have their own "Short Table" and
             // "Characteristic Plane" node. These are separate objects with identical text, so text
             // alone does not identify a node. Use the variable or the path from the root.
-            var shotShortTableNode = new MySystem.Windows.Forms.TreeNode("Short Table");
-            var shotTableNode = new MySystem.Windows.Forms.TreeNode("Table");
+            var shotShortTableNode = new System.Windows.Forms.TreeNode("Short Table");
+            var shotTableNode = new System.Windows.Forms.TreeNode("Table");
             // The Vector view and Signal view groups reuse the same seven phase labels, from L1-E
             // through L1L2L3. These are distinct node objects, because one TreeNode instance can
             // have only one parent.
-            var vectorL1ENode = new MySystem.Windows.Forms.TreeNode("L1-E");
-            var vectorL2ENode = new MySystem.Windows.Forms.TreeNode("L2-E");
-            var vectorL3ENode = new MySystem.Windows.Forms.TreeNode("L3-E");
-            var vectorL1L2Node = new MySystem.Windows.Forms.TreeNode("L1L2");
-            var vectorL2L3Node = new MySystem.Windows.Forms.TreeNode("L2L3");
-            var vectorL3L1Node = new MySystem.Windows.Forms.TreeNode("L3L1");
-            var vectorL1L2L3Node = new MySystem.Windows.Forms.TreeNode("L1L2L3");
-            var shotVectorViewNode = new MySystem.Windows.Forms.TreeNode("Vector view",
+            var vectorL1ENode = new System.Windows.Forms.TreeNode("L1-E");
+            var vectorL2ENode = new System.Windows.Forms.TreeNode("L2-E");
+            var vectorL3ENode = new System.Windows.Forms.TreeNode("L3-E");
+            var vectorL1L2Node = new System.Windows.Forms.TreeNode("L1L2");
+            var vectorL2L3Node = new System.Windows.Forms.TreeNode("L2L3");
+            var vectorL3L1Node = new System.Windows.Forms.TreeNode("L3L1");
+            var vectorL1L2L3Node = new System.Windows.Forms.TreeNode("L1L2L3");
+            var shotVectorViewNode = new System.Windows.Forms.TreeNode("Vector view",
                 new[] { vectorL1ENode, vectorL2ENode, vectorL3ENode, vectorL1L2Node, vectorL2L3Node, vectorL3L1Node, vectorL1L2L3Node });
-            var signalL1ENode = new MySystem.Windows.Forms.TreeNode("L1-E");
-            var signalL2ENode = new MySystem.Windows.Forms.TreeNode("L2-E");
-            var signalL3ENode = new MySystem.Windows.Forms.TreeNode("L3-E");
-            var signalL1L2Node = new MySystem.Windows.Forms.TreeNode("L1L2");
-            var signalL2L3Node = new MySystem.Windows.Forms.TreeNode("L2L3");
-            var signalL3L1Node = new MySystem.Windows.Forms.TreeNode("L3L1");
-            var signalL1L2L3Node = new MySystem.Windows.Forms.TreeNode("L1L2L3");
-            var shotSignalViewNode = new MySystem.Windows.Forms.TreeNode("Signal view",
+            var signalL1ENode = new System.Windows.Forms.TreeNode("L1-E");
+            var signalL2ENode = new System.Windows.Forms.TreeNode("L2-E");
+            var signalL3ENode = new System.Windows.Forms.TreeNode("L3-E");
+            var signalL1L2Node = new System.Windows.Forms.TreeNode("L1L2");
+            var signalL2L3Node = new System.Windows.Forms.TreeNode("L2L3");
+            var signalL3L1Node = new System.Windows.Forms.TreeNode("L3L1");
+            var signalL1L2L3Node = new System.Windows.Forms.TreeNode("L1L2L3");
+            var shotSignalViewNode = new System.Windows.Forms.TreeNode("Signal view",
                 new[] { signalL1ENode, signalL2ENode, signalL3ENode, signalL1L2Node, signalL2L3Node, signalL3L1Node, signalL1L2L3Node });
-            var shotCharacteristicPlaneNode = new MySystem.Windows.Forms.TreeNode("Characteristic Plane");
-            var shotTestNode = new MySystem.Windows.Forms.TreeNode("Shot Test",
+            var shotCharacteristicPlaneNode = new System.Windows.Forms.TreeNode("Characteristic Plane");
+            var shotTestNode = new System.Windows.Forms.TreeNode("Shot Test",
                 new[] { shotShortTableNode, shotTableNode, shotVectorViewNode, shotSignalViewNode, shotCharacteristicPlaneNode });
-            var checkShortTableNode = new MySystem.Windows.Forms.TreeNode("Short Table");
-            var checkLinesNode = new MySystem.Windows.Forms.TreeNode("Check Lines");
-            var checkShotsNode = new MySystem.Windows.Forms.TreeNode("Check Shots");
-            var checkTablesNode = new MySystem.Windows.Forms.TreeNode("Tables",
+            var checkShortTableNode = new System.Windows.Forms.TreeNode("Short Table");
+            var checkLinesNode = new System.Windows.Forms.TreeNode("Check Lines");
+            var checkShotsNode = new System.Windows.Forms.TreeNode("Check Shots");
+            var checkTablesNode = new System.Windows.Forms.TreeNode("Tables",
                 new[] { checkLinesNode, checkShotsNode });
-            var checkCharacteristicPlaneNode = new MySystem.Windows.Forms.TreeNode("Characteristic Plane");
-            var checkTestNode = new MySystem.Windows.Forms.TreeNode("Check Test",
+            var checkCharacteristicPlaneNode = new System.Windows.Forms.TreeNode("Characteristic Plane");
+            var checkTestNode = new System.Windows.Forms.TreeNode("Check Test",
                 new[] { checkShortTableNode, checkTablesNode, checkCharacteristicPlaneNode });
-            var searchShortTableNode = new MySystem.Windows.Forms.TreeNode("Short Table");
-            var searchLinesNode = new MySystem.Windows.Forms.TreeNode("Search Lines");
-            var searchDetailsNode = new MySystem.Windows.Forms.TreeNode("Details");
+            var searchShortTableNode = new System.Windows.Forms.TreeNode("Short Table");
+            var searchLinesNode = new System.Windows.Forms.TreeNode("Search Lines");
+            var searchDetailsNode = new System.Windows.Forms.TreeNode("Details");
             // The three Search Shots children are single nodes with no per-phase breakdown, unlike
             // the Shot Test views.
-            var searchVectorViewNode = new MySystem.Windows.Forms.TreeNode("Vector view");
-            var searchSignalViewNode = new MySystem.Windows.Forms.TreeNode("Signal view");
-            var searchShotsNode = new MySystem.Windows.Forms.TreeNode("Search Shots",
+            var searchVectorViewNode = new System.Windows.Forms.TreeNode("Vector view");
+            var searchSignalViewNode = new System.Windows.Forms.TreeNode("Signal view");
+            var searchShotsNode = new System.Windows.Forms.TreeNode("Search Shots",
                 new[] { searchDetailsNode, searchVectorViewNode, searchSignalViewNode });
-            var nominalAndActValuesNode = new MySystem.Windows.Forms.TreeNode("Nominal and Act Values");
-            var searchCharacteristicPlaneNode = new MySystem.Windows.Forms.TreeNode("Characteristic Plane");
-            var searchTestNode = new MySystem.Windows.Forms.TreeNode("Search Test",
+            var nominalAndActValuesNode = new System.Windows.Forms.TreeNode("Nominal and Act Values");
+            var searchCharacteristicPlaneNode = new System.Windows.Forms.TreeNode("Characteristic Plane");
+            var searchTestNode = new System.Windows.Forms.TreeNode("Search Test",
                 new[] { searchShortTableNode, searchLinesNode, searchShotsNode, nominalAndActValuesNode, searchCharacteristicPlaneNode });
-            var cursorDataNode = new MySystem.Windows.Forms.TreeNode("Cursor Data");
-            var finalSignalViewNode = new MySystem.Windows.Forms.TreeNode("Signal View");
-            var finalShotsNode = new MySystem.Windows.Forms.TreeNode("Final Shots",
+            var cursorDataNode = new System.Windows.Forms.TreeNode("Cursor Data");
+            var finalSignalViewNode = new System.Windows.Forms.TreeNode("Signal View");
+            var finalShotsNode = new System.Windows.Forms.TreeNode("Final Shots",
                 new[] { cursorDataNode, finalSignalViewNode });
-            var dcPowerGraphNode = new MySystem.Windows.Forms.TreeNode("DC Power Graph");
-            var testResultsNode = new MySystem.Windows.Forms.TreeNode("Test Results",
+            var dcPowerGraphNode = new System.Windows.Forms.TreeNode("DC Power Graph");
+            var testResultsNode = new System.Windows.Forms.TreeNode("Test Results",
                 new[] { shotTestNode, checkTestNode, searchTestNode, finalShotsNode, dcPowerGraphNode });
             // The root is created last because its constructor needs all seven top-level sections
             // to exist.
-            var rootNode = new MySystem.Windows.Forms.TreeNode("AMProVIStarting",
+            var rootNode = new System.Windows.Forms.TreeNode("AMProVIStarting",
                 new[] { abstractNode, generalDataNode, viStartingParametersNode, hardwareConfigurationNode, linkedXrioReferencesNode, testSettingsNode, testResultsNode });
 
             // From here on each node gets its Name, its state image and its Text again. The Text

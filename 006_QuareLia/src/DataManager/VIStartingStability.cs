@@ -25,7 +25,7 @@ namespace QuareLia.DataManager
             ITest = new Content(this.GlobalSetting, FormatTypes.Current_Differential, temp, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, false, "na", "na", "", false, false)
             {
                 CanLinkToXRIO = true,
-                MenuItemNames = QuareLia.Constants.LinkToXrioContexMenuItems,
+                MenuItemNames = Constants.LinkToXrioContexMenuItems,
                 Tag = "ITest"
             };
             temp = XRioData;

@@ -1,12 +1,10 @@
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
-using QuareLia.Controls;
 using QuareLia.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 using ZedGraph;
-using static QuareLia.Files.DorvaVioFile;
 
 namespace QuareLia.DataManager
 {

@@ -148,7 +148,7 @@ namespace QuareLia.DataManager
             DevPlus.FormatType = formatType;
             Act.FormatType = formatType;
             Dev.FormatType = FormatTypes.Percent_Dev;
-            if (Mathematics.IsEqual(Nom.Value, 0, TestForEqualityNearZero.Number_0)) Dev.FormatType = formatType;
+            if (Mathematics.IsEqual(Nom.Value, 0, (int)TestForEqualityNearZero.Number_0)) Dev.FormatType = formatType;
         }
 
         /// <summary>

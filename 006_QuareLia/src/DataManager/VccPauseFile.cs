@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
 
-using MySystem.Drawing;
+using System.Drawing;
 
 using QuareLia;
 
@@ -24,7 +24,7 @@ namespace QuareLia.DataManager
             // null, so GetXml and Dispose need an image assigned first.
             if (fileName == "")
             {
-                Image = new MySystem.Drawing.Bitmap(20, 20);
+                Image = new System.Drawing.Bitmap(20, 20);
                 Utilities.FillImage(Image, System.Drawing.Color.Red);
             }
         }
@@ -37,11 +37,11 @@ namespace QuareLia.DataManager
         #region Properties
         public List<ErrorWarning> ErrorWarnings { get; set; }
 
-        public MySystem.Drawing.Image Image { get; set; }
+        public System.Drawing.Image Image { get; set; }
 
         public string Description { get; set; }
 
-        public MySystem.Drawing.Font Font { get; set; }
+        public System.Drawing.Font Font { get; set; }
 
         public System.Drawing.Color FontColor { get; set; }
 
@@ -72,7 +72,7 @@ namespace QuareLia.DataManager
         public XElement GetXml(bool forReport = false)
         {
             XElement element = new XElement(XName.Get("VccPauseFile"));
-            element.Add(new XElement(XName.Get("Image"), Utilities.StreamToString(Image.ImageToStream(MySystem.Drawing.Imaging.ImageFormat.Bmp), "")));
+            element.Add(new XElement(XName.Get("Image"), Utilities.StreamToString(Image.ImageToStream(System.Drawing.Imaging.ImageFormat.Bmp), "")));
             element.Add(new XElement(XName.Get("Description"), Description));
             element.Add(new XElement(XName.Get("Font"), Utilities.GetString(Font)));
             element.Add(new XElement(XName.Get("FontColor"), Utilities.GetWin32ColorString(FontColor)));
@@ -94,7 +94,7 @@ namespace QuareLia.DataManager
                             case "Image":
                                 // A failed decode lands in the catch, and the remaining children
                                 // are not read.
-                                Image = MySystem.Drawing.Image.FromStream(Utilities.StringToStream(element.Value));
+                                Image = System.Drawing.Image.FromStream(Utilities.StringToStream(element.Value));
                                 break;
 
                             case "Description":

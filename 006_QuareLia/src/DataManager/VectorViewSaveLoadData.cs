@@ -7,10 +7,7 @@ using System.Linq;
 
 namespace QuareLia.DataManager
 {
-    using BurdenCalculations;
-    using Drawing;
     using Arithmetic;
-    using Protections;
 
     /// <summary>
     /// A list of per-mode display data, indexed by the integer value of VectorViewModes, together

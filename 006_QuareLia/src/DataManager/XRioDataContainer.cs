@@ -1,10 +1,10 @@
 using QuareLia.DataManager;
 using QuareLia.Rio;
-using QuareLia.Rio.XEnums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using System.Xml.Schema;
 
 namespace QuareLia.DataManager
 {
@@ -135,6 +135,10 @@ namespace QuareLia.DataManager
             }
         }
         public bool ForReport { get; set; }
+        /// <summary>
+        /// The distance block of the loaded test object, or null when there is none.
+        /// </summary>
+        public _Distance Distance => XRio?.Rio?.Distance;
         #endregion
 
         #region Methods
@@ -144,7 +148,7 @@ namespace QuareLia.DataManager
 
             // Every .xsd file in the schema folder is loaded and compiled together, so adding a
             // schema file changes validation with no code change.
-            string schemaPath = Constants.Path_Rooming_ElvotecData_Resources_Data + "Schemas\\";
+            string schemaPath = Constants.Path_Rooming_ElvotecData_Resources_Data + "Schemas" + System.IO.Path.DirectorySeparatorChar;
 
             System.Xml.Schema.XmlSchemaSet schemas = new System.Xml.Schema.XmlSchemaSet();
             List<string> xsdFiles = System.IO.Directory.GetFiles(schemaPath, "*.xsd").ToList();

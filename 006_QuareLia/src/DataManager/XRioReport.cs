@@ -1,21 +1,12 @@
-using AMPro.Classes;
-using QuareLia.InternalsVisibleToTest;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
-using QuareLia.DataPackage;
 using QuareLia.Global;
-using QuareLia.Global.Helpers;
-using QuareLia.Global.SWS.Settings;
-using QuareLia.Global.SWS.Settings.LanguageObject;
 using QuareLia.Rio;
-using QuareLia.RioExtention;
-using QuareLia.SWS;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Xml.Linq;
-using QuareLia.Unit;
 
 namespace QuareLia.DataManager
 {
@@ -27,12 +18,12 @@ namespace QuareLia.DataManager
         public int RA_counter4 = 0;
 
         public ReportSettings ReportSettings { get; set; }
-        public AMProTestObjectReportDefenitionData ReportForm
+        public DorvaVioTestObjectReportDefenitionData ReportForm
         {
             // The cast uses "as", so this property returns null when ReportSettings holds a
             // different report-definition type. GenerateHTML then fails on its first access to
             // ReportForm._checked.
-            get { return ReportSettings.ReportForm as AMProTestObjectReportDefenitionData; }
+            get { return ReportSettings.ReportForm as DorvaVioTestObjectReportDefenitionData; }
             set { ReportSettings.ReportForm = value; }
         }
         public string RA_dataHTML { get; set; }
@@ -122,7 +113,7 @@ namespace QuareLia.DataManager
                 // ToContentString call below formats its values with whatever GlobalSetting is
                 // current. If a section is moved into another region, its numbers will be
                 // formatted with that region's settings.
-                this.GlobalSetting = GlobalSettingsPackage.SequencerGlobalSettings;
+                this.GlobalSetting = SWS.Settings.GlobalSettingsPackage.SequencerGlobalSettings;
 
                 if (ReportForm.Test_Object___General_Data._checked)
                 {
@@ -170,7 +161,7 @@ namespace QuareLia.DataManager
                 // This switches the number formatting to the distance settings. It must come
                 // before any distance table is built, because the General Data tables above were
                 // formatted with the sequencer settings.
-                this.GlobalSetting = GlobalSettingsPackage.DistanceGlobalSettings;
+                this.GlobalSetting = SWS.Settings.GlobalSettingsPackage.DistanceGlobalSettings;
 
                 if (ReportForm.Test_Object___Distance_Parameters._checked)
                 {
@@ -218,7 +209,7 @@ namespace QuareLia.DataManager
                 // This switches the formatting to the differential-normal settings. It also
                 // happens when that section is unticked, so the active GlobalSetting after this
                 // method returns is always the last one assigned, VIStarting.
-                this.GlobalSetting = GlobalSettingsPackage.DifferentialNormalGlobalSettings;
+                this.GlobalSetting = SWS.Settings.GlobalSettingsPackage.DifferentialNormalGlobalSettings;
 
                 if (ReportForm.Test_Object___Differential_Normal_Parameters._checked)
                 {
@@ -256,7 +247,7 @@ namespace QuareLia.DataManager
                 // This switches to the harmonic settings. The differential builders read the same
                 // RioData.Differential data in both regions, so the normal and harmonic tables
                 // differ only in this formatting.
-                this.GlobalSetting = GlobalSettingsPackage.DifferentialHarmonicGlobalSettings;
+                this.GlobalSetting = SWS.Settings.GlobalSettingsPackage.DifferentialHarmonicGlobalSettings;
 
                 if (ReportForm.Test_Object___Differential_Harmonic_Parameters._checked)
                 {
@@ -290,7 +281,7 @@ namespace QuareLia.DataManager
 
                 // This switches to the overcurrent settings before the element and tolerance
                 // tables are formatted.
-                this.GlobalSetting = GlobalSettingsPackage.OvercurrentGlobalSettings;
+                this.GlobalSetting = SWS.Settings.GlobalSettingsPackage.OvercurrentGlobalSettings;
 
                 if (ReportForm.Test_Object___Overcurrent_Parameters._checked)
                 {
@@ -327,7 +318,7 @@ namespace QuareLia.DataManager
 
                 // This switches to the VI starting settings. After GenerateHTML returns,
                 // GlobalSetting is left holding this value.
-                this.GlobalSetting = GlobalSettingsPackage.VIStartingGlobalSettings;
+                this.GlobalSetting = SWS.Settings.GlobalSettingsPackage.VIStartingGlobalSettings;
 
                 if (ReportForm.Test_Object___VI_Starting_Parameters._checked)
                 {

@@ -1,5 +1,4 @@
 using QuareLia.Arithmetic;
-using SystemExceptions;
 using System;
 using System.Collections.Generic;
 using QuareLia.Rio;
@@ -7,96 +6,9 @@ namespace QuareLia.DataManager
 {
     public partial class _BaseFrag : ICloneable, IDisposable
     {
-
         #region Public Properties
-        public int FaultType { get; set; }
-        public double Vnom { get => RioData.RelaySetting.Zones[0].VRated; }
-        /// <summary>
-        /// 10% above nominal. For example, Vnom = 100 gives Vmax = 110.
-        /// </summary>
-        public double Vmax { get => Vnom * 1.1; }
-        /// <summary>
-        /// Current ceiling is 1.2 × max(1, 90/1.1 × |ZS|). For example, |ZS| = 0.5 gives 1.2 × 40.9
-        /// ≈ 49.1, and |ZS| = 0.01 falls back to 1.2.
-        /// </summary>
-        public double Imax { get => 1.2 * ((90 / 1.1 * ZS_Amplitude.Value) < 1 ? 1 : (90 / 1.1 * ZS_Amplitude.Value)); }
-
-        public Content VFault_Amplitude { get; set; }
-        public Content VFault_Phase { get; set; }
-        public Content ZS_Amplitude { get; set; }
-        public Content ZS_Real { get; set; }
-        public Content ZS_Image { get; set; }
-        public Content ZS0_Amplitude { get; set; }
-        public Content ZS0_Phase { get; set; }
-        public Content KS_Amplitude { get; set; }
-        public Content KS_Phase { get; set; }
-        public Content KS_Real { get; set; }
-        public Content KS_Image { get; set; }
-        public Content SIR { get; set; }
-        public bool KsEqualKl { get; set; }
-
-        public Content ISCLE { get; set; }
-        public Content ISCLLL { get; set; }
-        public Content RSERS { get; set; }
-        public Content XSEXS { get; set; }
-        public Content SSC_XRLE { get; set; }
-        public Content SSC_XRLLL { get; set; }
-        public Content SSCLE { get; set; }
-        public Content SSCLLL { get; set; }
-
-        public Content VTest { get; set; }
-        public Content ITest { get; set; }
-        public bool AllowReduction { get; set; }
-
-        public ConstantSourceImpedanceTypes ConstantSourceImpedanceType { get; set; }
-
-        /// <summary>
-        /// VTest and ITest are not part of this check.
-        /// </summary>
-        public bool HaveError { get => VFault_Amplitude.HaveError || VFault_Phase.HaveError || ZS_Amplitude.HaveError || ZS_Real.HaveError || ZS_Image.HaveError || ZS0_Amplitude.HaveError || ZS0_Phase.HaveError || KS_Amplitude.HaveError || KS_Phase.HaveError || KS_Real.HaveError || KS_Image.HaveError || SIR.HaveError || ISCLE.HaveError || ISCLLL.HaveError || RSERS.HaveError || XSEXS.HaveError || SSC_XRLE.HaveError || SSC_XRLLL.HaveError || SSCLE.HaveError || SSCLLL.HaveError; }
-
-        public Complex VL1Ea { get; set; }
-        public Complex VL2Ea { get; set; }
-        public Complex VL3Ea { get; set; }
-        public Complex Ia1 { get; set; }
-        public Complex Ia2 { get; set; }
-        public Complex Ia3 { get; set; }
-
-        /// <summary>
-        /// Combines this phase with the next one in L1→L2→L3→L1 order. Path.PathSign sets the sign
-        /// of the second term, so all three rotate the same way.
-        /// </summary>
-        public Complex VL1E_H { get => 0.5 * (Constants.Sqrt3 * VL1Ea * Complex.ReverseAngle(30) + Path.PathSign * Constants.Sqrt3 * VL2Ea * Complex.ReverseAngle(90)); }
-        public Complex VL2E_H { get => 0.5 * (Constants.Sqrt3 * VL2Ea * Complex.ReverseAngle(30) + Path.PathSign * Constants.Sqrt3 * VL3Ea * Complex.ReverseAngle(90)); }
-        public Complex VL3E_H { get => 0.5 * (Constants.Sqrt3 * VL3Ea * Complex.ReverseAngle(30) + Path.PathSign * Constants.Sqrt3 * VL1Ea * Complex.ReverseAngle(90)); }
-
-
-        public Complex V12 { get; set; }
-        public Complex V1 { get; set; }
-        public Complex V2 { get; set; }
-        public Complex V0 { get; set; }
-        public Complex I1 { get; set; }
-        public Complex I2 { get; set; }
-        public Complex I0 { get; set; }
-        public Complex S1 { get; set; }
-        public Complex S2 { get; set; }
-        public Complex S3 { get; set; }
-        public Complex ZFault { get; set; }
-        public Complex IFault { get; set; }
-        public Complex VFault { get; set; }
-        public Complex ZS { get; set; }
-        public Complex KS { get; set; }
-
-        public Rio._Rio RioData { get => Path.Rio; }
         #endregion
-
         #region Private Properties
-        //  ZL --> Z1 : Positive Sequence Impedance of the protected line
-        //  RLXL --> RLX1 : Line Sequence Impedance Angle (positive sequence)
-        private double lineAngle { get => MathX.Util.Angle(RioData.Distance.ProtectedObject.ZL); }
-
-        private Complex KL { get => RioData.Distance.ProtectedObject.KL; }
-        private RelayTypes RelayType { get => RioData.Distance.Settings.RelayPerformance.RelayType; }
 
         #endregion
 

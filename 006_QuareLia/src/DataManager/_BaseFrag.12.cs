@@ -283,7 +283,7 @@ namespace QuareLia.DataManager
                 case FaultTypesx.L2E:
                 case FaultTypesx.L3E:
                     Faulty = FaultType;
-                    if (StarPtGnd1 == true || ObjType != DifferentialObjectType.Transformer_Two_Winding)
+                    if (StarPtGnd1 == true || ObjType != DifferentialObjectType.TRANSFORMER)
                     {
                         // Adding 300 before % 3 keeps the index non-negative when offsets are
                         // negative; for example, (−2 + 300) % 3 = 1. The faulted phase gets unit
@@ -367,7 +367,7 @@ namespace QuareLia.DataManager
             // ING is one third of the residual magnitude, taken as a scalar zero-sequence part. It
             // is removed from each phase only when the other winding is a star on a two-winding
             // object. The 0.0001 limit keeps rounding residue from counting as residual current.
-            if (ObjType == DifferentialObjectType.Transformer_Two_Winding && vectorgrp2 == DifferentialVectorGroup.Y && (IAa[0] + IAa[1] + IAa[2]).Magnitude > 0.0001)
+            if (ObjType == DifferentialObjectType.TRANSFORMER && vectorgrp2 == DifferentialVectorGroup.Y && (IAa[0] + IAa[1] + IAa[2]).Magnitude > 0.0001)
             {
                 ING = clockdiff * (IAa[0] + IAa[1] + IAa[2]).Magnitude / 3;
             }
@@ -459,7 +459,7 @@ namespace QuareLia.DataManager
                     }
                     break;
             }
-            if (ObjType == DifferentialObjectType.Transformer_Two_Winding)
+            if (ObjType == DifferentialObjectType.TRANSFORMER)
             {
                 // The voltage ratio is applied only on two-winding objects.
                 VoltageFactor = Vrated1 / Vrated2;
@@ -551,7 +551,7 @@ namespace QuareLia.DataManager
             }
 
             // A CT star point facing away from the bus reverses the current, which is a 180° flip.
-            if (diff.Winding1.PHCTStarPointType == PHCTStarPointType.Star_AwayFromBus_Or_Towards_Transformer_Tap)
+            if (diff.Winding1.PHCTStarPointType == DifferentialStarPointTypes.TRANSFORMER)
             {
                 for (int k = 0; k < 3; k++)
                 {
@@ -565,7 +565,7 @@ namespace QuareLia.DataManager
                     IQMax[k] = IQqMax[k];
                 }
             }
-            if (diff.Winding2.PHCTStarPointType == PHCTStarPointType.Star_AwayFromBus_Or_Towards_Transformer_Tap)
+            if (diff.Winding2.PHCTStarPointType == DifferentialStarPointTypes.TRANSFORMER)
             {
                 for (int k = 0; k < 3; k++)
                 {
@@ -587,7 +587,7 @@ namespace QuareLia.DataManager
                 // on two-winding objects.
                 if (Mathematics.IsGreater(Complex.Abs(IQMax[0] + IQMax[1] + IQMax[2]), 0.001, 3) || Mathematics.IsGreater(Complex.Abs(IQMin[0] + IQMin[1] + IQMin[2]), 0.001, 3))
                 {
-                    if (RioData.Differential.ObjectType == DifferentialObjectType.Transformer_Two_Winding)
+                    if (RioData.Differential.ObjectType == DifferentialObjectType.TRANSFORMER)
                     {
                         diffFactor = 1.5;
                     }

@@ -5,54 +5,6 @@ namespace QuareLia.DataManager
 {
     public partial class _BaseFrag : ICloneable, IDisposable
     {
-        private TestPhaseActives testPhaseActive;
-        private TransducerReferencesVariable referencesVariable;
-        public Content Va1_Amplitude { get; set; }
-        public Content Va1_Phase { get; set; }
-        public Content Va1_Frequency { get; set; }
-        public Content Va2_Amplitude { get; set; }
-        public Content Va2_Phase { get; set; }
-        public Content Va2_Frequency { get; set; }
-        public Content Va3_Amplitude { get; set; }
-        public Content Va3_Phase { get; set; }
-        public Content Va3_Frequency { get; set; }
-        public Content Ia1_Amplitude { get; set; }
-        public Content Ia1_Phase { get; set; }
-        public Content Ia1_Frequency { get; set; }
-        public Content Ia2_Amplitude { get; set; }
-        public Content Ia2_Phase { get; set; }
-        public Content Ia2_Frequency { get; set; }
-        public Content Ia3_Amplitude { get; set; }
-        public Content Ia3_Phase { get; set; }
-        public Content Ia3_Frequency { get; set; }
-        public int FaultType { get; set; }
-        public double Vnom { get; }
-        public Content S1_Amplitude { get; set; }
-        public Content S1_Real { get; set; }
-        public Content S1_Image { get; set; }
-        public Content S2_Amplitude { get; set; }
-        public Content S2_Real { get; set; }
-        public Content S2_Image { get; set; }
-        public Content S3_Amplitude { get; set; }
-        public Content S3_Real { get; set; }
-        public Content S3_Image { get; set; }
-        public Content Sv_Amplitude { get; set; }
-        public Content Sv_Real { get; set; }
-        public Content Sv_Image { get; set; }
-        public Content ITestOvercurrent { get; set; }
-        public Content DirectionalAngle { get; set; }
-        public Content VoltageOvercurrent { get; set; }
-        public bool IsVoltageEnable { get; set; }
-        public Content Voltage_VIStarting { get; set; }
-        public Content Current_VIStarting { get; set; }
-        public Content Phi_VIStarting { get; set; }
-        public double CosPhiL1;
-        public double CosPhiL2;
-        public double CosPhiL3;
-        public Content InputValue_Transducer { get; set; }
-        public Content OutputValue_Transducer { get; set; }
-        public TransducerPowerFactorSigns SignPowerFactory;
-        public Complex I2 { get; set; }
 
         /// <summary>
         /// Fills the three current and three voltage channels for an overcurrent test of the

@@ -4,10 +4,6 @@ using System.Linq;
 using System.Timers;
 using QuareLia.Arithmetic;
 using QuareLia.Rio;
-using QuareLia.RioData;
-using QuareLia.XRioData;
-using QuareLia.Sequencer;
-using QuareLia.TreeNodeTags;
 
 namespace QuareLia.DataManager
 {

@@ -1,17 +1,4 @@
 using QuareLia.Arithmetic;
-using QuareLia.Device;
-using QuareLia.Device.Global;
-using QuareLia.Device.GOOSEGroup;
-using QuareLia.DeviceSettingClass;
-using QuareLia.DeviceView;
-using QuareLia.DeviceView.DataSetClassDevice;
-using QuareLia.Icd;
-using QuareLia.Icd.ParseDescriptionPackages;
-using QuareLia.Icd.ParseDescriptionPackages.Enum;
-using QuareLia.Icd.ParseDescriptionPackages.Scl;
-using QuareLia.Icd.ParseDescriptionPackages.tSCLClasses;
-using QuareLia.ReportClasses;
-using QuareLia.Xml;
 using System;
 namespace QuareLia.DataManager
 {

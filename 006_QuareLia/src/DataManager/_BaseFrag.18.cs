@@ -1,11 +1,8 @@
 using System;
-using GARVAVEL.TransConvFast;
 using System.Resources;
 using System.Data;
-using MySystem.Drawing;
-using MySystem.IO;
-using MyMath;
-using Excel = Microsoft.Office.Interop.Excel;
+using System.Drawing;
+using System.IO;
 
 namespace QuareLia.DataManager
 {

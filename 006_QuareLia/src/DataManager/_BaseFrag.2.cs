@@ -2,17 +2,11 @@ using System;
 using System.Linq;
 using System.Xml.Linq;
 
-using MySystem.Xml.Linq;
 
-using QuareLia.Algorithems;
-using QuareLia.Data;
-using MySystem;
-using MySystem.Data;
-using MySystem.Drawing;
-using QuareLia.Protocol;
+using System.Data;
+using System.Drawing;
 using QuareLia.Rio;
-using QuareLia.Graphs;
-using MySystem.Collections.Generic;
+using System.Collections.Generic;
 
 
 

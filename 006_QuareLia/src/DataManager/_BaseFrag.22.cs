@@ -1,5 +1,3 @@
-using MySystem;
-using MySystem.Graph;
 using System;
 using System.Data;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using QuareLia.ComponentModel;
-using QuareLia.DataManager.Links;
 
 namespace QuareLia.DataManager
 {

@@ -6,9 +6,7 @@ using System.Xml.Serialization;
 using ZedGraph;
 
 
-using MySystem;
 using QuareLia;
-using T = MySystem.Resources.Strings;
 
 namespace QuareLia.DataManager
 {

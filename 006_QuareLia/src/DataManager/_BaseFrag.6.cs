@@ -1,6 +1,3 @@
-using QuareLia.Experiment;
-using MyMath;
-using MySystem;
 using System;
 using System.Linq;
 

@@ -1,17 +1,10 @@
 using QuareLia.Arithmetic;
-using QuareLia.Delphi;
-using QuareLia.FileConverterLayer;
-using QuareLia.FileConverterLayer.VectorView;
-using QuareLia.PIT;
 using QuareLia.Properties;
 using QuareLia.Rio;
-using Jalali;
-using MySystem;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZedGraph;
-using static QuareLia.DataManager.GlobalProcedures;
 
 namespace QuareLia.DataManager
 {
@@ -21,104 +14,25 @@ namespace QuareLia.DataManager
         ~_BaseFrag()
         {
         }
-
         #region Voltage Current
-        /// <summary>
-        /// Voltage amplitudes accept 0 to 450, the largest value any voltage output type below can
-        /// give. The effective ceiling is enforced through Vmax.
-        /// </summary>
-        public Content Va1_Amplitude { get; set; } = new Content() { Name = ElectricalQuantities.Voltage, Phase = Phase.A, Sequence = Sequence.Positive, MagnitudePrecision = 3, AnglePrecision = 3, MaxValue = 450, MinValue = 0 };
-        public Content Va1_Harmonic1 { get; set; } = new Content() { Name = ElectricalQuantities.Magnitude, MagnitudePrecision = 3, AnglePrecision = 1, MaxValue = 100, MinValue = 0 };
-        /// <summary>
-        /// The angle range runs from just above -180 up to 180, so -180 and 180 are not both valid
-        /// for the same angle.
-        /// </summary>
-        public Content Va1_Phase { get; set; } = new Content() { Name = ElectricalQuantities.Angle, MagnitudePrecision = 1, AnglePrecision = 3, MaxValue = 180, MinValue = -179.999 };
-        /// <summary>
-        /// Each output frequency is limited to 30–70 Hz. Every frequency entry is tagged Phase.A,
-        /// whatever group it belongs to.
-        /// </summary>
-        public Content Va1_Frequency { get; set; } = new Content() { Name = ElectricalQuantities.Frequency, Phase = Phase.A, MagnitudePrecision = 3, AnglePrecision = 3, Unit = "Hz", MaxValue = 70, MinValue = 30 };
-        public Content Va2_Amplitude { get; set; } = new Content() { Name = ElectricalQuantities.Voltage, Phase = Phase.A, Sequence = Sequence.Positive, MagnitudePrecision = 3, AnglePrecision = 3, MaxValue = 450, MinValue = 0 };
-        public Content Va2_Harmonic1 { get; set; } = new Content() { Name = ElectricalQuantities.Magnitude, MagnitudePrecision = 3, AnglePrecision = 1, MaxValue = 100, MinValue = 0 };
-        public Content Va2_Phase { get; set; } = new Content() { Name = ElectricalQuantities.Angle, MagnitudePrecision = 1, AnglePrecision = 3, MaxValue = 180, MinValue = -179.999 };
-        public Content Va2_Frequency { get; set; } = new Content() { Name = ElectricalQuantities.Frequency, Phase = Phase.A, MagnitudePrecision = 3, AnglePrecision = 3, Unit = "Hz", MaxValue = 70, MinValue = 30 };
-        public Content Va3_Amplitude { get; set; } = new Content() { Name = ElectricalQuantities.Voltage, Phase = Phase.A, Sequence = Sequence.Positive, MagnitudePrecision = 3, AnglePrecision = 3, MaxValue = 450, MinValue = 0 };
-        public Content Va3_Harmonic1 { get; set; } = new Content() { Name = ElectricalQuantities.Magnitude, MagnitudePrecision = 3, AnglePrecision = 1, MaxValue = 100, MinValue = 0 };
-        public Content Va3_Phase { get; set; } = new Content() { Name = ElectricalQuantities.Angle, MagnitudePrecision = 1, AnglePrecision = 3, MaxValue = 180, MinValue = -179.999 };
-        public Content Va3_Frequency { get; set; } = new Content() { Name = ElectricalQuantities.Frequency, Phase = Phase.A, MagnitudePrecision = 3, AnglePrecision = 3, Unit = "Hz", MaxValue = 70, MinValue = 30 };
-        public Content Vb1_Amplitude { get; set; } = new Content() { Name = ElectricalQuantities.Voltage, Phase = Phase.B, Sequence = Sequence.Positive, MagnitudePrecision = 3, AnglePrecision = 3, MaxValue = 450, MinValue = 0 };
-        public Content Vb1_Harmonic1 { get; set; } = new Content() { Name = ElectricalQuantities.Magnitude, MagnitudePrecision = 3, AnglePrecision = 1, MaxValue = 100, MinValue = 0 };
-        public Content Vb1_Phase { get; set; } = new Content() { Name = ElectricalQuantities.Angle, MagnitudePrecision = 1, AnglePrecision = 3, MaxValue = 180, MinValue = -179.999 };
-        public Content Vb1_Frequency { get; set; } = new Content() { Name = ElectricalQuantities.Frequency, Phase = Phase.A, MagnitudePrecision = 3, AnglePrecision = 3, Unit = "Hz", MaxValue = 70, MinValue = 30 };
-        public Content Vb2_Amplitude { get; set; } = new Content() { Name = ElectricalQuantities.Voltage, Phase = Phase.B, Sequence = Sequence.Positive, MagnitudePrecision = 3, AnglePrecision = 3, MaxValue = 450, MinValue = 0 };
-        public Content Vb2_Harmonic1 { get; set; } = new Content() { Name = ElectricalQuantities.Magnitude, MagnitudePrecision = 3, AnglePrecision = 1, MaxValue = 100, MinValue = 0 };
-        public Content Vb2_Phase { get; set; } = new Content() { Name = ElectricalQuantities.Angle, MagnitudePrecision = 1, AnglePrecision = 3, MaxValue = 180, MinValue = -179.999 };
-        public Content Vb2_Frequency { get; set; } = new Content() { Name = ElectricalQuantities.Frequency, Phase = Phase.A, MagnitudePrecision = 3, AnglePrecision = 3, Unit = "Hz", MaxValue = 70, MinValue = 30 };
-        public Content Vb3_Amplitude { get; set; } = new Content() { Name = ElectricalQuantities.Voltage, Phase = Phase.B, Sequence = Sequence.Positive, MagnitudePrecision = 3, AnglePrecision = 3, MaxValue = 450, MinValue = 0 };
-        public Content Vb3_Harmonic1 { get; set; } = new Content() { Name = ElectricalQuantities.Magnitude, MagnitudePrecision = 3, AnglePrecision = 1, MaxValue = 100, MinValue = 0 };
-        public Content Vb3_Phase { get; set; } = new Content() { Name = ElectricalQuantities.Angle, MagnitudePrecision = 1, AnglePrecision = 3, MaxValue = 180, MinValue = -179.999 };
-        public Content Vb3_Frequency { get; set; } = new Content() { Name = ElectricalQuantities.Frequency, Phase = Phase.A, MagnitudePrecision = 3, AnglePrecision = 3, Unit = "Hz", MaxValue = 70, MinValue = 30 };
-
-        /// <summary>
-        /// Group 1 currents allow up to 32 A, group 2 up to 64 A and group 3 up to 128 A. These
-        /// match the three current output ratings used in Imax.
-        /// </summary>
-        public Content Ia1_Amplitude { get; set; } = new Content() { Name = ElectricalQuantities.Current, Phase = Phase.A, Sequence = Sequence.Positive, MagnitudePrecision = 3, AnglePrecision = 3, MaxValue = 32, MinValue = 0 };
-        public Content Ia1_Harmonic1 { get; set; } = new Content() { Name = ElectricalQuantities.Magnitude, MagnitudePrecision = 3, AnglePrecision = 1, MaxValue = 100, MinValue = 0 };
-        public Content Ia1_Phase { get; set; } = new Content() { Name = ElectricalQuantities.Angle, MagnitudePrecision = 1, AnglePrecision = 3, MaxValue = 180, MinValue = -179.999 };
-        public Content Ia1_Frequency { get; set; } = new Content() { Name = ElectricalQuantities.Frequency, Phase = Phase.A, MagnitudePrecision = 3, AnglePrecision = 3, Unit = "Hz", MaxValue = 70, MinValue = 30 };
-        public Content Ia2_Amplitude { get; set; } = new Content() { Name = ElectricalQuantities.Current, Phase = Phase.A, Sequence = Sequence.Positive, MagnitudePrecision = 3, AnglePrecision = 3, MaxValue = 64, MinValue = 0 };
-        public Content Ia2_Harmonic1 { get; set; } = new Content() { Name = ElectricalQuantities.Magnitude, MagnitudePrecision = 3, AnglePrecision = 1, MaxValue = 100, MinValue = 0 };
-        public Content Ia2_Phase { get; set; } = new Content() { Name = ElectricalQuantities.Angle, MagnitudePrecision = 1, AnglePrecision = 3, MaxValue = 180, MinValue = -179.999 };
-        public Content Ia2_Frequency { get; set; } = new Content() { Name = ElectricalQuantities.Frequency, Phase = Phase.A, MagnitudePrecision = 3, AnglePrecision = 3, Unit = "Hz", MaxValue = 70, MinValue = 30 };
-        public Content Ia3_Amplitude { get; set; } = new Content() { Name = ElectricalQuantities.Current, Phase = Phase.A, Sequence = Sequence.Positive, MagnitudePrecision = 3, AnglePrecision = 3, MaxValue = 128, MinValue = 0 };
-        public Content Ia3_Harmonic1 { get; set; } = new Content() { Name = ElectricalQuantities.Magnitude, MagnitudePrecision = 3, AnglePrecision = 1, MaxValue = 100, MinValue = 0 };
-        public Content Ia3_Phase { get; set; } = new Content() { Name = ElectricalQuantities.Angle, MagnitudePrecision = 1, AnglePrecision = 3, MaxValue = 180, MinValue = -179.999 };
-        public Content Ia3_Frequency { get; set; } = new Content() { Name = ElectricalQuantities.Frequency, Phase = Phase.A, MagnitudePrecision = 3, AnglePrecision = 3, Unit = "Hz", MaxValue = 70, MinValue = 30 };
-
-        public Content Ib1_Amplitude { get; set; } = new Content() { Name = ElectricalQuantities.Current, Phase = Phase.B, Sequence = Sequence.Positive, MagnitudePrecision = 3, AnglePrecision = 3, MaxValue = 32, MinValue = 0 };
-        public Content Ib1_Harmonic1 { get; set; } = new Content() { Name = ElectricalQuantities.Magnitude, MagnitudePrecision = 3, AnglePrecision = 1, MaxValue = 100, MinValue = 0 };
-        public Content Ib1_Phase { get; set; } = new Content() { Name = ElectricalQuantities.Angle, MagnitudePrecision = 1, AnglePrecision = 3, MaxValue = 180, MinValue = -179.999 };
-        public Content Ib1_Frequency { get; set; } = new Content() { Name = ElectricalQuantities.Frequency, Phase = Phase.A, MagnitudePrecision = 3, AnglePrecision = 3, Unit = "Hz", MaxValue = 70, MinValue = 30 };
-        public Content Ib2_Amplitude { get; set; } = new Content() { Name = ElectricalQuantities.Current, Phase = Phase.B, Sequence = Sequence.Positive, MagnitudePrecision = 3, AnglePrecision = 3, MaxValue = 64, MinValue = 0 };
-        public Content Ib2_Harmonic1 { get; set; } = new Content() { Name = ElectricalQuantities.Magnitude, MagnitudePrecision = 3, AnglePrecision = 1, MaxValue = 100, MinValue = 0 };
-        public Content Ib2_Phase { get; set; } = new Content() { Name = ElectricalQuantities.Angle, MagnitudePrecision = 1, AnglePrecision = 3, MaxValue = 180, MinValue = -179.999 };
-        public Content Ib2_Frequency { get; set; } = new Content() { Name = ElectricalQuantities.Frequency, Phase = Phase.A, MagnitudePrecision = 3, AnglePrecision = 3, Unit = "Hz", MaxValue = 70, MinValue = 30 };
-        public Content Ib3_Amplitude { get; set; } = new Content() { Name = ElectricalQuantities.Current, Phase = Phase.B, Sequence = Sequence.Positive, MagnitudePrecision = 3, AnglePrecision = 3, MaxValue = 128, MinValue = 0 };
-        public Content Ib3_Harmonic1 { get; set; } = new Content() { Name = ElectricalQuantities.Magnitude, MagnitudePrecision = 3, AnglePrecision = 1, MaxValue = 100, MinValue = 0 };
-        public Content Ib3_Phase { get; set; } = new Content() { Name = ElectricalQuantities.Angle, MagnitudePrecision = 1, AnglePrecision = 3, MaxValue = 180, MinValue = -179.999 };
-        public Content Ib3_Frequency { get; set; } = new Content() { Name = ElectricalQuantities.Frequency, Phase = Phase.A, MagnitudePrecision = 3, AnglePrecision = 3, Unit = "Hz", MaxValue = 70, MinValue = 30 };
-
-        /// <summary>
-        /// This frequency is shared by all outputs and has the same 30–70 Hz range as the
-        /// per-output frequencies.
-        /// </summary>
-        public Content GLB_Frequency { get; set; } = new Content() { Name = ElectricalQuantities.Frequency, MagnitudePrecision = 3, AnglePrecision = 3, Unit = "Hz", MaxValue = 70, MinValue = 30 };
-
-        public AnalogOutputModes AnalogeOutputMode
-        {
-            get
-            {
-                return analogeOutputMode;
-            }
-            // The previous mode is kept before the new one is stored, so later code can see what
-            // mode was switched away from. Assigning the same value again still overwrites the
-            // previous mode.
-            set
-            {
-                oldAnalogeOutputMode = analogeOutputMode;
-                analogeOutputMode = value;
-            }
-        }
-        public int FaultType { get; set; } = 0;
-        public bool IsLinkFrequency { get; set; }
+        public Content Va1_Harmonic1 { get; set; }
+        public Content Va2_Harmonic1 { get; set; }
+        public Content Va3_Harmonic1 { get; set; }
+        public Content Vb1_Harmonic1 { get; set; }
+        public Content Vb2_Harmonic1 { get; set; }
+        public Content Vb3_Harmonic1 { get; set; }
+        public Content Ia1_Harmonic1 { get; set; }
+        public Content Ia2_Harmonic1 { get; set; }
+        public Content Ia3_Harmonic1 { get; set; }
+        public Content Ib1_Harmonic1 { get; set; }
+        public Content Ib2_Harmonic1 { get; set; }
+        public Content Ib3_Harmonic1 { get; set; }
         public bool IsLinkMagnitude { get; set; }
         public LinkAnglesType LinkAngles { get; set; }
         /// <summary>
-        /// Angles count as linked for any LinkAngles value except UnLink.
+        /// Angles count as linked for any LinkAngles value except None.
         /// </summary>
-        public bool IsLinkPhase => LinkAngles != LinkAnglesType.UnLink;
+        public bool IsLinkPhase => LinkAngles != LinkAnglesType.None;
         public VectorViewSaveLoadDataClass VectorViewData { get; set; }
         /// <summary>
         /// The nominal values are read live from RioData on each access and are never cached. A
@@ -206,122 +120,27 @@ namespace QuareLia.DataManager
                 return Math.Min(RioData.Device.Limits.IMax, iMax);
             }
         }
-
         #endregion
-
         #region Content Values
-        public Content V0_Amplitude { get; set; }
-        public Content V0_Phase { get; set; }
-        public Content V1_Amplitude { get; set; }
-        public Content V1_Phase { get; set; }
-        public Content V2_Amplitude { get; set; }
-        public Content V2_Phase { get; set; }
-        public Content V12_Amplitude { get; set; }
-        public Content V12_Phase { get; set; }
-        public Content I0_Amplitude { get; set; }
-        public Content I0_Phase { get; set; }
-        public Content I1_Amplitude { get; set; }
-        public Content I1_Phase { get; set; }
-        public Content I2_Amplitude { get; set; }
-        public Content I2_Phase { get; set; }
         public Content Temp_I2PerI1_Amplitude { get; set; }
         public Content Temp_I2PerI1_Phase { get; set; }
         /// <summary>
-        /// The signal-name entries hold text rather than numbers, so they are typed as String and
-        /// marked as global signals.
+        /// The signal-name entries hold text rather than numbers; InitializeContents creates them
+        /// as read-only texts.
         /// </summary>
-        public Content Temp_Angle_VE_IE_SignalName { get; set; } = new Content() { Type = ContentType.GlobalSignal, GlobalSignalType = GlobalSignalType.Temp_Angle_VE_IE_SignalName, DataType = typeof(String) };
+        public Content Temp_Angle_VE_IE_SignalName { get; set; }
         public Content Temp_Angle_VE_IE_Phase { get; set; }
 
-        public Content Temp_Angle_VBC_IA_SignalName { get; set; } = new Content() { Type = ContentType.GlobalSignal, GlobalSignalType = GlobalSignalType.Temp_Angle_VBC_IA_SignalName, DataType = typeof(String) };
+        public Content Temp_Angle_VBC_IA_SignalName { get; set; }
         public Content Temp_Angle_VBC_IA_Phase { get; set; }
 
-        public Content Temp_Angle_VAB_IC_SignalName { get; set; } = new Content() { Type = ContentType.GlobalSignal, GlobalSignalType = GlobalSignalType.Temp_Angle_VAB_IC_SignalName, DataType = typeof(String) };
+        public Content Temp_Angle_VAB_IC_SignalName { get; set; }
         public Content Temp_Angle_VAB_IC_Phase { get; set; }
 
-        public Content Temp_Angle_VCA_IB_SignalName { get; set; } = new Content() { Type = ContentType.GlobalSignal, GlobalSignalType = GlobalSignalType.Temp_Angle_VCA_IB_SignalName, DataType = typeof(String) };
+        public Content Temp_Angle_VCA_IB_SignalName { get; set; }
         public Content Temp_Angle_VCA_IB_Phase { get; set; }
 
-        public Content S1_Amplitude { get; set; }
-        public Content S1_Phase { get; set; }
-        public Content S1_Real { get; set; }
-        public Content S1_Image { get; set; }
-        public Content S2_Amplitude { get; set; }
-        public Content S2_Phase { get; set; }
-        public Content S2_Real { get; set; }
-        public Content S2_Image { get; set; }
-        public Content S3_Amplitude { get; set; }
-        public Content S3_Phase { get; set; }
-        public Content S3_Real { get; set; }
-        public Content S3_Image { get; set; }
-        public Content Sv_Amplitude { get; set; }
-        public Content Sv_Phase { get; set; }
-        public Content Sv_Real { get; set; }
-        public Content Sv_Image { get; set; }
-        public Content VFault_Amplitude { get; set; }
-        public Content VFault_Phase { get; set; }
-        public Content IFault_Amplitude { get; set; }
-        public Content IFault_Phase { get; set; }
-        public Content ZFault_Amplitude { get; set; }
-        public Content ZFault_Image { get; set; }
-        public Content ZFault_Phase { get; set; }
-        public Content ZFault_Real { get; set; }
-        public Content ZPercent { get; set; }
-        public Content ZS_Amplitude { get; set; }
-        public Content ZS_Phase { get; set; }
-        public Content ZS_Real { get; set; }
-        public Content ZS_Image { get; set; }
-        public Content ZS0_Amplitude { get; set; }
-        public Content ZS0_Phase { get; set; }
-        public Content KS_Amplitude { get; set; }
-        public Content KS_Phase { get; set; }
-        public Content KS_Real { get; set; }
-        public Content KS_Image { get; set; }
-        public Content SIR { get; set; }
-        /// <summary>
-        /// When true, the source earth factor is taken to equal the line earth factor rather than
-        /// set on its own.
-        /// </summary>
-        public bool KsEqualKl { get; set; }
-        public Content ISCLE { get; set; }
-        public Content ISCLLL { get; set; }
-        public Content RSERS { get; set; }
-        public Content XSEXS { get; set; }
-        public Content SSC_XRLE { get; set; }
-        public Content SSC_XRLLL { get; set; }
-        public Content SSCLE { get; set; }
-        public Content SSCLLL { get; set; }
-        public bool EnableResetTime { get; set; }
-        public bool IsRampOrQuickMidFrag { get; set; }
-        public Content RampTime { get; set; }
-        public RampTypes RampType { get; set; } = RampTypes.Linear;
-
-        public Content VTest { get; set; }
-        public Content ITest { get; set; }
-        public Content VLimitFrag { get; set; }
-        /// <summary>
-        /// This flag selects whether Vmax uses VLimitFrag or the nominal voltage, but only for
-        /// Distance settings.
-        /// </summary>
-        public bool AllowReduction { get; set; }
-
-        public ConstantSourceImpedanceTypes ConstantSourceImpedanceType { get; set; }
-        public string Of { get; set; }
-
         public bool IsExtendedZonesActive { get; set; }
-        public Content ITestOvercurrent { get; set; }
-        public Content DirectionalAngle { get; set; }
-
-        public Content VoltageOvercurrent { get; set; }
-        public Content TnomOvercurrent { get; set; }
-        public bool IsVoltageEnable { get; set; }
-
-        public Content IBias { get; set; }
-        public Content Idiff { get; set; }
-        public DifferentialSupplyDirrection SupplyDirrection { get; set; }
-
-
-        public bool IsHarmonic { get; set; } = false;
         public Content IxfIdiffPercent { get; set; }
         /// <summary>
         /// This getter is not read-only: besides reporting, it can rewrite
@@ -376,12 +195,6 @@ namespace QuareLia.DataManager
                 return isChanged;
             }
         }
-
-        public Content Voltage_VIStarting { get; set; }
-        public Content Current_VIStarting { get; set; }
-        public Content Phi_VIStarting { get; set; }
-        public Content InputValue_Transducer { get; set; }
-        public Content OutputValue_Transducer { get; set; }
         public List<ErrorWarning> ErrorWarnings { get; set; }
         /// <summary>
         /// An error is present whenever ErrorString is anything but empty, whatever ErrorWarnings

@@ -2,28 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using Microsoft.VisualBasic.CompilerServices;
-using QuareLia.About;
-using QuareLia.ArithmeticTables;
-using QuareLia.TestManager;
-using MySystem;
-using QuareLia.TestManager.File;
-using QuareLia.DataManager.PQD;
-using QuareLia.DataManager.PQD.PQStandards;
-using QuareLia.DataManager.PQD.PQSimulation;
-using MySystem.Maths;
-using QuareLia.DataManager.PQD.PQSimulation.PQLoad;
-using QuareLia.TestManager.Shots;
-using QuareLia.HardwareManager;
 using ZedGraph;
 using System.Data;
 using QuareLia.Arithmetic;
 using QuareLia.Rio;
-using QuareLia.Xml;
-using QuareLia.TestAssistant.RioAssistant;
-using QuareLia.TestAssistant.DynamicAssistant;
-using QuareLia.TestManager.Shots.Distanceee;
-using QuareLia.GraphView.Controls;
-using QuareLia.TestManager.Tests.DialogsOfTestTab;
 
 namespace QuareLia.DataManager
 {

@@ -1,8 +1,5 @@
 using QuareLia.Arithmetic;
-using QuareLia.Exstantions;
 using QuareLia.Rio;
-using QuareLia.Security;
-using QuareLia.SettingsManager;
 using System;
 using System.Xml.Linq;
 
@@ -84,6 +81,8 @@ namespace QuareLia.DataManager
                 HighResolutionAnalog.GlobalSet(this);
             }
         }
+
+        public HighResolutionAnalog HighResolutionAnalog { get; set; }
 
         public int FaultType { set; get; }
         public bool IsLinkFrequency { set; get; }

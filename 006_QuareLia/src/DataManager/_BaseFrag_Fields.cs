@@ -15,8 +15,6 @@ namespace QuareLia.DataManager
 
        public DataView DvVector { get; set; }
 
-        public bool IsRhythm { get; set; }
-
         /// <summary>
         /// The ...Doub properties expose the plain double inside each channel value object for
         /// binding and serialization. Setting one writes straight to that object's Value, so the

@@ -1,7 +1,6 @@
 using System;
 using QuareLia.Arithmetic;
-using QuareLia.Measurements;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 
 namespace QuareLia.DataManager
 {
@@ -127,7 +126,7 @@ namespace QuareLia.DataManager
                         default:
                             // An unknown tag shows an error message and changes no value; the
                             // outer switch still falls through to the refresh at the end.
-                            MySystem.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!124587");
+                            System.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!124587");
                             break;
                     }
                     break;
@@ -299,7 +298,7 @@ namespace QuareLia.DataManager
                             }
                             break;
                         default:
-                            MySystem.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!874589");
+                            System.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!874589");
                             break;
                     }
                     break;
@@ -384,7 +383,7 @@ namespace QuareLia.DataManager
                             Ib2PhaseDoub = temp;
                             break;
                         default:
-                            MySystem.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!874589");
+                            System.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!874589");
                             break;
                     }
                     break;
@@ -445,7 +444,7 @@ namespace QuareLia.DataManager
                             Ib1_Amplitude.Value = Ib2_Amplitude.Value = Ib3_Amplitude.Value;
                             break;
                         default:
-                            MySystem.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!147857");
+                            System.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!147857");
                             break;
                     }
                     break;
@@ -528,7 +527,7 @@ namespace QuareLia.DataManager
                                 Ib3PhaseDoub = 0;
                             break;
                         default:
-                            MySystem.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!874587");
+                            System.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!874587");
                             break;
                     }
                     break;
@@ -602,7 +601,7 @@ namespace QuareLia.DataManager
 
                     break;
                 default:
-                    MySystem.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!547895");
+                    System.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!547895");
                     break;
             }
             // In ramp or quick mid fragments the generator setting is not refreshed here.

@@ -6,8 +6,6 @@ using System.Linq;
 using System.Xml.Linq;
 using QuareLia.Arithmetic;
 using QuareLia.Rio;
-using MySystem;
-using MySystem.UI;
 using ZedGraph;
 
 namespace QuareLia.DataManager
@@ -1553,6 +1551,20 @@ namespace QuareLia.DataManager
             }
         }
 
+        /// <summary>
+        /// Both trigger settings take the targets, labels and active count of the given binary
+        /// inputs.
+        /// </summary>
+        public void UpdateTrigger(BinaryInputHardwareConfiguration binaryInputConfig)
+        {
+            foreach (Trigger trigger in new[] { TriggerSetting, TriggerSettingForQuick })
+            {
+                trigger.Names = binaryInputConfig.ContactDataList.Select(contact => contact.Target).ToList();
+                trigger.Lables = binaryInputConfig.ContactDataList.Select(contact => contact.Label).ToList();
+                trigger.ActiveItems = binaryInputConfig.ActiveItems;
+            }
+        }
+
         public void UpdateCalculatedChannelName(List<SaveAndLoadOperationParameters> operationList)
         {
             for (int i = 0; i < fragList.Count; i++)
@@ -2390,7 +2402,7 @@ namespace QuareLia.DataManager
                 {
                     if (stepValue.IsLinkedToXRIO)
                     {
-                        MySystem.Windows.Forms.MessageBox.Show("Bacause of need to multiple to negative, LinkToXrio of " + stepValue.Tag + " is removed", "Removed LinkToXrio", MySystem.Windows.Forms.MessageBoxButtons.OK, MySystem.Windows.Forms.MessageBoxIcon.Information);
+                        System.Windows.Forms.MessageBox.Show("Bacause of need to multiple to negative, LinkToXrio of " + stepValue.Tag + " is removed", "Removed LinkToXrio", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
                         stepValue.RemoveLink();
                     }
                     stepValue.Value *= -1;

@@ -1,6 +1,6 @@
 using QuareLia.ComponentModel;
 using System.Windows.Forms;
-using MySystem;
+using System;
 
 namespace QuareLia.GARMETRA
 {

@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using QuareLia.Interfaces;
 using System.Xml.Linq;
 using QuareLia.DataManager;
-using QuareLia.DataManager.CBTest;
-using QuareLia.DataManager.CTTest;
-using QuareLia.DataManager.CVTTest;
-using QuareLia.DataManager.RTDTest;
-using QuareLia.DataManager.ResistanceTest;
-using QuareLia.DataManager.TransformerTest;
-using QuareLia.DataManager.FunctionTest_UOV;
-using QuareLia.DataManager.Errors;
+using static QuareLia.DataManager.CBTest;
+using static QuareLia.DataManager.CTTest;
+using static QuareLia.DataManager.CVTTest;
+using static QuareLia.DataManager.RTDTest;
+using static QuareLia.DataManager.ResistanceTest;
+using static QuareLia.DataManager.TransformerTest;
+using static QuareLia.DataManager.FunctionTest_UOV;
 
 namespace QuareLia.Global
 {

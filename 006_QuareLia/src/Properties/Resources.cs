@@ -1,4 +1,4 @@
-using MySystem.Drawing;
+using System.Drawing;
 
 namespace QuareLia.Properties
 {

@@ -1,9 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
+using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
-using QuareLia.Diff;
-using QuareLia.ObjectModel.Parameters;
 using QuareLia.Rio.ObjectModel;
 using QuareLia.DataManager;
 using ZedGraph;

@@ -1,8 +1,6 @@
 using QuareLia.Arithmetic;
-using QuareLia.Configurations;
 using QuareLia.DataManager;
 using QuareLia.Rio.ObjectModel;
-using QuareLia.Users;
 using System;
 using System.Xml.Linq;
 

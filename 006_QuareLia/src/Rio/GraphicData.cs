@@ -3,21 +3,6 @@ using ZedGraph;
 
 namespace QuareLia.Rio
 {
-    public enum OvercurrentFaultTypes
-    {
-        L1,
-        L2,
-        L3,
-        L12,
-        L23,
-        L31,
-        L123
-    }
-    public enum GraphTypes
-    {
-        All,
-        ToleranceRange,
-    }
 
     /// <summary>
     /// Holds the fault type, angle and graph type that select which characteristic is plotted.

@@ -1,11 +1,8 @@
 using System;
 using System.Linq;
 using System.Xml.Linq;
-using QuareLia.Diff;
-using QuareLia.ObjectModel.Parameters;
 using QuareLia.Rio.ObjectModel;
 using QuareLia.Arithmetic;
-using QuareLia.Arithmetic.Units;
 using ZedGraph;
 using QuareLia.DataManager;
 

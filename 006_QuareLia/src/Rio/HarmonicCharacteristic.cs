@@ -1,6 +1,5 @@
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using QuareLia.MiscEquipment;
 using QuareLia.Rio.ObjectModel;
 using System;
 using System.Xml.Linq;

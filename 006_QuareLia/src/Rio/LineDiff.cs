@@ -1,4 +1,4 @@
-using MySystem.Xml;
+using System.Xml;
 using System;
 using System.Xml.Linq;
 

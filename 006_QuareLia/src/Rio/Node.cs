@@ -204,6 +204,10 @@ namespace QuareLia.Rio
             retVal.Add(new XElement("MaximalTime", GetDoubleString(MaximalTime)));
             return retVal;
         }
+        /// <summary>
+        /// The parameters of the characteristic's own type, written between its name and notes.
+        /// </summary>
+        protected virtual List<XElement> GetXmlElements() { return new List<XElement>(); }
         public override object Clone() { return new Characteristic(this); }
         /// <summary>
         /// Only the name, type, reset and range-limit fields are compared. TimeValue,

@@ -1,5 +1,4 @@
 using System;
-using QuareLia.Rio.Schema;
 using System.Xml.Linq;
 using QuareLia.Rio.ObjectModel;
 using QuareLia.Arithmetic;

@@ -300,7 +300,7 @@ namespace QuareLia.Rio
             // Throws if the parameter data is not an _Enumeration, because the as-cast then yields
             // null.
             get => (OvercurrentPlorizingVoltageReferences)((PlorizingVoltageReferenceParameter.Data as _Enumeration).Value);
-            set => ((PlorizingVoltageReferenceParameter.Data as _Enumeration).Value = (int)value);
+            set => (PlorizingVoltageReferenceParameter.Data as _Enumeration).Value = (int)value;
         }
         public _OvcElementData MinActiveAngle { get; set; }
         public _OvcElementData MaxActiveAngle { get; set; }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using Arith = QuareLia.Arithmetic;
 using Xml = System.Xml.Linq;
 using ZGraph = ZedGraph;
-using MySys = MySystem;
+using MySys = System;
 
 #endregion
 
@@ -238,6 +238,15 @@ namespace QuareLia.Rio
         }
 
         public SynchronizerCharacteristic Characteristic { get; set; }
+
+        /// <summary>
+        /// Curves of the characteristic, made by InitialLineItems and filled by
+        /// GenerateTripCharGraphics.
+        /// </summary>
+        public ZGraph.LineItem MainZoneLineItem { get; set; }
+        public ZGraph.LineItem LowBandToleranceLineItem { get; set; }
+        public ZGraph.LineItem UpBandToleranceLineItem { get; set; }
+        public List<ZGraph.LineItem> DeadZonesLineItem { get; set; }
 
         #endregion Properties
 

@@ -55,6 +55,7 @@ namespace QuareLia.Rio
         [EnumDescription(@"Motor")]
         MOTOR,
         [EnumDescription(@"Busbar")]
-        BUSBAR
+        BUSBAR,
+        LINE
     }
 }

@@ -30,7 +30,11 @@ namespace QuareLia.Rio
         [EnumDescription("Extended")]
         EXTENDED,
         [EnumDescription("Non-Tripping")]
-        NONTRIPPING
+        NONTRIPPING,
+        GENERAL,
+        Forward,
+        Reverse,
+        NonDirectional
     }
     public enum DistanceZoneShapeTypes
     {

@@ -62,7 +62,10 @@ namespace QuareLia.Rio
         [EnumDescription("Any")]
         ANY,
         [EnumDescription("Non-Tripping")]
-        NONTRIPPING
+        NONTRIPPING,
+        NotInRange,
+        NotTrip,
+        Trip
     }
     /// <summary>
     /// NONE is last, so it is value 2 and not the default.

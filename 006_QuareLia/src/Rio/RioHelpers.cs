@@ -40,7 +40,8 @@ namespace QuareLia.Rio
         [EnumDescription(@"RE/RL and XE/XL")]
         ZNR_ZNX,
         [EnumDescription(@"Z0/Z1")]
-        Z0Z1
+        Z0Z1,
+        RXE
     }
     /// <summary>
     /// Marked serializable; the lens is given either as an A/B ratio or as a width.
@@ -66,7 +67,9 @@ namespace QuareLia.Rio
     }
     public enum DifferentialVectorGroup
     {
-        Y, D, Z
+        Y, D, Z,
+        YN,
+        NONE
     }
     /// <summary>
     /// The YD and YDY descriptions end with a period, so exact-match lookups must keep it.
@@ -151,7 +154,9 @@ namespace QuareLia.Rio
         [EnumDescription(@"Left")]
         LEFT,
         [EnumDescription(@"Right")]
-        RIGHT
+        RIGHT,
+        [EnumDescription(@"Start")]
+        Start
     }
     #endregion
 }

@@ -6,7 +6,6 @@ using System.Reflection.Emit;
 using QuareLia.Arithmetic;
 using QuareLia.Rio.ObjectModel;
 using QuareLia.DataManager;
-using QuareLia.BasicTypes;
 using ZedGraph;
 
 

@@ -5,7 +5,6 @@ using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.Rio.ObjectModel;
 using ZedGraph;
-using QuareLia.PropertyGridEx;
 
 namespace QuareLia.Rio
 {

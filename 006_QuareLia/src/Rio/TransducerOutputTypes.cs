@@ -1,4 +1,3 @@
-using QuareLia.Messaging;
 using QuareLia.ComponentModel;
 
 namespace QuareLia.Rio
@@ -24,6 +23,7 @@ namespace QuareLia.Rio
         /// Open Loop
         /// </summary>
         [EnumDescription("Open Loop")]
-        OPENLOOP
+        OPENLOOP,
+        Contact
     }
 }

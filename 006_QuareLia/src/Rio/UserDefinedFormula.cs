@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using QuareLia.Exceptions;
 using System.Linq;
 using System.Xml.Linq;
-using QuareLia.Measurement;
-using Additional.Mathematics;
-using QuareLia.UserHelper;
 
 namespace QuareLia.Rio
 {

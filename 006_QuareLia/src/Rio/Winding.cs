@@ -638,7 +638,7 @@ namespace QuareLia.Rio
             if (active)
             {
                 // if we have a two winding transformer
-                if (objectType == DifferentialObjectType.Power_Transformer)
+                if (objectType == DifferentialObjectType.TRANSFORMER)
                 {
                     VectorGroupParameter.Data.ReadOnly = false; // making the vector group parameter editable
                     ConnectionNumberParameter.Data.ReadOnly = false; // making the connection number parameter editable
@@ -657,7 +657,7 @@ namespace QuareLia.Rio
             {
                 // An inactive power transformer winding keeps its group and number but locks them.
                 // For other object types, they are also reset to Y and 0.
-                if (objectType != DifferentialObjectType.Power_Transformer)
+                if (objectType != DifferentialObjectType.TRANSFORMER)
                 {
                     VectorGroup = DifferentialVectorGroup.Y;
                     ConnectionNumber = 0;

@@ -4,7 +4,7 @@ namespace QuareLia.Rio
 	using QuareLia.ComponentModel;
 	using QuareLia.DataManager;
 	using QuareLia.Rio.ObjectModel;
-	using MySystem.Drawing.Drawing2D;
+	using System.Drawing.Drawing2D;
 	using System;
 	using System.Collections.Generic;
 	using System.Drawing;
@@ -660,7 +660,7 @@ namespace QuareLia.Rio
 					double yk1 = Interpolation(line_1_[i].X, line_1_[i + 1].X, line_1_[i].Y, line_1_[i + 1].Y, middleX);
 					double yk11 = Interpolation(line_11_[i].X, line_11_[i + 1].X, line_11_[i].Y, line_11_[i + 1].Y, middleX);
 
-					if (IsGreater(yk1, yk11, 3))
+					if (Mathematics.IsGreater(yk1, yk11, 3))
 					{
 						resultPoints.Add(line_11_[i].X, line_11_[i].Y);
 						if (i == t_crossXs.Count - 2)
@@ -684,7 +684,7 @@ namespace QuareLia.Rio
 				// removed.
 				for (int i = 0; i < resultPoints.Count - 2; i++)
 				{
-					if (IsEqual(Interpolation(resultPoints[i].X, resultPoints[i + 2].X, resultPoints[i].Y, resultPoints[i + 2].Y, resultPoints[i + 1].X), resultPoints[i + 1].Y, 3))
+					if (Mathematics.IsEqual(Interpolation(resultPoints[i].X, resultPoints[i + 2].X, resultPoints[i].Y, resultPoints[i + 2].Y, resultPoints[i + 1].X), resultPoints[i + 1].Y, 3))
 					{
 						resultPoints.RemoveAt(i + 1);
 						i = -1;
@@ -693,7 +693,7 @@ namespace QuareLia.Rio
 				int tmpIndexes = resultPoints.Count;
 				// A flat final segment is stretched to at least 10 % past the point before it, or
 				// to the caller's original maxX.
-				if (IsEqual(resultPoints[tmpIndexes - 1].Y, resultPoints[tmpIndexes - 2].Y, 3))
+				if (Mathematics.IsEqual(resultPoints[tmpIndexes - 1].Y, resultPoints[tmpIndexes - 2].Y, 3))
 				{
 					resultPoints[tmpIndexes - 1].X = Math.Max(resultPoints[tmpIndexes - 2].X * 1.1, preMaxX);
 				}
@@ -830,7 +830,7 @@ namespace QuareLia.Rio
 			PointPairList LLDiffBias = GetTripCharacteristicPoints((int)FaultTypesx.L1L2, ref maxX);
 			// The L1N call comes last on purpose: it leaves redSegment holding the single-phase
 			// red parts used below.
-			PointPairList LNDiffBias = GetTripCharacteristicPoints((int)FaultTypesx.L1N, ref maxX);
+			PointPairList LNDiffBias = GetTripCharacteristicPoints((int)FaultTypesx.L1E, ref maxX);
 			if (LLDiffBias != null)
 			{
 				if (LLDiffBias.Count > 0)
@@ -878,7 +878,7 @@ namespace QuareLia.Rio
 					TripCharUpperBandLineItemLL.Line.DashOff = 3;
 					TripCharUpperBandLineItemLL.Line.Width = 0.5f;
 
-					TripCharLowerBandLineItemLN.Points = new PointPairList(GetTripCharacteristicLowerBandPoints((int)FaultTypesx.L1N, ref maxX));
+					TripCharLowerBandLineItemLN.Points = new PointPairList(GetTripCharacteristicLowerBandPoints((int)FaultTypesx.L1E, ref maxX));
 					TripCharLowerBandLineItemLN.Line.Color = Color.DarkGreen;
 					TripCharLowerBandLineItemLN.Symbol.Type = SymbolType.None;
 					TripCharLowerBandLineItemLN.Line.Style = DashStyle.Custom;
@@ -887,7 +887,7 @@ namespace QuareLia.Rio
 					TripCharLowerBandLineItemLN.Line.DashOff = 3;
 					TripCharLowerBandLineItemLN.Line.Width = 0.5f;
 
-					TripCharUpperBandLineItemLN.Points = new PointPairList(GetTripCharacteristicUperBandPoints((int)FaultTypesx.L1N, ref maxX));
+					TripCharUpperBandLineItemLN.Points = new PointPairList(GetTripCharacteristicUperBandPoints((int)FaultTypesx.L1E, ref maxX));
 					TripCharUpperBandLineItemLN.Line.Color = Color.DarkGreen;
 					TripCharUpperBandLineItemLN.Symbol.Type = SymbolType.None;
 					TripCharUpperBandLineItemLN.Line.Style = DashStyle.Custom;
@@ -1141,7 +1141,7 @@ namespace QuareLia.Rio
 							case "ACTIVE":
 								// Any value other than YES or TRUE leaves the block editable but
 								// not enabled.
-								EnabledType = el.Value == "YES" || el.Value == "TRUE" ? EnabledTypes.Enabled : EnabledTypes.EditeTimeOnly;
+								EnabledType = el.Value == "YES" || el.Value == "TRUE" ? EnabledTypes.Yes : EnabledTypes.No;
 								continue;
 
 							case "WINDING-COUNT":
@@ -1326,7 +1326,7 @@ namespace QuareLia.Rio
 		{
 			CalcVectorGroup();
 			if (Winding1.VectorGroup == DifferentialVectorGroup.D || Winding1.VectorGroup == DifferentialVectorGroup.Z
-				|| (Winding1.VectorGroup == DifferentialVectorGroup.y && Winding2.VectorGroup == DifferentialVectorGroup.y))
+				|| (Winding1.VectorGroup == DifferentialVectorGroup.Y && Winding2.VectorGroup == DifferentialVectorGroup.Y))
 			{
 				Winding1.DeltaConnectedCT = false;
 				Winding1.DeltaConnectedCTParameter.Data.ReadOnly = true;
@@ -1347,7 +1347,7 @@ namespace QuareLia.Rio
 				Winding1.INullEliminationParameter.Data.ReadOnly = false;
 			}
 			if (Winding2.VectorGroup == DifferentialVectorGroup.D || Winding2.VectorGroup == DifferentialVectorGroup.Z
-				|| (Winding1.VectorGroup == DifferentialVectorGroup.y && Winding2.VectorGroup == DifferentialVectorGroup.y))
+				|| (Winding1.VectorGroup == DifferentialVectorGroup.Y && Winding2.VectorGroup == DifferentialVectorGroup.Y))
 			{
 
 				Winding2.DeltaConnectedCT = false;

@@ -29,8 +29,8 @@ namespace QuareLia.Rio
             // is passed as isPrimary.
             GenerateGraphic(1.0);
 
-            AddChild(ProtectedObject, noError: false);
-            AddChild(ProtectionDevice, noError: false);
+            AddChild(ProtectedObject, false);
+            AddChild(ProtectionDevice, false);
         }
 
         public _Distance(_Distance other) : base(other)
@@ -151,10 +151,10 @@ namespace QuareLia.Rio
                     //If the zone includes the fault type, is active and has a shape
                     if (ProtectionDevice.Zones[z, CollectionIndexerOption.OnlyEnabledItems].BelongsToFaultType(faultType) && ProtectionDevice.Zones[z, CollectionIndexerOption.OnlyEnabledItems].ZoneActive)
                     {
-                        // A zone counts as having a shape when its shape is not Linear, or when it
-                        // is Linear but holds at least one element. A Linear shape with no
+                        // A zone counts as having a shape when its shape is not Generic, or when it
+                        // is Generic but holds at least one element. A Generic shape with no
                         // elements does not count.
-                        if (ProtectionDevice.Zones[z, CollectionIndexerOption.OnlyEnabledItems].Shape.ShapeType != QuareLia.Rio.Shape.ShapeType.Linear || ProtectionDevice.Zones[z, CollectionIndexerOption.OnlyEnabledItems].Shape.RioShapeElements.Count > 0)
+                        if (ProtectionDevice.Zones[z, CollectionIndexerOption.OnlyEnabledItems].Shape.ShapeType != DistanceZoneShapeTypes.Generic || ProtectionDevice.Zones[z, CollectionIndexerOption.OnlyEnabledItems].Shape.RioShapeElements.Count > 0)
                         {
                             c++;
                             break;
@@ -308,7 +308,7 @@ namespace QuareLia.Rio
                                 {
                                     // Both "YES" and "TRUE" enable the block. Any other value,
                                     // including an empty one, disables it.
-                                    EnabledType = (childElement.Value == "YES" || childElement.Value == "TRUE") ? EnabledTypes.Enabled : EnabledTypes.Disabled;
+                                    EnabledType = (childElement.Value == "YES" || childElement.Value == "TRUE") ? EnabledTypes.Yes : EnabledTypes.No;
                                     break;
                                 }
                             case "LINEANGLE":

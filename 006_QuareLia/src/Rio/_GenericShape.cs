@@ -198,7 +198,7 @@ namespace QuareLia.Rio
                                     // if line is "inside"
                                     // crosspoint is expected as lesser or equal than endpoint
                                     // control=control && (cp<=ep)
-                                    if (refLine.Inside == LineInsideTypes.Inside)
+                                    if (refLine.Inside == ShapeElementInsideType.LEFT)
                                     {
                                         control = control && !Mathematics.IsGreater(
                                                         cp, 
@@ -229,7 +229,7 @@ namespace QuareLia.Rio
                                     // if line is "inside"
                                     // startpoint is expected as lesser or equal than crosspoint
                                     // control=control && (sp<=cp)
-                                    if (refLine.Inside == LineInsideTypes.Inside)
+                                    if (refLine.Inside == ShapeElementInsideType.LEFT)
                                     {
                                         control = control && !Mathematics.IsGreater(
                                                         sp, 
@@ -269,7 +269,7 @@ namespace QuareLia.Rio
                     {
                         // find angle of arc using last line angle
                         double fromAngle;
-                        if (lastLine.Inside == LineInsideTypes.Inside)
+                        if (lastLine.Inside == ShapeElementInsideType.LEFT)
                         {
                             fromAngle = lastLine.Angle;
                         }
@@ -280,7 +280,7 @@ namespace QuareLia.Rio
 
                         // find angle of arc using first line angle
                         double toAngle;
-                        if (firstLine.Inside == LineInsideTypes.Inside)
+                        if (firstLine.Inside == ShapeElementInsideType.LEFT)
                         {
                             toAngle = firstLine.Angle + 180;
                         }
@@ -373,7 +373,7 @@ namespace QuareLia.Rio
                     
                         // Get Error, if "inside" and Start<End => actually should be Start>End
                         //         OR  if "outside" and Start>End => actually should be Start<End
-                        if (L.Inside == LineInsideTypes.Inside)
+                        if (L.Inside == ShapeElementInsideType.LEFT)
                         {
                             L.Error = Mathematics.IsGreater(sp, ep, Constants.ImpedancePrecision);
                         }

@@ -79,6 +79,14 @@ namespace QuareLia.Rio
         }
         public OvcCurveTypes CurveType { get; set; }
         /// <summary>
+        /// Trip time at M times the pick-up with time multiplier Td. A curve without a
+        /// characteristic of its own does not trip (TMaxOvercurrent).
+        /// </summary>
+        public virtual double GetTAt(double M, double Td)
+        {
+            return DataManager.Constants.TMaxOvercurrent;
+        }
+        /// <summary>
         /// Keeps CurveName_Table in step with every change to the name parameter, including XML
         /// loads.
         /// </summary>

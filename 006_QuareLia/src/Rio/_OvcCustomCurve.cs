@@ -4,11 +4,7 @@ using System.Xml.Linq;
 
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.Extensions;
-using QuareLia.Runtime;
-using QuareLia.XmlUI;
 using QuareLia.Arithmetic;
-using QuareLia.Arithmetic.Units;
 using QuareLia.Rio.ObjectModel;
 
 namespace QuareLia.Rio

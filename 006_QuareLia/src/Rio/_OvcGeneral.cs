@@ -1,4 +1,3 @@
-using QuareLia.Rio.Schema;
 using System;
 using System.Xml.Linq;
 using QuareLia.Rio.ObjectModel;

@@ -2,11 +2,7 @@ using System;
 
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.Extensions;
-using QuareLia.Runtime;
-using QuareLia.XmlUI;
 using QuareLia.Arithmetic;
-using QuareLia.Arithmetic.Units;
 using QuareLia.Rio.ObjectModel;
 
 namespace QuareLia.Rio

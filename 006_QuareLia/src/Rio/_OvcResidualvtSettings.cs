@@ -1,10 +1,6 @@
 using System.Xml.Linq;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
-using QuareLia.Protocols;
-using QuareLia.Protocols.RIO;
-using QuareLia.Protocols.RIO.Reports;
-using QuareLia.Rio.Exchange;
 using QuareLia.Rio.ObjectModel;
 using QuareLia.DataManager;
 

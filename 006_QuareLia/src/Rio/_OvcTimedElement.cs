@@ -273,6 +273,10 @@ namespace QuareLia.Rio
 
         public _OvcDirectionalElements DirectionalElements { get; set; }
 
+        /// <summary>
+        /// Filled area of the directional characteristic, built by UpdateDirectionalGraphic.
+        /// </summary>
+        public LineItem DirectionalLineItem { get; set; }
         public PointPair MTAStart { get; set; }
         public PointPair MTAEnd { get; set; }
         

@@ -5,10 +5,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
-using QuareLia.Protocols;
-using QuareLia.Protocols.RIO;
-using QuareLia.Protocols.RIO.Reports;
-using QuareLia.Rio.Exchange;
 using QuareLia.Rio.ObjectModel;
 using QuareLia.DataManager;
 

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using QuareLia.Arithmetic;
 using QuareLia.Rio.ObjectModel;
-using QuareLia.FileOperations;
 using QuareLia.DataManager;
-using MySystem;
 using System.Xml.Linq;
 using ZedGraph;
 
@@ -446,7 +444,7 @@ namespace QuareLia.Rio
                                 break;
 
                             case "ACTIVE":
-                                EnabledType = element.Value == "YES" || element.Value == "TRUE" ? EnabledTypes.Enabled : EnabledTypes.Disabled;
+                                EnabledType = element.Value == "YES" || element.Value == "TRUE" ? EnabledTypes.Yes : EnabledTypes.No;
                                 break;
 
                             case "ITOL":
@@ -466,11 +464,11 @@ namespace QuareLia.Rio
 
                             case "PTCONN":
                                 // Any value other than LINE is read as BUS.
-                                VT.VTConnection = element.Value == "LINE" ? OvercurrentVTConnection.LINE : OvercurrentVTConnection.BUS;
+                                VT.VTConnection = element.Value == "LINE" ? OvercurrentVTConnection.ATPROTECTEDOBJECT : OvercurrentVTConnection.NOTATPROTECTEDOBJECT;
                                 break;
 
                             case "CTSTARPOINT":
-                                CT.CTGrounding = element.Value == "LINE" ? OvercurrentCTGroundings.LINE : OvercurrentCTGroundings.BUS;
+                                CT.CTGrounding = element.Value == "LINE" ? OvercurrentCTGroundings.TOPROTECTEDOBJECT : OvercurrentCTGroundings.FROMPROTECTEDOBJECT;
                                 break;
 
                             case "DIRECTIONAL":
@@ -511,9 +509,9 @@ namespace QuareLia.Rio
             //------------------------------------------------------------------
             strRIO += "\t\tTTOL\t" + General.TolTimeRel.ToString() + ", " + General.TolTimeAbs.ToString() + "\r\n";
             //------------------------------------------------------------------
-            strRIO += "\t\tPTCONN\t" + (VT.VTConnection == OvercurrentVTConnection.LINE ? "LINE" : "BUS") + "\r\n";
+            strRIO += "\t\tPTCONN\t" + (VT.VTConnection == OvercurrentVTConnection.ATPROTECTEDOBJECT ? "LINE" : "BUS") + "\r\n";
             //------------------------------------------------------------------
-            strRIO += "\t\tCTSTARPOINT\t" + (CT.CTGrounding == OvercurrentCTGroundings.LINE ? "LINE" : "BUS") + "\r\n";
+            strRIO += "\t\tCTSTARPOINT\t" + (CT.CTGrounding == OvercurrentCTGroundings.TOPROTECTEDOBJECT ? "LINE" : "BUS") + "\r\n";
             //------------------------------------------------------------------
             strRIO += "\t\tDIRECTIONAL\t" + General.IsDirectional + "\r\n";
             //------------------------------------------------------------------

@@ -1,10 +1,7 @@
 using System;
 using System.Xml.Linq;
-using QuareLia.Diff;
-using QuareLia.ObjectModel.Parameters;
 using QuareLia.Rio.ObjectModel;
 using QuareLia.Arithmetic;
-using QuareLia.Arithmetic.Units;
 using QuareLia.DataManager;
 using ZedGraph;
 

@@ -2,9 +2,6 @@ using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.Rio.ObjectModel;
-using QuareLia.Rio.ObjectModel.Data;
-using QuareLia.Rio.ObjectModel.Parameters;
-using QuareLia.Settings.Miscellaneous;
 using System;
 using System.Xml.Linq;
 

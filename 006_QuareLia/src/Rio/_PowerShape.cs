@@ -146,7 +146,31 @@ namespace QuareLia.Rio
             get;
             set;
         }
+        /// <summary>
+        /// Curve that shows the shape's outline.
+        /// </summary>
+        public LineItem LineItem
+        {
+            get;
+            set;
+        }
         #endregion Property & Indexers & Operators
+
+        /// <summary>
+        /// Outline points built from the shape elements; a plain shape has none.
+        /// </summary>
+        public virtual PointPairList CrossZoneElements(double isPrimary)
+        {
+            return new PointPairList();
+        }
+
+        /// <summary>
+        /// Rebuilds Points from the shape elements.
+        /// </summary>
+        public virtual void GenerateZoneGraphicPoints(double isPrimary)
+        {
+            Points = CrossZoneElements(isPrimary);
+        }
 
         #region Methods
         public void AddElement(_RIOShapeElement element)

@@ -464,7 +464,7 @@ namespace QuareLia.Rio
                 default:
                     // Unrecognised elements are recorded as warnings rather than stopping the
                     // load.
-                    this.ErrorWarnings.Add(new DataManager.ErrorWarning("Unknown element", this.TagName, element.Name.LocalName, Utilities.GetPath(element, "/", false), DataManager.ErrorWarningTypes.Warning));
+                    this.ErrorWarnings.Add(new DataManager.ErrorWarning("Unknown element", this.TagName, element.Name.LocalName, Utilities.GetPath(element, "/", false), ErrorWarningTypes.Warning));
                     break;
             }
 
@@ -820,7 +820,7 @@ namespace QuareLia.Rio
                 // The "Tol." suffix keeps the band's legend entry apart from the zone's own.
                 se.LineItem.Label.Text = this.Label?.ToString() + " Tol.";
                 se.LineItem.Line.IsAntiAlias = true;
-                se.LineItem.Line.Style = MySystem.Drawing.Drawing2D.DashStyle.Custom;
+                se.LineItem.Line.Style = System.Drawing.Drawing2D.DashStyle.Custom;
                 se.LineItem.Line.DashOn = 4f;
                 se.LineItem.Line.DashOff = 3f;
                 se.LineItem.Line.Width = 0.5f;

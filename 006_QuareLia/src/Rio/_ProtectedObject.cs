@@ -27,6 +27,11 @@ namespace QuareLia.Rio
 
 		public RioParameterBlock LineLengthParameter { get; set; }
 
+		/// <summary>
+		/// The protected line drawn in the impedance plane (made by InitGraphic).
+		/// </summary>
+		public LineItem SystemLine { get; set; }
+
 		public RioParameterBlock GroundingFactorModeParameter { get; set; }
 
 		public RioParameterBlock KL_MagnitudeParameter { get; set; }
@@ -1003,7 +1008,7 @@ namespace QuareLia.Rio
 											"Unknown element", TagName,
 											element.Name.LocalName,
 											element.GetPath("/", false),
-											DataManager.ErrorWarningTypes.Warning));
+											ErrorWarningTypes.Warning));
 					break;
 			}
 		}

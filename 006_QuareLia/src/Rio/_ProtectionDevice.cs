@@ -4,9 +4,7 @@ using System.Xml.Linq;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
 using QuareLia.Interfaces;
-using QuareLia.MySystem.ComputationEngine;
 using QuareLia.Rio.ObjectModel;
-using QuareLia.UserFunctions;
 
 namespace QuareLia.Rio
 {

@@ -1,7 +1,6 @@
 using System;
 using QuareLia.Rio.ObjectModel;
 using QuareLia.Arithmetic;
-using QuareLia.Data;
 using QuareLia.DataManager;
 using System.Xml.Linq;
 

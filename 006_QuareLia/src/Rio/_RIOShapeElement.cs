@@ -3,7 +3,6 @@ using System.Linq;
 using QuareLia.Arithmetic;
 using QuareLia.Rio.ObjectModel;
 using QuareLia.DataManager;
-using QuareLia.Data;
 using QuareLia.ComponentModel;
 using System.Xml.Linq;
 

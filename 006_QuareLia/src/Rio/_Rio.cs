@@ -4,9 +4,8 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Xml.XPath;
 using QuareLia.DataManager;
-using QuareLia.Iec61850.Settings;
 using QuareLia.Rio.ObjectModel;
-using MySystem.Windows.Forms;
+using System.Windows.Forms;
 
 namespace QuareLia.Rio
 {

@@ -68,7 +68,7 @@ namespace QuareLia.Rio
                 Boolean Invert = false;
                 // An empty polygon returns the negated flag directly, so the single-arc rule is
                 // never reached for it.
-                if (ShapeType == DistanceZoneShapeTypes.Polygon && RioShapeElements.Count == 0)
+                if (ShapeType == DistanceZoneShapeTypes.Generic && RioShapeElements.Count == 0)
                 {
                     //only polygon and empty polygon then invert the invert
                     return !(bool)InvertParameter.Data.Value;
@@ -98,7 +98,43 @@ namespace QuareLia.Rio
 
         public DistanceZoneShapeTypes ShapeType { get; set; }
 
+        /// <summary>
+        /// Curve that shows the shape's outline.
+        /// </summary>
+        public LineItem LineItem { get; set; }
+
         #endregion
+
+        /// <summary>
+        /// Outline points built from the shape elements; a plain shape has none.
+        /// </summary>
+        public virtual PointPairList CrossZoneElements(double isPrimary)
+        {
+            return new PointPairList();
+        }
+
+        /// <summary>
+        /// Rebuilds Points from the shape elements.
+        /// </summary>
+        public virtual void GenerateZoneGraphicPoints(double isPrimary)
+        {
+            Points = CrossZoneElements(isPrimary);
+        }
+
+        /// <summary>
+        /// The shape's part of a RIO file; a plain shape writes nothing.
+        /// </summary>
+        public virtual string GetRio()
+        {
+            return "";
+        }
+
+        /// <summary>
+        /// Loads the shape's part of a RIO file; a plain shape reads nothing.
+        /// </summary>
+        public virtual void LoadRio(XElement xElement)
+        {
+        }
 
 
 
@@ -167,7 +203,7 @@ namespace QuareLia.Rio
                         // Uses a line through the point at right angles to the element to find the
                         // foot of the perpendicular. When the foot lies off the segment, the
                         // nearest endpoint is used instead.
-                        LineElement tmpLi = new LineElement((PointPair)(Complex)point, 90 + (item as LineElement).Angle);
+                        LineElement tmpLi = new LineElement__RefPoint_Angle((PointPair)(Complex)point, 90 + (item as LineElement).Angle);
                         tmpLi.Inside = ShapeElementInsideType.LEFT;
                         List<Boolean> insideShape;
                         PointPairList Points = ShapeElement.Cross(item, tmpLi, out insideShape);
@@ -233,7 +269,7 @@ namespace QuareLia.Rio
         public Boolean IsPointIn(PointPair point)
         {
             int numberOfIntersection = 0;
-            LineElement line = new LineElement(point, new PointPair(0, Constants.ZMax));
+            LineElement line = new LineElement__StartPoint_EndPoint(point, new PointPair(0, Constants.ZMax));
             List<Boolean> beCrossPoints;
             PointPairList intersections = new PointPairList();
             foreach (ShapeElement item in ShapeElements)
@@ -245,12 +281,12 @@ namespace QuareLia.Rio
                     // checked earlier used the previous ray.
                     if (item.StartPoint.Y > Constants.ZMax || item.EndPoint.Y > Constants.ZMax)
                     {
-                        line = new LineElement(point, new PointPair(0, Math.Max(item.StartPoint.Y, item.EndPoint.Y) + 10)); ;
+                        line = new LineElement__StartPoint_EndPoint(point, new PointPair(0, Math.Max(item.StartPoint.Y, item.EndPoint.Y) + 10)); ;
                     }
                 }
                 if (item.Type == ShapeElementTypes.Arc && (item as ArcElement).RefPoint.Y + ((item as ArcElement).Radius) > Constants.ZMax)
                 {
-                    line = new LineElement(point, new PointPair(0, (item as ArcElement).RefPoint.Y + (item as ArcElement).Radius + 10)); ;
+                    line = new LineElement__StartPoint_EndPoint(point, new PointPair(0, (item as ArcElement).RefPoint.Y + (item as ArcElement).Radius + 10)); ;
                 }
                 PointPairList pl = ShapeElement.Cross(item, line, out beCrossPoints);
                 for (int i = 0; i < pl.Count; i++)

@@ -3,7 +3,6 @@ using QuareLia.Arithmetic;
 using QuareLia.Rio.ObjectModel;
 using System.Xml.Linq;
 using QuareLia.DataManager;
-using QuareLia.Data;
 
 namespace QuareLia.Rio
 {

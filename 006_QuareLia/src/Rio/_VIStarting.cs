@@ -109,7 +109,7 @@ namespace QuareLia.Rio
             mainCharacteristicLLLineItem.Line.Width = 2;
             mainCharacteristicLLLineItem.Line.IsAntiAlias = true;
 
-            mainCharacteristicLNLineItem.AddPoint(GetTripCharacteristicPoints((int)FaultTypesx.l1));
+            mainCharacteristicLNLineItem.AddPoint(GetTripCharacteristicPoints((int)FaultTypesx.L1E));
             mainCharacteristicLNLineItem.Line.Color = Color.Blue;
             mainCharacteristicLNLineItem.Symbol.Type = SymbolType.None;
             mainCharacteristicLNLineItem.Line.Width = 2;
@@ -120,16 +120,16 @@ namespace QuareLia.Rio
             lowBandToleranceLLLineItem.Points = new PointPairList(GetTripCharacteristicLowerBandPoints((int)FaultTypesx.L3L1));
             lowBandToleranceLLLineItem.Line.Color = Color.DarkGreen;
             lowBandToleranceLLLineItem.Symbol.Type = SymbolType.None;
-            lowBandToleranceLLLineItem.Line.Style = MySystem.Drawing.Drawing2D.DashStyle.Custom;
+            lowBandToleranceLLLineItem.Line.Style = System.Drawing.Drawing2D.DashStyle.Custom;
             lowBandToleranceLLLineItem.Line.IsAntiAlias = true;
             lowBandToleranceLLLineItem.Line.DashOn = 4;
             lowBandToleranceLLLineItem.Line.DashOff = 3;
             lowBandToleranceLLLineItem.Line.Width = 0.5f;
 
-            lowBandToleranceLNLineItem.Points = new PointPairList(GetTripCharacteristicLowerBandPoints((int)FaultTypesx.l1));
+            lowBandToleranceLNLineItem.Points = new PointPairList(GetTripCharacteristicLowerBandPoints((int)FaultTypesx.L1E));
             lowBandToleranceLNLineItem.Line.Color = Color.DarkGreen;
             lowBandToleranceLNLineItem.Symbol.Type = SymbolType.None;
-            lowBandToleranceLNLineItem.Line.Style = MySystem.Drawing.Drawing2D.DashStyle.Custom;
+            lowBandToleranceLNLineItem.Line.Style = System.Drawing.Drawing2D.DashStyle.Custom;
             lowBandToleranceLNLineItem.Line.IsAntiAlias = true;
             lowBandToleranceLNLineItem.Line.DashOn = 4;
             lowBandToleranceLNLineItem.Line.DashOff = 3;
@@ -138,16 +138,16 @@ namespace QuareLia.Rio
             upBandToleranceLLLineItem.Points = new PointPairList(GetTripCharacteristicUperBandPoints((int)FaultTypesx.L3L1));
             upBandToleranceLLLineItem.Line.Color = Color.DarkGreen;
             upBandToleranceLLLineItem.Symbol.Type = SymbolType.None;
-            upBandToleranceLLLineItem.Line.Style = MySystem.Drawing.Drawing2D.DashStyle.Custom;
+            upBandToleranceLLLineItem.Line.Style = System.Drawing.Drawing2D.DashStyle.Custom;
             upBandToleranceLLLineItem.Line.IsAntiAlias = true;
             upBandToleranceLLLineItem.Line.DashOn = 4;
             upBandToleranceLLLineItem.Line.DashOff = 3;
             upBandToleranceLLLineItem.Line.Width = 0.5f;
 
-            upBandToleranceLNLineItem.Points = new PointPairList(GetTripCharacteristicUperBandPoints((int)FaultTypesx.l1));
+            upBandToleranceLNLineItem.Points = new PointPairList(GetTripCharacteristicUperBandPoints((int)FaultTypesx.L1E));
             upBandToleranceLNLineItem.Line.Color = Color.DarkGreen;
             upBandToleranceLNLineItem.Symbol.Type = SymbolType.None;
-            upBandToleranceLNLineItem.Line.Style = MySystem.Drawing.Drawing2D.DashStyle.Custom;
+            upBandToleranceLNLineItem.Line.Style = System.Drawing.Drawing2D.DashStyle.Custom;
             upBandToleranceLNLineItem.Line.IsAntiAlias = true;
             upBandToleranceLNLineItem.Line.DashOn = 4;
             upBandToleranceLNLineItem.Line.DashOff = 3;

@@ -5,7 +5,7 @@ using System.Data;
 using System.IO;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using MySystemWindowsForms = MySystem.Windows.Forms;
+using MySystemWindowsForms = System.Windows.Forms;
 using System.Linq;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
@@ -231,7 +231,7 @@ namespace QuareLia.Rio
             if (LogForLoadRelaySetting)
             {
                 string ewText = "";
-                System.Drawing.Color ewColor = MySystem.Drawing.SystemColors.Control;
+                System.Drawing.Color ewColor = System.Drawing.SystemColors.Control;
                 if (ew != null)
                 {
                     if (ew.Type == ErrorWarningTypes.Error)

@@ -9,7 +9,6 @@ using QuareLia.ComponentModel;
 using System.Xml.Linq;
 using QuareLia.DataManager;
 using QuareLia.Rio.ObjectModel;
-using QuareLia.DataManager.XInformation;
 
 namespace QuareLia.Rio
 {
@@ -703,7 +702,7 @@ namespace QuareLia.Rio
                                 PointPair ToleranceEndPoint = ShapeElement.LineEquation(ArcCrossPoints[k + 1], (LineElement)BandElements[i]);
                                 startPoint = ToleranceStartPoint;
                                 endPoint = ToleranceEndPoint;
-                                midPoint = (PointPair)((Complex)ToleranceStartPoint + (Complex)ToleranceEndPoint) / 2;
+                                midPoint = (PointPair)(((Complex)ToleranceStartPoint + (Complex)ToleranceEndPoint) / 2);
                                 break;
 
                             case ShapeElementTypes.Arc:
@@ -935,7 +934,7 @@ namespace QuareLia.Rio
                 se.LineItem.Symbol.Type = SymbolType.None;
                 se.LineItem.Label.Text = Label?.ToString() + " Tol.";
                 se.LineItem.Line.IsAntiAlias = true;
-                se.LineItem.Line.Style = MySystem.Drawing.Drawing2D.DashStyle.Custom;
+                se.LineItem.Line.Style = System.Drawing.Drawing2D.DashStyle.Custom;
                 // Tolerance lines are drawn dashed, 4 on and 3 off, thinner than the zone outline.
                 se.LineItem.Line.DashOn = 4;
                 se.LineItem.Line.DashOff = 3;
@@ -1025,7 +1024,7 @@ namespace QuareLia.Rio
                                 else if (xSubElement.Value.ToUpper() == "0")
                                     ZoneActive = false;
                                 else
-                                    MySystem.Windows.Forms.MessageBox.Show("Active is not valid");
+                                    System.Windows.Forms.MessageBox.Show("Active is not valid");
                                 break;
 
                             case "TTOLPLUS":

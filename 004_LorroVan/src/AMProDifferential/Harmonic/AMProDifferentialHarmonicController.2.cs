@@ -3,13 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using QuareLia;
-using QuareLia.SCU;
-using QuareLia.Gen;
-using QuareLia.SCU.Models;
 using QuareLia.DataManager;
-using QuareLia.DB;
 using QuareLia.ComponentModel;
-using QuareLia.MySystem;
 using LorroVan.Medium;
 
 namespace LorroVan.AMProDifferential.Harmonic
@@ -50,7 +45,7 @@ namespace LorroVan.AMProDifferential.Harmonic
 
             // The heading counters are passed by ref and advanced by every header call. The order
             // of these calls therefore sets the section numbering of everything that follows.
-            Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: ", LevelIncludeNumber.MainLevel,
+            Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: ", LevelIncludeNumber.H2,
                 ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                 ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -58,7 +53,7 @@ namespace LorroVan.AMProDifferential.Harmonic
 
             if (ReportForm.Test_Results.Check_Test.Short_Table)
             {
-                Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.Lvl2,
+                Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.H2,
                     ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                     ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -173,7 +168,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                     // Fault types without rows get no header, no line tables and no image.
                     if (DtblCheck[faultType].Rows.Count == 0) continue;
                     Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: Fault Type " + ((DifferentialHarmonicsFaultTypes)faultType).GetDescription(
-                                GetDescriptionType.EnumEditorBrowsable), LevelIncludeNumber.Lvl2,
+                                GetDescriptionType.EnumEditorBrowsable), LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                         ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     for (int rowIndex = 0; rowIndex < DtblCheck[faultType].Rows.Count; rowIndex++)
@@ -183,7 +178,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                         Add_Data_To_Array(Utilities.ReportAddHeader(
                            "Line Number " + (rowIndex + 1).ToString() + " of Fault Type " +
                            ((DifferentialHarmonicsFaultTypes)faultType).GetDescription(
-                               GetDescriptionType.EnumEditorBrowsable), LevelIncludeNumber.Lvl3,
+                               GetDescriptionType.EnumEditorBrowsable), LevelIncludeNumber.H3,
                            ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                            ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         DataRow tempRow = DtblCheck[faultType].Rows[rowIndex];
@@ -193,7 +188,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                             Add_Data_To_Array(Utilities.ReportAddHeader(
                                 "Data of Line Number " + (rowIndex + 1).ToString() + " of Fault Type " +
                                ((DifferentialHarmonicsFaultTypes)faultType).GetDescription(
-                                   GetDescriptionType.EnumEditorBrowsable), LevelIncludeNumber.Lvl4,
+                                   GetDescriptionType.EnumEditorBrowsable), LevelIncludeNumber.H4,
                                ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -237,7 +232,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                             Add_Data_To_Array(Utilities.ReportAddHeader(
                                 "Points of Line Number " + (rowIndex + 1).ToString() + " of Fault Type " +
                                ((DifferentialHarmonicsFaultTypes)faultType).GetDescription(
-                                   GetDescriptionType.EnumEditorBrowsable), LevelIncludeNumber.Lvl4,
+                                   GetDescriptionType.EnumEditorBrowsable), LevelIncludeNumber.H4,
                                ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 

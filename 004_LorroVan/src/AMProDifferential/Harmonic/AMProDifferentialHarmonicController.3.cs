@@ -11,7 +11,7 @@ namespace LorroVan.AMProDifferential.Harmonic
     using QuareLia.DataManager.DifferentialHarmonicReport;
     using QuareLia.ComponentModel;
     using QuareLia.Global;
-    using static LorroVan.Medium;
+    using LorroVan.Medium;
     using static QuareLia.ComponentModel.EnumExtentions;
     using static QuareLia.Utilities;
 
@@ -41,13 +41,13 @@ namespace LorroVan.AMProDifferential.Harmonic
                     GetActiveColumnsOfDtblSearch();
 
                 // adding title 
-                Add_Data_To_Array(ReportAddHeader("Search Test: ", LevelIncludeNumber.HalfParent, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(ReportAddHeader("Search Test: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                 #region Table
                 if (ReportForm.Test_Results.Search_Test.Short_Table)
                 {
                     // addig title
-                    Add_Data_To_Array(ReportAddHeader("Short Table: ", LevelIncludeNumber.HalfChild, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(ReportAddHeader("Short Table: ", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     // check if any user comments were written
                     if (_userComment)
@@ -163,7 +163,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                             #region Headers
 
                             // Adding title for established fault type
-                            Add_Data_To_Array(ReportAddHeader("Search Test: Fault Type " + ((DifferentialHarmonicsFaultTypes)i).GetDescription(), LevelIncludeNumber.HalfChild, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(ReportAddHeader("Search Test: Fault Type " + ((DifferentialHarmonicsFaultTypes)i).GetDescription(), LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             #endregion
                             #region Search Line
                             // all search lines (magnetic arrows)
@@ -172,7 +172,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                                 // Every line gets this heading, even when only shots or final
                                 // points are shown below it. Line numbers restart at 1 for each
                                 // fault type.
-                                Add_Data_To_Array(ReportAddHeader("Line Number " + (j + 1).ToString() + " of Fault Type " + ((DifferentialHarmonicsFaultTypes)i).GetDescription(), LevelIncludeNumber.Child, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                Add_Data_To_Array(ReportAddHeader("Line Number " + (j + 1).ToString() + " of Fault Type " + ((DifferentialHarmonicsFaultTypes)i).GetDescription(), LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                 DataRow dr_SL = DtblSearch[i].Rows[j];
 
                                 var row_SL = dr_SL[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as DifferentialHarmonicTestLineElement;
@@ -181,7 +181,7 @@ namespace LorroVan.AMProDifferential.Harmonic
 
                                 if (ReportForm.Test_Results.Search_Test.Search_Lines)
                                 {
-                                    Add_Data_To_Array(ReportAddHeader("Data of Line Number " + (j + 1).ToString() + " of Fault Type " + ((DifferentialHarmonicsFaultTypes)i).GetDescription(), LevelIncludeNumber.NextSubject, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                    Add_Data_To_Array(ReportAddHeader("Data of Line Number " + (j + 1).ToString() + " of Fault Type " + ((DifferentialHarmonicsFaultTypes)i).GetDescription(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     RA_inputData.Clear();
 
                                     // The six-column layout with its wider last column is used
@@ -245,7 +245,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                                         // The set heading is written after the shot loop. Any
                                         // images added per shot inside the loop therefore come
                                         // first.
-                                        Add_Data_To_Array(ReportAddHeader("Set number:" + (k + 1), LevelIncludeNumber.NextSubject, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                        Add_Data_To_Array(ReportAddHeader("Set number:" + (k + 1), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                         // There are ten width entries, one for each of the ten
                                         // shot headers above.
                                         if (ReportForm.Test_Results.Search_Test.Search_Shots.Details)
@@ -262,7 +262,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                                         // The buffer still holds the shot table, so it is cleared
                                         // before the final-point table is built.
                                         RA_inputData.Clear();
-                                        Add_Data_To_Array(ReportAddHeader("Result: Final Point for Set Number:" + (k + 1).ToString(), LevelIncludeNumber.NextSubject, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                        Add_Data_To_Array(ReportAddHeader("Result: Final Point for Set Number:" + (k + 1).ToString(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                                         RA_inputData.Clear();
                                         RA_inputData.Add(new List<string> { "From Area", "To Area", "Idiff Act.", "Ixf/Idiff% Act.", "Nom. Idiff", "Nom. Ixf/Idiff%", "Idiff Dev.", "Ixf/Idiff% Dev.", "Result" });
@@ -283,16 +283,16 @@ namespace LorroVan.AMProDifferential.Harmonic
                                         combine2.Position = _brow.TestFolks[k].NominalPosition ?? new ZedGraph.PointPair(0, 0);
                                         // Actual values and deviations are filled only for a
                                         // passing search. Other states leave those cells blank.
-                                        if (_brow.TestFolks[k].SearchState == TestState.Pass)
+                                        if (_brow.TestFolks[k].SearchState == TestState.Passed)
                                         {
                                             // Any deviation still marked with the Error format is
                                             // reset before the format is chosen below.
-                                            if (_brow.TestFolks[k].DevReal.FormatType == FormatTypes.Error)
-                                                _brow.TestFolks[k].DevReal.FormatType = FormatTypes.F;
-                                            if (_brow.TestFolks[k].DevImaginary.FormatType == FormatTypes.Error)
-                                                _brow.TestFolks[k].DevImaginary.FormatType = FormatTypes.F;
-                                            if (_brow.TestFolks[k].DevMagnitude.FormatType == FormatTypes.Error)
-                                                _brow.TestFolks[k].DevMagnitude.FormatType = FormatTypes.F;
+                                            if (_brow.TestFolks[k].DevReal.FormatType == FormatTypes.Percent_Dev)
+                                                _brow.TestFolks[k].DevReal.FormatType = FormatTypes.Current_Differential;
+                                            if (_brow.TestFolks[k].DevImaginary.FormatType == FormatTypes.Percent_Dev)
+                                                _brow.TestFolks[k].DevImaginary.FormatType = FormatTypes.Current_Differential;
+                                            if (_brow.TestFolks[k].DevMagnitude.FormatType == FormatTypes.Percent_Dev)
+                                                _brow.TestFolks[k].DevMagnitude.FormatType = FormatTypes.Current_Differential;
 
                                             // A deviation is shown as a percentage only when the
                                             // nominal point is away from the origin. At zero
@@ -300,15 +300,15 @@ namespace LorroVan.AMProDifferential.Harmonic
                                             // values are used.
                                             if (((QuareLia.Arithmetic.Complex)_brow.TestFolks[k].NominalPosition).Magnitude != 0)
                                             {
-                                                _brow.TestFolks[k].DevReal.FormatType = FormatTypes.PercentF;
-                                                _brow.TestFolks[k].DevImaginary.FormatType = FormatTypes.PercentF;
-                                                _brow.TestFolks[k].DevMagnitude.FormatType = FormatTypes.PercentF;
+                                                _brow.TestFolks[k].DevReal.FormatType = FormatTypes.Percent_Dev;
+                                                _brow.TestFolks[k].DevImaginary.FormatType = FormatTypes.Percent_Dev;
+                                                _brow.TestFolks[k].DevMagnitude.FormatType = FormatTypes.Percent_Dev;
                                             }
                                             else
                                             {
-                                                _brow.TestFolks[k].DevReal.FormatType = FormatTypes.F;
-                                                _brow.TestFolks[k].DevImaginary.FormatType = FormatTypes.F;
-                                                _brow.TestFolks[k].DevMagnitude.FormatType = FormatTypes.F;
+                                                _brow.TestFolks[k].DevReal.FormatType = FormatTypes.Current_Differential;
+                                                _brow.TestFolks[k].DevImaginary.FormatType = FormatTypes.Current_Differential;
+                                                _brow.TestFolks[k].DevMagnitude.FormatType = FormatTypes.Current_Differential;
                                             }
                                             // Zone index -1 means the no-trip area, 0 means "G",
                                             // and any other value means "GG".
@@ -534,7 +534,7 @@ namespace LorroVan.AMProDifferential.Harmonic
         /// Constructor which used by lunchers
         /// </summary>
         public AMProDifferentialHarmonicController(VccArgumentSwitch vccSwitch = null, NewArgumentParameters newArgument = null,
-            InitialControllerTypes initialControllerType = InitialControllerTypes.Program) : base(vccSwitch, initialControllerType)
+            InitialControllerTypes initialControllerType = InitialControllerTypes.Normal) : base(vccSwitch, initialControllerType)
         {
             // This runs after the base constructor, so base state is already set up when the new
             // room is created from the argument.

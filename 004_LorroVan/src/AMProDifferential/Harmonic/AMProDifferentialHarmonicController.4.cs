@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using System.Data;
 using QuareLia.Global;
 using QuareLia;
-using QuareLia.Communication;
-using LorroVan.AMProDifferential.Harmonic.Tables;
 using LorroVan.Medium;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.Arithmetic;
-using MySystem.Drawing;
-using MySystem.IO.Compression;
-using MySystem.IO;
-using MySystem;
+using System.Drawing;
+using System.IO.Compression;
+using System.IO;
 using QuareLia.Extra;
 using QuareLia.Rio;
 
@@ -91,7 +88,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             this.AbsoluteSearchResolution.FormatType = FormatTypes.Percent;
             this.AbsoluteSearchResolution.Value = 0.5;
             // Make relative search resulution variable
-            this.RelativeSearchResolution.FormatType = FormatTypes.PrcntOfError;
+            this.RelativeSearchResolution.FormatType = FormatTypes.Percent;
             // Make search interval variable
             this.SearchInterval.FormatType = FormatTypes.Percent;
             this.SearchInterval.Value = 0.4;
@@ -176,9 +173,9 @@ namespace LorroVan.AMProDifferential.Harmonic
             this.PreFaultCurrentAmplitudeIsFixedCurrent = true;
             this.PreFaultCurrentAngleIsFixedAngle = true;
 
-            this.CoeficientForSinglePhaseFactor = new Content(this.GlobalSetting, FormatTypes.ReferenceVariable, this.XRioData, TypeOfTextNumbers.IntPositive, 1, 1e+16, -1e+16, false, "na", "na");
+            this.CoeficientForSinglePhaseFactor = new Content(this.GlobalSetting, FormatTypes.NoUnit_Coeficient_FormDiffHarmonic, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 1e+16, -1e+16, false, "na", "na");
 
-            this.CoeficientForThirdPhaseFactor = new Content(this.GlobalSetting, FormatTypes.ReferenceVariable, this.XRioData, TypeOfTextNumbers.IntPositive, 1, 1e+16, -1e+16, false, "na", "na");
+            this.CoeficientForThirdPhaseFactor = new Content(this.GlobalSetting, FormatTypes.NoUnit_Coeficient_FormDiffHarmonic, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 1e+16, -1e+16, false, "na", "na");
             this.MaxFaultTimeType = MaxFaultTimeTypes.Absolute;
             // Minimum and maximum limits are set before the links refresh, so values pulled in by
             // UpdateLinks are checked against the new bounds.
@@ -280,15 +277,15 @@ namespace LorroVan.AMProDifferential.Harmonic
             this.HardwareData.BinaryInputConfig.ContactDataList[1].Target = BinaryInputContactTargets.PickupContact;
             this.HardwareData.BinaryInputConfig.ContactDataList[1].Type = BinaryInputContactTypes.NO_NormallyOpened;
 
-            this.HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.backLinkBO0;
-            this.HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.None;
-            this.HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.None;
-            this.HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.None;
+            this.HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.BinOut1;
+            this.HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.Not_Used;
+            this.HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.Not_Used;
+            this.HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.Not_Used;
 
-            this.HardwareData.BinaryOutputConfig.ContactDataList[0].Label = BinaryOutputContactTargets.backLinkBO0.GetDescription();
-            this.HardwareData.BinaryOutputConfig.ContactDataList[1].Label = BinaryOutputContactTargets.None.GetDescription();
-            this.HardwareData.BinaryOutputConfig.ContactDataList[2].Label = BinaryOutputContactTargets.None.GetDescription();
-            this.HardwareData.BinaryOutputConfig.ContactDataList[3].Label = BinaryOutputContactTargets.None.GetDescription();
+            this.HardwareData.BinaryOutputConfig.ContactDataList[0].Label = BinaryOutputContactTargets.BinOut1.GetDescription();
+            this.HardwareData.BinaryOutputConfig.ContactDataList[1].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
+            this.HardwareData.BinaryOutputConfig.ContactDataList[2].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
+            this.HardwareData.BinaryOutputConfig.ContactDataList[3].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
 
             // This runs after every target has been assigned, so the hardware channel mapping
             // matches the software targets.
@@ -308,7 +305,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             preFaultFrame.AddFrag(preFaultFrag);
 
             preFaultFrame.TriggerSetting.TimeOut.Value = 0.1;
-            preFaultFrame.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.ByTIMER;
+            preFaultFrame.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut;
 
             //--------------------------------------------------Fault-Frame------------------------------------------------
 
@@ -325,13 +322,13 @@ namespace LorroVan.AMProDifferential.Harmonic
             // The fault state ends on trip or after 1.5 s, whichever comes first. After a trip it
             // continues for the breaker trip time read from XRIO.
             faultFrame.TriggerSetting.TimeOut.Value = 1.5;
-            faultFrame.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.ByORLogic;
-            faultFrame.TriggerSetting.Conditions[0] = QuareLia.DataManager.Trigger.TriggerConditions.Trip;
+            faultFrame.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut_and_BinaryInput;
+            faultFrame.TriggerSetting.Conditions[0] = QuareLia.DataManager.Trigger.TriggerConditions._01;
             faultFrame.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME");
 
             // The fault fragment's values are refreshed from the vector view before the view
             // entries are overwritten below.
-            faultFrag.UpdateValue(null, false, QuareLia.TransducerMeterChangedRefrences.VectorView);
+            faultFrag.UpdateValue(null, false, QuareLia.TransducerMeterChangedRefrences.FragmentValueChange);
 
             //--------------------------------------------------Postfault-Frame------------------------------------------------
             for (int j = 0; j < VectorViewData.Count; j++)
@@ -360,7 +357,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             postFaultFrame.AddFrag(postFaultFrag);
             // Make trigger
             postFaultFrame.TriggerSetting.TimeOut.Value = 0.1;
-            postFaultFrame.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.ByTIMER;
+            postFaultFrame.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut;
 
             // This runs only after all three frames exist, so the loaded test info holds the whole
             // sequence.
@@ -386,7 +383,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             this.SignalViewData.C5Time = SignalViewData.C3Time - SignalViewData.C2Time;
             this.SignalViewData.C6Time = SignalViewData.C1Time - SignalViewData.C3Time;
 
-            SaveAndLoadZedGraphs diagram = SignalViewData.ZedgraphData[SignalViewDiagrams.COMP_HAR_Diff];
+            SaveAndLoadZedGraphs diagram = SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogIa];
 
             // The diagram lookup can return null. Presets are applied only when the diagram
             // exists.
@@ -397,7 +394,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                 diagram.Visibility = true;
             }
 
-            diagram = SignalViewData.ZedgraphData[SignalViewDiagrams.BURDEN_ACTIVE_REACTIVEPOWER_RMS];
+            diagram = SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcDigital];
 
             if (diagram != null)
             {

@@ -28,7 +28,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             insertTPE.IxfIdiff.ReadOnly = true;
             System.Data.DataRow row = DtblShot[faultType].NewRow();
             row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] =
-                insertTPE.State == TestState.ntdt ? Properties.Resources.notTested : Properties.Resources.outOfRange;
+                insertTPE.State == TestState.Not_Tested ? Properties.Resources.notTested : Properties.Resources.outOfRange;
             row[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = insertTPE.StateContent;
             row[ShotTableColumnNames.colIdiff.ToString()] = insertTPE.Idiff;
             row[ShotTableColumnNames.colIxfIdiff.ToString()] = insertTPE.IxfIdiff;
@@ -101,8 +101,8 @@ namespace LorroVan.AMProDifferential.Harmonic
         {
             // The frame layout below expects a Basic first frame, so any other type is converted
             // before fragments are read.
-            if (test.FrameList[0].Type != FrameType.Basic)
-                test.FrameList[0].ChangeType(FrameType.Basic);
+            if (test.FrameList[0].Type != FrameType.Normal)
+                test.FrameList[0].ChangeType(FrameType.Normal);
             // Refreshes MaxX and the characteristic curves first, so the graph matches the point
             // being loaded.
             UpdateAllPointAndCurve();
@@ -120,7 +120,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             FaultTypesx faultType = (FaultTypesx)tpe.FaultType;
 
             //Fault Frame
-            if (faultType == FaultTypesx.A || faultType == FaultTypesx.B || faultType == FaultTypesx.C)
+            if (faultType == FaultTypesx.L1E || faultType == FaultTypesx.L2E || faultType == FaultTypesx.L3E)
                 frag_Fault_BasicMain.Idiff.Value = bPoint.Position.Y * CoeficientForSinglePhaseFactor.Value;
             else
                 frag_Fault_BasicMain.Idiff.Value = bPoint.Position.Y * CoeficientForThirdPhaseFactor.Value;
@@ -199,42 +199,42 @@ namespace LorroVan.AMProDifferential.Harmonic
                 // Phase-to-phase faults AB, BC and CA use the line-to-line fault voltage, and
                 // every other fault type uses line-to-neutral. Pre-fault gets the nominal voltage
                 // on the same channel. Only channels active for software are written.
-                frag_Fault_BasicMain.Va1AmplitudeDoub = faultType == FaultTypesx.AB || faultType == FaultTypesx.BC || faultType == FaultTypesx.CA ? VoltageLL.Value : VoltageLN.Value;
+                frag_Fault_BasicMain.Va1AmplitudeDoub = faultType == FaultTypesx.L1L2 || faultType == FaultTypesx.L2L3 || faultType == FaultTypesx.L3L1 ? VoltageLL.Value : VoltageLN.Value;
                 frag_Pre_BasicMain.Va1AmplitudeDoub = frag_Fault_BasicMain.Vnom;
             }
 
             //2-U
             if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[1].Active)
             {
-                frag_Fault_BasicMain.Va2AmplitudeDoub = faultType == FaultTypesx.AB || faultType == FaultTypesx.BC || faultType == FaultTypesx.CA ? VoltageLL.Value : VoltageLN.Value;
+                frag_Fault_BasicMain.Va2AmplitudeDoub = faultType == FaultTypesx.L1L2 || faultType == FaultTypesx.L2L3 || faultType == FaultTypesx.L3L1 ? VoltageLL.Value : VoltageLN.Value;
                 frag_Pre_BasicMain.Va2AmplitudeDoub = frag_Fault_BasicMain.Vnom;
             }
 
             //3-U
             if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[2].Active)
             {
-                frag_Fault_BasicMain.Va3AmplitudeDoub = faultType == FaultTypesx.AB || faultType == FaultTypesx.BC || faultType == FaultTypesx.CA ? VoltageLL.Value : VoltageLN.Value;
+                frag_Fault_BasicMain.Va3AmplitudeDoub = faultType == FaultTypesx.L1L2 || faultType == FaultTypesx.L2L3 || faultType == FaultTypesx.L3L1 ? VoltageLL.Value : VoltageLN.Value;
                 frag_Pre_BasicMain.Va3AmplitudeDoub = frag_Fault_BasicMain.Vnom;
             }
 
             //4-U
             if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[3].Active)
             {
-                frag_Fault_BasicMain.Vb1AmplitudeDoub = faultType == FaultTypesx.AB || faultType == FaultTypesx.BC || faultType == FaultTypesx.CA ? VoltageLL.Value : VoltageLN.Value;
+                frag_Fault_BasicMain.Vb1AmplitudeDoub = faultType == FaultTypesx.L1L2 || faultType == FaultTypesx.L2L3 || faultType == FaultTypesx.L3L1 ? VoltageLL.Value : VoltageLN.Value;
                 frag_Pre_BasicMain.Vb1AmplitudeDoub = frag_Fault_BasicMain.Vnom;
             }
 
             //5-U
             if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[4].Active)
             {
-                frag_Fault_BasicMain.Vb2AmplitudeDoub = faultType == FaultTypesx.AB || faultType == FaultTypesx.BC || faultType == FaultTypesx.CA ? VoltageLL.Value : VoltageLN.Value;
+                frag_Fault_BasicMain.Vb2AmplitudeDoub = faultType == FaultTypesx.L1L2 || faultType == FaultTypesx.L2L3 || faultType == FaultTypesx.L3L1 ? VoltageLL.Value : VoltageLN.Value;
                 frag_Pre_BasicMain.Vb2AmplitudeDoub = frag_Fault_BasicMain.Vnom;
             }
 
             //6-U
             if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[5].Active)
             {
-                frag_Fault_BasicMain.Vb3AmplitudeDoub = faultType == FaultTypesx.AB || faultType == FaultTypesx.BC || faultType == FaultTypesx.CA ? VoltageLL.Value : VoltageLN.Value;
+                frag_Fault_BasicMain.Vb3AmplitudeDoub = faultType == FaultTypesx.L1L2 || faultType == FaultTypesx.L2L3 || faultType == FaultTypesx.L3L1 ? VoltageLL.Value : VoltageLN.Value;
                 frag_Pre_BasicMain.Vb3AmplitudeDoub = frag_Fault_BasicMain.Vnom;
             }
 
@@ -341,7 +341,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             DifferentialHarmonicTestLineElement newTLE = tle as DifferentialHarmonicTestLineElement;
             // The start point comes from the template line, and the fault type is forced to
             // faultType with the CheckLine test type.
-            DifferentialHarmonicTestLineElement insertTLE = new DifferentialHarmonicTestLineElement(XRioData, HardwareData, GlobalSetting, newTLE.LineElement.StartPoint, tle.LineElement.Angle, tle.LineElement.Length, tle.Ignore.Value, faultType, QuareLia.TestTypes.CheckLine);
+            DifferentialHarmonicTestLineElement insertTLE = new DifferentialHarmonicTestLineElement(XRioData, HardwareData, GlobalSetting, newTLE.LineElement.StartPoint, tle.LineElement.Angle, tle.LineElement.Length, tle.Ignore.Value, faultType, QuareLia.TestTypes.Check);
             // The angle and percent are cloned, the same way as for shots, after disposing the
             // constructor's instances.
             insertTLE.IxfIdiffAngle?.Dispose();
@@ -351,14 +351,13 @@ namespace LorroVan.AMProDifferential.Harmonic
             insertTLE.LineElement.LineItem.Color = System.Drawing.Color.Gray;
             insertTLE.LineElement.LineItem.Symbol.Type = SymbolType.Circle;
             insertTLE.LineElement.LineItem.Symbol.Size = 2;
-            insertTLE.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
             CalcCheckLineValues(test, insertTLE);
             insertTLE.IsVisible = true;
             System.Data.DataRow row = DtblCheck[insertTLE.FaultType].NewRow();
             // Only an operated result shows the out-of-range image; every other state shows not
             // tested.
             row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] =
-                insertTLE.State == TestState.opr ? Properties.Resources.outOfRange : Properties.Resources.notTested;
+                insertTLE.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.notTested;
             row[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(insertTLE.State.GetDescription(), XRioData, true);
             row[CheckSearchTableColumnNames.colIdiff.ToString()] = insertTLE.Idiff;
             row[CheckSearchTableColumnNames.colIxfIdiff.ToString()] = insertTLE.IxfIdiff;

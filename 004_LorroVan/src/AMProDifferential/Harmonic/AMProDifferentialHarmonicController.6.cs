@@ -7,7 +7,6 @@ using LorroVan.Medium;
 using QuareLia.Arithmetic;
 using System.Linq;
 using System;
-using QuareLia.Controls;
 
 namespace LorroVan.AMProDifferential.Harmonic
 {
@@ -133,7 +132,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                                             // the constructor, and its image cell stays unset.
                                             switch (testPointElement.State)
                                             {
-                                                case TestState.InitialState:
+                                                case TestState.Not_Tested:
                                                     row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.notTested;
                                                     testPointElement.LineItem.Symbol.Type = ZedGraph.SymbolType.Circle;
                                                     testPointElement.LineItem.Color = System.Drawing.Color.Gray;
@@ -159,7 +158,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                                                     testPointElement.LineItem.Symbol.Border.Width = 3;
                                                     testPointElement.LineItem.Symbol.Size = 8;
                                                     break;
-                                                case TestState.OutOfRange:
+                                                case TestState.Out_Of_Range:
                                                     row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.outOfRange;
                                                     testPointElement.LineItem.Symbol.Type = ZedGraph.SymbolType.Circle;
                                                     testPointElement.LineItem.Color = System.Drawing.Color.Magenta;
@@ -241,7 +240,7 @@ namespace LorroVan.AMProDifferential.Harmonic
 
                                                     switch (testPointBase.State)
                                                     {
-                                                        case TestState.InitialState:
+                                                        case TestState.Not_Tested:
                                                             testPointBase.LineItem.Symbol.Type = ZedGraph.SymbolType.Circle;
                                                             testPointBase.LineItem.Color = System.Drawing.Color.Gray;
                                                             testPointBase.LineItem.Symbol.Border.Width = 2;
@@ -264,7 +263,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                                                             testPointBase.LineItem.Symbol.Border.Width = 3;
                                                             testPointBase.LineItem.Symbol.Size = 8;
                                                             break;
-                                                        case TestState.OutOfRange:
+                                                        case TestState.Out_Of_Range:
                                                             testPointBase.LineItem.Symbol.Type = ZedGraph.SymbolType.Circle;
                                                             testPointBase.LineItem.Color = System.Drawing.Color.Magenta;
                                                             testPointBase.LineItem.Symbol.Border.Width = 2;
@@ -282,8 +281,8 @@ namespace LorroVan.AMProDifferential.Harmonic
                                             // including all failure kinds, falls through to the
                                             // failed icon.
                                             row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = testLineElement.State == TestState.Passed
-                                                ? Properties.Resources.passed : testLineElement.State == TestState.InitialState
-                                                ? Properties.Resources.notTested : testLineElement.State == TestState.OutOfRange ? Properties.Resources.outOfRange : Properties.Resources.failed;
+                                                ? Properties.Resources.passed : testLineElement.State == TestState.Not_Tested
+                                                ? Properties.Resources.notTested : testLineElement.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.failed;
                                             row[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] =
                                                 new Content(testLineElement.State.GetDescription(), XRioData, true);
                                             row[CheckSearchTableColumnNames.colIdiff.ToString()] = testLineElement.Idiff;
@@ -344,7 +343,7 @@ namespace LorroVan.AMProDifferential.Harmonic
 
                                                     switch (testPointBase.State)
                                                     {
-                                                        case TestState.InitialState:
+                                                        case TestState.Not_Tested:
                                                             testPointBase.LineItem.Symbol.Type = ZedGraph.SymbolType.Circle;
                                                             testPointBase.LineItem.Color = System.Drawing.Color.Gray;
                                                             testPointBase.LineItem.Symbol.Border.Width = 2;
@@ -367,7 +366,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                                                             testPointBase.LineItem.Symbol.Border.Width = 3;
                                                             testPointBase.LineItem.Symbol.Size = 8;
                                                             break;
-                                                        case TestState.OutOfRange:
+                                                        case TestState.Out_Of_Range:
                                                             testPointBase.LineItem.Symbol.Type = ZedGraph.SymbolType.Circle;
                                                             testPointBase.LineItem.Color = System.Drawing.Color.Magenta;
                                                             testPointBase.LineItem.Symbol.Border.Width = 2;
@@ -384,8 +383,8 @@ namespace LorroVan.AMProDifferential.Harmonic
 
                                             var row = DtblSearch[testLineElement.FaultType].NewRow();
                                             row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = testLineElement.State == TestState.Passed
-                                                ? Properties.Resources.passed : testLineElement.State == TestState.InitialState
-                                                ? Properties.Resources.notTested : testLineElement.State == TestState.OutOfRange ? Properties.Resources.outOfRange : Properties.Resources.failed;
+                                                ? Properties.Resources.passed : testLineElement.State == TestState.Not_Tested
+                                                ? Properties.Resources.notTested : testLineElement.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.failed;
                                             row[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] =
                                                 new Content(testLineElement.State.GetDescription(), XRioData, true);
                                             row[CheckSearchTableColumnNames.colIdiff.ToString()] = testLineElement.Idiff;
@@ -397,7 +396,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                                             // The reach text is only rebuilt for lines that have
                                             // been run and whose reach is still empty. Text that
                                             // is already stored is kept as it is.
-                                            if (testLineElement.State != TestState.InitialState &&
+                                            if (testLineElement.State != TestState.Not_Tested &&
                                                 string.IsNullOrEmpty(testLineElement.Reach.SText))
                                             {
                                                 string sval = "";

@@ -3,8 +3,6 @@ using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.DataManager.DifferentialHarmonicReport;
-using QuareLia.ImpedanceLabel;
-using QuareLia.ReachMe;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,16 +25,16 @@ namespace LorroVan.AMProDifferential.Harmonic
             if (RioData.Differential.WindingCount == 2)
             {
                 RA_inputData.Add(new List<string>() { "Winding / Leg Name", RioData.Differential.Winding1.LegName, RioData.Differential.Winding2.LegName });
-                RA_inputData.Add(new List<string>() { "CT Current Primary", RioData.Differential.Winding1.PHCTPrimaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false), RioData.Differential.Winding2.PHCTPrimaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false) });
-                RA_inputData.Add(new List<string>() { "CT Current Secondary", RioData.Differential.Winding1.PHCTSecondaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false), RioData.Differential.Winding2.PHCTSecondaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false) });
+                RA_inputData.Add(new List<string>() { "CT Current Primary", RioData.Differential.Winding1.PHCTPrimaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false), RioData.Differential.Winding2.PHCTPrimaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false) });
+                RA_inputData.Add(new List<string>() { "CT Current Secondary", RioData.Differential.Winding1.PHCTSecondaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false), RioData.Differential.Winding2.PHCTSecondaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false) });
                 RA_inputData.Add(new List<string>() { "CT Grounding", RioData.Differential.Winding1.PHCTStarPointType.GetDescription(), RioData.Differential.Winding2.PHCTStarPointType.GetDescription() });
                 // The ground-CT rows are added only when UseGroundCT is set. Within them, a
                 // winding without StarPointGrounding shows "-" so that every row keeps one cell
                 // per winding.
                 if (RioData.Differential.UseGroundCT)
                 {
-                    RA_inputData.Add(new List<string>() { "Gnd CT Primary Current", RioData.Differential.Winding1.StarPointGrounding ? RioData.Differential.Winding1.NCTPrimaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false) : "-", RioData.Differential.Winding2.StarPointGrounding ? RioData.Differential.Winding2.NCTPrimaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false) : "-" });
-                    RA_inputData.Add(new List<string>() { "Gnd CT Secondary Current", RioData.Differential.Winding1.StarPointGrounding ? RioData.Differential.Winding1.NCTSecondaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false) : "-", RioData.Differential.Winding2.StarPointGrounding ? RioData.Differential.Winding2.NCTSecondaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false) : "-" });
+                    RA_inputData.Add(new List<string>() { "Gnd CT Primary Current", RioData.Differential.Winding1.StarPointGrounding ? RioData.Differential.Winding1.NCTPrimaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false) : "-", RioData.Differential.Winding2.StarPointGrounding ? RioData.Differential.Winding2.NCTPrimaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false) : "-" });
+                    RA_inputData.Add(new List<string>() { "Gnd CT Secondary Current", RioData.Differential.Winding1.StarPointGrounding ? RioData.Differential.Winding1.NCTSecondaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false) : "-", RioData.Differential.Winding2.StarPointGrounding ? RioData.Differential.Winding2.NCTSecondaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false) : "-" });
                     RA_inputData.Add(new List<string>() { "Gnd CT Grounding", RioData.Differential.Winding1.StarPointGrounding ? RioData.Differential.Winding1.NCTStarPointType.GetDescription() : "-", RioData.Differential.Winding2.StarPointGrounding ? RioData.Differential.Winding2.NCTStarPointType.GetDescription() : "-" });
 
                 }
@@ -47,13 +45,13 @@ namespace LorroVan.AMProDifferential.Harmonic
             else
             {
                 RA_inputData.Add(new List<string>() { "Winding / Leg Name", RioData.Differential.Winding1.LegName, RioData.Differential.Winding2.LegName, RioData.Differential.Winding3.LegName });
-                RA_inputData.Add(new List<string>() { "CT Current Primary", RioData.Differential.Winding1.PHCTPrimaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false), RioData.Differential.Winding2.PHCTPrimaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false), RioData.Differential.Winding3.PHCTPrimaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false) });
-                RA_inputData.Add(new List<string>() { "CT Current Secondary", RioData.Differential.Winding1.PHCTSecondaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false), RioData.Differential.Winding2.PHCTSecondaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false), RioData.Differential.Winding3.PHCTSecondaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false) });
+                RA_inputData.Add(new List<string>() { "CT Current Primary", RioData.Differential.Winding1.PHCTPrimaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false), RioData.Differential.Winding2.PHCTPrimaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false), RioData.Differential.Winding3.PHCTPrimaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false) });
+                RA_inputData.Add(new List<string>() { "CT Current Secondary", RioData.Differential.Winding1.PHCTSecondaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false), RioData.Differential.Winding2.PHCTSecondaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false), RioData.Differential.Winding3.PHCTSecondaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false) });
                 RA_inputData.Add(new List<string>() { "CT Grounding", RioData.Differential.Winding1.PHCTStarPointType.GetDescription(), RioData.Differential.Winding2.PHCTStarPointType.GetDescription(), RioData.Differential.Winding3.PHCTStarPointType.GetDescription() });
                 if (RioData.Differential.UseGroundCT)
                 {
-                    RA_inputData.Add(new List<string>() { "Gnd CT Primary Current", RioData.Differential.Winding1.StarPointGrounding ? RioData.Differential.Winding1.NCTPrimaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false) : "-", RioData.Differential.Winding2.StarPointGrounding ? RioData.Differential.Winding2.NCTPrimaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false) : "-", RioData.Differential.Winding3.StarPointGrounding ? RioData.Differential.Winding3.NCTPrimaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false) : "-" });
-                    RA_inputData.Add(new List<string>() { "Gnd CT Secondary Current", RioData.Differential.Winding1.StarPointGrounding ? RioData.Differential.Winding1.NCTSecondaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false) : "-", RioData.Differential.Winding2.StarPointGrounding ? RioData.Differential.Winding2.NCTSecondaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false) : "-", RioData.Differential.Winding3.StarPointGrounding ? RioData.Differential.Winding3.NCTSecondaryCurrent.ToContentString(FormatTypes.Differential_PH_Ct_Settings_From_RIO_Data, GlobalSetting, false) : "-" });
+                    RA_inputData.Add(new List<string>() { "Gnd CT Primary Current", RioData.Differential.Winding1.StarPointGrounding ? RioData.Differential.Winding1.NCTPrimaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false) : "-", RioData.Differential.Winding2.StarPointGrounding ? RioData.Differential.Winding2.NCTPrimaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false) : "-", RioData.Differential.Winding3.StarPointGrounding ? RioData.Differential.Winding3.NCTPrimaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false) : "-" });
+                    RA_inputData.Add(new List<string>() { "Gnd CT Secondary Current", RioData.Differential.Winding1.StarPointGrounding ? RioData.Differential.Winding1.NCTSecondaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false) : "-", RioData.Differential.Winding2.StarPointGrounding ? RioData.Differential.Winding2.NCTSecondaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false) : "-", RioData.Differential.Winding3.StarPointGrounding ? RioData.Differential.Winding3.NCTSecondaryCurrent.ToContentString(FormatTypes.Current, GlobalSetting, false) : "-" });
                     RA_inputData.Add(new List<string>() { "Gnd CT Grounding", RioData.Differential.Winding1.StarPointGrounding ? RioData.Differential.Winding1.NCTStarPointType.GetDescription() : "-", RioData.Differential.Winding2.StarPointGrounding ? RioData.Differential.Winding2.NCTStarPointType.GetDescription() : "-", RioData.Differential.Winding3.StarPointGrounding ? RioData.Differential.Winding3.NCTStarPointType.GetDescription() : "-" });
                 }
                 Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeader1(RA_inputData, new int[] { 200, 200, 100, 100 }));
@@ -67,7 +65,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             // visible label column.
             RA_inputData.Add(new List<string>() { "", "Reference Winding:", RioData.Differential.RefWinding.GetDescription() });
             RA_inputData.Add(new List<string>() { "", "Ibase Calculation:", RioData.Differential.DiffBias.Bias.IBiasFormula.GetDescription() });
-            RA_inputData.Add(new List<string>() { "", "k factore:", RioData.Differential.DiffBias.Bias.IBiasDivider.ToContentString(FormatTypes.Differential_Harmonic_Bias_IBias_Divider, GlobalSetting, false) });
+            RA_inputData.Add(new List<string>() { "", "k factore:", RioData.Differential.DiffBias.Bias.IBiasDivider.ToContentString(FormatTypes.NoUnit_Double, GlobalSetting, false) });
             RA_inputData.Add(new List<string>() { "", "Zero Sequence Elimination:", RioData.Differential.INullElimination.GetDescription() });
             RA_inputData.Add(new List<string>() { "", "Reference Current:", RioData.Differential.CurrentRef.GetDescription() });
             RA_inputData.Add(new List<string>() { "", "Disable Combination Characteristic:", RioData.Differential.NoCombinedCharacteristic ? "yes" : "no" });
@@ -80,10 +78,10 @@ namespace LorroVan.AMProDifferential.Harmonic
             RA_inputData.Clear();
             // The Idiff>/Idiff>> values and the absolute current tolerance use the same format
             // type. The relative current and time tolerances share a format type of their own.
-            RA_inputData.Add(new List<string>() { "", "Idiff>:", RioData.Differential.DiffBias.Diff.IDiffG.ToContentString(FormatTypes.IDiff_G_from_Prot_Devic, GlobalSetting, false), "tdiff>:", RioData.Differential.DiffBias.Diff.TDiffG.ToContentString(FormatTypes.Differential_Tdiff_G_From_Prot_Devic, GlobalSetting, false) });
-            RA_inputData.Add(new List<string>() { "", "Idiff>>:", RioData.Differential.DiffBias.Diff.IDiffGG.ToContentString(FormatTypes.IDiff_G_from_Prot_Devic, GlobalSetting, false), "tdiff>>:", RioData.Differential.DiffBias.Diff.TDiffGG.ToContentString(FormatTypes.Differential_Tdiff_G_From_Prot_Devic, GlobalSetting, false) });
-            RA_inputData.Add(new List<string>() { "", "ITol rel:", RioData.Differential.ITolRel.ToContentString(FormatTypes.Differential_Harmonic_From_Prot_Devic_ITOl_TPol, GlobalSetting, false), "tTol rel:", RioData.Differential.TTolRel.ToContentString(FormatTypes.Differential_Harmonic_From_Prot_Devic_ITOl_TPol, GlobalSetting, false) });
-            RA_inputData.Add(new List<string>() { "", "ITol abs:", RioData.Differential.ITolAbs.ToContentString(FormatTypes.IDiff_G_from_Prot_Devic, GlobalSetting, false), "tTol abs:", RioData.Differential.TTolAbs.ToContentString(FormatTypes.Differential_Tdiff_G_From_Prot_Devic, GlobalSetting, false) });
+            RA_inputData.Add(new List<string>() { "", "Idiff>:", RioData.Differential.DiffBias.Diff.IDiffG.ToContentString(FormatTypes.Current_Differential, GlobalSetting, false), "tdiff>:", RioData.Differential.DiffBias.Diff.TDiffG.ToContentString(FormatTypes.Time, GlobalSetting, false) });
+            RA_inputData.Add(new List<string>() { "", "Idiff>>:", RioData.Differential.DiffBias.Diff.IDiffGG.ToContentString(FormatTypes.Current_Differential, GlobalSetting, false), "tdiff>>:", RioData.Differential.DiffBias.Diff.TDiffGG.ToContentString(FormatTypes.Time, GlobalSetting, false) });
+            RA_inputData.Add(new List<string>() { "", "ITol rel:", RioData.Differential.ITolRel.ToContentString(FormatTypes.Percent, GlobalSetting, false), "tTol rel:", RioData.Differential.TTolRel.ToContentString(FormatTypes.Percent, GlobalSetting, false) });
+            RA_inputData.Add(new List<string>() { "", "ITol abs:", RioData.Differential.ITolAbs.ToContentString(FormatTypes.Current_Differential, GlobalSetting, false), "tTol abs:", RioData.Differential.TTolAbs.ToContentString(FormatTypes.Time, GlobalSetting, false) });
 
             Add_Data_To_Array(Utilities.ReportAddTable_NoBorder(ReportForm.ReportDocumentSettings.ShowBorder, RA_inputData, new int[] { 10, 120, 120, 120, 120 }));
         }
@@ -131,10 +129,10 @@ namespace LorroVan.AMProDifferential.Harmonic
                     // the views and the plane image never read those flags.
                     GetActiveColumnsOfDtblShot();
                 }
-                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: ", LevelIncludeNumber.AllLevels, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 if (ReportForm.Test_Results.Shot_Test.Short_Table)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.Test_Number, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     // The scan runs only when _userComment is already true on entry, and it can
                     // only lower the flag. It ends true once some row in any fault type has a
                     // non-blank comment. If the flag was false on entry, no comment column appears
@@ -345,7 +343,7 @@ namespace LorroVan.AMProDifferential.Harmonic
 
                         if (l_bool)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: Fault Type " + ((DifferentialHarmonicsFaultTypes)FaultCount).GetDescription(), LevelIncludeNumber.Test_Number, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: Fault Type " + ((DifferentialHarmonicsFaultTypes)FaultCount).GetDescription(), LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             if (ReportForm.Test_Results.Shot_Test.Table)
                             {
                                 // This flag is local to the fault type, so a fault type whose rows
@@ -532,7 +530,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                                 {
                                     for (int l_shot = 0; l_shot < DtblShot[FaultCount].Rows.Count; l_shot++)
                                     {
-                                        Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (l_shot + 1).ToString(), LevelIncludeNumber.TestPoint, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                        Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (l_shot + 1).ToString(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                         for (int l_cnt = 0; l_cnt < VectorViewTableForReport.Count; l_cnt++)
                                         {
                                             // Every cached vector-view entry whose text contains
@@ -557,7 +555,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                                 {
                                     for (int l_shot = 0; l_shot < DtblShot[FaultCount].Rows.Count; l_shot++)
                                     {
-                                        Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (l_shot + 1).ToString(), LevelIncludeNumber.TestPoint, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                        Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (l_shot + 1).ToString(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                         // The key passed on is "Shot" + fault index + '_' +
                                         // zero-based row, for example "Shot2_3" for the fourth row
                                         // of fault type 2. The heading above shows that row as row

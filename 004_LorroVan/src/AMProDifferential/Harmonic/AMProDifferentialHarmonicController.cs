@@ -6,17 +6,6 @@ using QuareLia;
 using QuareLia.DataManager;
 using QuareLia.DataManager.DifferentialHarmonicReport;
 using LorroVan.AMProDifferential;
-using QuareLia.Device.RTS;
-using QuareLia.Device.RIO;
-using QuareLia.Device.MainModule;
-using QuareLia.Device.ElectronicLoad;
-using AMProAppLuncherController.ViewManager;
-using QuareLia.Math;
-using QuareLia.Math.Fast;
-using QuareLia.Graph.ColorTypes;
-using QuareLia.Device.RMU;
-using QuareLia.DataManager.Export;
-using QuareLia.DataManager.Export.Excel;
 
 namespace LorroVan.AMProDifferential.Harmonic
 {
@@ -35,7 +24,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             var rioTpe = btpe as DifferentialHarmonicTestPointElement;
 
             //for all
-            rioTpe.State = isTestShotAndPassOnlyActInMainZone ? TestState.Pending : TestState.Passed;
+            rioTpe.State = isTestShotAndPassOnlyActInMainZone ? TestState.Failed : TestState.Passed;
 
             // The general zone check runs for a main-zone test shot, or when the tolerance
             // selector is 0. Values 1 and 2 fall to the else branch, where the point's own
@@ -48,11 +37,11 @@ namespace LorroVan.AMProDifferential.Harmonic
                 // path a point in zone 0 or 1 that never tripped keeps its starting state. The
                 // comparison is exact, so the marker must be stored as exactly 1E+16.
                 if (rioTpe.ZoneIndex == -1 && rioTpe.OutputActDouble == 1E+16)
-                    rioTpe.State = TestState.NoOperation;
+                    rioTpe.State = TestState.Passed;
                 else if (rioTpe.ZoneIndex == 0 && rioTpe.OutputActDouble >= RioData.Differential.TMinG && rioTpe.OutputActDouble <= RioData.Differential.TMaxG)
-                    rioTpe.State = TestState.NoOperation;
+                    rioTpe.State = TestState.Passed;
                 else if (rioTpe.ZoneIndex == 1 && rioTpe.OutputActDouble >= RioData.Differential.TMinGG && rioTpe.OutputActDouble <= RioData.Differential.TMaxGG)
-                    rioTpe.State = TestState.NoOperation;
+                    rioTpe.State = TestState.Passed;
             }
             else
             {
@@ -61,7 +50,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                 if (rioTpe.InTolerance_0_NoInTol_1_InNotripAndG_2_InNotripAndGG == 1)
                 {
                     if (rioTpe.OutputActDouble == 1E+16 || (rioTpe.OutputActDouble >= RioData.Differential.TMinG && rioTpe.OutputActDouble <= RioData.Differential.TMaxG))
-                        rioTpe.State = TestState.NoOperation;
+                        rioTpe.State = TestState.Passed;
                 }
                 // Selector 2 applies the same rule against the GG band, TMinGG to TMaxGG, both
                 // bounds inclusive. The ifs for 1 and 2 are exclusive in practice because the
@@ -69,7 +58,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                 if (rioTpe.InTolerance_0_NoInTol_1_InNotripAndG_2_InNotripAndGG == 2)
                 {
                     if (rioTpe.OutputActDouble == 1E+16 || (rioTpe.OutputActDouble >= RioData.Differential.TMinGG && rioTpe.OutputActDouble <= RioData.Differential.TMaxGG))
-                        rioTpe.State = TestState.NoOperation;
+                        rioTpe.State = TestState.Passed;
                 }
             }
         }
@@ -86,8 +75,8 @@ namespace LorroVan.AMProDifferential.Harmonic
             base.InitReport(byTemplate);
             // The 'as' cast gives null if Clone returns something that is not ReportSettings.
             // ReportForm would then throw on first access.
-            ReportSettings = byTemplate ? Global.SWS.Settings.ReportSettingsPackage.DifferentialHarmonicReportSettings.Clone() as ReportSettings : new DifferentialHarmonicReportSettings(ReportAndSettingTypes.DifferentialHarmonicTest);
-            InternalReportSettings = byTemplate ? Global.SWS.Settings.ReportSettingsPackage.DifferentialHarmonicReportSettings.Clone() as ReportSettings : new DifferentialHarmonicReportSettings(ReportAndSettingTypes.DifferentialHarmonicTest);
+            ReportSettings = byTemplate ? Global.SWS.Settings.ReportSettingsPackage.DifferentialHarmonicReportSettings.Clone() as ReportSettings : new DifferentialHarmonicReportSettings(ReportAndSettingTypes.DifferentialHarmonic);
+            InternalReportSettings = byTemplate ? Global.SWS.Settings.ReportSettingsPackage.DifferentialHarmonicReportSettings.Clone() as ReportSettings : new DifferentialHarmonicReportSettings(ReportAndSettingTypes.DifferentialHarmonic);
         }
 
         /// <summary>
@@ -129,20 +118,20 @@ namespace LorroVan.AMProDifferential.Harmonic
             // HtmlData already holds.
             if (ReportForm._checked)
             {
-                Add_Data_To_Array(Utilities.ReportAddHeader("AMPro Differential: " + FileName, LevelIncludeNumber.None, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("AMPro Differential: " + FileName, LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                 #region Abstract
                 if (ReportForm.Abstract._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Abstract: ", LevelIncludeNumber.Bold, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Abstract: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     #region Test State
                     if (ReportForm.Abstract.Test_State._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test State: ", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test State: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         #region sub item1
                         if (ReportForm.Abstract.Test_State.Summary)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Summary", LevelIncludeNumber.Point, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Summary", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             Test_State_Summary();
                         }
                         #endregion
@@ -150,7 +139,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                         #region sub item2
                         if (ReportForm.Abstract.Test_State.Detail)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Detail", LevelIncludeNumber.Point, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Detail", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             ___ReportForm_Abstract_Test_State_Detail();
                         }
                         #endregion
@@ -163,7 +152,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                     // is skipped, even with the section on.
                     if (ReportForm.Abstract.Date_and_Time._checked && ReportForm.Abstract.Date_and_Time.Format_Type._checked && ReportForm.Abstract.Date_and_Time.Cases._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Date and Time", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Date and Time", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Abstract_Date_and_Time(ReportForm.Abstract.Date_and_Time.Format_Type._checked, ReportForm.Abstract.Date_and_Time.Format_Type.Persian, ReportForm.Abstract.Date_and_Time.Format_Type.Christian, ReportForm.Abstract.Date_and_Time.Cases._checked, ReportForm.Abstract.Date_and_Time.Cases.Start_Date_and_Time, ReportForm.Abstract.Date_and_Time.Cases.End_Date_and_Time, ReportForm.Abstract.Date_and_Time.Cases.Time_Elapsed, ReportForm.Abstract.Date_and_Time.Cases.Report_Date_and_Time);
                     }
                     #endregion Date and Time
@@ -180,7 +169,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                     #region Test Module
                     if (ReportForm.Abstract.Test_Module)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Module", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Module", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Abstract_Test_Module(ReportForm.ReportDocumentSettings.ShowBorder);
                     }
                     #endregion Test Module
@@ -202,12 +191,12 @@ namespace LorroVan.AMProDifferential.Harmonic
                 #region Test Object - General Data
                 if (ReportForm.Test_Object___General_Data._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - General Data: ", LevelIncludeNumber.Bold, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - General Data: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     #region Device Settings
                     if (ReportForm.Test_Object___General_Data.Device_Settings._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Device Settings: ", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Device Settings: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         #region sub item1
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Substation_Bay)
                         {
@@ -223,35 +212,35 @@ namespace LorroVan.AMProDifferential.Harmonic
                         #region sub item3
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Nominal_Value)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Nominal Value", LevelIncludeNumber.Point, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Nominal Value", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Nominal_Value();
                         }
                         #endregion
                         #region sub item4
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Residual_Voltage_Current_Factors)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Residual Voltage/Current Factors", LevelIncludeNumber.Point, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Residual Voltage/Current Factors", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Residual_Voltage_Current_Factors();
                         }
                         #endregion
                         #region sub item5
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Limits)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Limits", LevelIncludeNumber.Point, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Limits", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Limits();
                         }
                         #endregion
                         #region sub item6
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Debounce_Deglitch_Filters)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Debounce/Deglitch Filters", LevelIncludeNumber.Point, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Debounce/Deglitch Filters", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Debounce_Deglitch_Filters();
                         }
                         #endregion
                         #region sub item7
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Overload_Detection)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Overload Detection", LevelIncludeNumber.Point, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Overload Detection", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Overload_Detection();
                         }
                         #endregion
@@ -261,7 +250,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                     #region Other RIO Functions
                     if (ReportForm.Test_Object___General_Data.Other_RIO_Functions)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Other RIO Functions", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Other RIO Functions", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Object___General_Data_Other_RIO_Functions();
                     }
                     #endregion
@@ -272,12 +261,12 @@ namespace LorroVan.AMProDifferential.Harmonic
                 // the harmonic parameter group.
                 if (ReportForm.Test_Object___Differential_Harmonic_Parameters._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - Differential Parameters: ", LevelIncludeNumber.Bold, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - Differential Parameters: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     #region Protected Object
                     if (ReportForm.Test_Object___Differential_Harmonic_Parameters.Protected_Object)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Protected Object", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Protected Object", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Object___Differential_Harmonic_Parameters_Protected_Object();
                     }
                     #endregion
@@ -285,7 +274,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                     #region CT
                     if (ReportForm.Test_Object___Differential_Harmonic_Parameters.CT)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("CT", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("CT", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Object___Differential_Harmonic_Parameters_CT();
                     }
                     #endregion
@@ -293,14 +282,14 @@ namespace LorroVan.AMProDifferential.Harmonic
                     #region Protection Device
                     if (ReportForm.Test_Object___Differential_Harmonic_Parameters.Protection_Device)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Protection Device", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Protection Device", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Object___Differential_Harmonic_Parameters_Protection_Device();
                     }
                     #endregion
                     #region Characteristic
                     if (ReportForm.Test_Object___Differential_Harmonic_Parameters.Characteristic)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Characteristic", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Characteristic", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Object___Differential_Harmonic_Parameters_Characteristic();
                     }
                     #endregion
@@ -318,46 +307,46 @@ namespace LorroVan.AMProDifferential.Harmonic
                 #region Hardware Configuration
                 if (ReportForm.Hardware_Configuration._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Configuration: ", LevelIncludeNumber.Bold, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Configuration: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     #region Test Equipment
                     if (ReportForm.Hardware_Configuration.Test_Equipment)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Equipment", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Equipment", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Hardware_Configuration_Test_Equipment();
                     }
                     #endregion Test Equipment
                     #region Hardware Check
                     if (ReportForm.Hardware_Configuration.Hardware_Check)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Check", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Check", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Hardware_Configuration_Hardware_Check();
                     }
                     #endregion Hardware Check
                     #region Analog Outputs
                     if (ReportForm.Hardware_Configuration.Analog_Outputs)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog Outputs", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog Outputs", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Hardware_Configuration_Analog_Outputs();
                     }
                     #endregion Analog Outputs
                     #region Binary/Analog Inputs
                     if (ReportForm.Hardware_Configuration.Binary_Analog_Inputs)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary/Analog Inputs", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary/Analog Inputs", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Hardware_Configuration_Binary_Analog_Inputs();
                     }
                     #endregion Binary/Analog Inputs
                     #region Binary Outputs
                     if (ReportForm.Hardware_Configuration.Binary_Outputs)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary Outputs", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary Outputs", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Hardware_Configuration_Binary_Outputs();
                     }
                     #endregion Binary Outputs
                     #region Analog DC Input
                     if (ReportForm.Hardware_Configuration.Analog_DC_Input)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog DC Input", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog DC Input", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Hardware_Configuration_Analog_DC_Input();
                     }
                     #endregion Analog DC Input
@@ -367,7 +356,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                 #region Linked XRIO References
                 if (ReportForm.Linked_XRIO_References)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Linked XRIO References", LevelIncludeNumber.Bold, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Linked XRIO References", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     ___ReportForm_Linked_XRIO_References();
                 }
                 #endregion Linked XRIO References
@@ -375,32 +364,32 @@ namespace LorroVan.AMProDifferential.Harmonic
                 #region Test Settings
                 if (ReportForm.Test_Settings._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Settings: ", LevelIncludeNumber.Bold, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Settings: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     #region Fault Inception
                     if (ReportForm.Test_Settings.Fault_Inception)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Fault Inception", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Fault Inception", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Settings_Fault_Inception();
                     }
                     #endregion Fault Inception
                     #region Times
                     if (ReportForm.Test_Settings.Times)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Times", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Times", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Settings_Times();
                     }
                     #endregion Times
                     #region Other
                     if (ReportForm.Test_Settings.Other)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Other", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Other", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Settings_Other();
                     }
                     #endregion Other
                     #region Search Settings
                     if (ReportForm.Test_Settings.Search_Settings)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Search Settings", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Search Settings", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Settings_Search_Settings();
                     }
                     #endregion Search Settings
@@ -414,7 +403,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                     #region Trigger Details
                     if (ReportForm.Test_Settings.Trigger_Details)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Trigger Details", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Trigger Details", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Settings_Trigger_Details();
                     }
                     #endregion Trigger Details
@@ -424,7 +413,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                 #region Test Results
                 if (ReportForm.Test_Results._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Results: ", LevelIncludeNumber.Bold, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Results: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     #region Shot Test
                     // The three result tables each decide their own headings. No header is emitted
                     // before them in this method.
@@ -451,7 +440,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                     #region Final Shots
                     if (ReportForm.Test_Results.Final_Shots._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Final Shots: ", LevelIncludeNumber.Line, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Final Shots: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         #region sub item1
                         if (ReportForm.Test_Results.Final_Shots.Cursor_Data)
                         {
@@ -462,7 +451,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                         #region sub item2
                         if (ReportForm.Test_Results.Final_Shots.Signal_View)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.Point, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             // An empty string is passed as the argument to the signal-view helper.
                             ___ReportForm_Test_Results_Final_Shots_Signal_View("");
                         }
@@ -502,7 +491,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             // This grid always shows only windings 1 and 2, even when WindingCount is 3. The first
             // cell of each row is its row header.
             RA_inputData.Add(new List<string> { "Winding / Leg Name", RioData.Differential.Winding1.LegName, RioData.Differential.Winding2.LegName });
-            RA_inputData.Add(new List<string> { "Voltage", Utilities.ToContentString(RioData.Differential.Winding1.Voltage, FormatTypes.Primary, GlobalSetting, false), Utilities.ToContentString(RioData.Differential.Winding2.Voltage, FormatTypes.Primary, GlobalSetting, false) });
+            RA_inputData.Add(new List<string> { "Voltage", Utilities.ToContentString(RioData.Differential.Winding1.Voltage, FormatTypes.Voltage, GlobalSetting, false), Utilities.ToContentString(RioData.Differential.Winding2.Voltage, FormatTypes.Voltage, GlobalSetting, false) });
             RA_inputData.Add(new List<string> { "Power", Utilities.ToContentString(RioData.Differential.Winding1.Power, FormatTypes.Power, GlobalSetting, false), Utilities.ToContentString(RioData.Differential.Winding2.Power, FormatTypes.Power, GlobalSetting, false) });
             // Booleans are written as the lowercase words "yes" and "no".
             RA_inputData.Add(new List<string> { "StarPoint Grounding", RioData.Differential.Winding1.StarPointGrounding ? "yes" : "no", RioData.Differential.Winding2.StarPointGrounding ? "yes" : "no" });

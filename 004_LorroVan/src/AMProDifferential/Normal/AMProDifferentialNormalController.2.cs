@@ -6,7 +6,6 @@ using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.DataManager.DifferentialNormalReport;
-using QuareLia.DataManager.Normal;
 
 // ReSharper disable InconsistentNaming
 #pragma warning disable 659
@@ -45,13 +44,13 @@ namespace LorroVan.AMProDifferential.Normal
                     GetActiveColumnsOfDtblShot();
                 }
 
-                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: ", LevelIncludeNumber.Level2,
+                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: ", LevelIncludeNumber.H2,
                     ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                     ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                 if (ReportForm.Test_Results.Shot_Test.Short_Table)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.Level3,
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.H3,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                         ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -152,7 +151,7 @@ namespace LorroVan.AMProDifferential.Normal
                     {
                         if (DtblShot[fType].Rows.Count != 0)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: Fault Type " + ((FaultTypesx)fType).GetDescription(), LevelIncludeNumber.Level3,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: Fault Type " + ((FaultTypesx)fType).GetDescription(), LevelIncludeNumber.H3,
                                 ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                                 ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             // hasUC is reset per fault type. Without per-row views it is decided
@@ -238,12 +237,12 @@ namespace LorroVan.AMProDifferential.Normal
                                 // "VectorviewShot{fType}_{row}" key inside
                                 // VectorViewTableForReport.
                                 if (ReportForm.Test_Results.Shot_Test.Vector_view._checked
-                                    && ((ReportForm.Test_Results.Shot_Test.Vector_view.L1_E && fType == (int)FaultTypesx.L1_E) || (ReportForm.Test_Results.Shot_Test.Vector_view.L2_E && fType == (int)FaultTypesx.L2_E) || (ReportForm.Test_Results.Shot_Test.Vector_view.L3_E && fType == (int)FaultTypesx.L3_E)
-                                     || (ReportForm.Test_Results.Shot_Test.Vector_view.L1L2 && fType == (int)FaultTypesx.L1L2_2) || (ReportForm.Test_Results.Shot_Test.Vector_view.L2L3 && fType == (int)FaultTypesx.L2L3_2) || (ReportForm.Test_Results.Shot_Test.Vector_view.L3L1 && fType == (int)FaultTypesx.L3L1_2) || (ReportForm.Test_Results.Shot_Test.Vector_view.L1L2L3 && fType == (int)FaultTypesx.L1L2L3_3)))
+                                    && ((ReportForm.Test_Results.Shot_Test.Vector_view.L1_E && fType == (int)FaultTypesx.L1E) || (ReportForm.Test_Results.Shot_Test.Vector_view.L2_E && fType == (int)FaultTypesx.L2E) || (ReportForm.Test_Results.Shot_Test.Vector_view.L3_E && fType == (int)FaultTypesx.L3E)
+                                     || (ReportForm.Test_Results.Shot_Test.Vector_view.L1L2 && fType == (int)FaultTypesx.L1L2) || (ReportForm.Test_Results.Shot_Test.Vector_view.L2L3 && fType == (int)FaultTypesx.L2L3) || (ReportForm.Test_Results.Shot_Test.Vector_view.L3L1 && fType == (int)FaultTypesx.L3L1) || (ReportForm.Test_Results.Shot_Test.Vector_view.L1L2L3 && fType == (int)FaultTypesx.L1L2L3)))
                                 {
                                     _ = DtblShot[fType].Rows[rowLoop];
 
-                                    Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (rowLoop + 1), LevelIncludeNumber.Level5,
+                                    Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (rowLoop + 1), LevelIncludeNumber.H5,
                                         ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                                         ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     for (int loop = 0; loop < VectorViewTableForReport.Count; loop++)
@@ -260,12 +259,12 @@ namespace LorroVan.AMProDifferential.Normal
                                 // Signal view uses the same per-fault-type checkbox rule as the
                                 // vector view, with the key "Shot{fType}_{row}".
                                 if (ReportForm.Test_Results.Shot_Test.Signal_view._checked
-                                 && ((ReportForm.Test_Results.Shot_Test.Signal_view.L1_E && fType == (int)FaultTypesx.L1_E) || (ReportForm.Test_Results.Shot_Test.Signal_view.L2_E && fType == (int)FaultTypesx.L2_E) || (ReportForm.Test_Results.Shot_Test.Signal_view.L3_E && fType == (int)FaultTypesx.L3_E)
-                                  || (ReportForm.Test_Results.Shot_Test.Signal_view.L1L2 && fType == (int)FaultTypesx.L1L2_2) || (ReportForm.Test_Results.Shot_Test.Signal_view.L2L3 && fType == (int)FaultTypesx.L2L3_2) || (ReportForm.Test_Results.Shot_Test.Signal_view.L3L1 && fType == (int)FaultTypesx.L3L1_2) || (ReportForm.Test_Results.Shot_Test.Signal_view.L1L2L3 && fType == (int)FaultTypesx.L1L2L3_3)))
+                                 && ((ReportForm.Test_Results.Shot_Test.Signal_view.L1_E && fType == (int)FaultTypesx.L1E) || (ReportForm.Test_Results.Shot_Test.Signal_view.L2_E && fType == (int)FaultTypesx.L2E) || (ReportForm.Test_Results.Shot_Test.Signal_view.L3_E && fType == (int)FaultTypesx.L3E)
+                                  || (ReportForm.Test_Results.Shot_Test.Signal_view.L1L2 && fType == (int)FaultTypesx.L1L2) || (ReportForm.Test_Results.Shot_Test.Signal_view.L2L3 && fType == (int)FaultTypesx.L2L3) || (ReportForm.Test_Results.Shot_Test.Signal_view.L3L1 && fType == (int)FaultTypesx.L3L1) || (ReportForm.Test_Results.Shot_Test.Signal_view.L1L2L3 && fType == (int)FaultTypesx.L1L2L3)))
                                 {
                                     _ = DtblShot[fType].Rows[rowLoop];
 
-                                    Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (rowLoop + 1), LevelIncludeNumber.Level5,
+                                    Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (rowLoop + 1), LevelIncludeNumber.H5,
                                         ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                                         ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -277,7 +276,7 @@ namespace LorroVan.AMProDifferential.Normal
                                 // {ImagePath}{Type}_Network_Shot{fType}_{row}.{ImageType}.
                                 if (ReportForm.Test_Results.Shot_Test.Network)
                                 {
-                                    Add_Data_To_Array(Utilities.ReportAddHeader("Network of Row: " + (rowLoop + 1), LevelIncludeNumber.Level5,
+                                    Add_Data_To_Array(Utilities.ReportAddHeader("Network of Row: " + (rowLoop + 1), LevelIncludeNumber.H5,
                                         ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                                         ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     Add_Data_To_Array(Utilities.ReportAddImage(ImagePath + Type.ToString() + "_Network_Shot" + fType.ToString() + "_" + rowLoop.ToString() + "." + ReportForm.ReportDocumentSettings.ImageType, ReportForm.ReportDocumentSettings.DetailViewImageWidth, true));
@@ -308,7 +307,7 @@ namespace LorroVan.AMProDifferential.Normal
                             // {ImagePath}{Type}_ImpedanceViewShot{fType}.{ImageType}.
                             if (ReportForm.Test_Results.Shot_Test.Characteristic_Plane)
                             {
-                                Add_Data_To_Array(Utilities.ReportAddHeader("Characteristic Plane: Fault Type" + ((FaultTypesx)fType).GetDescription(), LevelIncludeNumber.Level5,
+                                Add_Data_To_Array(Utilities.ReportAddHeader("Characteristic Plane: Fault Type" + ((FaultTypesx)fType).GetDescription(), LevelIncludeNumber.H5,
                                               ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                                               ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -340,13 +339,13 @@ namespace LorroVan.AMProDifferential.Normal
                     GetActiveColumnsOfDtblCheck();
                 }
 
-                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: ", LevelIncludeNumber.Level2,
+                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: ", LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                         ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                 if (ReportForm.Test_Results.Check_Test.Short_Table)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.Level3,
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.H3,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                         ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -422,18 +421,18 @@ namespace LorroVan.AMProDifferential.Normal
                         {
                             if (idiffNOTZEROCount == 0)
                             {
-                                Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: ", LevelIncludeNumber.Level2,
+                                Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: ", LevelIncludeNumber.H2,
                                     ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                                     ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             }
                             idiffNOTZEROCount++;
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: Fault Type " + ((FaultTypesx)fType).GetDescription(), LevelIncludeNumber.Level3,
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: Fault Type " + ((FaultTypesx)fType).GetDescription(), LevelIncludeNumber.H3,
                                 ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                                 ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             for (int lineLoop = 0; lineLoop < DtblCheck[fType].Rows.Count; lineLoop++)
                             {
-                                Add_Data_To_Array(Utilities.ReportAddHeader("Line Number " + (lineLoop + 1) + " of Fault Type " + ((FaultTypesx)fType).GetDescription(), LevelIncludeNumber.Level4,
+                                Add_Data_To_Array(Utilities.ReportAddHeader("Line Number " + (lineLoop + 1) + " of Fault Type " + ((FaultTypesx)fType).GetDescription(), LevelIncludeNumber.H4,
                                     ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                                     ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -442,7 +441,7 @@ namespace LorroVan.AMProDifferential.Normal
 
                                 if (ReportForm.Test_Results.Check_Test.Tables.Check_Lines)
                                 {
-                                    Add_Data_To_Array(Utilities.ReportAddHeader("Data of Line Number " + (lineLoop + 1) + " of Fault Type " + ((FaultTypesx)fType).GetDescription(), LevelIncludeNumber.Level5,
+                                    Add_Data_To_Array(Utilities.ReportAddHeader("Data of Line Number " + (lineLoop + 1) + " of Fault Type " + ((FaultTypesx)fType).GetDescription(), LevelIncludeNumber.H5,
                                         ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                                         ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     RA_inputData.Clear();
@@ -458,7 +457,7 @@ namespace LorroVan.AMProDifferential.Normal
                                 }
                                 if (ReportForm.Test_Results.Check_Test.Tables.Check_Shots)
                                 {
-                                    Add_Data_To_Array(Utilities.ReportAddHeader("Points of Line Number " + (lineLoop + 1) + " of Fault Type " + ((FaultTypesx)fType).GetDescription(), LevelIncludeNumber.Level5,
+                                    Add_Data_To_Array(Utilities.ReportAddHeader("Points of Line Number " + (lineLoop + 1) + " of Fault Type " + ((FaultTypesx)fType).GetDescription(), LevelIncludeNumber.H5,
                                            ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                                            ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     DifferentialNormalTestLineElement tle = tempData[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as DifferentialNormalTestLineElement;

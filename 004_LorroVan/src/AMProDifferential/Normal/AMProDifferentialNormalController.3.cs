@@ -7,26 +7,17 @@ using System.IO;
 using LorroVan;
 using LorroVan.Medium;
 using QuareLia;
-using QuareLia.Communication;
 using QuareLia.DataManager;
 using QuareLia.DataManager.DifferentialNormalReport;
-using QuareLia.FileMenegment;
-using QuareLia.Tools;
 using QuareLia.ComponentModel;
-using QuareLia.Cursors;
 using QuareLia.Extra;
-using QuareLia.Graph;
-using QuareLia.Calculation;
-using MySystem;
-using QuareLia.Graph.Zed;
 
 
 namespace LorroVan.AMProDifferential.Normal
 {
-    public class AMProDifferentialNormalController : AMProDifferentialController, IDisposable
+    public partial class AMProDifferentialNormalController : AMProDifferentialController, IDisposable
     {
 
-        new public AMProDifferentialNormalReportDefenitionData ReportForm { get; set; }
 
         //Excel Report Settings
         #region Excel Report Options
@@ -50,7 +41,7 @@ namespace LorroVan.AMProDifferential.Normal
             //Add Header: Stability Test
             #region Stability Test
             Add_Data_To_Array(Utilities.ReportAddHeader("Stability Test: ",
-                               Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                               LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                ContinuousHeadingNumber,
                                ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -67,7 +58,7 @@ namespace LorroVan.AMProDifferential.Normal
             {
 
                 Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ",
-                                   Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                   LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                    ContinuousHeadingNumber,
                                    ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -217,7 +208,7 @@ namespace LorroVan.AMProDifferential.Normal
                     if (DtblStability[faultTypeIndex].Rows.Count > 0)
                     {
                         Add_Data_To_Array(Utilities.ReportAddHeader("Stability Test: Fault Type " + ((FaultTypesx)faultTypeIndex).GetDescription(),
-                                           Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                           LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                            ContinuousHeadingNumber,
                                            ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -369,7 +360,7 @@ namespace LorroVan.AMProDifferential.Normal
                                 // The image key "Stability<faultType>_<row>" uses zero-based
                                 // indexes while the heading shows the row number as one-based.
                                 Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (rowIndex + 1).ToString(),
-                                               Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                               LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                                ContinuousHeadingNumber,
                                                ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -380,7 +371,7 @@ namespace LorroVan.AMProDifferential.Normal
                             if (ReportForm.Test_Results.Stability_Test.Network)
                             {
                                 Add_Data_To_Array(Utilities.ReportAddHeader("Network of Row: " + (rowIndex + 1).ToString(),
-                                               Level5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                               LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                                ContinuousHeadingNumber,
                                                ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -442,7 +433,7 @@ namespace LorroVan.AMProDifferential.Normal
                             // One characteristic-plane image per fault type, written after that
                             // fault type's table and row images.
                             Add_Data_To_Array(Utilities.ReportAddHeader("Characteristic Plane: Fault Type" + ((FaultTypesx)faultTypeIndex).GetDescription(),
-                                               Level4, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                               LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                                ContinuousHeadingNumber,
                                                ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -813,7 +804,7 @@ namespace LorroVan.AMProDifferential.Normal
         #region Public Method
         public AMProDifferentialNormalController
             (QuareLia.Extra.VccArgumentSwitch vccSwitch = null, QuareLia.Extra.NewArgumentParameters newArgument = null,
-            InitialControllerTypes initialControllerType = InitialControllerTypes.OpenNewDefaultData)
+            InitialControllerTypes initialControllerType = InitialControllerTypes.Normal)
             : base(vccSwitch, initialControllerType)
         {
             // Runs New after the base constructor so that this class's overrides, such as
@@ -923,7 +914,7 @@ namespace LorroVan.AMProDifferential.Normal
         /// </summary>
         public override void InitialData(QuareLia.Extra.NewArgumentParameters newArgument)
         {
-            Type = ControllerRoomTypes.Normal;
+            Type = ControllerRoomTypes.DifferentialNormal;
             // Global settings are prepared before base.InitialData so the base class sees them.
             UpdateGlobalSetting(newArgument.GlobalSetting);
             base.InitialData(newArgument);

@@ -24,12 +24,12 @@ namespace LorroVan.AMProDifferential.Normal
             // The base call runs first because the format and value settings below overwrite what
             // the base initialises; calling it afterwards would reset them.
             base.InitDataSourcesAndVariables();
-            base.AbsoluteSearchResolution.FormatType = FormatTypes.ohm;
-            base.RelativeSearchResolution.FormatType = FormatTypes.percent;
-            base.SearchInterval.FormatType = FormatTypes.ohm;
+            base.AbsoluteSearchResolution.FormatType = FormatTypes.Impedance;
+            base.RelativeSearchResolution.FormatType = FormatTypes.Percent;
+            base.SearchInterval.FormatType = FormatTypes.Impedance;
             // The default search interval is 0.2 in the ohm format set on the line above.
             base.SearchInterval.Value = 0.2;
-            base.ILoadAmplitude.FormatType = FormatTypes.ohm;
+            base.ILoadAmplitude.FormatType = FormatTypes.Impedance;
             // Each list is created fresh, so any tables that existed before this call are dropped
             // rather than merged.
             base.DtblShot = new System.Collections.Generic.List<System.Data.DataTable>();
@@ -122,7 +122,7 @@ namespace LorroVan.AMProDifferential.Normal
             }
             // The ITest content is a real amplitude bounded to ±1E+16 and can be linked to XRIO
             // data through the context menu. Its tag "ITest" identifies it.
-            Content content = new Content(base.GlobalSetting, FormatTypes.Amplitude, base.XRioData, TypeOfTextNumbers.Real, 0.0, 1E+16, -1E+16, false, "na", "na", "", false)
+            Content content = new Content(base.GlobalSetting, FormatTypes.Current, base.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1E+16, -1E+16, false, "na", "na", "", false)
             {
                 CanLinkToXRIO = true,
                 MenuItemNames = Constants.LinkToXrioContexMenuItems,
@@ -218,14 +218,14 @@ namespace LorroVan.AMProDifferential.Normal
             base.HardwareData.BinaryInputConfig.ContactDataList[1].Target = BinaryInputContactTargets.MainCB_Open;
             base.HardwareData.BinaryInputConfig.ContactDataList[1].Type = BinaryInputContactTypes.Normal;
             // Only binary output 0 is active; outputs 1 to 3 are off.
-            base.HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.Normal;
-            base.HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.Off;
-            base.HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.Off;
-            base.HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.Off;
-            base.HardwareData.BinaryOutputConfig.ContactDataList[0].Label = BinaryOutputContactTargets.Normal.GetDescription(0);
-            base.HardwareData.BinaryOutputConfig.ContactDataList[1].Label = BinaryOutputContactTargets.Off.GetDescription(0);
-            base.HardwareData.BinaryOutputConfig.ContactDataList[2].Label = BinaryOutputContactTargets.Off.GetDescription(0);
-            base.HardwareData.BinaryOutputConfig.ContactDataList[3].Label = BinaryOutputContactTargets.Off.GetDescription(0);
+            base.HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.BinOut1;
+            base.HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.Not_Used;
+            base.HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.Not_Used;
+            base.HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.Not_Used;
+            base.HardwareData.BinaryOutputConfig.ContactDataList[0].Label = BinaryOutputContactTargets.BinOut1.GetDescription(0);
+            base.HardwareData.BinaryOutputConfig.ContactDataList[1].Label = BinaryOutputContactTargets.Not_Used.GetDescription(0);
+            base.HardwareData.BinaryOutputConfig.ContactDataList[2].Label = BinaryOutputContactTargets.Not_Used.GetDescription(0);
+            base.HardwareData.BinaryOutputConfig.ContactDataList[3].Label = BinaryOutputContactTargets.Not_Used.GetDescription(0);
             // Applies the channel targets above to the software/hardware channel mapping, so this
             // must stay after every assignment.
             base.HardwareData.AnalogOutputConfig.UpdateSoftwareHardwawreChannel();
@@ -248,9 +248,8 @@ namespace LorroVan.AMProDifferential.Normal
             base.GraphCurveList = new CurveList();
             // The temporary line starts at the origin with its test type off and is hidden until
             // it is used.
-            this.MagneticTempLine = new DifferentialNormalTestLineElement(base.XRioData, base.HardwareData, base.GlobalSetting, new Complex(0.0, 0.0), new Complex(0.0, 0.0), 0, TestTypes.Off);
+            this.MagneticTempLine = new DifferentialNormalTestLineElement(base.XRioData, base.HardwareData, base.GlobalSetting, new Complex(0.0, 0.0), new Complex(0.0, 0.0), 0, TestTypes.Check);
             this.MagneticTempLine.LineElement.LineItem = new LineItem("", new double[2], new double[2], Color.DarkGray, SymbolType.Circle);
-            this.MagneticTempLine.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
             // Hides the check, search and temporary lines together with one chained assignment.
             this.MagneticCheckLine.IsVisible = (this.MagneticSearchLine.IsVisible = (this.MagneticTempLine.IsVisible = false));
             this.MainCharacteristicLLLineItem = new LineItem("Operating Characteristic LL");
@@ -340,12 +339,9 @@ namespace LorroVan.AMProDifferential.Normal
                         // Marks a completed search: the last test point of a tested folk is drawn
                         // as a large green diamond. This assumes a tested folk has at least one
                         // test point; with none, the index would be -1.
-                        if (differentialNormalTestLineElement2.TestFolks[j].SearchState == TestState.Tested)
+                        if (differentialNormalTestLineElement2.TestFolks[j].SearchState == TestState.Passed)
                         {
                             differentialNormalTestLineElement2.TestFolks[j].TestPointElements[differentialNormalTestLineElement2.TestFolks[j].TestPointElements.Count - 1].LineItem.Symbol.Type = SymbolType.Diamond;
-                            // The diamond is rotated by 90 degrees minus the line angle, e.g. a
-                            // line at 30 degrees gives a 60-degree symbol angle.
-                            differentialNormalTestLineElement2.TestFolks[j].TestPointElements[differentialNormalTestLineElement2.TestFolks[j].TestPointElements.Count - 1].LineItem.Symbol.Angle = 90.0 - differentialNormalTestLineElement2.LineElement.Angle;
                             differentialNormalTestLineElement2.TestFolks[j].TestPointElements[differentialNormalTestLineElement2.TestFolks[j].TestPointElements.Count - 1].LineItem.Symbol.Size = 50f;
                             differentialNormalTestLineElement2.TestFolks[j].TestPointElements[differentialNormalTestLineElement2.TestFolks[j].TestPointElements.Count - 1].LineItem.Symbol.Border.Width = 3f;
                             differentialNormalTestLineElement2.TestFolks[j].TestPointElements[differentialNormalTestLineElement2.TestFolks[j].TestPointElements.Count - 1].LineItem.Symbol.Border.Color = Color.Green;

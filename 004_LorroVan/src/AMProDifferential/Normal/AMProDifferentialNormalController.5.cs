@@ -30,7 +30,7 @@ namespace LorroVan.AMProDifferential.Normal
             _BaseFrag preFaultFrag1 = new _BaseFrag(XRioData, HardwareData, GlobalSetting, true);
             preFaultFrame.AddFrag(preFaultFrag1);
             preFaultFrame.TriggerSetting.TimeOut.Value = 0.1;
-            preFaultFrame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.Time;
+            preFaultFrame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
 
 
             _Frame faultFrame = new _Frame("Fault", XRioData, HardwareData, GlobalSetting, CharacteristicViewData);
@@ -41,8 +41,8 @@ namespace LorroVan.AMProDifferential.Normal
 
             faultFrame.AddFrag(faultFrag1);
             faultFrame.TriggerSetting.TimeOut.Value =1.5;
-            faultFrame.TriggerSetting.StateTerminationType =Trigger.StateTerminationTypes.Status;
-            faultFrame.TriggerSetting.Conditions[0]           =Trigger.TriggerConditions.Trip;
+            faultFrame.TriggerSetting.StateTerminationType =Trigger.StateTerminationTypes.TimeOut_and_BinaryInput;
+            faultFrame.TriggerSetting.Conditions[0]           =Trigger.TriggerConditions._01;
             // The delay after the trip follows the breaker trip time from the relay data, so the
             // fault keeps running for the breaker's time after the trip is seen.
             faultFrame.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME", 1, 0);
@@ -71,13 +71,13 @@ namespace LorroVan.AMProDifferential.Normal
             _BaseFrag postFaultFrag1 = new _BaseFrag(XRioData, HardwareData, GlobalSetting, true);
             postFaultFrame.AddFrag(postFaultFrag1);
             postFaultFrame.TriggerSetting.TimeOut.Value = 0.1;
-            postFaultFrame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.Time;
+            postFaultFrame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
 
 
             // Both the cursor and the final test info are loaded after all frames exist, so they
             // see the complete sequence.
             MagneticCursor.TestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, Type, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
-            FinalTestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, ControllerRoomTypes.Test, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
+            FinalTestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, ControllerRoomTypes.DifferentialNormal, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
         }
 
         public override void InitSignalViewSaveLoad()
@@ -101,7 +101,7 @@ namespace LorroVan.AMProDifferential.Normal
             SignalViewData.C6Time = SignalViewData.C1Time - SignalViewData.C3Time;
 
             SaveAndLoadZedGraphs z;
-            z = SignalViewData.ZedgraphData[SignalViewDiagrams.ColIDiffST];
+            z = SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogIa];
             if (z != null)
             {
                 z.Ymin = -0.0055;
@@ -109,7 +109,7 @@ namespace LorroVan.AMProDifferential.Normal
                 z.Visibility = true;
             }
 
-            z = SignalViewData.ZedgraphData[SignalViewDiagrams.ColIbiasST];
+            z = SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogIb];
             if (z != null)
             {
                 z.Ymin = -0.0055;
@@ -117,7 +117,7 @@ namespace LorroVan.AMProDifferential.Normal
                 z.Visibility = true;
             }
 
-            z = SignalViewData.ZedgraphData[SignalViewDiagrams.ColDiffStatus];
+            z = SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcDigital];
             if (z != null)
             {
                 z.Visibility = true;
@@ -175,7 +175,7 @@ namespace LorroVan.AMProDifferential.Normal
             CharacteristicViewData.ImpColor_Characteristic_Extended = Constants.ExtendedColor;
             CharacteristicViewData.ImpColor_Characteristic_NonTripping = Constants.NonTrippingColor;
 
-            CharacteristicViewData.Type = CharacteristicViewTypes.Rapport;
+            CharacteristicViewData.Type = CharacteristicViewTypes.Differential;
         }
 
         protected override void InitCursor()
@@ -328,8 +328,8 @@ namespace LorroVan.AMProDifferential.Normal
 
             // A failure from either the test or its test info marks the shot failed; its times are
             // set to NaN so no expected window is shown or judged.
-            tpe.State = test.HaveError || tpe.TestInfo.HaveError ? TestState.TestFailed : TestState.Tested;
-            if (tpe.State == TestState.TestFailed)
+            tpe.State = test.HaveError || tpe.TestInfo.HaveError ? TestState.Out_Of_Range : TestState.Tested;
+            if (tpe.State == TestState.Out_Of_Range)
             {
                 tpe.OutputMinDouble = Double.NaN;
                 tpe.OutputMaxDouble = Double.NaN;
@@ -347,9 +347,8 @@ namespace LorroVan.AMProDifferential.Normal
             tpe.LineItem.Symbol.Size = 10;
             // Failed shots get a magenta border and tested ones gray, which is what tells them
             // apart on the chart.
-            tpe.LineItem.Symbol.Border.Color = (tpe.State == TestState.TestFailed) ? Color.Magenta : Color.Gray;
+            tpe.LineItem.Symbol.Border.Color = (tpe.State == TestState.Out_Of_Range) ? Color.Magenta : Color.Gray;
             tpe.LineItem.Symbol.Border.Width = 2;
-            tpe.LineItem.Symbol.DoChangeSizeScale = false;
             // The second frame is the fault frame built in InitTestNear, so the Idiff and Ibias
             // ranges come from the fault state and not from prefault or post fault.
             _BaseFrag fb = test.FrameList[1].FragMain;

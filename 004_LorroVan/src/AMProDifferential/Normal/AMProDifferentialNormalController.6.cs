@@ -1,33 +1,13 @@
 using System;
-using LorroVan.AMProDifferential.Normal.Apparatus;
 using ZedGraph;
 using QuareLia.DataManager;
 using DataManager = QuareLia.DataManager;
 using LorroVan.Medium;
 using LorroVan.Properties;
-using LorroVan.HardwareData.Initialization;
 using System.Drawing;
-using LorroVan.Services;
-using QuareLia.TestInfo;
-using QuareLia.ConfigData;
 using QuareLia.ComponentModel;
 using QuareLia;
-using QuareLia.ReportFiles;
-using QuareLia.CharacteristicView;
 using QuareLia.Arithmetic;
-using RioData.Device;
-using RioData.Test;
-using RioData.Network;
-using HardwareData.AnalogOutput;
-using HardwareData.BinaryInput;
-using HardwareData.BinaryOutput;
-using HardwareData.Initialization;
-using HardwareData.Related;
-using ProductDetails;
-using AMProAMTPlugin;
-using AMProAMTPlugin.AMT;
-using QuareLia.PointStep;
-using HardwareData.AnalogInput;
 
 namespace LorroVan.AMProDifferential.Normal
 {
@@ -44,8 +24,8 @@ namespace LorroVan.AMProDifferential.Normal
 		{
 			// Frame 0 is forced to the Pre type before any values are written, so that everything
 			// below fills a pre-fault frame even if the test was loaded with a different type.
-			if (test.FrameList[0].Type != FrameType.Pre)
-				test.FrameList[0].ChangeType(FrameType.Pre);
+			if (test.FrameList[0].Type != FrameType.Normal)
+				test.FrameList[0].ChangeType(FrameType.Normal);
 			UpdateAllPointAndCurve(true);
 
 			var frame_PreFault = test.FrameList[0].FragMain;
@@ -87,32 +67,32 @@ namespace LorroVan.AMProDifferential.Normal
 			var ft = (FaultTypesx)bPoint.FaultType;
 			if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[0].Active)
 			{
-				frame_Fault.Va1AmplitudeDoub = ft is FaultTypesx.AB or FaultTypesx.BC or FaultTypesx.CA ? VoltageLL.Value : VoltageLN.Value;
+				frame_Fault.Va1AmplitudeDoub = ft is FaultTypesx.L1L2 or FaultTypesx.L2L3 or FaultTypesx.L3L1 ? VoltageLL.Value : VoltageLN.Value;
 				frame_PreFault.Va1AmplitudeDoub = frame_Fault.Vnom;
 			}
 			if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[1].Active)
 			{
-				frame_Fault.Va2AmplitudeDoub = ft is FaultTypesx.AB or FaultTypesx.BC or FaultTypesx.CA ? VoltageLL.Value : VoltageLN.Value;
+				frame_Fault.Va2AmplitudeDoub = ft is FaultTypesx.L1L2 or FaultTypesx.L2L3 or FaultTypesx.L3L1 ? VoltageLL.Value : VoltageLN.Value;
 				frame_PreFault.Va2AmplitudeDoub = frame_Fault.Vnom;
 			}
 			if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[2].Active)
 			{
-				frame_Fault.Va3AmplitudeDoub = ft is FaultTypesx.AB or FaultTypesx.BC or FaultTypesx.CA ? VoltageLL.Value : VoltageLN.Value;
+				frame_Fault.Va3AmplitudeDoub = ft is FaultTypesx.L1L2 or FaultTypesx.L2L3 or FaultTypesx.L3L1 ? VoltageLL.Value : VoltageLN.Value;
 				frame_PreFault.Va3AmplitudeDoub = frame_Fault.Vnom;
 			}
 			if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[3].Active)
 			{
-				frame_Fault.Vb1AmplitudeDoub = ft is FaultTypesx.AB or FaultTypesx.BC or FaultTypesx.CA ? VoltageLL.Value : VoltageLN.Value;
+				frame_Fault.Vb1AmplitudeDoub = ft is FaultTypesx.L1L2 or FaultTypesx.L2L3 or FaultTypesx.L3L1 ? VoltageLL.Value : VoltageLN.Value;
 				frame_PreFault.Vb1AmplitudeDoub = frame_Fault.Vnom;
 			}
 			if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[4].Active)
 			{
-				frame_Fault.Vb2AmplitudeDoub = ft is FaultTypesx.AB or FaultTypesx.BC or FaultTypesx.CA ? VoltageLL.Value : VoltageLN.Value;
+				frame_Fault.Vb2AmplitudeDoub = ft is FaultTypesx.L1L2 or FaultTypesx.L2L3 or FaultTypesx.L3L1 ? VoltageLL.Value : VoltageLN.Value;
 				frame_PreFault.Vb2AmplitudeDoub = frame_Fault.Vnom;
 			}
 			if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[5].Active)
 			{
-				frame_Fault.Vb3AmplitudeDoub = ft is FaultTypesx.AB or FaultTypesx.BC or FaultTypesx.CA ? VoltageLL.Value : VoltageLN.Value;
+				frame_Fault.Vb3AmplitudeDoub = ft is FaultTypesx.L1L2 or FaultTypesx.L2L3 or FaultTypesx.L3L1 ? VoltageLL.Value : VoltageLN.Value;
 				frame_PreFault.Vb3AmplitudeDoub = frame_Fault.Vnom;
 			}
 
@@ -244,7 +224,7 @@ namespace LorroVan.AMProDifferential.Normal
 			MagneticCursor.LineItemC.IsVisible = MagneticCursor.FaultType < 3 && CharacteristicViewData.ShowOtherPoint;
 			switch ((DifferentialFaultTypes)MagneticCursor.FaultType)
 			{
-				case DifferentialFaultTypes.A:
+				case DifferentialFaultTypes.L1E:
 					MagneticCursor.LineItemB.Points[0].X = fB_PostFault_Line.IRest_B_LN;
 					MagneticCursor.LineItemB.Points[0].Y = fB_PostFault_Line.IDiff_B_LN;
 
@@ -252,7 +232,7 @@ namespace LorroVan.AMProDifferential.Normal
 					MagneticCursor.LineItemC.Points[0].Y = fB_PostFault_Line.IDiff_C_LN;
 
 					break;
-				case DifferentialFaultTypes.B:
+				case DifferentialFaultTypes.L2E:
 					MagneticCursor.LineItemB.Points[0].X = fB_PostFault_Line.IRest_A_LN;
 					MagneticCursor.LineItemB.Points[0].Y = fB_PostFault_Line.IDiff_A_LN;
 
@@ -260,7 +240,7 @@ namespace LorroVan.AMProDifferential.Normal
 					MagneticCursor.LineItemC.Points[0].Y = fB_PostFault_Line.IDiff_C_LN;
 
 					break;
-				case DifferentialFaultTypes.C_AB:
+				case DifferentialFaultTypes.L3E:
 					MagneticCursor.LineItemB.Points[0].X = fB_PostFault_Line.IRest_A_LN;
 					MagneticCursor.LineItemB.Points[0].Y = fB_PostFault_Line.IDiff_A_LN;
 
@@ -316,13 +296,12 @@ namespace LorroVan.AMProDifferential.Normal
 			dntleCheck.LineElement.LineItem.Color = Color.Gray;
 			dntleCheck.LineElement.LineItem.Symbol.Type = SymbolType.Circle;
 			dntleCheck.LineElement.LineItem.Symbol.Size = 2;
-			dntleCheck.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
 			this.CalcCheckLineValues(test, dntleCheck);
 			dntleCheck.IsVisible = true;
 			var newRow = DtblCheck[dntleCheck.FaultType].NewRow();
 			// An Unstable state shows the out-of-range image. Every other state shows not-tested
 			// until the test has run.
-			newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = dntleCheck.State == TestState.Unstable ? Resources.outOfRange : Resources.notTested;
+			newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = dntleCheck.State == TestState.Out_Of_Range ? Resources.outOfRange : Resources.notTested;
 			newRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(dntleCheck.State.GetDescription());
 			newRow[CheckSearchStabilityTableColumnNames.colIdiff.ToString()] = dntleCheck.Idiff;
 			newRow[CheckSearchStabilityTableColumnNames.colIbias.ToString()] = dntleCheck.Ibias;
@@ -361,11 +340,10 @@ namespace LorroVan.AMProDifferential.Normal
 			dntleSearch.LineElement.LineItem.Color = Color.Gray;
 			dntleSearch.LineElement.LineItem.Symbol.Type = SymbolType.Circle;
 			dntleSearch.LineElement.LineItem.Symbol.Size = 2;
-			dntleSearch.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
 			CalcSearchLineValues(test, dntleSearch);
 
 			var newRow = DtblSearch[faultType].NewRow();
-			newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = dntleSearch.State == TestState.Unstable ? Resources.outOfRange : Resources.notTested;
+			newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = dntleSearch.State == TestState.Out_Of_Range ? Resources.outOfRange : Resources.notTested;
 			newRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(dntleSearch.State.GetDescription());
 			newRow[CheckSearchStabilityTableColumnNames.colIdiff.ToString()] = dntleSearch.Idiff;
 			newRow[CheckSearchStabilityTableColumnNames.colIbias.ToString()] = dntleSearch.Ibias;
@@ -429,8 +407,8 @@ namespace LorroVan.AMProDifferential.Normal
 		{
 			var dnStability = tpe as DifferentialNormalStability;
 			this.UpdateTest(test, dnStability);
-			dnStability.State = test.HaveError || dnStability.TestInfo.HaveError ? TestState.Unstable : TestState.Unknown;
-			if (dnStability.State == TestState.Unstable)
+			dnStability.State = test.HaveError || dnStability.TestInfo.HaveError ? TestState.Out_Of_Range : TestState.Unknown;
+			if (dnStability.State == TestState.Out_Of_Range)
 			{
 				dnStability.OutputMinDouble = double.NaN;
 				dnStability.OutputMaxDouble = double.NaN;

@@ -31,8 +31,8 @@ namespace LorroVan.AMProDifferential.Normal
                 RA_inputData.Add(new List<string>
                     {
                         "CT Current Primary",
-                        $"{Utilities.ToContentString(RioData.Differential.Winding1.PHCTPrimaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting)}",
-                        $"{Utilities.ToContentString(RioData.Differential.Winding2.PHCTPrimaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting)}",
+                        $"{Utilities.ToContentString(RioData.Differential.Winding1.PHCTPrimaryCurrent, FormatTypes.Current, GlobalSetting)}",
+                        $"{Utilities.ToContentString(RioData.Differential.Winding2.PHCTPrimaryCurrent, FormatTypes.Current, GlobalSetting)}",
                     });
 
                 // Secondary current is formatted with the same CurrentPrimary format as the
@@ -40,8 +40,8 @@ namespace LorroVan.AMProDifferential.Normal
                 RA_inputData.Add(new List<string>
                     {
                         "CT Current Secondary",
-                        $"{Utilities.ToContentString(RioData.Differential.Winding1.PHCTSecondaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting)}",
-                        $"{Utilities.ToContentString(RioData.Differential.Winding2.PHCTSecondaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting)}",
+                        $"{Utilities.ToContentString(RioData.Differential.Winding1.PHCTSecondaryCurrent, FormatTypes.Current, GlobalSetting)}",
+                        $"{Utilities.ToContentString(RioData.Differential.Winding2.PHCTSecondaryCurrent, FormatTypes.Current, GlobalSetting)}",
                     });
 
                 RA_inputData.Add(new List<string>
@@ -59,14 +59,14 @@ namespace LorroVan.AMProDifferential.Normal
                     RA_inputData.Add(new List<string>
                     {
                         "Gnd CT Primary Current",
-                        $"{(RioData.Differential.Winding1.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding1.NCTPrimaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting) : "-")}",
-                           $"{(RioData.Differential.Winding2.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding2.NCTPrimaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting) : "-")}"
+                        $"{(RioData.Differential.Winding1.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding1.NCTPrimaryCurrent, FormatTypes.Current, GlobalSetting) : "-")}",
+                           $"{(RioData.Differential.Winding2.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding2.NCTPrimaryCurrent, FormatTypes.Current, GlobalSetting) : "-")}"
                     });
                     RA_inputData.Add(new List<string>
                     {
                         "Gnd CT Secondary Current",
-                        $"{(RioData.Differential.Winding1.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding1.NCTSecondaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting) : "-")}",
-                        $"{(RioData.Differential.Winding2.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding2.NCTSecondaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting) : "-")}",
+                        $"{(RioData.Differential.Winding1.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding1.NCTSecondaryCurrent, FormatTypes.Current, GlobalSetting) : "-")}",
+                        $"{(RioData.Differential.Winding2.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding2.NCTSecondaryCurrent, FormatTypes.Current, GlobalSetting) : "-")}",
                     });
                     RA_inputData.Add(new List<string>
                     {
@@ -102,17 +102,17 @@ namespace LorroVan.AMProDifferential.Normal
                 RA_inputData.Add(new List<string>
                     {
                         "CT Current Primary",
-                        $"{Utilities.ToContentString(RioData.Differential.Winding1.PHCTPrimaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting)}",
-                        $"{Utilities.ToContentString(RioData.Differential.Winding2.PHCTPrimaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting)}",
-                        $"{Utilities.ToContentString(RioData.Differential.Winding3.PHCTPrimaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting)}",
+                        $"{Utilities.ToContentString(RioData.Differential.Winding1.PHCTPrimaryCurrent, FormatTypes.Current, GlobalSetting)}",
+                        $"{Utilities.ToContentString(RioData.Differential.Winding2.PHCTPrimaryCurrent, FormatTypes.Current, GlobalSetting)}",
+                        $"{Utilities.ToContentString(RioData.Differential.Winding3.PHCTPrimaryCurrent, FormatTypes.Current, GlobalSetting)}",
                     });
 
                 RA_inputData.Add(new List<string>
                     {
                         "CT Current Secondary",
-                        $"{Utilities.ToContentString(RioData.Differential.Winding1.PHCTSecondaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting)}",
-                        $"{Utilities.ToContentString(RioData.Differential.Winding2.PHCTSecondaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting)}",
-                        $"{Utilities.ToContentString(RioData.Differential.Winding3.PHCTSecondaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting)}",
+                        $"{Utilities.ToContentString(RioData.Differential.Winding1.PHCTSecondaryCurrent, FormatTypes.Current, GlobalSetting)}",
+                        $"{Utilities.ToContentString(RioData.Differential.Winding2.PHCTSecondaryCurrent, FormatTypes.Current, GlobalSetting)}",
+                        $"{Utilities.ToContentString(RioData.Differential.Winding3.PHCTSecondaryCurrent, FormatTypes.Current, GlobalSetting)}",
                     });
 
                 RA_inputData.Add(new List<string>
@@ -128,16 +128,16 @@ namespace LorroVan.AMProDifferential.Normal
                     RA_inputData.Add(new List<string>
                     {
                         "Gnd CT Primary Current",
-                        $"{(RioData.Differential.Winding1.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding1.NCTPrimaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting) : "-")}",
-                           $"{(RioData.Differential.Winding2.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding2.NCTPrimaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting) : "-")}",
-                        $"{(RioData.Differential.Winding3.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding3.NCTPrimaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting) : "-")}",
+                        $"{(RioData.Differential.Winding1.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding1.NCTPrimaryCurrent, FormatTypes.Current, GlobalSetting) : "-")}",
+                           $"{(RioData.Differential.Winding2.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding2.NCTPrimaryCurrent, FormatTypes.Current, GlobalSetting) : "-")}",
+                        $"{(RioData.Differential.Winding3.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding3.NCTPrimaryCurrent, FormatTypes.Current, GlobalSetting) : "-")}",
                     });
                     RA_inputData.Add(new List<string>
                     {
                         "Gnd CT Secondary Current",
-                        $"{(RioData.Differential.Winding1.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding1.NCTSecondaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting) : "-")}",
-                        $"{(RioData.Differential.Winding2.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding2.NCTSecondaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting) : "-")}",
-                        $"{(RioData.Differential.Winding3.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding3.NCTSecondaryCurrent, FormatTypes.CurrentPrimary, GlobalSetting) : "-")}",
+                        $"{(RioData.Differential.Winding1.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding1.NCTSecondaryCurrent, FormatTypes.Current, GlobalSetting) : "-")}",
+                        $"{(RioData.Differential.Winding2.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding2.NCTSecondaryCurrent, FormatTypes.Current, GlobalSetting) : "-")}",
+                        $"{(RioData.Differential.Winding3.StarPointGrounding ? Utilities.ToContentString(RioData.Differential.Winding3.NCTSecondaryCurrent, FormatTypes.Current, GlobalSetting) : "-")}",
                     });
                     RA_inputData.Add(new List<string>
                     {
@@ -187,7 +187,7 @@ namespace LorroVan.AMProDifferential.Normal
                     {
                         "",
                         "k factore:",
-                        $"{Utilities.ToContentString(RioData.Differential.DiffBias.Bias.IBiasDivider, FormatTypes.CurrentK, GlobalSetting)}"
+                        $"{Utilities.ToContentString(RioData.Differential.DiffBias.Bias.IBiasDivider, FormatTypes.NoUnit_Double, GlobalSetting)}"
                     });
             RA_inputData.Add(new List<string>
                     {
@@ -225,17 +225,17 @@ namespace LorroVan.AMProDifferential.Normal
                 {
                     "",
                     "Idiff>:",
-                    $"{Utilities.ToContentString(RioData.Differential.DiffBias.Diff.IDiffG, FormatTypes.CurrentPi, GlobalSetting)}",
+                    $"{Utilities.ToContentString(RioData.Differential.DiffBias.Diff.IDiffG, FormatTypes.Current_Differential, GlobalSetting)}",
                     "tdiff>:",
-                    $"{Utilities.ToContentString(RioData.Differential.DiffBias.Diff.TDiffG, FormatTypes.TimePS, GlobalSetting)}"
+                    $"{Utilities.ToContentString(RioData.Differential.DiffBias.Diff.TDiffG, FormatTypes.Time, GlobalSetting)}"
                 });
             RA_inputData.Add(new List<string>
                 {
                     "",
                     "Idiff>>:",
-                    $"{Utilities.ToContentString(RioData.Differential.DiffBias.Diff.IDiffGG, FormatTypes.CurrentPi, GlobalSetting)}",
+                    $"{Utilities.ToContentString(RioData.Differential.DiffBias.Diff.IDiffGG, FormatTypes.Current_Differential, GlobalSetting)}",
                     "tdiff>>:",
-                    $"{Utilities.ToContentString(RioData.Differential.DiffBias.Diff.TDiffGG, FormatTypes.TimePS, GlobalSetting)}"
+                    $"{Utilities.ToContentString(RioData.Differential.DiffBias.Diff.TDiffGG, FormatTypes.Time, GlobalSetting)}"
                 });
             // Relative tolerances for current and time share the TolRelative format. The absolute
             // tolerances below use the current and time formats instead, since they carry units.
@@ -243,17 +243,17 @@ namespace LorroVan.AMProDifferential.Normal
             {
                 "",
                 "ITol rel:",
-                $"{Utilities.ToContentString(RioData.Differential.ITolRel, FormatTypes.TolRelative, GlobalSetting)}",
+                $"{Utilities.ToContentString(RioData.Differential.ITolRel, FormatTypes.Percent, GlobalSetting)}",
                 "tTol rel:",
-                $"{Utilities.ToContentString(RioData.Differential.TTolRel, FormatTypes.TolRelative, GlobalSetting)}",
+                $"{Utilities.ToContentString(RioData.Differential.TTolRel, FormatTypes.Percent, GlobalSetting)}",
             });
             RA_inputData.Add(new List<string>
             {
                 "",
                 "ITol abs:",
-                $"{Utilities.ToContentString(RioData.Differential.ITolAbs, FormatTypes.CurrentPi, GlobalSetting)}",
+                $"{Utilities.ToContentString(RioData.Differential.ITolAbs, FormatTypes.Current_Differential, GlobalSetting)}",
                 "tTol abs:",
-                $"{Utilities.ToContentString(RioData.Differential.TTolAbs, FormatTypes.TimePS, GlobalSetting)}",
+                $"{Utilities.ToContentString(RioData.Differential.TTolAbs, FormatTypes.Time, GlobalSetting)}",
             });
             // Five widths cover the indent plus two label/value pairs per row.
             Add_Data_To_Array(Utilities.ReportAddTable_NoBorder
@@ -285,7 +285,7 @@ namespace LorroVan.AMProDifferential.Normal
                     Utilities.ReportAddHeader
                     (
                         headerText: "LE Characteristic",
-                        headerLevel: LevelIncludeNumber.Level3,
+                        headerLevel: LevelIncludeNumber.H3,
                         isIncludeNumber: ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         isContinuousHeadingNumber: ContinuousHeadingNumber,
                         n1: ref RA_counter1, n2: ref RA_counter2, n3: ref RA_counter3, n4: ref RA_counter4
@@ -311,7 +311,7 @@ namespace LorroVan.AMProDifferential.Normal
                     Utilities.ReportAddHeader
                     (
                         headerText: "LL Characteristic",
-                        headerLevel: LevelIncludeNumber.Level3,
+                        headerLevel: LevelIncludeNumber.H3,
                         isIncludeNumber: ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         isContinuousHeadingNumber: ContinuousHeadingNumber,
                         n1: ref RA_counter1, n2: ref RA_counter2, n3: ref RA_counter3, n4: ref RA_counter4
@@ -334,7 +334,7 @@ namespace LorroVan.AMProDifferential.Normal
                     Utilities.ReportAddHeader
                     (
                         headerText: "All Characteristic",
-                        headerLevel: LevelIncludeNumber.Level3,
+                        headerLevel: LevelIncludeNumber.H3,
                         isIncludeNumber: ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                         isContinuousHeadingNumber: ContinuousHeadingNumber,
                         n1: ref RA_counter1, n2: ref RA_counter2, n3: ref RA_counter3, n4: ref RA_counter4

@@ -1,28 +1,10 @@
-using LorroVan.Base;
-using LorroVan.Base.MyObjects;
-using AMProCommonControls;
 using QuareLia;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.DataManager.DifferentialReport.Report_Strings;
-using QuareLia.DataManager.DifferentialReport.XRIO;
-using QuareLia.DataManager.DifferentialReport.XRIO.Parser;
-using QuareLia.DataManager.DifferentialReport.XRIO.Serializer;
-using QuareLia.Device;
-using QuareLia.DistanceReport.XRIO;
-using QuareLia.Utility;
-using QuareLia.Zone;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using ZedGraph;
-using QuareLia.Base;
-using LorroVan.Base.AdditionalForms;
-using LorroVan.StartWindowControl.MyObjects;
-using LorroVan.StartWindowControl.Settings;
-using QuareLia.AMProReporter;
-using AMProControl.DistanceReport.Signal;
-using LorroVan.StartWindowControl.Settings.OrganizationQuestionsForReport;
 
 
 namespace LorroVan.AMProDifferential.Normal
@@ -43,7 +25,7 @@ namespace LorroVan.AMProDifferential.Normal
             DifferentialNormalTestPointElement tempBtpe = btpe as DifferentialNormalTestPointElement;
 
             // Default state, kept whenever no Pass rule below matches.
-            tempBtpe.State = isTestShotAndPassOnlyActInMainZone ? TestState.Fail : TestState.Pass_outside_specified_tolerances;
+            tempBtpe.State = isTestShotAndPassOnlyActInMainZone ? TestState.Failed : TestState.Passed;
             // Zone-based rules apply either when only main-zone trips count, or when the point is
             // flagged in tolerance (value 0). Values 1 and 2 fall to the else branch, where a
             // point sits in the no-trip band next to the G or GG window.
@@ -57,7 +39,7 @@ namespace LorroVan.AMProDifferential.Normal
                     tempBtpe.OutputActDouble == 1e+16)
                 {
                     // The early returns end evaluation at the first matching rule.
-                    tempBtpe.State = TestState.Pass;
+                    tempBtpe.State = TestState.Passed;
                     return;
                 }
                 // Zone 0 passes when the trip time lies inside the inclusive window [TMinG,
@@ -66,7 +48,7 @@ namespace LorroVan.AMProDifferential.Normal
                 if (tempBtpe.ZoneIndex == 0 &&
                     tempBtpe.OutputActDouble >= RioData.Differential.TMinG && tempBtpe.OutputActDouble <= RioData.Differential.TMaxG)
                 {
-                    tempBtpe.State = TestState.Pass;
+                    tempBtpe.State = TestState.Passed;
                     return;
                 }
                 // Zone 1 uses the separate inclusive window [TMinGG, TMaxGG]. Any other zone
@@ -74,7 +56,7 @@ namespace LorroVan.AMProDifferential.Normal
                 if (tempBtpe.ZoneIndex == 1 &&
                     tempBtpe.OutputActDouble >= RioData.Differential.TMinGG && tempBtpe.OutputActDouble <= RioData.Differential.TMaxGG)
                 {
-                    tempBtpe.State = TestState.Pass;
+                    tempBtpe.State = TestState.Passed;
                     return;
                 }
             }
@@ -89,7 +71,7 @@ namespace LorroVan.AMProDifferential.Normal
                     if (tempBtpe.OutputActDouble == 1e+16 ||
                         (tempBtpe.OutputActDouble >= RioData.Differential.TMinG && tempBtpe.OutputActDouble <= RioData.Differential.TMaxG))
                     {
-                        tempBtpe.State = TestState.Pass;
+                        tempBtpe.State = TestState.Passed;
                     }
                 }
                 // Value 2 (in no-trip band and GG) follows the same rule against the GG window.
@@ -100,7 +82,7 @@ namespace LorroVan.AMProDifferential.Normal
                     if (tempBtpe.OutputActDouble == 1e+16 ||
                         (tempBtpe.OutputActDouble >= RioData.Differential.TMinGG && tempBtpe.OutputActDouble <= RioData.Differential.TMaxGG))
                     {
-                        tempBtpe.State = TestState.Pass;
+                        tempBtpe.State = TestState.Passed;
                     }
                 }
             }
@@ -160,27 +142,27 @@ namespace LorroVan.AMProDifferential.Normal
             // current HtmlData is returned.
             if (ReportForm._checked)//AMPro Differential: 
             {
-                Add_Data_To_Array(Utilities.ReportAddHeader("AMPro Differential: " + FileName, LevelIncludeNumber.Level0, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("AMPro Differential: " + FileName, LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 //Abstract:
                 if (ReportForm.Abstract._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Abstract: ", LevelIncludeNumber.Level1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Abstract: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     //Test State
                     if (ReportForm.Abstract.Test_State._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test State: ", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test State: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         if (ReportForm.Abstract.Test_State.Summary)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Summary", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Summary", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             
                             Test_State_Summary();
                         }
 
                         if (ReportForm.Abstract.Test_State.Detail)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Detail", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Detail", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Abstract_Test_State_Detail();
                         }
@@ -190,7 +172,7 @@ namespace LorroVan.AMProDifferential.Normal
                     //Date and Time
                     if (ReportForm.Abstract.Date_and_Time._checked && ReportForm.Abstract.Date_and_Time.Format_Type._checked && ReportForm.Abstract.Date_and_Time.Cases._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Date and Time", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Date and Time", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Abstract_Date_and_Time(ReportForm.Abstract.Date_and_Time.Format_Type._checked, 
                             ReportForm.Abstract.Date_and_Time.Format_Type.Persian, ReportForm.Abstract.Date_and_Time.Format_Type.Christian, 
@@ -208,7 +190,7 @@ namespace LorroVan.AMProDifferential.Normal
                     //Test Module
                     if (ReportForm.Abstract.Test_Module)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Module", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Module", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Abstract_Test_Module(ReportForm.ReportDocumentSettings.ShowBorder);
                     }
@@ -230,12 +212,12 @@ namespace LorroVan.AMProDifferential.Normal
                 //Test_Object___General_Data:
                 if (ReportForm.Test_Object___General_Data._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - General Data: ", LevelIncludeNumber.Level1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - General Data: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     //Device_Settings
                     if (ReportForm.Test_Object___General_Data.Device_Settings._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Device Settings: ", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Device Settings: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Substation_Bay)
                         {
@@ -249,35 +231,35 @@ namespace LorroVan.AMProDifferential.Normal
 
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Nominal_Value)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Nominal Value", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Nominal Value", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Nominal_Value();
                         }
 
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Residual_Voltage_Current_Factors)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Residual Voltage/Current Factors", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Residual Voltage/Current Factors", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Residual_Voltage_Current_Factors();
                         }
 
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Limits)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Limits", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Limits", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Limits();
                         }
 
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Debounce_Deglitch_Filters)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Debounce/Deglitch Filters", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Debounce/Deglitch Filters", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Debounce_Deglitch_Filters();
                         }
 
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Overload_Detection)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Overload Detection", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Overload Detection", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Overload_Detection();
                         }
@@ -286,7 +268,7 @@ namespace LorroVan.AMProDifferential.Normal
                     //Other_RIO_Functions
                     if (ReportForm.Test_Object___General_Data.Other_RIO_Functions)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Other RIO Functions", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Other RIO Functions", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         
                         ___ReportForm_Test_Object___General_Data_Other_RIO_Functions();
                     }
@@ -296,12 +278,12 @@ namespace LorroVan.AMProDifferential.Normal
                 //Test_Object___Differential_Normal_Parameters:
                 if (ReportForm.Test_Object___Differential_Normal_Parameters._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - Differential Parameters: ", LevelIncludeNumber.Level1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Object - Differential Parameters: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     //Protected_Object
                     if (ReportForm.Test_Object___Differential_Normal_Parameters.Protected_Object)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Protected Object", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Protected Object", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Object___Differential_Normal_Parameters_Protected_Object();
                     }
@@ -310,7 +292,7 @@ namespace LorroVan.AMProDifferential.Normal
                     //CT
                     if (ReportForm.Test_Object___Differential_Normal_Parameters.CT)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("CT", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("CT", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Object___Differential_Normal_Parameters_CT();
                     }
@@ -319,7 +301,7 @@ namespace LorroVan.AMProDifferential.Normal
                     //Protection_Device
                     if (ReportForm.Test_Object___Differential_Normal_Parameters.Protection_Device)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Protection Device", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Protection Device", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Object___Differential_Normal_Parameters_Protection_Device();
                     }
@@ -328,7 +310,7 @@ namespace LorroVan.AMProDifferential.Normal
                     //Characteristic
                     if (ReportForm.Test_Object___Differential_Normal_Parameters.Characteristic._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Characteristic", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Characteristic", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Object___Differential_Normal_Parameters_Characteristic();
                     }
@@ -344,12 +326,12 @@ namespace LorroVan.AMProDifferential.Normal
                 //Hardware_Configuration:
                 if (ReportForm.Hardware_Configuration._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Configuration: ", LevelIncludeNumber.Level1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Configuration: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
 
                     if (ReportForm.Hardware_Configuration.Test_Equipment)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Equipment", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Test Equipment", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Test_Equipment();
                     }
@@ -357,7 +339,7 @@ namespace LorroVan.AMProDifferential.Normal
 
                     if (ReportForm.Hardware_Configuration.Hardware_Check)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Check", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Hardware Check", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Hardware_Check();
                     }
@@ -365,7 +347,7 @@ namespace LorroVan.AMProDifferential.Normal
 
                     if (ReportForm.Hardware_Configuration.Analog_Outputs)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog Outputs", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog Outputs", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Analog_Outputs();
                     }
@@ -373,7 +355,7 @@ namespace LorroVan.AMProDifferential.Normal
 
                     if (ReportForm.Hardware_Configuration.Binary_Analog_Inputs)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary/Analog Inputs", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary/Analog Inputs", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Binary_Analog_Inputs();
                     }
@@ -381,7 +363,7 @@ namespace LorroVan.AMProDifferential.Normal
 
                     if (ReportForm.Hardware_Configuration.Binary_Outputs)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary Outputs", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Binary Outputs", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Binary_Outputs();
                     }
@@ -389,7 +371,7 @@ namespace LorroVan.AMProDifferential.Normal
 
                     if (ReportForm.Hardware_Configuration.Analog_DC_Input)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog DC Input", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Analog DC Input", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Analog_DC_Input();
                     }
@@ -401,7 +383,7 @@ namespace LorroVan.AMProDifferential.Normal
                 // sits at header Level1 between Hardware Configuration and Test Settings.
                 if (ReportForm.Linked_XRIO_References)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Linked XRIO References", LevelIncludeNumber.Level1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Linked XRIO References", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     ___ReportForm_Linked_XRIO_References();
                 }
@@ -410,12 +392,12 @@ namespace LorroVan.AMProDifferential.Normal
                 //Test_Settings:
                 if (ReportForm.Test_Settings._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Settings: ", LevelIncludeNumber.Level1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Settings: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
 
                     if (ReportForm.Test_Settings.Fault_Inception)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Fault Inception", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Fault Inception", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         
                         ___ReportForm_Test_Settings_Fault_Inception();
                     }
@@ -423,14 +405,14 @@ namespace LorroVan.AMProDifferential.Normal
 
                     if (ReportForm.Test_Settings.Times)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Times", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Times", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         
                         ___ReportForm_Test_Settings_Times();                        
                     }
 
                     if (ReportForm.Test_Settings.Other)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Other", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Other", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         
                         ___ReportForm_Test_Settings_Other();
                     }
@@ -438,7 +420,7 @@ namespace LorroVan.AMProDifferential.Normal
 
                     if (ReportForm.Test_Settings.Search_Settings)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Search Settings", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Search Settings", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         
                         ___ReportForm_Test_Settings_Search_Settings();
                     }
@@ -453,7 +435,7 @@ namespace LorroVan.AMProDifferential.Normal
 
                     if (ReportForm.Test_Settings.Trigger_Details)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Trigger Details", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Trigger Details", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         
                         ___ReportForm_Test_Settings_Trigger_Details();
                     }
@@ -464,7 +446,7 @@ namespace LorroVan.AMProDifferential.Normal
                 //Test_Results:
                 if (ReportForm.Test_Results._checked)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Results: ", LevelIncludeNumber.Level1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Test Results: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
 
                     //Shot_Test
@@ -498,7 +480,7 @@ namespace LorroVan.AMProDifferential.Normal
                     //Final_Shots
                     if (ReportForm.Test_Results.Final_Shots._checked)
                     {
-                        Add_Data_To_Array(Utilities.ReportAddHeader("Final Shots: ", LevelIncludeNumber.Level2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(Utilities.ReportAddHeader("Final Shots: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         //Cursor_Data
                         if (ReportForm.Test_Results.Final_Shots.Cursor_Data)
@@ -509,7 +491,7 @@ namespace LorroVan.AMProDifferential.Normal
                         //Signal_View
                         if (ReportForm.Test_Results.Final_Shots.Signal_View)
                         {
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.Level3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Signal View", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             // Called with an empty string argument.
                             ___ReportForm_Test_Results_Final_Shots_Signal_View("");
@@ -547,7 +529,7 @@ namespace LorroVan.AMProDifferential.Normal
             // The winding table lists only Winding1 and Winding2, even when WindingCount is 3.
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Winding / Leg Name", RioData.Differential.Winding1.LegName, RioData.Differential.Winding2.LegName });
-            RA_inputData.Add(new List<string> { "Voltage", RioData.Differential.Winding1.Voltage.ToContentString(FormatTypes.PrimarySecondaryNominalUnC, GlobalSetting), RioData.Differential.Winding2.Voltage.ToContentString(FormatTypes.PrimarySecondaryNominalUnC, GlobalSetting) });
+            RA_inputData.Add(new List<string> { "Voltage", RioData.Differential.Winding1.Voltage.ToContentString(FormatTypes.Voltage, GlobalSetting), RioData.Differential.Winding2.Voltage.ToContentString(FormatTypes.Voltage, GlobalSetting) });
             RA_inputData.Add(new List<string> { "Power", RioData.Differential.Winding1.Power.ToContentString(FormatTypes.VA, GlobalSetting), RioData.Differential.Winding2.Power.ToContentString(FormatTypes.VA, GlobalSetting) });
             RA_inputData.Add(new List<string> { "StarPoint Grounding", RioData.Differential.Winding1.StarPointGrounding ? "yes" : "no", RioData.Differential.Winding2.StarPointGrounding ? "yes" : "no" });
             RA_inputData.Add(new List<string> { "Delta-Connected CT", RioData.Differential.Winding1.DeltaConnectedCT ? "yes" : "no", RioData.Differential.Winding2.DeltaConnectedCT ? "yes" : "no" });

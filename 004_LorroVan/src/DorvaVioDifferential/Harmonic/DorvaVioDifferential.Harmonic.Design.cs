@@ -1,14 +1,12 @@
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using DorvaVioReport;
-using DifferentialModes;
 using System;
 using System.Windows.Forms;
 using IntValue = QuareLia.ComponentModel.IntValue;
 
-namespace LorroVan.DorvaVioDifferential.Harmonic
+namespace LorroVan.AMProDifferential.Harmonic
 {
-    public partial class DorvaVioDifferentialHarmonicController : DorvaVioDifferentialController, IDisposable
+    public partial class AMProDifferentialHarmonicController : AMProDifferentialController, IDisposable
     {
         /// <summary>
         /// Adds the curve of every test point in the folk to the characteristic view; -1 is passed

@@ -5,21 +5,16 @@ using System.Xml.Linq;
 using LorroVan.Medium;
 using LorroVan.Properties;
 
-using DorvaVioController.DorvaVioAppLuncher;
 
 using QuareLia;
 using QuareLia.DataManager;
 
 using ZedGraph;
 
-namespace LorroVan.DorvaVioDifferential.Harmonic
+namespace LorroVan.AMProDifferential.Harmonic
 {
-    public partial class DorvaVioDifferentialHarmonicController : DorvaVioDifferentialController
+    public partial class AMProDifferentialHarmonicController : AMProDifferentialController
     {
-        public DifferentialHarmonicTestPointElement MagneticCursor { get; set; }
-        public DifferentialHarmonicTestLineElement MagneticCheckLine { get; set; }
-        public DifferentialHarmonicTestLineElement MagneticSearchLine { get; set; }
-        public DifferentialHarmonicTestLineElement MagneticTempLine { get; set; }
 
         /// <summary>
         /// Builds a separate search line from the given line's start, angle, length and ignore flag
@@ -44,7 +39,6 @@ namespace LorroVan.DorvaVioDifferential.Harmonic
             searchTle.LineElement.LineItem.Color = System.Drawing.Color.Gray;
             searchTle.LineElement.LineItem.Symbol.Type = SymbolType.Circle;
             searchTle.LineElement.LineItem.Symbol.Size = 2f;
-            searchTle.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
 
             // Run this before building the row, because the state, Idiff and reach written below
             // come from this calculation.
@@ -54,7 +48,7 @@ namespace LorroVan.DorvaVioDifferential.Harmonic
 
             // A line whose calculation ended in invalidData shows the out-of-range image; every
             // other state starts as not tested.
-            dRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = searchTle.State == TestState.invalidData ? Resources.outOfRange : Resources.notTested;
+            dRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = searchTle.State == TestState.Out_Of_Range ? Resources.outOfRange : Resources.notTested;
             dRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new QuareLia.Arithmetic.Content(searchTle.State.GetDescription(), XRioData, true);
             dRow[CheckSearchTableColumnNames.colIdiff.ToString()] = searchTle.Idiff;
             dRow[CheckSearchTableColumnNames.colIxfIdiff.ToString()] = searchTle.IxfIdiff;

@@ -10,9 +10,9 @@ using QuareLia.Arithmetic;
 using QuareLia.Rio.ObjectModel;
 using System.Drawing;
 
-namespace LorroVan.DorvaVioDifferential.Harmonic
+namespace LorroVan.AMProDifferential.Harmonic
 {
-    public partial class DorvaVioDifferentialHarmonicController : DorvaVioDifferentialController
+    public partial class AMProDifferentialHarmonicController : AMProDifferentialController
     {
         public override void InitImpedanceViewCurveList()
         {
@@ -28,10 +28,9 @@ namespace LorroVan.DorvaVioDifferential.Harmonic
             MainHarmonicLineItem = new LineItem("Harmonic");
             UpBandToleranceHarmonicLineItem = new LineItem("Upper Tolerance");
             LowBandToleranceHarmonicLineItem = new LineItem("Lower Tolerance");
-            MagneticTempLine = new DifferentialHarmonicTestLineElement(XRioData, HardwareData, GlobalSetting, new Complex(0, 0), new Complex(0, 0), 0, TestTypes.CheckLine);
+            MagneticTempLine = new DifferentialHarmonicTestLineElement(XRioData, HardwareData, GlobalSetting, new Complex(0, 0), new Complex(0, 0), 0, TestTypes.Check);
             MagneticTempLine.LineElement.LineItem.Color = Color.DarkGray;
             MagneticTempLine.LineElement.LineItem.Symbol.Type = SymbolType.None;
-            MagneticTempLine.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
 
             // The magnetic check, search and temporary lines start hidden and are shown only while
             // the user draws a test.
@@ -103,14 +102,11 @@ namespace LorroVan.DorvaVioDifferential.Harmonic
                         {
                             CharacteristicViewCurveListAddAndAntiAlias(dc.TestFolks[ff].TestPointElements[s].LineItem);
                         }
-                        if (dc.TestFolks[ff].SearchState == TestState.Hit)
+                        if (dc.TestFolks[ff].SearchState == TestState.Passed)
                         {
                             // The last test point is the one where the search ended, so it alone
                             // receives the arrow.
-                            dc.TestFolks[ff].TestPointElements[dc.TestFolks[ff].TestPointElements.Count - 1].LineItem.Symbol.Type = SymbolType.Arrow;
-                            // Symbol angles are measured differently from the line angle, so 90
-                            // minus the line angle points the arrow across the line.
-                            dc.TestFolks[ff].TestPointElements[dc.TestFolks[ff].TestPointElements.Count - 1].LineItem.Symbol.Angle = 90 - dc.LineElement.Angle;
+                            dc.TestFolks[ff].TestPointElements[dc.TestFolks[ff].TestPointElements.Count - 1].LineItem.Symbol.Type = SymbolType.Triangle;
                             dc.TestFolks[ff].TestPointElements[dc.TestFolks[ff].TestPointElements.Count - 1].LineItem.Symbol.Size = 50;
                             dc.TestFolks[ff].TestPointElements[dc.TestFolks[ff].TestPointElements.Count - 1].LineItem.Symbol.Border.Width = 3;
                             dc.TestFolks[ff].TestPointElements[dc.TestFolks[ff].TestPointElements.Count - 1].LineItem.Symbol.Border.Color = Color.Green;
@@ -156,7 +152,7 @@ namespace LorroVan.DorvaVioDifferential.Harmonic
             CharacteristicViewData.ImpColor_Characteristic_Starting = Constants.StartingColor;
             CharacteristicViewData.ImpColor_Characteristic_Extended = Constants.ExtendedColor;
             CharacteristicViewData.ImpColor_Characteristic_NonTripping = Constants.NonTrippingColor;
-            CharacteristicViewData.Type = CharacteristicViewTypes.Harmonic; 
+            CharacteristicViewData.Type = CharacteristicViewTypes.Differential; 
         }
 
         protected override void InitCursor()
@@ -174,21 +170,21 @@ namespace LorroVan.DorvaVioDifferential.Harmonic
 
             // Both magnetic lines start at the origin with zero length and angle; the test type is
             // set again after construction.
-            MagneticCheckLine = new DifferentialHarmonicTestLineElement(XRioData, HardwareData, GlobalSetting, new Complex(0, 0), 0, 0, 0, 0, TestTypes.CheckLine);
+            MagneticCheckLine = new DifferentialHarmonicTestLineElement(XRioData, HardwareData, GlobalSetting, new Complex(0, 0), 0, 0, 0, 0, TestTypes.Check);
             MagneticCheckLine.Label = "Magnetic CheckLine";
             MagneticCheckLine.LineElement.LineItem.Color = Color.Magenta;
             MagneticCheckLine.LineElement.LineItem.Symbol.Type = SymbolType.Circle;
             MagneticCheckLine.LineElement.LineItem.Symbol.Size = 3;
 
-            MagneticCheckLine.TestType = TestTypes.CheckLine;
+            MagneticCheckLine.TestType = TestTypes.Check;
 
-            MagneticSearchLine = new DifferentialHarmonicTestLineElement(XRioData, HardwareData, GlobalSetting, new Complex(0, 0), 0, 0, 0, 0, TestTypes.SearchLine);
+            MagneticSearchLine = new DifferentialHarmonicTestLineElement(XRioData, HardwareData, GlobalSetting, new Complex(0, 0), 0, 0, 0, 0, TestTypes.Search);
             MagneticSearchLine.Label = "Magnetic SearchLine";
             MagneticSearchLine.LineElement.LineItem.Color = Color.Magenta;
             MagneticSearchLine.LineElement.LineItem.Symbol.Type = SymbolType.Circle;
             MagneticSearchLine.LineElement.LineItem.Symbol.Size = 3;
 
-            MagneticSearchLine.TestType = TestTypes.SearchLine;
+            MagneticSearchLine.TestType = TestTypes.Search;
         }
 
         public override void FindBandsAndCriticalPoints(BaseTestLineElement tle, List<PointPairList> pplBands)
@@ -319,9 +315,9 @@ namespace LorroVan.DorvaVioDifferential.Harmonic
             UpdateTest(test, tpedh);
             // A test error on either the test or the point marks the shot out of range, and its
             // times become NaN rather than computed values.
-            tpedh.State = test.HaveError || tpedh.TestInfo.HaveError ? TestState.OutOfRange : TestState.Hitted;
+            tpedh.State = test.HaveError || tpedh.TestInfo.HaveError ? TestState.Out_Of_Range : TestState.Not_Tested;
 
-            if (tpedh.State == TestState.OutOfRange)
+            if (tpedh.State == TestState.Out_Of_Range)
             {
                 tpedh.OutputMinDouble = double.NaN;
                 tpedh.OutputMaxDouble = double.NaN;
@@ -335,9 +331,8 @@ namespace LorroVan.DorvaVioDifferential.Harmonic
             tpedh.LineItem.Symbol.IsAntiAlias = true;
             tpedh.LineItem.Symbol.Size = 10f;
             // Out-of-range shots are outlined in magenta, all others in gray.
-            tpedh.LineItem.Symbol.Border.Color = tpedh.State == TestState.OutOfRange ? Color.Magenta : Color.Gray;
+            tpedh.LineItem.Symbol.Border.Color = tpedh.State == TestState.Out_Of_Range ? Color.Magenta : Color.Gray;
             tpedh.LineItem.Symbol.Border.Width = 2;
-            tpedh.LineItem.Symbol.DoChangeSizeScale = false;
             tpedh.LineItem.Symbol = tpedh.LineItem.Symbol;
             // Limits are read from the second frame, so every test passed here must have at least
             // two frames.
@@ -369,7 +364,7 @@ namespace LorroVan.DorvaVioDifferential.Harmonic
             DataRow row = DtblShot[faultType].NewRow();
             // A hit shot still shows the not-tested image until it is assessed; only an
             // out-of-range shot is flagged at once.
-            row[Medium.MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (newTpe.State == TestState.Hitted) ? Resources.notTested : Resources.outOfRange;
+            row[Medium.MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (newTpe.State == TestState.Not_Tested) ? Resources.notTested : Resources.outOfRange;
             row[Medium.MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = newTpe.StateContent;
             row[ShotTableColumnNames.colIdiff.ToString()] = newTpe.Idiff;
             row[ShotTableColumnNames.colIxfIdiff.ToString()] = newTpe.IxfIdiff;

@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioDifferential.Normal
+namespace LorroVan.AMProDifferential.Normal
 {
     /// <summary>
     /// Same leading names as ShotTableColumnNames in this namespace, but a separate type.

@@ -11,10 +11,6 @@ using System.Runtime.CompilerServices;
 using System.Xml.Linq;
 using System.Xml.Serialization;
 
-using MySystem;
-using MySystem.Graph;
-using MySystem.Window;
-using MySystem.Hardware;
 using ZedGraph;
 using QuareLia;
 using QuareLia.ComponentModel;
@@ -22,9 +18,9 @@ using QuareLia.DataManager;
 using LorroVan;
 using LorroVan.Medium;
 
-namespace LorroVan.DorvaVioDifferential.Normal
+namespace LorroVan.AMProDifferential.Normal
 {
-    public partial class DorvaVioDifferentialNormalController : DorvaVioDifferentialController, IDisposable
+    public partial class AMProDifferentialNormalController : AMProDifferentialController, IDisposable
     {
         #region Method
 
@@ -125,7 +121,7 @@ namespace LorroVan.DorvaVioDifferential.Normal
                                             // leave the image cell empty.
                                             switch (tpe.State)
                                             {
-                                                case TestState.NotTested:
+                                                case TestState.Not_Tested:
                                                     dr[Medium.MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.notTested;
                                                     tpe.LineItem.Symbol.Type = SymbolType.Diamond;
                                                     tpe.LineItem.Color = System.Drawing.Color.Gray;
@@ -142,6 +138,7 @@ namespace LorroVan.DorvaVioDifferential.Normal
                                                 // Every detected or invalid-fault state shares the
                                                 // same failed image and red upward triangle, drawn a
                                                 // little smaller at size 8.
+                                                case TestState.Failed:
                                                 case TestState.PositiveFaultDetected:
                                                 case TestState.NegativeFaultDetected:
                                                 case TestState.AInvalidFault:
@@ -149,13 +146,13 @@ namespace LorroVan.DorvaVioDifferential.Normal
                                                 case TestState.ABInvalidFault:
                                                 case TestState.NoneInvalidFault:
                                                     dr[Medium.MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.failed;
-                                                    tpe.LineItem.Symbol.Type = SymbolType.TriangleUp;
+                                                    tpe.LineItem.Symbol.Type = SymbolType.Triangle;
                                                     tpe.LineItem.Color = System.Drawing.Color.Red;
                                                     tpe.LineItem.Symbol.Border.Width = 3;
                                                     tpe.LineItem.Symbol.Size = 8;
                                                     break;
 
-                                                case TestState.OutOfRange:
+                                                case TestState.Out_Of_Range:
                                                     dr[Medium.MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.outOfRange;
                                                     tpe.LineItem.Symbol.Type = SymbolType.Diamond;
                                                     tpe.LineItem.Color = System.Drawing.Color.Magenta;
@@ -229,7 +226,7 @@ namespace LorroVan.DorvaVioDifferential.Normal
                                                     element.LineItem = new LineItem("", new double[] { element.Position.X }, new double[] { element.Position.Y }, Color.Gray, SymbolType.Diamond, 10);
                                                     switch (element.State)
                                                     {
-                                                        case TestState.NotTested:
+                                                        case TestState.Not_Tested:
                                                             element.LineItem.Symbol.Type = SymbolType.Diamond;
                                                             element.LineItem.Color = System.Drawing.Color.Gray;
                                                             element.LineItem.Symbol.Border.Width = 2;
@@ -241,19 +238,20 @@ namespace LorroVan.DorvaVioDifferential.Normal
                                                             element.LineItem.Symbol.Border.Width = 3;
                                                             element.LineItem.Symbol.Size = 10;
                                                             break;
+                                                        case TestState.Failed:
                                                         case TestState.PositiveFaultDetected:
                                                         case TestState.NegativeFaultDetected:
                                                         case TestState.AInvalidFault:
                                                         case TestState.BInvalidFault:
                                                         case TestState.ABInvalidFault:
                                                         case TestState.NoneInvalidFault:
-                                                            element.LineItem.Symbol.Type = SymbolType.TriangleUp;
+                                                            element.LineItem.Symbol.Type = SymbolType.Triangle;
                                                             element.LineItem.Color = System.Drawing.Color.Red;
                                                             element.LineItem.Symbol.Border.Width = 3;
                                                             element.LineItem.Symbol.Size = 8;
                                                             break;
 
-                                                        case TestState.OutOfRange:
+                                                        case TestState.Out_Of_Range:
                                                             element.LineItem.Symbol.Type = SymbolType.Diamond;
                                                             element.LineItem.Color = System.Drawing.Color.Magenta;
                                                             element.LineItem.Symbol.Border.Width = 2;
@@ -270,8 +268,8 @@ namespace LorroVan.DorvaVioDifferential.Normal
                                             // shows the failed image. That includes states the
                                             // point switch leaves gray.
                                             dr[Medium.MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = tle.State == TestState.Passed ? Properties.Resources.passed :
-                                                tle.State == TestState.NotTested ? Properties.Resources.notTested :
-                                                tle.State == TestState.OutOfRange ? Properties.Resources.outOfRange : Properties.Resources.failed;
+                                                tle.State == TestState.Not_Tested ? Properties.Resources.notTested :
+                                                tle.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.failed;
 
                                             dr[Medium.MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new QuareLia.Arithmetic.Content(tle.State.GetDescription(0), XRioData
                                                 , true);
@@ -322,7 +320,7 @@ namespace LorroVan.DorvaVioDifferential.Normal
                                                     element.LineItem = new LineItem("", new double[] { element.Position.X }, new double[] { element.Position.Y }, Color.Gray, SymbolType.Diamond, 10);
                                                     switch (element.State)
                                                     {
-                                                        case TestState.NotTested:
+                                                        case TestState.Not_Tested:
                                                             element.LineItem.Symbol.Type = SymbolType.Diamond;
                                                             element.LineItem.Color = System.Drawing.Color.Gray;
                                                             element.LineItem.Symbol.Border.Width = 2;
@@ -334,19 +332,20 @@ namespace LorroVan.DorvaVioDifferential.Normal
                                                             element.LineItem.Symbol.Border.Width = 3;
                                                             element.LineItem.Symbol.Size = 10;
                                                             break;
+                                                        case TestState.Failed:
                                                         case TestState.PositiveFaultDetected:
                                                         case TestState.NegativeFaultDetected:
                                                         case TestState.AInvalidFault:
                                                         case TestState.BInvalidFault:
                                                         case TestState.ABInvalidFault:
                                                         case TestState.NoneInvalidFault:
-                                                            element.LineItem.Symbol.Type = SymbolType.TriangleUp;
+                                                            element.LineItem.Symbol.Type = SymbolType.Triangle;
                                                             element.LineItem.Color = System.Drawing.Color.Red;
                                                             element.LineItem.Symbol.Border.Width = 3;
                                                             element.LineItem.Symbol.Size = 8;
                                                             break;
 
-                                                        case TestState.OutOfRange:
+                                                        case TestState.Out_Of_Range:
                                                             element.LineItem.Symbol.Type = SymbolType.Diamond;
                                                             element.LineItem.Color = System.Drawing.Color.Magenta;
                                                             element.LineItem.Symbol.Border.Width = 2;
@@ -358,8 +357,8 @@ namespace LorroVan.DorvaVioDifferential.Normal
 
                                             DataRow dr = DtblSearch[tle.FaultType].NewRow();
                                             dr[Medium.MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = tle.State == TestState.Passed ? Properties.Resources.passed :
-                                                tle.State == TestState.NotTested ? Properties.Resources.notTested :
-                                                tle.State == TestState.OutOfRange ? Properties.Resources.outOfRange : Properties.Resources.failed;
+                                                tle.State == TestState.Not_Tested ? Properties.Resources.notTested :
+                                                tle.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.failed;
 
                                             dr[Medium.MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new QuareLia.Arithmetic.Content(tle.State.GetDescription(0), XRioData
                                                 , true);
@@ -370,7 +369,7 @@ namespace LorroVan.DorvaVioDifferential.Normal
                                             // Reach text is rebuilt only for a tested line whose
                                             // saved reach is empty. A saved reach is kept as it
                                             // was.
-                                            if (tle.State != TestState.NotTested && string.IsNullOrEmpty(tle.Reach.SText))
+                                            if (tle.State != TestState.Not_Tested && string.IsNullOrEmpty(tle.Reach.SText))
                                             {
                                                 string text = "";
                                                 for (int l = 0; l < tle.TestFolks.Count; l++)
@@ -435,12 +434,13 @@ namespace LorroVan.DorvaVioDifferential.Normal
                                             DataRow dr = DtblStability[i].NewRow();
                                             switch (tpe.State)
                                             {
-                                                case TestState.NotTested:
+                                                case TestState.Not_Tested:
                                                     dr[Medium.MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.notTested;
                                                     break;
                                                 case TestState.Passed:
                                                     dr[Medium.MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.passed;
                                                     break;
+                                                case TestState.Failed:
                                                 case TestState.PositiveFaultDetected:
                                                 case TestState.NegativeFaultDetected:
                                                 case TestState.AInvalidFault:
@@ -457,7 +457,7 @@ namespace LorroVan.DorvaVioDifferential.Normal
                                                     dr[Medium.MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.failed;
                                                     break;
 
-                                                case TestState.OutOfRange:
+                                                case TestState.Out_Of_Range:
                                                     dr[Medium.MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.outOfRange;
                                                     break;
                                             }

@@ -3,9 +3,9 @@ using QuareLia.DataManager;
 using System;
 using ZedGraph;
 
-namespace LorroVan.DorvaVioDifferential.Normal
+namespace LorroVan.AMProDifferential.Normal
 {
-    public partial class DorvaVioDifferentialNormalController : DorvaVioDifferentialController, IDisposable
+    public partial class AMProDifferentialNormalController : AMProDifferentialController, IDisposable
     {
         #region Fuctions
         /// <summary>

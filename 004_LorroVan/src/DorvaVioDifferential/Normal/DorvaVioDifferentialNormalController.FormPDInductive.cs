@@ -10,9 +10,9 @@ using QuareLia.DataManager.DifferentialNormalReport;
 
 using LorroVan.Medium;
 
-namespace LorroVan.DorvaVioDifferential.Normal
+namespace LorroVan.AMProDifferential.Normal
 {
-    public partial class DorvaVioDifferentialNormalController : DorvaVioDifferentialController, IDisposable
+    public partial class AMProDifferentialNormalController : AMProDifferentialController, IDisposable
     {
         /// <summary>
         /// Writes the search-test section of the report: an optional short table over every fault
@@ -38,10 +38,10 @@ namespace LorroVan.DorvaVioDifferential.Normal
                 // Every ReportAddHeader call advances the shared RA_counter values by ref, so
                 // heading numbers follow the order of these calls; moving a call renumbers
                 // everything after it.
-                Add_Data_To_Array(Utilities.ReportAddHeader("Search Test: ", LevelIncludeNumber.Header1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Search Test: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 if (ReportForm.Test_Results.Search_Test.Short_Table)
                 {
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.Header2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Short Table: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     #region _userComment
 
@@ -161,18 +161,18 @@ namespace LorroVan.DorvaVioDifferential.Normal
                             // Detailed headings use FaultTypesx while the short table uses
                             // DifferentialFaultTypes. Both casts take the same index, so both
                             // enums must list fault types in the DtblSearch order.
-                            Add_Data_To_Array(Utilities.ReportAddHeader("Search Test: Fault Type " + ((FaultTypesx)faultNumber).GetDescription(), LevelIncludeNumber.Header2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(Utilities.ReportAddHeader("Search Test: Fault Type " + ((FaultTypesx)faultNumber).GetDescription(), LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             for (int row = 0; row < DtblSearch[faultNumber].Rows.Count; row++) //Search Line Number
                             {
                                 Add_Data_To_Array(Utilities.ReportAddHeader("Line Number " + (row + 1).ToString() + " of Fault Type " + ((FaultTypesx)faultNumber).GetDescription(),
-                                                LevelIncludeNumber.Header3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
+                                                LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                                     ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                                 DataRow drForSearchLineData = DtblSearch[faultNumber].Rows[row];
                                 if (ReportForm.Test_Results.Search_Test.Search_Lines)
                                 {
                                     Add_Data_To_Array(Utilities.ReportAddHeader("Data of Line Number " + (row + 1).ToString() + " of Fault Type " + ((FaultTypesx)faultNumber).GetDescription(),
-                                                    LevelIncludeNumber.Header4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
+                                                    LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                                         ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     RA_inputData.Clear();
 
@@ -206,7 +206,7 @@ namespace LorroVan.DorvaVioDifferential.Normal
                                     // switch alone gives tables without images.
                                     if (ReportForm.Test_Results.Search_Test.Search_Shots._checked | testLineElement.ShowInReport)
                                     {
-                                        Add_Data_To_Array(Utilities.ReportAddHeader("Set number:" + (testFolkNumber + 1).ToString(), LevelIncludeNumber.Header4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
+                                        Add_Data_To_Array(Utilities.ReportAddHeader("Set number:" + (testFolkNumber + 1).ToString(), LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                                     ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                                         RA_inputData.Clear();
@@ -247,7 +247,7 @@ namespace LorroVan.DorvaVioDifferential.Normal
                                     if (ReportForm.Test_Results.Search_Test.Nominal_and_Act_Values)
                                     {
                                         RA_inputData.Clear();
-                                        Add_Data_To_Array(Utilities.ReportAddHeader("Result: Final Point for Set Number:" + (testFolkNumber + 1).ToString(), LevelIncludeNumber.Header4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
+                                        Add_Data_To_Array(Utilities.ReportAddHeader("Result: Final Point for Set Number:" + (testFolkNumber + 1).ToString(), LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                                         ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                         RA_inputData.Clear();
                                         RA_inputData.Add(new List<string>() { "From Area", "To Area", "Idiff Act.", "Ibias Act.", "Nom. Idiff", "Nom. Ibias", "Idiff Dev.", "Ibias Dev.", "Result" });
@@ -266,26 +266,26 @@ namespace LorroVan.DorvaVioDifferential.Normal
                                         // Deviation columns are only filled for a passed search.
                                         // Other states show blanks for the actual and deviation
                                         // cells but keep the nominal values and the state.
-                                        if (testLineElement.TestFolks[testFolkNumber].SearchState == TestState.Pass)
+                                        if (testLineElement.TestFolks[testFolkNumber].SearchState == TestState.Passed)
                                         {
                                             // These resets are overwritten right after by the
                                             // magnitude branch, which sets all three formats
                                             // either way. Note that these writes change FormatType
                                             // on the stored set, not just a copy.
-                                            if (testLineElement.TestFolks[testFolkNumber].DevReal.FormatType == FormatTypes.PassOrFailHeader)
+                                            if (testLineElement.TestFolks[testFolkNumber].DevReal.FormatType == FormatTypes.Percent_Dev)
                                                 testLineElement.TestFolks[testFolkNumber].DevReal.FormatType = FormatTypes.Percent;
-                                            if (testLineElement.TestFolks[testFolkNumber].DevImaginary.FormatType == FormatTypes.PassOrFailHeader)
+                                            if (testLineElement.TestFolks[testFolkNumber].DevImaginary.FormatType == FormatTypes.Percent_Dev)
                                                 testLineElement.TestFolks[testFolkNumber].DevImaginary.FormatType = FormatTypes.Percent;
-                                            if (testLineElement.TestFolks[testFolkNumber].DevMagnitude.FormatType == FormatTypes.PassOrFailHeader)
+                                            if (testLineElement.TestFolks[testFolkNumber].DevMagnitude.FormatType == FormatTypes.Percent_Dev)
                                                 testLineElement.TestFolks[testFolkNumber].DevMagnitude.FormatType = FormatTypes.Percent;
                                             // When the nominal position has a non-zero magnitude
                                             // the deviations are shown in the Sec format; when it
                                             // is zero they are shown as Percent.
                                             if (((Complex)testLineElement.TestFolks[testFolkNumber].NominalPosition).Magnitude != 0)
                                             {
-                                                testLineElement.TestFolks[testFolkNumber].DevReal.FormatType = FormatTypes.Sec;
-                                                testLineElement.TestFolks[testFolkNumber].DevImaginary.FormatType = FormatTypes.Sec;
-                                                testLineElement.TestFolks[testFolkNumber].DevMagnitude.FormatType = FormatTypes.Sec;
+                                                testLineElement.TestFolks[testFolkNumber].DevReal.FormatType = FormatTypes.Percent_Dev;
+                                                testLineElement.TestFolks[testFolkNumber].DevImaginary.FormatType = FormatTypes.Percent_Dev;
+                                                testLineElement.TestFolks[testFolkNumber].DevMagnitude.FormatType = FormatTypes.Percent_Dev;
                                             }
                                             else
                                             {

@@ -11,18 +11,18 @@ using System.Linq;
 using System.Xml.Linq;
 using ZedGraph;
 
-namespace LorroVan.DorvaVioDifferential.Normal
+namespace LorroVan.AMProDifferential.Normal
 {
-   public partial class DorvaVioDifferentialNormalController : DorvaVioDifferentialController, IDisposable
+   public partial class AMProDifferentialNormalController : AMProDifferentialController, IDisposable
    {
       public override void InsertStabilityTest(_Test test, BaseTestPointElement tpe, int faultType, int index)
       {
-         var testPoint = new DifferentialNormalStability(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, TestTypes.DifferentialPolarMatching);
+         var testPoint = new DifferentialNormalStability(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, TestTypes.Stability);
          CalcStabilityPointValues(test, testPoint);
          var dataRow = DtblStability[faultType].NewRow();
          // A new row shows the not-tested image only when the point has no assessment yet. Any
          // other starting state shows the out-of-range image until the row is assessed.
-         dataRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = testPoint.State == TestState.NoAssessment ? Properties.Resources.notTested : Properties.Resources.outOfRange;
+         dataRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = testPoint.State == TestState.Not_Tested ? Properties.Resources.notTested : Properties.Resources.outOfRange;
          dataRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = testPoint.StateContent;
          dataRow[StabilityTableColumnNames.colITest.ToString()] = testPoint.ITest;
          dataRow[StabilityTableColumnNames.colTact.ToString()] = testPoint.OutputAct;
@@ -67,13 +67,13 @@ namespace LorroVan.DorvaVioDifferential.Normal
             var bds = dataRow[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as DifferentialNormalStability;
 
             // ReSharper disable once SimplifyConditionalTernaryExpression
-            bds.State = dataRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()].ToString().IsTypeOf(TestState.NoAssessment)
-                ? dataRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()].ToString().GetValue(TestState.NoAssessment)
+            bds.State = dataRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()].ToString().IsTypeOf(TestState.Not_Tested)
+                ? dataRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()].ToString().GetValue(TestState.Not_Tested)
                 : (TestState)Enum.Parse(typeof(TestState), dataRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()].ToString());
 
             // The image follows the state: NoAssessment shows not-tested, Pass shows passed, Data
             // shows out-of-range, and every other state shows failed.
-            dataRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = bds.State == TestState.NoAssessment ? Properties.Resources.notTested : bds.State == TestState.Pass ? Properties.Resources.passed : bds.State == TestState.Data ? Properties.Resources.outOfRange : Properties.Resources.failed;
+            dataRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = bds.State == TestState.Not_Tested ? Properties.Resources.notTested : bds.State == TestState.Passed ? Properties.Resources.passed : bds.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.failed;
          }
       }
 
@@ -84,7 +84,7 @@ namespace LorroVan.DorvaVioDifferential.Normal
 
       public override void CalculateMagneticStabilityShape_TableSelect()
       {
-         if (MagneticCursor.TestType == TestTypes.DifferentialPolarMatching)
+         if (MagneticCursor.TestType == TestTypes.Stability)
          {
             MagneticStability.LineItem.Symbol.Type = SymbolType.Circle;
             MagneticStability.LineItem.Symbol.Size = 16;
@@ -95,7 +95,7 @@ namespace LorroVan.DorvaVioDifferential.Normal
 
       public override void CalculateMagneticStabilityShape_Normal()
       {
-         if (MagneticCursor.TestType == TestTypes.DifferentialPolarMatching)
+         if (MagneticCursor.TestType == TestTypes.Stability)
          {
             // With no error in either TestNear or FinalTestInfo, the marker is a thin magenta plus
             // and the state is NoAssessment. If either has an error, the marker is a circle with a
@@ -106,7 +106,7 @@ namespace LorroVan.DorvaVioDifferential.Normal
                MagneticStability.LineItem.Symbol.Size = 12;
                MagneticStability.LineItem.Symbol.Border.Width = 1;
                MagneticStability.LineItem.Symbol.Border.Color = Color.Magenta;
-               TestNear.State = TestState.NoAssessment;
+               TestNear.State = TestState.Not_Tested;
             }
             else
             {
@@ -114,7 +114,7 @@ namespace LorroVan.DorvaVioDifferential.Normal
                MagneticStability.LineItem.Symbol.Size = 12;
                MagneticStability.LineItem.Symbol.Border.Width = 3;
                MagneticStability.LineItem.Symbol.Border.Color = Color.Magenta;
-               TestNear.State = TestState.Data;
+               TestNear.State = TestState.Out_Of_Range;
             }
          }
       }
@@ -138,7 +138,7 @@ namespace LorroVan.DorvaVioDifferential.Normal
                            var tbmb = bmb.TestFolks[tf].TestPointElements[j];
                            // Only test points drawn with the five-point star symbol are taken as
                            // search results. The first plotted point gives the coordinates.
-                           if (tbmb.LineItem.Symbol.Type == SymbolType.StarFivePoint)
+                           if (tbmb.LineItem.Symbol.Type == SymbolType.Star)
                            {
                               XRioData.XRio.Rio.Differential.SearchResultPoints.Add(new PointPair(tbmb.LineItem.Points[0].X, tbmb.LineItem.Points[0].Y));
                            }

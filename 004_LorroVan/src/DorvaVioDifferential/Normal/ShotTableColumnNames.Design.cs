@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioDifferential.Normal
+namespace LorroVan.AMProDifferential.Normal
 {
     /// <summary>
     /// Declaration order sets the underlying values, so reordering shifts any index use.

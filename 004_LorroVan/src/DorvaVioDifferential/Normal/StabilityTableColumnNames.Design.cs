@@ -1,4 +1,4 @@
-namespace LorroVan.DorvaVioDifferential.Normal
+namespace LorroVan.AMProDifferential.Normal
 {
     /// <summary>
     /// Member names read as column names; keep order when adding entries.

@@ -5,14 +5,13 @@ namespace QuareLia.DataManager.DifferentialHarmonicReport {
     using System.Xml.Linq;
 
     using QuareLia;
-    using QuareLia._Headers_;
 
     /// <summary>
     /// Top-level report definition for differential harmonic tests. It combines the base
     /// ReportDefenitionData with the nested section option classes and two flat bools.
     /// </summary>
-    public class DorvaVioDifferentialHarmonicReportDefenitionData : ReportDefenitionData, IDisposable{
-        public DorvaVioDifferentialHarmonicReportDefenitionData(string title = "")
+    public class AMProDifferentialHarmonicReportDefenitionData : ReportDefenitionData, IDisposable{
+        public AMProDifferentialHarmonicReportDefenitionData(string title = "")
             : base(title) {
 
             this.ErrorWarnings = new List<ErrorWarning>();
@@ -36,7 +35,7 @@ namespace QuareLia.DataManager.DifferentialHarmonicReport {
         /// Nested sections are copied through Clone. The two bool sections are copied by value, and
         /// the base part is copied by the base constructor.
         /// </summary>
-        public DorvaVioDifferentialHarmonicReportDefenitionData(DorvaVioDifferentialHarmonicReportDefenitionData other) : base(other) {
+        public AMProDifferentialHarmonicReportDefenitionData(AMProDifferentialHarmonicReportDefenitionData other) : base(other) {
 
             this.ErrorWarnings = Utilities.Clone(other.ErrorWarnings);
 
@@ -58,7 +57,7 @@ namespace QuareLia.DataManager.DifferentialHarmonicReport {
 
         }
 
-        ~DorvaVioDifferentialHarmonicReportDefenitionData() {
+        ~AMProDifferentialHarmonicReportDefenitionData() {
 
         }
 
@@ -89,7 +88,7 @@ namespace QuareLia.DataManager.DifferentialHarmonicReport {
 
         public override object Clone() {
 
-            return new DorvaVioDifferentialHarmonicReportDefenitionData(this);
+            return new AMProDifferentialHarmonicReportDefenitionData(this);
         }
 
         public override XElement GetXml(bool forReport = false) {

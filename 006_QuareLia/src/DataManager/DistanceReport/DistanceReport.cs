@@ -1,9 +1,4 @@
 using QuareLia.DataManager.MeterReport;
-using QuareLia.DataManager.OverCurrentReport;
-using QuareLia.Ranges;
-using QuareLia.Results;
-using QuareLia.Settings;
-using QuareLia.WaveformAnalyser;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;

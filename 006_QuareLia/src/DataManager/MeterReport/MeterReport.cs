@@ -1,10 +1,5 @@
 using QuareLia.DataManager.DistanceReport;
 using QuareLia.DataManager.MeterReport;
-using QuareLia.DataManager.OverCurrentReport;
-using QuareLia.Ranges;
-using QuareLia.Results;
-using QuareLia.Settings;
-using QuareLia.WaveformAnalyser;
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;

@@ -1,4 +1,3 @@
-using MyStandardLib;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,9 +8,9 @@ namespace QuareLia.DataManager.SequencerReport
     /// Root report definition for the state sequencer: one selectable section per property,
     /// serialized under a fixed tag, with base-class data stored as the first child.
     /// </summary>
-    public class DorvaVioSequencerReportDefenitionData : ReportDefenitionData, IDisposable
+    public class AMProSequencerReportDefenitionData : ReportDefenitionData, IDisposable
     {
-        public DorvaVioSequencerReportDefenitionData(string title = "") : base(title)
+        public AMProSequencerReportDefenitionData(string title = "") : base(title)
         {
             ErrorWarnings = new List<ErrorWarning>();
             Abstract = new AbstractClass();
@@ -32,7 +32,7 @@ namespace QuareLia.DataManager.SequencerReport
             Extra_Test_Result = new Extra_Test_ResultClass();
         }
 
-        public DorvaVioSequencerReportDefenitionData(DorvaVioSequencerReportDefenitionData other) : base(other)
+        public AMProSequencerReportDefenitionData(AMProSequencerReportDefenitionData other) : base(other)
         {
             ErrorWarnings = Utilities.Clone(other.ErrorWarnings);
             Abstract = other.Abstract.Clone();
@@ -56,7 +56,7 @@ namespace QuareLia.DataManager.SequencerReport
             Extra_Test_Result = other.Extra_Test_Result.Clone();
         }
 
-        ~DorvaVioSequencerReportDefenitionData()
+        ~AMProSequencerReportDefenitionData()
         {
         }
 
@@ -124,7 +124,7 @@ namespace QuareLia.DataManager.SequencerReport
 
         public override object Clone()
         {
-            return new DorvaVioSequencerReportDefenitionData(this);
+            return new AMProSequencerReportDefenitionData(this);
         }
 
         public override XElement GetXml(bool forReport = false)

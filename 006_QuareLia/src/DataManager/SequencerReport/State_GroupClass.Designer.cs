@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using MyStandards;
 namespace QuareLia.DataManager.SequencerReport {
 	public class State_GroupClass : IDisposable {
 

@@ -7,12 +7,12 @@ namespace QuareLia.DataManager.SynchronizerReport
     /// <summary>
     /// Sinchronizatoriaus tyrimo reporto parametrų masyvas.
     /// </summary>
-    public class DorvaVioSynchronizerReportDefenitionData : ReportDefenitionData, IDisposable
+    public class AMProSynchronizerReportDefenitionData : ReportDefenitionData, IDisposable
     {
         /// <summary>
         /// Sinchronizatoriaus tyrimo reporto parametrų masyvas.
         /// </summary>
-        public DorvaVioSynchronizerReportDefenitionData(string title = "") : base(title)
+        public AMProSynchronizerReportDefenitionData(string title = "") : base(title)
         {
             // This class keeps its own warning list through the overridden property, and Abstract
             // must exist before any other call.
@@ -24,7 +24,7 @@ namespace QuareLia.DataManager.SynchronizerReport
         /// Sinchronizatoriaus tyrimo reporto parametrų masyvas
         /// </summary>
         /// <param name="other">Objektas, kurio kopija kuriama</param>
-        public DorvaVioSynchronizerReportDefenitionData(DorvaVioSynchronizerReportDefenitionData other) : base(other)
+        public AMProSynchronizerReportDefenitionData(AMProSynchronizerReportDefenitionData other) : base(other)
         {
             ErrorWarnings = Utilities.Clone(other.ErrorWarnings);
             // Abstract is cloned so the copy's notes settings are independent of the source.
@@ -34,7 +34,7 @@ namespace QuareLia.DataManager.SynchronizerReport
         /// <summary>
         /// Destruktorius
         /// </summary>
-        ~DorvaVioSynchronizerReportDefenitionData()
+        ~AMProSynchronizerReportDefenitionData()
         {
 
         }
@@ -73,7 +73,7 @@ namespace QuareLia.DataManager.SynchronizerReport
         /// <returns>Objekto kopija</returns>
         public override object Clone()
         {
-            return new DorvaVioSynchronizerReportDefenitionData(this);
+            return new AMProSynchronizerReportDefenitionData(this);
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Linq;
-using MySystem;
 
 namespace QuareLia.DataManager.VIStartingReport
 {
@@ -9,13 +8,13 @@ namespace QuareLia.DataManager.VIStartingReport
   /// Root of the report layout tree. Each child section owns its own error list, so GetErrors and
   /// ClearErrors must walk every child as well as this object.
   /// </summary>
-  public class DorvaVioVIStartingReportDefenitionData : ReportDefenitionData, IDisposable
+  public class AMProVIStartingReportDefenitionData : ReportDefenitionData, IDisposable
   {
     /// <summary>
     /// Every child section is created here, so the members that dereference children assume none of
     /// them is null until Dispose runs.
     /// </summary>
-    public DorvaVioVIStartingReportDefenitionData(string title = "") : base(title)
+    public AMProVIStartingReportDefenitionData(string title = "") : base(title)
     {
       ErrorWarnings = new List<ErrorWarning>();
       Abstract = new AbstractClass();
@@ -25,7 +24,7 @@ namespace QuareLia.DataManager.VIStartingReport
       Test_Settings = new Test_SettingsClass();
       Test_Results = new Test_ResultsClass();
     }
-    public DorvaVioVIStartingReportDefenitionData(DorvaVioVIStartingReportDefenitionData other) : base(other)
+    public AMProVIStartingReportDefenitionData(AMProVIStartingReportDefenitionData other) : base(other)
     {
       // Children are copied through their own Clone, so editing the copy's sections leaves the
       // source's sections untouched.
@@ -39,7 +38,7 @@ namespace QuareLia.DataManager.VIStartingReport
       this.Test_Settings = other.Test_Settings.Clone();
       this.Test_Results = other.Test_Results.Clone();
     }
-    ~DorvaVioVIStartingReportDefenitionData()
+    ~AMProVIStartingReportDefenitionData()
     {
     }
     public string TagName { get { return "DorvaVioVIStartingClass"; } }
@@ -78,7 +77,7 @@ namespace QuareLia.DataManager.VIStartingReport
     }
     public override object Clone()
     {
-      return new DorvaVioVIStartingReportDefenitionData(this);
+      return new AMProVIStartingReportDefenitionData(this);
     }
     /// <summary>
     /// Each section is wrapped in an element named after the property, with the section's own

@@ -82,17 +82,17 @@ namespace QuareLia.DataManager.VIStartingReport
                 continue;
               default:
                 // An unknown child is skipped with a warning that holds its path.
-                this.ErrorWarnings.Add(new ErrorWarning("Unknown element", this.TagName, xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : Utilities.GetPath((XObject) node, "/"), ErrorWarningTypes.Warning));
+                this.ErrorWarnings.Add(new ErrorWarning("Unknown element", this.TagName, xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : Utilities.GetPath(node, "/"), ErrorWarningTypes.Warning));
                 continue;
             }
           }
         }
         else
-          this.ErrorWarnings.Add(new ErrorWarning("Invalid element", this.TagName, xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : Utilities.GetPath((XObject) xElement, "/"), ErrorWarningTypes.Warning));
+          this.ErrorWarnings.Add(new ErrorWarning("Invalid element", this.TagName, xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : Utilities.GetPath(xElement, "/"), ErrorWarningTypes.Warning));
       }
       catch
       {
-        this.ErrorWarnings.Add(new ErrorWarning("Invalid element", this.TagName, xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : Utilities.GetPath((XObject) xElement, "/"), ErrorWarningTypes.Warning));
+        this.ErrorWarnings.Add(new ErrorWarning("Invalid element", this.TagName, xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : Utilities.GetPath(xElement, "/"), ErrorWarningTypes.Warning));
       }
     }
 

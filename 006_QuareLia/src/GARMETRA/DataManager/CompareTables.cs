@@ -6,7 +6,6 @@ using System.Linq;
 using System.Xml.Linq;
 using QuareLia.DataManager;
 using QuareLia.Interfaces;
-using QuareLia.NonPersist;
 
 namespace QuareLia.GARMETRA.DataManager
 {

@@ -4,8 +4,6 @@ using ZedGraph;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
 using QuareLia.DataManager;
-using QuareLia.PropagatedFaults;
-using MySystem;
 using static QuareLia.DataManager.Constants;
 
 namespace QuareLia.Rio.ObjectModel

@@ -167,6 +167,18 @@ namespace QuareLia.Rio.ObjectModel
 
         #endregion
 
+        #region === [Prop] TN ==================================================================
+
+        /// <summary>
+        /// Tree node that shows this block; null for report blocks.
+        /// </summary>
+        public System.Windows.Forms.TreeNode TN
+        {
+            get;
+            set;
+        }
+        #endregion
+
         #region === [Prop] TagName ==================================================================
 
         public string TagName
@@ -466,7 +478,7 @@ namespace QuareLia.Rio.ObjectModel
             this.ForReport = forReport;
             if (!this.ForReport)
             {
-                this.TN = new MySystem.Windows.Forms.TreeNode() { Tag = (object)this };
+                this.TN = new System.Windows.Forms.TreeNode() { Tag = (object)this };
                 this.TN.ImageIndex = (int)BlockImageTypes.BlockEnabled;
                 this.TN.SelectedImageIndex = (int)BlockImageTypes.BlockEnabledSelected;
             }
@@ -507,7 +519,7 @@ namespace QuareLia.Rio.ObjectModel
             this.RootBlock = this;
             // Always creates a tree node, even for report blocks. The icon indices below are read
             // from other.TN.
-            this.TN = new MySystem.Windows.Forms.TreeNode(other.Name) { Tag = (object)this };
+            this.TN = new System.Windows.Forms.TreeNode(other.Name) { Tag = (object)this };
             NameContent = other.NameContent.Clone();
             NameContent.ValueChanged += new EventHandler<ContentChangedEventArgs>(NameContent_ValueChanged);
             // Fires the name handler once so the new tree node shows the copied name.
@@ -1009,7 +1021,7 @@ namespace QuareLia.Rio.ObjectModel
             Id = attrib.Value;
             if (validId != Id)
             {
-                MySystem.Windows.Forms.MessageBox.Show("Id is changed during LoadXml: Block.cs/LoadBlockId");
+                System.Windows.Forms.MessageBox.Show("Id is changed during LoadXml: Block.cs/LoadBlockId");
             }
             IdContent.ValueChanged += new EventHandler<ContentChangedEventArgs>(IdContent_ValueChanged);
             return validId;
@@ -1119,7 +1131,7 @@ namespace QuareLia.Rio.ObjectModel
                 for (int i = 0; i < this.EnabledRefList.Count; i++)
                 {
                     ParameterBlock referedParameter = this.EnabledRefList[i].LinkReferences(block.RootBlock);
-                    if (this.EnabledRefList[i].Type == ReferenceTypes.Param)
+                    if (this.EnabledRefList[i].Type == RioReferenceTypes.Param)
                     {
                         if (referedParameter != null)
                         {
@@ -1831,7 +1843,7 @@ namespace QuareLia.Rio.ObjectModel
                     // This assignment goes through with the handler still attached, so the handler
                     // runs again on the corrected Id.
                     Id = Utilities.GetValidID(Id);
-                    MySystem.Windows.Forms.MessageBox.Show("Start character should be one of A-Z or \"_\".\nA-Z and 0-9 and _ are allowd in the following.", Name + ": ID", MySystem.Windows.Forms.MessageBoxButtons.OK, MySystem.Windows.Forms.MessageBoxIcon.Warning);
+                    System.Windows.Forms.MessageBox.Show("Start character should be one of A-Z or \"_\".\nA-Z and 0-9 and _ are allowd in the following.", Name + ": ID", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                 }
             }
             else

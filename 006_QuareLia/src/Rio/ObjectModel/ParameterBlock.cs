@@ -4,8 +4,6 @@ using System.Xml.Linq;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using ZedGraph;
-using QuareLia.Report.Derived;
-using QuareLia.Report.Base;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
 using static QuareLia.DataManager.Constants;
@@ -104,6 +102,23 @@ namespace QuareLia.Rio.ObjectModel
 
         #region Constructors
         /// <summary>
+        /// Creates an empty parameter; its Id is the short name. Data is set later by the
+        /// DataType element on load or by the derived class.
+        /// </summary>
+        public ParameterBlock(bool forReport, string tagName = "Parameter", string name = "Parameter", string shortName = "P",
+            string description = "", string alias = "", string group = "", XRioVersions supportedVersion = XRioVersions.Universal)
+            : base(forReport, name, shortName, description, "", "", tagName, supportedVersion)
+        {
+            BlockType = BlockTypes.Parameter;
+            Callers = new List<Block>();
+            if (!forReport)
+            {
+                TN.ImageIndex = (int)BlockImageTypes.ParameterEnabled;
+                TN.SelectedImageIndex = (int)BlockImageTypes.ParameterEnabledSelected;
+            }
+        }
+
+        /// <summary>
         /// A nondestructive copy constructor creating a new copy of <see cref="ParameterBlock"/>
         /// </summary>
         /// <param name="other">The instance to copy into the new one</param>
@@ -147,7 +162,7 @@ namespace QuareLia.Rio.ObjectModel
                             // bool.Parse throws on anything other than true/false
                             // (case-insensitive), so a bad Enabled attribute aborts the load.
                             bool b = bool.Parse(xAttribute.Value);
-                            EnabledType = b ? EnabledTypes.Unconditional : EnabledTypes.Never;
+                            EnabledType = b ? EnabledTypes.Yes : EnabledTypes.No;
                             break;
                         default:
                             ErrorWarnings.Add(new DataManager.ErrorWarning("Unknown attribute", TagName, xAttribute.Name.LocalName, Utilities.GetPath(xElement, "/", false), ErrorWarningTypes.Warning));
@@ -428,11 +443,11 @@ namespace QuareLia.Rio.ObjectModel
                                     _Integer integ = (Data as _Integer);
                                     // The reference value takes the current unit and limits, so it
                                     // depends on Unit, MinValue and MaxValue being read first.
-                                    integ.ReferenceValue = new Content(FormatTypes.General, integ.ValueContent.CustomRIO_Unit, -1, -1, TypeOfTextNumbers.Number, Utilities.ParseDouble(xElementChild, TagName, ErrorWarnings), integ.ValueContent.Max, integ.ValueContent.Min, false, "na", "na", "", false, Multipliers.NoMultiplier);
+                                    integ.ReferenceValue = new Content(FormatTypes.General, integ.ValueContent.CustomRIO_Unit, -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, Utilities.ParseDouble(xElementChild, TagName, ErrorWarnings), integ.ValueContent.Max, integ.ValueContent.Min, false, "na", "na", "", false, Multipliers.NoMultiplier);
                                     break;
                                 case RioDataTypes.Real:
                                     _Real real = (Data as _Real);
-                                    real.ReferenceValue = new Content(FormatTypes.General, real.ValueContent.CustomRIO_Unit, -1, 2, TypeOfTextNumbers.Number, Utilities.ParseDouble(xElementChild, TagName, ErrorWarnings), real.ValueContent.Max, real.ValueContent.Min, false, "na", "na", "", false, Multipliers.NoMultiplier);
+                                    real.ReferenceValue = new Content(FormatTypes.General, real.ValueContent.CustomRIO_Unit, -1, 2, TypeOfTextNumbers.NumberWithoutEmpty, Utilities.ParseDouble(xElementChild, TagName, ErrorWarnings), real.ValueContent.Max, real.ValueContent.Min, false, "na", "na", "", false, Multipliers.NoMultiplier);
                                     break;
                                 default:
                                     break;

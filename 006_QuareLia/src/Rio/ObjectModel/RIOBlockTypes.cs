@@ -1,4 +1,3 @@
-using QuareLia.Messaging;
 using QuareLia.ComponentModel;
 
 namespace QuareLia.Rio.ObjectModel

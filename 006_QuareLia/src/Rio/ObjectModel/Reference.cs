@@ -4,7 +4,6 @@ using System.Xml.Linq;
 using System.Linq;
 using ZedGraph;
 using QuareLia.DataManager;
-using MySystem;
 
 namespace QuareLia.Rio.ObjectModel
 {

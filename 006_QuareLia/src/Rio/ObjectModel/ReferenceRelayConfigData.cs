@@ -1,4 +1,4 @@
-using MySystem.Drawing;
+using System.Drawing;
 using QuareLia.Arithmetic;
 
 namespace QuareLia.Rio.ObjectModel
@@ -32,7 +32,7 @@ namespace QuareLia.Rio.ObjectModel
         /// <summary>
         /// The small image showing the type of the issue and its severity
         /// </summary>
-        public MySystem.Drawing.Image EWTypeImage { get; set; }
+        public System.Drawing.Image EWTypeImage { get; set; }
 
         /// <summary>
         /// The brief description of the issue 

@@ -1,4 +1,3 @@
-using GR;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,6 +30,21 @@ namespace QuareLia.Rio.ObjectModel
         #endregion
 
         #region Constructors
+
+        /// <summary>
+        /// Initializes a new RIO block. The RIO keyword (e.g. "DEVICE") is both its XML element
+        /// name and its base Id; the BlockType attribute written with it is the given RIO type.
+        /// </summary>
+        public RioBlock(bool forReport, string tagName, string name, string description, RIOBlockTypes rioBlockType,
+            XRioVersions supportedVersion = XRioVersions.Universal)
+        : base(forReport, name, tagName, description, "", "", tagName, supportedVersion)
+        {
+            BlockType = BlockTypes.RIOBlock;
+            RioBlockType = rioBlockType;
+            IsActiveFunction = true;
+
+            SetIDNameDescriptionReadOnly();
+        }
 
         /// <summary>
         /// Initializes a new instance of the <see cref="RioBlock"/> class.
@@ -300,11 +314,11 @@ namespace QuareLia.Rio.ObjectModel
                             // value throws out of LoadXml.
                             if (bool.Parse(attribute.Value) == false)
                             {
-                                EnabledType = EnabledTypes.Disabled;
+                                EnabledType = EnabledTypes.No;
                             }
                             else
                             {
-                                EnabledType = EnabledTypes.Enabled;
+                                EnabledType = EnabledTypes.Yes;
                             }
                             break;
                         case "ActiveFunction":

@@ -130,7 +130,7 @@ namespace QuareLia.Rio.ObjectModel
                         case "Type": break;
                         // bool.Parse throws on anything other than true or false, ignoring case;
                         // an Enabled attribute always replaces any formula-based enabled state.
-                        case "Enabled": var temp = bool.Parse(xAttribute.Value); EnabledType = temp ? EnabledTypes.AlwaysEnable : EnabledTypes.AlwaysDisable; break;
+                        case "Enabled": var temp = bool.Parse(xAttribute.Value); EnabledType = temp ? EnabledTypes.Yes : EnabledTypes.No; break;
                         default: ErrorWarnings.Add(new ErrorWarning("Unknown attribute", TagName, xElement.Name.LocalName, Utilities.GetPath(xElement, "/", false), ErrorWarningTypes.Warning)); break;
                     }
                 }

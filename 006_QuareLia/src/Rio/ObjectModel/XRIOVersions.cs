@@ -1,4 +1,3 @@
-using QuareLia.Messaging;
 using QuareLia.ComponentModel;
 
 namespace QuareLia.Rio.ObjectModel
@@ -16,6 +15,11 @@ namespace QuareLia.Rio.ObjectModel
         /// <summary>
         /// Elvotec XRIO
         /// </summary>
-        Elvotec = 2
+        Elvotec = 2,
+
+        /// <summary>
+        /// XRIO 6.03 (adds the ActiveFunction attribute)
+        /// </summary>
+        Ver603 = 3
     }
 }

@@ -198,7 +198,7 @@ namespace QuareLia.Rio.ObjectModel
             {
                 if (ValueRefList[i].Target == block)
                 {
-                    if (ValueRefList[i].Type == ReferenceTypes.Formula)
+                    if (ValueRefList[i].Type == RioReferenceTypes.Param)
                         return true;
                 }
             }
@@ -217,7 +217,7 @@ namespace QuareLia.Rio.ObjectModel
                 var pbTemp = ValueRefList[i].LinkReferences(block.RootBlock);
                 if (pbTemp != null)
                 {
-                    if (ValueRefList[i].Type == ReferenceTypes.Formula)
+                    if (ValueRefList[i].Type == RioReferenceTypes.Param)
                         listParamTemp.Add(pbTemp);
                 }
                 else
@@ -297,5 +297,4 @@ namespace QuareLia.Rio.ObjectModel
         }
     }
 
-    public enum RioDataTypes { String, Enumeration, Boolean, Integer, Real }
 }

@@ -1,10 +1,8 @@
 using System;
 using System.Xml.Linq;
-using MySystem.Drawing;
+using System.Drawing;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
-using QuareLia.DataManager.DataBases;
-using QuareLia.DataManager.Errors;
 using QuareLia.DataManager;
 
 namespace QuareLia.Rio.ObjectModel
@@ -29,13 +27,13 @@ namespace QuareLia.Rio.ObjectModel
             Multipliers manualMultiplier = Multipliers.NoMultiplier, string unit = "", int digitsAfterDecimal = 2, int engineeringFactor = 4)
         {
             Type = RioDataTypes.Real;
-            Value = new Content(FormatTypes.HasUnitContent, unit, engineeringFactor, digitsAfterDecimal, 
+            Value = new Content(FormatTypes.NoTable_CustomRIO, unit, engineeringFactor, digitsAfterDecimal, 
                 TypeOfTextNumbers.NumberWithoutEmpty, 0, max, min) { ReadAndWriteWhenLink = true };
             // Min and Max are themselves limited only by the sentinel range of -1E16 to 1E16,
             // which the XML writers treat as unbounded.
-            Min = new Content(FormatTypes.HasUnitContent, "XXXXXXXXXX", -1, digitsAfterDecimal, 
+            Min = new Content(FormatTypes.NoTable_CustomRIO, "XXXXXXXXXX", -1, digitsAfterDecimal, 
                 TypeOfTextNumbers.NumberWithoutEmpty, min, 1E16, -1E16);
-            Max = new Content(FormatTypes.HasUnitContent, "XXXXXXXXXX", -1, digitsAfterDecimal,
+            Max = new Content(FormatTypes.NoTable_CustomRIO, "XXXXXXXXXX", -1, digitsAfterDecimal,
                 TypeOfTextNumbers.NumberWithoutEmpty, max, 1E16, -1E16);
             // With automatic multiplier off, unit, engineering factor and accuracy are overridden
             // on value, min and max together so all three display alike.

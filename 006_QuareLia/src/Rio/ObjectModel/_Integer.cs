@@ -19,7 +19,7 @@ namespace QuareLia.Rio.ObjectModel
         {
             Type = RioDataTypes.Integer;
             // The value Content starts at 0; note that its argument order puts max before min.
-            Value = new Content(FormatTypes.Engineering, unit, -1, -1, TypeOfTextNumbers.NumberWithEmptyAndMinusSign, 0d, max, min, false, "na", "na", "", false, Multipliers.NoMultiplier) { ReadAndWriteWhenLink = true };
+            Value = new Content(FormatTypes.Engineering, unit, -1, -1, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0d, max, min, false, "na", "na", "", false, Multipliers.NoMultiplier) { ReadAndWriteWhenLink = true };
             // The Min and Max contents themselves may range over ±1e16.
             Min = new Content(FormatTypes.None, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, min, 1e+16, -1e+16, false, "na", "na", "", false, Multipliers.NoMultiplier);
             Max = new Content(FormatTypes.None, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, max, 1e+16, -1e+16, false, "na", "na", "", false, Multipliers.NoMultiplier);

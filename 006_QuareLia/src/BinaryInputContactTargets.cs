@@ -1,0 +1,78 @@
+using QuareLia.ComponentModel;
+
+namespace QuareLia
+{
+    /// <summary>
+    /// What a binary input is used for. Not_Used is 0, the default of an unassigned input.
+    /// </summary>
+    public enum BinaryInputContactTargets
+    {
+        [EnumDescription("Not Used")]
+        Not_Used = 0,
+        [EnumDescription("Start")]
+        Start,
+        Any_Trip,
+        AuxC,
+        AuxDetect1,
+        AuxO,
+        BI_10,
+        BI_2,
+        BI_9,
+        BinaryInput_100_Analog_Input_Select,
+        BinaryInput_Analog_Input_Select,
+        Binri,
+        Breaker_LoadCurrent,
+        DCN,
+        DCP,
+        EndTest,
+        Ext_Fault,
+        ExternalCoolingFailure,
+        I,
+        In1,
+        Input1,
+        Input10,
+        Input19,
+        Input2,
+        Input3,
+        Input5,
+        Input6,
+        Input7,
+        Input9,
+        L1,
+        L2,
+        L3,
+        MainCB_Open,
+        NONE,
+        NOT_ACTIVE,
+        NO_DEFINITION,
+        NoTarget,
+        NoTriggerListening,
+        None,
+        NotAssigned,
+        Not_In_Use,
+        Null,
+        OFF,
+        Off,
+        PickupContact,
+        Reset,
+        S1_F_greaterthan,
+        S1_F_lessthan,
+        StartImpulse,
+        Start_1a,
+        Start_L1,
+        TestResult,
+        TrPrimWinding2Binary1,
+        Trigger,
+        Trip,
+        TripContact,
+        U_RT,
+        V1_greaterthan,
+        V1_lessthan,
+        _None_,
+        e02_VoltageSec2,
+        e03_VoltagePriBin1,
+        e05_SDCSecVol,
+        e11_VoltagePriBin10,
+        e35_ClampMeter
+    }
+}

@@ -1,0 +1,57 @@
+namespace QuareLia
+{
+    /// <summary>
+    /// Kind of contact a binary input watches. Dry is the default.
+    /// </summary>
+    public enum BinaryInputContactTypes
+    {
+        Dry,
+        Wet,
+        Wet28v,
+        Wet2v,
+        AC_High,
+        AC_Low,
+        Ac188,
+        Ac30,
+        Ac45,
+        BinaryDiff,
+        BinaryLevel,
+        BinarySignalEnded,
+        BreakerContact,
+        COUNTER,
+        Contact,
+        Contact_300v,
+        Contact_30v,
+        Contact_5v,
+        Contact_none,
+        CurrentWithOnePointer,
+        DC24,
+        DC_Demodulator,
+        DryContact,
+        DryIsClosed,
+        Edge,
+        Frequency,
+        N,
+        NDC,
+        NDC2,
+        NO,
+        NONC,
+        NO_NormallyOpened,
+        Normal,
+        Normal_Closed,
+        NormallyOpen,
+        OpenContact,
+        PDC,
+        PotentialFree,
+        Type4,
+        Type5,
+        Voltage_15_30V,
+        Voltage_75_225V,
+        Voltage_High,
+        Voltage_Low,
+        e13_188AC,
+        e15_30AC,
+        e17_Analog05V,
+        e19_2mArh
+    }
+}

@@ -1,0 +1,123 @@
+// Stand-in for Android.Graphics.Drawables of Mono.Android: the abstract Drawable the bindings implement,
+// and the drawables the app makes (colour, gradient, layer, animation list, bitmap). A drawable resource
+// becomes the kind its file is (an animation-list, layer-list or shape XML, else a bitmap).
+using System;
+using System.Xml.Linq;
+using Android.Runtime;
+using Android.StandIn;
+
+namespace Android.Graphics.Drawables
+{
+    [Register("android/graphics/drawable/Drawable", DoNotGenerateAcw = true)]
+    public abstract class Drawable : Java.Lang.Object
+    {
+        protected Drawable() { }
+
+        protected Drawable(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public abstract int Opacity { get; }
+
+        public abstract void Draw(Canvas canvas);
+
+        public abstract void SetAlpha(int alpha);
+
+        public abstract void SetColorFilter(ColorFilter colorFilter);
+
+        /// <summary>The resource this drawable was made from (0 if made in code).</summary>
+        public int ResourceId { get; internal set; }
+
+        /// <summary>The drawable of a resource id; NotFoundException if the app has no such resource (file).</summary>
+        internal static Drawable FromResource(int id)
+        {
+            Drawable d;
+            var kind = ResourceTable.Lookup(id)?.Key;
+            if (kind == "color" || kind == "android:color")
+            {
+                d = new ColorDrawable(new Color(ResourceTable.GetColor(id)));
+                d.ResourceId = id;
+                return d;
+            }
+            string file = ResourceTable.FileOf(id);
+            if (file == null)
+                throw new Android.Content.Res.Resources.NotFoundException("Resource ID #0x" + id.ToString("x")
+                    + (kind == null ? "" : " (" + kind + "/" + ResourceTable.NameOf(id) + ": no file under " + ResourceTable.ResourceDirectory + ")"));
+            string root = file.EndsWith(".xml", StringComparison.OrdinalIgnoreCase) ? XDocument.Load(file).Root.Name.LocalName : null;
+            if (root == "animation-list")
+                d = new AnimationDrawable();
+            else if (root == "layer-list")
+                d = new LayerDrawable(new Drawable[0]);
+            else if (root == "shape")
+                d = new GradientDrawable();
+            else
+                d = new BitmapDrawable(file);
+            d.ResourceId = id;
+            return d;
+        }
+    }
+
+    /// <summary>Base of the stand-in's own drawables: they keep alpha and filter, and draw nothing.</summary>
+    public abstract class PlainDrawable : Drawable
+    {
+        public int Alpha { get; private set; } = 255;
+
+        public override int Opacity => -3;
+
+        public override void Draw(Canvas canvas) { }
+
+        public override void SetAlpha(int alpha) => Alpha = alpha;
+
+        public override void SetColorFilter(ColorFilter colorFilter) { }
+    }
+
+    public class ColorDrawable : PlainDrawable
+    {
+        public ColorDrawable(Color color)
+        {
+            Color = color;
+        }
+
+        public Color Color { get; }
+    }
+
+    /// <summary>An image file of the app's drawables, decoded when first asked for.</summary>
+    public class BitmapDrawable : PlainDrawable
+    {
+        private readonly string file;
+        private Bitmap bitmap;
+
+        internal BitmapDrawable(string file)
+        {
+            this.file = file;
+        }
+
+        public Bitmap Bitmap => bitmap ?? (bitmap = BitmapFactory.DecodeFile(file));
+    }
+
+    public class GradientDrawable : PlainDrawable
+    {
+        public int Color { get; private set; }
+
+        public void SetColor(int argb) => Color = argb;
+    }
+
+    public class LayerDrawable : PlainDrawable
+    {
+        private readonly Drawable[] layers;
+        private readonly int[] insetTop;
+
+        public LayerDrawable(Drawable[] layers)
+        {
+            this.layers = layers ?? new Drawable[0];
+            insetTop = new int[this.layers.Length];
+        }
+
+        public void SetLayerInsetTop(int index, int top) => insetTop[index] = top;
+    }
+
+    public class AnimationDrawable : PlainDrawable
+    {
+        public bool IsRunning { get; private set; }
+
+        public void Start() => IsRunning = true;
+    }
+}

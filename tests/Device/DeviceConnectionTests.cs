@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Xml.Linq;
+using AMProAppLuncherController;
+using QuareLia;
+using QuareLia.DataManager;
+using QuareLia.Global;
+using Xunit;
+
+namespace PelsaTro.Tests
+{
+    /// <summary>
+    /// The device link as the rooms use it: RoomController.Server is
+    /// AppLuncherController.Instance.Communication.AMTDevices[0], and IntercommunicationController
+    /// sends its commands as InterCommunicationCommands names to NotifyRequest_String. The device is
+    /// the stand-in of stubs/Device, started here on a free loopback port.
+    /// </summary>
+    public class DeviceConnectionTests : IDisposable
+    {
+        private readonly List<Process> standIns = new List<Process>();
+
+        private int StartStandIn(string options = "")
+        {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceStandIn.exe");
+            Process standIn = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 0 --version " + Constants.VersionOfSoftwareInt + " " + options)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            standIns.Add(standIn);
+            string line = standIn.StandardOutput.ReadLine();
+            return int.Parse(line.Substring(line.LastIndexOf(':') + 1));
+        }
+
+        private static AMTDeviceController ConnectTo(int port)
+        {
+            LanData lanData = SWS.Settings.AMTDataList[0].LanData;
+            lanData.DeviceIP = "127.0.0.1";
+            lanData.DevicePort = port;
+            AMTDeviceController server = AppLuncherController.Instance.Communication.AMTDevices[0];
+            server.Connect();
+            Assert.True(server.WatingforConnection(10));
+            return server;
+        }
+
+        private static string Request(InterCommunicationCommands command)
+        {
+            return AppLuncherController.Instance.Communication.NotifyRequest_String("test", command.ToString(), "0");
+        }
+
+        /// <summary>What IntercommunicationController.UpdateLiveData_And_TroubleshootConnection reads.</summary>
+        private static AMTDeviceInfo LiveDevice()
+        {
+            CommunicationLiveData liveData = new CommunicationLiveData();
+            liveData.LoadXml(XElement.Parse(Request(InterCommunicationCommands.LiveData)));
+            return liveData.AMTDeviceInfoList[0];
+        }
+
+        private static void WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 100 && !condition(); i++)
+                Thread.Sleep(100);
+            Assert.True(condition());
+        }
+
+        [Fact]
+        public void ConnectRunsTheSyncLoopAndLiveDataFollowsTheLink()
+        {
+            AMTDeviceController server = ConnectTo(StartStandIn());
+
+            // The sync loop reads the IP configuration, then syncs: version and temperature arrive.
+            WaitFor(() => server.RecivePacketData.DeviceVersion == Constants.VersionOfSoftwareInt.ToString() && server.RecivePacketData.TemperatureWithoutDegreee == "25");
+            AMTDeviceInfo device = LiveDevice();
+            Assert.True(device.IsConnected);
+            Assert.False(device.IsBusy);
+
+            Request(InterCommunicationCommands.Disconnect);
+            Assert.False(LiveDevice().IsConnected);
+        }
+
+        [Fact]
+        public void RentMakesTheDeviceBusyAndGiveBackFreesIt()
+        {
+            ConnectTo(StartStandIn());
+
+            Request(InterCommunicationCommands.Rent);
+            Assert.True(LiveDevice().IsBusy);
+            Request(InterCommunicationCommands.GiveBack);
+            Assert.False(LiveDevice().IsBusy);
+        }
+
+        [Fact]
+        public void DeviceErrorInTheSyncReplyReachesRecivePacketData()
+        {
+            // Main error word 1 and P word bit 1 (P_Error_Earth_Connection).
+            AMTDeviceController server = ConnectTo(StartStandIn("--error 1 --error-p 1"));
+
+            WaitFor(() => server.RecivePacketData.Has_Error == 1);
+            Assert.Single(server.RecivePacketData.ErrorsListShow);
+        }
+
+        public void Dispose()
+        {
+            AppLuncherController.Instance.Communication.DisconnectAll();
+            foreach (Process standIn in standIns)
+            {
+                standIn.Kill();
+                standIn.Dispose();
+            }
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using QuareLia;
+using QuareLia.Arithmetic;
+using Xunit;
+
+namespace PelsaTro.Tests
+{
+    // Formulas typed into value fields, XRio scripts and custom overcurrent curves are VB compiled
+    // at run time (VBCodeProvider over 001's MySystem.CodeDom.Compiler, on Roslyn).
+    public class FormulaTests
+    {
+        static Content NewValue(double value = 0)
+        {
+            return new Content(FormatTypes.NoUnit_Double, "", 0, 3, TypeOfTextNumbers.NumberWithoutEmpty, value);
+        }
+
+        [Fact]
+        public void FormulaWithHelperFunctionsIsComputed()
+        {
+            Content c = NewValue();
+            Assert.True(c.TryParse("MAX(2,3)*2 + sqrt(16)"));
+            Assert.Equal(10, c.Value);
+        }
+
+        [Fact]
+        public void StatementsBeforeTheLastColonRunAheadOfTheFormula()
+        {
+            Content c = NewValue();
+            Assert.True(c.TryParse("x1 = 3: x1*x1"));
+            Assert.Equal(9, c.Value);
+        }
+
+        [Fact]
+        public void FormulaThatDoesNotCompileKeepsTheValueAndFlagsAnError()
+        {
+            Content c = NewValue(6);
+            // passes the formula filter, but MAX takes two arguments
+            Assert.False(c.TryParse("MAX(1)"));
+            Assert.True(c.HaveError);
+            Assert.Equal("Please enter correct number or equation", c.ErrorMessage);
+            Assert.Equal(6, c.Value);
+        }
+
+        [Fact]
+        public void CurveScriptGivesOneTimePerMultipleAndInfinityAsINF()
+        {
+            bool successfull;
+            List<string> t = Utilities.Evaluate(null,
+                "Dim Td As Double = 1\r\n" +
+                "Dim result = New List(Of String)\r\n" +
+                "For Each M As Double In New Double() {1, 2, 10}\r\n" +
+                "    result.Add(Td * 0.14 / (pow(M, 0.02) - 1))\r\n" +
+                "Next\r\n" +
+                "return result", out successfull);
+            Assert.True(successfull);
+            Assert.Equal(3, t.Count);
+            Assert.Equal("INF", t[0]);
+            Assert.Equal(0.14 / (Math.Pow(2, 0.02) - 1), double.Parse(t[1]), 6);
+            Assert.Equal(0.14 / (Math.Pow(10, 0.02) - 1), double.Parse(t[2]), 6);
+        }
+    }
+}
