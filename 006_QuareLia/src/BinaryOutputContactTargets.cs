@@ -56,6 +56,7 @@ namespace QuareLia
         Out4,
         e01_PlusOut,
         e02_MinusOut,
-        TestStart
+        TestStart,
+        OperationIndicator
     }
 }

@@ -10,6 +10,9 @@ namespace QuareLia
         Overcurrent = 2,
         Other = 3,
         None,
-        StaticElements
+        StaticElements,
+        ZoomMode_And_Impedance,
+        Meter,
+        ImpedanceView
     }
 }

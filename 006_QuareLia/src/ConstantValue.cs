@@ -627,7 +627,13 @@ namespace QuareLia
         TRWVoltage,
         Vr,
         i456,
-        v123b
+        v123b,
+        IvAm_DI_BU,
+        BinaryOutput,
+        BinaryInput,
+        Amp,
+        AmpInput,
+        Misc
     }
 
     /// <summary>
@@ -673,7 +679,8 @@ namespace QuareLia
         BaseOnSetup,
         InA,
         InV,
-        InstantAnyIndex
+        InstantAnyIndex,
+        MaxAbs
     }
 
     /// <summary>

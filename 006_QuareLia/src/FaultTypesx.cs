@@ -29,7 +29,9 @@ namespace QuareLia
         BG,
         CG,
         A_G_Sym,
-        A_G_Z0_Adaptation
+        A_G_Z0_Adaptation,
+        L1L2L3E,
+        ThreePhaseLoad
     }
 
 

@@ -133,6 +133,7 @@ namespace QuareLia
         UnsignedEditableGrid,
         VABurdenPower,
         VoltageForCal,
-        Engineering
+        Engineering,
+        D
     }
 }

@@ -40,6 +40,7 @@ namespace QuareLia
         SteadyState,
         Load,
         Pickup,
-        DropOff
+        DropOff,
+        Single
     }
 }

@@ -92,5 +92,19 @@ public enum TestState
         ThirdZone,
         DownstreamAndUpstream,
         DownstreamReach,
-        UpstreamReach
+        UpstreamReach,
+        ResetFail,
+        InputFail,
+        NonTripFail,
+        TrippingFail,
+        StartingFail,
+        ExtendedStartingFail,
+        UnwantedTrip,
+        TooEarly,
+        TooLate,
+        Warning1,
+        Warning2,
+        CloseToTolerance,
+        CloseToLimits,
+        Warning3
     }

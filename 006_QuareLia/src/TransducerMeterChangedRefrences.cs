@@ -34,5 +34,7 @@ public enum TransducerMeterChangedRefrences
         TransducerValueChange,
         User,
         CurrentFrag,
-        HardwareChange
+        HardwareChange,
+        All,
+        ApplyToSign
     }

@@ -12,5 +12,9 @@ public enum TypeOfTextNumbers
         Dot,
         OnlyShowWithFiveNumbers,
         Angle,
-        Textremovedomain
+        Textremovedomain,
+        OneColor,
+        Positive,
+        Decimal,
+        Float
     }

@@ -17,7 +17,14 @@ namespace LorroVan.AMProDifferential
     public class AMProDifferentialController : MediumController, IDisposable
     {
         #region Data Members(<Summery>)
-        public double MaxX;
+        /// <summary>
+        /// Curves of the harmonic-restraint characteristic (harmonic room), filled by
+        /// Rio Differential.GenerateHarmonicGraphics: the characteristic and its lower and upper
+        /// tolerance bands. MaxX and the other characteristic curves are the MasterController's.
+        /// </summary>
+        public LineItem MainHarmonicLineItem { get; set; }
+        public LineItem UpBandToleranceHarmonicLineItem { get; set; }
+        public LineItem LowBandToleranceHarmonicLineItem { get; set; }
         #endregion Data Members
 
         #region Constructor & Destructor(<Summery>)
@@ -282,7 +289,7 @@ namespace LorroVan.AMProDifferential
                 tpe.ZoneIndex = 1;
             else
             {
-                // A time outside both windows is marked Wrong and returns false at once, before
+                // A time outside both windows is marked Failed and returns false at once, before
                 // the zone times are set or the state is worked out.
                 tpe.State = TestState.Failed;
                 return false;
@@ -291,7 +298,7 @@ namespace LorroVan.AMProDifferential
             SetPointTimesByZoneIndex(tpe);
             CalculateShotCheckSearchStabilityState(tpe, isOnlineTestResult);
 
-            // True only if the state step ends with Completed; a valid zone alone is not enough.
+            // True only if the state step ends with Passed; a valid zone alone is not enough.
             return tpe.State == TestState.Passed;
         }
 

@@ -409,7 +409,7 @@ namespace LorroVan.AMProDistance
 											// The last shot of the set is taken as the final found
 											// point.
 											DistanceTestPointElement TPE_ActZone = (DistanceTestPointElement)TLE.TestFolks[iFolk].TestPointElements[TLE.TestFolks[iFolk].TestPointElements.Count - 1];
-											// A NumberProcessing format is first reset to Normal,
+											// A plain-number format is first reset to impedance,
 											// then the format is chosen by whether the nominal
 											// magnitude is zero.
 											if (TLE.TestFolks[iFolk].DevReal.FormatType == FormatTypes.NoUnit_Double)

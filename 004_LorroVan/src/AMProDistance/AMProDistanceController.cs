@@ -56,7 +56,7 @@ namespace LorroVan.AMProDistance
         {
             DistanceTestPointElement dtpe = btpe as DistanceTestPointElement;
 
-            // Starts as FAIL when only the main zone may act, otherwise NOT_ASSESSED; the checks
+            // Starts as failed when only the main zone may act, otherwise not tested; the checks
             // below can raise it to PASS.
             dtpe.State = isTestShotAndPassOnlyActInMainZone ? TestState.Failed : TestState.Not_Tested;
             // 1E+16 is compared as the measured "no trip" time: with no zone expected and no trip,

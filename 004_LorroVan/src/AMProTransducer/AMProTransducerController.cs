@@ -116,7 +116,7 @@ namespace LorroVan.AMProTransducer
 
         #region //Constructor And Destructors
 
-        public AMProTransducerController(VccArgumentSwitch vccSwitch = null, NewArgumentParameters newArgument = null, InitialControllerTypes initialControllerType = InitialControllerTypes.None)
+        public AMProTransducerController(VccArgumentSwitch vccSwitch = null, NewArgumentParameters newArgument = null, InitialControllerTypes initialControllerType = InitialControllerTypes.Normal)
             : base(vccSwitch, initialControllerType)
         {
             // The constructor runs the full New initialisation, which goes through the overridden
@@ -219,23 +219,23 @@ namespace LorroVan.AMProTransducer
             {
                 var docSettings = ((ReportDefenitionData)ReportForm).ReportDocumentSettings;
 
-                AddTransducerReportHeader("AMPro Transducer: " + FileName, LevelIncludeNumber.Level0);
+                AddTransducerReportHeader("AMPro Transducer: " + FileName, LevelIncludeNumber.H1);
 
                 //Abstract
                 if (ReportForm.Abstract._checked)
                 {
-                    AddTransducerReportHeader("Abstract: ", LevelIncludeNumber.Level1);
+                    AddTransducerReportHeader("Abstract: ", LevelIncludeNumber.H1);
                     if (ReportForm.Abstract.Test_State._checked)
                     {
-                        AddTransducerReportHeader("Test State: ", LevelIncludeNumber.Level2);
+                        AddTransducerReportHeader("Test State: ", LevelIncludeNumber.H2);
                         if (ReportForm.Abstract.Test_State.Summary)
                         {
-                            AddTransducerReportHeader("Summary", LevelIncludeNumber.Level3);
+                            AddTransducerReportHeader("Summary", LevelIncludeNumber.H3);
                             Test_State_Summary();
                         }
                         if (ReportForm.Abstract.Test_State.Detail)
                         {
-                            AddTransducerReportHeader("Detail", LevelIncludeNumber.Level3);
+                            AddTransducerReportHeader("Detail", LevelIncludeNumber.H3);
                             ___ReportForm_Abstract_Test_State_Detail();
                         }
                     }
@@ -245,7 +245,7 @@ namespace LorroVan.AMProTransducer
                     // cases group are all checked.
                     if (dateAndTime._checked && dateAndTime.Format_Type._checked && dateAndTime.Cases._checked)
                     {
-                        AddTransducerReportHeader("Date and Time", LevelIncludeNumber.Level2);
+                        AddTransducerReportHeader("Date and Time", LevelIncludeNumber.H2);
                         ___ReportForm_Abstract_Date_and_Time(dateAndTime.Format_Type._checked, dateAndTime.Format_Type.Persian, dateAndTime.Format_Type.Christian,
                             dateAndTime.Cases._checked, dateAndTime.Cases.Start_Date_and_Time, dateAndTime.Cases.End_Date_and_Time, dateAndTime.Cases.Time_Elapsed, dateAndTime.Cases.Report_Date_and_Time);
                     }
@@ -253,7 +253,7 @@ namespace LorroVan.AMProTransducer
                         ___ReportForm_Abstract_Location(docSettings.ReportIncludeNumber);
                     if (ReportForm.Abstract.Test_Module)
                     {
-                        AddTransducerReportHeader("Test Module", LevelIncludeNumber.Level2);
+                        AddTransducerReportHeader("Test Module", LevelIncludeNumber.H2);
                         ___ReportForm_Abstract_Test_Module(docSettings.ShowBorder);
                     }
                     if (ReportForm.Abstract.Comment)
@@ -266,44 +266,44 @@ namespace LorroVan.AMProTransducer
                 //Test Object - General Data
                 if (ReportForm.Test_Object___General_Data._checked)
                 {
-                    AddTransducerReportHeader("Test Object - General Data: ", LevelIncludeNumber.Level1);
+                    AddTransducerReportHeader("Test Object - General Data: ", LevelIncludeNumber.H1);
                     var deviceSettings = ReportForm.Test_Object___General_Data.Device_Settings;
                     if (deviceSettings._checked)
                     {
-                        AddTransducerReportHeader("Device Settings: ", LevelIncludeNumber.Level2);
+                        AddTransducerReportHeader("Device Settings: ", LevelIncludeNumber.H2);
                         if (deviceSettings.Substation_Bay)
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Substation_Bay();
                         if (deviceSettings.Device)
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Device();
                         if (deviceSettings.Nominal_Value)
                         {
-                            AddTransducerReportHeader("Nominal Value", LevelIncludeNumber.Level3);
+                            AddTransducerReportHeader("Nominal Value", LevelIncludeNumber.H3);
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Nominal_Value();
                         }
                         if (deviceSettings.Residual_Voltage_Current_Factors)
                         {
-                            AddTransducerReportHeader("Residual Voltage/Current Factors", LevelIncludeNumber.Level3);
+                            AddTransducerReportHeader("Residual Voltage/Current Factors", LevelIncludeNumber.H3);
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Residual_Voltage_Current_Factors();
                         }
                         if (deviceSettings.Limits)
                         {
-                            AddTransducerReportHeader("Limits", LevelIncludeNumber.Level3);
+                            AddTransducerReportHeader("Limits", LevelIncludeNumber.H3);
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Limits();
                         }
                         if (deviceSettings.Debounce_Deglitch_Filters)
                         {
-                            AddTransducerReportHeader("Debounce/Deglitch Filters", LevelIncludeNumber.Level3);
+                            AddTransducerReportHeader("Debounce/Deglitch Filters", LevelIncludeNumber.H3);
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Debounce_Deglitch_Filters();
                         }
                         if (deviceSettings.Overload_Detection)
                         {
-                            AddTransducerReportHeader("Overload Detection", LevelIncludeNumber.Level3);
+                            AddTransducerReportHeader("Overload Detection", LevelIncludeNumber.H3);
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Overload_Detection();
                         }
                     }
                     if (ReportForm.Test_Object___General_Data.Other_RIO_Functions)
                     {
-                        AddTransducerReportHeader("Other RIO Functions", LevelIncludeNumber.Level2);
+                        AddTransducerReportHeader("Other RIO Functions", LevelIncludeNumber.H2);
                         ___ReportForm_Test_Object___General_Data_Other_RIO_Functions();
                     }
                 }
@@ -313,42 +313,42 @@ namespace LorroVan.AMProTransducer
                 {
                     // This header takes its numbering flag from the global report document
                     // settings, not from this report form's own settings as the other headers do.
-                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader("Test Object - Transducer Parameters", LevelIncludeNumber.Level1, Global.SWS.Settings.ReportSettingsPackage.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader("Test Object - Transducer Parameters", LevelIncludeNumber.H1, Global.SWS.Settings.ReportSettingsPackage.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     ___ReportForm_Test_Object___Transducer_Parameters();
                 }
 
                 //Hardware Configuration
                 if (ReportForm.Hardware_Configuration._checked)
                 {
-                    AddTransducerReportHeader("Hardware Configuration: ", LevelIncludeNumber.Level1);
+                    AddTransducerReportHeader("Hardware Configuration: ", LevelIncludeNumber.H1);
                     if (ReportForm.Hardware_Configuration.Test_Equipment)
                     {
-                        AddTransducerReportHeader("Test Equipment", LevelIncludeNumber.Level2);
+                        AddTransducerReportHeader("Test Equipment", LevelIncludeNumber.H2);
                         ___ReportForm_Hardware_Configuration_Test_Equipment();
                     }
                     if (ReportForm.Hardware_Configuration.Hardware_Check)
                     {
-                        AddTransducerReportHeader("Hardware Check", LevelIncludeNumber.Level2);
+                        AddTransducerReportHeader("Hardware Check", LevelIncludeNumber.H2);
                         ___ReportForm_Hardware_Configuration_Hardware_Check();
                     }
                     if (ReportForm.Hardware_Configuration.Analog_Outputs)
                     {
-                        AddTransducerReportHeader("Analog Outputs", LevelIncludeNumber.Level2);
+                        AddTransducerReportHeader("Analog Outputs", LevelIncludeNumber.H2);
                         ___ReportForm_Hardware_Configuration_Analog_Outputs();
                     }
                     if (ReportForm.Hardware_Configuration.Binary_Analog_Inputs)
                     {
-                        AddTransducerReportHeader("Binary/Analog Inputs", LevelIncludeNumber.Level2);
+                        AddTransducerReportHeader("Binary/Analog Inputs", LevelIncludeNumber.H2);
                         ___ReportForm_Hardware_Configuration_Binary_Analog_Inputs();
                     }
                     if (ReportForm.Hardware_Configuration.Binary_Outputs)
                     {
-                        AddTransducerReportHeader("Binary Outputs", LevelIncludeNumber.Level2);
+                        AddTransducerReportHeader("Binary Outputs", LevelIncludeNumber.H2);
                         ___ReportForm_Hardware_Configuration_Binary_Outputs();
                     }
                     if (ReportForm.Hardware_Configuration.Analog_DC_Input)
                     {
-                        AddTransducerReportHeader("Analog DC Input", LevelIncludeNumber.Level2);
+                        AddTransducerReportHeader("Analog DC Input", LevelIncludeNumber.H2);
                         ___ReportForm_Hardware_Configuration_Analog_DC_Input();
                     }
                 }
@@ -356,17 +356,17 @@ namespace LorroVan.AMProTransducer
                 //Linked XRIO References
                 if (ReportForm.Linked_XRIO_References)
                 {
-                    AddTransducerReportHeader("Linked XRIO References", LevelIncludeNumber.Level1);
+                    AddTransducerReportHeader("Linked XRIO References", LevelIncludeNumber.H1);
                     ___ReportForm_Linked_XRIO_References();
                 }
 
                 //Test Settings
                 if (ReportForm.Test_Settings._checked)
                 {
-                    AddTransducerReportHeader("Test Settings: ", LevelIncludeNumber.Level1);
+                    AddTransducerReportHeader("Test Settings: ", LevelIncludeNumber.H1);
                     if (ReportForm.Test_Settings.Times)
                     {
-                        AddTransducerReportHeader("Times", LevelIncludeNumber.Level2);
+                        AddTransducerReportHeader("Times", LevelIncludeNumber.H2);
                         ___ReportForm_Test_Settings_Times();
                     }
                 }
@@ -374,12 +374,12 @@ namespace LorroVan.AMProTransducer
                 //Test Results
                 if (ReportForm.Test_Results._checked)
                 {
-                    AddTransducerReportHeader("Test Results: ", LevelIncludeNumber.Level1);
+                    AddTransducerReportHeader("Test Results: ", LevelIncludeNumber.H1);
                     if (ReportForm.Test_Results.Shot_Test._checked)
                         __________ShotTable_SignalView_Impedance();
                     if (ReportForm.Test_Results.DC_Power_Graph)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader("DC Power Graph", LevelIncludeNumber.Level2, Global.SWS.Settings.ReportSettingsPackage.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader("DC Power Graph", LevelIncludeNumber.H2, Global.SWS.Settings.ReportSettingsPackage.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         ___ReportForm_Test_Results_DC_Power_Graph();
                     }
                 }
@@ -503,7 +503,7 @@ namespace LorroVan.AMProTransducer
             // The saved column visibility is loaded only when the table itself is requested.
             if (shotTest.Table) GetActiveColumnsOfDtblShot();
 
-            AddTransducerReportHeader("Shot Test: ", LevelIncludeNumber.Level2);
+            AddTransducerReportHeader("Shot Test: ", LevelIncludeNumber.H2);
 
             // The "Shot Test" header is written before this check. When none of table, signal view
             // or impedance plane is selected, the section stays as a bare heading.
@@ -513,7 +513,7 @@ namespace LorroVan.AMProTransducer
             {
                 if (DtblShot[faultType].Rows.Count == 0) continue;
 
-                AddTransducerReportHeader("Shot Test: Input Quantity " + ((TransducerFaultTypes)faultType).GetDescription(), LevelIncludeNumber.Level3);
+                AddTransducerReportHeader("Shot Test: Input Quantity " + ((TransducerFaultTypes)faultType).GetDescription(), LevelIncludeNumber.H3);
 
                 if (shotTest.Table)
                 {
@@ -560,7 +560,7 @@ namespace LorroVan.AMProTransducer
                 if (shotTest.Signal_view)
                     for (int r = 0; r < DtblShot[faultType].Rows.Count; r++)
                     {
-                        AddTransducerReportHeader("Signal view of Row: " + r.ToString(), LevelIncludeNumber.Level5);
+                        AddTransducerReportHeader("Signal view of Row: " + r.ToString(), LevelIncludeNumber.H5);
                         // The signal view images are looked up by the key "Shot{faultType}_{row}".
                         // For example, row 2 of fault type 1 uses "Shot1_2", so the images must be
                         // saved under the same scheme.
@@ -690,12 +690,12 @@ namespace LorroVan.AMProTransducer
         {
             base.InitDataSourcesAndVariables();
 
-            AbsoluteSearchResolution.FormatType = FormatTypes.A;
+            AbsoluteSearchResolution.FormatType = FormatTypes.Current;
             AbsoluteSearchResolution.Value = 0.5;
-            RelativeSearchResolution.FormatType = FormatTypes.Per;
-            SearchInterval.FormatType = FormatTypes.A;
+            RelativeSearchResolution.FormatType = FormatTypes.Percent;
+            SearchInterval.FormatType = FormatTypes.Current;
             SearchInterval.Value = 0.2;
-            ILoadAmplitude.FormatType = FormatTypes.A;
+            ILoadAmplitude.FormatType = FormatTypes.Current;
 
             // One table is created per fault type, named "DTBLShot0", "DTBLShot1" and so on. Every
             // table gets the same columns in the same order.
@@ -806,9 +806,9 @@ namespace LorroVan.AMProTransducer
                 HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target = AnalogOutputV.F;
                 HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[4].Target = AnalogOutputV.F;
                 HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[5].Target = AnalogOutputV.F;
-                HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.Il1;
-                HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.Il2;
-                HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.Il3;
+                HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.IL1;
+                HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.IL2;
+                HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.IL3;
                 HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.F;
                 HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.F;
                 HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.F;
@@ -819,9 +819,9 @@ namespace LorroVan.AMProTransducer
                 HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Label = AnalogOutputV.F.GetDescription();
                 HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[4].Label = AnalogOutputV.F.GetDescription();
                 HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[5].Label = AnalogOutputV.F.GetDescription();
-                HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Label = AnalogOutputI.Il1.GetDescription();
-                HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Label = AnalogOutputI.Il2.GetDescription();
-                HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Label = AnalogOutputI.Il3.GetDescription();
+                HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Label = AnalogOutputI.IL1.GetDescription();
+                HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Label = AnalogOutputI.IL2.GetDescription();
+                HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Label = AnalogOutputI.IL3.GetDescription();
                 HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Label = AnalogOutputI.F.GetDescription();
                 HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Label = AnalogOutputI.F.GetDescription();
                 HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Label = AnalogOutputI.F.GetDescription();
@@ -847,13 +847,13 @@ namespace LorroVan.AMProTransducer
                 // Only binary output 0 is used, as the operation indicator; outputs 1 to 3 are set
                 // to None.
                 HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.OperationIndicator;
-                HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.None;
-                HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.None;
-                HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.None;
+                HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.Not_Used;
+                HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.Not_Used;
+                HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.Not_Used;
                 HardwareData.BinaryOutputConfig.ContactDataList[0].Label = BinaryOutputContactTargets.OperationIndicator.GetDescription();
-                HardwareData.BinaryOutputConfig.ContactDataList[1].Label = BinaryOutputContactTargets.None.GetDescription();
-                HardwareData.BinaryOutputConfig.ContactDataList[2].Label = BinaryOutputContactTargets.None.GetDescription();
-                HardwareData.BinaryOutputConfig.ContactDataList[3].Label = BinaryOutputContactTargets.None.GetDescription();
+                HardwareData.BinaryOutputConfig.ContactDataList[1].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
+                HardwareData.BinaryOutputConfig.ContactDataList[2].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
+                HardwareData.BinaryOutputConfig.ContactDataList[3].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
             }
 
             HardwareData.ShowActualValue = true;
@@ -959,7 +959,7 @@ namespace LorroVan.AMProTransducer
             Prefault.AddFrag(PreFaultFirstFrag);
             //Update TriggerSetting For Pre-Fault Frame
             Prefault.TriggerSetting.TimeOut.Value = 0.1;
-            Prefault.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.Timeout;
+            Prefault.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut;
 
             //Fault
             _Frame Fault = new _Frame("Fault", XRioData, HardwareData, GlobalSetting, CharacteristicViewData);
@@ -973,7 +973,7 @@ namespace LorroVan.AMProTransducer
             //TriggerSetting for Fault frame
             Fault.TriggerSetting.TimeOut.Value = 1.5;
             Fault.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.Trippingoutput;
-            Fault.TriggerSetting.Conditions[0] = QuareLia.DataManager.Trigger.TriggerConditions.OnOrOff;
+            Fault.TriggerSetting.Conditions[0] = QuareLia.DataManager.Trigger.TriggerConditions._0110;
             Fault.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME");
 
             //Update VectorView
@@ -986,7 +986,7 @@ namespace LorroVan.AMProTransducer
                     VectorViewData[TabPage][channel].txt_A = 0.0000001;
                 }
 
-            FaultFirstFrag.UpdateValue(null, false, TransducerMeterChangedRefrences.AllThing);
+            FaultFirstFrag.UpdateValue(null, false, TransducerMeterChangedRefrences.All);
             //Second Frag
             _BaseFrag FaultSecondFrag = new _BaseFrag(XRioData, HardwareData, GlobalSetting, false);
             Fault.AddFrag(FaultSecondFrag);
@@ -1003,7 +1003,7 @@ namespace LorroVan.AMProTransducer
             PostFault.AddFrag(PostFaultFirstFrag);
             //Update TriggerSetting For Post-Fault Frame
             PostFault.TriggerSetting.TimeOut.Value = 0.1;
-            PostFault.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.Timeout;
+            PostFault.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut;
 
             #region //Initial Magnetic
             // The cursor and final test info are loaded only after all frames and frags exist, so
@@ -1107,7 +1107,7 @@ namespace LorroVan.AMProTransducer
             MagneticCursor = new TransducerTestPointElement(XRioData, HardwareData, GlobalSetting, 0);
 
             MagneticCursor.Label = "Magnetic Cursor";
-            MagneticCursor.LineItem = new LineItem("", new double[1] { 0 }, new double[1] { 0 }, Color.Magenta, SymbolType.Plus, 12, false);
+            MagneticCursor.LineItem = ZedGraphHelpers.NewLineItem("", new double[1] { 0 }, new double[1] { 0 }, Color.Magenta, SymbolType.Plus, 12, false);
             MagneticCursor.LineItem.Symbol.IsAntiAlias = true;
         }
 
@@ -1277,7 +1277,7 @@ namespace LorroVan.AMProTransducer
 
             // The stored shot is a new element built from the given point, so later cursor edits
             // do not change the table row.
-            TransducerTestPointElement newTpe = new TransducerTestPointElement(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, TestTypes.PointTest);
+            TransducerTestPointElement newTpe = new TransducerTestPointElement(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, TestTypes.Shot);
             newTpe.Copy(orgTpe);
 
             CalcShotPointValues(test, newTpe);
@@ -1346,7 +1346,7 @@ namespace LorroVan.AMProTransducer
         {
             TransducerTestPointElement orgTpe = (tpe as TransducerTestPointElement);
 
-            TransducerTestPointElement newTpe = new TransducerTestPointElement(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, TestTypes.PointTest);
+            TransducerTestPointElement newTpe = new TransducerTestPointElement(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, TestTypes.Shot);
             // The details are copied through an XML round trip. Unlike AddShotTest, only Details
             // is carried over, not the rest of the point.
             newTpe.Details.LoadXml(orgTpe.Details.GetXml());
@@ -1523,7 +1523,7 @@ namespace LorroVan.AMProTransducer
 
         public override void UpdateGraphVisibility(int faultTypeVisibility, TestTypes testType)
         {
-            if (testType == TestTypes.PointTest)
+            if (testType == TestTypes.Shot)
             {
                 if (RioData.Transducer.Function((TransducerFunctionTypes)faultTypeVisibility) != null)
                 {
@@ -1557,10 +1557,10 @@ namespace LorroVan.AMProTransducer
 
                 for (int i = 0; i < FaultTypeCount; i++)
                     for (int j = 0; j < DtblShot[i].Rows.Count; j++)
-                        ((BaseTestPointElement)DtblShot[i].Rows[j][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()]).IsVisible = faultTypeVisibility == i && testType == TestTypes.PointTest && CharacteristicViewData.ImpShow_Tests_Shots;
+                        ((BaseTestPointElement)DtblShot[i].Rows[j][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()]).IsVisible = faultTypeVisibility == i && testType == TestTypes.Shot && CharacteristicViewData.ImpShow_Tests_Shots;
             }
 
-            if (testType == TestTypes.PointTest)
+            if (testType == TestTypes.Shot)
             {
                 // The cursor is hidden while a report is generated.
                 MagneticCursor.IsVisible = !ForReport;
@@ -1815,7 +1815,7 @@ namespace LorroVan.AMProTransducer
                                             // its marker and row are built.
                                             UpdateTest(testHolder, tpe);
                                             ErrorWarnings.AddRange(tpe.ErrorWarnings);
-                                            tpe.LineItem = new LineItem("", new double[1] { tpe.Position.X }, new double[1] { tpe.Position.Y }, Color.Gray, SymbolType.Circle, 10, false);
+                                            tpe.LineItem = ZedGraphHelpers.NewLineItem("", new double[1] { tpe.Position.X }, new double[1] { tpe.Position.Y }, Color.Gray, SymbolType.Circle, 10, false);
                                             tpe.LineItem.Label.Text = this.ToString();
 
                                             DataRow dr = DtblShot[FaultType].NewRow();

@@ -302,7 +302,7 @@ namespace LorroVan.AMProVIStarting
 			// Code that reads columns by position depends on this order.
 			foreach (DataTable current in this.DtblShot)
 			{
-				current.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+				current.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
 				current.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
 				current.Columns.Add(MutualShotCheckSearchTableColumnNames.colVoltage.ToString(), typeof(object));
 				current.Columns.Add(MutualShotCheckSearchTableColumnNames.colCurrent.ToString(), typeof(object));
@@ -312,7 +312,7 @@ namespace LorroVan.AMProVIStarting
 			}
 			foreach (DataTable current2 in this.DtblCheck)
 			{
-				current2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+				current2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
 				current2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
 				current2.Columns.Add(MutualShotCheckSearchTableColumnNames.colVoltage.ToString(), typeof(object));
 				current2.Columns.Add(MutualShotCheckSearchTableColumnNames.colCurrent.ToString(), typeof(object));
@@ -324,7 +324,7 @@ namespace LorroVan.AMProVIStarting
 			}
 			foreach (DataTable current3 in this.DtblSearch)
 			{
-				current3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+				current3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
 				current3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
 				current3.Columns.Add(MutualShotCheckSearchTableColumnNames.colVoltage.ToString(), typeof(object));
 				current3.Columns.Add(MutualShotCheckSearchTableColumnNames.colCurrent.ToString(), typeof(object));

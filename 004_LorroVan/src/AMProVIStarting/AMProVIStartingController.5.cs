@@ -19,10 +19,12 @@ namespace LorroVan.AMProVIStarting
             var stackTrace = "AMProVIStartingController";
             try
             {
-                // The tag this controller writes and two alternative root names are all accepted.
+                // The tag this controller writes, the name files were once written under and two
+                // alternative root names are all accepted.
                 // The same string also tags every error raised in this method, so renaming it
                 // changes both the accepted root and the error source.
                 if (xElement.Name == stackTrace ||
+                    xElement.Name == "DorvaVioVIStartingController" ||
                     xElement.Name == "AMTVIStarting" ||
                     xElement.Name == "AMTDifferential")
                 {
@@ -93,7 +95,7 @@ namespace LorroVan.AMProVIStarting
                                             ErrorWarnings.AddRange(tppShot.ErrorWarnings);
                                             // This default gray circle of size 10 is what any
                                             // state not matched by the switch below keeps.
-                                            tppShot.LineItem = new LineItem("",
+                                            tppShot.LineItem = ZedGraphHelpers.NewLineItem("",
                                                 new double[] { tppShot.Position.X },
                                                 new double[] { tppShot.Position.Y },
                                                 System.Drawing.Color.Gray, SymbolType.Circle, 10, false);
@@ -202,7 +204,7 @@ namespace LorroVan.AMProVIStarting
                                                     // type, and that null is handed to UpdateTest as is.
                                                     var vistpp = tpp as VIStartingTestPointElement;
                                                     UpdateTest(oldTest, vistpp);
-                                                    tpp.LineItem = new LineItem("", new[] { tpp.Position.X }, new[] { tpp.Position.Y }, System.Drawing.Color.Gray, SymbolType.Circle, 10, false);
+                                                    tpp.LineItem = ZedGraphHelpers.NewLineItem("", new[] { tpp.Position.X }, new[] { tpp.Position.Y }, System.Drawing.Color.Gray, SymbolType.Circle, 10, false);
                                                     switch (tpp.State)
                                                     {
                                                         case TestState.Not_Tested:
@@ -291,7 +293,7 @@ namespace LorroVan.AMProVIStarting
                                                     var tppTemp = tplTemp.TestFolks[tf].TestPointElements[tpp];
                                                     var viTppTemp = tppTemp as VIStartingTestPointElement;
                                                     UpdateTest(oldTest, viTppTemp);
-                                                    tppTemp.LineItem = new LineItem("", new[] { tppTemp.Position.X }, new[] { tppTemp.Position.Y }, System.Drawing.Color.Gray, SymbolType.Circle, 10, false);
+                                                    tppTemp.LineItem = ZedGraphHelpers.NewLineItem("", new[] { tppTemp.Position.X }, new[] { tppTemp.Position.Y }, System.Drawing.Color.Gray, SymbolType.Circle, 10, false);
                                                     switch (tppTemp.State)
                                                     {
                                                         case TestState.Not_Tested:

@@ -356,8 +356,8 @@ namespace LorroVan.AMProVIStarting
                     {
                         Add_Data_To_Array(Utilities.ReportAddHeader("Final Shots: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
-                        // Cursor data has no heading here, while Signal View below gets a Level3
-                        // heading under the Level2 "Final Shots".
+                        // Cursor data has no heading here, while Signal View below gets an H3
+                        // heading under the H2 "Final Shots".
                         if (ReportForm.Test_Results.Final_Shots.Cursor_Data == true)
                         {
                             ___ReportForm_Test_Results_Final_Shots_Cursor_Data();

@@ -8,21 +8,13 @@ using System.Drawing;
 using QuareLia.ComponentModel;
 using QuareLia;
 using QuareLia.DataManager;
-using QuareLia.DataManager.ConectorFactory;
 using QuareLia.DataManager.MeterReport;
-using QuareLia.DataManager.Trigger;
+using static QuareLia.DataManager.Trigger;
 using QuareLia.Arithmetic;
-using QuareLia.FTTS;
 using QuareLia.Extra;
-using QuareLia.LineResult;
-using QuareLia.Report;
 using QuareLia.Rio;
-using QuareLia.UI;
 using LorroVan.Medium;
-using LorroVan.Yangizeh;
-using DorvaVioCommunication;
 using LorroVan.Properties;
-using MySystem.Drawing;
 
 namespace LorroVan.DorvaVioMeter
 {
@@ -36,8 +28,8 @@ namespace LorroVan.DorvaVioMeter
         public override void InitReport(bool byTemplate)
         {
             base.InitReport(byTemplate);
-            ReportSettings = (byTemplate ? (Global.SWS.Settings.ReportSettingsPackage.MeterReportSettings).Clone() as ReportSettings : new MeterReportSettings(ReportAndSettingTypes.DorvaVioMeter));
-            InternalReportSettings = (byTemplate ? (Global.SWS.Settings.ReportSettingsPackage.MeterReportSettings).Clone() as ReportSettings : new MeterReportSettings(ReportAndSettingTypes.DorvaVioMeter));
+            ReportSettings = (byTemplate ? (Global.SWS.Settings.ReportSettingsPackage.MeterReportSettings).Clone() as ReportSettings : new MeterReportSettings(ReportAndSettingTypes.Meter));
+            InternalReportSettings = (byTemplate ? (Global.SWS.Settings.ReportSettingsPackage.MeterReportSettings).Clone() as ReportSettings : new MeterReportSettings(ReportAndSettingTypes.Meter));
         }
 
         /// <summary>
@@ -45,9 +37,9 @@ namespace LorroVan.DorvaVioMeter
         /// null when the stored form is of another type, and GenerateHTML would then throw on its
         /// first access.
         /// </summary>
-        public DorvaVioMeterReportDefenitionData ReportForm
+        public AMProMeterReportDefenitionData ReportForm
         {
-            get { return ReportSettings.ReportForm as DorvaVioMeterReportDefenitionData; }
+            get { return ReportSettings.ReportForm as AMProMeterReportDefenitionData; }
             set
             {
                 ReportSettings.ReportForm = value;
@@ -70,24 +62,24 @@ namespace LorroVan.DorvaVioMeter
             // HtmlData already holds is returned.
             if (ReportForm._checked)
             {
-                Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"DorvaVio Meter: " + FileName, LevelIncludeNumber.Subtitle, ReportForm.ReportDocumentSettings.ReportIncludeNumber,ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"DorvaVio Meter: " + FileName, LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber,ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                 if (ReportForm.Abstract._checked)
                 {
-                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Abstract: ", LevelIncludeNumber.Subtitle1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Abstract: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     if (ReportForm.Abstract.Test_State._checked)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test State: ", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test State: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         if (ReportForm.Abstract.Test_State.Summary)
                         {
-                            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Summary", LevelIncludeNumber.Subtitle3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Summary", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             Test_State_Summary();
                         }
 
                         if (ReportForm.Abstract.Test_State.Detail)
                         {
-                            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Detail", LevelIncludeNumber.Subtitle3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Detail", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Abstract_Test_State_Detail();
                         }
@@ -103,7 +95,7 @@ namespace LorroVan.DorvaVioMeter
                             if (ReportForm.Abstract.Date_and_Time.Cases._checked)
                             {
 
-                                Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Date and Time", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Date and Time", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                                 ___ReportForm_Abstract_Date_and_Time(ReportForm.Abstract.Date_and_Time.Format_Type._checked, ReportForm.Abstract.Date_and_Time.Format_Type.Persian, ReportForm.Abstract.Date_and_Time.Format_Type.Christian, ReportForm.Abstract.Date_and_Time.Cases._checked, ReportForm.Abstract.Date_and_Time.Cases.Start_Date_and_Time, ReportForm.Abstract.Date_and_Time.Cases.End_Date_and_Time, ReportForm.Abstract.Date_and_Time.Cases.Time_Elapsed, ReportForm.Abstract.Date_and_Time.Cases.Report_Date_and_Time);
                 
@@ -123,7 +115,7 @@ namespace LorroVan.DorvaVioMeter
 
                     if (ReportForm.Abstract.Test_Module)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test Module", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test Module", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Abstract_Test_Module(ReportForm.ReportDocumentSettings.ShowBorder);
                     }
@@ -141,11 +133,11 @@ namespace LorroVan.DorvaVioMeter
 
                 if (ReportForm.Test_Object___General_Data._checked)
                 {
-                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test Object - General Data: ", LevelIncludeNumber.Subtitle1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test Object - General Data: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     if (ReportForm.Test_Object___General_Data.Device_Settings._checked)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Device Settings: ", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Device Settings: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Substation_Bay)
                         {
@@ -157,31 +149,31 @@ namespace LorroVan.DorvaVioMeter
                         }
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Nominal_Value)
                         {
-                            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Nominal Value", LevelIncludeNumber.Subtitle3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Nominal Value", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Nominal_Value();
                         }
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Residual_Voltage_Current_Factors)
                         {
-                            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Residual Voltage/Current Factors", LevelIncludeNumber.Subtitle3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Residual Voltage/Current Factors", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Residual_Voltage_Current_Factors();
                         }
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Limits)
                         {
-                            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Limits", LevelIncludeNumber.Subtitle3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Limits", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Limits();
                         }
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Debounce_Deglitch_Filters)
                         {
-                            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Debounce/Deglitch Filters", LevelIncludeNumber.Subtitle3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Debounce/Deglitch Filters", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Debounce_Deglitch_Filters();
                         }
                         if (ReportForm.Test_Object___General_Data.Device_Settings.Overload_Detection)
                         {
-                            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Overload Detection", LevelIncludeNumber.Subtitle3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Overload Detection", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                             ___ReportForm_Test_Object___General_Data_Device_Settings_Overload_Detection();
                         }
@@ -189,7 +181,7 @@ namespace LorroVan.DorvaVioMeter
 
                     if (ReportForm.Test_Object___General_Data.Other_RIO_Functions)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Other RIO Functions", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Other RIO Functions", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Object___General_Data_Other_RIO_Functions();
                     }
@@ -198,47 +190,47 @@ namespace LorroVan.DorvaVioMeter
                 // This section adds only its heading and no body.
                 if (ReportForm.Test_Object___Meter_Parameters)
                 {
-                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test Object - Meter Parameters: ", LevelIncludeNumber.Subtitle1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test Object - Meter Parameters: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                 }
 
                 if (ReportForm.Hardware_Configuration._checked)
                 {
-                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Hardware Configuration: ", LevelIncludeNumber.Subtitle1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Hardware Configuration: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     if (ReportForm.Hardware_Configuration.Test_Equipment)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test Equipment", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test Equipment", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Test_Equipment();
                     }
                     if (ReportForm.Hardware_Configuration.Hardware_Check)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Hardware Check", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Hardware Check", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Hardware_Check();
                     }
                     if (ReportForm.Hardware_Configuration.Analog_Outputs)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Analog Outputs", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Analog Outputs", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Analog_Outputs();
                     }
                     if (ReportForm.Hardware_Configuration.Binary_Analog_Inputs)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Binary/Analog Inputs", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Binary/Analog Inputs", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Binary_Analog_Inputs();
                     }
                     if (ReportForm.Hardware_Configuration.Binary_Outputs)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Binary Outputs", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Binary Outputs", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Binary_Outputs();
                     }
                     if (ReportForm.Hardware_Configuration.Analog_DC_Input)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Analog DC Input", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Analog DC Input", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Hardware_Configuration_Analog_DC_Input();
                     }
@@ -246,36 +238,36 @@ namespace LorroVan.DorvaVioMeter
 
                 if (ReportForm.Linked_XRIO_References)
                 {
-                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Linked XRIO References", LevelIncludeNumber.Subtitle1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Linked XRIO References", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     ___ReportForm_Linked_XRIO_References();
                 }
 
                 if (ReportForm.Test_Settings._checked)
                 {
-                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test Settings: ", LevelIncludeNumber.Subtitle1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test Settings: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     if (ReportForm.Test_Settings.Test_model)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test model", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test model", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Settings_Test_model();
                     }
                     if (ReportForm.Test_Settings.Fault_Inception)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Fault Inception", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Fault Inception", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Settings_Fault_Inception();
                     }
                     if (ReportForm.Test_Settings.Times)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Times", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Times", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Settings_Times();
                     }
                     if (ReportForm.Test_Settings.Other)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Other", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Other", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Settings_Other();
                     }
@@ -286,7 +278,7 @@ namespace LorroVan.DorvaVioMeter
                     }
                     if (ReportForm.Test_Settings.Trigger_Details)
                     {
-                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Trigger Details", LevelIncludeNumber.Subtitle2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                        Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Trigger Details", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                         ___ReportForm_Test_Settings_Trigger_Details();
                     }
@@ -294,7 +286,7 @@ namespace LorroVan.DorvaVioMeter
 
                 if (ReportForm.Test_Results._checked)
                 {
-                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test Results: ", LevelIncludeNumber.Subtitle1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test Results: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                     // Shot results are the only result type written, and the method called for
                     // them has an empty body.
@@ -397,6 +389,17 @@ namespace LorroVan.DorvaVioMeter
 
         public bool RequireOneAdditionalPulseInTheCreepTest { get; set; }
 
+        /// <summary>
+        /// Test conditions written into the meter test file (made in InitialData).
+        /// </summary>
+        public Content WarmUpTime { get; set; }
+
+        public Content StartUpTime { get; set; }
+
+        public Content AmbientTemp { get; set; }
+
+        public Content RelHumidity { get; set; }
+
         #endregion
 
 
@@ -436,7 +439,7 @@ namespace LorroVan.DorvaVioMeter
         {
             if (GlobalSetting == null)
             {
-                GlobalSetting = byTemplate ? Global.SWS.Settings.GlobalSettingsPackage.MeterGlobalSettings.Clone() as GlobalSetting : new GlobalSetting(ReportAndSettingTypes.DorvaVioMeter);
+                GlobalSetting = byTemplate ? Global.SWS.Settings.GlobalSettingsPackage.MeterGlobalSettings.Clone() as GlobalSetting : new GlobalSetting(ReportAndSettingTypes.Meter);
                 return;
             }
             if (byTemplate)
@@ -460,12 +463,12 @@ namespace LorroVan.DorvaVioMeter
             base.InitHardwareConfiguration();
             HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes.ThreePhase;
 
-            AnalogOutputI[] currentTargets = { AnalogOutputI.IL1, AnalogOutputI.IL2, AnalogOutputI.IL3, AnalogOutputI.NotUsed, AnalogOutputI.NotUsed, AnalogOutputI.NotUsed };
+            AnalogOutputI[] currentTargets = { AnalogOutputI.IL1, AnalogOutputI.IL2, AnalogOutputI.IL3, AnalogOutputI.Not_Used, AnalogOutputI.Not_Used, AnalogOutputI.Not_Used };
             // These loops index six analog channels and four output contacts directly, so the
             // channel and contact lists must hold at least that many entries.
             for (int channel = 0; channel < 6; channel++)
             {
-                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[channel].Target = AnalogOutputV.NotUsed;
+                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[channel].Target = AnalogOutputV.Not_Used;
             }
             for (int channel = 0; channel < 6; channel++)
             {
@@ -473,7 +476,7 @@ namespace LorroVan.DorvaVioMeter
             }
             for (int channel = 0; channel < 6; channel++)
             {
-                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[channel].Label = AnalogOutputV.NotUsed.GetDescription(0);
+                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[channel].Label = AnalogOutputV.Not_Used.GetDescription(0);
             }
             for (int channel = 0; channel < 6; channel++)
             {
@@ -488,7 +491,7 @@ namespace LorroVan.DorvaVioMeter
             HardwareData.BinaryInputConfig.ContactDataList[1].Target = BinaryInputContactTargets.Start;
             HardwareData.BinaryInputConfig.ContactDataList[1].Type = BinaryInputContactTypes.PotentialFree;
 
-            BinaryOutputContactTargets[] binaryOutputTargets = { BinaryOutputContactTargets.CBAux, BinaryOutputContactTargets.NotUsed, BinaryOutputContactTargets.NotUsed, BinaryOutputContactTargets.NotUsed };
+            BinaryOutputContactTargets[] binaryOutputTargets = { BinaryOutputContactTargets.CBAux, BinaryOutputContactTargets.Not_Used, BinaryOutputContactTargets.Not_Used, BinaryOutputContactTargets.Not_Used };
             for (int contact = 0; contact < 4; contact++)
             {
                 HardwareData.BinaryOutputConfig.ContactDataList[contact].Target = binaryOutputTargets[contact];
@@ -534,7 +537,7 @@ namespace LorroVan.DorvaVioMeter
             // Fault ends on a Trip or after 6 s, whichever comes first. After the trigger, it
             // keeps running for the delay linked to the XRIO trip time.
             faultFrame.TriggerSetting.TimeOut.Value = 6d;
-            faultFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TriggerOrTimeOut;
+            faultFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
             faultFrame.TriggerSetting.Conditions[0] = TriggerConditions.Trip;
             faultFrame.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME", 1d, 0d);
             // The voltage limit of the fault fragment follows the XRIO nominal voltage times 1.2;
@@ -572,8 +575,8 @@ namespace LorroVan.DorvaVioMeter
 
             // The cursor info is loaded with the meter controller type, while FinalTestInfo is
             // loaded as a state sequencer.
-            MagneticCursor.TestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, Type, this.Communication.ELREVANData, TesterSampleRate, TurnOffRelayForWinding);
-            FinalTestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, ControllerRoomTypes.StateSequencer, this.Communication.ELREVANData, TesterSampleRate, TurnOffRelayForWinding);
+            MagneticCursor.TestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, Type, this.Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
+            FinalTestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, ControllerRoomTypes.Sequencer, this.Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
         }
 
         /// <summary>
@@ -595,7 +598,7 @@ namespace LorroVan.DorvaVioMeter
             SignalViewData.C5Time = SignalViewData.C3Time - SignalViewData.C2Time;
             SignalViewData.C6Time = SignalViewData.C1Time - SignalViewData.C3Time;
 
-            SaveAndLoadZedGraphs graph = SignalViewData.ZedgraphData[SignalViewDiagrams.VoltageA];
+            SaveAndLoadZedGraphs graph = SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogVa];
             // A diagram can be missing from the dictionary result, so each one is checked for null
             // before its range is set.
             if (graph != null)
@@ -603,20 +606,20 @@ namespace LorroVan.DorvaVioMeter
                 graph.Ymin = -98.79609;
                 graph.Ymax = 99.24516;
             }
-            graph = SignalViewData.ZedgraphData[SignalViewDiagrams.CurrentA];
+            graph = SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogIa];
             if (graph != null)
             {
                 graph.Ymin = -0.0055;
                 graph.Ymax = 0.00552;
                 graph.Visibility = true;
             }
-            graph = SignalViewData.ZedgraphData[SignalViewDiagrams.CurrentB];
+            graph = SignalViewData.ZedgraphData[SignalViewDiagrams.ZgcAnalogIb];
             if (graph != null)
             {
                 graph.Ymin = -0.0055;
                 graph.Ymax = 0.00552;
             }
-            graph = SignalViewData.ZedgraphData[SignalViewDiagrams.BinaryInputs];
+            graph = SignalViewData.ZedgraphData[SignalViewDiagrams.BinaryInput];
             if (graph != null)
             {
                 graph.Visibility = true;
@@ -657,7 +660,7 @@ namespace LorroVan.DorvaVioMeter
             {
                 // The column names are the keys used by FillShotRowValues, and GetXml saves only
                 // the colObject column. Adding a column needs changes in both places.
-                table.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+                table.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
                 table.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
                 table.Columns.Add(MeterShotTableColumns.colTestMode.ToString(), typeof(object));
                 table.Columns.Add(MeterShotTableColumns.colVoltage.ToString(), typeof(object));
@@ -861,14 +864,14 @@ namespace LorroVan.DorvaVioMeter
         {
             MeterTestPointElement meterPoint = tpe as MeterTestPointElement;
             UpdateTest(test, meterPoint, null);
-            meterPoint.State = test.HaveError || meterPoint.TestInfo.HaveError ? TestState.OutOfRange : TestState.NotTested;
+            meterPoint.State = test.HaveError || meterPoint.TestInfo.HaveError ? TestState.Out_Of_Range : TestState.Not_Tested;
             CalcTestPointTimes(meterPoint);
             meterPoint.LineItem.Symbol.Type = SymbolType.Circle;
             meterPoint.LineItem.Symbol.IsAntiAlias = true;
             meterPoint.LineItem.Symbol.Size = 10f;
             // Magenta marks an out-of-range point and gray an untested one, matching the symbols
             // LoadXml uses for the same states.
-            meterPoint.LineItem.Symbol.Border.Color = meterPoint.State == TestState.OutOfRange ? System.Drawing.Color.Magenta : System.Drawing.Color.Gray;
+            meterPoint.LineItem.Symbol.Border.Color = meterPoint.State == TestState.Out_Of_Range ? System.Drawing.Color.Magenta : System.Drawing.Color.Gray;
             meterPoint.LineItem.Symbol.Border.Width = 2f;
             meterPoint.LineItem.Symbol.DoChangeSizeScale = false;
         }
@@ -888,7 +891,7 @@ namespace LorroVan.DorvaVioMeter
             meterPoint.LoadXml((tpe as MeterTestPointElement).GetXml(false));
             CalcShotPointValues(test, meterPoint);
             DataRow row = DtblShot[faultType].NewRow();
-            row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = meterPoint.State == TestState.NotTested ? Resources.notTested : Resources.outOfRange;
+            row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = meterPoint.State == TestState.Not_Tested ? Resources.notTested : Resources.outOfRange;
             row[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = meterPoint.StateContent;
             FillShotRowValues(row, meterPoint);
             DtblShot[faultType].Rows.Add(row);
@@ -903,7 +906,7 @@ namespace LorroVan.DorvaVioMeter
             MeterTestPointElement meterPoint = tpe as MeterTestPointElement;
             CalcShotPointValues(test, meterPoint);
             DataRow row = DtblShot[faultType].NewRow();
-            row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = meterPoint.State == TestState.NotTested ? Resources.notTested : Resources.outOfRange;
+            row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = meterPoint.State == TestState.Not_Tested ? Resources.notTested : Resources.outOfRange;
             row[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = meterPoint.StateContent;
             FillShotRowValues(row, meterPoint);
             CharacteristicViewCurveListAddAndAntiAlias(meterPoint.LineItem, -1);
@@ -1062,7 +1065,7 @@ namespace LorroVan.DorvaVioMeter
             }
 
             // The test info is loaded last, so it sees the final phasors and frequencies.
-            bPoint.TestInfo.Load(test, FragNew, FragDelta, FragFinal, Type, this.Communication.ELREVANData, TesterSampleRate, TurnOffRelayForWinding);
+            bPoint.TestInfo.Load(test, FragNew, FragDelta, FragFinal, Type, this.Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
         }
 
         void SetChannelFrequencies(_BaseFrag frag, double frequency)
@@ -1122,7 +1125,7 @@ namespace LorroVan.DorvaVioMeter
             CalcShotPointValues(TestNear, MagneticCursor);
             if (MagneticCursor.TestType == TestTypes.Shot)
             {
-                FinalTestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, Type, this.Communication.ELREVANData, TesterSampleRate, TurnOffRelayForWinding);
+                FinalTestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, Type, this.Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
             }
             Content stateContent = MagneticCursor.StateContent;
             // When the test or final info has an error, its messages are appended to the cursor
@@ -1247,7 +1250,7 @@ namespace LorroVan.DorvaVioMeter
                                             // the default symbol.
                                             switch (meterPoint.State)
                                             {
-                                                case TestState.NotTested:
+                                                case TestState.Not_Tested:
                                                     row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Resources.notTested;
                                                     SetShotSymbol(meterPoint, SymbolType.Circle, System.Drawing.Color.Gray, 2f, 10f);
                                                     break;
@@ -1256,15 +1259,15 @@ namespace LorroVan.DorvaVioMeter
                                                     SetShotSymbol(meterPoint, SymbolType.Plus, System.Drawing.Color.Green, 3f, 10f);
                                                     break;
                                                 case TestState.Failed:
-                                                case TestState.TimeFailed:
-                                                case TestState.NoTrip:
+                                                case TestState.FailedTime:
+                                                case TestState.FailedNoTrip:
                                                 case TestState.UnwantedTrip:
                                                 case TestState.TooEarly:
                                                 case TestState.TooLate:
                                                     row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Resources.failed;
                                                     SetShotSymbol(meterPoint, SymbolType.XCross, System.Drawing.Color.Red, 3f, 8f);
                                                     break;
-                                                case TestState.OutOfRange:
+                                                case TestState.Out_Of_Range:
                                                     row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Resources.outOfRange;
                                                     SetShotSymbol(meterPoint, SymbolType.Circle, System.Drawing.Color.Magenta, 2f, 10f);
                                                     break;

@@ -279,7 +279,7 @@ namespace LorroVan.AMProOvercurrent
             t.Set_IPickUpRelative_UnitName_IPickUp_Factor_From_Angle(tpe as OvercurrentTestPointElement);
             CalcShotPointValues(test, t);
             var row = DtblShot[faultType].NewRow();
-            // Complete shots start with the not-tested image; only out-of-range shots get the
+            // Shots built without error start with the not-tested image; only out-of-range shots get the
             // out-of-range image.
             row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = t.State == TestState.Not_Tested ? Resources.notTested : Resources.outOfRange;
             row[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = t.StateContent;

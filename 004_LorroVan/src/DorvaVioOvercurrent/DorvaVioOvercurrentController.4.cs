@@ -24,10 +24,10 @@ namespace LorroVan.AMProOvercurrent
             string tClassName = "AMProOvercurrentController";
             try
             {
-                // Accepts both the current class name and the older "AMTOvercurrent" root name.
-                // Any other root falls through to the "Invalid element" warning below, and nothing
-                // is loaded.
-                if (xElement.Name.LocalName == tClassName || xElement.Name == "AMTOvercurrent")
+                // Accepts the root name GetXml writes, the DorvaVio half's former name and the
+                // older "AMTOvercurrent" root name. Any other root falls through to the "Invalid
+                // element" warning below, and nothing is loaded.
+                if (xElement.Name.LocalName == tClassName || xElement.Name == "DorvaVioOvercurrentController" || xElement.Name == "AMTOvercurrent")
                 {
                     // Stays null until a "MediumController" child has been read. The shot and
                     // pickup/dropoff sections pass it to UpdateTest and UpdatePDTest, so the base

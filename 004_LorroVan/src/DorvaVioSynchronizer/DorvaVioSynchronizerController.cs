@@ -4,20 +4,15 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Data;
 using ZedGraph;
-using MySystem;
 using QuareLia;
 using QuareLia.DataManager;
 using QuareLia.DataManager.SynchronizerReport;
-using QuareLia.Meter;
 using QuareLia.Extra;
 using QuareLia.Rio;
-using LorroVan.Zone;
 using LorroVan.Master;
 using LorroVan.Medium;
-using LorroVan.Report;
 using System.Drawing;
 using QuareLia.Arithmetic;
-using QuareLia.CBConfiguration;
 using LorroVan.Properties;
 using QuareLia.ComponentModel;
 
@@ -64,7 +59,7 @@ namespace LorroVan.DorvaVioSynchronizer
             // Failed.
             var stts = XRioData.XRio.Rio.Synchronizer.GetTripType(new PointPair(SignalMax.Frequency - BTPE.System1.F.Value, SignalMax.RMS - BTPE.System1.V.Value));
 
-            BTPE.State = stts == SynchronizerTripTypes.NoTrip ? TestState.Passed : TestState.Failed;
+            BTPE.State = stts == SynchronizerTripTypes.NotTrip ? TestState.Passed : TestState.Failed;
 
             // Frame 1 is the fault frame built in InitTestNear. If it has no result samples, no
             // track can be drawn, so the line is cleared and hidden.
@@ -145,11 +140,11 @@ namespace LorroVan.DorvaVioSynchronizer
             this.InternalReportSettings = byTemplate ? Global.SWS.Settings.ReportSettingsPackage.SynchronizerReportSettings.Clone() as ReportSettings : new SynchronizerReportSettings(ReportAndSettingTypes.Synchronizer);
         }
 
-        public DorvaVioSynchronizerReportDefenitionData ReportForm
+        public AMProSynchronizerReportDefenitionData ReportForm
         {
             get
             {
-                return ReportSettings.ReportForm as DorvaVioSynchronizerReportDefenitionData;
+                return ReportSettings.ReportForm as AMProSynchronizerReportDefenitionData;
             }
             set
             {
@@ -223,6 +218,21 @@ namespace LorroVan.DorvaVioSynchronizer
             get { return base.MagneticTempLine as SynchronizerTestLineElement; }
             set { base.MagneticTempLine = value; }
         }
+
+        /// <summary>
+        /// The trip region curves of the RIO synchronizer block, taken over in
+        /// InitImpedanceViewCurveList.
+        /// </summary>
+        public LineItem MainZoneLineItem { get; set; }
+        public List<LineItem> DeadZonesLineItem { get; set; }
+        public LineItem LowBandToleranceLineItem { get; set; }
+        public LineItem UpBandToleranceLineItem { get; set; }
+
+        /// <summary>
+        /// Fault-frame time-outs of the check and function tests (made in InitialData).
+        /// </summary>
+        public Content MaxFaultTimeCheck { get; set; }
+        public Content MaxFaultTimeSynchronizer { get; set; }
         #endregion
 
         #region Variables for report
@@ -247,7 +257,7 @@ namespace LorroVan.DorvaVioSynchronizer
 
         #region Constructor/ Destructor
 
-        public DorvaVioSynchronizerController(VccArgumentSwitch vccSwitch = null, NewArgumentParameters newArgument = null, InitialControllerTypes initialControllerType = InitialControllerTypes.Ordinary) : base(vccSwitch, initialControllerType)
+        public DorvaVioSynchronizerController(VccArgumentSwitch vccSwitch = null, NewArgumentParameters newArgument = null, InitialControllerTypes initialControllerType = InitialControllerTypes.Normal) : base(vccSwitch, initialControllerType)
         {
             New(newArgument);
         }
@@ -372,15 +382,15 @@ namespace LorroVan.DorvaVioSynchronizer
             #region output
 
             //Binary Output Set Default Value
-            HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.None;
-            HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.None;
-            HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.None;
-            HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.None;
+            HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.Not_Used;
+            HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.Not_Used;
+            HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.Not_Used;
+            HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.Not_Used;
 
-            HardwareData.BinaryOutputConfig.ContactDataList[0].Label = BinaryOutputContactTargets.None.GetDescription();
-            HardwareData.BinaryOutputConfig.ContactDataList[1].Label = BinaryOutputContactTargets.None.GetDescription();
-            HardwareData.BinaryOutputConfig.ContactDataList[2].Label = BinaryOutputContactTargets.None.GetDescription();
-            HardwareData.BinaryOutputConfig.ContactDataList[3].Label = BinaryOutputContactTargets.None.GetDescription();
+            HardwareData.BinaryOutputConfig.ContactDataList[0].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
+            HardwareData.BinaryOutputConfig.ContactDataList[1].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
+            HardwareData.BinaryOutputConfig.ContactDataList[2].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
+            HardwareData.BinaryOutputConfig.ContactDataList[3].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
 
             #endregion
 
@@ -398,7 +408,7 @@ namespace LorroVan.DorvaVioSynchronizer
         {
             base.InitRioObjects(newArgument);
 
-            RioData.RoomRioType = Rio.RioTypes.Synchronizer;
+            RioData.RoomRioType = RioTypes.Synchronizer;
             RioData.OrderBlocks();
 
             // The device voltage limit for this room is 300.
@@ -440,7 +450,7 @@ namespace LorroVan.DorvaVioSynchronizer
             FaultFrame.TriggerSetting.TimeOut.Value = 100;
             FaultFrame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
             FaultFrame.TriggerSetting.Conditions[(int)Trigger.TriggerIntputTypes.TimeOut] = Trigger.TriggerConditions.Activ;
-            FaultFrame.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME", factor: 1, constant: 0);
+            FaultFrame.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME", factor: 1, offset: 0);
 
             _Frame PostFaultFrame = new _Frame("Post Fault", XRioData, HardwareData, GlobalSetting, CharacteristicViewData);
             TestNear.AddFrame(PostFaultFrame);
@@ -452,15 +462,15 @@ namespace LorroVan.DorvaVioSynchronizer
             PostFaultFrame.TriggerSetting.TimeOut.Value = 0.1;
             // The post-fault frame has no termination. It keeps the last frequency and amplitude,
             // so the outputs do not jump after the fault frame.
-            PostFaultFrame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.Disable;
+            PostFaultFrame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.None;
 
             PostFaultFrame.ContinuesFrequency = true;
             PostFaultFrame.ContinueLastStateAmplitudeStatus = true;
 
             // Both the cursor and the final info load the same three-frame test, so they start out
             // consistent.
-            MagneticCursor.TestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, this.Type, Communication.ELREVANData, TesterSampleRate, TurnOffRelayForWinding);
-            FinalTestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, ControllerRoomTypes.Synchronizer, Communication.ELREVANData, TesterSampleRate, TurnOffRelayForWinding); 
+            MagneticCursor.TestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, this.Type, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
+            FinalTestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, ControllerRoomTypes.Synchronizer, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding); 
         }
 
         #endregion
@@ -546,7 +556,7 @@ namespace LorroVan.DorvaVioSynchronizer
 
             foreach (DataTable dtblShot in DtblShot)
             {
-                dtblShot.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+                dtblShot.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
                 dtblShot.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(Object));
 
                 dtblShot.Columns.Add(SynchronizerShotTableColumns.colSys1V.ToString(), typeof(Object));
@@ -568,7 +578,7 @@ namespace LorroVan.DorvaVioSynchronizer
 
             foreach (DataTable dtblCheck in DtblCheck)
             {
-                dtblCheck.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+                dtblCheck.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
                 dtblCheck.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(Object));
 
                 dtblCheck.Columns.Add(SynchronizerCheckSearchFunctionTableColumns.colGMDV_Dt.ToString(), typeof(Object));
@@ -606,7 +616,7 @@ namespace LorroVan.DorvaVioSynchronizer
 
             foreach (DataTable dtblFunction in DtblFunction)
             {
-                dtblFunction.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+                dtblFunction.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
                 dtblFunction.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(Object));
 
                 dtblFunction.Columns.Add(SynchronizerFunctionTableColumns.colGMType.ToString(), typeof(Object));
@@ -1024,7 +1034,7 @@ namespace LorroVan.DorvaVioSynchronizer
 
             MagneticCursor = new SynchronizerTestPointElement(XRioData, HardwareData, GlobalSetting);
             MagneticCursor.Label = "Magnetic Cursor";
-            MagneticCursor.LineItem = new LineItem("", new double[1], new double[1], System.Drawing.Color.Magenta, SymbolType.Plus, 12, false);
+            MagneticCursor.LineItem = ZedGraphHelpers.NewLineItem("", new double[1], new double[1], System.Drawing.Color.Magenta, SymbolType.Plus, 12, false);
             MagneticCursor.LineItem.Symbol.IsAntiAlias = true;
 
             if (MagneticCheckLine != null)
@@ -1043,7 +1053,7 @@ namespace LorroVan.DorvaVioSynchronizer
 
             MagneticFunction = new SynchronizerTestFunctionElement(XRioData, HardwareData, GlobalSetting);
             MagneticFunction.Label = "Magnetic Function";
-            MagneticFunction.LineItem = new LineItem("", new double[1], new double[1], System.Drawing.Color.Magenta, SymbolType.Plus, 12, false);
+            MagneticFunction.LineItem = ZedGraphHelpers.NewLineItem("", new double[1], new double[1], System.Drawing.Color.Magenta, SymbolType.Plus, 12, false);
             MagneticFunction.TestType = TestTypes.Function;
             MagneticFunction.CreateCursorResult();
         }
@@ -1060,13 +1070,13 @@ namespace LorroVan.DorvaVioSynchronizer
 
             // The ExtraZones output, if one is assigned, is set the same way in all three frames.
             // -1 means no contact has that target.
-            index = HardwareData.BinaryOutputConfig.ContactDataList.ToList().FindIndex(b => b.Target == BinaryOutputContactTargets.ExtraZones);
+            index = HardwareData.BinaryOutputConfig.ContactDataList.ToList().FindIndex(b => b.Target == BinaryOutputContactTargets.ExtZoneActive);
 
             if (index != -1)
             {
-                TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[index].Status = IsExtendedZonesActive ? BinaryOutputContactStatus.Activ : BinaryOutputContactStatus.NonActiv;
-                TestNear.FrameList[1].BinOutConfig.BinaryOutputContacts[index].Status = IsExtendedZonesActive ? BinaryOutputContactStatus.Activ : BinaryOutputContactStatus.NonActiv;
-                TestNear.FrameList[2].BinOutConfig.BinaryOutputContacts[index].Status = IsExtendedZonesActive ? BinaryOutputContactStatus.Activ : BinaryOutputContactStatus.NonActiv;
+                TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[index].Status = IsExtendedZonesActive ? BinaryOutputContactStatus.ShortCircuit : BinaryOutputContactStatus.OpenCircuit;
+                TestNear.FrameList[1].BinOutConfig.BinaryOutputContacts[index].Status = IsExtendedZonesActive ? BinaryOutputContactStatus.ShortCircuit : BinaryOutputContactStatus.OpenCircuit;
+                TestNear.FrameList[2].BinOutConfig.BinaryOutputContacts[index].Status = IsExtendedZonesActive ? BinaryOutputContactStatus.ShortCircuit : BinaryOutputContactStatus.OpenCircuit;
             }
         }
 
@@ -1099,12 +1109,12 @@ namespace LorroVan.DorvaVioSynchronizer
         {
             // Function points always get the NoTrip nominal, because their outcome comes from the
             // generator-model run, not from where they sit in the trip region.
-            var stts = tpe.TestType == TestTypes.Function ? SynchronizerTripTypes.NoTrip : XRioData.XRio.Rio.Synchronizer.GetTripType(tpe.Position);
+            var stts = tpe.TestType == TestTypes.Function ? SynchronizerTripTypes.NotTrip : XRioData.XRio.Rio.Synchronizer.GetTripType(tpe.Position);
 
             // The nominal cell shows the trip type as text instead of a time. The color follows
             // it: light yellow for StartOnly, light blue for NoTrip, light green for any trip.
             tpe.OutputNom.PositiveInfinityValue = tpe.OutputNom.NegativeInfinityValue = stts.ToString();
-            tpe.OutputNom.ReadOnlyColor = stts == SynchronizerTripTypes.StartOnly ? System.Drawing.Color.LightYellow : stts == SynchronizerTripTypes.NoTrip ? System.Drawing.Color.LightBlue : System.Drawing.Color.LightGreen;
+            tpe.OutputNom.ReadOnlyColor = stts == SynchronizerTripTypes.StartOnly ? System.Drawing.Color.LightYellow : stts == SynchronizerTripTypes.NotTrip ? System.Drawing.Color.LightBlue : System.Drawing.Color.LightGreen;
 
             // The nominal value is pinned to -1e16, the same lower limit given to the time
             // contents in InitialData, so the text set above is what identifies the expected
@@ -1140,12 +1150,12 @@ namespace LorroVan.DorvaVioSynchronizer
             // Before a run, a point is only NotTested or OutOfRange. With DC offset active, any
             // negative DF or DV counts as out of range.
             tpe.State = test.HaveError || tpe.TestInfo.HaveError || (IsActiveDCOffsett && (tpe.Position.X < 0 || tpe.Position.Y < 0)) ?
-                TestState.OutOfRange : TestState.NotTested;
+                TestState.Out_Of_Range : TestState.Not_Tested;
 
             tpe.LineItem.Symbol.Type = SymbolType.Circle;
             tpe.LineItem.Symbol.IsAntiAlias = true;
             tpe.LineItem.Symbol.Size = 10;
-            tpe.LineItem.Symbol.Border.Color = tpe.State == TestState.OutOfRange ? System.Drawing.Color.Magenta : System.Drawing.Color.Gray;
+            tpe.LineItem.Symbol.Border.Color = tpe.State == TestState.Out_Of_Range ? System.Drawing.Color.Magenta : System.Drawing.Color.Gray;
             tpe.LineItem.Symbol.Border.Width = 2;
             tpe.LineItem.Symbol.DoChangeSizeScale = false;
         }
@@ -1178,7 +1188,7 @@ namespace LorroVan.DorvaVioSynchronizer
 
             // Only two images are possible here, because CalcShotPointValues sets only NotTested
             // or OutOfRange.
-            newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = tle.State == TestState.NotTested ? Properties.Resources.notTested : Properties.Resources.outOfRange;
+            newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = tle.State == TestState.Not_Tested ? Properties.Resources.notTested : Properties.Resources.outOfRange;
             newRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = tle.StateContent;
 
             newRow[SynchronizerShotTableColumns.colSys1V.ToString()] = tle.System1.V;
@@ -1227,7 +1237,7 @@ namespace LorroVan.DorvaVioSynchronizer
 
             DataRow newRow = DtblShot[faultType].NewRow();
 
-            newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = tle.State == TestState.NotTested ? Properties.Resources.notTested : Properties.Resources.outOfRange;
+            newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = tle.State == TestState.Not_Tested ? Properties.Resources.notTested : Properties.Resources.outOfRange;
             newRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = tle.StateContent;
 
             newRow[SynchronizerShotTableColumns.colSys1V.ToString()] = tle.System1.V;
@@ -1307,7 +1317,7 @@ namespace LorroVan.DorvaVioSynchronizer
 
             if (bPoint.TestType == TestTypes.Check)
             {
-                frameFault.ChangeType(FrameType.ContinueRamp);
+                frameFault.ChangeType(FrameType.ContinuousRamp);
                 // If there is no end point, the ramp ends where it starts (System 2). This gives a
                 // zero-length ramp instead of a null dereference.
                 if (tmp.FinalPoint == null)
@@ -1364,7 +1374,7 @@ namespace LorroVan.DorvaVioSynchronizer
                 }
             }
             // TestInfo is loaded last so that it captures the frames after every change above.
-            bPoint.TestInfo.Load(test, FragNew, FragDelta, FragFinal, this.Type, Communication.ELREVANData, TesterSampleRate, TurnOffRelayForWinding);
+            bPoint.TestInfo.Load(test, FragNew, FragDelta, FragFinal, this.Type, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
         }
 
         #endregion
@@ -1384,7 +1394,7 @@ namespace LorroVan.DorvaVioSynchronizer
                 if (MagneticCursor.TestType == TestTypes.Check)
                     CalcCheckLineValues(TestNear, MagneticCheckLine);
             }
-            FinalTestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, this.Type, Communication.ELREVANData, TesterSampleRate, TurnOffRelayForWinding);
+            FinalTestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, this.Type, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
             // Any test errors are appended to the cursor's state text.
             MagneticCursor.StateContent.SText +=  (TestNear.HaveError || FinalTestInfo.HaveError ? " : " + TestNear.ErrorString + FinalTestInfo.ErrorString : "");
         }
@@ -1442,7 +1452,7 @@ namespace LorroVan.DorvaVioSynchronizer
 
             DataRow newRow = DtblCheck[stle.FaultType].NewRow();
 
-            newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = stle.State == TestState.OutOfRange ? Properties.Resources.outOfRange : Properties.Resources.notTested;
+            newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = stle.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.notTested;
             newRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(stle.State.GetDescription(), XRioData, true);
             newRow[SynchronizerCheckSearchFunctionTableColumns.colGMDV_Dt.ToString()] = stle.GeneratorModel.DV_DT;
             newRow[SynchronizerCheckSearchFunctionTableColumns.colGMDF_Dt.ToString()] = stle.GeneratorModel.DF_DT;
@@ -1483,7 +1493,7 @@ namespace LorroVan.DorvaVioSynchronizer
             CalculateMagneticCheckLine();
             // The cursor shape is reset only when the selected line has not run or is out of
             // range.
-            if (TestNear.State == TestState.NotTested || TestNear.State == TestState.OutOfRange)
+            if (TestNear.State == TestState.Not_Tested || TestNear.State == TestState.Out_Of_Range)
             {
                 CalculateMagneticCursorShape_Normal(false);
             }
@@ -1534,12 +1544,12 @@ namespace LorroVan.DorvaVioSynchronizer
 
             SynchronizerTestFunctionElement temp = (SynchronizerTestFunctionElement)btpe;
             // Before a run, a function point is only NotTested or OutOfRange.
-            temp.State = test.HaveError || temp.TestInfo.HaveError ? TestState.OutOfRange : TestState.NotTested;
+            temp.State = test.HaveError || temp.TestInfo.HaveError ? TestState.Out_Of_Range : TestState.Not_Tested;
 
             temp.LineItem.Symbol.Type = SymbolType.Circle;
             temp.LineItem.Symbol.IsAntiAlias = true;
             temp.LineItem.Symbol.Size = 10;
-            temp.LineItem.Symbol.Border.Color = temp.State == TestState.OutOfRange ? System.Drawing.Color.Magenta : System.Drawing.Color.Gray;
+            temp.LineItem.Symbol.Border.Color = temp.State == TestState.Out_Of_Range ? System.Drawing.Color.Magenta : System.Drawing.Color.Gray;
             temp.LineItem.Symbol.Border.Width = 2;
             temp.LineItem.Symbol.DoChangeSizeScale = false;
         }
@@ -1556,7 +1566,7 @@ namespace LorroVan.DorvaVioSynchronizer
 
             DataRow newRow = DtblFunction[faultType].NewRow();
 
-            newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = btpelet.State == TestState.NotTested ? Properties.Resources.notTested : Properties.Resources.outOfRange;
+            newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = btpelet.State == TestState.Not_Tested ? Properties.Resources.notTested : Properties.Resources.outOfRange;
             newRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(btpelet.State.GetDescription(), XRioData, true);
             newRow[SynchronizerFunctionTableColumns.colGMType.ToString()] = btpelet.GeneratorModel.Type;
             newRow[SynchronizerCheckSearchFunctionTableColumns.colGMDV_Dt.ToString()] = btpelet.GeneratorModel.DV_DT;
@@ -1603,7 +1613,7 @@ namespace LorroVan.DorvaVioSynchronizer
 
             DataRow newRow = DtblFunction[faultType].NewRow();
 
-            newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = btpelet.State == TestState.NotTested ? Properties.Resources.notTested : Properties.Resources.outOfRange;
+            newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = btpelet.State == TestState.Not_Tested ? Properties.Resources.notTested : Properties.Resources.outOfRange;
             newRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(btpelet.State.GetDescription(), XRioData, true);
             newRow[SynchronizerFunctionTableColumns.colGMType.ToString()] = btpelet.GeneratorModel.Type;
             newRow[SynchronizerCheckSearchFunctionTableColumns.colGMDV_Dt.ToString()] = btpelet.GeneratorModel.DV_DT;
@@ -1658,7 +1668,7 @@ namespace LorroVan.DorvaVioSynchronizer
                     MagneticFunction.LineItem.Symbol.Size = 12;
                     MagneticFunction.LineItem.Symbol.Border.Width = 1f;
                     MagneticFunction.LineItem.Symbol.Border.Color = System.Drawing.Color.Magenta;
-                    TestNear.State = TestState.NotTested;
+                    TestNear.State = TestState.Not_Tested;
                 }
                 else
                 {
@@ -1666,7 +1676,7 @@ namespace LorroVan.DorvaVioSynchronizer
                     MagneticFunction.LineItem.Symbol.Size = 12;
                     MagneticFunction.LineItem.Symbol.Border.Width = 3f;
                     MagneticFunction.LineItem.Symbol.Border.Color = System.Drawing.Color.Magenta;
-                    TestNear.State = TestState.OutOfRange;
+                    TestNear.State = TestState.Out_Of_Range;
                 }
 
             }
@@ -1815,14 +1825,14 @@ namespace LorroVan.DorvaVioSynchronizer
                                             // TestNear.
                                             UpdateTest(tempTest, tempTestPointElement);
                                             ErrorWarnings.AddRange(tempTestPointElement.ErrorWarnings);
-                                            tempTestPointElement.LineItem = new LineItem("", new double[] { tempTestPointElement.Position.X }, new double[] { tempTestPointElement.Position.Y }, System.Drawing.Color.Gray, SymbolType.Circle, 10, false);
+                                            tempTestPointElement.LineItem = ZedGraphHelpers.NewLineItem("", new double[] { tempTestPointElement.Position.X }, new double[] { tempTestPointElement.Position.Y }, System.Drawing.Color.Gray, SymbolType.Circle, 10, false);
                                             tempTestPointElement.LineItem.Label.Text = ToString();
 
                                             DataRow newRow = DtblShot[i].NewRow();
 
                                             switch (tempTestPointElement.State)
                                             {
-                                                case TestState.NotTested:
+                                                case TestState.Not_Tested:
                                                     newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.notTested;
                                                     tempTestPointElement.LineItem.Symbol.Type = SymbolType.Circle;
                                                     tempTestPointElement.LineItem.Color = System.Drawing.Color.Gray;
@@ -1848,7 +1858,7 @@ namespace LorroVan.DorvaVioSynchronizer
                                                     tempTestPointElement.LineItem.Symbol.Border.Width = 3;
                                                     tempTestPointElement.LineItem.Symbol.Size = 8;
                                                     break;
-                                                case TestState.OutOfRange:
+                                                case TestState.Out_Of_Range:
                                                     newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.outOfRange;
                                                     tempTestPointElement.LineItem.Symbol.Type = SymbolType.Circle;
                                                     tempTestPointElement.LineItem.Color = System.Drawing.Color.Magenta;
@@ -1910,11 +1920,11 @@ namespace LorroVan.DorvaVioSynchronizer
                                                     // same end as the line.
                                                     spnt.FinalPoint = tempTestLineElement.FinalPoint;
                                                     UpdateTest(tempTest, spnt);
-                                                    tpe.LineItem = new LineItem("", new double[] { tpe.Position.X }, new double[] { tpe.Position.Y }, System.Drawing.Color.Gray, SymbolType.Circle, 10, false);
+                                                    tpe.LineItem = ZedGraphHelpers.NewLineItem("", new double[] { tpe.Position.X }, new double[] { tpe.Position.Y }, System.Drawing.Color.Gray, SymbolType.Circle, 10, false);
 
                                                     switch (tpe.State)
                                                     {
-                                                        case TestState.NotTested:
+                                                        case TestState.Not_Tested:
                                                             tpe.LineItem.Symbol.Type = SymbolType.Circle;
                                                             tpe.LineItem.Color = System.Drawing.Color.Gray;
                                                             tpe.LineItem.Symbol.Border.Width = 2;
@@ -1937,7 +1947,7 @@ namespace LorroVan.DorvaVioSynchronizer
                                                             tpe.LineItem.Symbol.Border.Width = 3;
                                                             tpe.LineItem.Symbol.Size = 8;
                                                             break;
-                                                        case TestState.OutOfRange:
+                                                        case TestState.Out_Of_Range:
                                                             tpe.LineItem.Symbol.Type = SymbolType.Circle;
                                                             tpe.LineItem.Color = System.Drawing.Color.Magenta;
                                                             tpe.LineItem.Symbol.Border.Width = 2;
@@ -1950,8 +1960,8 @@ namespace LorroVan.DorvaVioSynchronizer
 
 
                                             newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = tempTestLineElement.State == TestState.Passed ? Properties.Resources.passed :
-                                                                                                                        tempTestLineElement.State == TestState.NotTested ? Properties.Resources.notTested :
-                                                                                                                        tempTestLineElement.State == TestState.OutOfRange ? Properties.Resources.outOfRange :
+                                                                                                                        tempTestLineElement.State == TestState.Not_Tested ? Properties.Resources.notTested :
+                                                                                                                        tempTestLineElement.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange :
                                                                                                                          Properties.Resources.failed;
                                             newRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(tempTestLineElement.State.GetDescription(), XRioData, true);
                                             newRow[SynchronizerCheckSearchFunctionTableColumns.colGMDV_Dt.ToString()] = tempTestLineElement.GeneratorModel.DV_DT;
@@ -1999,7 +2009,7 @@ namespace LorroVan.DorvaVioSynchronizer
                                             var el312 = el311[j].FirstNode as XElement;
                                             SynchronizerTestFunctionElement tempTestPointElement = new SynchronizerTestFunctionElement(XRioData, HardwareData, GlobalSetting);
                                             tempTestPointElement.LoadXml(el312);
-                                            tempTestPointElement.LineItem = new LineItem("", new double[] { tempTestPointElement.Position.X }, new double[] { tempTestPointElement.Position.Y }, System.Drawing.Color.Gray, SymbolType.Circle, 10, false);
+                                            tempTestPointElement.LineItem = ZedGraphHelpers.NewLineItem("", new double[] { tempTestPointElement.Position.X }, new double[] { tempTestPointElement.Position.Y }, System.Drawing.Color.Gray, SymbolType.Circle, 10, false);
                                             CalcFunctionPointValues(tempTest, tempTestPointElement);
                                             ErrorWarnings.AddRange(tempTestPointElement.ErrorWarnings);
                                             tempTestPointElement.LineItem.Label.Text = ToString();
@@ -2020,7 +2030,7 @@ namespace LorroVan.DorvaVioSynchronizer
 
                                             switch (tempTestPointElement.State)
                                             {
-                                                case TestState.NotTested:
+                                                case TestState.Not_Tested:
                                                     newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.notTested;
                                                     break;
                                                 case TestState.Passed:
@@ -2034,7 +2044,7 @@ namespace LorroVan.DorvaVioSynchronizer
                                                 case TestState.Warning3:
                                                     newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.failed;
                                                     break;
-                                                case TestState.OutOfRange:
+                                                case TestState.Out_Of_Range:
                                                     newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.outOfRange;
                                                     tempTestPointElement.LineItem.Symbol.Type = SymbolType.Circle;
                                                     tempTestPointElement.LineItem.Color = System.Drawing.Color.Magenta;

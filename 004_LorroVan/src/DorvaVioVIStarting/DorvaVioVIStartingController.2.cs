@@ -348,7 +348,7 @@ namespace LorroVan.AMProVIStarting
             // The table is picked by the new element's FaultType, which was set from faultType.
             DataRow DTBLRow = DtblCheck[TestLineElement.FaultType].NewRow();
 
-            // Line rows show the out-of-range icon only for Tested_OUTzone, the reverse of the
+            // Line rows show the out-of-range icon only for Out_Of_Range, the reverse of the
             // shot-row test.
             DTBLRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (TestLineElement.State == TestState.Out_Of_Range) ?
                                                                        Resources.outOfRange : Resources.notTested;
@@ -521,7 +521,7 @@ namespace LorroVan.AMProVIStarting
 
             CalculateShotCheckSearchStabilityState(tpe, isOnlineTestResult);
 
-            // Returns true only when the state computed above is Tested_INzone.
+            // Returns true only when the state computed above is Passed.
             return tpe.State == TestState.Passed;
         }
 
@@ -569,7 +569,7 @@ namespace LorroVan.AMProVIStarting
 
         public override XElement GetXml(bool forReport = false)
         {
-            XElement element = new XElement(XName.Get("DorvaVioVIStartingController"));
+            XElement element = new XElement(XName.Get("AMProVIStartingController"));
 
             // The base state is written first, then the magnetic elements and ITest, then the
             // three tables keyed by the object column. All four elements must be non-null, so this

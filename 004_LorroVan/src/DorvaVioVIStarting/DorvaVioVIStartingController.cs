@@ -302,7 +302,7 @@ namespace LorroVan.AMProVIStarting {
         protected override void InitCursor() {
             MagneticCursor = new VIStartingTestPointElement(XRioData, HardwareData, GlobalSetting);
             MagneticCursor.Label = "Magnetic Cursor";
-            MagneticCursor.LineItem = new LineItem("", new double[1], new double[1], Color.Magenta, SymbolType.Plus, 12, false);
+            MagneticCursor.LineItem = ZedGraphHelpers.NewLineItem("", new double[1], new double[1], Color.Magenta, SymbolType.Plus, 12, false);
             MagneticCursor.LineItem.Symbol.IsAntiAlias = true;
 
             MagneticCheckLine = new VIStartingTestLineElement(XRioData, HardwareData, GlobalSetting, new PointPair(0, 0), 0, 0, 0, 0, TestTypes.Check);

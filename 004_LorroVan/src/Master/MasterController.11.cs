@@ -30,8 +30,8 @@ namespace LorroVan.Master
         /// </summary>
         public void CalculateValueOfAllParametersOfFragByTime(
 
-QuareLia.DataManager. _BaseFrag frag, double exactTime, QuareLia.BothRMSINS cursor,bool considerPhaseRefrences
-, double phaseReferenceSignal, bool considerInfinityFrequency, bool withoutOffset, string referencedSignalName,bool isAllSignalInTransient, bool stateTypeIsCurrentState,bool calculateTimeArray)
+QuareLia.DataManager. _BaseFrag frag, double exactTime, QuareLia.BothRMSINS cursor,bool considerPhaseRefrences = false
+, double phaseReferenceSignal = 0, bool considerInfinityFrequency = false, bool withoutOffset = false, string referencedSignalName = "None",bool isAllSignalInTransient = false, bool stateTypeIsCurrentState = false,bool calculateTimeArray = true)
         {
 
             SignalResult signalResult = new SignalResult();

@@ -219,7 +219,7 @@ namespace LorroVan.Master
 
             return timeToCalculate;
         }
-        public SignalResult CalculatePointByTimeAnySignal(SignalViewCalculateType calType, int signalNumberAnalog, int signalNumberDigital, BothRMSINS bothRMSINS, bool isRMS, double time, double tafazolForSignalView, int operationIndex, bool dontConsiderActualResultForZeroOrNA, bool withoutOffsetOnlyForAssessment = false, bool dontChangeOneStepBefore = false, bool isAllSignalInTransient = false)
+        public SignalResult CalculatePointByTimeAnySignal(SignalViewCalculateType calType, int signalNumberAnalog, int signalNumberDigital, BothRMSINS bothRMSINS, bool isRMS, double time, double tafazolForSignalView = 0, int operationIndex = -1, bool dontConsiderActualResultForZeroOrNA = false, bool withoutOffsetOnlyForAssessment = false, bool dontChangeOneStepBefore = false, bool isAllSignalInTransient = false)
         {
             // Same call as the full overload, with StateTypeIsCurrentState supplied from the
             // controller's state.

@@ -1312,12 +1312,12 @@ namespace QuareLia.DataManager
             this.tabControl_SelectedIndex = 0;
             this.PresentableSignal = new List<List<bool>>();
             // One flag list is made per PresentableDiagrams value. Diagram i takes its signal
-            // count from the SignalViewDiagrams value at DigitalActual plus i, so the two enums
-            // are expected to line up from DigitalActual onward. Every flag starts as false.
+            // count from the SignalViewDiagrams value at ZgcSignals_Voltage plus i, so the two
+            // enums line up from ZgcSignals_Voltage onward. Every flag starts as false.
             for (int i = 0; i < EnumExtentions.Count(typeof(PresentableDiagrams)); i++)
             {
                 this.PresentableSignal.Add(new List<bool>());
-                var len = Utilities.GetCountSignals((SignalViewDiagrams)(i + (int)SignalViewDiagrams.DigitalActual), 0);
+                var len = Utilities.GetCountSignals((SignalViewDiagrams)(i + (int)SignalViewDiagrams.ZgcSignals_Voltage), 0);
                 for (int j = 0; j < len; j++)
                     this.PresentableSignal[i].Add(false);
             }

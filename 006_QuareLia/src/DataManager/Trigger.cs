@@ -44,7 +44,9 @@ namespace QuareLia.DataManager
 			BinaryInput1,
 			Disable,
 			Time,
-			NoSignal
+			NoSignal,
+			Trip,
+			Activ
 		}
 		public enum StateTerminationTypes
 		{
@@ -71,7 +73,15 @@ namespace QuareLia.DataManager
 			MinimumOperatingTime,
 			None,
 			Trig_TimeStamp,
-			SetValue
+			SetValue,
+			Trippingoutput
+		}
+		/// <summary>
+		/// Index of a trigger input in Conditions; the synchronizer room sets the time-out input.
+		/// </summary>
+		public enum TriggerIntputTypes
+		{
+			TimeOut
 		}
 		public XElement GetXml(bool forReport = false)
 		{
@@ -272,7 +282,7 @@ namespace QuareLia.DataManager
 			this.EnableOvercurrentTrigger = false;
 			// TimeOut defaults to 1 and is held between TminForTriggerTimeOut and
 			// TMaxForTriggerTimeOut. The other time fields allow 0 as their lowest value.
-			this.TimeOut = new Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.Number, 1.0, Constants.TMaxForTriggerTimeOut, Constants.TminForTriggerTimeOut, false, "na", "na", "", false)
+			this.TimeOut = new Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1.0, Constants.TMaxForTriggerTimeOut, Constants.TminForTriggerTimeOut, false, "na", "na", "", false)
 			{
 				Tag = "TimeOut",
 				DefaultSelectionBackColor = System.Drawing.Color.White,

@@ -412,18 +412,18 @@ namespace QuareLia.DataManager
             Ia3_Frequency.SetValueAttribute(flag24, (!flag19 || flag22) || flag24, (!flag19 || flag22) || flag24);
             // The complex helper fields accept an empty entry only for an active phase whose
             // amplitude is not locked. All others require a number.
-            Temp_Va1_Real.SetTypeOfTextNumber((flag17 && !flag20) ? TypeOfTextNumbers.NumberWithEmpty : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Va1_Imaginary.SetTypeOfTextNumber((flag17 && !flag20) ? TypeOfTextNumbers.NumberWithEmpty : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Ia1_Real.SetTypeOfTextNumber((flag17 && !flag22) ? TypeOfTextNumbers.NumberWithEmpty : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Ia1_Imaginary.SetTypeOfTextNumber((flag17 && !flag22) ? TypeOfTextNumbers.NumberWithEmpty : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Va2_Real.SetTypeOfTextNumber((flag18 && !flag20) ? TypeOfTextNumbers.NumberWithEmpty : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Va2_Imaginary.SetTypeOfTextNumber((flag18 && !flag20) ? TypeOfTextNumbers.NumberWithEmpty : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Ia2_Real.SetTypeOfTextNumber((flag18 && !flag22) ? TypeOfTextNumbers.NumberWithEmpty : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Ia2_Imaginary.SetTypeOfTextNumber((flag18 && !flag22) ? TypeOfTextNumbers.NumberWithEmpty : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Va3_Real.SetTypeOfTextNumber((flag19 && !flag20) ? TypeOfTextNumbers.NumberWithEmpty : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Va3_Imaginary.SetTypeOfTextNumber((flag19 && !flag20) ? TypeOfTextNumbers.NumberWithEmpty : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Ia3_Real.SetTypeOfTextNumber((flag19 && !flag22) ? TypeOfTextNumbers.NumberWithEmpty : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Ia3_Imaginary.SetTypeOfTextNumber((flag19 && !flag22) ? TypeOfTextNumbers.NumberWithEmpty : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Va1_Real.SetTypeOfTextNumber((flag17 && !flag20) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Va1_Imaginary.SetTypeOfTextNumber((flag17 && !flag20) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Ia1_Real.SetTypeOfTextNumber((flag17 && !flag22) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Ia1_Imaginary.SetTypeOfTextNumber((flag17 && !flag22) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Va2_Real.SetTypeOfTextNumber((flag18 && !flag20) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Va2_Imaginary.SetTypeOfTextNumber((flag18 && !flag20) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Ia2_Real.SetTypeOfTextNumber((flag18 && !flag22) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Ia2_Imaginary.SetTypeOfTextNumber((flag18 && !flag22) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Va3_Real.SetTypeOfTextNumber((flag19 && !flag20) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Va3_Imaginary.SetTypeOfTextNumber((flag19 && !flag20) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Ia3_Real.SetTypeOfTextNumber((flag19 && !flag22) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Ia3_Imaginary.SetTypeOfTextNumber((flag19 && !flag22) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
         }
 
         #endregion

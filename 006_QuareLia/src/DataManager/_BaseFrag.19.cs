@@ -85,46 +85,46 @@ namespace QuareLia.DataManager
                 (DtblMain.Rows[(int)PowerTypes.IFault][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     arrowChar + PowerTypes.IFault.GetDescription();
 
-                (DtblMain.Rows[(int)PowerTypes.VL1E_corrected][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Actual_VL1E][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual: " + PowerTypes.VL1E.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputV.VL1E);
-                (DtblMain.Rows[(int)PowerTypes.VL2E_corrected][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Actual_VL2E][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual: " + PowerTypes.VL2E.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputV.VL2E);
-                (DtblMain.Rows[(int)PowerTypes.VL3E_corrected][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Actual_VL3E][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual: " + PowerTypes.VL3E.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputV.VL3E);
 
-                (DtblMain.Rows[(int)PowerTypes.VL1E_1_corrected][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Actual_VL1E_1][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual: " + PowerTypes.VL1E_1.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputV.VL1E_1);
-                (DtblMain.Rows[(int)PowerTypes.VL2E_1_corrected][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Actual_VL2E_1][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual: " + PowerTypes.VL2E_1.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputV.VL2E_1);
-                (DtblMain.Rows[(int)PowerTypes.VL3E_1_corrected][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Actual_VL3E_1][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual: " + PowerTypes.VL3E_1.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputV.VL3E_1);
 
-                (DtblMain.Rows[(int)PowerTypes.IL1_corrected][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Actual_IL1][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual: " + PowerTypes.IL1.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputI.IL1);
-                (DtblMain.Rows[(int)PowerTypes.IL2_corrected][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Actual_IL2][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual: " + PowerTypes.IL2.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputI.IL2);
-                (DtblMain.Rows[(int)PowerTypes.IL3_corrected][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Actual_IL3][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual: " + PowerTypes.IL3.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputI.IL3);
 
-                (DtblMain.Rows[(int)PowerTypes.IL1_1_corrected][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Actual_IL1_1][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual: " + PowerTypes.IL1_1.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputI.IL1_1);
-                (DtblMain.Rows[(int)PowerTypes.IL2_1_corrected][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Actual_IL2_1][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual: " + PowerTypes.IL2_1.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputI.IL2_1);
-                (DtblMain.Rows[(int)PowerTypes.IL3_1_corrected][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Actual_IL3_1][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual: " + PowerTypes.IL3_1.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputI.IL3_1);
 
-                (DtblMain.Rows[(int)PowerTypes.VL1E_corrected_I][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Current_VL1E][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual Current: " + PowerTypes.VL1E.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputV.VL1E);
-                (DtblMain.Rows[(int)PowerTypes.VL2E_corrected_I][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Current_VL2E][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual Current: " + PowerTypes.VL2E.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputV.VL2E);
-                (DtblMain.Rows[(int)PowerTypes.VL3E_corrected_I][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Current_VL3E][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual Current: " + PowerTypes.VL3E.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputV.VL3E);
 
-                (DtblMain.Rows[(int)PowerTypes.VL1E_1_corrected_I][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Current_VL1E_1][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual Current: " + PowerTypes.VL1E_1.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputV.VL1E_1);
-                (DtblMain.Rows[(int)PowerTypes.VL2E_1_corrected_I][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Current_VL2E_1][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual Current: " + PowerTypes.VL2E_1.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputV.VL2E_1);
-                (DtblMain.Rows[(int)PowerTypes.VL3E_1_corrected_I][FragDTBLColumn.colSignal.ToString()] as Content).SText =
+                (DtblMain.Rows[(int)PowerTypes.Current_VL3E_1][FragDTBLColumn.colSignal.ToString()] as Content).SText =
                     "Actual Current: " + PowerTypes.VL3E_1.GetDescription() + ": " + GetLabelOfSelectedChannels(AnalogOutputV.VL3E_1);
 
             }

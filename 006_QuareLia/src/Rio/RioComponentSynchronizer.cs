@@ -65,7 +65,8 @@ namespace QuareLia.Rio
         NONTRIPPING,
         NotInRange,
         NotTrip,
-        Trip
+        Trip,
+        StartOnly
     }
     /// <summary>
     /// NONE is last, so it is value 2 and not the default.

@@ -116,15 +116,14 @@ namespace LorroVan.AMProDifferential.Harmonic
                         // present and take the first two widths.
                         Row.Add(indexNumber.ToString());
                         Row.Add(
-                            ((DifferentialHarmonicsFaultTypes)faultType).GetDescription(
-                                GetDescriptionType.EnumEditorBrowsable));
+                            ((DifferentialHarmonicsFaultTypes)faultType).GetDescription());
                         if (_idiff) Row.Add(testLineElement.Idiff.ToString(false, false, true));
                         if (_ixfIdiff) Row.Add(testLineElement.IxfIdiff.ToString(false, false, true));
                         if (_ixfIdiffPercent) Row.Add(testLineElement.IxfIdiffPercent.ToString(false, false, true));
                         if (_angle) Row.Add(testLineElement.Angle.ToString(false, false, true));
                         if (_angleIxfIdiff) Row.Add(testLineElement.IxfIdiffAngle.ToString(false, false, true));
                         if (_length) Row.Add(testLineElement.Length.ToString(false, false, true));
-                        Row.Add(testLineElement.State.GetDescription(GetDescriptionType.EnumEditorBrowsable));
+                        Row.Add(testLineElement.State.GetDescription());
                         if (_userComment) Row.Add(testLineElement.UserComment.ToString(false, false, true));
                         RA_inputData.Add(Row);
                     }
@@ -167,8 +166,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                 {
                     // Fault types without rows get no header, no line tables and no image.
                     if (DtblCheck[faultType].Rows.Count == 0) continue;
-                    Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: Fault Type " + ((DifferentialHarmonicsFaultTypes)faultType).GetDescription(
-                                GetDescriptionType.EnumEditorBrowsable), LevelIncludeNumber.H2,
+                    Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: Fault Type " + ((DifferentialHarmonicsFaultTypes)faultType).GetDescription(), LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                         ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                     for (int rowIndex = 0; rowIndex < DtblCheck[faultType].Rows.Count; rowIndex++)
@@ -177,8 +175,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                         // index in the short table.
                         Add_Data_To_Array(Utilities.ReportAddHeader(
                            "Line Number " + (rowIndex + 1).ToString() + " of Fault Type " +
-                           ((DifferentialHarmonicsFaultTypes)faultType).GetDescription(
-                               GetDescriptionType.EnumEditorBrowsable), LevelIncludeNumber.H3,
+                           ((DifferentialHarmonicsFaultTypes)faultType).GetDescription(), LevelIncludeNumber.H3,
                            ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                            ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                         DataRow tempRow = DtblCheck[faultType].Rows[rowIndex];
@@ -187,8 +184,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                             #region table test line
                             Add_Data_To_Array(Utilities.ReportAddHeader(
                                 "Data of Line Number " + (rowIndex + 1).ToString() + " of Fault Type " +
-                               ((DifferentialHarmonicsFaultTypes)faultType).GetDescription(
-                                   GetDescriptionType.EnumEditorBrowsable), LevelIncludeNumber.H4,
+                               ((DifferentialHarmonicsFaultTypes)faultType).GetDescription(), LevelIncludeNumber.H4,
                                ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -231,8 +227,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                             #region table test point
                             Add_Data_To_Array(Utilities.ReportAddHeader(
                                 "Points of Line Number " + (rowIndex + 1).ToString() + " of Fault Type " +
-                               ((DifferentialHarmonicsFaultTypes)faultType).GetDescription(
-                                   GetDescriptionType.EnumEditorBrowsable), LevelIncludeNumber.H4,
+                               ((DifferentialHarmonicsFaultTypes)faultType).GetDescription(), LevelIncludeNumber.H4,
                                ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber,
                                ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -281,8 +276,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                                                                                                         true),
                                                          temp_DifferentialTestPointElement.Dev_Sec.ToString(false, false,
                                                                                                             true),
-                                                         temp_DifferentialTestPointElement.State.GetDescription(
-                                                             GetDescriptionType.EnumEditorBrowsable)
+                                                         temp_DifferentialTestPointElement.State.GetDescription()
                                                      });
                             }
                             Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(

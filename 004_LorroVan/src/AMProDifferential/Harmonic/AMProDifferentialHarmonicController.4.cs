@@ -41,6 +41,13 @@ namespace LorroVan.AMProDifferential.Harmonic
         /// </summary>
         public override int FaultTypeCount { get { return 4; } }
 
+        /// <summary>
+        /// Factors the cursor's Idiff is multiplied by to give the fault fragment's Idiff, for the
+        /// phase-earth faults and for the three-phase fault (saved with the room file).
+        /// </summary>
+        public Content CoeficientForSinglePhaseFactor { get; set; }
+        public Content CoeficientForThirdPhaseFactor { get; set; }
+
         #endregion
 
         #region Methodes
@@ -75,9 +82,9 @@ namespace LorroVan.AMProDifferential.Harmonic
             // reference sees the change. An existing setting with byTemplate false is left as it
             // is.
             if (this.GlobalSetting == null)
-                this.GlobalSetting = byTemplate ? GlobalSettingsPackage.DifferentialHarmonicGlobalSettings.Clone() as GlobalSetting : new GlobalSetting(ReportAndSettingTypes.DifferentialHarmonic);
+                this.GlobalSetting = byTemplate ? Global.SWS.Settings.GlobalSettingsPackage.DifferentialHarmonicGlobalSettings.Clone() as GlobalSetting : new GlobalSetting(ReportAndSettingTypes.DifferentialHarmonic);
             else if (byTemplate)
-                this.GlobalSetting.Copy(GlobalSettingsPackage.DifferentialHarmonicGlobalSettings);
+                this.GlobalSetting.Copy(Global.SWS.Settings.GlobalSettingsPackage.DifferentialHarmonicGlobalSettings);
         }
         protected override void InitDataSourcesAndVariables()
         {
@@ -116,7 +123,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             {
                 // Shot tables carry the time columns: nominal, actual, deviation, minimum and
                 // maximum.
-                table.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+                table.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
                 table.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
                 table.Columns.Add(ShotTableColumnNames.colIdiff.ToString(), typeof(object));
                 table.Columns.Add(ShotTableColumnNames.colIxfIdiff.ToString(), typeof(object));
@@ -134,7 +141,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             foreach (DataTable table in this.DtblCheck)
             {
                 // Check tables carry angle and length in place of the Shot time columns.
-                table.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+                table.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
                 table.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
                 table.Columns.Add(CheckSearchTableColumnNames.colIdiff.ToString(), typeof(object));
                 table.Columns.Add(CheckSearchTableColumnNames.colIxfIdiff.ToString(), typeof(object));
@@ -148,7 +155,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             foreach (DataTable table in this.DtblSearch)
             {
                 // Search tables hold the Check columns plus Reach and Ignore.
-                table.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+                table.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
                 table.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
                 table.Columns.Add(CheckSearchTableColumnNames.colIdiff.ToString(), typeof(object));
                 table.Columns.Add(CheckSearchTableColumnNames.colIxfIdiff.ToString(), typeof(object));

@@ -18,10 +18,11 @@ namespace LorroVan.AMProDifferential.Harmonic
             string groupName = "AMProDifferentialHarmonicController";
             try
             {
-                // Both the current group name and the legacy "AMTDifferential" name are accepted.
+                // The current group name, the name files were once written under and the legacy
+                // "AMTDifferential" name are accepted.
                 // Any other root is recorded as an "Invalid element" warning, and the tables are
                 // left untouched.
-                if (xElement.Name == groupName || xElement.Name == "AMTDifferential")
+                if (xElement.Name == groupName || xElement.Name == "DorvaVioDifferentialHarmonicController" || xElement.Name == "AMTDifferential")
                 {
                     #region Clear data tables to avoid additional test lines/point creation after load
                     // The tables are emptied before anything is read. Loading into tables that
@@ -45,7 +46,7 @@ namespace LorroVan.AMProDifferential.Harmonic
 
                     // This snapshot is passed to every UpdateTest call below and is disposed once
                     // all children have been read.
-                    var testNearControllerBase = (this as IController).TestNear.Clone();
+                    var testNearControllerBase = this.TestNear.Clone();
 
                     // The walk goes through siblings in document order. It stops at the first
                     // sibling that is not an element, because the cast then yields null.
@@ -233,10 +234,10 @@ namespace LorroVan.AMProDifferential.Harmonic
 
                                                     UpdateTest(testNearControllerBase, testPoint);
 
-                                                    testPointBase.LineItem = new ZedGraph.LineItem("", new double[] { testPointBase.Position.X }, new double[] { testPointBase.Position.Y }, System.Drawing.Color.Gray,
-                                                        ZedGraph.SymbolType.Circle, size: 10);
-                                                    testPoint.LineItem = new ZedGraph.LineItem("", new double[] { testPoint.Position.X }, new double[] { testPoint.Position.Y }, System.Drawing.Color.Gray,
-                                                        ZedGraph.SymbolType.Circle, size: 10);
+                                                    testPointBase.LineItem = ZedGraphHelpers.NewLineItem("", new double[] { testPointBase.Position.X }, new double[] { testPointBase.Position.Y }, System.Drawing.Color.Gray,
+                                                        ZedGraph.SymbolType.Circle, 10);
+                                                    testPoint.LineItem = ZedGraphHelpers.NewLineItem("", new double[] { testPoint.Position.X }, new double[] { testPoint.Position.Y }, System.Drawing.Color.Gray,
+                                                        ZedGraph.SymbolType.Circle, 10);
 
                                                     switch (testPointBase.State)
                                                     {
@@ -336,10 +337,10 @@ namespace LorroVan.AMProDifferential.Harmonic
 
                                                     UpdateTest(testNearControllerBase, testPoint);
 
-                                                    testPointBase.LineItem = new ZedGraph.LineItem("", new double[] { testPointBase.Position.X }, new double[] { testPointBase.Position.Y }, System.Drawing.Color.Gray,
-                                                        ZedGraph.SymbolType.Circle, size: 10);
-                                                    testPoint.LineItem = new ZedGraph.LineItem("", new double[] { testPoint.Position.X }, new double[] { testPoint.Position.Y }, System.Drawing.Color.Gray,
-                                                        ZedGraph.SymbolType.Circle, size: 10);
+                                                    testPointBase.LineItem = ZedGraphHelpers.NewLineItem("", new double[] { testPointBase.Position.X }, new double[] { testPointBase.Position.Y }, System.Drawing.Color.Gray,
+                                                        ZedGraph.SymbolType.Circle, 10);
+                                                    testPoint.LineItem = ZedGraphHelpers.NewLineItem("", new double[] { testPoint.Position.X }, new double[] { testPoint.Position.Y }, System.Drawing.Color.Gray,
+                                                        ZedGraph.SymbolType.Circle, 10);
 
                                                     switch (testPointBase.State)
                                                     {

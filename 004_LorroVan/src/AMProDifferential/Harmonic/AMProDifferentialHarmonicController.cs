@@ -13,9 +13,9 @@ namespace LorroVan.AMProDifferential.Harmonic
     {
         /// <summary>
         /// Decides a harmonic-restraint test point's final state from its measured trip time. When
-        /// isTestShotAndPassOnlyActInMainZone is true the point starts Pending and can only become
-        /// NoOperation here. Otherwise it starts Passed and is downgraded to NoOperation only when
-        /// the trip time falls into a configured no-trip band. No branch sets Failed.
+        /// isTestShotAndPassOnlyActInMainZone is true the point starts Failed and can only become
+        /// Passed here. Otherwise it starts Passed and stays Passed; the rules below only set Passed
+        /// when the trip time falls into a configured band.
         /// </summary>
         protected override void CalculateStateBasedTestPassOnlyActInZones(QuareLia.DataManager.BaseTestPointElement btpe, bool isTestShotAndPassOnlyActInMainZone)
         {
@@ -33,7 +33,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             if (isTestShotAndPassOnlyActInMainZone || rioTpe.InTolerance_0_NoInTol_1_InNotripAndG_2_InNotripAndGG == 0)  //general
             {
                 // OutputActDouble equal to 1E+16 is treated as the marker for a point that did not
-                // trip. It only counts as NoOperation together with ZoneIndex -1. In the general
+                // trip. It only counts as Passed together with ZoneIndex -1. In the general
                 // path a point in zone 0 or 1 that never tripped keeps its starting state. The
                 // comparison is exact, so the marker must be stored as exactly 1E+16.
                 if (rioTpe.ZoneIndex == -1 && rioTpe.OutputActDouble == 1E+16)

@@ -122,30 +122,30 @@ namespace LorroVan.AMProDifferential.Normal
                         currentTitleRow.Add(((DifferentialFaultTypes)faultTypeIndex).GetDescription());
 
                         if (_iTest)
-                            currentTitleRow.Add(values.ITest.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                            currentTitleRow.Add(values.ITest.ToString(false, false, true));
                         if (_tact)
-                            currentTitleRow.Add(values.OutputAct.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                            currentTitleRow.Add(values.OutputAct.ToString(false, false, true));
                         if (_ia1)
-                            currentTitleRow.Add(values.Ia1.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                            currentTitleRow.Add(values.Ia1.ToString(false, false, true));
                         if (_ia2)
-                            currentTitleRow.Add(values.Ia2.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                            currentTitleRow.Add(values.Ia2.ToString(false, false, true));
                         if (_ia3)
-                            currentTitleRow.Add(values.Ia3.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                            currentTitleRow.Add(values.Ia3.ToString(false, false, true));
                         if (_ib1)
-                            currentTitleRow.Add(values.Ib1.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                            currentTitleRow.Add(values.Ib1.ToString(false, false, true));
                         if (_ib2)
-                            currentTitleRow.Add(values.Ib2.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                            currentTitleRow.Add(values.Ib2.ToString(false, false, true));
                         if (_ib3)
-                            currentTitleRow.Add(values.Ib3.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                            currentTitleRow.Add(values.Ib3.ToString(false, false, true));
                         if (_idiff)
-                            currentTitleRow.Add(values.IdiffMeasur.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                            currentTitleRow.Add(values.IdiffMeasur.ToString(false, false, true));
                         if (_ibias)
-                            currentTitleRow.Add(values.IbiasMesure.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                            currentTitleRow.Add(values.IbiasMesure.ToString(false, false, true));
 
 
                         currentTitleRow.Add(values.State.GetDescription());
                         if (_userComment)
-                            currentTitleRow.Add(values.UserComment.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                            currentTitleRow.Add(values.UserComment.ToString(false, false, true));
 
                         RA_inputData.Add(currentTitleRow);
                     }
@@ -186,7 +186,7 @@ namespace LorroVan.AMProDifferential.Normal
 
 
                 Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody,
-                    headerRow: true, data: RA_inputData, cellWidths: CellWidths.ToArray()));
+                    true, RA_inputData, CellWidths.ToArray()));
             }
             #endregion
 
@@ -282,31 +282,31 @@ namespace LorroVan.AMProDifferential.Normal
                                 //Stability Value
                                 #region Stability Value
                                 if (_iTest)
-                                    currentTitleRow.Add(values.ITest.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                                    currentTitleRow.Add(values.ITest.ToString(false, false, true));
                                 if (_tact)
-                                    currentTitleRow.Add(values.OutputAct.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                                    currentTitleRow.Add(values.OutputAct.ToString(false, false, true));
                                 if (_ia1)
-                                    currentTitleRow.Add(values.Ia1.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                                    currentTitleRow.Add(values.Ia1.ToString(false, false, true));
                                 if (_ia2)
-                                    currentTitleRow.Add(values.Ia2.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                                    currentTitleRow.Add(values.Ia2.ToString(false, false, true));
                                 if (_ia3)
-                                    currentTitleRow.Add(values.Ia3.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                                    currentTitleRow.Add(values.Ia3.ToString(false, false, true));
                                 if (_ib1)
-                                    currentTitleRow.Add(values.Ib1.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                                    currentTitleRow.Add(values.Ib1.ToString(false, false, true));
                                 if (_ib2)
-                                    currentTitleRow.Add(values.Ib2.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                                    currentTitleRow.Add(values.Ib2.ToString(false, false, true));
                                 if (_ib3)
-                                    currentTitleRow.Add(values.Ib3.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                                    currentTitleRow.Add(values.Ib3.ToString(false, false, true));
                                 if (_idiff)
-                                    currentTitleRow.Add(values.IdiffMeasur.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                                    currentTitleRow.Add(values.IdiffMeasur.ToString(false, false, true));
                                 if (_ibias)
-                                    currentTitleRow.Add(values.IbiasMesure.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                                    currentTitleRow.Add(values.IbiasMesure.ToString(false, false, true));
                                 #endregion
 
 
                                 currentTitleRow.Add(values.State.GetDescription());
                                 if (hasUserComment)/*Do Not Remove Empty Column*/
-                                    currentTitleRow.Add(values.UserComment.ToString(includeUnit: false, forceConvertToLargerUnit: false, showApprox: true));
+                                    currentTitleRow.Add(values.UserComment.ToString(false, false, true));
 
 
 
@@ -352,7 +352,7 @@ namespace LorroVan.AMProDifferential.Normal
 
                                 //if ReportShowSignalView = true, Stability table after each table can be imported...
                                 Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody,
-                                    headerRow: true, data: RA_inputData, cellWidths: Width.ToArray()));
+                                    true, RA_inputData, Width.ToArray()));
                             }
 
                             if (ReportForm.Test_Results.Stability_Test.Signal_view)
@@ -421,7 +421,7 @@ namespace LorroVan.AMProDifferential.Normal
 
 
                             Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody,
-                                headerRow: true, data: RA_inputData, cellWidths: Width.ToArray()));
+                                true, RA_inputData, Width.ToArray()));
 
                         }
 

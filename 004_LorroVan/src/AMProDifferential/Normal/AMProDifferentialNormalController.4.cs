@@ -54,7 +54,7 @@ namespace LorroVan.AMProDifferential.Normal
             {
                 // Only the image column has a concrete type; the value columns are typed object,
                 // so they can hold any cell content.
-                dataTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+                dataTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
                 dataTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
                 dataTable.Columns.Add(ShotTableColumnNames.colIdiff.ToString(), typeof(object));
                 dataTable.Columns.Add(ShotTableColumnNames.colIbias.ToString(), typeof(object));
@@ -70,7 +70,7 @@ namespace LorroVan.AMProDifferential.Normal
             // Check-line tables describe a line by angle and length rather than by a single point.
             foreach (System.Data.DataTable dataTable2 in base.DtblCheck)
             {
-                dataTable2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+                dataTable2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
                 dataTable2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
                 dataTable2.Columns.Add(CheckSearchStabilityTableColumnNames.colIdiff.ToString(), typeof(object));
                 dataTable2.Columns.Add(CheckSearchStabilityTableColumnNames.colIbias.ToString(), typeof(object));
@@ -82,7 +82,7 @@ namespace LorroVan.AMProDifferential.Normal
             // Search tables take the check-line columns and add reach and ignore columns.
             foreach (System.Data.DataTable dataTable3 in base.DtblSearch)
             {
-                dataTable3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+                dataTable3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
                 dataTable3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
                 dataTable3.Columns.Add(CheckSearchStabilityTableColumnNames.colIdiff.ToString(), typeof(object));
                 dataTable3.Columns.Add(CheckSearchStabilityTableColumnNames.colIbias.ToString(), typeof(object));
@@ -97,7 +97,7 @@ namespace LorroVan.AMProDifferential.Normal
             // to Ia3 and Ib1 to Ib3, besides Idiff and Ibias.
             foreach (System.Data.DataTable dataTable4 in base.DtblStability)
             {
-                dataTable4.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(MySystem.Drawing.Image));
+                dataTable4.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
                 // Unlike the other tables, the stability assessment column is typed string.
                 dataTable4.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(string));
                 dataTable4.Columns.Add(StabilityTableColumnNames.colITest.ToString(), typeof(object));

@@ -58,9 +58,9 @@ namespace LorroVan.AMProDifferential.Normal
 			frame_Fault.Vb1_Phase.Value = 0;
 			frame_Fault.Vb2_Phase.Value = -120;
 			frame_Fault.Vb3_Phase.Value = 120;
-			SetFerquencyAndAmplitudeToNominalValue(frame_PreFault, NominalValues.FNom);
-			SetFerquencyAndAmplitudeToNominalValue(frame_PostFault, NominalValues.FNom);
-			SetFerquencyAndAmplitudeToNominalValue(frame_Fault_Fix, NominalValues.FNom);
+			SetFerquencyAndAmplitudeToNominalValue(frame_PreFault, RioData.Device.NominalValues.FNom);
+			SetFerquencyAndAmplitudeToNominalValue(frame_PostFault, RioData.Device.NominalValues.FNom);
+			SetFerquencyAndAmplitudeToNominalValue(frame_Fault_Fix, RioData.Device.NominalValues.FNom);
 			// The same fault-type test appears for each active channel: AB, BC and CA take the
 			// line-to-line voltage, and every other type takes the line-to-neutral voltage.
 			// Inactive channels keep whatever value they already had.
@@ -299,7 +299,7 @@ namespace LorroVan.AMProDifferential.Normal
 			this.CalcCheckLineValues(test, dntleCheck);
 			dntleCheck.IsVisible = true;
 			var newRow = DtblCheck[dntleCheck.FaultType].NewRow();
-			// An Unstable state shows the out-of-range image. Every other state shows not-tested
+			// An Out_Of_Range state shows the out-of-range image. Every other state shows not-tested
 			// until the test has run.
 			newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = dntleCheck.State == TestState.Out_Of_Range ? Resources.outOfRange : Resources.notTested;
 			newRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(dntleCheck.State.GetDescription());
@@ -399,7 +399,7 @@ namespace LorroVan.AMProDifferential.Normal
 
 		#region Functions For Stability
 		/// <summary>
-		/// Errors from either the test or its info mark the point Unstable, and its time window
+		/// Errors from either the test or its info mark the point Out_Of_Range, and its time window
 		/// becomes NaN. The measured ranges are then copied from the fault fragment's Idiff and
 		/// IBias bounds.
 		/// </summary>
@@ -429,7 +429,7 @@ namespace LorroVan.AMProDifferential.Normal
 			CalcStabilityPointValues(test, dnStability);
 
 			var newRow = DtblStability[faultType].NewRow();
-			// Only the Unknown state shows not-tested. Every other state, including Unstable,
+			// Only the Unknown state shows not-tested. Every other state, including Out_Of_Range,
 			// shows out-of-range.
 			newRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = dnStability.State == TestState.Unknown ? Resources.notTested : Resources.outOfRange;
 			newRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = dnStability.StateContent;

@@ -80,8 +80,8 @@ namespace LorroVan.AMProDifferential.Normal
                 // must follow the number of cells per row.
                 Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeader1
                 (
-                    table: RA_inputData,
-                    columnWidths: new int[]
+                    inputdata: RA_inputData,
+                    ColumnWidth: new int[]
                     {
                         200,200,100
                     }
@@ -151,8 +151,8 @@ namespace LorroVan.AMProDifferential.Normal
                 // Four widths for the header column plus three winding columns.
                 Add_Data_To_Array(Utilities.ReportAddTable_RowHeaderColumnHeader1
                 (
-                    table: RA_inputData,
-                    columnWidths: new int[]
+                    inputdata: RA_inputData,
+                    ColumnWidth: new int[]
                     {
                         200,200,100,100
                     }
@@ -210,9 +210,9 @@ namespace LorroVan.AMProDifferential.Normal
             // Three widths cover the indent, label and value cells of each row above.
             Add_Data_To_Array(Utilities.ReportAddTable_NoBorder
             (
-                showBorder: ReportForm.ReportDocumentSettings.ShowBorder,
-                table: RA_inputData,
-                columnWidths: new int[]
+                ShowBorder: ReportForm.ReportDocumentSettings.ShowBorder,
+                inputdata: RA_inputData,
+                ColumnWidth: new int[]
                 {
                     10,250,200
                 }
@@ -258,9 +258,9 @@ namespace LorroVan.AMProDifferential.Normal
             // Five widths cover the indent plus two label/value pairs per row.
             Add_Data_To_Array(Utilities.ReportAddTable_NoBorder
             (
-                showBorder: ReportForm.ReportDocumentSettings.ShowBorder,
-                table: RA_inputData,
-                columnWidths: new int[]
+                ShowBorder: ReportForm.ReportDocumentSettings.ShowBorder,
+                inputdata: RA_inputData,
+                ColumnWidth: new int[]
                 {
                     10,120,120,120,120
                 }
@@ -284,11 +284,11 @@ namespace LorroVan.AMProDifferential.Normal
                 (
                     Utilities.ReportAddHeader
                     (
-                        headerText: "LE Characteristic",
-                        headerLevel: LevelIncludeNumber.H3,
-                        isIncludeNumber: ReportForm.ReportDocumentSettings.ReportIncludeNumber,
-                        isContinuousHeadingNumber: ContinuousHeadingNumber,
-                        n1: ref RA_counter1, n2: ref RA_counter2, n3: ref RA_counter3, n4: ref RA_counter4
+                        "LE Characteristic",
+                        LevelIncludeNumber.H3,
+                        ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                        ContinuousHeadingNumber,
+                        ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4
                     )
                 );
                 // The image file name is built from ImagePath, the Type name, a per-view suffix
@@ -298,9 +298,9 @@ namespace LorroVan.AMProDifferential.Normal
                 (
                     Utilities.ReportAddImage
                     (
-                        imagePath: $@"{ImagePath}{Type.ToString()}_ImpedanceView_LE_Zone.{ReportForm.ReportDocumentSettings.ImageType}",
-                        width: ReportForm.ReportDocumentSettings.CharacteristicImageWidth,
-                        isCenterText: true
+                        $@"{ImagePath}{Type.ToString()}_ImpedanceView_LE_Zone.{ReportForm.ReportDocumentSettings.ImageType}",
+                        ReportForm.ReportDocumentSettings.CharacteristicImageWidth,
+                        true
                     )
                 );
             }
@@ -310,20 +310,20 @@ namespace LorroVan.AMProDifferential.Normal
                 (
                     Utilities.ReportAddHeader
                     (
-                        headerText: "LL Characteristic",
-                        headerLevel: LevelIncludeNumber.H3,
-                        isIncludeNumber: ReportForm.ReportDocumentSettings.ReportIncludeNumber,
-                        isContinuousHeadingNumber: ContinuousHeadingNumber,
-                        n1: ref RA_counter1, n2: ref RA_counter2, n3: ref RA_counter3, n4: ref RA_counter4
+                        "LL Characteristic",
+                        LevelIncludeNumber.H3,
+                        ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                        ContinuousHeadingNumber,
+                        ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4
                     )
                 );
                 Add_Data_To_Array
                 (
                     Utilities.ReportAddImage
                     (
-                        imagePath: $@"{ImagePath}{Type.ToString()}_ImpedanceView_LL_Zone.{ReportForm.ReportDocumentSettings.ImageType}",
-                        width: ReportForm.ReportDocumentSettings.CharacteristicImageWidth,
-                        isCenterText: true
+                        $@"{ImagePath}{Type.ToString()}_ImpedanceView_LL_Zone.{ReportForm.ReportDocumentSettings.ImageType}",
+                        ReportForm.ReportDocumentSettings.CharacteristicImageWidth,
+                        true
                     )
                 );
             }
@@ -333,11 +333,11 @@ namespace LorroVan.AMProDifferential.Normal
                 (
                     Utilities.ReportAddHeader
                     (
-                        headerText: "All Characteristic",
-                        headerLevel: LevelIncludeNumber.H3,
-                        isIncludeNumber: ReportForm.ReportDocumentSettings.ReportIncludeNumber,
-                        isContinuousHeadingNumber: ContinuousHeadingNumber,
-                        n1: ref RA_counter1, n2: ref RA_counter2, n3: ref RA_counter3, n4: ref RA_counter4
+                        "All Characteristic",
+                        LevelIncludeNumber.H3,
+                        ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                        ContinuousHeadingNumber,
+                        ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4
                     )
                 );
                 // The combined view has no "LE"/"LL" infix in its suffix, unlike the other two
@@ -346,9 +346,9 @@ namespace LorroVan.AMProDifferential.Normal
                 (
                     Utilities.ReportAddImage
                     (
-                        imagePath: $@"{ImagePath}{Type.ToString()}_ImpedanceView_Zone.{ReportForm.ReportDocumentSettings.ImageType}",
-                        width: ReportForm.ReportDocumentSettings.CharacteristicImageWidth,
-                        isCenterText: true
+                        $@"{ImagePath}{Type.ToString()}_ImpedanceView_Zone.{ReportForm.ReportDocumentSettings.ImageType}",
+                        ReportForm.ReportDocumentSettings.CharacteristicImageWidth,
+                        true
                     )
                 );
             }
@@ -401,9 +401,9 @@ namespace LorroVan.AMProDifferential.Normal
             // second pair with blanks.
             Add_Data_To_Array(Utilities.ReportAddTable_NoBorder
             (
-                showBorder: ReportForm.ReportDocumentSettings.ShowBorder,
-                table: RA_inputData,
-                columnWidths: new int[]
+                ShowBorder: ReportForm.ReportDocumentSettings.ShowBorder,
+                inputdata: RA_inputData,
+                ColumnWidth: new int[]
                 {
                     10,150,150,150,150
                 }

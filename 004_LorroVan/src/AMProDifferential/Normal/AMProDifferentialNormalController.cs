@@ -14,8 +14,8 @@ namespace LorroVan.AMProDifferential.Normal
         /// <summary>
         /// Sets State on a differential test shot from its zone index and measured trip time
         /// (OutputActDouble). A true flag means only trips in the main zone count, so the default
-        /// becomes Fail; otherwise the default is Pass_outside_specified_tolerances. Each branch
-        /// below only upgrades the default to Pass when its time window holds; nothing here ever
+        /// becomes Failed; otherwise the default is Passed. Each branch
+        /// below only upgrades the default to Passed when its time window holds; nothing here ever
         /// sets another state.
         /// </summary>
         protected override void CalculateStateBasedTestPassOnlyActInZones(BaseTestPointElement btpe, bool isTestShotAndPassOnlyActInMainZone)
@@ -24,7 +24,7 @@ namespace LorroVan.AMProDifferential.Normal
             // DifferentialNormalTestPointElement or the next line throws NullReferenceException.
             DifferentialNormalTestPointElement tempBtpe = btpe as DifferentialNormalTestPointElement;
 
-            // Default state, kept whenever no Pass rule below matches.
+            // Default state, kept whenever no Passed rule below matches.
             tempBtpe.State = isTestShotAndPassOnlyActInMainZone ? TestState.Failed : TestState.Passed;
             // Zone-based rules apply either when only main-zone trips count, or when the point is
             // flagged in tolerance (value 0). Values 1 and 2 fall to the else branch, where a
@@ -113,9 +113,9 @@ namespace LorroVan.AMProDifferential.Normal
         /// Typed view of ReportSettings.ReportForm. The getter returns null when the stored form is
         /// another type, and every GenerateHTML branch then dereferences null.
         /// </summary>
-        public DifferentialNormalReport.AMProDifferentialNormalReportDefenitionData ReportForm
+        public QuareLia.DataManager.DifferentialNormalReport.AMProDifferentialNormalReportDefenitionData ReportForm
         {
-            get { return this.ReportSettings.ReportForm as DifferentialNormalReport.AMProDifferentialNormalReportDefenitionData; }
+            get { return this.ReportSettings.ReportForm as QuareLia.DataManager.DifferentialNormalReport.AMProDifferentialNormalReportDefenitionData; }
             set { this.ReportSettings.ReportForm = value; }
         }
 
@@ -380,7 +380,7 @@ namespace LorroVan.AMProDifferential.Normal
 
 
                 // Linked XRIO References is a top-level flag with no _checked child group, and it
-                // sits at header Level1 between Hardware Configuration and Test Settings.
+                // sits at header H1 between Hardware Configuration and Test Settings.
                 if (ReportForm.Linked_XRIO_References)
                 {
                     Add_Data_To_Array(Utilities.ReportAddHeader("Linked XRIO References", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));

@@ -2,7 +2,6 @@ using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using System;
 using System.Windows.Forms;
-using IntValue = QuareLia.ComponentModel.IntValue;
 
 namespace LorroVan.AMProDifferential.Harmonic
 {

@@ -7,6 +7,7 @@ using LorroVan.Properties;
 
 
 using QuareLia;
+using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 
 using ZedGraph;
@@ -46,7 +47,7 @@ namespace LorroVan.AMProDifferential.Harmonic
 
             DataRow dRow = DtblSearch[faultType].NewRow();
 
-            // A line whose calculation ended in invalidData shows the out-of-range image; every
+            // A line whose calculation ended in Out_Of_Range shows the out-of-range image; every
             // other state starts as not tested.
             dRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = searchTle.State == TestState.Out_Of_Range ? Resources.outOfRange : Resources.notTested;
             dRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new QuareLia.Arithmetic.Content(searchTle.State.GetDescription(), XRioData, true);
@@ -137,7 +138,7 @@ namespace LorroVan.AMProDifferential.Harmonic
         /// </summary>
         public override XElement GetXml(bool forReport = false)
         {
-            XElement xEl = new XElement(XName.Get("DorvaVioDifferentialHarmonicController"));
+            XElement xEl = new XElement(XName.Get("AMProDifferentialHarmonicController"));
 
             xEl.Add(base.GetXml());
 

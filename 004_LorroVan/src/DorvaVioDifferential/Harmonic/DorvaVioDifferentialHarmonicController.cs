@@ -161,7 +161,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             MagneticCursor.Label = "Magnetic Cursor";
             // The cursor item built here is replaced two lines down, so only the bare item with
             // one point at the origin is kept.
-            MagneticCursor.LineItem = new LineItem("", new double[1], new double[1], Color.Magenta, ZedGraph.SymbolType.Plus, 12f, false);
+            MagneticCursor.LineItem = ZedGraphHelpers.NewLineItem("", new double[1], new double[1], Color.Magenta, ZedGraph.SymbolType.Plus, 12f, false);
             MagneticCursor.LineItem.Symbol.IsAntiAlias = true;
             MagneticCursor.LineItem = new LineItem("");
             MagneticCursor.LineItem.Points = new PointPairList(new double[1], new double[1]);
@@ -290,9 +290,9 @@ namespace LorroVan.AMProDifferential.Harmonic
                 // imaginary part of the nominal position, the harmonic percent against the real
                 // part, and their combined length against its magnitude, for example 3 and 4
                 // giving 5.
-                CalculateDev((tfe.TestPointElements.Last() as DifferentialHarmonicTestPointElement).Idiff.Value, (tfe.NominalPosition as Complex).Imaginary, tfe.DevImaginary);
-                CalculateDev((tfe.TestPointElements.Last() as DifferentialHarmonicTestPointElement).IxfIdiffPercent.Value, (tfe.NominalPosition as Complex).Real, tfe.DevReal);
-                CalculateDev(Math.Sqrt((tfe.TestPointElements.Last() as DifferentialHarmonicTestPointElement).IxfIdiffPercent.Value * (tfe.TestPointElements.Last() as DifferentialHarmonicTestPointElement).IxfIdiffPercent.Value + (tfe.TestPointElements.Last() as DifferentialHarmonicTestPointElement).Idiff.Value * (tfe.TestPointElements.Last() as DifferentialHarmonicTestPointElement).Idiff.Value), (tfe.NominalPosition as Complex).Magnitude, tfe.DevMagnitude);
+                CalculateDev((tfe.TestPointElements.Last() as DifferentialHarmonicTestPointElement).Idiff.Value, ((Complex)tfe.NominalPosition).Imaginary, tfe.DevImaginary);
+                CalculateDev((tfe.TestPointElements.Last() as DifferentialHarmonicTestPointElement).IxfIdiffPercent.Value, ((Complex)tfe.NominalPosition).Real, tfe.DevReal);
+                CalculateDev(Math.Sqrt((tfe.TestPointElements.Last() as DifferentialHarmonicTestPointElement).IxfIdiffPercent.Value * (tfe.TestPointElements.Last() as DifferentialHarmonicTestPointElement).IxfIdiffPercent.Value + (tfe.TestPointElements.Last() as DifferentialHarmonicTestPointElement).Idiff.Value * (tfe.TestPointElements.Last() as DifferentialHarmonicTestPointElement).Idiff.Value), ((Complex)tfe.NominalPosition).Magnitude, tfe.DevMagnitude);
             }
             catch { }
         }
@@ -348,7 +348,7 @@ namespace LorroVan.AMProDifferential.Harmonic
         public override void AddShotTest(_Test test, BaseTestPointElement tpe, int faultType)
         {
             var tpedh = tpe as DifferentialHarmonicTestPointElement;
-            var newTpe = new DifferentialHarmonicTestPointElement(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType);
+            var newTpe = new DifferentialHarmonicTestPointElement(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, tpe.TestType);
             // The new point's own percent and angle values are disposed before being replaced with
             // clones of the source point's values, so the two points never share objects.
             if(newTpe.IxfIdiffAngle != null)

@@ -20,7 +20,7 @@ namespace LorroVan.AMProDifferential.Normal
          var testPoint = new DifferentialNormalStability(XRioData, HardwareData, GlobalSetting, tpe.Position, faultType, TestTypes.Stability);
          CalcStabilityPointValues(test, testPoint);
          var dataRow = DtblStability[faultType].NewRow();
-         // A new row shows the not-tested image only when the point has no assessment yet. Any
+         // A new row shows the not-tested image only when the point is not tested yet. Any
          // other starting state shows the out-of-range image until the row is assessed.
          dataRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = testPoint.State == TestState.Not_Tested ? Properties.Resources.notTested : Properties.Resources.outOfRange;
          dataRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = testPoint.StateContent;
@@ -61,18 +61,18 @@ namespace LorroVan.AMProDifferential.Normal
          if (colIndex == 1)
          {
             var dataRow = DtblStability[FaultType].Rows[StabilitySelectedIndex];
-            // The assessment text is turned back into a TestState. Text that IsTypeOf matches to
-            // NoAssessment goes through GetValue, and any other text must parse as a TestState
+            // The assessment text is turned back into a TestState. Text that is the description of a
+            // TestState goes through GetValue, and any other text must parse as a TestState
             // name.
             var bds = dataRow[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as DifferentialNormalStability;
 
             // ReSharper disable once SimplifyConditionalTernaryExpression
-            bds.State = dataRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()].ToString().IsTypeOf(TestState.Not_Tested)
-                ? dataRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()].ToString().GetValue(TestState.Not_Tested)
+            bds.State = dataRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()].ToString().IsTypeOf<TestState>()
+                ? dataRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()].ToString().GetValue<TestState>()
                 : (TestState)Enum.Parse(typeof(TestState), dataRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()].ToString());
 
-            // The image follows the state: NoAssessment shows not-tested, Pass shows passed, Data
-            // shows out-of-range, and every other state shows failed.
+            // The image follows the state: Not_Tested shows not-tested, Passed shows passed,
+            // Out_Of_Range shows out-of-range, and every other state shows failed.
             dataRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = bds.State == TestState.Not_Tested ? Properties.Resources.notTested : bds.State == TestState.Passed ? Properties.Resources.passed : bds.State == TestState.Out_Of_Range ? Properties.Resources.outOfRange : Properties.Resources.failed;
          }
       }
@@ -98,8 +98,8 @@ namespace LorroVan.AMProDifferential.Normal
          if (MagneticCursor.TestType == TestTypes.Stability)
          {
             // With no error in either TestNear or FinalTestInfo, the marker is a thin magenta plus
-            // and the state is NoAssessment. If either has an error, the marker is a circle with a
-            // 3-pixel border and the state is Data.
+            // and the state is Not_Tested. If either has an error, the marker is a circle with a
+            // 3-pixel border and the state is Out_Of_Range.
             if (!TestNear.HaveError && !FinalTestInfo.HaveError)
             {
                MagneticStability.LineItem.Symbol.Type = SymbolType.Plus;
@@ -159,11 +159,11 @@ namespace LorroVan.AMProDifferential.Normal
          {
             // Only the last test point of the folk is used. Idiff is compared with the imaginary
             // part of the nominal position, and Ibias with the real part.
-            CalculateDev((tfe.TestPointElements.Last() as DifferentialNormalTestPointElement).Idiff.Value, tfe.NominalPosition.Imaginary, tfe.DevImaginary);
-            CalculateDev((tfe.TestPointElements.Last() as DifferentialNormalTestPointElement).Ibias.Value, tfe.NominalPosition.Real, tfe.DevReal);
+            CalculateDev((tfe.TestPointElements.Last() as DifferentialNormalTestPointElement).Idiff.Value, tfe.NominalPosition.Y, tfe.DevImaginary);
+            CalculateDev((tfe.TestPointElements.Last() as DifferentialNormalTestPointElement).Ibias.Value, tfe.NominalPosition.X, tfe.DevReal);
             // The magnitude is the vector length of the two currents. For example, Ibias 3 and
             // Idiff 4 give sqrt(9 + 16) = 5, which is compared with the nominal magnitude.
-            CalculateDev(Math.Sqrt((tfe.TestPointElements.Last() as DifferentialNormalTestPointElement).Ibias.Value * (tfe.TestPointElements.Last() as DifferentialNormalTestPointElement).Ibias.Value + (tfe.TestPointElements.Last() as DifferentialNormalTestPointElement).Idiff.Value * (tfe.TestPointElements.Last() as DifferentialNormalTestPointElement).Idiff.Value), tfe.NominalPosition.Magnitude, tfe.DevMagnitude);
+            CalculateDev(Math.Sqrt((tfe.TestPointElements.Last() as DifferentialNormalTestPointElement).Ibias.Value * (tfe.TestPointElements.Last() as DifferentialNormalTestPointElement).Ibias.Value + (tfe.TestPointElements.Last() as DifferentialNormalTestPointElement).Idiff.Value * (tfe.TestPointElements.Last() as DifferentialNormalTestPointElement).Idiff.Value), ((Complex)tfe.NominalPosition).Magnitude, tfe.DevMagnitude);
          }
          catch
          {

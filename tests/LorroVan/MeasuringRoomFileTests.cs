@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using LorroVan.AMProTransducer;
+using LorroVan.DorvaVioMeter;
+using LorroVan.DorvaVioSynchronizer;
+using LorroVan.Master;
+using QuareLia;
+using QuareLia.DataManager;
+using QuareLia.Extra;
+using Xunit;
+
+namespace PelsaTro.Tests
+{
+    // The transducer, meter and synchronizer rooms keep their own settings in the Room.xml part of
+    // the test file (MasterController.Save/Load); each must read back what it wrote.
+    public class MeasuringRoomFileTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "lv-rooms-" + Guid.NewGuid().ToString("N"));
+
+        public MeasuringRoomFileTests()
+        {
+            Directory.CreateDirectory(dir);
+            // Settings, auto-save and temp folders of the rooms live under this root.
+            Constants.Path_Rooming = dir + Path.DirectorySeparatorChar;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        private T SaveAndLoad<T>(T saved, Func<T> create) where T : MasterController
+        {
+            string file = Path.Combine(dir, typeof(T).Name + saved.FileExtention);
+            saved.Save(file);
+            T loaded = create();
+            Assert.True(loaded.Load(file, false));
+            return loaded;
+        }
+
+        [Fact]
+        public void TransducerTestCurrentComesBackFromTheFile()
+        {
+            Func<AMProTransducerController> create = () => new AMProTransducerController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+            AMProTransducerController saved = create();
+            saved.ITest.Value = 2.5;
+
+            AMProTransducerController loaded = SaveAndLoad(saved, create);
+
+            Assert.Equal(2.5, loaded.ITest.Value);
+        }
+
+        [Fact]
+        public void MeterTestConditionsComeBackFromTheFile()
+        {
+            Func<DorvaVioMeterController> create = () => new DorvaVioMeterController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+            DorvaVioMeterController saved = create();
+            saved.WarmUpTime.Value = 30;
+            saved.AmbientTemp.Value = 23;
+            saved.AcceptOnePulseInTheNoLoadTest = true;
+
+            DorvaVioMeterController loaded = SaveAndLoad(saved, create);
+
+            Assert.Equal(30, loaded.WarmUpTime.Value);
+            Assert.Equal(23, loaded.AmbientTemp.Value);
+            Assert.True(loaded.AcceptOnePulseInTheNoLoadTest);
+        }
+
+        [Fact]
+        public void SynchronizerTimeOutsComeBackFromTheFile()
+        {
+            Func<DorvaVioSynchronizerController> create = () => new DorvaVioSynchronizerController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+            DorvaVioSynchronizerController saved = create();
+            saved.MaxFaultTimeCheck.Value = 7.5;
+            saved.MaxFaultTimeSynchronizer.Value = 12;
+            saved.IsExtendedZonesActive = true;
+
+            DorvaVioSynchronizerController loaded = SaveAndLoad(saved, create);
+
+            Assert.Equal(7.5, loaded.MaxFaultTimeCheck.Value);
+            Assert.Equal(12, loaded.MaxFaultTimeSynchronizer.Value);
+            Assert.True(loaded.IsExtendedZonesActive);
+        }
+    }
+}
