@@ -29,12 +29,6 @@ namespace QuareLia
         Single_VC_VO,
         TwoCrossNodeCase,
         TwoVC_OneVO,
-        TwoVC_OneVOn,
-        _1_and_2,
-        _1_and_3,
-        _1_and_4,
-        _2_and_3,
-        _2_and_4,
-        _3_and_4
+        TwoVC_OneVOn
     }
 }

@@ -9,8 +9,6 @@ namespace QuareLia
         AMT = 1,
         CircuitbreakerPowersupply,
         BMS,
-        ExternalPowerSupply,
-        ExternalPowersupply,
         AC,
         Both,
         DC

@@ -11,8 +11,6 @@ namespace QuareLia
         LowCurrent = 0,
         [EnumDescription("High Current")]
         HighCurrent = 1,
-        High,
-        Low,
         Digital,
         V7_1_1,
         e00_Shunt

@@ -39,14 +39,7 @@ namespace QuareLia
 
         [EnumDescription("(X+Y)/2")]
         Plus = 7,
-        Unknown,
         Ratio,
-        X_Divide_Y,
-        X_Divide_Y_Percent,
-        X_Minus_Y,
-        X_Minus_Y_Divide_2,
-        X_Multiply_Y,
-        X_Multiply_Y_Multiply_3,
         X_Plus_Y_Divide_2
 
     }

@@ -13,10 +13,7 @@ namespace QuareLia
         [ComponentModel.EnumDescription("LV")]
         S2 = 1,
         [ComponentModel.EnumDescription("TV")]
-        S3 = 2,
-        HV,
-        LV,
-        TV
+        S3 = 2
     }
 
     /// <summary>

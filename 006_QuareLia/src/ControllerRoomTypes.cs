@@ -38,6 +38,7 @@ namespace QuareLia
         Abstract,
         Unknown,
         General,
-        HardWareTest
+        HardWareTest,
+        Normal
     }
 }

@@ -9,8 +9,6 @@ namespace QuareLia
     {
         [EnumDescription("Measuring")] Measuring,
         [EnumDescription("Protection")] Protection,
-        Protective_Class_X,
-        MeasureCore,
         Measurement,
         PT
     }

@@ -42,8 +42,7 @@ namespace QuareLia
         [EnumDescription("2")]
         _2 = 2,
         [EnumDescription("4")]
-        _4 = 4,
-        Two
+        _4 = 4
     };
     public enum LevelAssessmentTriggerConditions
     {
@@ -53,8 +52,6 @@ namespace QuareLia
         _1,
         [EnumDescription("X")]
         _X,
-        DontCare,
-        NotTriggered,
         Positive_Edge
     }
 

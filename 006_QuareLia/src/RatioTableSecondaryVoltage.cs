@@ -18,9 +18,7 @@ namespace QuareLia
 
 		[EnumDescription("Actual", null)]
 		Actual,
-		e01_ThreasholdVoltage30,
 		e02_Analog5V,
-		Direct,
-		e00_ThreasholdVoltage188
+		Direct
 	}
 }

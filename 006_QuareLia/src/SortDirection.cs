@@ -5,7 +5,5 @@ namespace QuareLia;
 public enum SortDirection
     {
         Up = 0,
-        Down = 1,
-        Lower_High,
-        High_Lower
+        Down = 1
     }

@@ -99,6 +99,5 @@ public enum StartTestConditions
         [EnumDescription("On On GPS Start Time/ Next Full No name 20")]
         NoName20 = 39,
         [EnumDescription("On On GPS Start Time/ Next Full No name 21")]
-        NoName21 = 40,
-        Immediate
+        NoName21 = 40
     }

@@ -5,6 +5,5 @@ namespace QuareLia;
 public enum TransMBDisplayValue
     {
         Relative = 0,
-        Absolute = 1,
-        ABS
+        Absolute = 1
     }

@@ -6,7 +6,5 @@ public enum TransNextTap
     {
         Nothing = 0,
         Up = 1,
-        Down = 2,
-        Lower,
-        Raise
+        Down = 2
     }

@@ -6,8 +6,5 @@ public enum TransSelectionPhases
     {
         A = 0,
         B = 1,
-        C = 2,
-        T1,
-        T2,
-        T3
+        C = 2
     }

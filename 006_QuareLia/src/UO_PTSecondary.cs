@@ -9,6 +9,5 @@ public enum UO_PTSecondary
         [EnumDescription("100")]
         PT100 = 0,
         [EnumDescription("110")]
-        PT110 = 1,
-        _100V
+        PT110 = 1
     }

@@ -21,11 +21,6 @@ namespace QuareLia
         [EnumDescription("1*32A, 400VA @ 32A, 12Vrms, 5A, 48Vrms")]
         _3_1x32A_400VA,
         [EnumDescription("1*128A, 400VA @ 128A, 3Vrms, 30A, 12Vrms")]
-        _4_1x128A_400VA,
-        A,
-        B,
-        C,
-        C2,
-        D
+        _4_1x128A_400VA
     }
 }

@@ -135,7 +135,7 @@ public partial class AMProSequencerController : MasterController
             for (int i = 0; i < lad.Trips.Count && IsCurrentRowResultPassed; i++)
             {
                 //Checks if any values except don't care matches result status.
-                if (HardwareData.BinaryInputConfig.ContactDataList[i].Active && lad.Trips[i] != LevelAssessmentTriggerConditions.DontCare)
+                if (HardwareData.BinaryInputConfig.ContactDataList[i].Active && lad.Trips[i] != LevelAssessmentTriggerConditions._X)
                 {
                     foreach (TestResultData res in result)
                     {

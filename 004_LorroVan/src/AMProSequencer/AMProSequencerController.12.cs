@@ -82,12 +82,12 @@ namespace LorroVan.AMProSequencer
                             // output type nor VMax is touched.
                             XRioData.XRio.Rio.Device.Limits.VMax = 300;
                         }
-                        else if (TestTemplate.CBtest.TimingTest.PowerSupply == QuareLia.CBTimingPowerSupply.ExternalPowersupply && !TestTemplate.CBtest.TestObject.EasyMode)
+                        else if (TestTemplate.CBtest.TimingTest.PowerSupply == QuareLia.CBTimingPowerSupply.External && !TestTemplate.CBtest.TestObject.EasyMode)
                         {
                             HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType = AnalogVoltageOutputTypes.VoltageOutput;
                             XRioData.XRio.Rio.Device.Limits.VMax = 300;
                         }
-                        else if (TestTemplate.CBtest.TimingTest.PowerSupply == QuareLia.CBTimingPowerSupply.ExternalPowersupply && TestTemplate.CBtest.TestObject.EasyMode)
+                        else if (TestTemplate.CBtest.TimingTest.PowerSupply == QuareLia.CBTimingPowerSupply.External && TestTemplate.CBtest.TestObject.EasyMode)
                         {
                             HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType = AnalogVoltageOutputTypes.VoltageOutput;
                             XRioData.XRio.Rio.Device.Limits.VMax = 300;

@@ -27,27 +27,27 @@ namespace LorroVan.AMProSequencer {
             switch (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode) {
                 // Each paired mode maps output numbers counted from 1 onto zero-based indexes. For
                 // example, _2_and_4 gives close on index 1 and open on index 3.
-                case CBBinaryoutputMode._1_and_2:
+                case CBBinaryoutputMode.bin1_bin2:
                     binOutputIndexCB1 = 0;
                     binOutputIndexCB2 = 1;
                     break;
-                case CBBinaryoutputMode._1_and_3:
+                case CBBinaryoutputMode.bin1_bin3:
                     binOutputIndexCB1 = 0;
                     binOutputIndexCB2 = 2;
                     break;
-                case CBBinaryoutputMode._1_and_4:
+                case CBBinaryoutputMode.bin1_bin4:
                     binOutputIndexCB1 = 0;
                     binOutputIndexCB2 = 3;
                     break;
-                case CBBinaryoutputMode._2_and_3:
+                case CBBinaryoutputMode.bin2_bin3:
                     binOutputIndexCB1 = 1;
                     binOutputIndexCB2 = 2;
                     break;
-                case CBBinaryoutputMode._2_and_4:
+                case CBBinaryoutputMode.bin2_bin4:
                     binOutputIndexCB1 = 1;
                     binOutputIndexCB2 = 3;
                     break;
-                case CBBinaryoutputMode._3_and_4:
+                case CBBinaryoutputMode.bin3_bin4:
                     binOutputIndexCB1 = 2;
                     binOutputIndexCB2 = 3;
                     break;

@@ -965,8 +965,8 @@ namespace LorroVan.AMProSequencer
                             HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].ShowActual = true;
                             //Voltage Secondary
                             if ((TestTemplate.CTtest.RatioTable.SecondaryVoltage == RatioTableSecondaryVoltage.e02_Analog5V) ||
-                                (TestTemplate.CTtest.RatioTable.SecondaryVoltage == RatioTableSecondaryVoltage.e01_ThreasholdVoltage30) ||
-                                (TestTemplate.CTtest.RatioTable.SecondaryVoltage == RatioTableSecondaryVoltage.e00_ThreasholdVoltage188))
+                                (TestTemplate.CTtest.RatioTable.SecondaryVoltage == RatioTableSecondaryVoltage.Wet30v) ||
+                                (TestTemplate.CTtest.RatioTable.SecondaryVoltage == RatioTableSecondaryVoltage.Wet188v))
                             {
                                 HardwareData.BinaryInputConfig.ContactDataList[0].Target = BinaryInputContactTargets.e03_VoltagePriBin1;
                                 HardwareData.BinaryInputConfig.ContactDataList[0].Label = "Vsec1";
@@ -989,7 +989,7 @@ namespace LorroVan.AMProSequencer
                                 HardwareData.BinaryInputConfig.ContactDataList[1].ShowResult = false;
                                 HardwareData.BinaryInputConfig.ContactDataList[1].Threshold = 4.5;
                             }
-                            else if (TestTemplate.CTtest.RatioTable.SecondaryVoltage == RatioTableSecondaryVoltage.e01_ThreasholdVoltage30)
+                            else if (TestTemplate.CTtest.RatioTable.SecondaryVoltage == RatioTableSecondaryVoltage.Wet30v)
                             {
                                 HardwareData.BinaryInputConfig.ContactDataList[0].Type = BinaryInputContactTypes.e15_30AC;
                                 HardwareData.BinaryInputConfig.ContactDataList[0].ShowResult = false;

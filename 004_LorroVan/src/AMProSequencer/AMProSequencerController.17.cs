@@ -125,12 +125,12 @@ namespace LorroVan.AMProSequencer
                             // The cell is cast straight to TransNextTap. A null or DBNull value in
                             // this column would fail here instead of being treated as no tap
                             // change.
-                            if ((TransNextTap)TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransWindingDataTable.colNextTap.ToString()] == TransNextTap.Raise)
+                            if ((TransNextTap)TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransWindingDataTable.colNextTap.ToString()] == TransNextTap.Up)
                             {
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.NinthOutput;
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Label = "Raise";
                             }
-                            else if ((TransNextTap)TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransWindingDataTable.colNextTap.ToString()] == TransNextTap.Lower)
+                            else if ((TransNextTap)TestTemplate.TransTest.WindingResistance.dt_Trans_Winding.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransWindingDataTable.colNextTap.ToString()] == TransNextTap.Down)
                             {
 
                                 HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.FirstOutput;
@@ -208,7 +208,7 @@ namespace LorroVan.AMProSequencer
                     }
                     // Sets up resistance as signal 0 divided by signal 1, that is volts over amps,
                     // with both coefficients at 1. For example, 2.4 V read with 10 A gives 0.24.
-                    SignalViewData.OperationList[0].NumberOfSignal = NumberOfSignalForCalculated.Two;
+                    SignalViewData.OperationList[0].NumberOfSignal = NumberOfSignalForCalculated._2;
                     if (TestTemplate.TransTest.WindingResistance.VoltageMeasurmentMode == TransWindingVMM.DC || TestTemplate.TransTest.WindingResistance.VoltageMeasurmentMode == TransWindingVMM.DCPowerSupply || TestTemplate.TransTest.WindingResistance.VoltageMeasurmentMode == TransWindingVMM.DCPowerSupplyExternalSensor)
                     {
                         // The signal name is built from the contact Label. This only matches the
@@ -609,12 +609,12 @@ namespace LorroVan.AMProSequencer
                         // read from the selected dt_TTR row.
                         if (TestTemplate.TransTest.TestObject.NoOfTaps.Value > 1 && TestTemplate.TransTest.TestObject.TapOperation == TapOperationType.TapChanger && TestTemplate.TransTest.TestObject.TapChngerType == TapChangerType.Contactable)
                         {
-                            if ((TransNextTap)TestTemplate.TransTest.TTR.dt_TTR.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransTTRDataTable.colNextTap.ToString()] == TransNextTap.Raise)
+                            if ((TransNextTap)TestTemplate.TransTest.TTR.dt_TTR.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransTTRDataTable.colNextTap.ToString()] == TransNextTap.Up)
                             {
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.NinthOutput;
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Label = "Raise";
                             }
-                            else if ((TransNextTap)TestTemplate.TransTest.TTR.dt_TTR.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransTTRDataTable.colNextTap.ToString()] == TransNextTap.Lower)
+                            else if ((TransNextTap)TestTemplate.TransTest.TTR.dt_TTR.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransTTRDataTable.colNextTap.ToString()] == TransNextTap.Down)
                             {
                                 HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.FirstOutput;
                                 HardwareData.BinaryOutputConfig.ContactDataList[1].Label = "Lower";
@@ -843,12 +843,12 @@ namespace LorroVan.AMProSequencer
                         // selected row index must be valid here as well.
                         if (TestTemplate.TransTest.TestObject.TapOperation == TapOperationType.TapChanger && TestTemplate.TransTest.TestObject.TapChngerType == TapChangerType.Contactable)
                         {
-                            if ((TransNextTap)TestTemplate.TransTest.MagneticBalance.dt_Trans_MB.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransMBDataTable.colNextTap.ToString()] == TransNextTap.Raise)
+                            if ((TransNextTap)TestTemplate.TransTest.MagneticBalance.dt_Trans_MB.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransMBDataTable.colNextTap.ToString()] == TransNextTap.Up)
                             {
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.NinthOutput;
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Label = "Raise";
                             }
-                            else if ((TransNextTap)TestTemplate.TransTest.MagneticBalance.dt_Trans_MB.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransMBDataTable.colNextTap.ToString()] == TransNextTap.Lower)
+                            else if ((TransNextTap)TestTemplate.TransTest.MagneticBalance.dt_Trans_MB.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransMBDataTable.colNextTap.ToString()] == TransNextTap.Down)
                             {
                                 HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.FirstOutput;
                                 HardwareData.BinaryOutputConfig.ContactDataList[1].Label = "Lower";
@@ -1042,12 +1042,12 @@ namespace LorroVan.AMProSequencer
                             // The direction comes from the configured sort order of taps rather
                             // than from a table row. Lower_High means Raise and High_Lower means
                             // Lower. Any other value wires no output.
-                            if (TestTemplate.TransTest.UKPercent.InsertTapMode.SortDirection == SortDirection.Lower_High)
+                            if (TestTemplate.TransTest.UKPercent.InsertTapMode.SortDirection == SortDirection.Up)
                             {
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.NinthOutput;
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Label = "Raise";
                             }
-                            else if (TestTemplate.TransTest.UKPercent.InsertTapMode.SortDirection == SortDirection.High_Lower)
+                            else if (TestTemplate.TransTest.UKPercent.InsertTapMode.SortDirection == SortDirection.Down)
                             {
                                 HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.FirstOutput;
                                 HardwareData.BinaryOutputConfig.ContactDataList[1].Label = "Lower";
@@ -1353,7 +1353,7 @@ namespace LorroVan.AMProSequencer
                         // Contactable ones. Every value other than Lower_High counts as Lower.
                         if (TestTemplate.TransTest.TestObject.TapOperation == TapOperationType.TapChanger)
                         {
-                            if (TestTemplate.TransTest.ContinuityTapChanger.SortDirection == SortDirection.Lower_High)
+                            if (TestTemplate.TransTest.ContinuityTapChanger.SortDirection == SortDirection.Up)
                             {
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.NinthOutput;
                                 HardwareData.BinaryOutputConfig.ContactDataList[0].Label = "Raise";

@@ -269,7 +269,7 @@ namespace LorroVan.AMProSequencer
             // The level check expects no trip during this state, with a 0.5 tolerance.
             AddLevelAssessmentItem(new LevelAssessmentData(XRioData, HardwareData, GlobalSetting)
             {
-                Trip1 = LevelAssessmentTriggerConditions.NotTriggered,
+                Trip1 = LevelAssessmentTriggerConditions._0,
                 Comment = { SText = "" },
                 Tolerance = { Value = 0.5 },
                 StateName = Frame.Header

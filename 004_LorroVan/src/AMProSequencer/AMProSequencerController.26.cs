@@ -154,7 +154,7 @@ namespace LorroVan.AMProSequencer
             {
                 // For over-voltage the reset uses nominal secondary phase voltage: about 57.7 for
                 // a 100 V secondary and about 63.5 for a 110 V secondary.
-                Amplitude = TestTemplate.UOVoltageTest.TestObject.PTSecondary == UO_PTSecondary._100V ? 100 / Math.Sqrt(3) : 110 / Math.Sqrt(3);
+                Amplitude = TestTemplate.UOVoltageTest.TestObject.PTSecondary == UO_PTSecondary.PT100 ? 100 / Math.Sqrt(3) : 110 / Math.Sqrt(3);
             }
 
             _Frame frame = new _Frame("", XRioData, HardwareData, GlobalSetting);
@@ -221,15 +221,15 @@ namespace LorroVan.AMProSequencer
             frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
             // The nominal phase voltage is the secondary line voltage divided by sqrt(3), chosen
             // from the 100 V or 110 V secondary.
-            frame.FragMain.Va1_Amplitude.Value = TestTemplate.UOVoltageTest.TestObject.PTSecondary == UO_PTSecondary._100V ? 100 / Math.Sqrt(3) : 110 / Math.Sqrt(3);
+            frame.FragMain.Va1_Amplitude.Value = TestTemplate.UOVoltageTest.TestObject.PTSecondary == UO_PTSecondary.PT100 ? 100 / Math.Sqrt(3) : 110 / Math.Sqrt(3);
             frame.FragMain.Va1_Phase.Value = 0;
             frame.FragMain.Va1_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
 
-            frame.FragMain.Va2_Amplitude.Value = TestTemplate.UOVoltageTest.TestObject.PTSecondary == UO_PTSecondary._100V ? 100 / Math.Sqrt(3) : 110 / Math.Sqrt(3);
+            frame.FragMain.Va2_Amplitude.Value = TestTemplate.UOVoltageTest.TestObject.PTSecondary == UO_PTSecondary.PT100 ? 100 / Math.Sqrt(3) : 110 / Math.Sqrt(3);
             frame.FragMain.Va2_Phase.Value = -120;
             frame.FragMain.Va2_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
 
-            frame.FragMain.Va3_Amplitude.Value = TestTemplate.UOVoltageTest.TestObject.PTSecondary == UO_PTSecondary._100V ? 100 / Math.Sqrt(3) : 110 / Math.Sqrt(3);
+            frame.FragMain.Va3_Amplitude.Value = TestTemplate.UOVoltageTest.TestObject.PTSecondary == UO_PTSecondary.PT100 ? 100 / Math.Sqrt(3) : 110 / Math.Sqrt(3);
             frame.FragMain.Va3_Phase.Value = 120;
             frame.FragMain.Va3_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
 

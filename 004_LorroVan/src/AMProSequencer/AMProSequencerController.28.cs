@@ -360,7 +360,7 @@ namespace LorroVan.AMProSequencer
             // ContactDataList to print that binary input's label. Any other value prints the
             // GPS/IRIG-B pulse text.
             RA_inputData.Add(new List<string>() { "", "Start Test:",
-                                        TestNear.StartCondition == StartTestConditions.Immediate ? "Immediately" :
+                                        TestNear.StartCondition == StartTestConditions.Immediately ? "Immediately" :
                                         ((int)TestNear.StartCondition >= 1 && (int)TestNear.StartCondition <= 8) ? "On binary input: "+
                                         HardwareData.BinaryInputConfig.ContactDataList[(int)TestNear.StartCondition].Label :
                                         "On On GPS/IRG-B pulse" });

@@ -106,7 +106,7 @@ namespace LorroVan.AMProSequencer
             // A Measurement core always takes this branch, whatever its class. Protection classes
             // 8P and 9PSmall also take it. PS and PX go to the next branch, and every other class
             // falls through to the transient-style rows in the last branch.
-            if (TestTemplate.CTtest.TestObject.CoreType == CoreTypes.Measurement ||
+            if (TestTemplate.CTtest.TestObject.CoreType == CoreTypes.Measuring ||
                 TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._8P ||
                 TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._9PSmall)
             {
@@ -147,7 +147,7 @@ namespace LorroVan.AMProSequencer
                 #endregion
             }
             else if (TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._PS ||
-                TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._PX)
+                TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss.X_or_PX)
             {
                 // PS and PX show the knee-point e.m.f. and the exciting current in the right-hand
                 // column, in place of the ALF or Fs row.
@@ -263,7 +263,7 @@ namespace LorroVan.AMProSequencer
                 {
                     str = "ALF";
                 }
-                else if (this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._PS || this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._PX)
+                else if (this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._PS || this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss.X_or_PX)
                 {
                     str = "Knee point";
                 }

@@ -87,7 +87,7 @@ namespace LorroVan.AMProSequencer
                         double CeLimit = 10;
                         // The composite-error limit depends on the core: measurement cores and the
                         // PX class use 10 percent, and 5P10 uses 5 percent.
-                        if (TestTemplate.CTtest.TestObject.CoreType != CoreTypes.Measurement)
+                        if (TestTemplate.CTtest.TestObject.CoreType != CoreTypes.Measuring)
                         {
                             switch (TestTemplate.CTtest.TestObject.TestSettingClass)
                             {
@@ -95,7 +95,7 @@ namespace LorroVan.AMProSequencer
                                     CeLimit = 5.0;
                                     break;
 
-                                case TestSettingClasss._PX:
+                                case TestSettingClasss.X_or_PX:
                                     CeLimit = 10.0;
                                     break;
 

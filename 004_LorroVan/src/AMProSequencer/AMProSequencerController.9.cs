@@ -399,7 +399,7 @@ namespace LorroVan.AMProSequencer
 
             // A formula and both operand labels are required. Anything missing leaves the state
             // Untested with dimensionless Act and Dev.
-            if (ccd.Calc != CalculatedFormula.Unknown && ccd.X != "" && ccd.Y != "")
+            if (ccd.Calc != CalculatedFormula.none && ccd.X != "" && ccd.Y != "")
             {
                 bool findXValue = false;
                 bool findYValue = false;
@@ -454,7 +454,7 @@ namespace LorroVan.AMProSequencer
                 // Both operands must resolve, or nothing is calculated.
                 if (findXValue && findYValue)
                 {
-                    if (ccd.Calc != CalculatedFormula.Unknown && ccd.X != "" && ccd.Y != "")
+                    if (ccd.Calc != CalculatedFormula.none && ccd.X != "" && ccd.Y != "")
                     {
                         // Act first takes Nom's format settings and then gets the calculated
                         // value.
@@ -463,30 +463,30 @@ namespace LorroVan.AMProSequencer
 
                         switch (ccd.Calc)
                         {
-                            case CalculatedFormula.X_Minus_Y:
+                            case CalculatedFormula.Minus:
                                 ccd.Act.Value = x - y;
                                 break;
 
-                            case CalculatedFormula.X_Divide_Y:
+                            case CalculatedFormula.Devide:
                                 // Doubles are used, so a zero y gives infinity or NaN, not an
                                 // exception.
                                 ccd.Act.Value = x / y;
                                 break;
 
-                            case CalculatedFormula.X_Divide_Y_Percent:
+                            case CalculatedFormula.DevidePercent:
                                 // x = 95 and y = 100 give 95.
                                 ccd.Act.Value = x / y * 100;
                                 break;
 
-                            case CalculatedFormula.X_Minus_Y_Divide_2:
+                            case CalculatedFormula.MinusDevide2:
                                 ccd.Act.Value = (x - y) / 2.0;
                                 break;
 
-                            case CalculatedFormula.X_Multiply_Y:
+                            case CalculatedFormula.Multiplier:
                                 ccd.Act.Value = x * y;
                                 break;
 
-                            case CalculatedFormula.X_Multiply_Y_Multiply_3:
+                            case CalculatedFormula.Multiplier3:
                                 ccd.Act.Value = x * y * 3;
                                 break;
 

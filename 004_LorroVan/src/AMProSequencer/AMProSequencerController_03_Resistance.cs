@@ -31,27 +31,27 @@ namespace LorroVan.AMProSequencer
                     this.HardwareData.ResetToDefault();
                     switch (TestTemplate.ResistanceTest.Resistance.Wiring)
                     {
-                        case QuareLia.Wiring.A:
-                            this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes.A;
+                        case QuareLia.Wiring._0_6x32A_100VA:
+                            this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes._0_6x32A_100VA;
                             // IMax is written into the device limits together with the output
                             // type, so the current ceiling matches the chosen wiring: 32 for A, C
                             // and C2, 64 for B and 128 for D.
                             XRioData.XRio.Rio.Device.Limits.IMax = 32;
                             break;
-                        case QuareLia.Wiring.B:
-                            this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes.B;
+                        case QuareLia.Wiring._1_3x64A_200VA:
+                            this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes._1_3x64A_200VA;
                             XRioData.XRio.Rio.Device.Limits.IMax = 64;
                             break;
-                        case QuareLia.Wiring.C:
-                            this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes.C;
+                        case QuareLia.Wiring._2_2x32A_200VA:
+                            this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes._2_2x32A_200VA;
                             XRioData.XRio.Rio.Device.Limits.IMax = 32;
                             break;
-                        case QuareLia.Wiring.C2:
-                            this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes.C2;
+                        case QuareLia.Wiring._3_1x32A_400VA:
+                            this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes._3_1x32A_400VA;
                             XRioData.XRio.Rio.Device.Limits.IMax = 32;
                             break;
-                        case QuareLia.Wiring.D:
-                            this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes.D;
+                        case QuareLia.Wiring._4_1x128A_400VA:
+                            this.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes._4_1x128A_400VA;
                             XRioData.XRio.Rio.Device.Limits.IMax = 128;
                             break;
                         // An unlisted wiring leaves the output type and IMax as ResetToDefault
@@ -320,7 +320,7 @@ namespace LorroVan.AMProSequencer
                 }
                 else
                 {
-                    HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes.A;
+                    HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes._0_6x32A_100VA;
                     XRioData.XRio.Rio.Device.Limits.IMax = 32;
                     this.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.I01;
                     this.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Label = AnalogOutputI.I01.GetDescription();

@@ -18,7 +18,7 @@ namespace LorroVan.AMProSequencer
             // Only ABS selects the absolute figures. Every other DisplayValue falls through to the
             // relative branch, so a new display mode added later would show relative figures
             // unless it gets its own branch here.
-            if (TestTemplate.TransTest.MagneticBalance.DisplayValue == QuareLia.TransMBDisplayValue.ABS)
+            if (TestTemplate.TransTest.MagneticBalance.DisplayValue == QuareLia.TransMBDisplayValue.Absolute)
             {
                 // Rows are visited in table order, and each row overwrites the same shared
                 // Trans_MB_S1_* values. Once the loop finishes, those shared values hold the

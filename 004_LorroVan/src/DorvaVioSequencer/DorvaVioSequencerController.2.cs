@@ -235,10 +235,10 @@ namespace LorroVan.AMProSequencer
             double Dev_Permit = 0;
             switch (this.TestTemplate.CTtest.TestObject.CoreType)
             {
-                case CoreTypes.MeasureCore:
+                case CoreTypes.Measuring:
                     switch (this.TestTemplate.CTtest.TestObject.TestSettingClass)
                     {
-                        case TestSettingClasss.Class0_2:
+                        case TestSettingClasss._02:
                             // The lower bound in each "else if" repeats the previous test, so the
                             // bands are ≤5, (5, 20] and >20. The S classes use ≤1, (1, 5] and >5,
                             // and ClassF00 uses only ≤50 and >50.
@@ -255,7 +255,7 @@ namespace LorroVan.AMProSequencer
                                 Dev_Permit = 0.1;
                             }
                             break;
-                        case TestSettingClasss.Class0_5:
+                        case TestSettingClasss._05:
                             if (Burden_Actual <= 5)
                             {
                                 Dev_Permit = 0.75;
@@ -269,7 +269,7 @@ namespace LorroVan.AMProSequencer
                                 Dev_Permit = 0.2;
                             }
                             break;
-                        case TestSettingClasss.Class1:
+                        case TestSettingClasss._1:
                             if (Burden_Actual <= 5)
                             {
                                 Dev_Permit = 1.5;
@@ -283,7 +283,7 @@ namespace LorroVan.AMProSequencer
                                 Dev_Permit = 0.5;
                             }
                             break;
-                        case TestSettingClasss.Class3:
+                        case TestSettingClasss._3:
                             if (Burden_Actual <= 5)
                             {
                                 Dev_Permit = 3;
@@ -297,7 +297,7 @@ namespace LorroVan.AMProSequencer
                                 Dev_Permit = 1;
                             }
                             break;
-                        case TestSettingClasss.Class0_2S:
+                        case TestSettingClasss._02s:
                             if (Burden_Actual <= 1)
                             {
                                 Dev_Permit = 0.75;
@@ -311,7 +311,7 @@ namespace LorroVan.AMProSequencer
                                 Dev_Permit = 0.2;
                             }
                             break;
-                        case TestSettingClasss.Class0_5S:
+                        case TestSettingClasss._05s:
                             if (Burden_Actual <= 1)
                             {
                                 Dev_Permit = 1.5;
@@ -337,7 +337,7 @@ namespace LorroVan.AMProSequencer
                             break;
                     }
                     break;
-                case CoreTypes.Protective_Class_X:
+                case CoreTypes.Protection:
                     switch (this.TestTemplate.CTtest.TestObject.TestSettingClass)
                     {
                         case TestSettingClasss.Class_P_5PX:
@@ -352,13 +352,13 @@ namespace LorroVan.AMProSequencer
                         case TestSettingClasss.Class_TPS:
                             Dev_Permit = 1;
                             break;
-                        case TestSettingClasss.Class_TPX:
+                        case TestSettingClasss.TPX:
                             Dev_Permit = 0.5;
                             break;
-                        case TestSettingClasss.Class_TPZ:
+                        case TestSettingClasss.TPZ:
                             Dev_Permit = 1;
                             break;
-                        case TestSettingClasss.ClassPX:
+                        case TestSettingClasss.X_or_PX:
                             Dev_Permit = 1;
                             break;
                     }
@@ -381,10 +381,10 @@ namespace LorroVan.AMProSequencer
             double Angle_Permit = 0;
             switch (this.TestTemplate.CTtest.TestObject.CoreType)
             {
-                case CoreTypes.MeasureCore:
+                case CoreTypes.Measuring:
                     switch (this.TestTemplate.CTtest.TestObject.TestSettingClass)
                     {
-                        case TestSettingClasss.Class0_2:
+                        case TestSettingClasss._02:
                             if (Burden_Actual <= 5)
                             {
                                 Angle_Permit = 15;
@@ -398,7 +398,7 @@ namespace LorroVan.AMProSequencer
                                 Angle_Permit = 5;
                             }
                             break;
-                        case TestSettingClasss.Class0_5:
+                        case TestSettingClasss._05:
                             if (Burden_Actual <= 5)
                             {
                                 Angle_Permit = 30;
@@ -412,7 +412,7 @@ namespace LorroVan.AMProSequencer
                                 Angle_Permit = 10;
                             }
                             break;
-                        case TestSettingClasss.Class1:
+                        case TestSettingClasss._1:
                             if (Burden_Actual <= 5)
                             {
                                 Angle_Permit = 90;
@@ -426,7 +426,7 @@ namespace LorroVan.AMProSequencer
                                 Angle_Permit = 30;
                             }
                             break;
-                        case TestSettingClasss.Class3:
+                        case TestSettingClasss._3:
                             if (Burden_Actual <= 5)
                             {
                                 Angle_Permit = 180;
@@ -440,7 +440,7 @@ namespace LorroVan.AMProSequencer
                                 Angle_Permit = 60;
                             }
                             break;
-                        case TestSettingClasss.Class0_2S:
+                        case TestSettingClasss._02s:
                             if (Burden_Actual <= 1)
                             {
                                 Angle_Permit = 30;
@@ -454,7 +454,7 @@ namespace LorroVan.AMProSequencer
                                 Angle_Permit = 10;
                             }
                             break;
-                        case TestSettingClasss.Class0_5S:
+                        case TestSettingClasss._05s:
                             if (Burden_Actual <= 1)
                             {
                                 Angle_Permit = 90;
@@ -480,7 +480,7 @@ namespace LorroVan.AMProSequencer
                             break;
                     }
                     break;
-                case CoreTypes.Protective_Class_X:
+                case CoreTypes.Protection:
                     switch (this.TestTemplate.CTtest.TestObject.TestSettingClass)
                     {
                         case TestSettingClasss.Class_P_5PX:
@@ -495,13 +495,13 @@ namespace LorroVan.AMProSequencer
                         case TestSettingClasss.Class_TPS:
                             Angle_Permit = 360;
                             break;
-                        case TestSettingClasss.Class_TPX:
+                        case TestSettingClasss.TPX:
                             Angle_Permit = 30;
                             break;
-                        case TestSettingClasss.Class_TPZ:
+                        case TestSettingClasss.TPZ:
                             Angle_Permit = 60;
                             break;
-                        case TestSettingClasss.ClassPX:
+                        case TestSettingClasss.X_or_PX:
                             Angle_Permit = 180;
                             break;
                     }
@@ -538,10 +538,10 @@ namespace LorroVan.AMProSequencer
             double Dev_Permit = 0;
             switch (this.TestTemplate.CTtest.TestObject.CoreType)
             {
-                case CoreTypes.MeasureCore:
+                case CoreTypes.Measuring:
                     switch (this.TestTemplate.CTtest.TestObject.TestSettingClass)
                     {
-                        case TestSettingClasss.Class0_2:
+                        case TestSettingClasss._02:
                             if (Burden_Actual <= 5)
                             {
                                 Dev_Permit = 0.4;
@@ -555,7 +555,7 @@ namespace LorroVan.AMProSequencer
                                 Dev_Permit = 0.1;
                             }
                             break;
-                        case TestSettingClasss.Class0_5:
+                        case TestSettingClasss._05:
                             if (Burden_Actual <= 5)
                             {
                                 Dev_Permit = 0.75;
@@ -569,7 +569,7 @@ namespace LorroVan.AMProSequencer
                                 Dev_Permit = 0.2;
                             }
                             break;
-                        case TestSettingClasss.Class1:
+                        case TestSettingClasss._1:
                             if (Burden_Actual <= 5)
                             {
                                 Dev_Permit = 1.5;
@@ -583,7 +583,7 @@ namespace LorroVan.AMProSequencer
                                 Dev_Permit = 0.5;
                             }
                             break;
-                        case TestSettingClasss.Class3:
+                        case TestSettingClasss._3:
                             if (Burden_Actual <= 5)
                             {
                                 Dev_Permit = 3;
@@ -597,7 +597,7 @@ namespace LorroVan.AMProSequencer
                                 Dev_Permit = 1;
                             }
                             break;
-                        case TestSettingClasss.Class0_2S:
+                        case TestSettingClasss._02s:
                             if (Burden_Actual <= 1)
                             {
                                 Dev_Permit = 0.75;
@@ -611,7 +611,7 @@ namespace LorroVan.AMProSequencer
                                 Dev_Permit = 0.2;
                             }
                             break;
-                        case TestSettingClasss.Class0_5S:
+                        case TestSettingClasss._05s:
                             if (Burden_Actual <= 1)
                             {
                                 Dev_Permit = 1.5;
@@ -637,7 +637,7 @@ namespace LorroVan.AMProSequencer
                             break;
                     }
                     break;
-                case CoreTypes.Protective_Class_X:
+                case CoreTypes.Protection:
                     switch (this.TestTemplate.CTtest.TestObject.TestSettingClass)
                     {
                         case TestSettingClasss.Class_P_5PX:
@@ -652,13 +652,13 @@ namespace LorroVan.AMProSequencer
                         case TestSettingClasss.Class_TPS:
                             Dev_Permit = 1;
                             break;
-                        case TestSettingClasss.Class_TPX:
+                        case TestSettingClasss.TPX:
                             Dev_Permit = 0.5;
                             break;
-                        case TestSettingClasss.Class_TPZ:
+                        case TestSettingClasss.TPZ:
                             Dev_Permit = 1;
                             break;
-                        case TestSettingClasss.ClassPX:
+                        case TestSettingClasss.X_or_PX:
                             Dev_Permit = 1;
                             break;
                     }
@@ -676,10 +676,10 @@ namespace LorroVan.AMProSequencer
             double Angle_Permit = 0;
             switch (this.TestTemplate.CTtest.TestObject.CoreType)
             {
-                case CoreTypes.MeasureCore:
+                case CoreTypes.Measuring:
                     switch (this.TestTemplate.CTtest.TestObject.TestSettingClass)
                     {
-                        case TestSettingClasss.Class0_2:
+                        case TestSettingClasss._02:
                             if (Burden_Actual <= 5)
                             {
                                 Angle_Permit = 15;
@@ -693,7 +693,7 @@ namespace LorroVan.AMProSequencer
                                 Angle_Permit = 5;
                             }
                             break;
-                        case TestSettingClasss.Class0_5:
+                        case TestSettingClasss._05:
                             if (Burden_Actual <= 5)
                             {
                                 Angle_Permit = 30;
@@ -707,7 +707,7 @@ namespace LorroVan.AMProSequencer
                                 Angle_Permit = 10;
                             }
                             break;
-                        case TestSettingClasss.Class1:
+                        case TestSettingClasss._1:
                             if (Burden_Actual <= 5)
                             {
                                 Angle_Permit = 90;
@@ -721,7 +721,7 @@ namespace LorroVan.AMProSequencer
                                 Angle_Permit = 30;
                             }
                             break;
-                        case TestSettingClasss.Class3:
+                        case TestSettingClasss._3:
                             if (Burden_Actual <= 5)
                             {
                                 Angle_Permit = 180;
@@ -735,7 +735,7 @@ namespace LorroVan.AMProSequencer
                                 Angle_Permit = 60;
                             }
                             break;
-                        case TestSettingClasss.Class0_2S:
+                        case TestSettingClasss._02s:
                             if (Burden_Actual <= 1)
                             {
                                 Angle_Permit = 30;
@@ -749,7 +749,7 @@ namespace LorroVan.AMProSequencer
                                 Angle_Permit = 10;
                             }
                             break;
-                        case TestSettingClasss.Class0_5S:
+                        case TestSettingClasss._05s:
                             if (Burden_Actual <= 1)
                             {
                                 Angle_Permit = 90;
@@ -775,7 +775,7 @@ namespace LorroVan.AMProSequencer
                             break;
                     }
                     break;
-                case CoreTypes.Protective_Class_X:
+                case CoreTypes.Protection:
                     switch (this.TestTemplate.CTtest.TestObject.TestSettingClass)
                     {
                         case TestSettingClasss.Class_P_5PX:
@@ -790,13 +790,13 @@ namespace LorroVan.AMProSequencer
                         case TestSettingClasss.Class_TPS:
                             Angle_Permit = 360;
                             break;
-                        case TestSettingClasss.Class_TPX:
+                        case TestSettingClasss.TPX:
                             Angle_Permit = 30;
                             break;
-                        case TestSettingClasss.Class_TPZ:
+                        case TestSettingClasss.TPZ:
                             Angle_Permit = 60;
                             break;
-                        case TestSettingClasss.ClassPX:
+                        case TestSettingClasss.X_or_PX:
                             Angle_Permit = 180;
                             break;
                     }
@@ -826,7 +826,7 @@ namespace LorroVan.AMProSequencer
             // and the test ran at the object's own frequency. Otherwise the nominal figure is
             // used. The frequencies are compared with exact equality.
             double testvexc = ((this.TestTemplate.CTtest.ExcitationTest.Calc_Vexc_with_Vmax320 <= 320) && (this.TestTemplate.CTtest.ExcitationTest.Exc_Frequency_Test == this.TestTemplate.CTtest.TestObject.Frequency_TestObject)) ? this.TestTemplate.CTtest.ExcitationTest.Calc_Vexc_with_Vmax320 : this.TestTemplate.CTtest.ExcitationTest.Calc_Vexc_Nominal;
-            if (this.TestTemplate.CTtest.TestObject.CoreType == CoreTypes.Protective_Class_X)
+            if (this.TestTemplate.CTtest.TestObject.CoreType == CoreTypes.Protection)
             {
                 switch (this.TestTemplate.CTtest.TestObject.TestSettingClass)
                 {

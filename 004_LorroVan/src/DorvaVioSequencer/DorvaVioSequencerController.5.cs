@@ -17,12 +17,12 @@ namespace LorroVan.AMProSequencer {
                 // Each supply and output pair maps to one value: external with test gives 5,
                 // external with commissioned 6, BMS with test 7, BMS with commissioned 8. Any
                 // other pair leaves the value unchanged.
-                if (TestTemplate.CBtest.TimingTest.PowerSupply == CBTimingPowerSupply.ExternalPowerSupply && TestTemplate.CBtest.TimingTest.CB_Binout_BinType == InprogressBinaryType.Test)
+                if (TestTemplate.CBtest.TimingTest.PowerSupply == CBTimingPowerSupply.External && TestTemplate.CBtest.TimingTest.CB_Binout_BinType == InprogressBinaryType.Test)
                 {
                     HardwareData.ExtraSettingConfig.BinaryLinkeSerial = 5;
                     return;
                 }
-                else if (TestTemplate.CBtest.TimingTest.PowerSupply == CBTimingPowerSupply.ExternalPowerSupply && TestTemplate.CBtest.TimingTest.CB_Binout_BinType == InprogressBinaryType.Commissioned)
+                else if (TestTemplate.CBtest.TimingTest.PowerSupply == CBTimingPowerSupply.External && TestTemplate.CBtest.TimingTest.CB_Binout_BinType == InprogressBinaryType.Commissioned)
                 {
                     HardwareData.ExtraSettingConfig.BinaryLinkeSerial = 6;
                     return;

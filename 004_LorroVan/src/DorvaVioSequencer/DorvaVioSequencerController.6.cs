@@ -190,11 +190,11 @@ namespace LorroVan.AMProSequencer
                         // Range selection for the excitation ramp. The Low and High modes are only
                         // told apart at VMax of 150 V or less. Above 150 V the mode is ignored and
                         // only the voltage band counts: up to 300 V, or 450 V for anything higher.
-                        if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.Low)
+                        if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.LowCurrent)
                         {
                             HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CT_EXCITATION_150_LOW_TABLE#";
                         }
-                        else if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.High)
+                        else if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.HighCurrent)
                         {
                             HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CT_EXCITATION_150_HIGH_TABLE#";
                         }
@@ -210,11 +210,11 @@ namespace LorroVan.AMProSequencer
                     }
                     else
                     {
-                        if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.Low)
+                        if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.LowCurrent)
                         {
                             HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CT_EXCITATION_150_LOW#";
                         }
-                        else if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.High)
+                        else if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.HighCurrent)
                         {
                             HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CT_EXCITATION_150_HIGH#";
                         }
@@ -299,11 +299,11 @@ namespace LorroVan.AMProSequencer
                 {
                     if (TestTemplate.CTtest.ExcitationTest.ISRatioTable)
                     {
-                        if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.Low)
+                        if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.LowCurrent)
                         {
                             HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CT_EXCITATION_150_LOW_TABLE#";
                         }
-                        else if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.High)
+                        else if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.HighCurrent)
                         {
                             HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CT_EXCITATION_150_HIGH_TABLE#";
                         }
@@ -319,11 +319,11 @@ namespace LorroVan.AMProSequencer
                     }
                     else
                     {
-                        if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.Low)
+                        if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.LowCurrent)
                         {
                             HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CT_EXCITATION_150_LOW#";
                         }
-                        else if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.High)
+                        else if (TestTemplate.CTtest.ExcitationTest.VMax <= 150 && TestTemplate.CTtest.ExcitationTest.CurrentMeasurmentModes == CTEXCtMeasurmentModes.HighCurrent)
                         {
                             HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CT_EXCITATION_150_HIGH#";
                         }

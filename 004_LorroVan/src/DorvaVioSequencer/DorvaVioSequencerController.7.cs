@@ -69,58 +69,58 @@ namespace LorroVan.AMProSequencer
                 // The demag codes depend only on side, phase and connection, not on tap direction.
                 // A side other than HV, LV or TV, or a phase other than T1 to T3, leaves
                 // BinaryLinkeSerial unchanged.
-                if (TestTemplate.TransTest.Demagnetize.TransDemag_Side == SideOfTransformer.HV)
+                if (TestTemplate.TransTest.Demagnetize.TransDemag_Side == SideOfTransformer.S1)
                 {
                     switch (TestTemplate.TransTest.Demagnetize.TransDemag_Phase)
                     {
-                        case QuareLia.TransSelectionPhases.T1:
+                        case QuareLia.TransSelectionPhases.A:
                             // On HV, TransStar maps T1 to T3 onto 124–126 and any other connection
                             // onto 121–123. For example, T2 with a TransStar HV gives 125.
                             HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (TestTemplate.TransTest.TestObject.VecGS1 == VectorGroupS1.TransStar) ? 124 : 121;
                             break;
-                        case QuareLia.TransSelectionPhases.T2:
+                        case QuareLia.TransSelectionPhases.B:
                             HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (TestTemplate.TransTest.TestObject.VecGS1 == VectorGroupS1.TransStar) ? 125 : 122;
                             break;
-                        case QuareLia.TransSelectionPhases.T3:
+                        case QuareLia.TransSelectionPhases.C:
                             HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (TestTemplate.TransTest.TestObject.VecGS1
                                 == VectorGroupS1.TransStar) ? 126 : 123;
                             break;
                     }
                 }
-                else if (TestTemplate.TransTest.Demagnetize.TransDemag_Side == SideOfTransformer.LV)
+                else if (TestTemplate.TransTest.Demagnetize.TransDemag_Side == SideOfTransformer.S2)
                 {
 
                     switch (TestTemplate.TransTest.Demagnetize.TransDemag_Phase)
                     {
-                        case QuareLia.TransSelectionPhases.T1:
+                        case QuareLia.TransSelectionPhases.A:
                             // On the LV side the 130–132 codes are chosen when the LV winding is
                             // Y. They are also chosen when a three-winding object has VecGS3 set
                             // to YNyny or YNyny_HV. Unlike the ratio and WR methods, YN alone does
                             // not select them here.
                             HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Y || ((TestTemplate.TransTest.TestObject.ThreeWinding) && (TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny || TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny_HV))) ? 130 : 127;
                             break;
-                        case QuareLia.TransSelectionPhases.T2:
+                        case QuareLia.TransSelectionPhases.B:
                             HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Y || ((TestTemplate.TransTest.TestObject.ThreeWinding) && (TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny || TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny_HV))) ? 131 : 128;
                             break;
-                        case QuareLia.TransSelectionPhases.T3:
+                        case QuareLia.TransSelectionPhases.C:
                             HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Y || ((TestTemplate.TransTest.TestObject.ThreeWinding) && (TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny || TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny_HV))) ? 132 : 129;
                             break;
                     }
                 }
-                else if (TestTemplate.TransTest.Demagnetize.TransDemag_Side == SideOfTransformer.TV)
+                else if (TestTemplate.TransTest.Demagnetize.TransDemag_Side == SideOfTransformer.S3)
                 {
                     switch (TestTemplate.TransTest.Demagnetize.TransDemag_Phase)
                     {
-                        case QuareLia.TransSelectionPhases.T1:
+                        case QuareLia.TransSelectionPhases.A:
                             // The TV side uses the same 127–132 codes as LV, but only the
                             // three-winding VecGS3 test selects 130–132. VecGS2 is not consulted
                             // here.
                             HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (((TestTemplate.TransTest.TestObject.ThreeWinding) && (TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny || TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny_HV))) ? 130 : 127;
                             break;
-                        case QuareLia.TransSelectionPhases.T2:
+                        case QuareLia.TransSelectionPhases.B:
                             HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (((TestTemplate.TransTest.TestObject.ThreeWinding) && (TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny || TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny_HV))) ? 131 : 128;
                             break;
-                        case QuareLia.TransSelectionPhases.T3:
+                        case QuareLia.TransSelectionPhases.C:
                             HardwareData.ExtraSettingConfig.BinaryLinkeSerial = (((TestTemplate.TransTest.TestObject.ThreeWinding) && (TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny || TestTemplate.TransTest.TestObject.VecGS3 == VectorGroupS3.YNyny_HV))) ? 132 : 129;
                             break;
                     }

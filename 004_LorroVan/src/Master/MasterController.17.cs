@@ -314,7 +314,7 @@ namespace LorroVan.Master
                     }
                     // The main line items are recalculated from actual values only if there are
                     // some. A zero in the first slot marks the older file layout.
-                    if ((InitialControllerType == InitialControllerTypes.Normal || Type != ControllerRoomTypes.DifferentialNormal) && TestNear.AnalogActualCount() > 0)
+                    if ((InitialControllerType == InitialControllerTypes.Normal || Type != ControllerRoomTypes.Normal) && TestNear.AnalogActualCount() > 0)
                     {
                         if (TestNear.AnalogActualRead(0) == 0)
                             CalculateLineItemActualMainAndItsRMSOldFiles(0);

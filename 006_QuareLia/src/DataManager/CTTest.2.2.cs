@@ -57,7 +57,7 @@ namespace QuareLia.DataManager
                         // Metering cores check at most the first three rows. Row 0 is always
                         // checked. Row 1 is skipped for classes _02s and _05s. Row 2 is skipped
                         // for classes _3 and _05.
-                        if (this.TestObject.CoreType == CoreTypes.Metering)
+                        if (this.TestObject.CoreType == CoreTypes.Measuring)
                         {
                             if (i == 0 || (i==1 && this.TestObject.TestSettingClass != TestSettingClasss._02s && this.TestObject.TestSettingClass != TestSettingClasss._05s)
                                 || (i == 2 && this.TestObject.TestSettingClass != TestSettingClasss._3 && this.TestObject.TestSettingClass != TestSettingClasss._05))
@@ -183,7 +183,7 @@ namespace QuareLia.DataManager
                             var nLogFSError = (nDR_burden[colCTRatioTable.col100Percent.ToString()] as Content);
                             if (nLogFSError.Value != 0)
                             {
-                                if (this.TestObject.CoreType == CoreTypes.Metering)
+                                if (this.TestObject.CoreType == CoreTypes.Measuring)
                                 {
                                     if (nLogFSError.Value <= this.TestObject.ALF)
                                     {

@@ -73,8 +73,8 @@ namespace QuareLia.DataManager
 
                     // Moving the start also moves the plotted end, since the end point is derived
                     // from the start.
-                    base.LineItem.Points[1].X = base.EndPoint.X;
-                    base.LineItem.Points[1].Y = base.EndPoint.Y;
+                    base.LineItem.Points[1].X = this.EndPoint.X;
+                    base.LineItem.Points[1].Y = this.EndPoint.Y;
                 }
 
                 OnPropertyChanged(new PropertyChangedEventArgs("StartPoint"));
@@ -89,8 +89,8 @@ namespace QuareLia.DataManager
                 base.Angle = value;
                 if (base.LineItem.NPts == 2)
                 {
-                    base.LineItem.Points[1].X = base.EndPoint.X;
-                    base.LineItem.Points[1].Y = base.EndPoint.Y;
+                    base.LineItem.Points[1].X = this.EndPoint.X;
+                    base.LineItem.Points[1].Y = this.EndPoint.Y;
                 }
 
                 OnPropertyChanged(new PropertyChangedEventArgs("Angle"));
@@ -105,8 +105,8 @@ namespace QuareLia.DataManager
                 base.Length = value;
                 if (base.LineItem.NPts == 2)
                 {
-                    base.LineItem.Points[1].X = base.EndPoint.X;
-                    base.LineItem.Points[1].Y = base.EndPoint.Y;
+                    base.LineItem.Points[1].X = this.EndPoint.X;
+                    base.LineItem.Points[1].Y = this.EndPoint.Y;
                 }
 
                 OnPropertyChanged(new PropertyChangedEventArgs("Length"));

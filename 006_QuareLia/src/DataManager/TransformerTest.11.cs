@@ -481,7 +481,7 @@ namespace QuareLia.DataManager
                         trans_MB_Result.TapVoltage = TestObject.TapVoltagList[sl_AddInsertMode[i].Key];
                         // The next-tap direction follows the current sort order: ascending gives
                         // UpTap and any other order gives DownTap.
-                        trans_MB_Result.NextTap = (InsertTapMode.SortDirection == SortingTestObjectDirection.SORTING_TESTOBJECT_DIRECTION_ASC) ? TransNextTap.UpTap : TransNextTap.DownTap;
+                        trans_MB_Result.NextTap = (InsertTapMode.SortDirection == SortDirection.Up) ? TransNextTap.Up : TransNextTap.Down;
                         //Ghi giá trị vào Giao diện
                         Trans_MB_Add(trans_MB_Result, newTapIdxNo);
                         // Each further tap goes one position after the previous one, so the added

@@ -68,7 +68,7 @@ namespace QuareLia.DataManager
                 double ttr = 0;
                 // TTR = tapVoltage / ULV * ULV / UHV = tapVoltage /UHV
 
-                if (TapChngerSide == SideOfTransformer.W1_LV)
+                if (TapChngerSide == SideOfTransformer.S2)
                 {
                     double lv = ULV.Value;
                     if (ULVFactor == true)
@@ -100,12 +100,12 @@ namespace QuareLia.DataManager
                 // divides by √3. A delta primary with a star secondary multiplies by √3. Every
                 // other pairing, including Y-y and d-d, leaves the ratio as computed above. The
                 // third winding never changes the result.
-                if ((VecGS1 == VectorGroupS1.Y || VecGS1 == VectorGroupS1.Yn) && VecGS2 == VectorGroupS2.d)
+                if ((VecGS1 == VectorGroupS1.Y || VecGS1 == VectorGroupS1.Yn) && VecGS2 == VectorGroupS2.D)
                 {
                     // For example, a phase ratio of 100 on a Yd connection becomes about 57.74.
                     ttr = ttr / Math.Sqrt(3);
                 }
-                else if (VecGS1 == VectorGroupS1.d && (VecGS2 == VectorGroupS2.Y || VecGS2 == VectorGroupS2.Yn))
+                else if (VecGS1 == VectorGroupS1.D && (VecGS2 == VectorGroupS2.Y || VecGS2 == VectorGroupS2.Yn))
                 {
                     // For example, a phase ratio of 100 on a Dy connection becomes about 173.2.
                     ttr = ttr * Math.Sqrt(3);

@@ -396,7 +396,7 @@ namespace QuareLia.DataManager
                     // the HV side and is divided by the LV voltage. Otherwise the tap is on LV and
                     // the rated HV voltage is divided by it. A tap voltage of 0 in that second
                     // case gives infinity.
-                    if (TestObject.TapChngerSide == TransTapChngerSide.HV || TestObject.NoOfTaps.Value == 1)
+                    if (TestObject.TapChngerSide == SideOfTransformer.S1 || TestObject.NoOfTaps.Value == 1)
                     {
                         if (TestObject.ULVFactor)
                         {
@@ -449,7 +449,7 @@ namespace QuareLia.DataManager
                 else if (Direction == "Prim-Sec" || Direction == "")
                 {
                     double voltageFactor = TestObject.ULV.Value;
-                    if (TestObject.TapChngerSide == TransTapChngerSide.HV || TestObject.NoOfTaps.Value == 1)
+                    if (TestObject.TapChngerSide == SideOfTransformer.S1 || TestObject.NoOfTaps.Value == 1)
                     {
                         if (TestObject.ULVFactor)
                         {
@@ -494,7 +494,7 @@ namespace QuareLia.DataManager
                 }
                 else if (Direction == "Prim-Tert")
                 {
-                    if (TestObject.TapChngerSide == TransTapChngerSide.HV || TestObject.NoOfTaps.Value == 1)
+                    if (TestObject.TapChngerSide == SideOfTransformer.S1 || TestObject.NoOfTaps.Value == 1)
                     {
                         double voltage = TestObject.UTV.Value;
                         if (TestObject.UTVFactor)

@@ -268,7 +268,7 @@ namespace QuareLia.DataManager
                         // comes from UHV. The fields set below then overwrite tap, phase and
                         // label.
                         Transformer_WindingResistance_Result resis = new Transformer_WindingResistance_Result(XRioData, HardwareData, GlobalSetting, TestObject, "1", TransPhase.PhaseA, TestObject.NoOfTaps.Value != 1 ? TestObject.Taps_FirstVoltage.ToString() : TestObject.UHV.ToString());
-                        resis.NextTap = InsertTapMode.SortDirection == SortDirection.Down ? TransNextTap.Decrease : TransNextTap.Increase;
+                        resis.NextTap = InsertTapMode.SortDirection == SortDirection.Down ? TransNextTap.Down : TransNextTap.Up;
                         if (InsertTapMode.SortBy == SortBy.Phase)
                         {
                             // Sorting by phase builds three blocks of NoOfChecked rows. The first
@@ -332,7 +332,7 @@ namespace QuareLia.DataManager
                                 }
                                 // The middle block runs through the taps in reverse, so its
                                 // next-tap direction is the opposite of the other two blocks.
-                                resis.NextTap = InsertTapMode.SortDirection == SortDirection.Down ? TransNextTap.Increase : TransNextTap.Decrease;
+                                resis.NextTap = InsertTapMode.SortDirection == SortDirection.Down ? TransNextTap.Up : TransNextTap.Down;
                             }
                             else
                             {

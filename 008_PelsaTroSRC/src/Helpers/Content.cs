@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using MySystem.Windows.Forms;
 using QuareLia.DataManager;
 using QuareLia.Rio.ObjectModel;
 using System.Reflection;
@@ -9,7 +8,6 @@ using System.Drawing;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
 using QuareLia;
-using MySystem.Drawing;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.CodeDom.Compiler;

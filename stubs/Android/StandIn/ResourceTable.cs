@@ -205,7 +205,7 @@ namespace Android.StandIn
                 {
                     if (values != null)
                         return values;
-                    var v = new Dictionary<string, XElement>(StringComparer.OrdinalIgnoreCase);
+                    var v = new Dictionary<string, XElement>(StringComparer.Ordinal);
                     string root = ResourceDirectory;
                     if (Directory.Exists(root))
                     {

@@ -7,29 +7,19 @@ using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
 using Android.Content.PM;
-using Android.Text;
 using Android.Util;
 using QuareLia.DataManager;
 using LorroVan;
 using Android.Net;
-using QuareLia.Devices;
 using QuareLia;
 using System.IO;
 using AMProAppLuncherController;
-using PelsaTro.SRC.Controllers.ApplicationController;
-using PelsaTro.SRC.AppSetting;
-using AlertDialogue;
-using Alerter;
 using Android.Views.InputMethods;
 using PelsaTro.SRC.Activities.GeneralTest.QuickTest;
 using System.Diagnostics;
 using Android.Content.Res;
 using Android.Graphics;
-using PelsaTro.SRC.Activities.GeneralTest.Setting;
-using PelsaTro.SRC.Helpers.Helper;
 using PelsaTro.SRC.Activities.Splash;
-using PelsaTro.SRC.Controllers.DeviceController;
-using PelsaTro.SRC.Controllers.DataUpdate;
 namespace PelsaTro.SRC.Activities.Navigation
 {
     [Activity(Label = "GeneralTestObjectActivity")]

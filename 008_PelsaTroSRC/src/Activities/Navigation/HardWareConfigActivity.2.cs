@@ -9,15 +9,11 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
 using LorroVan.Master;
-using LorroVan.Network;
-using AMProSystem.Hardware;
-using SkinKit;
 using System;
 using PelsaTro.SRC.Activities.Splash;
 
 namespace PelsaTro.SRC.Activities.Navigation
 {
-    [Activity(Label = "HardWareConfigActivity")]
     public partial class HardWareConfigActivity : Activity, ViewTreeObserver.IOnGlobalLayoutListener
     {
         /// <summary>

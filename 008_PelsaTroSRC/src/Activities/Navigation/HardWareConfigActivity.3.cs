@@ -14,11 +14,7 @@ using Android.Widget;
 using Java.IO;
 using Java.Interop;
 using Java.Lang;
-using Java.Net;
-using Java.Text;
-using Java.Util;
 using PelsaTro.SRC.Activities.Splash;
-using Camera = Android.Hardware.Camera;
 using Color = Android.Graphics.Color;
 using Exception = Java.Lang.Exception;
 using StringBuilder = System.Text.StringBuilder;
@@ -26,7 +22,6 @@ using StringBuilder = System.Text.StringBuilder;
 
 namespace PelsaTro.SRC.Activities.Navigation
 {
-    [Activity(Label = "HardWareConfigActivity")]
     public partial class HardWareConfigActivity : Activity, ViewTreeObserver.IOnGlobalLayoutListener
     {
         /// <summary>

@@ -6,15 +6,9 @@ using Android.Views;
 using Android.Content;
 using Android.Graphics;
 using Android.Widget;
-using SkinKit;
 using Android.Graphics.Drawables;
-using Alerter.Bind;
 using static Android.Views.ViewTreeObserver;
-using PelsaTro.SRC.Activities.Measurment.DownTapChanger;
 using PelsaTro.SRC.Activities.Splash;
-using PelsaTro.SRC.Activities.Measurment.Contact;
-using PelsaTro.SRC.Activities.Measurment.BinaryInput8;
-using PelsaTro.SRC.Activities.Measurment.BinaryInput9;
 using QuareLia;
 
 namespace PelsaTro.SRC.Activities.Navigation

@@ -9,12 +9,9 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using LorroVan.Master;
 using QuareLia;
-using QuareLia.Device.Status;
 using MySystem;
 using System;
-using PelsaTro.Resources.AwesomeClasses;
 using PelsaTro.SRC;
-using PelsaTro.SRC.Activities.CustomResource;
 using PelsaTro.SRC.Activities.Splash;
 using static PelsaTro.SRC.Activities.Splash.SplashActivity;
 namespace PelsaTro.SRC.Activities.Navigation

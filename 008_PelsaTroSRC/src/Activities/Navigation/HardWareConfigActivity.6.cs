@@ -4,34 +4,14 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using LorroVan.Master;
-using AMProAppLuncherController.CrossPlatformCommon;
 using QuareLia;
-using GraphViewJarBinding;
-using GraphViewJarBinding.DataStructure;
 using PelsaTro.SRC.Activities.Splash;
 
 namespace PelsaTro.SRC.Activities.Navigation
 {
-    [Activity(Label = "HardWareConfigActivity")]
     public partial class HardWareConfigActivity : Activity, ViewTreeObserver.IOnGlobalLayoutListener
     {
 
-        #region BindableObjects
-        /// <summary>
-        /// These layouts wrap the rows for each channel. The handlers switch them between Visible
-        /// and Gone, and Gone also removes a row's space from the layout.
-        /// </summary>
-        LinearLayout lnVoltageX1, lnVoltageX2, lnVoltageX3, lnVoltageY1;
-        LinearLayout lnCurrentX1, lnCurrentX2, lnCurrentX3, lnCurrentY1, lnCurrentY2, lnCurrentY3;
-        Spinner spVoltageX1, spVoltageX2, spVoltageX3, spVoltageY1, spVoltageType;
-        CheckBox chActualVoltageX1, chActualVoltageX2, chActualVoltageX3, chActualVoltageY1;
-        /// <summary>
-        /// These flags mark the first ItemSelected event for each type spinner. They are cleared
-        /// after that first event, so later events reset the channels to their defaults.
-        /// </summary>
-        bool isFirstTimeVoltage;
-        bool isFirstTimeCurrent;
-        #endregion
         void SpCurrentType_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
             // Same first-event rule as the voltage handler: the initial selection made while the

@@ -1,15 +1,12 @@
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
-using Android.Database;
 using Android.Graphics;
 using Android.Media;
 using Android.Net;
 using Android.OS;
-using Android.Provider;
 using Android.Runtime;
 using Android.Support.V7.Widget;
-using Android.Text;
 using Android.Util;
 using Android.Views;
 using Android.Widget;

@@ -7,13 +7,11 @@ using Android.Widget;
 using Android.Content.PM;
 using QuareLia;
 using LorroVan.AMProSequencer;
-using VESystemsTests.Utility;
 using Android;
 using Android.OS;
 using Android.Runtime;
 using System.Threading;
 using System.Timers;
-using static Android.Support.V7.Widget.DialogTitle;
 using Android.Support.V4.App;
 using Android.Support.V4.Content;
 

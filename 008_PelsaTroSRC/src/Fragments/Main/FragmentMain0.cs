@@ -5,7 +5,6 @@ using Android.Support.Design.Widget;
 using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
-using static Android.Widget.ExpandableListView;
 using View = Android.Views.View;
 
 namespace PelsaTro.SRC.Fragments.Main

@@ -3,7 +3,6 @@ using Android.OS;
 using Android.Support.Design.Widget;
 using Android.Support.V4.App;
 using Android.Views;
-using static Android.Widget.ExpandableListView;
 using View = Android.Views.View;
 
 namespace PelsaTro.SRC.Fragments.Main

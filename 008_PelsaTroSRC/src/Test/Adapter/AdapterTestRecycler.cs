@@ -7,7 +7,6 @@ using Android.Widget;
 using QuareLia;
 using static LorroVan.Master.MasterController;
 using static PelsaTro.SRC.Activities.Splash.SplashActivity;
-using PelsaTro.SRC.Test.Model;
 using PelsaTro;
 
 

@@ -2,7 +2,6 @@ using Android.Content;
 using Android.Support.V4.App;
 using Android.Support.V4.View;
 using System.Threading;
-using PelsaTro.SRC.Objects;
 
 namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
 {

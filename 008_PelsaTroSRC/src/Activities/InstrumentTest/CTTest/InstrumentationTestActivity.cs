@@ -4,9 +4,7 @@ using Android.Views;
 using Android.Widget;
 using Java.Lang;
 using Syncfusion.Pdf;
-using PelsaTro.SRC.Activities.InstrumentTest.VoltageTest;
 using static Android.Views.View;
-using static PelsaTro.SRC.Activities.InstrumentTest.CTTest.ContactResistanceFragment;
 
 namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
 {

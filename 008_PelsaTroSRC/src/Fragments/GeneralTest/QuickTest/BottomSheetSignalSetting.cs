@@ -10,7 +10,6 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using LorroVan.General;
 using System;
-using PelsaTro.Shared;
 using PelsaTro.SRC.Activities.Splash;
 using PelsaTro.SRC.Fragments.GeneralTest.SequencerTest.EventHandlers;
 using Graphics = Android.Graphics;

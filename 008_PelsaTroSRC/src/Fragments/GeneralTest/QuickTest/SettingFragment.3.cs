@@ -1,4 +1,3 @@
-using SkinKit;
 
 using Android.App;
 using Android.Content;
@@ -11,9 +10,7 @@ using Android.Graphics;
 using QuareLia;
 using QuareLia.DataManager;
 using PelsaTro.SRC.Activities.Splash;
-using PelsaTro.SRC.Server_Connectors;
 using Android.Support.V4.App;
-using PelsaTro.SRC.Fragments.GeneralTest.Main;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 {

@@ -2,15 +2,11 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 
-using PelsaTro.SRC.Abstracts.AbstractClasses.BaseClasses;
 using Android.Support.V4.App;
 using PelsaTro.SRC.Activities.Splash;
 using QuareLia;
 using LorroVan.AMProSequencer;
 using LorroVan.Master;
-using QuareLia.Types;
-using PelsaTro.SRC.Fragments.Common.Dialogs;
-using QuareLia.AmProTypes;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 {

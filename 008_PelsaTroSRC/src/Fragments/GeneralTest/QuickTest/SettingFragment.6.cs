@@ -13,7 +13,6 @@ using QuareLia.Arithmetic;
 using QuareLia.DataManager;
 using PelsaTro.SRC.Activities.GeneralTest.QuickTest;
 using PelsaTro.SRC.Activities.Splash;
-using PelsaTro.SRC.GlobalClasses;
 using StateTerminationTypes = QuareLia.DataManager.Trigger.StateTerminationTypes;
 using TriggerLogics = QuareLia.DataManager.Trigger.TriggerLogics;
 

@@ -6,7 +6,6 @@ using Android.Content;
 
 using Android.Graphics;
 
-using Android.Locations;
 
 using Android.OS;
 
@@ -22,7 +21,6 @@ using QuareLia;
 
 using QuareLia.DataManager;
 
-using GraphViewJarBinding;
 
 using Java.Lang;
 
@@ -34,11 +32,8 @@ using Plugin.Permissions;
 
 using Plugin.Permissions.Abstractions;
 
-using Syncfusion.SfBusyIndicator.Android;
 
-using Syncfusion.SfProgressBar.Android;
 
-using Syncfusion.SfRangeSlider.Android;
 
 using System;
 
@@ -47,25 +42,18 @@ using System;
 
 
 
-using static Syncfusion.SfRangeSlider.Android.SfRangeSlider;
 
 
 
-using static Android.Views.ActionMode;
 
 using static Android.Widget.AdapterView;
 
-using static Android.Widget.RadioGroup;
 
-using static Android.Widget.ToggleButton;
 
 using static QuareLia.DataManager.Trigger;
 
-using static QuareLia.ManualTest;
 
-using static Com.LorroZo.ElvotecMobileBatteryApp.ApplicaionController;
 
-using MainController = Com.LorroZo.ElvotecMobileBatteryApp.ApplicaionController;
 
 
 

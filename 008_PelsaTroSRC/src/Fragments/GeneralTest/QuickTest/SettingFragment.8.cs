@@ -7,31 +7,16 @@ using PelsaTro.SRC.Activities.Splash;
 using LorroVan.Room;
 using LorroVan.General;
 using LorroVan.Master;
-using LorroVan.Billing;
 using PelsaTro.SRC.Activities;
-using LorroVan.FrequencyResponse;
 using Android.App;
 using Android.Support.Design.Widget;
-using PelsaTro.SRC.Fragments.RampTest;
 using Plugin.Settings;
 using QuareLia.Arithmetic;
-using QuareLia.PhaseRotation;
 using static LorroVan.Master.MasterController;
-using PelsaTro.SRC.Fragments.GeneralTest.Main;
-using static Android.OS.GraphView;
-using LorroVan.BinaryState;
-using Syncfusion.SfBusyIndicator.Android;
-using LorroVan.LanguageManagement;
-using PelsaTro.SRC.UserLicense.Fragment;
 using static QuareLia.Arithmetic.Content;
 using Android.Views.InputMethods;
 using Plugin.Settings.Abstractions;
-using PelsaTro.SRC.Fragments.GeneralTest.Common;
-using PelsaTro.SRC.Fragments.GeneralTest.Main.Analytic;
-using PelsaTro.SRC.Activities.General_Test;
-using PelsaTro.SRC.Views;
 using Android.OS;
-using static PelsaTro.GeneralTest.Main.TriggerInfoHolder;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 {

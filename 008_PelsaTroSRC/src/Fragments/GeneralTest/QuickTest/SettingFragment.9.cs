@@ -12,7 +12,6 @@ using Android.Widget;
 using QuareLia;
 using LorroVan.Master;
 using static PelsaTro.SRC.Activities.Splash.SplashActivity;
-using AlertDialog = Android.Support.V7.App.AlertDialog;
 using Fragment = Android.Support.V4.App.Fragment;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest

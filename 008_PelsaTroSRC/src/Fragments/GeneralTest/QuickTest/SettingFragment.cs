@@ -16,18 +16,15 @@ using System.Threading;
 using PelsaTro.SRC.Activities.GeneralTest.QuickTest;
 using PelsaTro.SRC.Activities.Splash;
 using Application = Android.App.Application;
-using ListView = Android.Widget.ListView;
 using Object = Java.Lang.Object;
 using Orientation = Android.Widget.Orientation;
 using Path = System.IO.Path;
-using Android.Text;
 using View = Android.Views.View;
 using TextView = Android.Widget.TextView;
 using Color = Android.Graphics.Color;
 using Android.Util;
 using Android.Webkit;
 using System.IO;
-using Syncfusion.Compression.Zip;
 using Plugin.Settings;
 using Syncfusion.Pdf.Graphics;
 

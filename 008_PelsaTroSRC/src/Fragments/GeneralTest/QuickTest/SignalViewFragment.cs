@@ -8,8 +8,6 @@ using System.Collections.Generic;
 using System.Timers;
 using PelsaTro.SRC.Activities.GeneralTest.QuickTest;
 using PelsaTro.SRC.Activities.Splash;
-using PelsaTro.SRC.Custom.ElvotecDialog;
-using PelsaTro.SRC.Fragments.Countdown;
 using System.Linq;
 using PelsaTro.SRC.Fragments.Main;
 using QuareLia.DataManager;
@@ -19,9 +17,7 @@ using System.Drawing.Imaging;
 using QuareLia;
 using static LorroVan.Master.MasterController;
 using LorroVan.Room;
-using PelsaTro.SRC.Activities.GeneralTest.Test;
 using Com.Jjoe64.Graphview.Helper;
-using Xamarin.Essentials;
 using Android.Support.V7.Widget;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest

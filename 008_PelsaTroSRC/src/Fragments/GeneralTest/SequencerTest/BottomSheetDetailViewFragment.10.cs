@@ -2,23 +2,19 @@ using System;
 using LorroVan.AMProSequencer;
 using Android.Content;
 using Android.OS;
-using Android.Text;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
-using QuareLia.DataManager.Trigger;
+using static QuareLia.DataManager.Trigger;
 using Android.Runtime;
 using QuareLia.DataManager;
 using Android.Content.Res;
 using LorroVan.General;
 using QuareLia;
-using PelsaTro.GeneralTest.SequencerTest;
 using Android.App;
 using LorroVan;
-using LorroVan.MultimeterApplication;
 using LorroVan.Master;
 using Android.Support.Design.Widget;
-using AMProWidgetKit;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 {

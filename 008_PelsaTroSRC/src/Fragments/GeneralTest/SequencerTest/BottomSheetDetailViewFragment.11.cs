@@ -16,9 +16,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
     using LorroVan.Master;
     using LorroVan.Room;
     using QuareLia;
-    using QuareLia.Databridge;
     using QuareLia.DataManager;
-    using QuareLia.UsbPackages.EnlightMessage;
     using Plugin.FilePicker;
     using System;
     using System.IO;

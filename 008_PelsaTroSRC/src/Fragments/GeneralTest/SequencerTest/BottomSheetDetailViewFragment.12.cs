@@ -13,16 +13,12 @@ using Android.Widget;
 using Android.Support.Design.Widget;
 using LorroVan.AMProSequencer;
 using LorroVan.Master;
-using AMProDevice.SystemCheck;
 using QuareLia;
 using Java.Lang;
 using Syncfusion.Pdf.Graphics;
 using System;
 using System.Timers;
-using PelsaTro.SRC.Classes.CustomAdapters;
-using PelsaTro.SRC.Fragments.Dialogs;
 using Syncfusion.Pdf;
-using AMProDevice.AMProPdf;
 using Boolean = System.Boolean;
 using Char = System.Char;
 using Double = System.Double;
@@ -30,7 +26,6 @@ using Environment = Android.OS.Environment;
 using Enum = System.Enum;
 using Exception = Java.Lang.Exception;
 using String = System.String;
-using LorroVan.ElvotecSettings;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 {

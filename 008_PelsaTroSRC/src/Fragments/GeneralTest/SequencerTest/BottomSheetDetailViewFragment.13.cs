@@ -2,13 +2,11 @@ using Android.Content;
 using Android.Graphics;
 using Android.OS;
 using Android.Runtime;
-using Android.Support.V4.Content.Res;
 using Android.Views;
 using Android.Widget;
 using LorroVan.Master;
 using QuareLia;
 using PelsaTro.SRC.Activities;
-using PelsaTro.SRC.Utilities;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using LorroVan.AMProSequencer;
-using LorroVan.AMProTestManager.DATM.CV;
 using LorroVan.Master;
 using QuareLia.DataManager;
 using Android.App;
@@ -15,23 +14,13 @@ using Android.Util;
 using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
-using PelsaTro.Model;
-using PelsaTro.SRC.Adapter.RecyclerView.TestResult.AnalogMeasure;
-using PelsaTro.SRC.Fragments.Dialogs.GeneralDialog;
-using PelsaTro.SRC.Utility.TestPopups;
-using PelsaTro.SRC.Utility.TestPopups.TestResultWindow;
 using static Android.Views.ViewTreeObserver;
 using PelsaTro.SRC.Activities.Splash;
 using Android.Support.V4.Content;
 using Android.Support.V4.App;
-using PelsaTro.SRC.Fragments.GeneralTest.ResultFile.PDF;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest {
     public partial class BottomSheetDetailViewFragment : BottomSheetDialogFragment, IOnGlobalLayoutListener {
-        /// <summary>
-        /// Root view of the sheet; no code here assigns it.
-        /// </summary>
-        private View view;
 
         public List<AnalogSignal> AnalogSignals { get; set; }
         public string FileName { get; set; }

@@ -4,15 +4,10 @@ using Android.Content;
 using Android.Graphics;
 using Android.OS;
 using Android.Runtime;
-using Android.Text;
 using Android.Views;
 using Android.Widget;
-using QuareLia.Common;
 using Java.Lang;
 using PelsaTro.SRC.Activities.GeneralTest.SequencerTest;
-using PelsaTro.SRC.Fragments.HarmonicTest;
-using PelsaTro.SRC.Interface;
-using PelsaTro.SRC.ModelDataClass;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 {

@@ -9,10 +9,7 @@ using Android.Widget;
 using LorroVan.AMProSequencer;
 using LorroVan.General;
 using LorroVan.Master;
-using LorroVan.Ramp;
 using LorroVan.Room;
-using LorroVan.Transient;
-using PelsaTro.SRC.Adapters;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 {

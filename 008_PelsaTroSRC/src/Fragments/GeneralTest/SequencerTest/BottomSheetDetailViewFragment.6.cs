@@ -8,7 +8,6 @@ using LorroVan;
 using LorroVan.Master;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
-using QuareLia.Interface;
 using Java.Lang;
 using System;
 

@@ -8,20 +8,13 @@ using Android.Widget;
 using Java.Lang;
 using System.Collections.Generic;
 using System.Linq;
-using PelsaTro.SRC.Fragments.Setting;
-using ElvotecApplication.SRC.Utilitys;
 using Orientation = Android.Widget.Orientation;
-using Fragment = Android.App.Fragment;
 using PelsaTro.SRC.Activities.GeneralTest.SequencerTest;
 using QuareLia;
-using LorroVan.Graphic;
 using System;
-using LorroVan.DataEventArgs;
 using QuareLia.DataManager;
 using LorroVan.AMProSequencer;
 using LorroVan.Master;
-using LorroVan.AMProGenerator.ConditionChekers;
-using LorroVan.AMProGenerator;
 using Debug = System.Diagnostics.Debug;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest

@@ -15,28 +15,13 @@ using LorroVan;
 using LorroVan.Master;
 using QuareLia;
 using QuareLia.Arithmetic;
-using QuareLia.DataManager.Trigger;
-using PelsaTro.Custom.CustomEvents;
-using PelsaTro.Services.Database;
-using PelsaTro.SRC.Common;
-using PelsaTro.SRC.Fragments.GeneralComtrade;
+using static QuareLia.DataManager.Trigger;
 using PelsaTro.SRC.Activities;
 using PelsaTro.SRC.Activities.Splash;
-using PelsaTro.Fragments.Application.GeneralTest;
-using PelsaTro.Resources.RESX;
-using PelsaTro.SRC.Activities.Application.GeneralTest;
 using PelsaTro.SRC.Activities.GeneralTest.SequencerTest;
 using Xamarin.Forms;
 using Android.Graphics.Drawables;
-using PelsaTro.Custom.ColorPickerView.Factory;
-using PelsaTro.Custom.ColorPickerView.Dialog;
 using Android.Content.Res;
-using PelsaTro.SRC.Services.ComtradeOperations;
-using QuareLia.ComtradeManager.ManipulateComtradesManager;
-using PelsaTro.SRC.Activities.Comtrade;
-using QuareLia.ComtradeManager;
-using PelsaTro.Fragments.Application.GeneralComtrade;
-using Android.Graphics.Pdf;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 {

@@ -4,10 +4,8 @@ using Android.Support.V7.App;
 using Android.Views;
 using Android.Widget;
 using LorroVan.Master;
-using LorroVan.Structure;
 using System;
 using System.Linq;
-using Android.Text;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 {

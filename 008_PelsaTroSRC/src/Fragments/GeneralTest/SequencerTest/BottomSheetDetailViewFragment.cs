@@ -8,18 +8,11 @@ using Android.Views;
 using Android.Views.InputMethods;
 using Android.Runtime;
 
-using PelsaTro.SRC.Test.Gedatmation.Secqunser.Adapter.General;
 using PelsaTro.SRC.Fragments.GeneralTest;
 using QuareLia;
 using System.IO;
-using QuareLia.DirectoryManager;
 using 
 PelsaTro.SRC.FilePickerDialog;
-using PelsaTro.SRC.Test.Gedatmation.Manager;
-using PelsaTro.SRC.MenuMoreActions.SRC.FormSetting.General.Adapter;
-using PelsaTro.SRC.Progarm_Workspace.TestOperationFlow;
-using PelsaTro.SRC.TestOperationFlow.TestFlow;
-using PelsaTro.SRC.TestOperationFlow.TestFlow.TransientClass;
 using Android.App;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest

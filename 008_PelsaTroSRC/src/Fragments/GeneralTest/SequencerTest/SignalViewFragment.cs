@@ -8,7 +8,6 @@ using Math = System.Math;
 using CardView = Android.Support.V7.Widget.CardView;
 using Com.Jjoe64.Graphview.Series;
 using QuareLia.DataManager;
-using LorroVan.GeneralTest.Fragments;
 using LorroVan.AMProSequencer;
 using Com.Jjoe64.Graphview;
 using PelsaTro.SRC.Activities.GeneralTest.SequencerTest;

@@ -1,36 +1,24 @@
 using Android.OS;
 using Android.Widget;
 using System;
-using Android.Provider;
 using PelsaTro.SRC.Activities;
 
-using Android.Text;
 using Android.Runtime;
 using Android.Views;
 using Syncfusion.Pdf;
 using Syncfusion.Pdf.Parsing;
-using Syncfusion.Pdf.Tables;
 using Syncfusion.Pdf.Graphics;
-using PelsaTro.SRC.Activities.LessonTest;
 using Android.Content;
 using PelsaTro.SRC.Activities.GeneralTest.SequencerTest;
 using LorroVan.Master;
 using LorroVan.General;
 using LorroVan.Room;
-using LorroVan.Error;
 using QuareLia;
-using PelsaTro.SRC.Popup;
 
-using PelsaTro.SRC.Popup.MasterTest;
-using Xamarin.Essentials;
 using PelsaTro.SRC.Activities.Splash;
 using LorroVan.AMProSequencer;
 using QuareLia.DataManager;
-using LorroVan.ApplicationData;
-using LorroVan.Test;
 using AMProAppLuncherController;
-using QuareLia.RangeCalculator;
-using LorroVan.Test.TestBase;
 
 
 

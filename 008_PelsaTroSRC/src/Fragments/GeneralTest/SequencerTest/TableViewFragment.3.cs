@@ -2,14 +2,11 @@ using System;
 using Android.Graphics;
 using Android.Views;
 using Android.Widget;
-using LorroVan.AMProComTradeController;
 using LorroVan.AMProSequencer;
 using QuareLia;
 using Android.Runtime;
 using Plugin.FilePicker.Abstractions;
 using PelsaTro.SRC.Activities.Splash;
-using PelsaTro.SRC.Fragments.Base;
-using PelsaTro.SRC.Fragments.GeneralTest.SequencerTest.TableFragments;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 {

@@ -7,26 +7,20 @@ using LorroVan.General;
 using LorroVan.Master;
 using LorroVan.Room;
 using QuareLia;
-using QuareLia.AnalogValues;
 using QuareLia.Arithmetic;
 using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Support.Design.Widget;
-using Android.Support.Design.Internal;
 using QuareLia.DataManager;
 using Android.Support.V4.App;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
-using AppStyle;
 
 using PelsaTro.SRC.Activities.GeneralTest;
 using PelsaTro.SRC.Activities.GeneralTest.SequencerTest;
 using PelsaTro.SRC.Activities.Splash;
-using PelsaTro.SRC.Class.AndroidDevice;
-using PelsaTro.SRC.Class.Extentions;
-using PelsaTro.SRC.Class.MyControl;
 
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest

@@ -7,32 +7,22 @@ using Android.Content;
 using Android.Content.Res;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using Android.Opengl;
 using Android.OS;
-using Android.Provider;
 using Android.Runtime;
 using Android.Support.V4.App;
 using Android.Support.V4.View;
 using Android.Support.V4.Widget;
 using Android.Support.V7.App;
-using Android.Support.V7.Graphics.Drawable;
 using Android.Support.V7.Widget;
-using Android.Text;
-using Android.Text.Method;
 using Android.Util;
-using Android.Views.Accessibility;
 using Android.Views.Animations;
 using Android.Views.InputMethods;
-using QuareLia.DataManager.TransientAssessment;
 using QuareLia.Arithmetic;
 using Android.Widget;
 using Android.Support.V4.Content;
 using PelsaTro.SRC.Activities.Splash;
-using PelsaTro.LocalResources;
-using QuareLia.WaveGraphLib;
-using QuareLia.DataManager.Setting;
 using QuareLia.DataManager;
-using QuareLia.DataManager.Trigger;
+using static QuareLia.DataManager.Trigger;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 {

@@ -8,21 +8,13 @@ using LorroVan;
 using LorroVan.General;
 using LorroVan.Room;
 using QuareLia;
-using QuareLia.DigitalSignal;
-using QuareLia.InstrumentTest.CBTest;
 using Com.Zenvafen.Alerter;
 using ImageViews.Photo;
 using MySystem;
-using MySystem.Graph;
-using MySystem.Image;
 using Syncfusion.Pdf;
 using Syncfusion.Pdf.Graphics;
 using System;
-using PelsaTro.SRC.General.Constant;
-using PelsaTro.SRC.General.Control;
-using PelsaTro.SRC.Utils.Control;
 using PelsaTro.SRC.Activities.Splash;
-using PelsaTro.SRC.Utils.PDF;
 using PelsaTro.SRC.Activities.InstrumentTest.CBTest;
 
 namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
@@ -30,68 +22,6 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
     public partial class TimeTestFragment : Android.Support.V4.App.Fragment, ViewTreeObserver.IOnGlobalLayoutListener
     {
         //============================================ FIELD ==========================================================
-        private Spinner spExternalPowerUnit;
-        private Spinner spTimingTestMinTimeUnit;
-        private Spinner spCB_O_PreTimeUnit;
-        private Spinner spCB_O_OpenTimeUnit;
-        private Spinner spCB_O_PostTimeUnit;
-        private Spinner spCB_C_PreTimeUnit;
-        private Spinner spCB_C_CloseTimeUnit;
-        private Spinner spCB_C_PostTimeUnit;
-        private			Spinner 				spCB_OC_PreTimeUnit           ;
-		private			Spinner					spCB_OC_OpenTimeUnit          ;
-		private			Spinner					spCB_OC_DeadTimeUnit          ;
-		private			Spinner					spCB_OC_CloseTimeUnit         ;
-		private			Spinner					spCB_OC_PostTimeUnit          ;
-		private			Spinner					spCB_CO_PreTimeUnit           ;
-		private			Spinner					spCB_CO_CloseTimeUnit         ;
-		private			Spinner					spCB_CO_DeadTimeUnit          ;
-		private			Spinner					spCB_CO_OpenTimeUnit          ;
-		private			Spinner					spCB_CO_PostTimeUnit          ;
-		private			Spinner					spCB_O_CO_OpenTime1Unit       ;
-		private			Spinner					spCB_O_CO_DeadTime1Unit       ;
-		private			Spinner					spCB_O_CO_CloseTimeUnit       ;
-		private			Spinner					spCB_O_CO_DeadTime2Unit       ;
-		private			Spinner					spCB_O_CO_OpenTime2Unit       ;
-		private			Spinner					spCB_O_CO_PostTimeUnit        ;
-		private			Spinner					spCB_O_CO_PreTimeUnit         ;
-		private			Spinner					spCB_O_CO_2_PreTimeUnit       ;
-		private			Spinner					spCB_O_CO_2_OpenTime1Unit     ;
-		private			Spinner					spCB_O_CO_2_DeadTime1Unit     ;
-		private			Spinner					spCB_O_CO_2_CloseTimeUnit     ;
-		private			Spinner					spCB_O_CO_2_DeadTime2Unit     ;
-		private			Spinner					spCB_O_CO_2_OpenTime2Unit     ;
-		private			Spinner					spCB_O_CO_2_PostTimeUnit      ;
-
-		private RadioButton		rbExternal				;
-		private RadioButton rbAmt;
-		private CheckBox		chCommandTermination	;
-
-		private			Spinner 					spBinOutput                       ;
-		private			Spinner						spBinInput                        ;
-		private			Spinner 					spTimingTest                      ;
-
-		private			PhotoView				imgOperationImageOpen			;
-		private			PhotoView					imgTimingTest                     ;
-		
-		private			Button					btnAddToReportTimingTest          ;
-		private			Button					btnInitTestTimingTest             ;
-		private			LinearLayout 			lnDeleteReport                    ;
-
-		private			Android.App.Dialog		popupDeleteReportDialog			;
-		private			Button					btnDeleteReportCancel			;
-		private			Button					btnDeleteReportOk				;
-		private			int						counterReport1					;
-		private			int						counterReport2					;
-		private			int						counterReport3					;
-
-		private			ArrayAdapter			adapterBinOutput				;
-		private			ArrayAdapter			adapterBinInput					;
-		private			ArrayAdapter			adapterTimeingTest				;
-		private			ArrayAdapter			adapterExternalPowerUnit		;
-		private			ArrayAdapter			adapterTimeUnit					;
-		private CBTestActivityData				cBTestActivityData;
-
         //=============================================== METODY ==========================================================
         private void ConstructorInit()
         {

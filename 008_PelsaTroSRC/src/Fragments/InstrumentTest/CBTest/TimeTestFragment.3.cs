@@ -9,27 +9,15 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
     using Android.Views;
     using Android.Widget;
     using Java.Lang;
-    using QuareLia.JsonModels;
-    using QuareLia.JsonModels.Settings;
     using Com.Zenvafen.Alerter;
     using Android.Content.Res;
-    using static QuareLia.InstrumentInfo;
     using static Android.Widget.TextView;
-    using PelsaTro.SRC.Entity;
-    using static QuareLia.LevelInfo;
     using LevelIncludeNumber = QuareLia.LevelIncludeNumber;
     using Com.Jjoe64.Graphview;
-    using Java.Util.Concurrent;
-    using Java.Util;
-    using static QuareLia.AMProInit;
-    using static QuareLia.AMProInit.Init;
-    using Entity.Application;
     using Android.Support.V4.Content;
     using AndroidColor = Android.Graphics.Color;
     using Java.IO;
-    using QuareLia.MyMessageBox.YesNo;
     using static Android.Views.ViewGroup.LayoutParams;
-    using static QuareLia.SMSModel;
     ////////////////////////////PDF//////////////////////////
     using Syncfusion.Pdf;
     using Syncfusion.Pdf.Grid;
@@ -43,17 +31,9 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
     using Android.Graphics;
     using Plugin.FilePicker.Abstractions;
     using Plugin.FilePicker;
-    using SkinKit;
     using System.Security.Cryptography.X509Certificates;
-    using static Com.Jjoe64.Graphview.Series.GraphViewSeries;
     using Android.Net;
-    using Android.Text;
-    using Android.Support.Constraints;
-    using FloatingActionButtonLib;
     using Android.Media;
-    using AppIntro;
-    using Android.Media.Projection;
-    using static Android.Support.V4.Print.PrintHelper;
     using System.Threading.Tasks;
 
     public partial class TimeTestFragment : Android.Support.V4.App.Fragment, Android.Views.ViewTreeObserver.IOnGlobalLayoutListener

@@ -17,8 +17,6 @@ using LorroVan.Master;
 using QuareLia;
 using PelsaTro.SRC.Activities.InstrumentTest.CBTest;
 using PelsaTro.SRC.Activities.Splash;
-using PelsaTro.SRC.Controller.TestDataControlVC;
-using PelsaTro.SRC.Resources.HelperClass;
 using Android.Support.V4.App;
 
 namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest

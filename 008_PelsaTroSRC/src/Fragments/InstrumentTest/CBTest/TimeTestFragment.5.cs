@@ -1,17 +1,11 @@
-using Syncfusion.SfBusyIndicator.Android;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Java.Interop;
-using PelsaTro.SRC.Adapters;
 using QuareLia;
-using PelsaTro.SRC.Manager;
-using static PelsaTro.SRC.Manager.RefreshPageManager;
-using static PelsaTro.SRC.Services.LanguageService;
 using Android.Support.V4.App;
-using Alerter.Bind;
 using PelsaTro.SRC.Activities.Splash;
 using Xamarin.Forms;
 using ImageViews.Photo;

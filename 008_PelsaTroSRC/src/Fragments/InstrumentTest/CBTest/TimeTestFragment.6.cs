@@ -3,21 +3,13 @@ using Android.OS;
 using Android.Runtime;
 using Android.Support.Design.Widget;
 using Android.Support.V4.App;
-using Android.Text;
 using Android.Views;
 using Android.Widget;
 using QuareLia;
-using graph;
 using MySystem;
-using ReportSystem;
-using SkinKit.Icons;
-using Syncfusion.SfBusyIndicator;
 using System;
-using PelsaTro.Resources.Layout.GeneralClasses;
 using PelsaTro.SRC.Activities.InstrumentTest;
-using PelsaTro.SRC.Activities.InstrumentTest.Break;
 using PelsaTro.SRC.Activities.Splash;
-using PelsaTro.SRC.Adapters;
 
 namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 {

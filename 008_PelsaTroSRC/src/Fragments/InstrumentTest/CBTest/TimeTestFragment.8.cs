@@ -2,48 +2,25 @@ using Android.Runtime;
 using Android.Support.Design.Widget;
 using Android.Support.V4.App;
 using Android.Support.V7.Widget;
-using Android.Support.V7.Widget.Helper;
-using QuareLia.Classes;
-using PhotoView;
 using System;
 using System.IO;
 using System.Threading.Tasks;
-using PelsaTro.SRC.Utilities.ClassHelper;
 
 using Android.Content;
 using Android.Graphics;
 using Android.OS;
-using Android.Print;
 using Android.Util;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
 using LorroVan.Room;
 using QuareLia;
-using Refractored.Controls;
 
 
 using Syncfusion.Pdf;
 using Syncfusion.Pdf.Graphics;
-using PelsaTro.SRC.Activities.BreakerInformationForm;
-using PelsaTro.SRC.Activities.CBManualTestSimulation;
 using PelsaTro.SRC.Activities.Splash;
-using PelsaTro.SRC.Adapters;
-using PelsaTro.SRC.Fragments.DialogFragment;
-using PelsaTro.SRC.Fragments.TestProcess;
-using PelsaTro.SRC.Fragments.TestProcess.ResultsParamethers.CBTest;
-using PelsaTro.SRC.Global.Settings;
-using PelsaTro.SRC.Utilities.EventsHelper;
-using PelsaTro.SRC.Activities.ContactForm;
-using PelsaTro.SRC.Activities.HelpInformation;
-using PelsaTro.SRC.Activities.MainBreakerChassis;
-using PelsaTro.SRC.Activities.PdfViewer;
-using PelsaTro.SRC.Activities.TestAgent;
-using PelsaTro.SRC.Activities.TestResult;
-using PelsaTro.SRC.Activities.ThreePhasCalibration;
-using PelsaTro.SRC.Activities.ThreePhasCalibration.TimeCalibration;
 using Fragment = Android.Support.V4.App.Fragment;
-using PelsaTro.SRC.Activities.UserInformation;
 
 namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 {

@@ -4,26 +4,16 @@ using Android.App;
 using Android.Content;
 using Android.Net;
 using Android.OS;
-using Android.InputMethodServices;
-using Android.Provider;
 using Android.Support.V4.App;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
 using ImageViews.Photo;
 using PelsaTro.SRC.Activities.InstrumentTest.CBTest;
-using PelsaTro.SRC.Adapters.InstrumentTest.CB.Spinner;
-using PelsaTro.SRC.Services.InstrumentTest.CBTest.TimeTest;
-using PelsaTro.SRC.Services.validation;
-using AMPro.AppLuncher.Controller;
-using QuareLia_.Enums;
-using AMPro.Log.Firebase;
 using Android.Support.V7.Widget;
-using QuareLia.Converters;
 using Com.Github.Talravan.Android.Spinkit;
 using Java.IO;
 using Syncfusion.Pdf;
-using PelsaTro.SRC.Activities.InstrumentTest.CBTest.CBTestReport;
 
 namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 {

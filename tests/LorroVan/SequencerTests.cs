@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using LorroVan.AMProSequencer;
+using QuareLia;
+using QuareLia.DataManager;
+using QuareLia.Extra;
+using Xunit;
+
+namespace PelsaTro.Tests
+{
+    // The sequencer the app runs (the AMPro and DorvaVio halves joined in one class): its test file
+    // must read back what it wrote, and the CB timing result is worked out from the contact changes.
+    public class SequencerTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "lv-seq-" + Guid.NewGuid().ToString("N"));
+
+        public SequencerTests()
+        {
+            Directory.CreateDirectory(dir);
+            Constants.Path_Rooming = dir + Path.DirectorySeparatorChar;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        private static AMProSequencerController Create(SequencerTestTypes testType)
+        {
+            return new AMProSequencerController(testType, null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+        }
+
+        [Fact]
+        public void StatesAndAssessmentsComeBackFromTheFile()
+        {
+            AMProSequencerController saved = Create(SequencerTestTypes.Normal);
+            saved.AddState();
+            int last = saved.TestNear.FrameList.Count - 1;
+            saved.TestNear.FrameList[last].Header = "Fault";
+            saved.TestNear.FrameList[last].HaveUserHeader = true;
+            saved.TestNear.FrameList[last].FragMain.Va1_Amplitude.Value = 12.5;
+            saved.AddTimeAssessmentItem();
+            string file = Path.Combine(dir, "sequencer" + saved.FileExtention);
+            saved.Save(file);
+
+            AMProSequencerController loaded = Create(SequencerTestTypes.Normal);
+            Assert.True(loaded.Load(file, false));
+
+            Assert.Equal(saved.TestNear.FrameList.Count, loaded.TestNear.FrameList.Count);
+            Assert.Equal("Fault", loaded.TestNear.FrameList[last].Header);
+            Assert.Equal(12.5, loaded.TestNear.FrameList[last].FragMain.Va1_Amplitude.Value);
+            Assert.Equal(saved.DtblTimeAssessment.Rows.Count, loaded.DtblTimeAssessment.Rows.Count);
+        }
+
+        [Fact]
+        public void CBOpenTimesAreCountedFromTheOpenCommand()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.CB);
+            controller.TestTemplate.TemplateType = TestTemplateTypes.CBTest;
+            controller.TestTemplate.CBtest.CBTestType = CBTestTypes.TimeTest;
+            var timing = controller.TestTemplate.CBtest.TimingTest;
+            timing.Situation = CBTimingSituation.Open;
+            timing.CB_O_PreTime = 100; // ms
+            // Main contacts on inputs 0, 2 and 4: closed at the start, opening at 130, 132 and
+            // 136 ms; phase C closes again later, which is not an open time.
+            void Sample(double seconds, int contacts) => controller.TestNear.ResultDataList.Add(new TestResultData
+            { TotalTime = (int)(seconds * 10000), TripMonitor = contacts, RepetitionNumber = controller.CurrentRepNumber });
+            Sample(0.000, 0b10101);
+            Sample(0.130, 0b10100);
+            Sample(0.132, 0b10000);
+            Sample(0.136, 0b00000);
+            Sample(0.200, 0b10000);
+
+            controller.CalculateTestResultOfInstrument();
+
+            Assert.Equal(0.030, timing.Var02, 6);
+            Assert.Equal(0.032, timing.Var03, 6);
+            Assert.Equal(0.036, timing.Var04, 6);
+            Assert.Equal(0.006, timing.Var05, 6);
+            // An open test has one operation: the later series stay "not measured".
+            Assert.Equal(1e6, timing.Var07);
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using LorroVan.AMProVIStarting;
+using QuareLia;
+using QuareLia.DataManager;
+using QuareLia.Extra;
+using Xunit;
+
+namespace PelsaTro.Tests
+{
+    // The V/I-starting room's part of Room.xml is written under one root name and must be
+    // accepted under the same name when the test file is loaded.
+    public class VIStartingRoomFileTests : IDisposable
+    {
+        private readonly string dir = Path.Combine(Path.GetTempPath(), "lv-vistart-" + Guid.NewGuid().ToString("N"));
+
+        public VIStartingRoomFileTests()
+        {
+            Directory.CreateDirectory(dir);
+            // Settings, auto-save and temp folders of the room live under this root.
+            Constants.Path_Rooming = dir + Path.DirectorySeparatorChar;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void VIStartingTestCurrentComesBackFromTheFile()
+        {
+            Func<AMProVIStartingController> create = () => new AMProVIStartingController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+            AMProVIStartingController saved = create();
+            saved.ITest.Value = 2.5;
+            string file = Path.Combine(dir, "VIStarting" + saved.FileExtention);
+            saved.Save(file);
+
+            AMProVIStartingController loaded = create();
+            Assert.True(loaded.Load(file, false));
+
+            Assert.Equal(2.5, loaded.ITest.Value);
+        }
+    }
+}

@@ -1,0 +1,64 @@
+using QuareLia;
+using QuareLia.DataManager;
+using ZedGraph;
+using Xunit;
+
+namespace PelsaTro.Tests
+{
+    // Instrument tests and test lines as the test rooms use them.
+    public class InstrumentTests
+    {
+        static readonly XRioDataContainer XRio = null;
+        static readonly HardwareConfiguration Hardware = new HardwareConfiguration();
+        static readonly GlobalSetting Settings = new GlobalSetting(ReportAndSettingTypes.Sequencer);
+
+        // VT, measuring class 0.2 (0.2 % / 10 min), protection class 6P (6 % / 240 min): the
+        // defaults of a new CVT test object.
+        [Fact]
+        public void CvtRatioIsAssessedAgainstTheLimitsOfTheChosenClass()
+        {
+            var testObject = new CVTTest.CVT_TestObject(XRio, Hardware, Settings);
+            var ratio = new CVTTest.CVT_Ratio_Polarity(XRio, Hardware, Settings, testObject);
+            var row = new CVTTest.CVT_Ratio_Polarity_Result(XRio, Hardware, Settings);
+            ratio.AddRow(row, 0);
+            row.RatioDev.Value = -0.2;
+            row.PhaseDev.Value = 10;
+
+            ratio.ChoiceAssessment = CVTRatioAssessment.Measurning;
+            ratio.CVTAssessment(row, 0);
+            Assert.Equal(PolAssessment.Passed, row.Assessment);
+
+            row.RatioDev.Value = 0.25;
+            ratio.CVTAssessment(row, 0);
+            Assert.Equal(PolAssessment.Failed, row.Assessment);
+            Assert.Equal(PolAssessment.Failed, ratio.dt_Ratio.Rows[0]["colAssessment"]);
+
+            ratio.ChoiceAssessment = CVTRatioAssessment.Protection;
+            ratio.CVTAssessment(row, 0);
+            Assert.Equal(PolAssessment.Passed, row.Assessment);
+        }
+
+        // A search line of a VI starting test is saved with the test and read back.
+        [Fact]
+        public void TestLineIsSavedAndLoadedWithItsGeometry()
+        {
+            var line = new VIStartingTestLineElement(XRio, Hardware, Settings, new PointPair(1, 2), 90, 5, 0.5, 1, TestTypes.Search);
+            line.ShowInReport = true;
+
+            var loaded = new VIStartingTestLineElement(XRio, Hardware, Settings);
+            loaded.LoadXml(line.GetXml());
+
+            Assert.Empty(loaded.GetErrors());
+            Assert.Equal(1, loaded.LineElement.StartPoint.X, 9);
+            Assert.Equal(2, loaded.LineElement.StartPoint.Y, 9);
+            Assert.Equal(90, loaded.Angle.Value, 9);
+            Assert.Equal(5, loaded.Length.Value, 9);
+            // the end point follows from start, angle and length
+            Assert.Equal(7, loaded.LineElement.EndPoint.Y, 9);
+            Assert.Equal(0.5, loaded.Ignore.Value, 9);
+            Assert.Equal(1, loaded.FaultType);
+            Assert.Equal(TestTypes.Search, loaded.TestType);
+            Assert.True(loaded.ShowInReport);
+        }
+    }
+}
