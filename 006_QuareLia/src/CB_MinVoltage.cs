@@ -39,7 +39,8 @@ namespace QuareLia
         [EnumDescription("Test Module")]
         QuamevexDevice = 1,
         AtTheEnd,
-        OperationAndNonOperationCloseAC_5A
+        OperationAndNonOperationCloseAC_5A,
+        CoilVoltage
     }
     /// <summary>
     /// Zero is PulseRamp, so a default value selects the pulse-ramp state type.

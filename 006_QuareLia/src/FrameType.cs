@@ -40,7 +40,6 @@ namespace QuareLia
         SteadyState,
         Load,
         Pickup,
-        DropOff,
-        Single
+        DropOff
     }
 }

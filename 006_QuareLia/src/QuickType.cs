@@ -17,6 +17,8 @@ namespace QuareLia
 		ResetQuick,
 		RunningQuick,
 		StartEndTogether,
-		Default
+		Default,
+		FixedSpeed,
+		FixedSteps
 	}
 }

@@ -8,13 +8,5 @@ public enum TypeOfTextNumbers
         NumberWithoutEmptyAndNowIsTextAndReadOnly = 1,
         NumberWithEmptyandNowIsEmpty = 2,
         NumberWithEmptyandNowIsNumber = 3,
-        Text = 4,
-        Dot,
-        OnlyShowWithFiveNumbers,
-        Angle,
-        Textremovedomain,
-        OneColor,
-        Positive,
-        Decimal,
-        Float
+        Text = 4
     }

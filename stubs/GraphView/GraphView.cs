@@ -61,11 +61,12 @@ namespace Com.Jjoe64.Graphview
                 RemoveSeries(s);
         }
 
-        /// <summary>The graph drawn into a bitmap of the view's size.</summary>
+        /// <summary>The graph drawn into a bitmap of the view's size: the size its layout gives it, else
+        /// (the stand-in lays no views out) the width it fills and half that as height.</summary>
         public Android.Graphics.Bitmap TakeSnapshot()
         {
             int width = LayoutParameters?.Width > 0 ? LayoutParameters.Width : Width;
-            int height = LayoutParameters?.Height > 0 ? LayoutParameters.Height : Height;
+            int height = LayoutParameters?.Height > 0 ? LayoutParameters.Height : width / 2;
             var pane = new GraphPane(new RectangleF(0, 0, width, height), "", GridLabelRenderer.HorizontalAxisTitle ?? "", GridLabelRenderer.VerticalAxisTitle ?? "");
             pane.Title.IsVisible = false;
             pane.Legend.IsVisible = false;
@@ -80,16 +81,23 @@ namespace Com.Jjoe64.Graphview
                 curve.Line.Width = Math.Max(1, s.Thickness / 2f);
                 curve.Symbol.Fill = new Fill(color);
             }
-            pane.XAxis.Scale.Min = Viewport.GetMinX(false);
-            pane.XAxis.Scale.Max = Viewport.GetMaxX(false);
-            pane.YAxis.Scale.Min = Viewport.GetMinY(false);
-            pane.YAxis.Scale.Max = Viewport.GetMaxY(false);
+            double minX = Viewport.GetMinX(false), maxX = Viewport.GetMaxX(false), minY = Viewport.GetMinY(false), maxY = Viewport.GetMaxY(false);
+            if (maxX > minX)
+            {
+                pane.XAxis.Scale.Min = minX;
+                pane.XAxis.Scale.Max = maxX;
+            }
+            if (maxY > minY)
+            {
+                pane.YAxis.Scale.Min = minY;
+                pane.YAxis.Scale.Max = maxY;
+            }
             bool horizontalOnly = GridLabelRenderer.Style == GridLabelRenderer.GridStyle.Horizontal;
             pane.YAxis.MajorGrid.IsVisible = true;
             pane.XAxis.MajorGrid.IsVisible = !horizontalOnly;
             ILabelFormatter formatter = GridLabelRenderer.LabelFormatter;
-            if (formatter is StaticLabelsFormatter labels && labels.VerticalLabels?.Length > 1)
-                pane.YAxis.Scale.MajorStep = (pane.YAxis.Scale.Max - pane.YAxis.Scale.Min) / (labels.VerticalLabels.Length - 1);
+            if (formatter is StaticLabelsFormatter labels && labels.VerticalLabels?.Length > 1 && maxY > minY)
+                pane.YAxis.Scale.MajorStep = (maxY - minY) / (labels.VerticalLabels.Length - 1);
             if (formatter != null)
             {
                 pane.XAxis.ScaleFormatEvent += (p, axis, value, index) => formatter.FormatLabel(value, true);

@@ -33,9 +33,12 @@ namespace Syncfusion.Pdf.Graphics
         internal void DrawBorder(RectangleF r)
             => page.Add(g => g.DrawRectangle(new XPen(XColors.Black, 0.5), r.X, r.Y, r.Width, r.Height));
 
-        /// <summary>One line of text with its top at y.</summary>
+        /// <summary>One line of text with its top at y (an empty line draws nothing).</summary>
         internal void DrawString(string line, PdfFont font, float x, float y)
-            => page.Add(g => g.DrawString(line, font.XFont, XBrushes.Black, new XPoint(x, y), XStringFormats.TopLeft), line);
+        {
+            if (!string.IsNullOrEmpty(line))
+                page.Add(g => g.DrawString(line, font.XFont, XBrushes.Black, new XPoint(x, y), XStringFormats.TopLeft), line);
+        }
     }
 
     public abstract class PdfImage

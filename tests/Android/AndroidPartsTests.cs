@@ -16,6 +16,7 @@ namespace PelsaTro.Tests
 {
     // The app's busy spinners (SpinKit styles) and alert banners (Alerter), on an activity made from
     // a layout as the app's screens are.
+    [Collection("Android stand-in")]
     public class AndroidPartsTests
     {
         // What Xamarin generates as Resource.designer.cs for the layout and colour below.

@@ -13,6 +13,8 @@ namespace PelsaTro.Tests
 {
     // The transducer, meter and synchronizer rooms keep their own settings in the Room.xml part of
     // the test file (MasterController.Save/Load); each must read back what it wrote.
+    // Constants.Path_Rooming is process-wide: classes that set it must not run side by side.
+    [Collection("Constants.Path_Rooming")]
     public class MeasuringRoomFileTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "lv-rooms-" + Guid.NewGuid().ToString("N"));
@@ -35,6 +37,7 @@ namespace PelsaTro.Tests
             saved.Save(file);
             T loaded = create();
             Assert.True(loaded.Load(file, false));
+            Assert.Empty(loaded.ErrorWarnings);
             return loaded;
         }
 

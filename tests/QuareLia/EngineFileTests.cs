@@ -7,7 +7,7 @@ using Xunit;
 
 namespace PelsaTro.Tests
 {
-    // Settings are kept as password-protected zips of XML; recorded transients leave and come
+    // Tests are saved as password-protected zips of XML; recorded transients leave and come
     // back as COMTRADE files.
     public class EngineFileTests : IDisposable
     {
@@ -16,8 +16,9 @@ namespace PelsaTro.Tests
         public EngineFileTests()
         {
             Directory.CreateDirectory(dir);
-            // The zip helpers work in the TempFolder under this root.
-            Constants.Path_Rooming = dir + Path.DirectorySeparatorChar;
+            // The zip helpers work in the TempFolder under the program's data root.
+            if (Constants.Path_Rooming == null)
+                Constants.Path_Rooming = Path.Combine(Path.GetTempPath(), "PelsaTro.Tests") + Path.DirectorySeparatorChar;
         }
 
         public void Dispose()
@@ -26,23 +27,32 @@ namespace PelsaTro.Tests
         }
 
         [Fact]
-        public void HardwareConfigurationComesBackFromItsZip()
+        public void SequencerTestComesBackFromItsZip()
         {
-            var saved = new HardwareConfiguration { ShowActualValue = true };
-            saved.BinaryInputConfig.ContactDataList[2].Label = "Trip L1";
-            saved.AnalogOutputConfig.Voltage.AnalogVoltageOutputType = AnalogVoltageOutputTypes._3_1x450V_200VA;
-            string file = Path.Combine(dir, "Bench" + Constants.HardwareConfigFileExtention);
+            var xRio = new XRioDataContainer(false);
+            var hardware = new HardwareConfiguration();
+            var settings = new GlobalSetting(ReportAndSettingTypes.Sequencer);
+            var state = new _Frame("Fault", xRio, hardware, settings);
+            var frag = new _BaseFrag(xRio, hardware, settings);
+            frag.Va1_Amplitude.Value = 57.7;
+            frag.Ia2_Phase.Value = -30;
+            state.AddFrag(frag);
+            state.TriggerSetting.TimeOut.Value = 2.5;
+            var test = new _Test(xRio, hardware, settings);
+            test.AddFrame(state);
+            string file = Path.Combine(dir, "Relay" + Constants.SequencerFileExtention);
 
-            saved.Save_Zip(file);
-            var loaded = new HardwareConfiguration();
-            loaded.Load_Zip(file);
+            test.GetXml().Save_Zip(file);
+            var loaded = new _Test(xRio, hardware, settings);
+            loaded.LoadXml(Utilities.Load_Zip(file));
 
             using (var zip = Ionic.Zip.ZipFile.Read(file))
                 Assert.True(zip[0].UsesEncryption);
-            Assert.True(loaded.ShowActualValue);
-            Assert.Equal("Trip L1", loaded.BinaryInputConfig.ContactDataList[2].Label);
-            Assert.Equal(AnalogVoltageOutputTypes._3_1x450V_200VA, loaded.AnalogOutputConfig.Voltage.AnalogVoltageOutputType);
-            Assert.Empty(loaded.GetErrors());
+            var fault = loaded.FrameList.Single();
+            Assert.Equal("Fault", fault.Header);
+            Assert.Equal(57.7, fault.FragMain.Va1_Amplitude.Value);
+            Assert.Equal(-30, fault.FragMain.Ia2_Phase.Value);
+            Assert.Equal(2.5, fault.TriggerSetting.TimeOut.Value);
         }
 
         [Fact]
@@ -79,7 +89,7 @@ namespace PelsaTro.Tests
             Assert.True(reread.Import(copy));
 
             Assert.Equal(new[] { "VL1", "IL1" }, reread.AnalogSignals.Select(s => s.Channel));
-            Assert.Equal(new[] { FormatTypes.Voltage, FormatTypes.Current }, reread.AnalogSignals.Select(s => s.Unit));
+            Assert.Equal(new[] { FormatTypes.Voltage, FormatTypes.Current }, reread.AnalogSignals.Select(s => s.Unit).ToArray());
             Assert.Equal(original.AnalogSignals[0].A, reread.AnalogSignals[0].A);
             Assert.Equal(new[] { 100, 200, -100, -200 }, reread.AnalogSignals[0].Value);
             Assert.Equal(new[] { -50, -100, 50, 100 }, reread.AnalogSignals[1].Value);

@@ -644,7 +644,7 @@ namespace LorroVan.AMProTransducer
         protected override void ClearPoint(BaseTestPointElement btpe)
         {
             base.ClearPoint(btpe);
-            (btpe as TransducerTestPointElement).DeviceError.TypeOfTextNumber = TypeOfTextNumbers.OneColor;
+            (btpe as TransducerTestPointElement).DeviceError.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
         }
 
         public override void AfterLoad(bool forReport)
@@ -768,7 +768,7 @@ namespace LorroVan.AMProTransducer
 
             // ITest is limited to between -1e16 and 1e16 and can be linked to an XRIO parameter
             // through the context menu.
-            ITest = new Content(GlobalSetting, FormatTypes.D, XRioData, TypeOfTextNumbers.Positive, 0, 1e16, -1e16) { CanLinkToXRIO = true, DefaultSelectionBackColor = Color.White, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ITest" };
+            ITest = new Content(GlobalSetting, FormatTypes.D, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16) { CanLinkToXRIO = true, DefaultSelectionBackColor = Color.White, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ITest" };
 
             MaxFaultTimeType = MaxFaultTimeTypes.Absolute;
 
@@ -800,9 +800,9 @@ namespace LorroVan.AMProTransducer
                 // channels drive L1 to L3; channels 3 to 5 are targeted at F.
                 HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType = AnalogVoltageOutputTypes.Rotate120;
                 HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType = AnalogCurrentOutputTypes.Rotate120;
-                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.Vl1;
-                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target = AnalogOutputV.Vl2;
-                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target = AnalogOutputV.Vl3;
+                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.VL1E;
+                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target = AnalogOutputV.VL2E;
+                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target = AnalogOutputV.VL3E;
                 HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target = AnalogOutputV.F;
                 HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[4].Target = AnalogOutputV.F;
                 HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[5].Target = AnalogOutputV.F;
@@ -813,9 +813,9 @@ namespace LorroVan.AMProTransducer
                 HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.F;
                 HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.F;
 
-                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Label = AnalogOutputV.Vl1.GetDescription();
-                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Label = AnalogOutputV.Vl2.GetDescription();
-                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Label = AnalogOutputV.Vl3.GetDescription();
+                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Label = AnalogOutputV.VL1E.GetDescription();
+                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Label = AnalogOutputV.VL2E.GetDescription();
+                HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Label = AnalogOutputV.VL3E.GetDescription();
                 HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Label = AnalogOutputV.F.GetDescription();
                 HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[4].Label = AnalogOutputV.F.GetDescription();
                 HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[5].Label = AnalogOutputV.F.GetDescription();
@@ -1230,12 +1230,12 @@ namespace LorroVan.AMProTransducer
         public override void ApplySingleTest(PointPair point)
         {
             base.ApplySingleTest(point);
-            MagneticCursor.DeviceError.TypeOfTextNumber = TypeOfTextNumbers.OneColor;
+            MagneticCursor.DeviceError.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
         }
 
         public override void CalculateMagneticCursorShape_Normal(bool NotClearResultData = false)
         {
-            MagneticCursor.DeviceError.TypeOfTextNumber = TypeOfTextNumbers.OneColor;
+            MagneticCursor.DeviceError.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty;
             base.CalculateMagneticCursorShape_Normal(NotClearResultData);
         }
 

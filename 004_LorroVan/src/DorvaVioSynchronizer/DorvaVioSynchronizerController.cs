@@ -278,8 +278,8 @@ namespace LorroVan.DorvaVioSynchronizer
 
             // Both are time contents with two decimals and limits of ±1e16. They are tagged so
             // that links and XML can find them by name.
-            MaxFaultTimeCheck = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Float, 2, 1e16, -1e16, false, "na", "na", "") { Tag = "MaxFaultTimeCheck" };
-            MaxFaultTimeSynchronizer = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Float, 2, 1e16, -1e16, false, "na", "na", "") { Tag = "MaxFaultTimeSynchronizer" };
+            MaxFaultTimeCheck = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 2, 1e16, -1e16, false, "na", "na", "") { Tag = "MaxFaultTimeCheck" };
+            MaxFaultTimeSynchronizer = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 2, 1e16, -1e16, false, "na", "na", "") { Tag = "MaxFaultTimeSynchronizer" };
 
             base.InitialData(newArgument);
 
@@ -315,33 +315,33 @@ namespace LorroVan.DorvaVioSynchronizer
 
             // Only the first two voltage outputs are used, one for each system. All current
             // outputs are off.
-            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.VA1;     //VC1: 1 - 10
-            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target = AnalogOutputV.VA2;     //VC2: 1 - 10
-            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target = AnalogOutputV.None;    //VC3: 1 - 10
-            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target = AnalogOutputV.None;    //VC4: 1 - 10
-            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[4].Target = AnalogOutputV.None;    //VER: 1 - 10
-            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[5].Target = AnalogOutputV.None;    //VES: 1 - 10
+            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.VL1E;     //VC1: 1 - 10
+            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target = AnalogOutputV.VL2E;     //VC2: 1 - 10
+            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target = AnalogOutputV.Not_Used;    //VC3: 1 - 10
+            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target = AnalogOutputV.Not_Used;    //VC4: 1 - 10
+            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[4].Target = AnalogOutputV.Not_Used;    //VER: 1 - 10
+            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[5].Target = AnalogOutputV.Not_Used;    //VES: 1 - 10
 
-            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.None;    //CC1: 4 - 20
-            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.None;    //CC2: 4 - 20
-            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.None;    //CC3: 4 - 20
-            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.None;    //CC4: 4 - 20
-            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.None;    //CER: 4 - 20
-            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.None;    //CES: 4 - 20
+            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.Not_Used;    //CC1: 4 - 20
+            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.Not_Used;    //CC2: 4 - 20
+            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.Not_Used;    //CC3: 4 - 20
+            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;    //CC4: 4 - 20
+            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.Not_Used;    //CER: 4 - 20
+            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.Not_Used;    //CES: 4 - 20
 
             HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Label = "S1 V L1-L2"; //VC1: 1 - 10
             HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Label = "S2 V L1-L2"; //VC2: 1 - 10
-            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Label = AnalogOutputV.None.GetDescription(); //VC3: 1 - 10
-            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Label = AnalogOutputV.None.GetDescription(); //VC4: 1 - 10
-            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[4].Label = AnalogOutputV.None.GetDescription(); //VER: 1 - 10
-            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[5].Label = AnalogOutputV.None.GetDescription(); //VES: 1 - 10
+            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Label = AnalogOutputV.Not_Used.GetDescription(); //VC3: 1 - 10
+            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Label = AnalogOutputV.Not_Used.GetDescription(); //VC4: 1 - 10
+            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[4].Label = AnalogOutputV.Not_Used.GetDescription(); //VER: 1 - 10
+            HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[5].Label = AnalogOutputV.Not_Used.GetDescription(); //VES: 1 - 10
 
-            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Label = AnalogOutputI.None.GetDescription(); //CC1: 4 - 20
-            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Label = AnalogOutputI.None.GetDescription(); //CC2: 4 - 20
-            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Label = AnalogOutputI.None.GetDescription(); //CC3: 4 - 20
-            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Label = AnalogOutputI.None.GetDescription(); //CC4: 4 - 20
-            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Label = AnalogOutputI.None.GetDescription(); //CER: 4 - 20
-            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Label = AnalogOutputI.None.GetDescription(); //CES: 4 - 20
+            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Label = AnalogOutputI.Not_Used.GetDescription(); //CC1: 4 - 20
+            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Label = AnalogOutputI.Not_Used.GetDescription(); //CC2: 4 - 20
+            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Label = AnalogOutputI.Not_Used.GetDescription(); //CC3: 4 - 20
+            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Label = AnalogOutputI.Not_Used.GetDescription(); //CC4: 4 - 20
+            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Label = AnalogOutputI.Not_Used.GetDescription(); //CER: 4 - 20
+            HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Label = AnalogOutputI.Not_Used.GetDescription(); //CES: 4 - 20
             #endregion
 
             #region binary
@@ -1347,7 +1347,7 @@ namespace LorroVan.DorvaVioSynchronizer
             }
             else
             {
-                frameFault.ChangeType(FrameType.Single);
+                frameFault.ChangeType(FrameType.Normal);
 
                 frameFault.FragMain.Va1AmplitudeDoub = tmp.System1.V.Value;
                 frameFault.FragMain.Va1PhaseDoub = tmp.System1.Phi.Value;

@@ -333,11 +333,11 @@ namespace LorroVan.Medium
         {
             UpdateCursorShape_StartPDSingletestInShotMode_Impedance();
 
-            MagneticCursor.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.Textremovedomain;
-            MagneticCursor.Dev.TypeOfTextNumber = TypeOfTextNumbers.Textremovedomain;
+            MagneticCursor.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly;
+            MagneticCursor.Dev.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly;
             // Single-test mode shows the cursor's actual output and both deviation fields in the
             // Textremovedomain text form, and the test type switches to RealRio.
-            MagneticCursor.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.Textremovedomain;
+            MagneticCursor.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly;
             SingleTestType = TestTypes.RealRio;
 
             // Clearing the PD selection stops the table cursor from overriding the free point
@@ -586,9 +586,9 @@ namespace LorroVan.Medium
         {
             UpdateCursorShape_StartStabilitySingletestInShotMode_Impedance();
 
-            MagneticCursor.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.Textremovedomain;
-            MagneticCursor.Dev.TypeOfTextNumber = TypeOfTextNumbers.Textremovedomain;
-            MagneticCursor.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.Textremovedomain;
+            MagneticCursor.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly;
+            MagneticCursor.Dev.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly;
+            MagneticCursor.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly;
             SingleTestType = TestTypes.RealRio;
             // Clearing the stability selection stops the table cursor from overriding the free
             // point picked on the chart.

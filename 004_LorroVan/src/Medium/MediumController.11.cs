@@ -88,9 +88,9 @@ namespace LorroVan.Medium
             // angle format. Resetting FunctionSelectedIndex to -1 detaches the cursor from any
             // table row.
             UpdateCursorShape_StartFunctionSingletestInShotMode_Impedance();
-            MagneticCursor.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.Angle;
-            MagneticCursor.Dev.TypeOfTextNumber = TypeOfTextNumbers.Angle;
-            MagneticCursor.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.Angle;
+            MagneticCursor.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsNumber;
+            MagneticCursor.Dev.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsNumber;
+            MagneticCursor.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsNumber;
             SingleTestType = QuareLia.TestTypes.Function;
             FunctionSelectedIndex = -1;
         }

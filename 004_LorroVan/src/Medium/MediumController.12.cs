@@ -255,6 +255,7 @@ namespace LorroVan.Medium
                             case "DCDecay_AddSignal":
                                 DCDecay_AddSignal = bool.Parse(_xElement.Value);
                                 break;
+                            case "DCDecayTime_AddSignal":
                             case "DCDecayPhase_AddSignal":
                                 DCDecayPhase_AddSignal.LoadXml(_xElement.FirstNode as XElement);
                                 ErrorWarnings.AddRange(DCDecayPhase_AddSignal.ErrorWarnings);

@@ -534,35 +534,35 @@ namespace LorroVan.Medium
             double Imin = TestNear.FrameList[0].FragMain.Inom;
             double Imax = TestNear.FrameList[0].FragMain.Imax;
             // 10000000000000000 is used throughout as an effectively unbounded limit.
-            AbsoluteSearchResolution = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Dot, 0.5, 10000000000000000, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "AbsoluteSearchResolution", DefaultSelectionBackColor = Color.White };
-            RelativeSearchResolution = new Content(GlobalSetting, FormatTypes.Percent, XRioData, TypeOfTextNumbers.Dot, 1, 100) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "RelativeSearchResolution", DefaultSelectionBackColor = Color.White };
-            SearchInterval = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Dot, 0.4, 10000000000000000, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "SearchInterval", DefaultSelectionBackColor = Color.White };
-            FaultInceptionAngle = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.Dot, 0, 10000000000000000, -10000000000000000) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "FaultInceptionAngle", DefaultSelectionBackColor = Color.White };
+            AbsoluteSearchResolution = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.5, 10000000000000000, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "AbsoluteSearchResolution", DefaultSelectionBackColor = Color.White };
+            RelativeSearchResolution = new Content(GlobalSetting, FormatTypes.Percent, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 100) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "RelativeSearchResolution", DefaultSelectionBackColor = Color.White };
+            SearchInterval = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.4, 10000000000000000, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "SearchInterval", DefaultSelectionBackColor = Color.White };
+            FaultInceptionAngle = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "FaultInceptionAngle", DefaultSelectionBackColor = Color.White };
             // The point-count value is restricted to the range 4 to 20.
-            SearchMaxPointNumber = new Content(GlobalSetting, FormatTypes.FaultInceptionPointsNumber, XRioData, TypeOfTextNumbers.Dot, 12, 20, 4) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "SearchMaxPointNumber", DefaultSelectionBackColor = Color.White };
+            SearchMaxPointNumber = new Content(GlobalSetting, FormatTypes.FaultInceptionPointsNumber, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 12, 20, 4) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "SearchMaxPointNumber", DefaultSelectionBackColor = Color.White };
             // The load current may range from zero up to the first frame's Imax.
-            ILoadAmplitude = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.Dot, 0, Imax, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ILoadAmplitude" };
-            ILoadAngle = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.Dot, 0, 180, -180) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ILoadAngle" };
+            ILoadAmplitude = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Imax, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ILoadAmplitude" };
+            ILoadAngle = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 180, -180) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ILoadAngle" };
             // The object initializer sets Max and Min after the constructor runs, so
             // Constants.DcDelayMax and DcDelayMin replace the limits passed to the constructor.
-            DCDelay = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Dot, 0, 10000000000000000, -10000000000000000) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "DCDelay", Max = Constants.DcDelayMax, Min = Constants.DcDelayMin };
+            DCDelay = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "DCDelay", Max = Constants.DcDelayMax, Min = Constants.DcDelayMin };
             // The line-to-neutral voltage is bounded by the first frame's Vnom and Vmax.
-            VoltageLN = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.Dot, xmin, xmax, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VoltageLN" };
+            VoltageLN = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, xmin, xmax, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VoltageLN" };
             // The line-to-line bounds are the line-to-neutral bounds scaled by the square root of
             // three. For example, 57.7 V becomes about 100 V.
-            VoltageLL = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.Dot, xmin * Constants.Sqrt3, xmax * Constants.Sqrt3, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VoltageLL" };
-            VoltageVB_Amp = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.Dot, xmin, xmax, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VoltageVB_Amp" };
-            VoltageVB_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.Dot, 0, 360, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VoltageVB_Phase" };
+            VoltageLL = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, xmin * Constants.Sqrt3, xmax * Constants.Sqrt3, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VoltageLL" };
+            VoltageVB_Amp = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, xmin, xmax, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VoltageVB_Amp" };
+            VoltageVB_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 360, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VoltageVB_Phase" };
             // These fault-time and added-signal values have no XRIO link menu, unlike the settings
             // above.
-            MaxFaultTimeAbs = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Dot, 1.5, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeAbs" };
-            MaxFaultTimeRel_AddPercentOfTNom = new Content(GlobalSetting, FormatTypes.Time_Percent, XRioData, TypeOfTextNumbers.Dot, 0.1, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeRel_AddPercentOfTNom" };
-            MaxFaultTimeRel_AddAbsolute = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Dot, 0.1, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeRel_AddAbsolute" };
-            MaxFaultTimeRel_NoTripTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Dot, 0.1, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeRel_NoTripTime" };
-            DCDecayPhase_AddSignal = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.Dot, 0.1, 10000000000000000, -10000000000000000) { Tag = "DCDecayTime_AddSignal" };
-            DCDecayAmplitiude_AddSignal = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.Dot, 15, 10000000000000000, -10000000000000000) { Tag = "DCDecayAmplitiude_AddSignal" };
-            Amplitude_AddSignal = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.Dot, 0.1, 10000000000000000, -10000000000000000) { Tag = "Amplitude_AddSignal" };
-            Phase_AddSignal = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.Dot, 0.1, 10000000000000000, -10000000000000000) { Tag = "Phase_AddSignal" };
+            MaxFaultTimeAbs = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1.5, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeAbs" };
+            MaxFaultTimeRel_AddPercentOfTNom = new Content(GlobalSetting, FormatTypes.Time_Percent, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeRel_AddPercentOfTNom" };
+            MaxFaultTimeRel_AddAbsolute = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeRel_AddAbsolute" };
+            MaxFaultTimeRel_NoTripTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeRel_NoTripTime" };
+            DCDecayPhase_AddSignal = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 10000000000000000, -10000000000000000) { Tag = "DCDecayTime_AddSignal" };
+            DCDecayAmplitiude_AddSignal = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 15, 10000000000000000, -10000000000000000) { Tag = "DCDecayAmplitiude_AddSignal" };
+            Amplitude_AddSignal = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 10000000000000000, -10000000000000000) { Tag = "Amplitude_AddSignal" };
+            Phase_AddSignal = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 10000000000000000, -10000000000000000) { Tag = "Phase_AddSignal" };
         }
 
         /// <summary>

@@ -450,7 +450,7 @@ namespace LorroVan.Medium
                 ILoadAngle.Value = ILoadAngle.Value;
             }
             else
-                ILoadAngle.TypeOfTextNumber = TypeOfTextNumbers.OnlyShowWithFiveNumbers;
+                ILoadAngle.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
 
             RefreshAll();
         }
@@ -734,9 +734,9 @@ namespace LorroVan.Medium
         {
 
             UpdateCursorShape_StartShotSingletestInShotMode_Impedance();
-            MagneticCursor.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.OnlyShowWithFiveNumbers;
-            MagneticCursor.Dev.TypeOfTextNumber = TypeOfTextNumbers.OnlyShowWithFiveNumbers;
-            MagneticCursor.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.OnlyShowWithFiveNumbers;
+            MagneticCursor.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
+            MagneticCursor.Dev.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
+            MagneticCursor.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
             this.SingleTestType = TestTypes.Shot;
             this.ShotSelectedIndex = -1;
 
@@ -774,9 +774,9 @@ namespace LorroVan.Medium
         public virtual void CalculateMagneticCursorShape_Normal(bool NotClearResultData = false)
         {
             MagneticCursor.State = TestState.Average;
-            MagneticCursor.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.OnlyShowWithFiveNumbers;
-            MagneticCursor.Dev.TypeOfTextNumber = TypeOfTextNumbers.OnlyShowWithFiveNumbers;
-            MagneticCursor.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.OnlyShowWithFiveNumbers;
+            MagneticCursor.OutputAct.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
+            MagneticCursor.Dev.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
+            MagneticCursor.Dev_Sec.TypeOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty;
 
             // Passing true keeps the current result data and actual analog values, so an error or
             // a finished result stays visible. OnHardwareConfigChange passes true while a test is

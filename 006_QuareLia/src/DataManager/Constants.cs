@@ -78,9 +78,9 @@ namespace QuareLia.DataManager
             Unit_Accuracy_Engeneering_Default.Columns.Add(DTBLNumberOfDecimalPlaces.colRelativeAccuracy.ToString(), typeof(int));
 
             // Walks the FormatTypes values by index and casts each int back to the enum. The
-            // values must run from 0 to Count-1 with no gaps. Each value needs its own case,
-            // because a value without a case adds no row and every later row then shifts, breaking
-            // the match between row position and enum value.
+            // values must run from 0 to Count-1 with no gaps. Every value adds exactly one row
+            // (the default case covers values without their own case), so row position and enum
+            // value stay matched.
             for (int i = 0; i < EnumExtentions.Count(typeof(FormatTypes)); i++)
             {
                 switch ((FormatTypes)i)
@@ -269,6 +269,11 @@ namespace QuareLia.DataManager
                         break;
                     case FormatTypes.Day:
                         Unit_Accuracy_Engeneering_Default.Rows.Add("day", 0, 0, "XXXXX", 0, 0);
+                        break;
+                    default:
+                        // Formats added after these get a unit-less row shown like
+                        // NoUnit_Double, so every later row keeps its position.
+                        Unit_Accuracy_Engeneering_Default.Rows.Add("", 0, 4, "XXXXX", 0, 0);
                         break;
                 }
             }

@@ -21,7 +21,8 @@ namespace QuareLia.DataManager
         {
             ErrorWarnings = new List<ErrorWarning>();
             Label = lable;
-            DefaultPath = Path = path;
+            // The default folders are written with '\\'; they follow this system's separator.
+            DefaultPath = Path = path.Replace('\\', System.IO.Path.DirectorySeparatorChar);
             // The defaults are captured here once; later setters never change them.
             DefaultRemmeberLastLocation = RememberLastLocation = rememberLastLocation;
             ExtentionsFilter = extentionsFilter;

@@ -151,7 +151,7 @@ namespace QuareLia.DataManager
                 // every other mode starts at A.
                 TransPhase selectPhase()
                 {
-                    if (InsertTapMode.InsertMode == InsertModes.Inside && InsertTapMode.SortDirection == SortDirection.Down)
+                    if (InsertTapMode.InsertMode == InsertModes.InRange && InsertTapMode.SortDirection == SortDirection.Down)
                     {
                         return TransPhase.PhaseC;
                     }

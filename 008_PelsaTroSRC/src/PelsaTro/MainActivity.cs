@@ -143,10 +143,10 @@ namespace PelsaTro
                 {
                     // Expects the saved IP to contain at least three dots. A shorter string throws
                     // IndexOutOfRange when the dialog opens.
-                    edtIPConnect1Dialog.Text = Settings.IPSettings.Split('.',StringSplitOptions.None)[0];
-                    edtIPConnect2Dialog.Text = Settings.IPSettings.Split('.', StringSplitOptions.None)[1];
-                    edtIPConnect3Dialog.Text = Settings.IPSettings.Split('.', StringSplitOptions.None)[2];
-                    edtIPConnect4Dialog.Text = Settings.IPSettings.Split('.', StringSplitOptions.None)[3];
+                    edtIPConnect1Dialog.Text = Settings.IPSettings.Split(new[] { '.' }, StringSplitOptions.None)[0];
+                    edtIPConnect2Dialog.Text = Settings.IPSettings.Split(new[] { '.' }, StringSplitOptions.None)[1];
+                    edtIPConnect3Dialog.Text = Settings.IPSettings.Split(new[] { '.' }, StringSplitOptions.None)[2];
+                    edtIPConnect4Dialog.Text = Settings.IPSettings.Split(new[] { '.' }, StringSplitOptions.None)[3];
 
                     SplashActivity.OwnerController.Server.AMTData.LanData.DeviceIP = Settings.IPSettings;
                 }

@@ -384,18 +384,32 @@ namespace Android.StandIn
                 return granted.Contains(permission);
         }
 
+        /// <summary>Android's groups of the dangerous permissions the app asks for (STORAGE).</summary>
+        private static readonly string[][] permissionGroups =
+        {
+            new[] { Android.Manifest.Permission.ReadExternalStorage, Android.Manifest.Permission.WriteExternalStorage },
+        };
+
+        private static string[] GroupOf(string permission)
+            => permissionGroups.FirstOrDefault(g => g.Contains(permission)) ?? new[] { permission };
+
+        /// <summary>As Android: before API 26 a grant covers the permission's whole group; from 26 on only the
+        /// permission asked for, but one of a group already granted is granted without asking.</summary>
         internal static void RequestPermissions(Activity activity, string[] permissions, int requestCode)
         {
             MainLoop.Post(() =>
             {
-                bool[] answer = PermissionAnswer?.Invoke(permissions) ?? permissions.Select(p => true).ToArray();
+                bool wholeGroup = (int)SdkInt < 26;
+                string[] ask = permissions.Where(p => wholeGroup || !GroupOf(p).Any(IsGranted)).ToArray();
+                bool[] answer = ask.Length == 0 ? new bool[0] : PermissionAnswer?.Invoke(ask) ?? ask.Select(p => true).ToArray();
                 var results = new Permission[permissions.Length];
                 lock (granted)
                     for (int i = 0; i < permissions.Length; i++)
                     {
-                        results[i] = i < answer.Length && answer[i] ? Permission.Granted : Permission.Denied;
+                        int a = Array.IndexOf(ask, permissions[i]);
+                        results[i] = a < 0 || (a < answer.Length && answer[a]) ? Permission.Granted : Permission.Denied;
                         if (results[i] == Permission.Granted)
-                            granted.Add(permissions[i]);
+                            granted.UnionWith(wholeGroup ? GroupOf(permissions[i]) : new[] { permissions[i] });
                     }
                 activity.OnRequestPermissionsResult(requestCode, permissions, results);
             });

@@ -153,7 +153,7 @@ namespace PelsaTro.SRC.Activities.Navigation
             spBinaryInputTarget.SetSelection((int)SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target);
             // A NOT_USED input keeps its target spinner active so the user can assign it, but
             // every other setting is disabled.
-            if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == QuareLia.BinaryInputContactTargets.NOT_USED)
+            if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == QuareLia.BinaryInputContactTargets.Not_Used)
             {
                 spBinaryInputLabel.Enabled = false;
                 spBinaryInputType.Enabled = false;
@@ -220,7 +220,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                 adapterBinaryInputTargetMeas = ArrayAdapter.CreateFromResource(MainActivity.Instance, Resource.Array.binary_input_target_meas1, Android.Resource.Layout.SimpleSpinnerItem);
                 adapterBinaryInputTargetMeas.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
                 spBinaryInputTargetMeas.Adapter = adapterBinaryInputTargetMeas;
-                if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == QuareLia.BinaryInputContactTargets.NOT_USED)
+                if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == QuareLia.BinaryInputContactTargets.Not_Used)
                 { 
                     // NOT_USED is passed straight through as the spinner position.
                     spBinaryInputTargetMeas.SetSelection((int)SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target);
@@ -252,7 +252,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                 adapterBinaryInputTargetMeas = ArrayAdapter.CreateFromResource(MainActivity.Instance, Resource.Array.binary_input_target_meas, Android.Resource.Layout.SimpleSpinnerItem);
                 adapterBinaryInputTargetMeas.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
                 spBinaryInputTargetMeas.Adapter = adapterBinaryInputTargetMeas;
-                if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == QuareLia.BinaryInputContactTargets.NOT_USED)
+                if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == QuareLia.BinaryInputContactTargets.Not_Used)
                 {
                     spBinaryInputTargetMeas.SetSelection((int)SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target);
                     spBinaryInputLabelMeas.SetSelection((int)SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target);
@@ -273,7 +273,7 @@ namespace PelsaTro.SRC.Activities.Navigation
             }
             // As with the normal inputs, an unassigned measurement input keeps only its target
             // spinner enabled.
-            if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == QuareLia.BinaryInputContactTargets.NOT_USED)
+            if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == QuareLia.BinaryInputContactTargets.Not_Used)
             {
                 spBinaryInputLabelMeas.Enabled = false;
                 spBinaryInputTypeMeas.Enabled = false;

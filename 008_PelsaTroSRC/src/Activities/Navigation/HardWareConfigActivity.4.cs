@@ -26,16 +26,16 @@ namespace PelsaTro.SRC.Activities.Navigation
             // excluded.
             for (int c = 0; c < 8; c++)
             {
-                if (c != i && SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].Target && SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target != BinaryInputContactTargets.NONE)
+                if (c != i && SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].Target && SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target != BinaryInputContactTargets.Not_Used)
                 {
-                    SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].Target = BinaryInputContactTargets.NONE;
+                    SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].Target = BinaryInputContactTargets.Not_Used;
                     // The cleared contact's label is set from the target spinner's text, not from
                     // a label spinner.
                     SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].Label = spBinaryInputTarget.SelectedItem.ToString();
                     SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].Type = BinaryInputContactTypes.NO;
                     SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].IsReverse = false;
                     SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].ShowResult = false;
-                    SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].ShowActualBinaryType = BinaryInputActualType.NONE;
+                    SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].ShowActualBinaryType = BinaryInputActualType.None;
                     // Refresh the cleared contact's panel colour so the screen shows that it lost
                     // its role.
                     pannelLight(c);
@@ -44,13 +44,13 @@ namespace PelsaTro.SRC.Activities.Navigation
             // With no target, the contact's options are reset to their defaults and the spinners
             // are set to their first entry and locked, so they cannot be edited until a target is
             // chosen.
-            if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.NONE)
+            if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used)
             {
                 SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Label = spBinaryInputTarget.SelectedItem.ToString();
                 SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Type = BinaryInputContactTypes.NO;
                 SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].IsReverse = false;
                 SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].ShowResult = false;
-                SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].ShowActualBinaryType = BinaryInputActualType.NONE;
+                SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].ShowActualBinaryType = BinaryInputActualType.None;
                 spBinaryInputLabel.SetSelection(0);
                 spBinaryInputType.SetSelection(0);
                 spBinaryInputReverse.SetSelection(0);
@@ -129,7 +129,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                 // stored as 1.
                 SplashActivity.OwnerController.HardwareData.BinaryInputConfig.RelayForCurrentBinary9 = (BinaryInputContactTypesForCurrentBinary9)((int)spBinaryInputTypeMeas.SelectedItemId + 1);
                 lnBinaryInputTypeMeas.Visibility = ViewStates.Visible;
-                if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.NONE)
+                if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used)
                 {
                     // With no target, the label becomes the target spinner's text, replacing the
                     // value just read from the label spinner.
@@ -137,7 +137,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     // 3 matches spinner position 2 selected just below (2 + 1), keeping the stored
                     // relay type and the locked spinner in agreement.
                     SplashActivity.OwnerController.HardwareData.BinaryInputConfig.RelayForCurrentBinary9 = (BinaryInputContactTypesForCurrentBinary9)3;
-                    SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].ShowActualBinaryType = BinaryInputActualType.NONE;
+                    SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].ShowActualBinaryType = BinaryInputActualType.None;
                     spBinaryInputLabelMeas.SetSelection(0);
                     spBinaryInputTypeMeas.SetSelection(2);
                     spBinaryInputShowActualMeas.SetSelection(0);
@@ -169,10 +169,10 @@ namespace PelsaTro.SRC.Activities.Navigation
                 SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Label = spBinaryInputLabelMeas.SelectedItem.ToString();
                 // Index 9 has no relay type, so its type row is hidden.
                 lnBinaryInputTypeMeas.Visibility = ViewStates.Gone;
-                if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.NONE)
+                if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used)
                 {
                     SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Label = spBinaryInputTargetMeas.SelectedItem.ToString();
-                    SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].ShowActualBinaryType = BinaryInputActualType.NONE;
+                    SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].ShowActualBinaryType = BinaryInputActualType.None;
                     spBinaryInputLabelMeas.SetSelection(0);
                     spBinaryInputShowActualMeas.SetSelection(0);
                     spBinaryInputLabelMeas.Enabled = false;

@@ -31,16 +31,16 @@ namespace PelsaTro.SRC.Activities.Navigation
             switch (posX)
             {
                 // Types 0 and 1 share one default: three channels are assigned, and channels 3 to
-                // 5 get AnalogOutputI.None. Each later group assigns fewer channels: two for type
+                // 5 get AnalogOutputI.Not_Used. Each later group assigns fewer channels: two for type
                 // 2, one for types 3 and 4, none for type 5.
                 case 0:
                 case 1:
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.CurrentX2;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.CurrentX3;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.CurrentY1;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.None;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.None;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.None;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.Not_Used;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.Not_Used;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].ShowActual = false;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].ShowActual = false;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].ShowActual = false;
@@ -71,10 +71,10 @@ namespace PelsaTro.SRC.Activities.Navigation
                 case 2:
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.CurrentX2;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.CurrentX3;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.None;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.None;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.None;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.None;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.Not_Used;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.Not_Used;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.Not_Used;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].ShowActual = false;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].ShowActual = false;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].ShowActual = false;
@@ -100,11 +100,11 @@ namespace PelsaTro.SRC.Activities.Navigation
                 case 3:
                 case 4:
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.CurrentX2;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.None;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.None;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.None;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.None;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.None;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.Not_Used;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.Not_Used;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.Not_Used;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.Not_Used;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].ShowActual = false;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].ShowActual = false;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].ShowActual = false;
@@ -131,12 +131,12 @@ namespace PelsaTro.SRC.Activities.Navigation
                 // Type 5 assigns no channel at all. Every Target becomes None and every spinner
                 // goes back to position 0.
                 case 5:
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.None;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.None;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.None;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.None;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.None;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.None;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.Not_Used;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.Not_Used;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.Not_Used;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.Not_Used;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.Not_Used;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].ShowActual = false;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].ShowActual = false;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].ShowActual = false;
@@ -177,38 +177,38 @@ namespace PelsaTro.SRC.Activities.Navigation
                     // A contact whose Target is None shows the unlit colour "#90000000". Any other
                     // Target shows "#FFFF00". The on-screen light and the panel light always get
                     // the same colour.
-                    lnBin1Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin1PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin1Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin1PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 case 1:
                     // The same rule for input 2. Each case reads ContactDataList[i] and writes to
                     // the pair of views for i + 1.
-                    lnBin2Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin2PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin2Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin2PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 case 2:
-                    lnBin3Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin3PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin3Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin3PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 case 3:
-                    lnBin4Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin4PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin4Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin4PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 case 4:
-                    lnBin5Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin5PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin5Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin5PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 case 5:
-                    lnBin6Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin6PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin6Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin6PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 case 6:
-                    lnBin7Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin7PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin7Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin7PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 case 7:
-                    lnBin8Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin8PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.None ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin8Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin8PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 default:
                     break;

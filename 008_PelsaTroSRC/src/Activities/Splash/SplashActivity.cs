@@ -198,7 +198,7 @@ namespace PelsaTro.SRC.Activities.Splash
                 if (ReadPermission && WritePermission)
                 {
                     // The path is set again on every call, even when a controller already exists.
-                    DataManager.Constants.Path_Rooming =
+                    QuareLia.DataManager.Constants.Path_Rooming =
                         System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) +
                         System.IO.Path.DirectorySeparatorChar + "Roaming" + System.IO.Path.DirectorySeparatorChar;
 
@@ -253,7 +253,7 @@ namespace PelsaTro.SRC.Activities.Splash
             {
                 ElvotecTyping.Abort();
 
-                await CreateNewControllerAsync(SequencerTestTypes.Standard);
+                await CreateNewControllerAsync(SequencerTestTypes.Normal);
 
                 StartActivity(typeof(MainActivity));
                 Finish();
@@ -284,7 +284,7 @@ namespace PelsaTro.SRC.Activities.Splash
                 {
                     ElvotecTyping.Abort();
 
-                    await CreateNewControllerAsync(SequencerTestTypes.Standard);
+                    await CreateNewControllerAsync(SequencerTestTypes.Normal);
 
                     StartActivity(typeof(MainActivity));
                     Finish();
@@ -304,7 +304,7 @@ namespace PelsaTro.SRC.Activities.Splash
                 {
                     ElvotecTyping.Abort();
 
-                    await CreateNewControllerAsync(SequencerTestTypes.Standard);
+                    await CreateNewControllerAsync(SequencerTestTypes.Normal);
 
                     StartActivity(typeof(MainActivity));
                     Finish();

@@ -8,6 +8,7 @@ using QuareLia;
 using static LorroVan.Master.MasterController;
 using static PelsaTro.SRC.Activities.Splash.SplashActivity;
 using PelsaTro;
+using PelsaTro.SRC.Test.Model;
 
 
 namespace PelsaTro.SRC.Test.Adapter

@@ -23,7 +23,6 @@ using Android.Support.V7.Widget;
 using Syncfusion.Pdf.Parsing;
 using Plugin.Permissions;
 using Syncfusion.Pdf;
-using Plugin.Permissions.Abstractions;
 using System.Collections.Generic;
 using Java.IO;
 using Android.Webkit;
@@ -215,7 +214,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
                 signalViewFragment.addTminMax();
                 SplashActivity.OwnerController.CalculateTestInfoByFrameIndexAndExtraDataForRamps(0 ,null);
                 SplashActivity.OwnerController.CalibrationSignalForCalibration = -1;
-                SplashActivity.OwnerController.CalibrationTypeForCalibration = CalibrationType.Unknown;
+                SplashActivity.OwnerController.CalibrationTypeForCalibration = CalibrationType.None;
                 SplashActivity.OwnerController.StartTest();
             };
 
@@ -382,10 +381,10 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
             // Frame 0 is switched to QuickTest both through ChangeType and by setting Type
             // directly. Test info is recalculated only after that, so the calculation sees the
             // quick-test frame.
-            SplashActivity.OwnerController.TestNear.FrameList[0].ChangeType(FrameType.QuickTest);
-            SplashActivity.OwnerController.TestNear.FrameList[0].Type = FrameType.QuickTest;
+            SplashActivity.OwnerController.TestNear.FrameList[0].ChangeType(FrameType.Quick);
+            SplashActivity.OwnerController.TestNear.FrameList[0].Type = FrameType.Quick;
             SplashActivity.OwnerController.CalibrationSignalForCalibration = -1;
-            SplashActivity.OwnerController.CalibrationTypeForCalibration = CalibrationType.Unknown;
+            SplashActivity.OwnerController.CalibrationTypeForCalibration = CalibrationType.None;
             SplashActivity.OwnerController.CalculateTestInfoByFrameIndexAndExtraDataForRamps(0,null);
 
             // Back and btnBack do nothing until this line runs. They only work once setup is
@@ -431,7 +430,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
                 signalViewFragment.startDrawSignal(false);
             }
             if (SplashActivity.OwnerController.IsTestRunning)
-               if(SplashActivity.OwnerController.Block_Quick_Stuff == BlockQuickTypes.SomeThingChanged)
+               if(SplashActivity.OwnerController.Block_Quick_Stuff == BlockQuickTypes.AutoWithQuick)
                     settingFragment.CallTimerFunction();
             
 
@@ -552,7 +551,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
             }
             switch (roomState)
             {
-                case StartStopClearStates.Clear:
+                case StartStopClearStates._000:
                     if (btnPlay.Enabled == true) { btnPlay.Enabled = false; }
                     btnPlay.SetBackgroundResource(Resource.Drawable.round_button_state_left_disable);
                     if (btnStop.Enabled == true) { btnStop.Enabled = false; }
@@ -560,8 +559,8 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
                     if (btnClear.Enabled == true) { btnClear.Enabled = false; }
                     btnClear.SetBackgroundResource(Resource.Drawable.round_button_middle_disable);
                     break;
-                case StartStopClearStates.WaitingForTest:
-                case StartStopClearStates.Error:
+                case StartStopClearStates._001:
+                case StartStopClearStates._101:
                     // isStartEndTest is set while InTest. The first poll in WaitingForTest or
                     // Error after that draws the final signal once and then clears the flag.
                     if (quickTestActivityData.isStartEndTest == true)
@@ -577,7 +576,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
                     if (btnClear.Enabled != true) { btnClear.Enabled = true; }
                     btnClear.SetBackgroundResource(Resource.Drawable.round_button_middle_clear);
                     break;
-                case StartStopClearStates.InTest:
+                case StartStopClearStates._010:
                     quickTestActivityData.isStartEndTest = true;
                     if (btnPlay.Enabled == true) { btnPlay.Enabled = false; }
                     btnPlay.SetBackgroundResource(Resource.Drawable.round_button_state_left_disable);
@@ -606,7 +605,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
 
                     settingFragment.DisableTime();
                     break;
-                case StartStopClearStates.Finished:
+                case StartStopClearStates._100:
                     if (btnPlay.Enabled != true) { btnPlay.Enabled = true; }
                     btnPlay.SetBackgroundResource(Resource.Drawable.round_button_state_left_enable);
                     if (btnStop.Enabled == true) { btnStop.Enabled = false; }
@@ -876,13 +875,13 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
             {
                 switch (saveType)
                 {
-                    case QuareLia.Android.SaveTypes.PDF:
+                    case QuareLia.Android.SaveTypes.Report:
                         return ".pdf";
-                    case QuareLia.Android.SaveTypes.Comparison:
+                    case QuareLia.Android.SaveTypes.CB:
                         return Constants.CBFileExtention;
-                    case QuareLia.Android.SaveTypes.DataSetting:
+                    case QuareLia.Android.SaveTypes.CT:
                         return Constants.CTFileExtention;
-                    case QuareLia.Android.SaveTypes.Verification:
+                    case QuareLia.Android.SaveTypes.CVT:
                         return Constants.CVTFileExtention;
                     case QuareLia.Android.SaveTypes.Sequencer:
                         return Constants.SequencerFileExtention;

@@ -235,7 +235,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
             btnPlay.Click += delegate
             {
                 (OwnerController as AMProSequencer.AMProSequencerController).CalibrationSignalForCalibration = -1;
-                (OwnerController as AMProSequencer.AMProSequencerController).CalibrationTypeForCalibration = CalibrationType.NONE;
+                (OwnerController as AMProSequencer.AMProSequencerController).CalibrationTypeForCalibration = CalibrationType.None;
 
                 (OwnerController as AMProSequencer.AMProSequencerController).StartTest();
             };
@@ -386,10 +386,10 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
             // The Change subscription is paired with the unsubscribe in both back paths. Leaving
             // the screen any other way keeps the handler attached to the shared controller.
             SplashActivity.OwnerController.Change += OwnerController_Change;
-            (OwnerController as AMProSequencer.AMProSequencerController).TestNear.FrameList[0].ChangeType(FrameType.MeasureNormal);
-            (OwnerController as AMProSequencer.AMProSequencerController).TestNear.FrameList[0].Type = FrameType.MeasureNormal;
+            (OwnerController as AMProSequencer.AMProSequencerController).TestNear.FrameList[0].ChangeType(FrameType.Normal);
+            (OwnerController as AMProSequencer.AMProSequencerController).TestNear.FrameList[0].Type = FrameType.Normal;
             (OwnerController as AMProSequencer.AMProSequencerController).CalibrationSignalForCalibration = -1;
-            (OwnerController as AMProSequencer.AMProSequencerController).CalibrationTypeForCalibration = CalibrationType.NONE;
+            (OwnerController as AMProSequencer.AMProSequencerController).CalibrationTypeForCalibration = CalibrationType.None;
             // Fills TripTimeList for frame 0. The StartResult branch of SetEnability reads it
             // later.
             SplashActivity.OwnerController.CalculateTestInfoByFrameIndexAndExtraDataForRamps(0, null);//Filled TripTimeList
@@ -503,7 +503,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
             // The key button is shown only while a test runs and the current frame ends by a user
             // or key start/stop. backcolor flips on each 500 ms tick, so the button alternates
             // between the stop and start images.
-            if (OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == DataManager.Trigger.StateTerminationTypes.USER_STOP || OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == DataManager.Trigger.StateTerminationTypes.USER_START || OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == DataManager.Trigger.StateTerminationTypes.KEY_START || OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == DataManager.Trigger.StateTerminationTypes.KEY_STOP)
+            if (OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == DataManager.Trigger.StateTerminationTypes.SpaceKeyPress || OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == DataManager.Trigger.StateTerminationTypes.TimeOut_and_SpaceKeyPress || OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == DataManager.Trigger.StateTerminationTypes.SpaceKeyPress_and_BinaryInput || OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == DataManager.Trigger.StateTerminationTypes.TimeOut_and_SpaceKeyPress_and_BinaryInput)
             {
                 if (SplashActivity.OwnerController.IsTestRunning)
                 {
@@ -567,7 +567,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
             {
                 switch (roomState)
                 {
-                    case LorroVan.General.StartStopClearStates.Start:
+                    case LorroVan.General.StartStopClearStates._000:
                         if (btnPlay.Enabled)
                             btnPlay.Enabled = false;
                         btnPlay.SetBackgroundResource(Resource.Drawable.sequencer_play_disable);
@@ -580,8 +580,8 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
                             btnClear.Enabled = false;
                         btnClear.SetBackgroundResource(Resource.Drawable.sequencer_clear_disable);
                         break;
-                    case LorroVan.General.StartStopClearStates.StartTestComplete:
-                    case LorroVan.General.StartStopClearStates.StopTestComplete:
+                    case LorroVan.General.StartStopClearStates._001:
+                    case LorroVan.General.StartStopClearStates._101:
 
                         // isStartEndTest is set in StartResult. The first completion tick after it
                         // draws the final signal once and clears the flag, so later ticks skip the
@@ -605,7 +605,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
                             btnClear.Enabled = true;
                         btnClear.SetBackgroundResource(Resource.Drawable.sequencer_clear);
                         break;
-                    case LorroVan.General.StartStopClearStates.StartResult:
+                    case LorroVan.General.StartStopClearStates._010:
                         sequencerTestActivityData.isStartEndTest = true;
                         if (btnPlay.Enabled)
                             btnPlay.Enabled = false;
@@ -645,7 +645,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
                         tableViewFragment.DisableAll();
                         break;
 
-                    case LorroVan.General.StartStopClearStates.TestRunning:
+                    case LorroVan.General.StartStopClearStates._100:
                         if (!btnPlay.Enabled)
                             btnPlay.Enabled = true;
                         btnPlay.SetBackgroundResource(Resource.Drawable.sequencer_play);
@@ -803,11 +803,11 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
             }
             else
             {
-                SaveType = SaveTypes.ElvotecFile;
+                SaveType = SaveTypes.Sequencer;
                 // The sequencer extension is always appended, so "run1" is saved as "run1" plus
                 // FileExtention inside FilesPath.
                 FileName = edtPopSaveFileName.Text + FileExtention;
-                if (SaveType == SaveTypes.ElvotecFile)
+                if (SaveType == SaveTypes.Sequencer)
                 {
 
                     string gFolder = FilesPath;

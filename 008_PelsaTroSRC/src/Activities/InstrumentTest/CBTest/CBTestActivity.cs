@@ -154,13 +154,13 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                     case SaveTypes.Report:
                         return ".pdf";
 
-                    case SaveTypes.MaintenanceFile:
+                    case SaveTypes.CB:
                         return Con.CBFileExtention;
 
-                    case SaveTypes.ContactResistanceFile:
+                    case SaveTypes.CT:
                         return Con.CTFileExtention;
 
-                    case SaveTypes.CTVFile:
+                    case SaveTypes.CVT:
                         return Con.CVTFileExtention;
 
                     default:
@@ -747,7 +747,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                 switch (roomState)
                 {
 
-                    case StartStopClearStates.None:
+                    case StartStopClearStates._000:
                         if (btnPlay.Enabled)
                         {
                             btnPlay.Enabled = false;
@@ -765,8 +765,8 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                         btnClear.SetBackgroundResource(Resource.Drawable.clear_off);
                         break;
 
-                    case StartStopClearStates.End:
-                    case StartStopClearStates.Error:
+                    case StartStopClearStates._001:
+                    case StartStopClearStates._101:
 
                         // End and Error both lock the setup tabs and allow only Clear.
                         cBTestActivityData.isStartEndTest = false;
@@ -796,7 +796,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                         // poll.
                         if (oldRoomState != roomState)
                         {
-                            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.Manual)
+                            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.TimeTest)
                             {
                                 timeTestFragment.ShowResultAfterEndTestInterface();
                                 timeTestFragment.AmtRadioButtonIsCheckedInterface();
@@ -805,13 +805,13 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                             {
                                 contactResistanceFragment.ShowResultAfterEndTestInterface();
                             }
-                            else if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.MinimumVoltage)
+                            else if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.MinVoltageCB)
                             {
                                 minVoltageFragment.ShowResultAfterEndTestInterface();
                             }
                         }
                         break;
-                    case StartStopClearStates.Start:
+                    case StartStopClearStates._010:
 
                         // During a run, only Stop is enabled and all setup tabs are locked.
                         cBTestActivityData.isStartEndTest = true;
@@ -834,7 +834,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                         timeTestFragment.DisableAll();
                         contactResistanceFragment.DisableAll();
                         minVoltageFragment.DisableAll();
-                        if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.MinimumVoltage)
+                        if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.MinVoltageCB)
                         {
                             // This flips on every 500 ms tick while a minimum-voltage test runs.
                             // The space key therefore alternates between the dark and light
@@ -865,7 +865,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                         }
                         break;
                     // Ready is the only state that enables Play and unlocks the setup tabs.
-                    case StartStopClearStates.Ready:
+                    case StartStopClearStates._100:
 
                         if (!btnPlay.Enabled)
                         {
@@ -1271,13 +1271,13 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
             {
                 // Save-as always writes a maintenance file, so FileExtention gives the CB setup
                 // extension.
-                SaveType = SaveTypes.MaintenanceFile;
+                SaveType = SaveTypes.CB;
                 FileName = edtPopSaveFileName.Text + FileExtention;
 
                 switch (SaveType)
                 {
-                    case SaveTypes.MaintenanceFile:
-                    case SaveTypes.CTVFile:
+                    case SaveTypes.CB:
+                    case SaveTypes.CVT:
                         var path = FilesPath;
 
 

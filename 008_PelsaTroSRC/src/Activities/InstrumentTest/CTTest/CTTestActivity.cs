@@ -108,13 +108,13 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
             {
                 switch (SaveType)
                 {
-                    case SaveTypes.PDF:
+                    case SaveTypes.Report:
                         return ".pdf";
-                    case SaveTypes.ContactBounThreeFase:
+                    case SaveTypes.CB:
                         return QuareLia.DataManager.Constants.CBFileExtention;
-                    case SaveTypes.ContactTwoFase:
+                    case SaveTypes.CT:
                         return QuareLia.DataManager.Constants.CTFileExtention;
-                    case SaveTypes.ContactReconnectTreeFase:
+                    case SaveTypes.CVT:
                         return QuareLia.DataManager.Constants.CVTFileExtention;
                     default:
                         return "";
@@ -540,7 +540,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
             switch (roomState)
             {
                 // In Clear all three buttons are disabled. Play is enabled only in the Stop state.
-                case StartStopClearStates.Clear:
+                case StartStopClearStates._000:
 
                     if (btnPlay.Enabled) btnPlay.Enabled = false;
                     btnPlay.SetBackgroundResource(Resource.Drawable.play_x);
@@ -553,8 +553,8 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
 
                     break;
 
-                case StartStopClearStates.End:
-                case StartStopClearStates.Complete:
+                case StartStopClearStates._001:
+                case StartStopClearStates._101:
 
                     // endSignalTest is true from Start until End or Complete is seen.
                     endSignalTest = false;
@@ -572,7 +572,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
 
                     break;
 
-                case StartStopClearStates.Start:
+                case StartStopClearStates._010:
 
                     endSignalTest = true;
 
@@ -587,7 +587,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
 
                     break;
 
-                case StartStopClearStates.Stop:
+                case StartStopClearStates._100:
 
                     if (!btnPlay.Enabled) btnPlay.Enabled = true;
                     btnPlay.SetBackgroundResource(Resource.Drawable.play);
@@ -904,10 +904,10 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
             {
                 // Save As always uses the ContactBounThreeFase type, so the name gets
                 // CBFileExtention. The ContactReconnectTreeFase branch is never reached from here.
-                SaveType = SaveTypes.ContactBounThreeFase;
+                SaveType = SaveTypes.CB;
                 switch (SaveType)
                 {
-                    case SaveTypes.ContactBounThreeFase:
+                    case SaveTypes.CB:
                         // The extension is appended as is, without trimming, so "a " becomes "a "
                         // followed by the extension.
                         FileName = edtPopSaveFileName.Text + FileExtention;
@@ -917,7 +917,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
                         catch (Java.Lang.Exception e1) { var exDetails = e1.Message; }
                         SplashActivity.OwnerController.Save(path);
                         break;
-                    case SaveTypes.ContactReconnectTreeFase:
+                    case SaveTypes.CVT:
                         break;
                 }
             }

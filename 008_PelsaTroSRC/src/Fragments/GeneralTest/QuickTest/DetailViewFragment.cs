@@ -212,7 +212,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         /// </summary>
         void ConstructorInit()
         {
-            SplashActivity.OwnerController.TestNear.FrameList[0].ChangeType(FrameType.VF);
+            SplashActivity.OwnerController.TestNear.FrameList[0].ChangeType(FrameType.Quick);
 
             for (int i = 0; i < 30; i++)
             {
@@ -305,14 +305,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             IsBinOut1Short = !IsBinOut1Short;
             imgBinOut1.SetBackgroundResource(IsBinOut1Short == true ? Resource.Drawable.binary_Short : Resource.Drawable.binary_Open);
             if (IsBinOut1Short == true)
-                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.Closed;
+                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.ShortCircuit;
             else
-                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.Open;
+                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.OpenCircuit;
 
             SplashActivity.OwnerController.CalculateTestInfoByFrameIndexAndExtraDataForRamps(0);
             if (SplashActivity.OwnerController.IsTestRunning)
             {
-                SplashActivity.OwnerController.TestNear.FrameList[0].quickType = QuickType.ChangeOutputs;
+                SplashActivity.OwnerController.TestNear.FrameList[0].quickType = QuickType.UpdteValue;
                 SplashActivity.OwnerController.CheckFrameTypeForSendChangeToMain(SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0], true, false);
             }
         }
@@ -321,14 +321,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             IsBinOut2Short = !IsBinOut2Short;
             imgBinOut2.SetBackgroundResource(IsBinOut2Short == true ? Resource.Drawable.binary_Short : Resource.Drawable.binary_Open);
             if (IsBinOut2Short == true)
-                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.Closed;
+                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.ShortCircuit;
             else
-                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.Open;
+                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.OpenCircuit;
 
             SplashActivity.OwnerController.CalculateTestInfoByFrameIndexAndExtraDataForRamps(0);
             if (SplashActivity.OwnerController.IsTestRunning)
             {
-                SplashActivity.OwnerController.TestNear.FrameList[0].quickType = QuickType.ChangeOutputs;
+                SplashActivity.OwnerController.TestNear.FrameList[0].quickType = QuickType.UpdteValue;
                 SplashActivity.OwnerController.CheckFrameTypeForSendChangeToMain(SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0], true, false);
             }
         }
@@ -337,14 +337,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             IsBinOut3Short = !IsBinOut3Short;
             imgBinOut3.SetBackgroundResource(IsBinOut3Short == true ? Resource.Drawable.binary_Short : Resource.Drawable.binary_Open);
             if (IsBinOut3Short == true)
-                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[2].Status = BinaryOutputContactStatus.Closed;
+                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[2].Status = BinaryOutputContactStatus.ShortCircuit;
             else
-                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[2].Status = BinaryOutputContactStatus.Open;
+                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[2].Status = BinaryOutputContactStatus.OpenCircuit;
 
             SplashActivity.OwnerController.CalculateTestInfoByFrameIndexAndExtraDataForRamps(0);
             if (SplashActivity.OwnerController.IsTestRunning)
             {
-                SplashActivity.OwnerController.TestNear.FrameList[0].quickType = QuickType.ChangeOutputs;
+                SplashActivity.OwnerController.TestNear.FrameList[0].quickType = QuickType.UpdteValue;
                 SplashActivity.OwnerController.CheckFrameTypeForSendChangeToMain(SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0], true, false);
             }
         }
@@ -353,14 +353,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             IsBinOut4Short = !IsBinOut4Short;
             imgBinOut4.SetBackgroundResource(IsBinOut4Short == true ? Resource.Drawable.binary_Short : Resource.Drawable.binary_Open);
             if (IsBinOut4Short == true)
-                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[3].Status = BinaryOutputContactStatus.Closed;
+                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[3].Status = BinaryOutputContactStatus.ShortCircuit;
             else
-                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[3].Status = BinaryOutputContactStatus.Open;
+                SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[3].Status = BinaryOutputContactStatus.OpenCircuit;
 
             SplashActivity.OwnerController.CalculateTestInfoByFrameIndexAndExtraDataForRamps(0);
             if (SplashActivity.OwnerController.IsTestRunning)
             {
-                SplashActivity.OwnerController.TestNear.FrameList[0].quickType = QuickType.ChangeOutputs;
+                SplashActivity.OwnerController.TestNear.FrameList[0].quickType = QuickType.UpdteValue;
                 SplashActivity.OwnerController.CheckFrameTypeForSendChangeToMain(SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0], true, false);
             }
         }
@@ -417,22 +417,22 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             else
                 chFreqLink.Checked = false;
 
-            if (SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[0].Status == BinaryOutputContactStatus.Closed)
+            if (SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[0].Status == BinaryOutputContactStatus.ShortCircuit)
                 imgBinOut1.SetBackgroundResource(Resource.Drawable.binary_Short);
             else
                 imgBinOut1.SetBackgroundResource(Resource.Drawable.binary_Open);
 
-            if (SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[1].Status == BinaryOutputContactStatus.Closed)
+            if (SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[1].Status == BinaryOutputContactStatus.ShortCircuit)
                 imgBinOut2.SetBackgroundResource(Resource.Drawable.binary_Short);
             else
                 imgBinOut2.SetBackgroundResource(Resource.Drawable.binary_Open);
 
-            if (SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[2].Status == BinaryOutputContactStatus.Closed)
+            if (SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[2].Status == BinaryOutputContactStatus.ShortCircuit)
                 imgBinOut3.SetBackgroundResource(Resource.Drawable.binary_Short);
             else
                 imgBinOut3.SetBackgroundResource(Resource.Drawable.binary_Open);
 
-            if (SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[3].Status == BinaryOutputContactStatus.Closed)
+            if (SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[3].Status == BinaryOutputContactStatus.ShortCircuit)
                 imgBinOut4.SetBackgroundResource(Resource.Drawable.binary_Short);
             else
                 imgBinOut4.SetBackgroundResource(Resource.Drawable.binary_Open);
@@ -1278,25 +1278,25 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 case AnalogVoltageOutputTypes.SixChannelsPlus:
 
-                    lnVa1.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa2.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa3.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnVb1.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa2.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa3.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnVb1.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     break;
                 case AnalogVoltageOutputTypes.OneChannelPlus:
-                    lnVa1.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnVa2.Visibility = ViewStates.Gone;
                     lnVa3.Visibility = ViewStates.Gone;
                     lnVb1.Visibility = ViewStates.Gone;
                     break;
                 case AnalogVoltageOutputTypes.ThreeChannelsPlus:
-                    lnVa1.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnVa2.Visibility = ViewStates.Gone;
                     lnVa3.Visibility = ViewStates.Gone;
                     lnVb1.Visibility = ViewStates.Gone;
                     break;
                 case AnalogVoltageOutputTypes.ThreeChannelsOnly:
-                    lnVa1.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnVa2.Visibility = ViewStates.Gone;
                     lnVa3.Visibility = ViewStates.Gone;
                     lnVb1.Visibility = ViewStates.Gone;
@@ -1318,24 +1318,24 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             switch (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType)
             {
                 case AnalogCurrentOutputTypes.SixChannelsPlus:
-                    lnIa1.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb1.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb2.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb3.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb1.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb2.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb3.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     break;
                 case AnalogCurrentOutputTypes.OneChannelPlus:
-                    lnIa1.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIb1.Visibility = ViewStates.Gone;
                     lnIb2.Visibility = ViewStates.Gone;
                     lnIb3.Visibility = ViewStates.Gone;
                     break;
                 case AnalogCurrentOutputTypes.ThreeChannelsPlus:
-                    lnIa1.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIa3.Visibility = ViewStates.Gone;
                     lnIb1.Visibility = ViewStates.Gone;
                     lnIb2.Visibility = ViewStates.Gone;
@@ -1343,7 +1343,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     break;
                 case AnalogCurrentOutputTypes.ThreeChannelsOnly:
                 case AnalogCurrentOutputTypes.Headless:
-                    lnIa1.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIa2.Visibility = ViewStates.Gone;
                     lnIa3.Visibility = ViewStates.Gone;
                     lnIb1.Visibility = ViewStates.Gone;
@@ -1362,28 +1362,28 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         }
         void BinOutputHardware()
         {
-            lnBinOut1.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[0].Target == BinaryOutputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            tvBinOut1.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[0].Target == BinaryOutputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinOut2.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[1].Target == BinaryOutputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            tvBinOut2.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[1].Target == BinaryOutputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinOut3.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[2].Target == BinaryOutputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            tvBinOut3.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[2].Target == BinaryOutputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinOut4.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[3].Target == BinaryOutputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            tvBinOut4.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[3].Target == BinaryOutputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
+            lnBinOut1.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[0].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            tvBinOut1.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[0].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinOut2.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[1].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            tvBinOut2.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[1].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinOut3.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[2].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            tvBinOut3.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[2].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinOut4.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[3].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            tvBinOut4.Visibility = SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[3].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
         }
         void BinInputHardware()
         {
 
-            lnBinInput1.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[0].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput2.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[1].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput3.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[2].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput4.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[3].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput5.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[4].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput6.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[5].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput7.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[6].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput8.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[7].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput9.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[8].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput10.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[9].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput1.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[0].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput2.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[1].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput3.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[2].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput4.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[3].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput5.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[4].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput6.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[5].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput7.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[6].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput8.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[7].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput9.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[8].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput10.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[9].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
         }
         /// <summary>

@@ -23,7 +23,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         {
             // The frame is switched to the quick-test setting type before any field or drop-down
             // is wired.
-            Frame.ChangeType(FrameType.QuickTestSetting);
+            Frame.ChangeType(FrameType.Quick);
 
             // The bound of 64 must match the number of fields GetEntries can return; a larger
             // bound reaches an index it was not written for, a smaller one leaves fields without

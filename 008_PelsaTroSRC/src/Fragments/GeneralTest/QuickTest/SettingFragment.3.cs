@@ -117,7 +117,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             myFadeFrame.AddFrag(new _BaseFrag(OwnerController.XRioData, OwnerController.HardwareData, OwnerController.GlobalSetting, false));
             // The frame is switched to the fade type after its fragment is added and before it
             // joins TestNear.
-            myFadeFrame.ChangeType(FrameType.Fade);
+            myFadeFrame.ChangeType(FrameType.Quick);
             OwnerController.TestNear.AddFrame(myFadeFrame);
 
             // Default state: every channel at 50 Hz. Each group of three runs 0, -120, 120
@@ -180,20 +180,20 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                         // OTB1 reads four entries of ChannelsForDTBL, 0 to 3, so that list needs
                         // at least four items for this type. A channel whose Target is None hides
                         // its rows.
-                        lnVa1Step.Visibility  = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
+                        lnVa1Step.Visibility  = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                         // The step row and reset row of a channel always use the same test, so
                         // they appear and disappear together.
-                        lnVa1Reset.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
+                        lnVa1Reset.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                        lnVa2Step.Visibility  = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
-                        lnVa2Reset.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
+                        lnVa2Step.Visibility  = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                        lnVa2Reset.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                        lnVa3Step.Visibility  = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
-                        lnVa3Reset.Visibility = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
+                        lnVa3Step.Visibility  = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                        lnVa3Reset.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                         // Index 3 maps to Vb1, after Va1..Va3 at 0..2.
-                        lnVb1Step.Visibility    = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
-                        lnVb1Reset.Visibility   = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
+                        lnVb1Step.Visibility    = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                        lnVb1Reset.Visibility   = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     }
                     break;
 
@@ -203,8 +203,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
                     // Only index 0 of ChannelsForDTBL is read here, so one entry is enough for
                     // this type.
-                    lnVa1Step.Visibility    = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa1Reset.Visibility   = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1Step.Visibility    = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1Reset.Visibility   = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     lnVa2Step.Visibility    = ViewStates.Gone;
                     lnVa2Reset.Visibility   = ViewStates.Gone;
@@ -218,8 +218,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 // Same rule as OTB4: Va1 follows channel 0 and the rest stay hidden.
                 case AnalogVoltageOutputTypes.SplittedOutput:
 
-                    lnVa1Step.Visibility    = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa1Reset.Visibility   = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1Step.Visibility    = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1Reset.Visibility   = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     lnVa2Step.Visibility    = ViewStates.Gone;
                     lnVa2Reset.Visibility   = ViewStates.Gone;
@@ -232,8 +232,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     break;
                 // Same rule as OTB4 and SplittedOutput.
                 case AnalogVoltageOutputTypes.AOUT4:
-                    lnVa1Step.Visibility    = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa1Reset.Visibility   = SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1Step.Visibility    = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1Reset.Visibility   = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     lnVa2Step.Visibility    = ViewStates.Gone;
                     lnVa2Reset.Visibility   = ViewStates.Gone;

@@ -31,41 +31,41 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     // Target is boxed to object and then unboxed to AnalogOutputI. The unbox
                     // succeeds only if Target's runtime type is AnalogOutputI, or an enum whose
                     // underlying type matches; otherwise it throws InvalidCastException.
-                    lnIa1Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIa2Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIa3Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
 
                     // This case reads ChannelsForDTBL indices 0 to 5, so the list must hold at
                     // least six entries here or the indexer throws. Index 3 maps to Ib1, 4 to Ib2
                     // and 5 to Ib3.
-                    lnIb1Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb1Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb1Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb1Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIb2Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb2Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb2Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb2Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIb3Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb3Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb3Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb3Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     break;
                 case AnalogCurrentOutputTypes.Int24_Ext6:
                     // With Int24_Ext6, only the three Ia channels (indices 0 to 2) depend on their
                     // targets. The Ib rows are hidden regardless of what targets are assigned at
                     // indices 3 to 5.
-                    lnIa1Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIa2Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIa3Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     lnIb1Step.Visibility = ViewStates.Gone;
                     lnIb1Reset.Visibility = ViewStates.Gone;
@@ -79,11 +79,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 case AnalogCurrentOutputTypes.Int24_ExtMxV2:
                     // With Int24_ExtMxV2, only indices 0 and 1 are consulted. Ia3 and every Ib row
                     // stay hidden even if ChannelsForDTBL[2] has a target.
-                    lnIa1Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIa2Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     lnIa3Step.Visibility = ViewStates.Gone;
                     lnIa3Reset.Visibility = ViewStates.Gone;
@@ -101,8 +101,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 // so a single entry is enough, and only Ia1 can become visible.
                 case AnalogCurrentOutputTypes.Int2_ExtMxV2:
                 case AnalogCurrentOutputTypes.Int2_Ext24:
-                    lnIa1Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.None ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     lnIa2Step.Visibility = ViewStates.Gone;
                     lnIa2Reset.Visibility = ViewStates.Gone;

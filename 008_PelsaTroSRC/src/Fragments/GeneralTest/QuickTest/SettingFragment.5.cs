@@ -69,7 +69,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
             // ReportHeader increments the level-one counter, so each added report gets the next
             // number, for example "2) Test Setting" on the second click.
-            element.Text = ReportHeader(LevelIncludeNumber.Level_One) + " Test Setting";
+            element.Text = ReportHeader(LevelIncludeNumber.H1) + " Test Setting";
             // Each text element is placed 10 points below the bottom of the previous result, on
             // the page that result ended on.
             result = element.Draw(result.Page, new PointF(result.Bounds.X, result.Bounds.Bottom + 10));
@@ -245,7 +245,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             //slipt for sinal
             doc.PageSettings.Size = PdfPageSize.A4;
 
-            element.Text = ReportHeader(LevelIncludeNumber.Level_One) + " Signal View";
+            element.Text = ReportHeader(LevelIncludeNumber.H1) + " Signal View";
             element.Font = boldFont;
             // This call increments the level-one counter a second time, so one click uses two
             // section numbers, for example "1) Test Setting" and "2) Signal View".
@@ -346,13 +346,13 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         {
             switch (level)
             {
-                case LevelIncludeNumber.Level_One:
+                case LevelIncludeNumber.H1:
                     counterReport1 = counterReport1 + 1;
                     return counterReport1.ToString() + ")";
-                case LevelIncludeNumber.Level_Two:
+                case LevelIncludeNumber.H2:
                     counterReport2 = counterReport2 + 1;
                     return counterReport1.ToString() + "-" + counterReport2.ToString() + ")";
-                case LevelIncludeNumber.Level_Three:
+                case LevelIncludeNumber.H3:
                     counterReport3 = counterReport3 + 1;
                     return counterReport1.ToString() + "-" + counterReport2.ToString() + "-" + counterReport3.ToString() + ")";
             }

@@ -42,7 +42,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 // results.
                 Frame.ApplyResetQuick = false;
                 SplashActivity.OwnerController.HoldValue = false;
-                Frame.quickType = QuickType.Auto;
+                Frame.quickType = QuickType.Default;
                 SplashActivity.OwnerController.CheckFrameTypeForSendChangeToMain(Frame.FragMain);
                 SplashActivity.OwnerController.TimerAutoForQuick = true;
                 SplashActivity.OwnerController.ClearResultForQuick();
@@ -80,7 +80,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
                 Frame.ApplyResetQuick = false;
                 SplashActivity.OwnerController.HoldValue = false;
-                Frame.quickType = QuickType.Auto;
+                Frame.quickType = QuickType.Default;
                 SplashActivity.OwnerController.CheckFrameTypeForSendChangeToMain(Frame.FragMain);
                 SplashActivity.OwnerController.TimerAutoForQuick = true;
                 SplashActivity.OwnerController.ClearResultForQuick();
@@ -140,15 +140,15 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         {
             switch (SplashActivity.OwnerController.Block_Quick_Stuff)
             {
-                case BlockQuickTypes.Normal:
+                case BlockQuickTypes.None:
                     setTimer = (int)(1000 * Frame.FragDelta.RampTime.Value);
                     break;
-                case BlockQuickTypes.DisableCheckBoxesToMax:
+                case BlockQuickTypes.block_MeanseYouCanNotSendNewQuick:
                     // Polls every 5 ms and returns at once, so no step is calculated or shown
                     // while the controller is in this state.
                     setTimer = 5;
                     return;
-                case BlockQuickTypes.DisabledAllCheckboxes:
+                case BlockQuickTypes.AutoWithQuick:
                     // The handlers are detached while the boxes are cleared from code. Otherwise
                     // their unchecked branch would run its enable and disable logic for a change
                     // the user did not make.
@@ -173,12 +173,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     // delta uses FragDelta.RampTime, reset uses FragReset.RampTime.
                     if (!SendReset)
                     {
-                        Frame.quickType = QuickType.DeltaRampFowardUp;
+                        Frame.quickType = QuickType.StepUp;
                         setTimer = (int)(1000 * Frame.FragDelta.RampTime.Value);
                     }
                     else
                     {
-                        Frame.quickType = QuickType.ResetForward;
+                        Frame.quickType = QuickType.Reset;
                         setTimer = (int)(1000 * Frame.FragReset.RampTime.Value);
                     }
                     // Flipped after the current type is chosen, so the next tick takes the other
@@ -187,7 +187,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 }
                 else
                 {
-                    Frame.quickType = QuickType.DeltaRampFowardUp;
+                    Frame.quickType = QuickType.StepUp;
                     setTimer = (int)(1000 * Frame.FragDelta.RampTime.Value);
                 }
 
@@ -202,19 +202,19 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
                     if (!SendReset)
                     {
-                        Frame.quickType = QuickType.DeltaRampDownForward;
+                        Frame.quickType = QuickType.StepDown;
                         setTimer = (int)(1000 * Frame.FragDelta.RampTime.Value);
                     }
                     else
                     {
-                        Frame.quickType = QuickType.ResetForward;
+                        Frame.quickType = QuickType.Reset;
                         setTimer = (int)(1000 * Frame.FragReset.RampTime.Value);
                     }
                     SendReset = !SendReset;
                 }
                 else
                 {
-                    Frame.quickType = QuickType.DeltaRampDownForward;
+                    Frame.quickType = QuickType.StepDown;
                     setTimer = (int)(1000 * Frame.FragDelta.RampTime.Value);
                 }
 
@@ -225,7 +225,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             else if (rbAuto.Checked && !chDown.Checked && !chUp.Checked)
             {
                 SendReset = false;
-                Frame.quickType = QuickType.Auto;
+                Frame.quickType = QuickType.Default;
                 CalculateTestInfoAndExtraData();
                 UpdateUI();
             }
@@ -277,7 +277,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             if (checkBox.Checked)
             {
                 if (chBinaryTrigger.Checked)
-                    Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOutOrTriggerState;
+                    Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
                 else
                     Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
             }
@@ -292,7 +292,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
                 }
                 else
-                    Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TriggerState;
+                    Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
             }
         }
 
@@ -309,9 +309,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 crdTriggerLoggic.Visibility = ViewStates.Visible;
 
                 if (chTimeOut.Checked)
-                    Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOutOrTriggerState;
+                    Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
                 else
-                    Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TriggerState;
+                    Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
             }
             else
             {
@@ -321,7 +321,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     // and the trigger logic card stays visible.
                     checkBox.Checked = true;
                     crdTriggerLoggic.Visibility = ViewStates.Visible;
-                    Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TriggerState;
+                    Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
                 }
                 else
                 {
@@ -340,7 +340,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             if (checkBox.Checked)
             {
                 Frame.ApplyResetQuick = true;
-                Frame.quickType = QuickType.ResetForward;
+                Frame.quickType = QuickType.Reset;
                 Frame.FragReset.EnableResetTime = true;
                 crdResetValue.Visibility = ViewStates.Visible;
                 lnResetTime.Visibility = ViewStates.Visible;
@@ -420,7 +420,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 chEnableReset.Checked = false;
                 chUp.Checked = false;
                 chDown.Checked = false;
-                Frame.quickType = QuickType.Auto;
+                Frame.quickType = QuickType.Default;
             }
             else
                 rbAuto.Checked = true;
@@ -553,7 +553,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
             // TimeOutOrTriggerState: timeout is checked before trigger, so both handlers see the
             // other box already set and store the combined type.
-            if (Frame.TriggerSetting.StateTerminationType == StateTerminationTypes.TimeOutOrTriggerState)
+            if (Frame.TriggerSetting.StateTerminationType == StateTerminationTypes.TimeOut_and_BinaryInput)
             {
                 chTimeOut.Checked = true;
                 chBinaryTrigger.Checked = true;
@@ -569,7 +569,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
             // TriggerState: trigger is checked before timeout is cleared. In the reverse order,
             // the timeout handler would find the trigger off and check timeout again.
-            if (Frame.TriggerSetting.StateTerminationType == StateTerminationTypes.TriggerState)
+            if (Frame.TriggerSetting.StateTerminationType == StateTerminationTypes.BinaryInput)
             {
                 chBinaryTrigger.Checked = true;
                 chTimeOut.Checked = false;

@@ -30,7 +30,6 @@ using Plugin.FilePicker.Abstractions;
 
 using Plugin.Permissions;
 
-using Plugin.Permissions.Abstractions;
 
 
 
@@ -243,7 +242,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
             if (chTimeOut.Checked && chBinaryTrigger.Checked)
 
-                Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.Both;
+                Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
 
             // These three checks exclude each other. If neither box is checked, none of them match
             // and StateTerminationType keeps its previous value.
@@ -254,18 +253,18 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             // Only a binary trigger with no timeout chooses Trigger.
             if (!chTimeOut.Checked && chBinaryTrigger.Checked)
 
-                Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.Trigger;
+                Frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
 
 
 
             // If neither radio button is checked, Logic is left as it was.
             if (rbAnd.Checked)
 
-                Frame.TriggerSetting.Logic = TriggerLogics.AND_gate;
+                Frame.TriggerSetting.Logic = TriggerLogics.And;
 
             else if (rbOr.Checked)
 
-                Frame.TriggerSetting.Logic = TriggerLogics.OR_gate;
+                Frame.TriggerSetting.Logic = TriggerLogics.Or;
 
 
 

@@ -477,9 +477,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                                 // channels and 6–11 for the current channels (see
                                                 // the current blocks). The step passed is span / (N
                                                 // - 1), not the span / N used for time2. Only this
-                                                // channel passes BothRMSINS.Both and false as the
+                                                // channel passes BothRMSINS.all and false as the
                                                 // tenth argument; the other nine pass None and true.
-                                                signalResultVoltage0 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.ACTUAL_SIGNAL, 0, -1, BothRMSINS.Both, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, false, false, false);
+                                                signalResultVoltage0 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 0, -1, BothRMSINS.all, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, false, false, false);
                                                 isCalculated = true;
 
                                             }
@@ -512,7 +512,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                             if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
                                             {
 
-                                                signalResultVoltage1 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.ACTUAL_SIGNAL, 1, -1, BothRMSINS.None, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultVoltage1 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 1, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -537,7 +537,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                             if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
                                             {
 
-                                                signalResultVoltage2 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.ACTUAL_SIGNAL, 2, -1, BothRMSINS.None, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultVoltage2 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 2, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -562,7 +562,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                             if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
                                             {
 
-                                                signalResultVoltage3 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.ACTUAL_SIGNAL, 3, -1, BothRMSINS.None, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultVoltage3 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 3, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -587,7 +587,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                             if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
                                             {
 
-                                                signalResultCurrent0 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.ACTUAL_SIGNAL, 6, -1, BothRMSINS.None, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultCurrent0 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 6, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -612,7 +612,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                             if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
                                             {
 
-                                                signalResultCurrent1 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.ACTUAL_SIGNAL, 7, -1, BothRMSINS.None, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultCurrent1 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 7, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -637,7 +637,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                             if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
                                             {
 
-                                                signalResultCurrent2 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.ACTUAL_SIGNAL, 8, -1, BothRMSINS.None, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultCurrent2 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 8, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -662,7 +662,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                             if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
                                             {
 
-                                                signalResultCurrent3 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.ACTUAL_SIGNAL, 9, -1, BothRMSINS.None, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultCurrent3 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 9, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -687,7 +687,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                             if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
                                             {
 
-                                                signalResultCurrent4 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.ACTUAL_SIGNAL, 10, -1, BothRMSINS.None, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultCurrent4 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 10, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -712,7 +712,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                             if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
                                             {
 
-                                                signalResultCurrent5 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.ACTUAL_SIGNAL, 11, -1, BothRMSINS.None, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultCurrent5 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 11, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -941,8 +941,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             // target is set, ShowResult is on and the state type is not current-state. Outputs
             // only need a target.
             for (int i = Constants.BinaryOutputCount + Constants.BinaryInputCount - 1; i >= 0; i--)
-                if (i < Constants.BinaryOutputCount && ((MasterController)SplashActivity.OwnerController).HardwareData.BinaryOutputConfig.ContactDataList[i].Target != BinaryOutputContactTargets.None ||
-                    i >= Constants.BinaryOutputCount && ((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i - 4].Target != BinaryInputContactTargets.None &&
+                if (i < Constants.BinaryOutputCount && ((MasterController)SplashActivity.OwnerController).HardwareData.BinaryOutputConfig.ContactDataList[i].Target != BinaryOutputContactTargets.Not_Used ||
+                    i >= Constants.BinaryOutputCount && ((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i - 4].Target != BinaryInputContactTargets.Not_Used &&
                     ((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i - 4].ShowResult && StateTypeIsCurrentState == false)
                 {
                     // Each drawn channel gets its own row. countersignalDigital is the row's low
@@ -1143,7 +1143,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             if (((RoomController)SplashActivity.OwnerController).IsTestRunning == false && ((RoomController)SplashActivity.OwnerController).IsResultReady == false)
                 for (int i = Constants.BinaryOutputCount - 1; i >= 0; i--)
                 {
-                    if (((MasterController)SplashActivity.OwnerController).HardwareData.BinaryOutputConfig.ContactDataList[i].Target != BinaryOutputContactTargets.None)
+                    if (((MasterController)SplashActivity.OwnerController).HardwareData.BinaryOutputConfig.ContactDataList[i].Target != BinaryOutputContactTargets.Not_Used)
                     {
                         for (int j = 0; j < ((MasterController)SplashActivity.OwnerController).TestNear.FrameList.Count; j++)
                         {

@@ -86,8 +86,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         public void setFreqBase(EditText entry, Spinner spinner)//فرکانس پایه
         {
             // The base frequency is applied only when frequencies are linked and the frame is not
-            // Biphase; otherwise the entry is left without effect.
-            if (OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.IsLinkFrequency && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Biphase)
+            // Transient; otherwise the entry is left without effect.
+            if (OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.IsLinkFrequency && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Transient)
             {
                 OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Set_Frequency(changeToNumber(entry.Text, spinner.SelectedItem + ""));
                 LoadData();
@@ -95,12 +95,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         }
         /// <summary>
         /// Copies one delta frequency to all ten channels. This applies only when frequencies are
-        /// linked and the frame is neither Biphase nor Gooseout.
+        /// linked and the frame is not Transient.
         /// </summary>
         public void setFreqDelta(EditText entry, Spinner spinner)
         {
-            if (OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.IsLinkFrequency && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Biphase
-                && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Gooseout)
+            if (OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.IsLinkFrequency && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Transient
+                && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Transient)
             {
                 // The chained assignment gives every channel the same value, for example "50" with
                 // "Hz" gives 50 on all ten.
@@ -129,8 +129,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// </summary>
         public void setFreqFinal(EditText entry, Spinner spinner)
         {
-            if (OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.IsLinkFrequency && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Biphase
-                && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Gooseout)
+            if (OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.IsLinkFrequency && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Transient
+                && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Transient)
             {
                 OwnerController.TestNear.FrameList[CurrentFrameIndex].FragFinal.Va1FrequencyDoub =
                     OwnerController.TestNear.FrameList[CurrentFrameIndex].FragFinal.Va2FrequencyDoub =
@@ -156,8 +156,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// </summary>
         public void setFreqReset(EditText entry, Spinner spinner)
         {
-            if (OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.IsLinkFrequency && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Biphase
-                && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Gooseout)
+            if (OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.IsLinkFrequency && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Transient
+                && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Transient)
             {
                 OwnerController.TestNear.FrameList[CurrentFrameIndex].FragReset.Va1FrequencyDoub =
                     OwnerController.TestNear.FrameList[CurrentFrameIndex].FragReset.Va2FrequencyDoub =
@@ -181,8 +181,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// </summary>
         public void setFreqOffset(EditText entry, Spinner spinner)
         {
-            if (OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.IsLinkFrequency && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Biphase
-                && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Gooseout)
+            if (OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.IsLinkFrequency && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Transient
+                && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Transient)
             {
                 OwnerController.TestNear.FrameList[CurrentFrameIndex].FragOffset.Va1FrequencyDoub =
                     OwnerController.TestNear.FrameList[CurrentFrameIndex].FragOffset.Va2FrequencyDoub =

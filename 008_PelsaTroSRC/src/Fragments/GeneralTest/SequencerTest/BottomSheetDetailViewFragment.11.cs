@@ -36,19 +36,19 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // matched before any of its parts. If no box is checked, no branch runs and the stored
             // termination type stays as it was.
             if (chTimeOut.Checked && chBinaryTrigger.Checked && chSpaceKeyPress.Checked)
-                OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceBinaryTimeOut;
+                OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress_and_BinaryInput;
             else if (chTimeOut.Checked && chSpaceKeyPress.Checked)
-                OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceTimeout;
+                OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress;
             else if (chTimeOut.Checked && chBinaryTrigger.Checked)
-                OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryTimeout;
+                OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
             else if (chBinaryTrigger.Checked && chSpaceKeyPress.Checked)
-                OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceBinary;
+                OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKeyPress_and_BinaryInput;
             else if (chTimeOut.Checked)
-                OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.Timeout;
+                OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
             else if (chSpaceKeyPress.Checked)
-                OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.Space;
+                OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKeyPress;
             else if (chBinaryTrigger.Checked)
-                OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.Binary;
+                OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
         }
 
 
@@ -160,7 +160,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             { Type = ControllerChangeTypes.TransientChanged, Tag1 = this });
 
             ShowFileName();
-            SequencerTestActivity.signalViewFragment.startDrawSignal();
+            SequencerTestActivity.signalViewFragment.startDrawSignal(false);
             // The dialog is built again on each open, so closing it here drops this instance.
             popupComtradeImportToListDialog.Dismiss();
             popupComtradeImportToListDialog.Hide();
@@ -230,7 +230,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         {
             byte[] buffer = new byte[1024];
             int read;
-            while ((read = inputStream.Read(buffer)) > 0)
+            while ((read = inputStream.Read(buffer, 0, buffer.Length)) > 0)
             {
                 outStream.Write(buffer, 0, read);
             }
@@ -285,13 +285,13 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // NumberOfRampsExceeds gets its own message, which reports the fragment count
                 // against the 5000 maximum.
                 if (OwnerController.FinalTestInfo.FrameInfoList[CurrentFrameIndex].FrameError == -1 &&
-                    OwnerController.FinalTestInfo.FrameInfoList[CurrentFrameIndex].SignalError != SignalAnalogsError.NumberOfRampsExceeds)
+                    OwnerController.FinalTestInfo.FrameInfoList[CurrentFrameIndex].SignalError != SignalAnalogsError.Number_Of_StepRamp)
                 {
                     tvStepRampError.Text = "Number Of Step Ramps: " + OwnerController.TestNear.FrameList[CurrentFrameIndex].NumberOfSteps.ToString() +
                         "\nTotal Time: " + OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.TimeOut.ToString() + "\nNo Error In Step Ramp";
                     tvStepRampError.SetTextColor(Android.Graphics.Color.Black);
                 }
-                else if (OwnerController.FinalTestInfo.FrameInfoList[CurrentFrameIndex].SignalError == SignalAnalogsError.NumberOfRampsExceeds)
+                else if (OwnerController.FinalTestInfo.FrameInfoList[CurrentFrameIndex].SignalError == SignalAnalogsError.Number_Of_StepRamp)
                 {
                     tvStepRampError.Text = "Number Of Ramps: " + OwnerController.TestNear.FrameList[CurrentFrameIndex].NumberOfSteps.ToString() +
                                           "\nTotal Time: " + OwnerController.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.TimeOut.ToString() +
@@ -422,9 +422,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // The button's text holds the toggle state. The literal must match the text set below
             // exactly, or every click is read as FromDevice.
             var comp = (((Button)btnFillFromDevice).Text == "Fill Primary Secondary From Comtrade File" ?
-            ComtradeFillPrimarySecondary.FromComtradeFile : ComtradeFillPrimarySecondary.FromDevice);
+            ComtradeFillPrimarySecondary.FromFile : ComtradeFillPrimarySecondary.FromDevice);
             OwnerController.TestNear.FrameList[CurrentFrameIndex].OriginalComtrade.SetPrimarySecondary(comp);
-            btnFillFromDevice.Text = (comp == ComtradeFillPrimarySecondary.FromComtradeFile ?
+            btnFillFromDevice.Text = (comp == ComtradeFillPrimarySecondary.FromFile ?
                "Fill Primary Secondary From Device" : "Fill Primary Secondary From Comtrade File");
 
             // Changing the primary/secondary source changes the transient values, so the data is
@@ -603,12 +603,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             if (IsBinOut1Short)
             {
                 imgBinOut1.SetBackgroundResource(Resource.Drawable.contact_short);
-                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.Enabled;
+                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.ShortCircuit;
             }
             else
             {
                 imgBinOut1.SetBackgroundResource(Resource.Drawable.contact_open);
-                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.Disabled;
+                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.OpenCircuit;
             }
         }
 
@@ -622,12 +622,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             if (IsBinOut2Short)
             {
                 imgBinOut2.SetBackgroundResource(Resource.Drawable.contact_short);
-                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.Enabled;
+                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.ShortCircuit;
             }
             else
             {
                 imgBinOut2.SetBackgroundResource(Resource.Drawable.contact_open);
-                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.Disabled;
+                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.OpenCircuit;
             }
         }
 
@@ -638,12 +638,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             if (IsBinOut3Short)
             {
                 imgBinOut3.SetBackgroundResource(Resource.Drawable.contact_short);
-                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2].Status = BinaryOutputContactStatus.Enabled;
+                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2].Status = BinaryOutputContactStatus.ShortCircuit;
             }
             else
             {
                 imgBinOut3.SetBackgroundResource(Resource.Drawable.contact_open);
-                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2].Status = BinaryOutputContactStatus.Disabled;
+                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2].Status = BinaryOutputContactStatus.OpenCircuit;
             }
         }
 
@@ -653,12 +653,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             if (IsBinOut4Short)
             {
                 imgBinOut4.SetBackgroundResource(Resource.Drawable.contact_short);
-                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3].Status = BinaryOutputContactStatus.Enabled;
+                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3].Status = BinaryOutputContactStatus.ShortCircuit;
             }
             else
             {
                 imgBinOut4.SetBackgroundResource(Resource.Drawable.contact_open);
-                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3].Status = BinaryOutputContactStatus.Disabled;
+                OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3].Status = BinaryOutputContactStatus.OpenCircuit;
             }
         }
     }

@@ -46,12 +46,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // any view is changed.
             switch (OwnerController.TestNear.FrameList[CurrentFrameIndex].Type)
             {
-                case FrameType.CW:
+                case FrameType.Normal:
                     tvStart.Text = "Analog Output Channels";
                     tvStep.Text = "Step Value";
                     tvReset.Text = "Reset Value";
 
-                    // For a CW step, the continuous-frequency option follows the same rule as
+                    // For a Normal step, the continuous-frequency option follows the same rule as
                     // "start from this state" and is hidden on the first step.
                     chContiunuseFreq.Visibility = CurrentFrameIndex > 0 ? ViewStates.Visible : ViewStates.Gone;
                     crdContinuiousRampSetting.Visibility = ViewStates.Gone;
@@ -100,7 +100,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                     spTimeOutUnit.Enabled = false;
                     break;
 
-                case FrameType.StepFreeOrder:
+                case FrameType.Harmonic:
                     tvStart.Text = "Analog Output Channels";
                     // This step kind reuses the Step and Reset cards for its two harmonic
                     // sections, so their titles are replaced here. The other cases must set them
@@ -126,7 +126,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                     spTimeOutUnit.Enabled = true;
                     break;
 
-                case FrameType.StepTrasient:
+                case FrameType.Transient:
                     tvStart.Text = "Analog Output Channels";
                     tvStep.Text = "Step Value";
                     tvReset.Text = "Reset Value";
@@ -156,7 +156,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                     ShowFileName();
                     break;
 
-                case FrameType.Continuous_StepRamp:
+                case FrameType.ContinuousRamp:
                     tvStart.Text = "Start Value";
                     tvStep.Text = "Step Value";
                     tvReset.Text = "Reset Value";
@@ -184,7 +184,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
                 // Only the cards listed here are hidden. Start, Step, Final, Reset and the
                 // step-ramp settings keep their previous visibility.
-                case FrameType.StepSearch:
+                case FrameType.Quick:
                     tvStart.Text = "Analog Output Channels";
                     tvStep.Text = "Step Value";
                     tvReset.Text = "Reset Value";
@@ -224,37 +224,37 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // Target is None hides its six rows.
                 case AnalogVoltageOutputTypes.LowPowerDifferential:
                     // ChannelsForDTBL[0] controls the Va1 rows.
-                    lnVa1.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa1Step.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa1Final.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa1Reset.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa1Offset.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa1TransientTable.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1Step.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1Final.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1Reset.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1Offset.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1TransientTable.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
 
                     // ChannelsForDTBL[1] controls the Va2 rows.
-                    lnVa2.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa2Step.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa2Final.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa2Reset.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa2Offset.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa2TransientTable.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa2.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa2Step.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa2Final.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa2Reset.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa2Offset.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa2TransientTable.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
 
                     // ChannelsForDTBL[2] controls the Va3 rows, including lnVaBadFinal and
                     // lnVaBadOffset.
-                    lnVa3.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa3Step.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVaBadFinal.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa3Reset.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVaBadOffset.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa3TransientTable.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa3.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa3Step.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVaBadFinal.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa3Reset.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVaBadOffset.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa3TransientTable.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
 
                     // ChannelsForDTBL[3] controls the Vb1 rows.
-                    lnVb1.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVb1Step.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVb1Final.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVb1Reset.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVb1Offset.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVb1TransientTable.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVb1.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVb1Step.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVb1Final.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVb1Reset.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVb1Offset.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVb1TransientTable.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
                     break;
 
                 // These three output types share one rule. Only the first channel can appear, and
@@ -264,12 +264,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 case AnalogVoltageOutputTypes.PowerDifferential:
                 case AnalogVoltageOutputTypes.HighPowerDifferential:
                 case AnalogVoltageOutputTypes.BTL:
-                    lnVa1.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa1Step.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa1Final.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa1Reset.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa1Offset.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
-                    lnVa1TransientTable.Visibility = (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.None) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1Step.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1Final.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1Reset.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1Offset.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
+                    lnVa1TransientTable.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
 
                     // Va2, Va3 and Vb1 are hidden whatever their configured targets are.
                     lnVa2.Visibility = ViewStates.Gone;

@@ -36,53 +36,53 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 case AnalogCurrentOutputTypes.AnalogCurrent_4mA_20mA:
                     // ChannelsForDTBL indexes map to channels in a fixed order: 0 Ia1, 1 Ia2, 2
                     // Ia3, 3 Ib1, 4 Ib2, 5 Ib3. A channel is hidden only when its Target equals
-                    // AnalogOutputI.Off, and any other target shows it. All six rows of a channel
+                    // AnalogOutputI.Not_Used, and any other target shows it. All six rows of a channel
                     // test the same entry, so they are always shown or hidden together. Gone is
                     // used rather than Invisible, so a hidden row takes no space and the rows
                     // below it move up.
-                    lnIa1.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Step.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Final.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Reset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Offset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1TransientTable.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIa2.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Step.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Final.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Reset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Offset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2TransientTable.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIa3.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Step.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Final.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Reset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Offset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3TransientTable.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIb1.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb1Step.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb1Final.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb1Reset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb1Offset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb1TransientTable.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb1.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb1Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb1Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb1Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb1Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb1TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIb2.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb2Step.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb2Final.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb2Reset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb2Offset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb2TransientTable.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb2.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb2Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb2Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb2Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb2Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb2TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     // Index 5 is the highest index read anywhere in this method, so six entries
                     // cover every mode.
-                    lnIb3.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb3Step.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb3Final.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb3Reset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb3Offset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb3TransientTable.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb3.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb3Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb3Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb3Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb3Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb3TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
 
                     break;
@@ -91,26 +91,26 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // ChannelsForDTBL are read here.
                 case AnalogCurrentOutputTypes.AnalogCurrent_4mA_20mA_Single_Drive:
 
-                    lnIa1.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Step.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Final.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Reset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Offset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1TransientTable.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIa2.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Step.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Final.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Reset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Offset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2TransientTable.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIa3.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Step.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Final.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Reset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Offset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3TransientTable.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     // The Ib rows are hidden unconditionally. Entries 3 to 5 are not consulted, so
                     // a B channel with a target other than Off still disappears in this mode.
@@ -141,19 +141,19 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // target, the six Ia2 rows show and the other thirty views are gone.
                 case AnalogCurrentOutputTypes.AnalogCurrent_0mA_10mA:
 
-                    lnIa1.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Step.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Final.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Reset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Offset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1TransientTable.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIa2.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Step.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Final.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Reset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Offset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2TransientTable.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     // Ia3 is hidden here even when entry 2 is not Off. This mode differs from
                     // single drive exactly in this channel.
@@ -193,12 +193,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 case AnalogCurrentOutputTypes.AnalogCurrent_Osc:
                 case AnalogCurrentOutputTypes.AnalogCurrent_Buff:
 
-                    lnIa1.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Step.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Final.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Reset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Offset.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1TransientTable.Visibility = ((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Off ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     // From here on every row is hidden regardless of target, leaving at most the
                     // six Ia1 rows on screen.

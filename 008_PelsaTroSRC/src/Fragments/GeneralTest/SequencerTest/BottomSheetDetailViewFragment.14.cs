@@ -26,38 +26,38 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 		#region Methods
 		private void BinOutputHardware()
 		{
-			lnBinOut1.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[0].Target == BinaryOutputContactTargets.NONE ? ViewStates.Gone : ViewStates.Visible;
-			tvBinOut1.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[0].Target == BinaryOutputContactTargets.NONE ? ViewStates.Gone : ViewStates.Visible;
-			lnBinOut2.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[1].Target == BinaryOutputContactTargets.NONE ? ViewStates.Gone : ViewStates.Visible;
-			tvBinOut2.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[1].Target == BinaryOutputContactTargets.NONE ? ViewStates.Gone : ViewStates.Visible;
-			lnBinOut3.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[2].Target == BinaryOutputContactTargets.NONE ? ViewStates.Gone : ViewStates.Visible;
-			tvBinOut3.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[2].Target == BinaryOutputContactTargets.NONE ? ViewStates.Gone : ViewStates.Visible;
-			lnBinOut4.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[3].Target == BinaryOutputContactTargets.NONE ? ViewStates.Gone : ViewStates.Visible;
-			tvBinOut4.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[3].Target == BinaryOutputContactTargets.NONE ? ViewStates.Gone : ViewStates.Visible;
+			lnBinOut1.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[0].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			tvBinOut1.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[0].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBinOut2.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[1].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			tvBinOut2.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[1].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBinOut3.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[2].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			tvBinOut3.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[2].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBinOut4.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[3].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			tvBinOut4.Visibility = OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[3].Target == BinaryOutputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 		}
 		private void BinInputHardware()
 		{
-			lnBinInput1.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[0].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBinInput2.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[1].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBinInput3.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[2].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBinInput4.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[3].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBinInput5.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[4].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBinInput6.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[5].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBinInput7.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[6].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBinInput8.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[7].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBinInput9.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[8].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBinInput10.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[9].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
+			lnBinInput1.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[0].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBinInput2.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[1].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBinInput3.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[2].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBinInput4.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[3].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBinInput5.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[4].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBinInput6.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[5].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBinInput7.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[6].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBinInput8.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[7].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBinInput9.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[8].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBinInput10.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[9].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 		}
 		private void BinInputTrigger()
 		{
-			lnBin1Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[0].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBin2Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[1].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBin3Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[2].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBin4Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[3].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBin5Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[4].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBin6Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[5].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBin7Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[6].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
-			lnBin8Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[7].Target == BinaryInputContactTargets.NO_DEFINITION ? ViewStates.Gone : ViewStates.Visible;
+			lnBin1Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[0].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBin2Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[1].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBin3Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[2].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBin4Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[3].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBin5Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[4].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBin6Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[5].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBin7Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[6].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBin8Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[7].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 		}
 		private void SetOffsetText(object sender, OnSlideEventArgs args)
 		{

@@ -599,28 +599,28 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // Unlike the other spinners this handler has no spinnerTouched check, so it also runs
             // on the spinner's setup selection and changes the frame type then.
             checkIndexSpinner = 1;
-            // Positions 0 to 5 map to Steady, Ramp, Rotating, TransientRelay, Transient and
-            // Comparison; any other id leaves the frame type as it was, but the refresh below
+            // Positions 0 to 5 map to Normal, StepRamp, ContinuousRamp, Harmonic, Transient and
+            // Quick; any other id leaves the frame type as it was, but the refresh below
             // still runs.
             switch (spStateType.SelectedItemId)
             {
                 case 0:
-                    OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(QuareLia.FrameType.Steady);
+                    OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(QuareLia.FrameType.Normal);
                     break;
                 case 1:
-                    OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(QuareLia.FrameType.Ramp);
+                    OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(QuareLia.FrameType.StepRamp);
                     break;
                 case 2:
-                    OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(QuareLia.FrameType.Rotating);
+                    OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(QuareLia.FrameType.ContinuousRamp);
                     break;
                 case 3:
-                    OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(QuareLia.FrameType.TransientRelay);
+                    OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(QuareLia.FrameType.Harmonic);
                     break;
                 case 4:
                     OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(QuareLia.FrameType.Transient);
                     break;
                 case 5:
-                    OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(QuareLia.FrameType.Comparison);
+                    OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(QuareLia.FrameType.Quick);
                     break;
             }
             // The frame type must be changed before this so the output mode and the ramp and
@@ -650,10 +650,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// </summary>
         private void UpdateAnalogOutputMode()
         {
-            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].UpdateValue(null, false, QuareLia.TransducerMeterChangedRefrences.eValue);
+            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].UpdateValue(null, false, QuareLia.TransducerMeterChangedRefrences.GeneratorSetting_VI);
 
-            OwnerController.UpdateRampAssessment(QuareLia.StateOperations.StateTypeChange, CurrentFrameIndex);
-            OwnerController.UpdateTransientAssessment(QuareLia.StateOperations.StateTypeChange, CurrentFrameIndex);
+            OwnerController.UpdateRampAssessment(QuareLia.StateOperations.FrameType, CurrentFrameIndex);
+            OwnerController.UpdateTransientAssessment(QuareLia.StateOperations.FrameType, CurrentFrameIndex);
             OwnerController.UpdateGraphVisibility();
             OwnerController.CheckFrameTypeForSendChangeToMain(OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0], false, false);
         }

@@ -29,8 +29,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // is incremented, the state-type spinner is moved to the position for this frame type,
             // and the method returns before any value field is filled. Only a call made while
             // checkIndexSpinner equals 1 goes past this chain, and that call resets the counter to
-            // 0. The spinner positions used are Normal 0, ReturnToNominal 1, HighImpedance 2, OST
-            // 3, COMTRADE 4 and Ramp 5, so they must stay in step with the order of the spinner's
+            // 0. The spinner positions used are Normal 0, StepRamp 1, ContinuousRamp 2, Harmonic
+            // 3, Transient 4 and Quick 5, so they must stay in step with the order of the spinner's
             // entries.
             if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.Normal)
             {
@@ -46,7 +46,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 }
             }
 
-            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.ReturnToNominal)
+            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.StepRamp)
             {
 
                 if (checkIndexSpinner == 1)
@@ -61,7 +61,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 }
 
             }
-            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.HighImpedance)
+            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.ContinuousRamp)
             {
 
                 if (checkIndexSpinner == 1)
@@ -76,7 +76,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 }
 
             }
-            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.OST)
+            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.Harmonic)
             {
 
                 if (checkIndexSpinner == 1)
@@ -91,7 +91,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 }
 
             }
-            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.COMTRADE)
+            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.Transient)
             {
 
                 if (checkIndexSpinner == 1)
@@ -106,7 +106,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 }
 
             }
-            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.Ramp)
+            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.Quick)
             {
 
                 if (checkIndexSpinner == 1)
@@ -121,7 +121,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 }
 
             }
-            // PassFail and any other type not listed above never take an early return, so they
+            // Any other type not listed above never take an early return, so they
             // reach this point on the first call.
             edtStateName.Text = ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Header;
             // The main fragment fills amplitude, phase and frequency for all eight outputs for
@@ -167,9 +167,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             edtIb3Phase.Text = ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].FragMain.Ib3PhaseDoub.ToString();
             load(edtIb3Freq, spIb3FreqUnit, ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].FragMain.Ib3FrequencyDoub, "Hz");
 
-            // Offset values exist in the panel only for ReturnToNominal and HighImpedance. For
+            // Offset values exist in the panel only for StepRamp and ContinuousRamp. For
             // other types these fields keep whatever text they held before.
-            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.ReturnToNominal || ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.HighImpedance)
+            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.StepRamp || ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.ContinuousRamp)
             {
 
                 load(edtVa1AmpOffset, spVa1AmpOffsetUnit, ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].FragOffset.Va1AmplitudeDoub, "V");
@@ -215,11 +215,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
 
 
-            // Step values and the step time apply to ReturnToNominal, HighImpedance, PassFail and
-            // OST. Normal, Ramp and COMTRADE frames leave these fields untouched.
-            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.ReturnToNominal || ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.HighImpedance ||
-                ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.PassFail ||
-                ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.OST)
+            // Step values and the step time apply to StepRamp, ContinuousRamp, Quick and
+            // Harmonic. Normal and Transient frames leave these fields untouched.
+            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.StepRamp || ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.ContinuousRamp ||
+                ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.Quick ||
+                ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.Harmonic)
             {
                 load(edtVa1AmpStep, spVa1AmpStepUnit, ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].FragDelta.Va1AmplitudeDoub, "V");
                 edtVa1PhaseStep.Text = ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].FragDelta.Va1PhaseDoub.ToString();
@@ -270,8 +270,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
 
             // Final values are filled only for the two types that also have offsets.
-            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.ReturnToNominal ||
-                ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.HighImpedance)
+            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.StepRamp ||
+                ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.ContinuousRamp)
             {
                 load(edtVa1AmpFinal, spVa1AmpFinalUnit, ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].FragFinal.Va1AmplitudeDoub, "V");
                 edtVa1PhaseFinal.Text = ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].FragFinal.Va1PhaseDoub.ToString();
@@ -318,10 +318,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
             // Reset values use the same type set as the step values above, and the reset time
             // comes from the reset fragment's RampTime.
-            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.ReturnToNominal ||
-                ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.HighImpedance ||
-                ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.PassFail ||
-                ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.OST)
+            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.StepRamp ||
+                ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.ContinuousRamp ||
+                ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.Quick ||
+                ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.Harmonic)
             {
 
                 load(edtVa1AmpReset, spVa1AmpResetUnit, ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].FragReset.Va1AmplitudeDoub, "V");
@@ -371,7 +371,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // The first four binary output contacts are read by fixed index, so
             // BinaryOutputContacts must hold at least four entries. A Closed contact shows
             // led_gray1, and any other status shows led_gray0.
-            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0].Status == QuareLia.BinaryOutputContactStatus.Closed)
+            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0].Status == QuareLia.BinaryOutputContactStatus.ShortCircuit)
             {
                 imgBinOut1.SetBackgroundResource(Resource.Drawable.led_gray1);
             }
@@ -379,7 +379,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             {
                 imgBinOut1.SetBackgroundResource(Resource.Drawable.led_gray0);
             }
-            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1].Status == QuareLia.BinaryOutputContactStatus.Closed)
+            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1].Status == QuareLia.BinaryOutputContactStatus.ShortCircuit)
             {
                 imgBinOut2.SetBackgroundResource(Resource.Drawable.led_gray1);
             }
@@ -387,7 +387,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             {
                 imgBinOut2.SetBackgroundResource(Resource.Drawable.led_gray0);
             }
-            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2].Status == QuareLia.BinaryOutputContactStatus.Closed)
+            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2].Status == QuareLia.BinaryOutputContactStatus.ShortCircuit)
             {
                 imgBinOut3.SetBackgroundResource(Resource.Drawable.led_gray1);
             }
@@ -395,7 +395,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             {
                 imgBinOut3.SetBackgroundResource(Resource.Drawable.led_gray0);
             }
-            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3].Status == QuareLia.BinaryOutputContactStatus.Closed)
+            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3].Status == QuareLia.BinaryOutputContactStatus.ShortCircuit)
             {
                 imgBinOut4.SetBackgroundResource(Resource.Drawable.led_gray1);
             }
@@ -408,21 +408,21 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // binary trigger-logic card is visible only when the combination includes BIN. If the
             // type matches none of these branches, the checkboxes and the card keep their previous
             // state.
-            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == QuareLia.DataManager.Trigger.StateTerminationTypes.None)
+            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut)
             {
                 chTimeOut.Checked = true;
                 chSpaceKeyPress.Checked = false;
                 chBinaryTrigger.Checked = false;
                 crdTriggerLoggic.Visibility = ViewStates.Gone;
             }
-            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == QuareLia.DataManager.Trigger.StateTerminationTypes.SPACE)
+            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == QuareLia.DataManager.Trigger.StateTerminationTypes.SpaceKeyPress)
             {
                 chTimeOut.Checked = false;
                 chSpaceKeyPress.Checked = true;
                 chBinaryTrigger.Checked = false;
                 crdTriggerLoggic.Visibility = ViewStates.Gone;
             }
-            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == QuareLia.DataManager.Trigger.StateTerminationTypes.BIN)
+            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == QuareLia.DataManager.Trigger.StateTerminationTypes.BinaryInput)
             {
                 chTimeOut.Checked = false;
                 chSpaceKeyPress.Checked = false;
@@ -430,7 +430,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 crdTriggerLoggic.Visibility = ViewStates.Visible;
 
             }
-            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == QuareLia.DataManager.Trigger.StateTerminationTypes.TIME_SPACE)
+            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut_and_SpaceKeyPress)
             {
                 chTimeOut.Checked = true;
                 chSpaceKeyPress.Checked = true;
@@ -438,7 +438,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 crdTriggerLoggic.Visibility = ViewStates.Gone;
 
             }
-            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == QuareLia.DataManager.Trigger.StateTerminationTypes.TIME_BIN)
+            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut_and_BinaryInput)
             {
                 chTimeOut.Checked = true;
                 chSpaceKeyPress.Checked = false;
@@ -446,7 +446,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 crdTriggerLoggic.Visibility = ViewStates.Visible;
 
             }
-            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == QuareLia.DataManager.Trigger.StateTerminationTypes.SPACE_BIN)
+            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == QuareLia.DataManager.Trigger.StateTerminationTypes.SpaceKeyPress_and_BinaryInput)
             {
                 chTimeOut.Checked = false;
                 chSpaceKeyPress.Checked = true;
@@ -454,7 +454,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 crdTriggerLoggic.Visibility = ViewStates.Visible;
 
             }
-            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == QuareLia.DataManager.Trigger.StateTerminationTypes.ALL)
+            else if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType == QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut_and_SpaceKeyPress_and_BinaryInput)
             {
                 chTimeOut.Checked = true;
                 chSpaceKeyPress.Checked = true;
@@ -465,11 +465,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
             // AND and OR are checked separately. A logic value that is neither one leaves both
             // radio buttons as they were.
-            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.Logic == QuareLia.DataManager.Trigger.TriggerLogics.AND)
+            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.Logic == QuareLia.DataManager.Trigger.TriggerLogics.And)
             {
                 rbAnd.Checked = true;
             }
-            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.Logic == QuareLia.DataManager.Trigger.TriggerLogics.OR)
+            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.Logic == QuareLia.DataManager.Trigger.TriggerLogics.Or)
             {
                 rbOr.Checked = true;
             }
@@ -497,9 +497,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // The timeout and the total time are both filled from TriggerSetting.TimeOut.
             load(edtTimeOut, spTimeOutUnit, ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.TimeOut.Value, "s");
             load(edtTotalTime, spTotalTimeUnit, ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.TimeOut.Value, "s");
-            // COMTRADE channel settings are loaded only for COMTRADE frames, and they are read
+            // COMTRADE channel settings are loaded only for Transient frames, and they are read
             // from OriginalComtrade.
-            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.COMTRADE)
+            if (((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].Type == QuareLia.FrameType.Transient)
             {
                 load(edtOriginalSamplingRate, spOriginalSamplingRateUnit, ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].OriginalComtrade.SampleRate.Value, "Hz");
                 load(edtUsedSamplingRate, spUsedSamplingRateUnit, ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].OriginalComtrade.UsedSampleRate.Value, "Hz");

@@ -39,8 +39,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             vChannels.Add("");
             // Signals keep their order in the recording. With voltage channels X, Y and Z, the
             // list is ["", X, Y, Z], so Va1=X, Va2=Y, Va3=Z and Vb1 is blank.
-            vChannels.AddRange(((MasterController)this.OwnerController).TestNear.FrameList[this.CurrentFrameIndex].OriginalComtrade.AnalogSignals.Where<AnalogSignal>((System.Func<AnalogSignal, bool>)(signal => signal.Unit == FormatTypes.V)).Select<AnalogSignal, string>((System.Func<AnalogSignal, string>)(signal => signal.Channel)));
-            cChannels.AddRange(((MasterController)this.OwnerController).TestNear.FrameList[this.CurrentFrameIndex].OriginalComtrade.AnalogSignals.Where<AnalogSignal>((System.Func<AnalogSignal, bool>)(signal => signal.Unit == FormatTypes.A)).Select<AnalogSignal, string>((System.Func<AnalogSignal, string>)(signal => signal.Channel)));
+            vChannels.AddRange(((MasterController)this.OwnerController).TestNear.FrameList[this.CurrentFrameIndex].OriginalComtrade.AnalogSignals.Where<AnalogSignal>((System.Func<AnalogSignal, bool>)(signal => signal.Unit == FormatTypes.Voltage)).Select<AnalogSignal, string>((System.Func<AnalogSignal, string>)(signal => signal.Channel)));
+            cChannels.AddRange(((MasterController)this.OwnerController).TestNear.FrameList[this.CurrentFrameIndex].OriginalComtrade.AnalogSignals.Where<AnalogSignal>((System.Func<AnalogSignal, bool>)(signal => signal.Unit == FormatTypes.Current)).Select<AnalogSignal, string>((System.Func<AnalogSignal, string>)(signal => signal.Channel)));
             // All four voltage pickers share one adapter over vChannels. Changing that list after
             // this point affects every one of them.
             ArrayAdapter<string> vArrayAdapter = new ArrayAdapter<string>((Context)SequencerTestActivity.Instance, Android.Resource.Layout.SimpleSpinnerDropDownItem, (IList<string>)this.vChannels);
@@ -172,13 +172,13 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         {
             imgBinOut1.SetBackgroundResource(
                 ((MasterController)this.OwnerController).TestNear.FrameList[this.CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0]
-                    .Status == BinaryOutputContactStatus.Off
+                    .Status == BinaryOutputContactStatus.OpenCircuit
                     ? Resource.Drawable.single_grayOff
                     : Resource.Drawable.single_redOn);
 
             imgBinOut2.SetBackgroundResource(
                 ((MasterController)this.OwnerController).TestNear.FrameList[this.CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1]
-                    .Status == BinaryOutputContactStatus.Off
+                    .Status == BinaryOutputContactStatus.OpenCircuit
                     ? Resource.Drawable.single_grayOff
                     : Resource.Drawable.single_redOn);
 
@@ -187,14 +187,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
             imgBinOut3.SetBackgroundResource(
                 ((MasterController)this.OwnerController).TestNear.FrameList[this.CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2]
-                    .Status == BinaryOutputContactStatus.Off
+                    .Status == BinaryOutputContactStatus.OpenCircuit
                     ? Resource.Drawable.single_grayOff
                     : Resource.Drawable.single_redOn);
 
 
             imgBinOut4.SetBackgroundResource(
                 ((MasterController)this.OwnerController).TestNear.FrameList[this.CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3]
-                    .Status == BinaryOutputContactStatus.Off
+                    .Status == BinaryOutputContactStatus.OpenCircuit
                     ? Resource.Drawable.single_grayOff
                     : Resource.Drawable.single_redOn);
         }

@@ -29,7 +29,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 	{
 		public void SaveData()
 		{
-			((OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].FragMain.Va1AmplitudeDoub = changeToNumber(edtVa1Amp.Text, spVa1AmpUnit.SelectedItem.ToString()));
+			(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].FragMain.Va1AmplitudeDoub = changeToNumber(edtVa1Amp.Text, spVa1AmpUnit.SelectedItem.ToString());
 			(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].FragMain.Va1PhaseDoub = Convert.ToDouble(edtVa1Phase.Text);
 			(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].FragMain.Va1FrequencyDoub = changeToNumber(edtVa1Freq.Text, spVa1FreqUnit.SelectedItem.ToString());
 
@@ -73,9 +73,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 			(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].FragMain.Ib3PhaseDoub = Convert.ToDouble(edtIb3Phase.Text);
 			(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].FragMain.Ib3FrequencyDoub = changeToNumber(edtIb3Freq.Text, spIb3FreqUnit.SelectedItem.ToString());
 
-			// Offset values are written only for Ramp and Transient frames. For any other frame
+			// Offset values are written only for StepRamp and ContinuousRamp frames. For any other frame
 			// type, FragOffset keeps its previous contents and these controls are never read.
-			if ((OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Ramp || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Transient)
+			if ((OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.StepRamp || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.ContinuousRamp)
 			{
 				(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].FragOffset.Va1AmplitudeDoub = changeToNumber(edtVa1AmpOffset.Text, spVa1AmpOffsetUnit.SelectedItem.ToString());
 				(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].FragOffset.Va1PhaseDoub = Convert.ToDouble(edtVa1PhaseOffset.Text);
@@ -125,10 +125,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
 			}
 
-			// Delta values and the step time are written for Ramp, Transient, Step and State
-			// frames. Harmonics frames skip this block and keep their old FragDelta values,
+			// Delta values and the step time are written for StepRamp, ContinuousRamp, Harmonic and
+			// Quick frames. Transient frames skip this block and keep their old FragDelta values,
 			// including RampTime.
-			if ((OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Ramp || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Transient || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Step || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.State)
+			if ((OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.StepRamp || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.ContinuousRamp || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Harmonic || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Quick)
 			{
 
 				(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].FragDelta.Va1AmplitudeDoub = changeToNumber(edtVa1AmpStep.Text, spVa1AmpStepUnit.SelectedItem.ToString());
@@ -181,9 +181,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 			}
 
 
-			// Final values are written only for Ramp and Transient frames, the same types that
+			// Final values are written only for StepRamp and ContinuousRamp frames, the same types that
 			// take offsets. For other types, FragFinal keeps its previous contents.
-			if ((OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Ramp || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Transient)
+			if ((OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.StepRamp || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.ContinuousRamp)
 			{
 				(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].FragFinal.Va1AmplitudeDoub = changeToNumber(edtVa1AmpFinal.Text, spVa1AmpFinalUnit.SelectedItem.ToString());
 				(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].FragFinal.Va1PhaseDoub = Convert.ToDouble(edtVa1PhaseFinal.Text);
@@ -235,8 +235,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
 
 			// Reset values and the reset time cover the same four frame types as the delta block,
-			// so a Harmonics frame never has its FragReset overwritten here.
-			if ((OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Ramp || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Transient || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Step || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.State)
+			// so a Transient frame never has its FragReset overwritten here.
+			if ((OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.StepRamp || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.ContinuousRamp || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Harmonic || (OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Quick)
 			{
 				(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].FragReset.Va1AmplitudeDoub = changeToNumber(edtVa1AmpReset.Text, spVa1AmpResetUnit.SelectedItem.ToString());
 				(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].FragReset.Va1PhaseDoub = Convert.ToDouble(edtVa1PhaseReset.Text);
@@ -295,9 +295,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 			// twice in a row, so the value taken from the total-time field is the one that
 			// remains.
 			if (rbAnd.Checked)
-				(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.Logic = TriggerLogics.AND;
+				(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.Logic = TriggerLogics.And;
 			else if (rbOr.Checked)
-				(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.Logic = TriggerLogics.OR;
+				(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.Logic = TriggerLogics.Or;
 			(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.Conditions[0] = (TriggerConditions)(int)spBin1Trigger.SelectedItemId;
 			(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.Conditions[1] = (TriggerConditions)(int)spBin2Trigger.SelectedItemId;
 			(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].TriggerSetting.Conditions[2] = (TriggerConditions)(int)spBin3Trigger.SelectedItemId;
@@ -312,9 +312,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
 			(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].FragMain.IsLinkFrequency = chFreqLink.Checked;
 
-			// Only Ramp frames get their derived data recalculated. For the other types, the
+			// Only StepRamp frames get their derived data recalculated. For the other types, the
 			// stored fields are the whole result.
-			if ((OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Ramp)
+			if ((OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.StepRamp)
 			{
 				// This must run after all the blocks above, because the calculation reads the
 				// main, offset, delta, final and ramp-time values just written for this frame
@@ -326,14 +326,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 			}
 
 
-			// Harmonics frames write their sampling, frequency and time window settings into
+			// Transient frames write their sampling, frequency and time window settings into
 			// OriginalComtrade, then fill DTBLAnalogSignal rows 0 to 3 and 6 to 11; rows 4 and 5
 			// are not touched. Column 1 takes the channel name and column 7 the PS selection, both
 			// as strings. Columns 2 to 6 take scale, min, max, primary factor and secondary
 			// factor. Those cells must already hold Content objects, because the "as" cast yields
 			// null for anything else and the assignment then throws. The table needs at least
 			// twelve rows.
-			if ((OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Harmonics)
+			if ((OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Transient)
 			{
 				(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].OriginalComtrade.SampleRate.Value = changeToNumber(edtOriginalSamplingRate.Text, spOriginalSamplingRateUnit.SelectedItem.ToString());
 				(OwnerController as MasterController).TestNear.FrameList[CurrentFrameIndex].OriginalComtrade.UsedSampleRate.Value = changeToNumber(edtUsedSamplingRate.Text, spUsedSamplingRateUnit.SelectedItem.ToString());

@@ -11,8 +11,6 @@ using Android.Runtime;
 using PelsaTro.SRC.Fragments.GeneralTest;
 using QuareLia;
 using System.IO;
-using 
-PelsaTro.SRC.FilePickerDialog;
 using Android.App;
 
 namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest

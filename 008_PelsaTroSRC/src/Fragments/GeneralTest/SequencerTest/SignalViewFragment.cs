@@ -297,7 +297,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                                 // first clause is always false. Only the time check decides, and
                                 // samples later than TotalTimeResult + PrefTime are drawn as zero.
                                 if (OwnerController.HardwareData.ShowActualValue && !OwnerController.IsResultReady && !OwnerController.HaveError && !OwnerController.IsTestRunning || tsec <= OwnerController.TotalTimeResult + OwnerController.PrefTime)
-                                    signalResultVoltage0 = OwnerController.CalculatePointByTimeAnySignal(0, 0, -1, BothRMSINS.instantaneous, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                    signalResultVoltage0 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 0, -1, BothRMSINS.INS, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
                                 else
                                     signalResultVoltage0.Value = signalResultVoltage0.RMS = 0;
 
@@ -309,7 +309,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                             if (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Active)
                             {
                                 if (OwnerController.HardwareData.ShowActualValue && !OwnerController.IsResultReady && !OwnerController.HaveError && !OwnerController.IsTestRunning || tsec <= OwnerController.TotalTimeResult + OwnerController.PrefTime)
-                                    signalResultVoltage1 = OwnerController.CalculatePointByTimeAnySignal(0, 1, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                    signalResultVoltage1 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 1, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
                                 else
                                     signalResultVoltage1.Value = signalResultVoltage1.RMS = 0;
 
@@ -319,7 +319,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                             if (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Active)
                             {
                                 if (OwnerController.HardwareData.ShowActualValue && !OwnerController.IsResultReady && !OwnerController.HaveError && !OwnerController.IsTestRunning || tsec <= OwnerController.TotalTimeResult + OwnerController.PrefTime)
-                                    signalResultVoltage2 = OwnerController.CalculatePointByTimeAnySignal(0, 2, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                    signalResultVoltage2 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 2, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
                                 else
                                     signalResultVoltage2.Value = signalResultVoltage2.RMS = 0;
 
@@ -329,7 +329,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                             if (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Active)
                             {
                                 if (OwnerController.HardwareData.ShowActualValue && !OwnerController.IsResultReady && !OwnerController.HaveError && !OwnerController.IsTestRunning || tsec <= OwnerController.TotalTimeResult + OwnerController.PrefTime)
-                                    signalResultVoltage3 = OwnerController.CalculatePointByTimeAnySignal(0, 3, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                    signalResultVoltage3 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 3, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
                                 else
                                     signalResultVoltage3.Value = signalResultVoltage3.RMS = 0;
 
@@ -339,7 +339,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                             if (OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Active)
                             {
                                 if (OwnerController.HardwareData.ShowActualValue && !OwnerController.IsResultReady && !OwnerController.HaveError && !OwnerController.IsTestRunning || tsec <= OwnerController.TotalTimeResult + OwnerController.PrefTime)
-                                    signalResultCurrent0 = OwnerController.CalculatePointByTimeAnySignal(0, 6, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                    signalResultCurrent0 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 6, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
                                 else
                                     signalResultCurrent0.Value = signalResultCurrent0.RMS = 0;
 
@@ -349,7 +349,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                             if (OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Active)
                             {
                                 if (OwnerController.HardwareData.ShowActualValue && !OwnerController.IsResultReady && !OwnerController.HaveError && !OwnerController.IsTestRunning || tsec <= OwnerController.TotalTimeResult + OwnerController.PrefTime)
-                                    signalResultCurrent1 = OwnerController.CalculatePointByTimeAnySignal(0, 7, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                    signalResultCurrent1 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 7, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
                                 else
                                     signalResultCurrent1.Value = signalResultCurrent1.RMS = 0;
 
@@ -359,7 +359,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                             if (OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Active)
                             {
                                 if (OwnerController.HardwareData.ShowActualValue && !OwnerController.IsResultReady && !OwnerController.HaveError && !OwnerController.IsTestRunning || tsec <= OwnerController.TotalTimeResult + OwnerController.PrefTime)
-                                    signalResultCurrent2 = OwnerController.CalculatePointByTimeAnySignal(0, 8, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                    signalResultCurrent2 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 8, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
                                 else
                                     signalResultCurrent2.Value = signalResultCurrent2.RMS = 0;
 
@@ -369,7 +369,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                             if (OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Active)
                             {
                                 if (OwnerController.HardwareData.ShowActualValue && !OwnerController.IsResultReady && !OwnerController.HaveError && !OwnerController.IsTestRunning || tsec <= OwnerController.TotalTimeResult + OwnerController.PrefTime)
-                                    signalResultCurrent3 = OwnerController.CalculatePointByTimeAnySignal(0, 9, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                    signalResultCurrent3 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 9, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
                                 else
                                     signalResultCurrent3.Value = signalResultCurrent3.RMS = 0;
 
@@ -379,7 +379,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                             if (OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Active)
                             {
                                 if (OwnerController.HardwareData.ShowActualValue && !OwnerController.IsResultReady && !OwnerController.HaveError && !OwnerController.IsTestRunning || tsec <= OwnerController.TotalTimeResult + OwnerController.PrefTime)
-                                    signalResultCurrent4 = OwnerController.CalculatePointByTimeAnySignal(0, (int)SignalPPLVariables.In, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                    signalResultCurrent4 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, (int)SignalPPLVariables.In, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
                                 else
                                     signalResultCurrent4.Value = signalResultCurrent4.RMS = 0;
 
@@ -389,7 +389,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                             if (OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Active)
                             {
                                 if (OwnerController.HardwareData.ShowActualValue && !OwnerController.IsResultReady && !OwnerController.HaveError && !OwnerController.IsTestRunning || tsec <= OwnerController.TotalTimeResult + OwnerController.PrefTime)
-                                    signalResultCurrent5 = OwnerController.CalculatePointByTimeAnySignal(0, (int)SignalPPLVariables.Id, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                    signalResultCurrent5 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, (int)SignalPPLVariables.Id, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
                                 else
                                     signalResultCurrent5.Value = signalResultCurrent5.RMS = 0;
 
@@ -402,7 +402,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                             #region Test Is Not Running
                             if (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Active)
                             {
-                                signalResultVoltage0 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.A, 0, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                signalResultVoltage0 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 0, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
 
 
                                 dataPointVoltageList0.Add(new DataPoint((tsec - OwnerController.PrefTime), (float)Math.Round(OwnerController.IsRMS ? signalResultVoltage0.RMS : signalResultVoltage0.Value, 2)));
@@ -410,7 +410,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
                             if (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Active)
                             {
-                                signalResultVoltage1 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.A, 1, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                signalResultVoltage1 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 1, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
 
 
                                 dataPointVoltageList1.Add(new DataPoint((tsec - OwnerController.PrefTime), (float)(OwnerController.IsRMS ? signalResultVoltage1.RMS : signalResultVoltage1.Value)));
@@ -418,7 +418,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
                             if (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Active)
                             {
-                                signalResultVoltage2 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.A, 2, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                signalResultVoltage2 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 2, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
 
 
                                 dataPointVoltageList2.Add(new DataPoint((tsec - OwnerController.PrefTime), (float)(OwnerController.IsRMS ? signalResultVoltage2.RMS : signalResultVoltage2.Value)));
@@ -426,7 +426,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
                             if (OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Active)
                             {
-                                signalResultVoltage3 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.A, 3, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                signalResultVoltage3 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 3, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
 
 
                                 dataPointVoltageList3.Add(new DataPoint((tsec - OwnerController.PrefTime), (float)(OwnerController.IsRMS ? signalResultVoltage3.RMS : signalResultVoltage3.Value)));
@@ -434,7 +434,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
                             if (OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Active)
                             {
-                                signalResultCurrent0 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.A, 6, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                signalResultCurrent0 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 6, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
 
 
                                 dataPointCurrentList0.Add(new DataPoint((tsec - OwnerController.PrefTime), (float)(OwnerController.IsRMS ? signalResultCurrent0.RMS : signalResultCurrent0.Value)));
@@ -442,7 +442,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
                             if (OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Active)
                             {
-                                signalResultCurrent1 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.A, 7, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                signalResultCurrent1 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 7, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
 
 
                                 dataPointCurrentList1.Add(new DataPoint((tsec - OwnerController.PrefTime), (float)(OwnerController.IsRMS ? signalResultCurrent1.RMS : signalResultCurrent1.Value)));
@@ -450,7 +450,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
                             if (OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Active)
                             {
-                                signalResultCurrent2 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.A, 8, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                signalResultCurrent2 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 8, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
 
 
                                 dataPointCurrentList2.Add(new DataPoint((tsec - OwnerController.PrefTime), (float)(OwnerController.IsRMS ? signalResultCurrent2.RMS : signalResultCurrent2.Value)));
@@ -458,7 +458,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
                             if (OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Active)
                             {
-                                signalResultCurrent3 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.A, 9, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                signalResultCurrent3 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 9, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
 
 
                                 dataPointCurrentList3.Add(new DataPoint((tsec - OwnerController.PrefTime), (float)(OwnerController.IsRMS ? signalResultCurrent3.RMS : signalResultCurrent3.Value)));
@@ -466,7 +466,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
                             if (OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Active)
                             {
-                                signalResultCurrent4 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.A, 10, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                signalResultCurrent4 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 10, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
 
 
                                 dataPointCurrentList4.Add(new DataPoint((tsec - OwnerController.PrefTime), (float)(OwnerController.IsRMS ? signalResultCurrent4.RMS : signalResultCurrent4.Value)));
@@ -474,7 +474,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
                             if (OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Active)
                             {
-                                signalResultCurrent5 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.A, 11, -1, BothRMSINS.both, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
+                                signalResultCurrent5 = OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 11, -1, BothRMSINS.all, OwnerController.IsRMS, tsec + OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (OwnerController.NumberOfPointInGraph - 1));
 
 
                                 dataPointCurrentList5.Add(new DataPoint((tsec - OwnerController.PrefTime), (float)(OwnerController.IsRMS ? signalResultCurrent5.RMS : signalResultCurrent5.Value)));
@@ -689,8 +689,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // Hidden slots take no lane.
             for (int i = Constants.BinaryOutputCount + Constants.BinaryInputCount - 1; i >= 0; i--)
             {
-                if (i < Constants.BinaryOutputCount && OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[i].Target != BinaryOutputContactTargets.NoTarget ||
-                    (i >= Constants.BinaryOutputCount && OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i - 4].Target != BinaryInputContactTargets.NoTarget && OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i - 4].ShowResult && !OwnerController.StateTypeIsCurrentState))
+                if (i < Constants.BinaryOutputCount && OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[i].Target != BinaryOutputContactTargets.Not_Used ||
+                    (i >= Constants.BinaryOutputCount && OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i - 4].Target != BinaryInputContactTargets.Not_Used && OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i - 4].ShowResult && !OwnerController.StateTypeIsCurrentState))
                 {
                     countersignalDigital++;
                     if (i < Constants.BinaryOutputCount)
@@ -709,7 +709,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                             {
                                 currentTimeTotal += OwnerController.TestNear.TimeArray[j];
 
-                                if (TestInfo.FrameInfoList[j].FrameType != FrameType.customMapping || string.IsNullOrEmpty(
+                                if (TestInfo.FrameInfoList[j].FrameType != FrameType.Transient || string.IsNullOrEmpty(
                                      OwnerController.TestNear.FrameList[j].OriginalComtrade.BinOutConfig.BinaryOutputContacts[i].Transient))//pri prechodovom jave nebudem zobrazovat skratovanie binarnych vystupov
                                 {
                                     // Bit i of the frame's BinOutShortCircuitContacts mask gives
@@ -881,7 +881,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             {
                 for (int i = Constants.BinaryOutputCount - 1; i >= 0; i--)
                 {
-                    if (OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[i].Target != BinaryOutputContactTargets.NoTarget)
+                    if (OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[i].Target != BinaryOutputContactTargets.Not_Used)
                     {
                         for (int j = 0; j < OwnerController.TestNear.FrameList.Count; j++)
                         {

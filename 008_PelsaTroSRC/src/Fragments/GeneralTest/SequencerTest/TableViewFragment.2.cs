@@ -36,7 +36,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// </summary>
         private void ConstructorInit()
         {
-            OwnerController.Type = ControllerRoomTypes.Technician;
+            OwnerController.Type = ControllerRoomTypes.Sequencer;
             int count = OwnerController.FinalTestInfo.FrameInfoList.Count;
 
             // Drops every frame info except the first. Index 1 is removed count - 1 times, so with
@@ -54,12 +54,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             SplashActivity.OwnerController.TestNear.ClearFrames();
 
             // The new state gets no parent frame and one base fragment. Its type is set to
-            // Constant to match position 0 of the state-type picker.
+            // Normal to match position 0 of the state-type picker.
             QuareLia.DataManager._Frame State = new QuareLia.DataManager._Frame("State 1", OwnerController.XRioData,
                     OwnerController.HardwareData, OwnerController.GlobalSetting, null);
             State.AddFrag(new QuareLia.DataManager._BaseFrag(OwnerController.XRioData,
             OwnerController.HardwareData, OwnerController.GlobalSetting, false));
-            State.ChangeType(FrameType.Constant);
+            State.ChangeType(FrameType.Normal);
 
             SplashActivity.OwnerController.TestNear.AddFrame(State);
             // Every later access below reads frame CurrentFrameIndex and fragment 0, so this index
@@ -290,12 +290,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 long id = spStateType.SelectedItemId;
                 switch (id)
                 {
-                    case 0: SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Constant); break;
-                    case 1: SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Incremental); break;
-                    case 2: SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Toggle); break;
-                    case 3: SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.RampWithPrePostSteady); break;
-                    case 4: SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Pulse); break;
-                    case 5: SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Fuzz); break;
+                    case 0: SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Normal); break;
+                    case 1: SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.StepRamp); break;
+                    case 2: SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.ContinuousRamp); break;
+                    case 3: SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Harmonic); break;
+                    case 4: SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Transient); break;
+                    case 5: SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Quick); break;
                     default:
                         break;
                 }

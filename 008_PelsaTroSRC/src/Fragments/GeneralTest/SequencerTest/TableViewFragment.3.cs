@@ -25,28 +25,28 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             {
                 UpdateView();
             }
-            // The spinner positions must keep this order: 0 Fault, 1 PreFault, 2 Chatter, 3
-            // Stepper, 4 General, 5 Manual. The switch below maps the same positions back, so
+            // The spinner positions must keep this order: 0 Normal, 1 StepRamp, 2 ContinuousRamp, 3
+            // Harmonic, 4 Transient, 5 Quick. The switch below maps the same positions back, so
             // reordering the spinner items means changing both switches. A type with no case
             // leaves the spinner where it was.
             switch (OwnerController.TestNear.FrameList[CurrentFrameIndex].Type)
             {
-                case FrameType.Fault:
+                case FrameType.Normal:
                     spStateType.SetSelection(0);
                     break;
-                case FrameType.PreFault:
+                case FrameType.StepRamp:
                     spStateType.SetSelection(1);
                     break;
-                case FrameType.Chatter:
+                case FrameType.ContinuousRamp:
                     spStateType.SetSelection(2);
                     break;
-                case FrameType.Stepper:
+                case FrameType.Harmonic:
                     spStateType.SetSelection(3);
                     break;
-                case FrameType.General:
+                case FrameType.Transient:
                     spStateType.SetSelection(4);
                     break;
-                case FrameType.Manual:
+                case FrameType.Quick:
                     spStateType.SetSelection(5);
                     break;
             }
@@ -57,22 +57,22 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             switch (spStateType.SelectedItemId)
             {
                 case 0:
-                    SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Fault);
+                    SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Normal);
                     break;
                 case 1:
-                    SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.PreFault);
+                    SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.StepRamp);
                     break;
                 case 2:
-                    SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Chatter);
+                    SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.ContinuousRamp);
                     break;
                 case 3:
-                    SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Stepper);
+                    SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Harmonic);
                     break;
                 case 4:
-                    SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.General);
+                    SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Transient);
                     break;
                 case 5:
-                    SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Manual);
+                    SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Quick);
                     break;
             }
             UpdateAnalogOutputMode();
@@ -130,7 +130,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // The four binary output contacts are read from indexes 0–3, so BinaryOutputContacts
             // must hold at least four. Only Permanent shows the yellow clip, and any other status
             // shows black.
-            if (SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0].Status == BinaryOutputContactStatus.Permanent)
+            if (SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0].Status == BinaryOutputContactStatus.ShortCircuit)
             {
                 imgBinOut1.SetBackgroundResource(Resource.Drawable.ic_clip_sign_yello_32_px);
             }
@@ -138,7 +138,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             {
                 imgBinOut1.SetBackgroundResource(Resource.Drawable.ic_clip_sign_black_32_px);
             }
-            if (SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1].Status == BinaryOutputContactStatus.Permanent)
+            if (SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1].Status == BinaryOutputContactStatus.ShortCircuit)
             {
                 imgBinOut2.SetBackgroundResource(Resource.Drawable.ic_clip_sign_yello_32_px);
             }
@@ -146,7 +146,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             {
                 imgBinOut2.SetBackgroundResource(Resource.Drawable.ic_clip_sign_black_32_px);
             }
-            if (SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2].Status == BinaryOutputContactStatus.Permanent)
+            if (SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2].Status == BinaryOutputContactStatus.ShortCircuit)
             {
                 imgBinOut3.SetBackgroundResource(Resource.Drawable.ic_clip_sign_yello_32_px);
             }
@@ -154,7 +154,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             {
                 imgBinOut3.SetBackgroundResource(Resource.Drawable.ic_clip_sign_black_32_px);
             }
-            if (SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3].Status == BinaryOutputContactStatus.Permanent)
+            if (SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3].Status == BinaryOutputContactStatus.ShortCircuit)
             {
                 imgBinOut4.SetBackgroundResource(Resource.Drawable.ic_clip_sign_yello_32_px);
             }
@@ -183,12 +183,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             tvBinInput9.Text = string.IsNullOrEmpty(str[9]) ? "" : str[9].Substring(0);
             tvBinInput10.Text = string.IsNullOrEmpty(str[8]) ? "" : str[8].Substring(0);
 
-            // Only General steps show the recorded-waveform scale factors. Each one is column 2 of
+            // Only Transient steps show the recorded-waveform scale factors. Each one is column 2 of
             // a DTBLAnalogSignal row. Voltages use rows 0–3 and currents use rows 6–11, so rows 4
             // and 5 are not shown. The table needs at least 12 rows, and each cell must hold an
             // QuareLia.Arithmetic.Content. A cell of any other type makes the "as" cast yield
             // null, and reading .Value then throws.
-            if (OwnerController.TestNear.FrameList[CurrentFrameIndex].Type == FrameType.General)
+            if (OwnerController.TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Transient)
             {
                 edtVa1Scale.Text = (OwnerController.TestNear.FrameList[CurrentFrameIndex].OriginalComtrade.DTBLAnalogSignal.Rows[0][2] as QuareLia.Arithmetic.Content).Value.ToString();
                 edtVa2Scale.Text = (OwnerController.TestNear.FrameList[CurrentFrameIndex].OriginalComtrade.DTBLAnalogSignal.Rows[1][2] as QuareLia.Arithmetic.Content).Value.ToString();

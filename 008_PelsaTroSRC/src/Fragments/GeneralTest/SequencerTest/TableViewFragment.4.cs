@@ -122,10 +122,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             vChannels.Add("");
 
             vChannels.AddRange((from signal in OwnerController.TestNear.FrameList[CurrentFrameIndex].OriginalComtrade.AnalogSignals
-                           where signal.Unit == FormatTypes.VOLT select signal.Channel));
+                           where signal.Unit == FormatTypes.Voltage select signal.Channel));
 
             cChannels.AddRange((from signal in OwnerController.TestNear.FrameList[CurrentFrameIndex].OriginalComtrade.AnalogSignals
-                              where signal.Unit == FormatTypes.AMPER
+                              where signal.Unit == FormatTypes.Current
                               select signal.Channel));
 
 
@@ -273,7 +273,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             hideKeyboardChangeState();
             // After removal the state data is recalculated before listeners hear STATE_DELETED,
             // then this view reloads.
-            SplashActivity.OwnerController.RemoveState(SelectModeOfStates.AllData);
+            SplashActivity.OwnerController.RemoveState(SelectModeOfStates.ByCurrentFrameIndex);
             CalculateTimeArrayAndValidationSignalViewData();
             SplashActivity.OwnerController.OnControllerChanged(new OnControllerChangeEventArgs { Type = ControllerChangeTypes.STATE_DELETED });
             LoadData();
@@ -381,7 +381,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // TryParse overwrites state with 0 on failure, so the initial value is never used;
                 // isNumber decides what happens next.
                 bool isNumber = int.TryParse(textBox[0].Trim(), out state);
-                state = state.GetInBoundValue(0, OwnerController.FrameCount);
+                state = Mathematics.GetInBoundValue(state, 0, OwnerController.FrameCount);
                 // A typed number is 1-based and clamped to 0..FrameCount before the minus one, so
                 // 0 gives index -1; text that is not a number leaves the current state unchanged
                 // and fires no EXACT event.

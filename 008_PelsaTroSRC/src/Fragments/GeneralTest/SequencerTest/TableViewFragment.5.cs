@@ -37,7 +37,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// </summary>
         public void UpdateStateNavigator()
         {
-            if (((RoomController)SplashActivity.OwnerController).Type == ControllerRoomTypes.SequencerMode)
+            if (((RoomController)SplashActivity.OwnerController).Type == ControllerRoomTypes.Sequencer)
             {
                 AMProSequencerController c = (AMProSequencerController)(SplashActivity.OwnerController);
                 
@@ -247,25 +247,25 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // The cast to int is an index into FrameList, so CurrentFrameIndex must lie between 0
             // and FrameCount - 1 when this runs.
             if ((IsTimeOut) && (IsHand) && (IsBinaryTrigger))
-                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOutOrHandOrBinaryTrigger;
+                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress_and_BinaryInput;
 
             else if ((IsTimeOut) && (IsHand) && (IsBinaryTrigger == false))
-                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOutOrHand;
+                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress;
 
             else if ((IsTimeOut) && (IsHand == false) && (IsBinaryTrigger))
-                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOutOrBinaryTrigger;
+                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
 
             else if ((IsTimeOut == false) && (IsHand) && (IsBinaryTrigger))
-                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.HandOrBinaryTrigger;
+                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKeyPress_and_BinaryInput;
 
             else if ((IsTimeOut) && (IsHand == false) && (IsBinaryTrigger == false))
                 OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
 
             else if ((IsTimeOut == false) && (IsHand) && (IsBinaryTrigger == false))
-                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.Hand;
+                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKeyPress;
 
             else if ((IsTimeOut == false) && (IsHand == false) && (IsBinaryTrigger))
-                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryTrigger;
+                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
         }
 
 
@@ -323,9 +323,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             imgBinOut1.SetBackgroundResource((IsBinOut1Short == true) ? Resource.Drawable.BinaryOn : Resource.Drawable.BinaryOff);
 
             if (IsBinOut1Short == true)
-                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.Short;
+                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.ShortCircuit;
             else
-                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.Open;
+                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.OpenCircuit;
 
 
             // The state type is updated first, then listeners are told a binary output changed so
@@ -348,9 +348,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             imgBinOut2.SetBackgroundResource(IsBinOut2Short == true ? Resource.Drawable.BinaryOn : Resource.Drawable.BinaryOff);
 
             if (IsBinOut2Short == true)
-                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.Short;
+                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.ShortCircuit;
             else
-                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.Open;
+                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.OpenCircuit;
 
 
             SplashActivity.OwnerController.ChangeStateType();
@@ -370,9 +370,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             imgBinOut3.SetBackgroundResource(IsBinOut3Short == true ? Resource.Drawable.BinaryOn : Resource.Drawable.BinaryOff);
 
             if (IsBinOut3Short == true)
-                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2].Status = BinaryOutputContactStatus.Short;
+                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2].Status = BinaryOutputContactStatus.ShortCircuit;
             else
-                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2].Status = BinaryOutputContactStatus.Open;
+                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2].Status = BinaryOutputContactStatus.OpenCircuit;
 
 
             SplashActivity.OwnerController.ChangeStateType();
@@ -392,9 +392,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             imgBinOut4.SetBackgroundResource(IsBinOut4Short == true ? Resource.Drawable.BinaryOn : Resource.Drawable.BinaryOff);
 
             if (IsBinOut4Short == true)
-                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3].Status = BinaryOutputContactStatus.Short;
+                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3].Status = BinaryOutputContactStatus.ShortCircuit;
             else
-                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3].Status = BinaryOutputContactStatus.Open;
+                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3].Status = BinaryOutputContactStatus.OpenCircuit;
 
 
             SplashActivity.OwnerController.ChangeStateType();
@@ -415,7 +415,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
             // Switches the view to the current state only; the blink timers are reset so they
             // restart for this view.
-            OwnerController.stateType = StateType.Current;    
+            OwnerController.stateType = StateType.CurrentState;    
 
             ((RoomController)OwnerControllerMaster).BilbilakTimeOrange = 0;
             ((RoomController)OwnerControllerMaster).BilbilakTimeGreen = 0;
@@ -454,7 +454,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
             // Switches to all states; the time range is left as is and only validation and
             // visibility are refreshed.
-            OwnerController.stateType = StateType.All;
+            OwnerController.stateType = StateType.AllState;
 
             ((RoomController)OwnerControllerMaster).ValidationSignalViewData();
             OwnerControllerMaster.UpdateGraphVisibility();

@@ -187,9 +187,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             spIb1FreqUnit.Enabled = true;
             spIb2FreqUnit.Enabled = true;
             spIb3FreqUnit.Enabled = true;
-            // Ramp and Trip steps always end by timeout (UpdateView forces it on), so the timeout
+            // StepRamp and ContinuousRamp steps always end by timeout (UpdateView forces it on), so the timeout
             // value and its unit stay locked for them.
-            if (SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Ramp|| SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].Type == FrameType.Trip)
+            if (SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].Type == FrameType.StepRamp|| SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].Type == FrameType.ContinuousRamp)
             {
                 edtTimeOut.Enabled = false;
                 spTimeOutUnit.Enabled = false;
@@ -448,8 +448,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // and the change sent to the main screen all use the new values. Keep this order.
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].UpdateValue();
 
-            OwnerController.UpdateRampAssessment(StateOperations.UpdateMaxMinValue, CurrentFrameIndex);//update ramp assessment
-            OwnerController.UpdateTransientAssessment(StateOperations.UpdateMaxMinValue, CurrentFrameIndex);//update transient assessment
+            OwnerController.UpdateRampAssessment(StateOperations.FrameEdited, CurrentFrameIndex);//update ramp assessment
+            OwnerController.UpdateTransientAssessment(StateOperations.FrameEdited, CurrentFrameIndex);//update transient assessment
             OwnerController.UpdateGraphVisibility();
             OwnerController.CheckFrameTypeForSendChangeToMain(OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0]);
         }
@@ -467,32 +467,32 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                     IsHand = false;
                     IsBinaryTrigger = false;
                     break;
-                case StateTerminationTypes.Hand:
+                case StateTerminationTypes.SpaceKeyPress:
                     IsTimeOut = false;
                     IsHand = true;
                     IsBinaryTrigger = false;
                     break;
-                case StateTerminationTypes.Binary:
+                case StateTerminationTypes.BinaryInput:
                     IsTimeOut = false;
                     IsHand = false;
                     IsBinaryTrigger = true;
                     break;
-                case StateTerminationTypes.TimeOutHand:
+                case StateTerminationTypes.TimeOut_and_SpaceKeyPress:
                     IsTimeOut = true;
                     IsHand = true;
                     IsBinaryTrigger = false;
                     break;
-                case StateTerminationTypes.TimeOutBinary:
+                case StateTerminationTypes.TimeOut_and_BinaryInput:
                     IsTimeOut = true;
                     IsHand = false;
                     IsBinaryTrigger = true;
                     break;
-                case StateTerminationTypes.HandBinary:
+                case StateTerminationTypes.SpaceKeyPress_and_BinaryInput:
                     IsTimeOut = false;
                     IsHand = true;
                     IsBinaryTrigger = true;
                     break;
-                case StateTerminationTypes.TimeOutHandBinary:
+                case StateTerminationTypes.TimeOut_and_SpaceKeyPress_and_BinaryInput:
                     IsTimeOut = true;
                     IsHand = true;
                     IsBinaryTrigger = true;
@@ -517,14 +517,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             imgBinaryTrigger.SetBackgroundResource(IsBinaryTrigger ? Resource.Drawable.BinaryEable : Resource.Drawable.BinaryDisable);
             imgBinaryTrigger.SetBackgroundColor(IsBinaryTrigger ? Color.Green : Color.White);
 
-            // AnalogOutput, SineSweep and Run steps use the standard table with an editable
-            // timeout. Transient steps use the transient table, and Ramp and Trip steps use the
+            // Normal, Harmonic and Quick steps use the standard table with an editable
+            // timeout. Transient steps use the transient table, and StepRamp and ContinuousRamp steps use the
             // standard table.
             switch (SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].Type)
             {
-                case FrameType.AnalogOutput:
-                case FrameType.SineSweep:
-                case FrameType.Run:
+                case FrameType.Normal:
+                case FrameType.Harmonic:
+                case FrameType.Quick:
                     crdAnalogOutputTable.Visibility = ViewStates.Visible;
                     crdTransientTable.Visibility = ViewStates.Gone;
                     edtTimeOut.Enabled = true;
@@ -538,7 +538,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                     edtTimeOut.Enabled = false;
                     edtTimeOut.SetTextColor(Color.Gray);
                     spTimeOutUnit.Enabled = false;
-                    // Transient, Ramp and Trip steps always include timeout. The row and its
+                    // Transient, StepRamp and ContinuousRamp steps always include timeout. The row and its
                     // button are forced on and then locked.
                     IsTimeOut = true;
                     imgTimeOutTrigger.Enabled = false;
@@ -549,8 +549,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                     // included.
                     SetStateTerminationType();
                     break;
-                case FrameType.Ramp:
-                case FrameType.Trip:
+                case FrameType.StepRamp:
+                case FrameType.ContinuousRamp:
                     crdAnalogOutputTable.Visibility = ViewStates.Visible;
                     crdTransientTable.Visibility = ViewStates.Gone;
                     edtTimeOut.Enabled = false;

@@ -61,16 +61,16 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// </summary>
         private void BinInputHardware()
         {
-            lnBinInput1.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[0].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput2.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[1].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput3.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[2].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput4.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[3].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput5.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[4].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput6.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[5].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput7.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[6].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput8.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[7].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput9.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[8].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
-            lnBinInput10.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[9].Target == BinaryInputContactTargets.None ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput1.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[0].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput2.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[1].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput3.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[2].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput4.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[3].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput5.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[4].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput6.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[5].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput7.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[6].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput8.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[7].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput9.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[8].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+            lnBinInput10.Visibility = SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[9].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
         }
 
         /// <summary>
@@ -305,22 +305,22 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 switch (selectedId)
                 {
                     case 0:
-                        OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.LogicState);
+                        OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Normal);
                         break;
                     case 1:
-                        OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.LogicTime);
+                        OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.StepRamp);
                         break;
                     case 2:
-                        OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Ramp);
+                        OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.ContinuousRamp);
                         break;
                     case 3:
-                        OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.TimeState);
+                        OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Harmonic);
                         break;
                     case 4:
-                        OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.TimeTime);
+                        OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Transient);
                         break;
                     case 5:
-                        OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.ArbOmicron);
+                        OwnerController.TestNear.FrameList[CurrentFrameIndex].ChangeType(FrameType.Quick);
                         break;
                     default:
                         break;

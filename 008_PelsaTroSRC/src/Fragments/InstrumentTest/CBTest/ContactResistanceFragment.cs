@@ -384,16 +384,16 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 				rbCB_contactRes_l3.Checked = true;
 			}
 
-			if (SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == CBResistanceVMM.Vdc10)
+			if (SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == CBResistanceVMM.Bin10_200mV)
 			{
 				rbCB_contactRes_bin10.Checked = true;
 			}
-			else if (SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == CBResistanceVMM.Vdc1)
+			else if (SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == CBResistanceVMM.Bin1_4V)
 			{
 				rbCB_contactRes_bin11.Checked = true;
 			}
 
-			else if (SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == CBResistanceVMM.Vdc0_1)
+			else if (SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == CBResistanceVMM.Bin1_30V)
 			{
 				rbCB_contactRes_bin12.Checked = true;
 			}
@@ -503,19 +503,19 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 				// ReportHeader, so the order of the calls below sets the numbering.
 				PdfPage lastAddedPage = doc.Pages.Add();
 
-				firstTitle.Text = ReportHeader(LevelIncludeNumber.Level1) + " Test Result";
+				firstTitle.Text = ReportHeader(LevelIncludeNumber.H1) + " Test Result";
 				firstTitle.Font = firstFontTitle;
 				firstPageLastLayoutResult = firstTitle.Draw(lastAddedPage, PointF.Empty);
 
 
-				firstTitle.Text = ReportHeader(LevelIncludeNumber.Level2) + " CB Contact Resistance";
+				firstTitle.Text = ReportHeader(LevelIncludeNumber.H2) + " CB Contact Resistance";
 				firstTitle.Font = resultFontTitle;
 				// Each element is placed 10 points below the bottom of the one drawn before it, on
 				// the same page the layout result reports.
 				firstPageLastLayoutResult = firstTitle.Draw(firstPageLastLayoutResult.Page, new PointF(firstPageLastLayoutResult.Bounds.X, firstPageLastLayoutResult.Bounds.Bottom + 10));
 
 				// Test Setting
-				firstTitle.Text = ReportHeader(LevelIncludeNumber.Level3) + " Test Setting:";
+				firstTitle.Text = ReportHeader(LevelIncludeNumber.H3) + " Test Setting:";
 				firstTitle.Font = assessmentFontTitle;
 				firstPageLastLayoutResult = firstTitle.Draw(firstPageLastLayoutResult.Page, new PointF(firstPageLastLayoutResult.Bounds.X, firstPageLastLayoutResult.Bounds.Bottom + 10));
 
@@ -552,7 +552,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 				secondPageLastLayoutResult = firstPageTestSettingDataGrid.Draw(firstPageLastLayoutResult.Page, new Syncfusion.Drawing.PointF(firstPageLastLayoutResult.Bounds.X, firstPageLastLayoutResult.Bounds.Bottom + 10));
 
 				//Wiring
-				firstTitle.Text = ReportHeader(LevelIncludeNumber.Level3) + " Wiring:";
+				firstTitle.Text = ReportHeader(LevelIncludeNumber.H3) + " Wiring:";
 
 				firstTitle.Font = assessmentFontTitle;
 				// These fixed vertical gaps leave room for the grids, which are tracked through a
@@ -595,7 +595,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 				secondPageLastLayoutResult = firstPageSignalViewDataGrid.Draw(secondPageLastLayoutResult.Page, new Syncfusion.Drawing.PointF(secondPageLastLayoutResult.Bounds.X, secondPageLastLayoutResult.Bounds.Bottom + 70));
 
 				//Assessment
-				firstTitle.Text = ReportHeader(LevelIncludeNumber.Level3) + " Assessment:";
+				firstTitle.Text = ReportHeader(LevelIncludeNumber.H3) + " Assessment:";
 				firstTitle.Font = assessmentFontTitle;
 				firstPageLastLayoutResult = firstTitle.Draw(firstPageLastLayoutResult.Page, new PointF(firstPageLastLayoutResult.Bounds.X, firstPageLastLayoutResult.Bounds.Bottom + 230));
 
@@ -691,7 +691,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 				// Page size is set after the graph page is added.
 				doc.PageSettings.Size = PdfPageSize.A4;
 
-				firstTitle.Text = ReportHeader(LevelIncludeNumber.Level3) + " Signal View";
+				firstTitle.Text = ReportHeader(LevelIncludeNumber.H3) + " Signal View";
 				firstTitle.Font = firstFontTitle;
 
 				firstPageLastLayoutResult = firstTitle.Draw(newPdfPage, PointF.Empty);
@@ -788,13 +788,13 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 			// Level3 gives "1-1-1)", then "1-1-2)". Any other level returns null.
 			switch (level)
 			{
-				case LevelIncludeNumber.Level1:
+				case LevelIncludeNumber.H1:
 					counterReport1++;
 					return counterReport1.ToString() + ")";
-				case LevelIncludeNumber.Level2:
+				case LevelIncludeNumber.H2:
 					counterReport2++;
 					return counterReport1.ToString() + "-" + counterReport2.ToString() + ")";
-				case LevelIncludeNumber.Level3:
+				case LevelIncludeNumber.H3:
 					counterReport3++;
 					return counterReport1.ToString() + "-" + counterReport2.ToString() + "-" + counterReport3.ToString() + ")";
 				default:
@@ -1104,7 +1104,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 			bool isChecked = rb.Checked;
 			if (isChecked)
 			{
-				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode = CBResistanceVMM.Vdc1;
+				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode = CBResistanceVMM.Bin1_4V;
 				rbCB_contactRes_bin12.Checked = false;
 				rbCB_contactRes_bin10.Checked = false;
 				Change_pic_ContactRes();
@@ -1117,7 +1117,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 			bool isChecked = rb.Checked;
 			if (isChecked)
 			{
-				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode = CBResistanceVMM.Vdc0_1;
+				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode = CBResistanceVMM.Bin1_30V;
 				rbCB_contactRes_bin11.Checked = false;
 				rbCB_contactRes_bin10.Checked = false;
 				Change_pic_ContactRes();
@@ -1129,7 +1129,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 			bool isChecked = rb.Checked;
 			if (isChecked)
 			{
-				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode = CBResistanceVMM.Vdc10;
+				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode = CBResistanceVMM.Bin10_200mV;
 				rbCB_contactRes_bin11.Checked = false;
 				rbCB_contactRes_bin12.Checked = false;
 				Change_pic_ContactRes();
@@ -1256,7 +1256,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
 		void SaveChangesOfCBTest()
         {
-			SplashActivity.OwnerController.TestTemplate.TemplateType = TestTemplateTypes.CBtest;
+			SplashActivity.OwnerController.TestTemplate.TemplateType = TestTemplateTypes.CBTest;
 
 			SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.Rmeas = Convert.ToDouble(edtCB_contactRes_rMeas.Text) / DetectUnit(edtCB_contactRes_rMeas_unit.Text);
 			SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.CR_VDC = Convert.ToDouble(edtCB_contactRes_vDc.Text) / DetectUnit(edtCB_contactRes_vDc_unit.Text);
@@ -1353,7 +1353,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 				QuareLia.DataManager.CBTest.CB_ContactResistance_Result r;
 				if (rbCB_contactRes_l1.Checked)
                 {
-					r = SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.dt_CB_ContactResistance.Rows[0][colCBContactResistance.AssessmentValue.ToString()] as QuareLia.DataManager.CBTest.CB_ContactResistance_Result;
+					r = SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.dt_CB_ContactResistance.Rows[0][colCBContactResistance.colObject.ToString()] as QuareLia.DataManager.CBTest.CB_ContactResistance_Result;
                     ResultDataDictionary["Phase1"][1] = ConvertNumberToUnit(r.VDC.Value) + "V";
                     ResultDataDictionary["Phase1"][0] = (r.VDC.Value * DetectUnit(ResultDataDictionary["Phase1"][1])).ToString("F3");
 
@@ -1367,7 +1367,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                 }
                 else if (rbCB_contactRes_l2.Checked)
                 {
-					r = SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.dt_CB_ContactResistance.Rows[1][colCBContactResistance.AssessmentValue.ToString()] as QuareLia.DataManager.CBTest.CB_ContactResistance_Result;
+					r = SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.dt_CB_ContactResistance.Rows[1][colCBContactResistance.colObject.ToString()] as QuareLia.DataManager.CBTest.CB_ContactResistance_Result;
                     ResultDataDictionary["Phase2"][1] = ConvertNumberToUnit(r.VDC.Value) + "V";
                     ResultDataDictionary["Phase2"][0] = (r.VDC.Value * DetectUnit(ResultDataDictionary["Phase2"][1])).ToString("F3");
 
@@ -1382,7 +1382,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                 }
                 else if (rbCB_contactRes_l3.Checked)
                 {
-					r = SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.dt_CB_ContactResistance.Rows[2][colCBContactResistance.AssessmentValue.ToString()] as QuareLia.DataManager.CBTest.CB_ContactResistance_Result;
+					r = SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.dt_CB_ContactResistance.Rows[2][colCBContactResistance.colObject.ToString()] as QuareLia.DataManager.CBTest.CB_ContactResistance_Result;
                     ResultDataDictionary["Phase3"][1] = ConvertNumberToUnit(r.VDC.Value) + "V";
                     ResultDataDictionary["Phase3"][0] = (r.VDC.Value * DetectUnit(ResultDataDictionary["Phase3"][1])).ToString("F3");
 

@@ -328,7 +328,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             // after the insert.
             btnInitTest.Click += new EventHandler((sender, args) =>
             {
-                SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType = CBTestTypes.MinimumVoltage;
+                SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType = CBTestTypes.MinVoltageCB;
                 SaveChangesOfCBTest();
                 SplashActivity.OwnerController.InsertCBTest();
                 SplashActivity.OwnerController.OnControllerChanged(new LorroVan.General.OnControllerChangeEventArgs { Type = LorroVan.General.ControllerChangeTypes.TestCBChanged });
@@ -431,15 +431,15 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                 PdfPage page = doc.Pages.Add();
 
                 //Draw title
-                element.Text = ReportHeader(LevelIncludeNumber.Level0) + " Test Result";
+                element.Text = ReportHeader(LevelIncludeNumber.H1) + " Test Result";
                 element.Font = headingFont;
                 result = element.Draw(page, PointF.Empty);
 
-                element.Text = ReportHeader(LevelIncludeNumber.Level1) + " CB Minimum voltage to operate CB";
+                element.Text = ReportHeader(LevelIncludeNumber.H2) + " CB Minimum voltage to operate CB";
                 element.Font = underHeadingFont;
                 result = element.Draw(result.Page, new PointF(result.Bounds.X, result.Bounds.Bottom + 10));
 
-                element.Text = ReportHeader(LevelIncludeNumber.Level2) + " Test Setting:";
+                element.Text = ReportHeader(LevelIncludeNumber.H3) + " Test Setting:";
                 element.Font = subheadingFont;
 
                 result = element.Draw(result.Page, new PointF(result.Bounds.X, result.Bounds.Bottom + 10));
@@ -543,7 +543,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
 
                 //Draw Result
-                element.Text = ReportHeader(LevelIncludeNumber.Level2) + " Assessment:";
+                element.Text = ReportHeader(LevelIncludeNumber.H3) + " Assessment:";
                 element.Font = subheadingFont;
 
                 // This heading is placed relative to the "Test Setting" heading, not to the grid
@@ -602,7 +602,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
                 gridResult = grid.Draw(gridResult.Page, new PointF(gridResult.Bounds.X, gridResult.Bounds.Bottom + 50));
 
-                element.Text = ReportHeader(LevelIncludeNumber.Level2) + " Wiring:";
+                element.Text = ReportHeader(LevelIncludeNumber.H3) + " Wiring:";
                 element.Font = subheadingFont;
 
                 // This is again measured from the Test Setting heading. 700 points is meant to
@@ -635,7 +635,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                 // Page size is set after both pages already exist.
                 doc.PageSettings.Size = PdfPageSize.A4;
 
-                element.Text = ReportHeader(LevelIncludeNumber.Level2) + " Signal View";
+                element.Text = ReportHeader(LevelIncludeNumber.H3) + " Signal View";
                 element.Font = headingFont;
                 result = element.Draw(page2, new PointF(0, 0));
 
@@ -752,13 +752,13 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         {
             switch (level)
             {
-                case LevelIncludeNumber.Level0:
+                case LevelIncludeNumber.H1:
                     counterReport1 += 1;
                     return counterReport1.ToString() + ")";
-                case LevelIncludeNumber.Level1:
+                case LevelIncludeNumber.H2:
                     counterReport2 += 1;
                     return counterReport1.ToString() + "-" + counterReport2.ToString() + ")";
-                case LevelIncludeNumber.Level2:
+                case LevelIncludeNumber.H3:
                     counterReport3 += 1;
                     return counterReport1.ToString() + "-" + counterReport2.ToString() + "-" + counterReport3.ToString() + ")";
             }
@@ -1038,15 +1038,15 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
             SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.StateType_Vnom = changeToNumber(edtManualVoltage.Text, spManualVoltageUnit.SelectedItem.ToString());
             if (rbPulseRamping.Checked)
-                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.StateType = CB_MinVoltage_StateType.PulseRamping;
+                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.StateType = CB_MinVoltage_StateType.PulseRamp;
             else if (rbManual.Checked)
-                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.StateType = CB_MinVoltage_StateType.Manual;
+                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.StateType = CB_MinVoltage_StateType.Normal;
 
 
             if (rbContact.Checked)
-                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.CBTrigger = CB_MinVoltage_Trigger.CBIdication;
+                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.CBTrigger = CB_MinVoltage_Trigger.Conntact;
             else if (rbCoilCurrent.Checked)
-                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.CBTrigger = CB_MinVoltage_Trigger.CoilCurrent;
+                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.CBTrigger = CB_MinVoltage_Trigger.Current;
 
             SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.CBTriggerLogic = (CB_MinVoltage_Triggerlogic)spContactPole.SelectedItemId;
             SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.MinCoilCurrent = changeToNumber(edtMinCoilCurrent.Text, spMinCoilCurrentUnit.SelectedItem.ToString());
@@ -1125,18 +1125,18 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             // visibility state.
             rbPulseRamping.Checked = false;
             rbManual.Checked = false;
-            if (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.StateType == CB_MinVoltage_StateType.PulseRamping)
+            if (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.StateType == CB_MinVoltage_StateType.PulseRamp)
                 rbPulseRamping.Checked = true;
-            if (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.StateType == CB_MinVoltage_StateType.Manual)
+            if (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.StateType == CB_MinVoltage_StateType.Normal)
                 rbManual.Checked = true;
             pulsramping_checked();
             manual_checked();
 
             rbContact.Checked = false;
             rbCoilCurrent.Checked = false;
-            if (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.CBTrigger == CB_MinVoltage_Trigger.CBIdication)
+            if (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.CBTrigger == CB_MinVoltage_Trigger.Conntact)
                 rbContact.Checked = true;
-            if (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.CBTrigger == CB_MinVoltage_Trigger.CoilCurrent)
+            if (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.CBTrigger == CB_MinVoltage_Trigger.Current)
                 rbCoilCurrent.Checked = true;
             contact_Checked();
             coilCurrent_Checked();
@@ -1455,7 +1455,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         {
             pulsramping_checked();
             if (rbPulseRamping.Checked)
-                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.StateType = CB_MinVoltage_StateType.PulseRamping;
+                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.StateType = CB_MinVoltage_StateType.PulseRamp;
 
             Change_pic_MinVoltage();
         }
@@ -1506,7 +1506,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         {
             manual_checked();
             if (rbManual.Checked)
-                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.StateType = CB_MinVoltage_StateType.Manual;
+                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.StateType = CB_MinVoltage_StateType.Normal;
 
             Change_pic_MinVoltage();
         }
@@ -1543,7 +1543,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         {
             contact_Checked();
             if (rbContact.Checked)
-                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.CBTrigger = CB_MinVoltage_Trigger.CBIdication;
+                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.CBTrigger = CB_MinVoltage_Trigger.Conntact;
 
             Change_pic_MinVoltage();
         }
@@ -1572,7 +1572,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         {
             coilCurrent_Checked();
             if (rbCoilCurrent.Checked)
-                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.CBTrigger = CB_MinVoltage_Trigger.CoilCurrent;
+                SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.CBTrigger = CB_MinVoltage_Trigger.Current;
 
             Change_pic_MinVoltage();
         }
@@ -1972,7 +1972,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// </summary>
         public void ShowResultAfterEndTestInterface()
         {
-            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.MinimumVoltage)
+            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.MinVoltageCB)
             {
                 if (edtMinVoltageActResultUnit.Text != ConvertNumberToUnit(SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.VoltageAct) + "V")
                 {
@@ -2030,7 +2030,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// </summary>
         public void EnableAll()
         {
-            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.MinimumVoltage)
+            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.MinVoltageCB)
             {
                 if (!edtShortCircuitVoltage.Enabled)
                     edtShortCircuitVoltage.Enabled = true;
@@ -2076,7 +2076,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// </summary>
         public void DisableAll()
         {
-            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.MinimumVoltage)
+            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.MinVoltageCB)
             {
                 if (edtShortCircuitVoltage.Enabled)
                     edtShortCircuitVoltage.Enabled = false;

@@ -14,7 +14,7 @@ using QuareLia.DataManager;
 using Com.Jjoe64.Graphview;
 using Com.Jjoe64.Graphview.Helper;
 using Com.Jjoe64.Graphview.Series;
-using Com.Jjoe64.Graphview.Viewport;
+using static Com.Jjoe64.Graphview.Viewport;
 using PelsaTro.SRC.Activities.InstrumentTest.CBTest;
 using PelsaTro.SRC.Activities.Splash;
 using Xamarin.Forms;
@@ -312,7 +312,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                         // of the curve is still built.
                         try
                         {
-                            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.PPL_Sensitivity)
+                            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.ContactResistance)
                             {
                                 if (cBTestActivityData.contactResistanceFragmentRbBin == "10")
                                 {
@@ -328,7 +328,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                                             (tRealTime <= (SplashActivity.OwnerController as MasterController).TotalTimeResult + (SplashActivity.OwnerController as MasterController).PrefTime))
                                         {
                                             signalResultVoltage = (SplashActivity.OwnerController as MasterController).CalculatePointByTimeAnySignal
-                                        (SignalViewCalculateType.Single, -1, 9, BothRMSINS.Both, (SplashActivity.OwnerController as MasterController).IsRMS,
+                                        (SignalViewCalculateType.Digital, -1, 9, BothRMSINS.all, (SplashActivity.OwnerController as MasterController).IsRMS,
                                             tRealTime + (SplashActivity.OwnerController as MasterController).StartTimeForCurrentState, 
                                                 ((TmaxAll - TminAll) / ((SplashActivity.OwnerController as MasterController).NumberOfPointInGraph - 1)));
                                         }
@@ -352,7 +352,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                                             (tRealTime <= (SplashActivity.OwnerController as MasterController).TotalTimeResult + (SplashActivity.OwnerController as MasterController).PrefTime))
                                         {
                                             signalResultVoltage = (SplashActivity.OwnerController as MasterController).CalculatePointByTimeAnySignal
-                                        (SignalViewCalculateType.Single, -1, 0, BothRMSINS.Both, (SplashActivity.OwnerController as MasterController).IsRMS,
+                                        (SignalViewCalculateType.Digital, -1, 0, BothRMSINS.all, (SplashActivity.OwnerController as MasterController).IsRMS,
                                             tRealTime + (SplashActivity.OwnerController as MasterController).StartTimeForCurrentState, 
                                                 ((TmaxAll - TminAll) / ((SplashActivity.OwnerController as MasterController).NumberOfPointInGraph - 1)));
                                         }
@@ -375,7 +375,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                                             (tRealTime <= (SplashActivity.OwnerController as MasterController).TotalTimeResult + (SplashActivity.OwnerController as MasterController).PrefTime))
                                     {
                                         signalResultCurrent = (SplashActivity.OwnerController as MasterController).CalculatePointByTimeAnySignal
-                                    (SignalViewCalculateType.None, 6, -1, BothRMSINS.None, (SplashActivity.OwnerController as MasterController).IsRMS,
+                                    (SignalViewCalculateType.Analog, 6, -1, BothRMSINS.none, (SplashActivity.OwnerController as MasterController).IsRMS,
                                         tRealTime + (SplashActivity.OwnerController as MasterController).StartTimeForCurrentState, 
                                             ((TmaxAll - TminAll) / ((SplashActivity.OwnerController as MasterController).NumberOfPointInGraph - 1)));
                                     }
@@ -414,7 +414,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                                         (tRealTime <= (SplashActivity.OwnerController as MasterController).TotalTimeResult + (SplashActivity.OwnerController as MasterController).PrefTime))
                                     {
                                         signalResultVoltage = (SplashActivity.OwnerController as MasterController).CalculatePointByTimeAnySignal
-                                    (SignalViewCalculateType.None, 0, -1, BothRMSINS.None, (SplashActivity.OwnerController as MasterController).IsRMS,
+                                    (SignalViewCalculateType.Analog, 0, -1, BothRMSINS.none, (SplashActivity.OwnerController as MasterController).IsRMS,
                                         tRealTime + (SplashActivity.OwnerController as MasterController).StartTimeForCurrentState,
                                             ((TmaxAll - TminAll) / ((SplashActivity.OwnerController as MasterController).NumberOfPointInGraph - 1)));
                                     }
@@ -435,7 +435,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                                         (tRealTime <= (SplashActivity.OwnerController as MasterController).TotalTimeResult + (SplashActivity.OwnerController as MasterController).PrefTime))
                                     {
                                         signalResultCurrent = (SplashActivity.OwnerController as MasterController).CalculatePointByTimeAnySignal
-                                    (SignalViewCalculateType.None, 12, -1, BothRMSINS.None, (SplashActivity.OwnerController as MasterController).IsRMS,
+                                    (SignalViewCalculateType.Analog, 12, -1, BothRMSINS.none, (SplashActivity.OwnerController as MasterController).IsRMS,
                                         tRealTime + (SplashActivity.OwnerController as MasterController).StartTimeForCurrentState, 
                                             ((TmaxAll - TminAll) / ((SplashActivity.OwnerController as MasterController).NumberOfPointInGraph - 1)));
                                     }
@@ -551,11 +551,11 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             {
                 if ((n < Constants.BinaryOutputCount &&
                       (SplashActivity.OwnerController as MasterController).HardwareData.BinaryOutputConfig.ContactDataList[n].Target !=
-                      BinaryOutputContactTargets.NotAssigned) ||
+                      BinaryOutputContactTargets.Not_Used) ||
                      (n >= Constants.BinaryOutputCount &&
                       (SplashActivity.OwnerController as MasterController).HardwareData.BinaryInputConfig.ContactDataList[
                           n - Constants.BinaryOutputCount].Target !=
-                      BinaryInputContactTargets.NotAssigned &&
+                      BinaryInputContactTargets.Not_Used &&
                       (SplashActivity.OwnerController as MasterController).HardwareData.BinaryInputConfig.ContactDataList[
                           n - Constants.BinaryOutputCount].ShowResult == true &&
                       StateTypeIsCurrentState == false))
@@ -580,7 +580,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                                 // A frame that uses external COMTRADE data and has a transient for
                                 // this output is left out of the drawing. Its duration still moves
                                 // time forward.
-                                if (!(TestInfo.FrameInfoList[frameIndex].FrameType == FrameType.ExternalComtrade &&
+                                if (!(TestInfo.FrameInfoList[frameIndex].FrameType == FrameType.Transient &&
                                     !string.IsNullOrEmpty((SplashActivity.OwnerController as MasterController).TestNear.FrameList[frameIndex].
                                     OriginalComtrade.BinOutConfig.BinaryOutputContacts[n].Transient)))
                                 {
@@ -820,7 +820,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                 for (int binaryOutputIdx = Constants.BinaryOutputCount - 1; binaryOutputIdx >= 0; binaryOutputIdx--)
                 {
                     if ((SplashActivity.OwnerController as MasterController).HardwareData.BinaryOutputConfig.ContactDataList[binaryOutputIdx].Target !=
-                        BinaryOutputContactTargets.NotAssigned)
+                        BinaryOutputContactTargets.Not_Used)
                     {
                         for (int frameIndex = 0; frameIndex < (SplashActivity.OwnerController as MasterController).TestNear.FrameList.Count; frameIndex++)
                         {
@@ -902,7 +902,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
             // The number of label rows must match SetMaxY so that each channel row lines up with
             // its label.
-            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.Verify_Contact)
+            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.MinVoltageCB)
             {
                 if (SplashActivity.OwnerController.TestTemplate.CBtest.
                     MinimumVoltage.DCG_Check == true)

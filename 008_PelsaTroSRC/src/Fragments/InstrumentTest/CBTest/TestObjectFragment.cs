@@ -162,9 +162,9 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             // Disposes the Content from any earlier view creation before replacing it, so creating
             // the view again does not keep the old one.
             if (CBTimingCorentDiffTime != null) CBTimingCorentDiffTime.Dispose();
-            CBTimingCorentDiffTime = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.TimeSignal, null, TypeOfTextNumbers.Numbers, 0, 1e+16, -1e+16, true, "na", "na", "", false);
+            CBTimingCorentDiffTime = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Time, null, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true, "na", "na", "", false);
             // Setup the appropriate test type to allow the test controller to determine the correct functionality
-            SplashActivity.OwnerController.TestType = SequencerTestTypes.CBClosingTest;
+            SplashActivity.OwnerController.TestType = SequencerTestTypes.CB;
 
             adapterTimeArray = ArrayAdapter<string>.CreateFromResource(MainActivity.Instance, Resource.Array.CB_TimeArray, Android.Resource.Layout.SimpleSpinnerItem);
             adapterTimeArray.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerItem);
@@ -902,7 +902,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// </summary>
         public void SaveChangesOfCBTest()
         {
-            SplashActivity.OwnerController.TestTemplate.TemplateType = QuareLia.TestTemplateTypes.CBtest;
+            SplashActivity.OwnerController.TestTemplate.TemplateType = QuareLia.TestTemplateTypes.CBTest;
             SplashActivity.OwnerController.TestTemplate.CBtest.TestObject.SerialNumber = edtSerialNumber.Text;
             SplashActivity.OwnerController.TestTemplate.CBtest.TestObject.Type = edtType.Text;
             SplashActivity.OwnerController.TestTemplate.CBtest.TestObject.Station = edtStation.Text;

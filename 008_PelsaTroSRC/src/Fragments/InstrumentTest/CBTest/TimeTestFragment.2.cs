@@ -185,7 +185,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             {
                 // This overwrites whatever test type was chosen before. The Init button always
                 // saves and draws as CB_C_O, whatever the timing-test spinner shows.
-                SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType = CBTestTypes.CB_C_O;
+                SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType = CBTestTypes.TimeTest;
                 SaveChangesOfCBTest();
 
                 // The insert follows the save so it stores the values just copied from the form,

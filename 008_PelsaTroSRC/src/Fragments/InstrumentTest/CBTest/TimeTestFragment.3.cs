@@ -91,16 +91,16 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             // This first page carries the headings, the settings table, the images, and the
             // results. The signal charts go on a second page, added near the end.
             PdfPage page = doc.Pages.Add();
-            element.Text = ReportHeader(LevelIncludeNumber.Instrument) + " Test Result";
+            element.Text = ReportHeader(LevelIncludeNumber.H1) + " Test Result";
             element.Font = font1;
             // Each element.Draw returns a layout result. The next item is placed 10 points below
             // result.Bounds.Bottom, so the headings form a chain; changing one of them moves
             // everything that follows.
             result = element.Draw(page, PointF1.Empty);
-            element.Text = ReportHeader(LevelIncludeNumber.Levxel1) + " CB Timming Test";
+            element.Text = ReportHeader(LevelIncludeNumber.H2) + " CB Timming Test";
             element.Font = font2;
             result = element.Draw(result.Page, new PointF1(result.Bounds.X, result.Bounds.Bottom + 10));
-            element.Text = ReportHeader(LevelIncludeNumber.Levxel2) + " Test Setting:";
+            element.Text = ReportHeader(LevelIncludeNumber.H3) + " Test Setting:";
             element.Font = font3;
             result = element.Draw(result.Page, new PointF1(result.Bounds.X, result.Bounds.Bottom + 10));
             grid.Style.Font = theStyle;
@@ -399,7 +399,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             // This is drawn 20 points below the settings table and without a layout format.
             layoutResults = grid.Draw(layoutResults.Page, new PointF1(layoutResults.Bounds.X, layoutResults.Bounds.Bottom + 20));
 
-            element.Text = ReportHeader(LevelIncludeNumber.Levxel2) + " Assessment:";
+            element.Text = ReportHeader(LevelIncludeNumber.H3) + " Assessment:";
             element.Font = font3;
             // The Assessment heading is placed from result, which still holds the Level2 settings
             // heading, not from the end of the image grid. The 460-point offset is a hand-picked
@@ -879,7 +879,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             PdfPage page1 = doc.Pages.Add();
             doc.PageSettings.Size = PdfPageSize.A4;
             PdfGraphics g = page1.Graphics;
-            element.Text = ReportHeader(LevelIncludeNumber.Levxel2) + " Signal View";
+            element.Text = ReportHeader(LevelIncludeNumber.H3) + " Signal View";
             element.Font = font1;
             result = element.Draw(page1, PointF1.Empty);
             // firstCheck, secondCheck, thirdCheck, moveHeight, sumCheck and moveY are fields. They

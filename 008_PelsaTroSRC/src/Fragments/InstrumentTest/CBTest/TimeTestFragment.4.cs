@@ -111,7 +111,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             double stateTime;
             switch (SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.Situation)
             {
-                case CBTimingSituation.O:
+                case CBTimingSituation.Open:
                     // For O the state time is pre + open + post, for example 100 + 50 + 100 = 250.
                     // The sum is assigned to the model and the local at once, so the field shows
                     // the stored value.
@@ -128,7 +128,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                         Alerter.Create(CBTestActivity.Instance).SetTitle("Error").SetText("The Value must be within the range from '1 ms to 5000 ms").SetBackgroundColorRes(Resource.Color.MyDarkRed).Show();
                     }
                     break;
-                case CBTimingSituation.C:
+                case CBTimingSituation.Close:
                     stateTime = SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.StateTime = SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.CB_C_PreTime +
                                                                                                         SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.CB_C_CloseTime +
                                                                                                         SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.CB_C_PostTime;
@@ -140,7 +140,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                         Alerter.Create(CBTestActivity.Instance).SetTitle("Error").SetText("The Value must be within the range from '1 ms to 5000 ms'.").SetBackgroundColorRes(Resource.Color.MyDarkRed).Show();
                     }
                     break;
-                case CBTimingSituation.OC:
+                case CBTimingSituation.Open_Close:
                     // For OC the middle span is the larger of OpenTime and CloseTime + DeadTime,
                     // so overlapping commands are never counted twice. With pre 100, close 50,
                     // dead 30, open 100 and post 100: 50 + 30 = 80 <= 100, so 100 + 100 + 100 =
@@ -152,7 +152,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                                                                                                         SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.CB_OC_PostTime;
                     edtStateTimeTimingTest.Text = stateTime.ToString();
                     break;
-                case CBTimingSituation.CO:
+                case CBTimingSituation.Close_Open:
                     // CO mirrors OC with the roles swapped, so the middle span is max(CloseTime,
                     // OpenTime + DeadTime). With pre 100, open 40, dead 30, close 50 and post 100:
                     // 70 > 50, so 100 + 70 + 100 = 270.
@@ -163,7 +163,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                                                                                                         SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.CB_CO_PostTime;
                     edtStateTimeTimingTest.Text = stateTime.ToString();
                     break;
-                case CBTimingSituation.O_CO:
+                case CBTimingSituation.Open_Close_Open:
                     // O-CO adds two spans to pre and post: max(OpenTime1, DeadTime1), then
                     // max(CloseTime, OpenTime2 + DeadTime2). With pre 100, open1 50, dead1 300,
                     // close 80, open2 40, dead2 60 and post 100: 100 + 300 + 100 + 100 = 600.
@@ -189,7 +189,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                         edtStateTimeTimingTest.Text = stateTime.ToString();
                     }
                     break;
-                case CBTimingSituation.O_CO_2:
+                case CBTimingSituation.Open_Close_Open_2:
                     // O-CO(2) adds OpenTime1 and DeadTime1 outright, with no overlap check between
                     // them. Only the close/open pair uses the max rule. With pre 100, open1 50,
                     // dead1 300, close 80, open2 40, dead2 60 and post 100: 100 + 50 + 300 + 100 +
@@ -214,7 +214,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         private void ShowResultAfterEndTest()
         {
             // show result only for manual test
-            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.Manual)
+            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.TimeTest)
             {
                 // After End Calculation Test, Calculate Result
                 if (SplashActivity.OwnerController.TestNear.ResultDataList.Count > 0)
@@ -227,21 +227,21 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                 // show result
                 switch (SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.Situation)
                 {
-                    case CBTimingSituation.O:
+                    case CBTimingSituation.Open:
                         txtCB_Current1Label.Text = "Open";
                         lnCB_CurrentResult1.Visibility = ViewStates.Visible;
                         lnCB_CurrentResult2.Visibility = ViewStates.Gone;
                         lnCB_CurrentResult3.Visibility = ViewStates.Gone;
                         SummaryOfResultSeries1();
                         break;
-                    case CBTimingSituation.C:
+                    case CBTimingSituation.Close:
                         txtCB_Current1Label.Text = "Close";
                         lnCB_CurrentResult1.Visibility = ViewStates.Visible;
                         lnCB_CurrentResult2.Visibility = ViewStates.Gone;
                         lnCB_CurrentResult3.Visibility = ViewStates.Gone;
                         SummaryOfResultSeries1();
                         break;
-                    case CBTimingSituation.OC:
+                    case CBTimingSituation.Open_Close:
                         txtCB_Current1Label.Text = "Open";
                         txtCB_Current2Label.Text = "Close";
                         lnCB_CurrentResult1.Visibility = ViewStates.Visible;
@@ -250,7 +250,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                         SummaryOfResultSeries1();
                         SummaryOfResultSeries2();
                         break;
-                    case CBTimingSituation.CO:
+                    case CBTimingSituation.Close_Open:
                         txtCB_Current1Label.Text = "Open";
                         txtCB_Current2Label.Text = "Close";
                         lnCB_CurrentResult1.Visibility = ViewStates.Visible;
@@ -261,8 +261,8 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                         break;
                     // O-CO and O-CO(2) share the same three commands (open, close, open), so they
                     // use the same labels and all four series summaries.
-                    case CBTimingSituation.O_CO:
-                    case CBTimingSituation.O_CO_2:
+                    case CBTimingSituation.Open_Close_Open:
+                    case CBTimingSituation.Open_Close_Open_2:
                         txtCB_Current1Label.Text = "Open 1";
                         txtCB_Current2Label.Text = "Close";
                         txtCB_Current3Label.Text = "Open 2";
@@ -471,7 +471,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             {
                 // Auxiliary-contact mode greys out and disables the external voltage, unit and AC
                 // inputs, since they apply only to external supply.
-                SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.PowerSupply = CBTimingPowerSupply.AuxiliaryContact;
+                SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.PowerSupply = CBTimingPowerSupply.AMT;
 
                 rbExternal.Checked = false;
                 txtExternalPower.SetTextColor(Color.Gray);

@@ -23,10 +23,10 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         {
             // The template type is set before any field is parsed, so it changes even if parsing
             // later throws.
-            SplashActivity.OwnerController.TestTemplate.TemplateType = TestTemplateTypes.ischemaConnect;
+            SplashActivity.OwnerController.TestTemplate.TemplateType = TestTemplateTypes.CBTest;
             // If neither radio button is checked, PowerSupply keeps its previous value.
             if (rbAmt.Checked)
-                SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.PowerSupply = CBTimingPowerSupply.Amt;
+                SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.PowerSupply = CBTimingPowerSupply.AMT;
             else if (rbExternal.Checked)
                 SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.PowerSupply = CBTimingPowerSupply.External;
             // The enum value comes from the spinner item id, so the spinner items must be ordered
@@ -97,13 +97,13 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         {
             switch (level)
             {
-                case LevelIncludeNumber.first:
+                case LevelIncludeNumber.H1:
                     counterReport1++;
                     return counterReport1 + ")";
-                case LevelIncludeNumber.second:
+                case LevelIncludeNumber.H2:
                     counterReport2++;
                     return counterReport1 + "-" + counterReport2 + ")";
-                case LevelIncludeNumber.three:
+                case LevelIncludeNumber.H3:
                     counterReport3++;
                     return counterReport1 + "-" + counterReport2 + "-" + counterReport3 + ")";
             }

@@ -503,10 +503,10 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
             // The nested conditional reads as: not ready gives the folder icon; ready and Pass
             // gives the green check; ready and anything else gives the red error.
-            imgSerie1_A.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie1_A == TestState.Pass ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
-            imgSerie1_B.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie1_B == TestState.Pass ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
-            imgSerie1_C.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie1_C == TestState.Pass ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
-            imgSerie1_Sync.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie1_Sync == TestState.Pass ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
+            imgSerie1_A.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie1_A == TestState.Passed ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
+            imgSerie1_B.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie1_B == TestState.Passed ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
+            imgSerie1_C.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie1_C == TestState.Passed ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
+            imgSerie1_Sync.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie1_Sync == TestState.Passed ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
         }
 
         /// <summary>
@@ -519,10 +519,10 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             txtCB_Serie2_C.Text = SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.Value_Serie2_C : AppConst.Not_Tested;
             txtCB_Serie2_Sync.Text = SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.Value_Serie2_Sync : AppConst.Not_Tested;
 
-            imgSerie2_A.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie2_A == TestState.Pass ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
-            imgSerie2_B.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie2_B == TestState.Pass ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
-            imgSerie2_C.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie2_C == TestState.Pass ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
-            imgSerie2_Sync.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie2_Sync == TestState.Pass ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
+            imgSerie2_A.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie2_A == TestState.Passed ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
+            imgSerie2_B.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie2_B == TestState.Passed ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
+            imgSerie2_C.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie2_C == TestState.Passed ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
+            imgSerie2_Sync.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie2_Sync == TestState.Passed ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
         }
 
         /// <summary>
@@ -535,10 +535,10 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             txtCB_Serie3_C.Text = SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.Value_Serie3_C : AppConst.Not_Tested;
             txtCB_Serie3_Sync.Text = SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.Value_Serie3_Sync : AppConst.Not_Tested;
 
-            imgSerie3_A.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie3_A == TestState.Pass ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
-            imgSerie3_B.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie3_B == TestState.Pass ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
-            imgSerie3_C.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie3_C == TestState.Pass ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
-            imgSerie3_Sync.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie3_Sync == TestState.Pass ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
+            imgSerie3_A.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie3_A == TestState.Passed ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
+            imgSerie3_B.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie3_B == TestState.Passed ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
+            imgSerie3_C.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie3_C == TestState.Passed ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
+            imgSerie3_Sync.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie3_Sync == TestState.Passed ? Resource.Drawable.ic_check_green : Resource.Drawable.ic_error_red : Resource.Drawable.ic_folder);
         }
         #endregion
     }

@@ -49,26 +49,26 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             : "Not Tested";
 
             // Nested conditional: when the result is ready, the icon depends on whether the state
-            // is TestState.OK. Otherwise the same resource that ClearAll uses for untested series
+            // is TestState.Passed. Otherwise the same resource that ClearAll uses for untested series
             // is shown.
             imgSerie4_A.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady
             ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie4_A
-            == TestState.OK ? 2131230952 : 2131230956
+            == TestState.Passed ? 2131230952 : 2131230956
             : 2131231043);
 
             imgSerie4_B.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady
             ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie4_B
-            == TestState.OK ? 2131230952 : 2131230956
+            == TestState.Passed ? 2131230952 : 2131230956
             : 2131231043);
 
             imgSerie4_C.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady
             ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie4_C
-            == TestState.OK ? 2131230952 : 2131230956
+            == TestState.Passed ? 2131230952 : 2131230956
             : 2131231043);
 
             imgSerie4_Sync.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady
             ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie4_Sync
-            == TestState.OK ? 2131230952 : 2131230956
+            == TestState.Passed ? 2131230952 : 2131230956
             : 2131231043);
         }
         /// <summary>
@@ -185,7 +185,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// </summary>
         public void ShowResultAfterEndTestInterface()
         {
-            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.Timing)
+            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.TimeTest)
             {
                 if (SplashActivity.OwnerController.TestNear.ResultDataList.Count > 0)
                 {
@@ -193,7 +193,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                 }
                 switch (SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.Situation)
                 {
-                    case CBTimingSituation.o:
+                    case CBTimingSituation.Open:
                         txtCB_Current1Label.Text = "Open";
                         lnCB_CurrentResult1.Visibility = ViewStates.Visible;
                         lnCB_CurrentResult2.Visibility = ViewStates.Gone;
@@ -201,7 +201,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
                         SummaryOfResultSeries1();
                         break;
-                    case CBTimingSituation.c:
+                    case CBTimingSituation.Close:
                         txtCB_Current1Label.Text = "Close";
                         lnCB_CurrentResult1.Visibility = ViewStates.Visible;
                         lnCB_CurrentResult2.Visibility = ViewStates.Gone;
@@ -209,7 +209,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
                         SummaryOfResultSeries1();
                         break;
-                    case CBTimingSituation.o_c:
+                    case CBTimingSituation.Open_Close:
                         txtCB_Current1Label.Text = "Open";
                         txtCB_Current2Label.Text = "Close";
                         lnCB_CurrentResult1.Visibility = ViewStates.Visible;
@@ -220,7 +220,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                         SummaryOfResultSeries2();
                         SummaryOfResultSeries3();
                         break;
-                    case CBTimingSituation.c_o:
+                    case CBTimingSituation.Close_Open:
                         txtCB_Current1Label.Text = "Open";
                         txtCB_Current2Label.Text = "Close";
                         lnCB_CurrentResult1.Visibility = ViewStates.Visible;
@@ -232,8 +232,8 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                         break;
                     // Both three-operation sequences share one layout: three current rows and all
                     // four series summaries.
-                    case CBTimingSituation.o_c_o:
-                    case CBTimingSituation.c_o_c:
+                    case CBTimingSituation.Open_Close_Open:
+                    case CBTimingSituation.Open_Close_Open_2:
                         txtCB_Current1Label.Text = "Open 1";
                         txtCB_Current2Label.Text = "Close";
                         txtCB_Current3Label.Text = "Open 2";
@@ -309,7 +309,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// </summary>
         public void DisableAll()
         {
-            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.Timing)
+            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.TimeTest)
             {
                 if (edtStateTimeTimingTest.Enabled)
                 {
@@ -339,7 +339,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// </summary>
         public void EnableAll()
         {
-            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.Timing)
+            if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.TimeTest)
             {
                 spTimingTest.Enabled = true;
                 spBinOutput.Enabled = true;

@@ -243,10 +243,10 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             }
             // The Content object from any previous view is disposed before it is replaced, so
             // recreating the view does not leave the old one open.
-            CBTimingCorentDiffTime = new Content(GlobalSetting, FormatTypes.Time, null, TypeOfTextNumbers.NoBrakets, 0, 1E+16, -1E+16, true, "na", "na", "", false);
+            CBTimingCorentDiffTime = new Content(GlobalSetting, FormatTypes.Time, null, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1E+16, -1E+16, true, "na", "na", "", false);
 
 
-            SplashActivity.OwnerController.TestType = SequencerTestTypes.CTTest;
+            SplashActivity.OwnerController.TestType = SequencerTestTypes.CT;
 
 
 
@@ -522,7 +522,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             result = element.Draw(page1, new PointF(0, 0));
             // The title takes the next Level 1 number, so the first section after a delete is
             // "1)".
-            element.Text = ReportHeader(LevelIncludeNumber.Level1) + " Test Object";
+            element.Text = ReportHeader(LevelIncludeNumber.H1) + " Test Object";
             result = element.Draw(result.Page, new PointF(result.Bounds.X, result.Bounds.Bottom + 10));
 
             element.Text = "Device";
@@ -826,15 +826,15 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
         {
             switch (level)
             {
-                case LevelIncludeNumber.Level1:
+                case LevelIncludeNumber.H1:
                     // The counter advances on every call, so each Add to Report press takes the
                     // next number until the report is deleted.
                     counterReport1 += 1;
                     return counterReport1.ToString() + ")";
-                case LevelIncludeNumber.Level2:
+                case LevelIncludeNumber.H2:
                     counterReport2 += 1;
                     return counterReport1.ToString() + "-" + counterReport2.ToString() + ")";
-                case LevelIncludeNumber.Level3:
+                case LevelIncludeNumber.H3:
                     counterReport3 += 1;
                     return counterReport1.ToString() + "-" + counterReport2.ToString() + "-" + counterReport3.ToString() + ")";
                 default:
@@ -1144,52 +1144,52 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             switch (spClass.SelectedItem.ToString())
             {
                 case "0.1":
-                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.Class01;
+                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss._01;
                     break;
                 case "0.2":
-                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.Class02;
+                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss._02;
                     break;
                 case "0.2s":
-                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.Class02s;
+                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss._02s;
                     break;
                 case "0.5":
-                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.Class05;
+                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss._05;
                     break;
                 case "0.5s":
-                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.Class05s;
+                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss._05s;
                     break;
                 case "1":
-                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.Class1;
+                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss._1;
                     break;
                 case "3":
-                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.Class3;
+                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss._3;
                     break;
                 case "5":
-                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.Class5;
+                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss._5;
                     break;
                 case "5P or 5PR":
                     // This class table drives both the saved class enum and the field visibility
                     // in ChangeParameter. Both switches match on the exact label text, so the
                     // labels here must stay identical to the strings in the class array resources.
-                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.Class_5P_or_5PR;
+                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss._5P_or_5PR;
                     break;
                 case "10P or 10 Pr":
-                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.Class_10P_or_10PR;
+                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss._10P_or_10_Pr;
                     break;
                 case "X or PX":
-                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.ClassX_or_PX;
+                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.X_or_PX;
                     break;
                 case "PXR":
-                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.ClassPXR;
+                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.PXR;
                     break;
                 case "TPX":
-                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.ClassTPX;
+                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.TPX;
                     break;
                 case "TPY":
-                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.ClassTPY;
+                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.TPY;
                     break;
                 case "TPZ":
-                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.ClassTPZ;
+                    SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.TPZ;
                     break;
             }
             // Visibility is refreshed whenever the class changes, including the reset that happens

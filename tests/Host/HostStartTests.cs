@@ -1,0 +1,79 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using QuareLia.DataManager;
+using Xunit;
+
+namespace PelsaTro.Tests
+{
+    /// <summary>
+    /// The start as a person makes it (stubs/Host/start.sh): the device stand-in on a free loopback port,
+    /// the host (AppHost.exe) on the app's launcher SplashActivity with a fresh phone folder; the person
+    /// types the commands a terminal session would.
+    /// </summary>
+    public class HostStartTests : IDisposable
+    {
+        private readonly string phone = Path.Combine(Path.GetTempPath(), "apphost-" + Guid.NewGuid().ToString("N"));
+        private Process device;
+
+        private static string Bin(string file) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file);
+
+        private int StartDevice()
+        {
+            device = Process.Start(new ProcessStartInfo("mono", "\"" + Bin("DeviceStandIn.exe") + "\" 0 --version " + Constants.VersionOfSoftwareInt)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            string line = device.StandardOutput.ReadLine();
+            return int.Parse(line.Substring(line.LastIndexOf(':') + 1));
+        }
+
+        /// <summary>Runs the host with these typed lines; its whole output.</summary>
+        private string RunHost(int port, params string[] lines)
+        {
+            var start = new ProcessStartInfo("mono", "\"" + Bin("AppHost.exe") + "\" --device-port " + port + " --data \"" + phone + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            Directory.CreateDirectory(Path.Combine(phone, "files"));
+            start.EnvironmentVariables["HOME"] = Path.Combine(phone, "files");
+            using (Process host = Process.Start(start))
+            {
+                var output = host.StandardOutput.ReadToEndAsync();
+                var errors = host.StandardError.ReadToEndAsync();
+                foreach (string line in lines)
+                    host.StandardInput.WriteLine(line);
+                host.StandardInput.Close();
+                if (!host.WaitForExit(120000))
+                    host.Kill();
+                host.WaitForExit();
+                return output.Result + errors.Result;
+            }
+        }
+
+        [Fact]
+        public void TheLauncherAsksForPermissionsAndReachesMainActivityWithTheDeviceConnected()
+        {
+            string output = RunHost(StartDevice(), "deny", "allow", "wait cloud_shape_extra_active 60", "quit");
+
+            // Denied: the app says so and asks again; allowed: it goes on to the main screen.
+            Assert.Contains("[toast] Special permissions denied!!!", output);
+            Assert.Contains("== MainActivity ==", output);
+            Assert.Contains("ImageView#imgConnection bg=cloud_shape_extra_active", output);
+            Assert.DoesNotContain("[crash]", output);
+            Assert.DoesNotContain("did not show", output);
+        }
+
+        public void Dispose()
+        {
+            if (device != null && !device.HasExited)
+                device.Kill();
+            if (Directory.Exists(phone))
+                Directory.Delete(phone, true);
+        }
+    }
+}

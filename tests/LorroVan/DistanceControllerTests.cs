@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using LorroVan.AMProDistance;
+using LorroVan.Medium;
+using QuareLia;
+using QuareLia.DataManager;
+using QuareLia.Extra;
+using Xunit;
+
+namespace PelsaTro.Tests
+{
+    public class DistanceControllerTests
+    {
+        static AMProDistanceController NewController()
+        {
+            return new AMProDistanceController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+        }
+
+        [Fact]
+        public void TestFileSavedByTheControllerLoadsBackWithItsValues()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "lv-distance-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Constants.Path_Rooming = dir;
+            var saved = NewController();
+            saved.VTest.Value = 42;
+            saved.LL_Same_as_LE = false;
+            saved.IsExtendedZonesActive = true;
+            saved.ZTForSaveLoadData.ZTZoomMode = true;
+            saved.MagneticCursor.R.Value = 1.5;
+            saved.MagneticCursor.X.Value = 2.5;
+            saved.AddShotTest(saved.TestNear, saved.MagneticCursor, 0);
+            string file = dir + "distance" + saved.FileExtention;
+            saved.Save(file);
+
+            var loaded = NewController();
+            Assert.True(loaded.Load(file, false));
+
+            Assert.Equal(42, loaded.VTest.Value);
+            Assert.False(loaded.LL_Same_as_LE);
+            Assert.True(loaded.IsExtendedZonesActive);
+            Assert.True(loaded.ZTForSaveLoadData.ZTZoomMode);
+            Assert.Single(loaded.DtblShot[0].Rows);
+            var shot = (DistanceTestPointElement)loaded.DtblShot[0].Rows[0][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
+            Assert.Equal(1.5, shot.R.Value, 6);
+            Assert.Equal(2.5, shot.X.Value, 6);
+        }
+    }
+}
