@@ -1,89 +1,80 @@
+using QuareLia.ComponentModel;
+
 namespace QuareLia
 {
     /// <summary>
-    /// Current amplifier variants; the number in front is the stored value.
+    /// Current amplifier wiring. The first six values are the positions of the hardware
+    /// configuration screen's type spinner and the cases of AnalogCurrentOutputConfiguration's
+    /// channel mapping. Files store the name; the names at the end are other callers' names for
+    /// the same wirings and carry the same description.
     /// </summary>
     public enum AnalogCurrentOutputTypes
     {
+        [EnumDescription("6 x 32 A, 100 VA")]
         _0_6x32A_100VA = 0,
+        [EnumDescription("3 x 64 A, 200 VA")]
         _1_3x64A_200VA = 1,
+        [EnumDescription("2 x 32 A, 200 VA")]
         _2_2x32A_200VA = 2,
+        [EnumDescription("1 x 32 A, 400 VA")]
         _3_1x32A_400VA = 3,
+        [EnumDescription("1 x 128 A, 400 VA")]
         _4_1x128A_400VA = 4,
+        [EnumDescription("Not Used")]
         _5_NotUsed = 5,
-        A,
-        AMPRO_3xIA_1xIB,
-        AMPRO_Ia1b1c1IB,
-        AMPRO_In2ml,
-        AMPRO_In2mlEn1,
-        AMPRO_In2ms,
         Amplitude,
-        AnalogCurrent_0mA_10mA,
-        AnalogCurrent_4mA_20mA,
-        AnalogCurrent_4mA_20mA_Single_Drive,
-        AnalogCurrent_Buff,
-        AnalogCurrent_Off,
-        AnalogCurrent_Osc,
-        B,
-        C,
-        C2,
-        Cb_ContatntI,
-        Ch1,
-        Ch2,
-        Ch3,
-        Ch4,
-        Ch5,
-        Ch6,
         Current_32A,
-        D,
         ELSO75ma,
-        FixedCurrent,
         FourtyMA,
-        Headless,
         HighImpedance,
-        I3Phase,
-        IDifference,
-        IDividedBy2,
-        IOC,
-        Int24_Ext24,
-        Int24_Ext6,
-        Int24_ExtMxV2,
-        Int2_Ext24,
-        Int2_ExtMxV2,
         LowImpedance,
-        NONE,
-        No,
-        NoCurrent,
-        NoCurrentRange,
-        None,
-        Normal,
-        NotSet,
         ON,
         Off,
-        OneChannelPlus,
         OutputLow,
-        PelviriaCurrent_0,
-        PelviriaCurrent_1,
-        PelviriaCurrent_2,
-        PelviriaCurrent_3,
-        PelviriaCurrent_4,
-        PelviriaCurrent_NONE,
         Rotate120,
         Semi,
         Single,
-        SixChannelsPlus,
         T1High542Low,
-        ThreeChannelsOnly,
-        ThreeChannelsPlus,
         ThreePhase,
         TwoBirdgeCurrentTapOne,
         Type1,
         Volt,
-        _1CurrentRange,
-        _2CurrentRanges,
-        _3CurrentRanges,
-        e03_32A,
-        e04_100A,
-        multiple1A
+        multiple1A,
+
+        // Six outputs apart (MasterController's actual values and report, the sequencer's default)
+        [EnumDescription("6 x 32 A, 100 VA")]
+        No = _0_6x32A_100VA,
+        [EnumDescription("6 x 32 A, 100 VA")]
+        PelviriaCurrent_0 = _0_6x32A_100VA,
+        [EnumDescription("6 x 32 A, 100 VA")]
+        Normal = _0_6x32A_100VA,
+        // Output i with output i + 3
+        [EnumDescription("3 x 64 A, 200 VA")]
+        IDividedBy2 = _1_3x64A_200VA,
+        [EnumDescription("3 x 64 A, 200 VA")]
+        PelviriaCurrent_1 = _1_3x64A_200VA,
+        // Outputs 1, 2 and 4, 5
+        [EnumDescription("2 x 32 A, 200 VA")]
+        IDifference = _2_2x32A_200VA,
+        [EnumDescription("2 x 32 A, 200 VA")]
+        PelviriaCurrent_2 = _2_2x32A_200VA,
+        // Outputs 1, 2, 4 and 5
+        [EnumDescription("1 x 32 A, 400 VA")]
+        IOC = _3_1x32A_400VA,
+        [EnumDescription("1 x 32 A, 400 VA")]
+        PelviriaCurrent_3 = _3_1x32A_400VA,
+        [EnumDescription("1 x 32 A, 400 VA")]
+        e03_32A = _3_1x32A_400VA,
+        // All six outputs
+        [EnumDescription("1 x 128 A, 400 VA")]
+        I3Phase = _4_1x128A_400VA,
+        [EnumDescription("1 x 128 A, 400 VA")]
+        PelviriaCurrent_4 = _4_1x128A_400VA,
+        [EnumDescription("1 x 128 A, 400 VA")]
+        e04_100A = _4_1x128A_400VA,
+        [EnumDescription("1 x 128 A, 400 VA")]
+        Cb_ContatntI = _4_1x128A_400VA,
+        [EnumDescription("Not Used")]
+        PelviriaCurrent_NONE = _5_NotUsed
     }
 }

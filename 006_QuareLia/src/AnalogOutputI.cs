@@ -3,11 +3,21 @@ using QuareLia.ComponentModel;
 namespace QuareLia
 {
     /// <summary>
-    /// Software current channel a hardware output is routed to. Not_Used (also named Null) is 0 and
-    /// channel i is value i, the order of the fragment's current columns.
+    /// Software current channel a hardware output is routed to. Not_Used is 0 and channel i is
+    /// value i, the order of the fragment's current columns and of the hardware configuration
+    /// screen's channel spinners. Unknown and Null are other callers' names for 0, the names at
+    /// the end for channels 1-3. AnalogOutputChannel.Active compares ToString() with "Not_Used",
+    /// so 0 must print as Not_Used: Mono names a value by a binary search over the values sorted
+    /// with equal ones in declaration order, which with 47 to 62 members lands on the third of
+    /// three zeros; hence Not_Used is declared third. Recheck when members are added or removed
+    /// (the hardware configuration test fails otherwise).
     /// </summary>
     public enum AnalogOutputI
     {
+        [EnumDescription("Not Used")]
+        Unknown = 0,
+        [EnumDescription("Not Used")]
+        Null = 0,
         [EnumDescription("Not Used")]
         Not_Used = 0,
         [EnumDescription("I L1")]
@@ -22,18 +32,9 @@ namespace QuareLia
         IL2_1,
         [EnumDescription("I L3(1)")]
         IL3_1,
-        Current,
-        CurrentX2,
-        CurrentX3,
-        CurrentY1,
         Disable,
         F,
-        I01,
-        I1,
-        I2,
-        I3,
         IA,
-        IA_1,
         IB,
         IC,
         IHard1,
@@ -51,19 +52,13 @@ namespace QuareLia
         ILx_1,
         ILx_2,
         ILx_3,
-        Ia1,
         IaTestLineOne,
         IbTestLineOne,
         IcTestLineOne,
-        Measuerd_I,
-        Measured_V,
         NoOut,
         None,
-        Off,
         PreFault,
         RESERVED,
-        Signal_I,
-        Unknown,
         Voltage,
         _1I1,
         _2I1,
@@ -72,8 +67,28 @@ namespace QuareLia
         _5I2,
         _6I2,
         _Ia,
-        e01_IOutAt1A,
-        [EnumDescription("Not Used")]
-        Null = Not_Used
+
+        [EnumDescription("I L1")]
+        I1 = IL1,
+        [EnumDescription("I L1")]
+        I01 = IL1,
+        [EnumDescription("I L1")]
+        IA_1 = IL1,
+        [EnumDescription("I L1")]
+        Ia1 = IL1,
+        [EnumDescription("I L1")]
+        Current = IL1,
+        [EnumDescription("I L1")]
+        Signal_I = IL1,
+        [EnumDescription("I L1")]
+        e01_IOutAt1A = IL1,
+        [EnumDescription("I L2")]
+        I2 = IL2,
+        [EnumDescription("I L2")]
+        Measuerd_I = IL2,
+        [EnumDescription("I L3")]
+        I3 = IL3,
+        [EnumDescription("I L3")]
+        Measured_V = IL3
     }
 }

@@ -3,11 +3,21 @@ using QuareLia.ComponentModel;
 namespace QuareLia
 {
     /// <summary>
-    /// Software voltage channel a hardware output is routed to. Not_Used (also named Null) is 0 and
-    /// channel i is value i, the order of the fragment's voltage columns.
+    /// Software voltage channel a hardware output is routed to. Not_Used is 0 and channel i is
+    /// value i, the order of the fragment's voltage columns and of the hardware configuration
+    /// screen's channel spinners. Unknown and Null are other callers' names for 0, the names at
+    /// the end for channels 1-3. AnalogOutputChannel.Active compares ToString() with "Not_Used",
+    /// so 0 must print as Not_Used: Mono names a value by a binary search over the values sorted
+    /// with equal ones in declaration order, which with 47 to 62 members lands on the third of
+    /// three zeros; hence Not_Used is declared third. Recheck when members are added or removed
+    /// (the hardware configuration test fails otherwise).
     /// </summary>
     public enum AnalogOutputV
     {
+        [EnumDescription("Not Used")]
+        Unknown = 0,
+        [EnumDescription("Not Used")]
+        Null = 0,
         [EnumDescription("Not Used")]
         Not_Used = 0,
         [EnumDescription("V L1-E")]
@@ -27,26 +37,12 @@ namespace QuareLia
         F,
         GM,
         GN,
-        Measured_V,
         NoOut,
         None,
         PreFault,
         RESERVED,
         RN,
-        Signal_I,
-        Signal_V,
-        Unknown,
-        V01,
-        V1,
-        V2,
-        V3,
-        VA1,
-        VA2,
-        VA_1,
         VHard1,
-        VL1,
-        VL2,
-        VL3,
         VLa_L1E_mag,
         VLb_L2E_mag,
         VLc_L3E_mag,
@@ -56,22 +52,40 @@ namespace QuareLia
         VLx_1,
         VLx_2,
         VLx_3,
-        VX1,
-        VX2,
-        VX3,
         Va,
-        Va1,
         Vb,
         Vb1,
         Vc,
-        Vl1,
-        Vl2,
-        Vl3,
-        Voltage,
         Zero,
         _Va,
-        e00_V1rms,
-        [EnumDescription("Not Used")]
-        Null = Not_Used
+
+        [EnumDescription("V L1-E")]
+        V1 = VL1E,
+        [EnumDescription("V L1-E")]
+        V01 = VL1E,
+        [EnumDescription("V L1-E")]
+        VA_1 = VL1E,
+        [EnumDescription("V L1-E")]
+        Va1 = VL1E,
+        [EnumDescription("V L1-E")]
+        VL1 = VL1E,
+        [EnumDescription("V L1-E")]
+        Voltage = VL1E,
+        [EnumDescription("V L1-E")]
+        Signal_V = VL1E,
+        [EnumDescription("V L1-E")]
+        e00_V1rms = VL1E,
+        [EnumDescription("V L2-E")]
+        V2 = VL2E,
+        [EnumDescription("V L2-E")]
+        VL2 = VL2E,
+        [EnumDescription("V L2-E")]
+        Measured_V = VL2E,
+        [EnumDescription("V L3-E")]
+        V3 = VL3E,
+        [EnumDescription("V L3-E")]
+        VL3 = VL3E,
+        [EnumDescription("V L3-E")]
+        Signal_I = VL3E
     }
 }

@@ -1,14 +1,17 @@
 namespace QuareLia
 {
     /// <summary>
-    /// Kind of contact a binary input watches. Dry is the default.
+    /// Kind of contact a binary input watches, sent to the test set as its value. Dry is the
+    /// default and needs no threshold; Wet (up to 188 V), Wet28v (up to 30 V) and Wet2v (up to
+    /// 4.5 V) are the hardware configuration screen's positions 1 to 3. The names at the end are
+    /// other callers' names for a dry contact.
     /// </summary>
     public enum BinaryInputContactTypes
     {
-        Dry,
-        Wet,
-        Wet28v,
-        Wet2v,
+        Dry = 0,
+        Wet = 1,
+        Wet28v = 2,
+        Wet2v = 3,
         AC_High,
         AC_Low,
         Ac188,
@@ -18,7 +21,6 @@ namespace QuareLia
         BinaryLevel,
         BinarySignalEnded,
         BreakerContact,
-        COUNTER,
         Contact,
         Contact_300v,
         Contact_30v,
@@ -34,8 +36,6 @@ namespace QuareLia
         N,
         NDC,
         NDC2,
-        NO,
-        NONC,
         NO_NormallyOpened,
         Normal,
         Normal_Closed,
@@ -52,6 +52,9 @@ namespace QuareLia
         e13_188AC,
         e15_30AC,
         e17_Analog05V,
-        e19_2mArh
+        e19_2mArh,
+
+        NO = Dry,
+        NONC = Dry
     }
 }

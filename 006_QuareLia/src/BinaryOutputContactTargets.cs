@@ -44,19 +44,24 @@ namespace QuareLia
         CB52b = 13,
         [EnumDescription("Ext. Zone Active")]
         ExtZoneActive = 14,
-        Null,
         NoTriggerListening,
         VcPlus,
         VoPlus,
         FirstOutput,
         NinthOutput,
-        Out1,
-        Out2,
-        Out3,
-        Out4,
         e01_PlusOut,
         e02_MinusOut,
         TestStart,
-        OperationIndicator
+        OperationIndicator,
+        [EnumDescription("Not Used")]
+        Null = Not_Used,
+        [EnumDescription("Bin. Out 1")]
+        Out1 = BinOut1,
+        [EnumDescription("Bin. Out 2")]
+        Out2 = BinOut2,
+        [EnumDescription("Bin. Out 3")]
+        Out3 = BinOut3,
+        [EnumDescription("Bin. Out 4")]
+        Out4 = BinOut4
     }
 }

@@ -821,16 +821,6 @@ namespace PelsaTro
 			
 			public const int btnResetConnection = 2131296321;
 			
-			public const int btnSBBinaryInput = 2131296322;
-			
-			public const int btnSBBinaryMeasurement = 2131296323;
-			
-			public const int btnSBBinaryOutput = 2131296324;
-			
-			public const int btnSBCurrentOuput = 2131296325;
-			
-			public const int btnSBVoltageOuput = 2131296326;
-			
 			public const int btnSavePopupExport = 2131296327;
 			
 			public const int btnSavePopupSave = 2131296328;
@@ -2448,26 +2438,6 @@ namespace PelsaTro
 			public const int lnProgressShapes = 2131297134;
 			
 			public const int lnResetTime = 2131297135;
-			
-			public const int lnSBBinaryAlarm = 2131297136;
-			
-			public const int lnSBBinaryArmed = 2131297137;
-			
-			public const int lnSBBinaryBypass = 2131297138;
-			
-			public const int lnSBBinaryFailure = 2131297139;
-			
-			public const int lnSBBinaryMeasurementCurrent = 2131297140;
-			
-			public const int lnSBBinaryMeasurementVoltage = 2131297141;
-			
-			public const int lnSBBinaryPowerDown = 2131297142;
-			
-			public const int lnSBBinaryPressReset = 2131297143;
-			
-			public const int lnSBBinaryTestOn = 2131297144;
-			
-			public const int lnSBBinaryTrip = 2131297145;
 			
 			public const int lnSequencerTableView = 2131297146;
 			

@@ -184,17 +184,16 @@ namespace AppHost
         {
             if (item == null)
             {
-                Screen.Show(true);
-                throw Fail("(the menus are the last lines above)");
+                string lines = string.Join("\n", Screen.Render(false).Split('\n').Where(l => l.StartsWith("drawer menu") || l.StartsWith("toolbar menu")));
+                throw Fail(lines.Length > 0 ? lines : "No menu on this screen.");
             }
-            int id = ResourceTable.IdOf("id", item);
+            var menus = Screen.AllViews(Host.TopView).Select(v => (v as Android.Support.Design.Widget.NavigationView)?.Menu ?? (v as Android.Support.V7.Widget.Toolbar)?.Menu).Where(m => m != null);
+            IMenuItem found = menus.SelectMany(m => Enumerable.Range(0, m.Size()).Select(m.GetItem)).FirstOrDefault(i =>
+                ResourceTable.NameOf(i.ItemId) == item || string.Equals(i.TitleFormatted?.ToString(), item, StringComparison.OrdinalIgnoreCase));
+            // else an item of the activity's options menu, by id
+            int id = found?.ItemId ?? ResourceTable.IdOf("id", item);
             if (id == 0)
-            {
-                var menus = Screen.AllViews(Host.TopView).Select(v => (v as Android.Support.Design.Widget.NavigationView)?.Menu ?? (v as Android.Support.V7.Widget.Toolbar)?.Menu).Where(m => m != null);
-                IMenuItem found = menus.SelectMany(m => Enumerable.Range(0, m.Size()).Select(m.GetItem))
-                    .FirstOrDefault(i => string.Equals(i.TitleFormatted?.ToString(), item, StringComparison.OrdinalIgnoreCase));
-                id = found?.ItemId ?? throw Fail("No menu item " + item + ".");
-            }
+                throw Fail("No menu item " + item + ".");
             Need(Host.SelectMenuItem(id), "no menu here holds " + item + ", or the app did not handle it");
         }
 

@@ -3,15 +3,14 @@
 // screen does, runs the main loop, answers the permission dialogs and the file picker as the person says,
 // prints the screen shown and takes typed commands (Commands.cs; `help` lists them).
 // Before the launcher starts, the app's device address is set to the test-set stand-in on 127.0.0.1.
-// Usage: mono AppHost.exe --device-port N [--data DIR] [--app FILE.dll] [--sdk N]
+// Usage: mono AppHost.exe --device-port N [--data DIR] [--sdk N]
 //   --device-port: port of the device stand-in (DeviceStandIn.exe) on 127.0.0.1.
 //   --data: the phone's folder for the app (shared_prefs/, sdcard/ …); default "data" beside AppHost.exe.
 //           Start mono with HOME=DIR/files: the app keeps its own files under SpecialFolder.Personal,
 //           on Android the app's files/ folder (start.sh does so).
-//   --app:  the app assembly (default PelsaTro.dll beside AppHost.exe); its launcher is
-//           the activity marked [Activity(MainLauncher = true)].
 //   --sdk:  the Android API level the phone reports (default 25, Android 7.1).
-// Commands come from the terminal (or a pipe); the end of the input quits.
+// The launcher is the app's activity marked [Activity(MainLauncher = true)]. Commands come from the
+// terminal (or a pipe); the end of the input quits.
 using System;
 using System.IO;
 using System.Reflection;
@@ -29,40 +28,32 @@ namespace AppHost
         internal static bool Quit { get; set; }
 
         /// <summary>The app assembly.</summary>
-        internal static Assembly App { get; private set; }
+        internal static Assembly App => typeof(PelsaTro.MainActivity).Assembly;
 
         public static int Main(string[] args)
         {
             int port = 0, sdk = 25;
             string data = Host.DataDirectory;
-            string appFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PelsaTro.dll");
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
                 switch (args[i])
                 {
                     case "--device-port": port = int.Parse(args[i + 1]); break;
                     case "--data": data = args[i + 1]; break;
-                    case "--app": appFile = args[i + 1]; break;
                     case "--sdk": sdk = int.Parse(args[i + 1]); break;
                     default: port = 0; i = args.Length; break;
                 }
             }
             if (port <= 0 || args.Length % 2 != 0)
             {
-                Console.Error.WriteLine("usage: AppHost.exe --device-port N [--data DIR] [--app FILE.dll] [--sdk N]");
+                Console.Error.WriteLine("usage: AppHost.exe --device-port N [--data DIR] [--sdk N]");
                 return 2;
             }
 
             Host.DataDirectory = Path.GetFullPath(data);
             Host.ExternalStorageDirectory = Path.Combine(Host.DataDirectory, "sdcard");
             Host.SdkInt = (BuildVersionCodes)sdk;
-            App = Assembly.LoadFrom(appFile);
             Type launcher = Host.FindLauncher(App);
-            if (launcher == null)
-            {
-                Console.Error.WriteLine(appFile + " has no launcher activity ([Activity(MainLauncher = true)])");
-                return 2;
-            }
             PointAppAtDevice(port);
 
             Host.PermissionAnswer = Commands.AskPermission;

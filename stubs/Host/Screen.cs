@@ -126,7 +126,7 @@ namespace AppHost
                 b.Append(' ', 2 * depth).AppendLine(line);
                 depth++;
             }
-            if (v is ViewGroup g)
+            if (v is ViewGroup g && !(v is AbsSpinner))
                 for (int i = 0; i < g.ChildCount; i++)
                     Walk(b, g.GetChildAt(i), depth, all, shown);
         }

@@ -11,7 +11,8 @@ bin=$here/bin/Debug/net48
 if [ ! -f "$bin/AppHost.exe" ] || [ -n "$(find "$root" \( -name bin -o -name obj -o -name .git \) -prune -o -newer "$bin/AppHost.exe" \
         \( -name '*.cs' -o -name '*.csproj' -o -name '*.props' -o -name '*.xml' -o -path '*/Assets/*' \) -print | head -n 1)" ]; then
     echo "Building the host and the app ..." >&2
-    dotnet build "$here/Host.csproj" -v q -nologo >&2
+    mkdir -p "$here/bin"
+    dotnet build "$here/Host.csproj" -v q -nologo >"$here/bin/build.log" 2>&1 || { cat "$here/bin/build.log" >&2; exit 1; }
 fi
 phone=$here/bin/phone
 if [ "$1" = "--fresh" ]; then
@@ -19,6 +20,8 @@ if [ "$1" = "--fresh" ]; then
     shift
 fi
 mkdir -p "$phone/files"
+# The phone has no sound card: the device link's connect sound goes to ALSA's null device.
+echo 'pcm.!default { type null }' >"$phone/files/.asoundrc"
 
 log=$phone/device.log
 mono "$bin/DeviceStandIn.exe" 0 >"$log" 2>&1 &

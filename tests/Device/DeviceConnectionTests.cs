@@ -17,7 +17,9 @@ namespace PelsaTro.Tests
     /// AppLuncherController.Instance.Communication.AMTDevices[0], and IntercommunicationController
     /// sends its commands as InterCommunicationCommands names to NotifyRequest_String. The device is
     /// the stand-in of stubs/Device, started here on a free loopback port.
+    /// SWS.Settings and AppLuncherController.Instance are shared with the rooms' tests.
     /// </summary>
+    [Collection("Constants.Path_Rooming")]
     public class DeviceConnectionTests : IDisposable
     {
         private readonly List<Process> standIns = new List<Process>();

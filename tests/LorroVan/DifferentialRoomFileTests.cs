@@ -12,20 +12,14 @@ namespace PelsaTro.Tests
 {
     // The differential rooms keep their own settings in the Room.xml part of the test file
     // (MasterController.Save/Load); each must read back what it wrote.
-    public class DifferentialRoomFileTests : IDisposable
+    [Collection("Constants.Path_Rooming")]
+    public class DifferentialRoomFileTests
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "lv-diff-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir;
 
-        public DifferentialRoomFileTests()
+        public DifferentialRoomFileTests(RoomingFolder rooming)
         {
-            Directory.CreateDirectory(dir);
-            // Settings, auto-save and temp folders of the rooms live under this root.
-            Constants.Path_Rooming = dir + Path.DirectorySeparatorChar;
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(dir, true);
+            dir = rooming.Root;
         }
 
         private T SaveAndLoad<T>(T saved, Func<T> create) where T : MasterController

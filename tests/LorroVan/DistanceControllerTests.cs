@@ -9,8 +9,16 @@ using Xunit;
 
 namespace PelsaTro.Tests
 {
+    [Collection("Constants.Path_Rooming")]
     public class DistanceControllerTests
     {
+        private readonly string dir;
+
+        public DistanceControllerTests(RoomingFolder rooming)
+        {
+            dir = rooming.Root;
+        }
+
         static AMProDistanceController NewController()
         {
             return new AMProDistanceController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
@@ -19,8 +27,6 @@ namespace PelsaTro.Tests
         [Fact]
         public void TestFileSavedByTheControllerLoadsBackWithItsValues()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "lv-distance-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Constants.Path_Rooming = dir;
             var saved = NewController();
             saved.VTest.Value = 42;
             saved.LL_Same_as_LE = false;
@@ -29,7 +35,7 @@ namespace PelsaTro.Tests
             saved.MagneticCursor.R.Value = 1.5;
             saved.MagneticCursor.X.Value = 2.5;
             saved.AddShotTest(saved.TestNear, saved.MagneticCursor, 0);
-            string file = dir + "distance" + saved.FileExtention;
+            string file = Path.Combine(dir, "distance" + saved.FileExtention);
             saved.Save(file);
 
             var loaded = NewController();

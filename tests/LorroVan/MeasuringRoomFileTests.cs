@@ -13,22 +13,14 @@ namespace PelsaTro.Tests
 {
     // The transducer, meter and synchronizer rooms keep their own settings in the Room.xml part of
     // the test file (MasterController.Save/Load); each must read back what it wrote.
-    // Constants.Path_Rooming is process-wide: classes that set it must not run side by side.
     [Collection("Constants.Path_Rooming")]
-    public class MeasuringRoomFileTests : IDisposable
+    public class MeasuringRoomFileTests
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "lv-rooms-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir;
 
-        public MeasuringRoomFileTests()
+        public MeasuringRoomFileTests(RoomingFolder rooming)
         {
-            Directory.CreateDirectory(dir);
-            // Settings, auto-save and temp folders of the rooms live under this root.
-            Constants.Path_Rooming = dir + Path.DirectorySeparatorChar;
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(dir, true);
+            dir = rooming.Root;
         }
 
         private T SaveAndLoad<T>(T saved, Func<T> create) where T : MasterController

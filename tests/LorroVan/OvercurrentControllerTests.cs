@@ -10,8 +10,16 @@ using ZedGraph;
 
 namespace PelsaTro.Tests
 {
+    [Collection("Constants.Path_Rooming")]
     public class OvercurrentControllerTests
     {
+        private readonly string dir;
+
+        public OvercurrentControllerTests(RoomingFolder rooming)
+        {
+            dir = rooming.Root;
+        }
+
         static AMProOvercurrentController NewController()
         {
             return new AMProOvercurrentController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
@@ -20,12 +28,10 @@ namespace PelsaTro.Tests
         [Fact]
         public void TestFileSavedByTheControllerLoadsBackWithItsShots()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "lv-overcurrent-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Constants.Path_Rooming = dir;
             var saved = NewController();
             saved.MagneticCursor.Position = new PointPair(2.5, 1);
             saved.AddShotTest(saved.TestNear, saved.MagneticCursor, 0);
-            string file = dir + "overcurrent" + saved.FileExtention;
+            string file = Path.Combine(dir, "overcurrent" + saved.FileExtention);
             saved.Save(file);
 
             var loaded = NewController();

@@ -10,19 +10,14 @@ namespace PelsaTro.Tests
 {
     // The sequencer the app runs (the AMPro and DorvaVio halves joined in one class): its test file
     // must read back what it wrote, and the CB timing result is worked out from the contact changes.
-    public class SequencerTests : IDisposable
+    [Collection("Constants.Path_Rooming")]
+    public class SequencerTests
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "lv-seq-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir;
 
-        public SequencerTests()
+        public SequencerTests(RoomingFolder rooming)
         {
-            Directory.CreateDirectory(dir);
-            Constants.Path_Rooming = dir + Path.DirectorySeparatorChar;
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(dir, true);
+            dir = rooming.Root;
         }
 
         private static AMProSequencerController Create(SequencerTestTypes testType)
@@ -50,6 +45,20 @@ namespace PelsaTro.Tests
             Assert.Equal("Fault", loaded.TestNear.FrameList[last].Header);
             Assert.Equal(12.5, loaded.TestNear.FrameList[last].FragMain.Va1_Amplitude.Value);
             Assert.Equal(saved.DtblTimeAssessment.Rows.Count, loaded.DtblTimeAssessment.Rows.Count);
+        }
+
+        // Getting ready to start builds the test the device runs: the app's states (Normal) and a
+        // step ramp go into one package.
+        [Fact]
+        public void GettingReadyToStartQueuesOnePackageForTheStates()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            controller.AddState();
+            controller.TestNear.FrameList[1].ChangeType(FrameType.StepRamp);
+
+            controller.RoomGetReadyToStart();
+
+            Assert.Single(controller.TestPackages);
         }
 
         [Fact]

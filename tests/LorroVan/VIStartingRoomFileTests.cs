@@ -10,20 +10,14 @@ namespace PelsaTro.Tests
 {
     // The V/I-starting room's part of Room.xml is written under one root name and must be
     // accepted under the same name when the test file is loaded.
-    public class VIStartingRoomFileTests : IDisposable
+    [Collection("Constants.Path_Rooming")]
+    public class VIStartingRoomFileTests
     {
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "lv-vistart-" + Guid.NewGuid().ToString("N"));
+        private readonly string dir;
 
-        public VIStartingRoomFileTests()
+        public VIStartingRoomFileTests(RoomingFolder rooming)
         {
-            Directory.CreateDirectory(dir);
-            // Settings, auto-save and temp folders of the room live under this root.
-            Constants.Path_Rooming = dir + Path.DirectorySeparatorChar;
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(dir, true);
+            dir = rooming.Root;
         }
 
         [Fact]

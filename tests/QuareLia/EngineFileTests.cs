@@ -9,6 +9,7 @@ namespace PelsaTro.Tests
 {
     // Tests are saved as password-protected zips of XML; recorded transients leave and come
     // back as COMTRADE files.
+    [Collection("Constants.Path_Rooming")] // the zip helpers work under Constants.Path_Rooming
     public class EngineFileTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "engine-" + Guid.NewGuid().ToString("N"));

@@ -57,7 +57,7 @@ namespace LorroVan.AMProDistance
                     {
                         dtpe.ZoneInfo_InTol[j] = true;
                     }
-                    if (zones[j].ZoneType == DistanceZoneTypes.Forward)
+                    if (zones[j].ZoneType == DistanceZoneTypes.STARTING)
                     {
                         haveFwdZone = true;
                         if (isInTol)
@@ -75,7 +75,7 @@ namespace LorroVan.AMProDistance
                             aimDWNotInRFwdZone = true;
                         }
                     }
-                    if (zones[j].ZoneType == DistanceZoneTypes.Reverse)
+                    if (zones[j].ZoneType == DistanceZoneTypes.NONTRIPPING)
                     {
                         haveRevZone = true;
                         if (isInTol)
@@ -94,10 +94,10 @@ namespace LorroVan.AMProDistance
                         }
                     }
 
-                    // Only forward, non-directional and extended zones add to the times, and
-                    // extended zones only when IsExtendedZonesActive. Reverse zones only set the
-                    // flags above.
-                    if (zones[j].ZoneType == DistanceZoneTypes.Forward || zones[j].ZoneType == DistanceZoneTypes.NonDirectional || (zones[j].ZoneType == DistanceZoneTypes.EXTENDED && IsExtendedZonesActive))
+                    // Only starting, tripping and extended zones add to the times, and extended
+                    // zones only when IsExtendedZonesActive. Non-tripping zones only set the flags
+                    // above.
+                    if (zones[j].ZoneType == DistanceZoneTypes.STARTING || zones[j].ZoneType == DistanceZoneTypes.TRIPPING || (zones[j].ZoneType == DistanceZoneTypes.EXTENDED && IsExtendedZonesActive))
                     {
                         if (isInTol | isPointIn)
                         {
@@ -124,15 +124,15 @@ namespace LorroVan.AMProDistance
                     }
                 }
             }
-            // Discards the nominal time and zone when forward zones exist but none contains the
-            // point, or when a reverse zone contains it: the point is treated as not tripping,
-            // even if a non-directional or extended zone matched.
+            // Discards the nominal time and zone when starting zones exist but none contains the
+            // point, or when a non-tripping zone contains it: the point is treated as not
+            // tripping, even if a tripping or extended zone matched.
             if (((haveFwdZone) && (!aimDWInXFwdZone)) || (haveRevZone & aimDWInXRevZone))
             {
                 dtpe.OutputNomDouble = 1e+16;
                 dtpe.ZoneIndex = -1;
             }
-            // In the forward or reverse zones, the point lies only in tolerance bands and never
+            // In the starting or non-tripping zones, the point lies only in tolerance bands and never
             // strictly inside without tolerance, so no upper time bound applies; the 1e+16
             // sentinel stands for "no limit".
             if (((haveFwdZone) && (!aimDWNotInRFwdZone) && (aimDWInRFwdZone)) || ((haveRevZone) && (!aimDWNotInRRevZone) && (aimDWInRRevZone)))

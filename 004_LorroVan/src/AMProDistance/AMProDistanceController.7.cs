@@ -31,7 +31,7 @@ namespace LorroVan.AMProDistance
             PointPairList crossPointS1 = new PointPairList();
             PointPairList crossPointS2 = new PointPairList();
             // Only the second point is outside a zone: the line is crossed with the first point's
-            // zone. If that finds nothing, the forward and reverse zones are tried in index order.
+            // zone. If that finds nothing, the starting and non-tripping zones are tried in index order.
             if (ts2.ZoneIndex == -1)
             {
                 ts1tt = RioData.Distance.ProtectionDevice.Zones[ts1.ZoneIndex, CollectionIndexerOption.AllItems].TripTime;
@@ -49,11 +49,11 @@ namespace LorroVan.AMProDistance
                     // تغییر جهت برای بررسی تقاطع با نواحی دیگر
                     for (int i = 0; i < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.AllItems); i++)
                     {
-                        // Only Forward and Reverse zones are tried. The first zone whose
+                        // Only starting and non-tripping zones are tried. The first zone whose
                         // characteristic the line crosses ends the search, leaving its points in
                         // crossPointS1.
-                        if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.Reverse || 
-                        RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.Forward)
+                        if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.NONTRIPPING || 
+                        RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.STARTING)
                         {
                             var llr = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(ts1.R.Value, ts1.X.Value), new QuareLia.Arithmetic.Complex(ts2.R.Value, ts2.X.Value),
                     ts1.FaultType, TestTypes.Distance);
@@ -78,8 +78,8 @@ namespace LorroVan.AMProDistance
                 {
                     for (int i = 0; i < RioData.Distance.ProtectionDevice.Zones.Count(CollectionIndexerOption.AllItems); i++)
                     {
-                        if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.Reverse ||
-                        RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.Forward)
+                        if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.NONTRIPPING ||
+                        RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.STARTING)
                         {
                             var llr = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(ts1.R.Value, ts1.X.Value), new QuareLia.Arithmetic.Complex(ts2.R.Value, ts2.X.Value),
                     ts1.FaultType, TestTypes.Distance);

@@ -289,7 +289,7 @@ namespace LorroVan.AMProSequencer
 
         /// <summary>
         /// Handles a change-frame acknowledgement from the hardware. It acts only while a test
-        /// runs, results exist, and the frame of the last result is a ramp. The echoed frag data is
+        /// runs, results exist, and the frame of the last result is a quick frame. The echoed frag data is
         /// checked first; a mismatch stops the test before any hold or trip processing.
         /// </summary>
         protected override void RoomChangeFrameAck(int changeTime, int[] ChangeFrame_FragInfoData, byte ChangeFrame_TripStatus)
@@ -298,11 +298,11 @@ namespace LorroVan.AMProSequencer
             {
                 if (this.TestNear.ResultDataList.Count > 0)
                 {
-                    if (this.TestNear.FrameList[this.TestNear.ResultDataList.Last().FrameNumber].Type == FrameType.StepRamp)
+                    if (this.TestNear.FrameList[this.TestNear.ResultDataList.Last().FrameNumber].Type == FrameType.Quick)
                     {
                         bool isIncorrect = false;
                         _Frame frame = this.TestNear.FrameList[this.TestNear.ResultDataList.Last().FrameNumber];
-                        // A ramp acknowledgement with no pending change-frame info has nothing to
+                        // A quick acknowledgement with no pending change-frame info has nothing to
                         // match against, so it is treated as bad data and stops the test.
                         if (frame.ChangeFrameInfoes.Count == 0)
                         {
@@ -430,7 +430,7 @@ namespace LorroVan.AMProSequencer
         { }
 
         /// <summary>
-        /// Prepares a sequencer run. It loads the hardware config, seeds ramp tracking, validates
+        /// Prepares a sequencer run. It loads the hardware config, seeds the quick frames' change-frame infos, validates
         /// the frames, and queues a single test package. The state error found is reported
         /// separately from the general test error.
         /// </summary>
@@ -449,17 +449,17 @@ namespace LorroVan.AMProSequencer
                 this.FinalTestInfo.HardwareConfigInfo.Load(this.TestNear, this.Communication.AMTData, this.TesterSampleRate, this.TurnOffRelayForWinding);
                 for (int index = 0; index < this.FinalTestInfo.FrameInfoList.Count; index++)
                 {
-                    // Each ramp frame starts with one change-frame info copied from the built
-                    // info. Ramp acknowledgements later compare against and pop from this list.
-                    if (this.TestNear.FrameList[index].Type == FrameType.StepRamp)
+                    // Each quick frame starts with one change-frame info copied from the built
+                    // info. Quick acknowledgements later compare against and pop from this list.
+                    if (this.TestNear.FrameList[index].Type == FrameType.Quick)
                     {
                         this.TestNear.FrameList[index].ChangeFrameInfoes.Add(new FrameInfo(this.FinalTestInfo.FrameInfoList[index]));
                         this.PutDataInHold(this.TestNear.FrameList[index], this.FinalTestInfo.FrameInfoList[index]);
                     }
 
-                    // Only the first erroring normal or frozen frame is reported, and only if no
+                    // Only the first erroring step-ramp or transient frame is reported, and only if no
                     // earlier frame has been flagged.
-                    if (this.TestNear.FrameList[index].Type == FrameType.Normal || this.TestNear.FrameList[index].Type == FrameType.lbickFreeze)
+                    if (this.TestNear.FrameList[index].Type == FrameType.StepRamp || this.TestNear.FrameList[index].Type == FrameType.Transient)
                     {
                         if (this.FinalTestInfo.FrameInfoList[index].FrameError != -1 && indexStateWithError == -1)
                         {
@@ -467,9 +467,9 @@ namespace LorroVan.AMProSequencer
                         }
                     }
 
-                    if (this.TestNear.FrameList[index].Type == FrameType.diff)
+                    if (this.TestNear.FrameList[index].Type == FrameType.Tracking)
                     {
-                        // A diff frame without tracking rows counts as an error. haveRowTracking
+                        // A tracking frame without tracking rows counts as an error. haveRowTracking
                         // switches the message text to the missing-row wording.
                         if (this.TestNear.FrameList[index].Dtbl_Tracking.Rows.Count == 0 && indexStateWithError == -1)
                         {
@@ -483,7 +483,7 @@ namespace LorroVan.AMProSequencer
                 {
                     for (int index = 0; index < this.TestNear.FrameList.Count; index++)
                     {
-                        if (this.TestNear.FrameList[index].Type == FrameType.Normal || this.TestNear.FrameList[index].Type == FrameType.interpolation)
+                        if (this.TestNear.FrameList[index].Type == FrameType.StepRamp || this.TestNear.FrameList[index].Type == FrameType.ContinuousRamp)
                         {
                             // Frames with exactly four frags get a fifth frag appended, because
                             // FragCopy is used right after this.
@@ -560,7 +560,7 @@ namespace LorroVan.AMProSequencer
 
             for (int index = 0; index < this.TestNear.FrameList.Count; index++)
             {
-                if (this.TestNear.FrameList[index].Type == FrameType.Normal || this.TestNear.FrameList[index].Type == FrameType.interpolation)
+                if (this.TestNear.FrameList[index].Type == FrameType.StepRamp || this.TestNear.FrameList[index].Type == FrameType.ContinuousRamp)
                 {
                     if (this.TestNear.FrameList[index].FragList.Count == 4)
                     {
@@ -572,7 +572,7 @@ namespace LorroVan.AMProSequencer
                     this.TestNear.FrameList[index].FragMain.Copy(this.TestNear.FrameList[index].FragCopy, true, false);
                     this.CalculateTestInfoByFrameIndexAndExtraDataForRamps(index, null);
                 }
-                else if (this.TestNear.FrameList[index].Type == FrameType.diff && this.TestNear.FrameList[index].Dtbl_Tracking.Rows.Count > 0)
+                else if (this.TestNear.FrameList[index].Type == FrameType.Tracking && this.TestNear.FrameList[index].Dtbl_Tracking.Rows.Count > 0)
                 {
                     _BaseFrag frag = this.TestNear.FrameList[index].FragMain;
                     if (this.TestNear.FrameList[index].CharacteristicViewData.Type == CharacteristicViewTypes.Distance)
@@ -597,7 +597,7 @@ namespace LorroVan.AMProSequencer
                     // diff branch, which sets no impedance.
                     frag.UpdateValue(frag.ZFault_Real);
                 }
-                else if (this.TestNear.FrameList[index].Type == FrameType.StepRamp)
+                else if (this.TestNear.FrameList[index].Type == FrameType.Quick)
                 {
                     this.TestNear.FrameList[index].FragHold.SetToZero_Amplitude_Phase_Frequency_Channels();
                     this.CalculateTestInfoByFrameIndexAndExtraDataForRamps(index, null);

@@ -408,16 +408,16 @@ namespace LorroVan.AMProSequencer
         }
 
         /// <summary>
-        /// The frag is updated first. Only simple and step distance frames copy the fault type into
-        /// FragDelta, and step frames are also forced to StartEndTogether, before test info and
+        /// The frag is updated first. Only step-ramp and quick frames copy the fault type into
+        /// FragDelta, and quick frames are also forced to StartEndTogether, before test info and
         /// graphs are rebuilt.
         /// </summary>
         public void OnFaultTypeChange()
         {
             CurrentFrame.FragMain.UpdateValue(null, false, TransducerMeterChangedRefrences.Model);
-            if (CurrentFrame.Type == FrameType.Distance_Simple || CurrentFrame.Type == FrameType.Distance_Step)
+            if (CurrentFrame.Type == FrameType.StepRamp || CurrentFrame.Type == FrameType.Quick)
             { CurrentFrame.FragDelta.FaultType = FaultType; }
-            if (CurrentFrame.Type == FrameType.Distance_Step)
+            if (CurrentFrame.Type == FrameType.Quick)
             { CurrentFrame.quickType = QuickType.StartEndTogether; }
             CalculateTestInfoByFrameIndexAndExtraDataForRamps(CurrentFrameIndex);
             UpdateGraphVisibility();
@@ -537,7 +537,7 @@ namespace LorroVan.AMProSequencer
                             time4 = 0;
                             if (TestNear.FrameList[framenumber].ShowTimeFromFinalStep)
                             {
-                                if (TestNear.FrameList[framenumber].Type == FrameType.Distance_Step)
+                                if (TestNear.FrameList[framenumber].Type == FrameType.Quick)
                                 {
                                     if (TestNear.FrameList[framenumber].ChangeFrameInfoes != null && TestNear.FrameList[framenumber].ChangeFrameInfoes.Count >= 2)
                                     {
@@ -560,9 +560,9 @@ namespace LorroVan.AMProSequencer
                                         }
                                     }
                                 }
-                                else if (TestNear.FrameList[framenumber].Type == FrameType.Distance_Simple)
+                                else if (TestNear.FrameList[framenumber].Type == FrameType.StepRamp)
                                 {
-                                    // For a simple distance frame, the two frag ramp times form
+                                    // For a step-ramp frame, the two frag ramp times form
                                     // one period. The trip time is rounded down to whole periods.
                                     // For example, ramps of 0.2 and 0.3 with a trip at 1.3 give
                                     // time4 = 2 × 0.5 = 1.0, so 0.3 is shown.

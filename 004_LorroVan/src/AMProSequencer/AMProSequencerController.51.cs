@@ -21,19 +21,19 @@ namespace LorroVan.AMProSequencer
                 backup = TestNear.Clone();
                 for (int i = 0; i < TestNear.FrameList.Count; i++)
                 {
-                    // Only fault and load frames are touched; others keep whatever the load sets.
-                    if (TestNear.FrameList[i].Type == FrameType.Fault || TestNear.FrameList[i].Type == FrameType.Load)
+                    // Only ramp frames (the ones with FragCopy) are touched; others keep whatever the load sets.
+                    if (TestNear.FrameList[i].Type == FrameType.StepRamp || TestNear.FrameList[i].Type == FrameType.ContinuousRamp)
                         TestNear.FrameList[i].FragMain.Copy(TestNear.FrameList[i].FragCopy, true, false);
                 }
             }
-            // FinalTestInfo.Load can overwrite FragMain of fault and load frames; the loop after
+            // FinalTestInfo.Load can overwrite FragMain of ramp frames; the loop after
             // it puts the measured values back from the backup, indexed by frame position.
             FinalTestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, Type, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
             if (IsResultReady)
             {
                 for (int i = 0; i < TestNear.FrameList.Count; i++)
                 {
-                    if (TestNear.FrameList[i].Type == FrameType.Fault || TestNear.FrameList[i].Type == FrameType.Load)
+                    if (TestNear.FrameList[i].Type == FrameType.StepRamp || TestNear.FrameList[i].Type == FrameType.ContinuousRamp)
                         TestNear.FrameList[i].FragMain.Copy(backup.FrameList[i].FragMain, true, false);
                 }
                 // The backup is created and disposed only when a result is ready.

@@ -27,11 +27,11 @@ namespace LorroVan.AMProDistance
     {
         protected override void UpdateTest(_Test test, BaseTestPointElement bPoint, Content source = null)
         {
-            // Frame 0 must be of DTBL type before its fragments are read as DTBL content; the
+            // Frame 0 must be a Normal frame before its fragments are read as DTBL content; the
             // frame indices below assume pre-fault = 0, fault = 1 and post-CB = 2.
-            if (test.FrameList[0].Type != FrameType.Main)
+            if (test.FrameList[0].Type != FrameType.Normal)
             {
-                test.FrameList[0].ChangeType(FrameType.Main);
+                test.FrameList[0].ChangeType(FrameType.Normal);
             }
 
             _BaseFrag fragPreFault = test.FrameList[0].FragMain;

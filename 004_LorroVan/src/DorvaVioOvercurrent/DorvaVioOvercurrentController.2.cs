@@ -332,11 +332,11 @@ namespace LorroVan.AMProOvercurrent
 
         protected void UpdateTestDraretor(_Test test, BaseTestPointElement bPoint, Content source = null)
         {
-            // Frame 0 is forced to the main type before its fragment is read, so FragMain exists
+            // Frame 0 is forced to the normal type before its fragment is read, so FragMain exists
             // for the code below.
-            if (test.FrameList[0].Type != FrameType.Main)
+            if (test.FrameList[0].Type != FrameType.Normal)
             {
-                test.FrameList[0].ChangeType(FrameType.Main);
+                test.FrameList[0].ChangeType(FrameType.Normal);
             }
             var framnMain = test.FrameList[0].FragMain;
             var framnMainImp = test.FrameList[2].FragMain;

@@ -21,12 +21,12 @@ namespace LorroVan.AMProOvercurrent
         protected override void UpdateTest(_Test test, BaseTestPointElement bPoint, Content source = null)
         {
             #region Fault
-            // Frame 0 has to be a Main frame because its FragMain is read as the prefault set.
+            // Frame 0 has to be a Normal frame because its FragMain is read as the prefault set.
             // Frame 1 is expected to hold the fault in FragMain, with DC decay at FragList[1] and
             // the harmonic at FragList[2]. Frame 2 is expected to hold the postfault set.
-            if (test.FrameList[0].Type != FrameType.Main)
+            if (test.FrameList[0].Type != FrameType.Normal)
             {
-                test.FrameList[0].ChangeType(FrameType.Main);
+                test.FrameList[0].ChangeType(FrameType.Normal);
             }
 
             _BaseFrag prefaultFrag = test.FrameList[0].FragMain;

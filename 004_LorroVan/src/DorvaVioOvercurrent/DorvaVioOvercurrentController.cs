@@ -498,7 +498,7 @@ namespace LorroVan.AMProOvercurrent
             frame1 = new _Frame("Pickup", XRioData, HardwareData, GlobalSetting, CharacteristicViewData);
             // Each frame gets six frags; the count and order must match what code reading these
             // frames by index expects.
-            frame1.Type = FrameType.Pickup;
+            frame1.Type = FrameType.StepRamp;
             frame1.AddFrag(new _BaseFrag(XRioData, HardwareData, GlobalSetting, true));
             frame1.AddFrag(new _BaseFrag(XRioData, HardwareData, GlobalSetting, true));
             frame1.AddFrag(new _BaseFrag(XRioData, HardwareData, GlobalSetting, true));
@@ -507,7 +507,7 @@ namespace LorroVan.AMProOvercurrent
             frame1.AddFrag(new _BaseFrag(XRioData, HardwareData, GlobalSetting, true));
             //---------------frame2-----------
             frame2 = new _Frame("DropOff", XRioData, HardwareData, GlobalSetting, CharacteristicViewData);
-            frame2.Type = FrameType.DropOff;
+            frame2.Type = FrameType.StepRamp;
             frame2.AddFrag(new _BaseFrag(XRioData, HardwareData, GlobalSetting, true));
             frame2.AddFrag(new _BaseFrag(XRioData, HardwareData, GlobalSetting, true));
             frame2.AddFrag(new _BaseFrag(XRioData, HardwareData, GlobalSetting, true));

@@ -273,8 +273,9 @@ namespace LorroVan.AMProSequencer
             base.InitReport(byTemplate);
             switch (TestType)
             {
-                case SequencerTestTypes.OC_I://Overcurrent Test
-                case SequencerTestTypes.OC_V://Overcurrent Test
+                case SequencerTestTypes.Normal:
+                case SequencerTestTypes.Quick:
+                case SequencerTestTypes.O_Voltage://Overcurrent Test
 
                     // With a template, each field gets its own Clone of the shared package
                     // settings, so edits here do not reach the shared package. Without one, fresh

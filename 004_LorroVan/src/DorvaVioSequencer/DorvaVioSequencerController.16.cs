@@ -106,7 +106,7 @@ namespace LorroVan.AMProSequencer
         {
 
             Block_Quick_Stuff = BlockQuickTypes.FromTestAsistant;
-            BeforeSendQuickPacket = SendQuickAndAnswer.FromQuick;
+            BeforeSendQuickPacket = SendQuickAndAnswer.BeforeSend;
             // Works on a new FrameInfo built from the stored one, so zeroing or changing Bin here
             // leaves FinalTestInfo as it was.
             FrameInfo frameInfo = new FrameInfo(FinalTestInfo.FrameInfoList[CurrentFrameIndex]);

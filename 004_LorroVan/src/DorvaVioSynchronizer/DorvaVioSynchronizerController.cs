@@ -55,11 +55,11 @@ namespace LorroVan.DorvaVioSynchronizer
 
             // The pass rule is taken at the trip instant. The point is (measured frequency minus
             // System 1 frequency, measured RMS minus System 1 voltage), on the same axes as the
-            // trip region. Only NoTrip counts as Passed; StartOnly and every trip type count as
-            // Failed.
+            // trip region. Only a closing inside the region (TRIPPING) counts as Passed; the
+            // tolerance band (ANY) and outside (NONTRIPPING) count as Failed.
             var stts = XRioData.XRio.Rio.Synchronizer.GetTripType(new PointPair(SignalMax.Frequency - BTPE.System1.F.Value, SignalMax.RMS - BTPE.System1.V.Value));
 
-            BTPE.State = stts == SynchronizerTripTypes.NotTrip ? TestState.Passed : TestState.Failed;
+            BTPE.State = stts == SynchronizerTripTypes.TRIPPING ? TestState.Passed : TestState.Failed;
 
             // Frame 1 is the fault frame built in InitTestNear. If it has no result samples, no
             // track can be drawn, so the line is cleared and hidden.
@@ -1107,14 +1107,14 @@ namespace LorroVan.DorvaVioSynchronizer
 
         public override void CalcTestPointTimes(BaseTestPointElement tpe)
         {
-            // Function points always get the NoTrip nominal, because their outcome comes from the
+            // Function points always get the TRIPPING nominal, because their outcome comes from the
             // generator-model run, not from where they sit in the trip region.
-            var stts = tpe.TestType == TestTypes.Function ? SynchronizerTripTypes.NotTrip : XRioData.XRio.Rio.Synchronizer.GetTripType(tpe.Position);
+            var stts = tpe.TestType == TestTypes.Function ? SynchronizerTripTypes.TRIPPING : XRioData.XRio.Rio.Synchronizer.GetTripType(tpe.Position);
 
             // The nominal cell shows the trip type as text instead of a time. The color follows
-            // it: light yellow for StartOnly, light blue for NoTrip, light green for any trip.
+            // it: light yellow for ANY, light blue for TRIPPING, light green for NONTRIPPING.
             tpe.OutputNom.PositiveInfinityValue = tpe.OutputNom.NegativeInfinityValue = stts.ToString();
-            tpe.OutputNom.ReadOnlyColor = stts == SynchronizerTripTypes.StartOnly ? System.Drawing.Color.LightYellow : stts == SynchronizerTripTypes.NotTrip ? System.Drawing.Color.LightBlue : System.Drawing.Color.LightGreen;
+            tpe.OutputNom.ReadOnlyColor = stts == SynchronizerTripTypes.ANY ? System.Drawing.Color.LightYellow : stts == SynchronizerTripTypes.TRIPPING ? System.Drawing.Color.LightBlue : System.Drawing.Color.LightGreen;
 
             // The nominal value is pinned to -1e16, the same lower limit given to the time
             // contents in InitialData, so the text set above is what identifies the expected

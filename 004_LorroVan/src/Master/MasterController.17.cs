@@ -191,11 +191,11 @@ namespace LorroVan.Master
                                     // count are left as loaded.
                                     for (int i = 0; i < TestNear.FrameList.Count; i++)
                                     {
-                                        if (TestNear.FrameList[i].Type == FrameType.Sof && TestNear.FrameList[i].FragCount == 5)
+                                        if (TestNear.FrameList[i].Type == FrameType.StepRamp && TestNear.FrameList[i].FragCount == 5)
                                         {
                                             TestNear.FrameList[i].AddFrag(new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, false));
                                         }
-                                        if (TestNear.FrameList[i].Type == FrameType.Sif && TestNear.FrameList[i].FragCount == 4)
+                                        if (TestNear.FrameList[i].Type == FrameType.Quick && TestNear.FrameList[i].FragCount == 4)
                                         {
                                             TestNear.FrameList[i].AddFrag(new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, false));
                                         }

@@ -25,8 +25,8 @@ namespace LorroVan.Master
                         {
                             signalList.Add(TestNear.FrameList[i].FragMain.DtblMain.Rows[j][FragDTBLColumn.colSignal.ToString()].ToString());
 
-                            if (TestNear.FrameList[i].Type == FrameType.Automatic || TestNear.FrameList[i].Type == FrameType.Machine ||
-                                TestNear.FrameList[i].Type == FrameType.ManualChangeFunction)
+                            if (TestNear.FrameList[i].Type == FrameType.StepRamp || TestNear.FrameList[i].Type == FrameType.ContinuousRamp ||
+                                TestNear.FrameList[i].Type == FrameType.Quick)
                             {
                                 if ((bool)TestNear.FrameList[i].FragOffset.DtblMain.Rows[j][FragDTBLColumn.colVisibleDetailView.ToString()])
                                 {
@@ -63,8 +63,8 @@ namespace LorroVan.Master
                         if (!signalList.Contains(TestNear.FrameList[i].FragMain.DtblMain.Rows[j][FragDTBLColumn.colSignal.ToString()].ToString()))
                         {
                             signalList.Add(TestNear.FrameList[i].FragMain.DtblMain.Rows[j][FragDTBLColumn.colSignal.ToString()].ToString());
-                            if (TestNear.FrameList[i].Type == FrameType.Automatic || TestNear.FrameList[i].Type == FrameType.Machine
-                                || TestNear.FrameList[i].Type == FrameType.ManualChangeFunction)
+                            if (TestNear.FrameList[i].Type == FrameType.StepRamp || TestNear.FrameList[i].Type == FrameType.ContinuousRamp
+                                || TestNear.FrameList[i].Type == FrameType.Quick)
                             {
                                 if ((bool)TestNear.FrameList[i].FragOffset.DtblMain.Rows[j][FragDTBLColumn.colVisibleDetailView.ToString()])
                                 {

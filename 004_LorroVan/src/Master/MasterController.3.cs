@@ -137,7 +137,7 @@ namespace LorroVan.Master
                         SendConsumer_OnConsume(ListSend[ListSendRear]);
                         Counter_SendSync_Increase_Upto_500ms=0;
                     }
-                    else if (BeforeSendQuickPacket == SendQuickAndAnswer.Sent_Sync_To_Quick_StartTest && !Wait_SyncAnalyzeOrStartAnalyzeOrHardwareFinished)
+                    else if (BeforeSendQuickPacket == SendQuickAndAnswer.BeforeSend && !Wait_SyncAnalyzeOrStartAnalyzeOrHardwareFinished)
                     {
                         FillSendList(SendSyncByDetailWithoutQuick(10));
                     }
@@ -162,7 +162,7 @@ namespace LorroVan.Master
                     // running test that is showing actual values.
                     if (!IsTestRunning || (TestNear.ResultDataList.Count != 0 && !HardwareData.ShowActualValue))
                     {
-                        if (BeforeSendQuickPacket != SendQuickAndAnswer.Sent_Sync_To_Quick_StartTest)
+                        if (BeforeSendQuickPacket != SendQuickAndAnswer.BeforeSend)
                             Thread.Sleep(100);
                     }
                     // When no test is running and the start wait window has passed without a
@@ -246,10 +246,10 @@ namespace LorroVan.Master
                 // A plain Sync sent while a quick start is pending is swapped for the quick
                 // variant that carries the frame change data. The state advances so the reply is
                 // handled as a frame change acknowledgement (see the Sync case below).
-                if (item.Type == SendAndRecievePacketTypes.Sync && BeforeSendQuickPacket == SendQuickAndAnswer.Sent_Sync_To_Quick_StartTest)
+                if (item.Type == SendAndRecievePacketTypes.Sync && BeforeSendQuickPacket == SendQuickAndAnswer.BeforeSend)
                 {
                     item = SendSyncByDetailWithQuick();
-                    BeforeSendQuickPacket = SendQuickAndAnswer.WillSendQuickStopTest_5;
+                    BeforeSendQuickPacket = SendQuickAndAnswer.AfterSendBeforeAnswer;
                 }
                 AMProRecievePacket recievePacket = this.Communication.SendAndRecieve(item);
                 // A null reply is reported, but the packet is not retired. It stays at the rear of
@@ -312,7 +312,7 @@ namespace LorroVan.Master
                             Global.SWS.Settings.GeneralSettings.GPSSyncStatus = recievePacket.Sync_GPSSyncStatus;
                             // This is the reply to the quick sync: the device acknowledges the
                             // frame change, and the quick handshake returns to idle.
-                            if (BeforeSendQuickPacket == SendQuickAndAnswer.WillSendQuickStopTest_5)
+                            if (BeforeSendQuickPacket == SendQuickAndAnswer.AfterSendBeforeAnswer)
                             {
                                 RoomChangeFrameAck(recievePacket.ChangeFrame_ChangeFrameTime, recievePacket.ChangeFrame_FragInfoData, recievePacket.ChangeFrame_TripStatus);
                                 BeforeSendQuickPacket = SendQuickAndAnswer.none;

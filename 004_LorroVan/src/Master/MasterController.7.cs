@@ -42,19 +42,19 @@ namespace LorroVan.Master
                     // start phase.
                     if (i == 0)//first Frame
                     {
-                        if (FinalTestInfo.FrameInfoList[0].FrameType == FrameType.SteadyState || FinalTestInfo.FrameInfoList[0].FrameType == FrameType.Arccos)
+                        if (FinalTestInfo.FrameInfoList[0].FrameType == FrameType.Normal || FinalTestInfo.FrameInfoList[0].FrameType == FrameType.ContinuousRamp)
                         {
                             //output is only F1
                             TestNear.PhaseAdd[signalItem][0][0] = FinalTestInfo.FrameInfoList[0].FragInfoList[0].Table[(int)FrameInfoColumns.Phase][signalItem];
                         }
-                        else if (FinalTestInfo.FrameInfoList[0].FrameType == FrameType.Ramp)
+                        else if (FinalTestInfo.FrameInfoList[0].FrameType == FrameType.StepRamp)
                         {
                             TestNear.PhaseAdd[signalItem][0][0] = CalculateAmplituseFrequencyPhaseStepRampAcording2FragForNormalAndExtraForOtherType(signalItem, 0, 0, FinalTestInfo.FrameInfoList[0], FrameInfoColumns.Phase);
                         }
                     }
                     if (i != 0)
                     {
-                        if (FinalTestInfo.FrameInfoList[i - 1].FrameType == FrameType.SteadyState)
+                        if (FinalTestInfo.FrameInfoList[i - 1].FrameType == FrameType.Normal)
                         {
                             previousOutputFreq = FinalTestInfo.FrameInfoList[i - 1].FragInfoList[0].Table[(int)FrameInfoColumns.Frequency][signalItem];
                             // When the previous state was continuous, its computed offset replaces
@@ -68,7 +68,7 @@ namespace LorroVan.Master
                                 previousOutputPhase = FinalTestInfo.FrameInfoList[i - 1].FragInfoList[0].Table[(int)FrameInfoColumns.Phase][signalItem];
                             }
                         }
-                        else if (FinalTestInfo.FrameInfoList[i - 1].FrameType == FrameType.Arccos)
+                        else if (FinalTestInfo.FrameInfoList[i - 1].FrameType == FrameType.ContinuousRamp)
                         {
 
                             // Per-second frequency slope of an arccos state, from fragment 0 to
@@ -97,7 +97,7 @@ namespace LorroVan.Master
                                 previousOutputPhase += FinalTestInfo.FrameInfoList[i - 1].FragInfoList[0].Table[(int)FrameInfoColumns.Phase][signalItem];
                             }
                         }
-                        else if (FinalTestInfo.FrameInfoList[i - 1].FrameType == FrameType.Ramp)
+                        else if (FinalTestInfo.FrameInfoList[i - 1].FrameType == FrameType.StepRamp)
                         {
                             // Index of the last ramp step reached by the previous state's
                             // duration, rounding up. For example, a duration of 2.5 with step
@@ -116,17 +116,17 @@ namespace LorroVan.Master
                             }
                         }
 
-                        if (FinalTestInfo.FrameInfoList[i].FrameType == FrameType.SteadyState)
+                        if (FinalTestInfo.FrameInfoList[i].FrameType == FrameType.Normal)
                         {
                             currentOutputFreq = FinalTestInfo.FrameInfoList[i].FragInfoList[0].Table[(int)FrameInfoColumns.Frequency][signalItem];
                         }
-                        else if (FinalTestInfo.FrameInfoList[i].FrameType == FrameType.Ramp)
+                        else if (FinalTestInfo.FrameInfoList[i].FrameType == FrameType.StepRamp)
                         {
                             // For a ramp, the frequency of fragment 1 is compared with the
                             // previous output.
                             currentOutputFreq = FinalTestInfo.FrameInfoList[i].FragInfoList[1].Table[(int)FrameInfoColumns.Frequency][signalItem];
                         }
-                        else if (FinalTestInfo.FrameInfoList[i].FrameType == FrameType.Arccos)
+                        else if (FinalTestInfo.FrameInfoList[i].FrameType == FrameType.ContinuousRamp)
                         {
                             currentOutputFreq = FinalTestInfo.FrameInfoList[i].FragInfoList[0].Table[(int)FrameInfoColumns.Frequency][signalItem];
                             double arccosFrequencyStep = (FinalTestInfo.FrameInfoList[i].FragInfoList[1].Table[(int)FrameInfoColumns.Frequency][signalItem] -
@@ -144,7 +144,7 @@ namespace LorroVan.Master
                             previousOutputPhase + currentOutputFreqArccosRadianArea);
                     }
 
-                    if (FinalTestInfo.FrameInfoList[i].FrameType == FrameType.Ramp)
+                    if (FinalTestInfo.FrameInfoList[i].FrameType == FrameType.StepRamp)
                     {
                         //360 × (t1) × (freq2 – freq1) + Acum . (n – 1)
                         int numAll = 0;

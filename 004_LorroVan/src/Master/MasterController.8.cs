@@ -150,11 +150,11 @@ namespace LorroVan.Master
                     // frame. That offset is not used further here.
                     signalResultCal.FrameNumber = GetFrameIndexByTime(time, ref timeDifference);
 
-                    // Steady-state frames skip this check and keep nonHarmonicFout true. Transient
-                    // frames read fragment 1; other non-steady frames read fragment 0.
-                    if (signalResultCal.FrameNumber != -1 && FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FrameType != FrameType.SteadyState)
+                    // Transient frames skip this check and keep nonHarmonicFout true. Step-ramp frames
+                    // read fragment 1 (their fragment 0 is the reset step); other frames fragment 0.
+                    if (signalResultCal.FrameNumber != -1 && FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FrameType != FrameType.Transient)
                         //in damodale jaryan FOUT  baraye decay DC sefr ast va amudi sefr nemishavad
-                        if (FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FrameType == FrameType.Transient)
+                        if (FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FrameType == FrameType.StepRamp)
                             nonHarmonicFout = !(FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FragInfoList[1].TableOutput[(int)FrameInfoColumns.Frequency][signalIndexes[0] >= 12 ? signalIndexes[0] - 12 : signalIndexes[0]] == 0);
                         else
                             nonHarmonicFout = !(FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FragInfoList[0].TableOutput[(int)FrameInfoColumns.Frequency][signalIndexes[0] >= 12 ? signalIndexes[0] - 12 : signalIndexes[0]] == 0);
@@ -475,7 +475,7 @@ namespace LorroVan.Master
 
                     if (signalResultCal.FrameNumber >= 0 && signalResultCal.FrameNumber < FinalTestInfo.FrameInfoList.Count)
                     {
-                        if (FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FrameType != FrameType.SteadyState)
+                        if (FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FrameType != FrameType.Transient)
                         {
                             if (nonHarmonicFout)
                                 signalResultCal.Frequency = FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FragInfoList[0].Table[(int)FrameInfoColumns.Frequency][0];
@@ -812,13 +812,13 @@ namespace LorroVan.Master
                             startTimeFrameWithoutPreFault += TestNear.TimeArray[i];
                     }
 
-                    // Here signal numbers up to 3 are voltages. For steady-state frames, the
+                    // Here signal numbers up to 3 are voltages. For transient frames, the
                     // recorded unit may replace this below.
                     signalResultCal.FormatType = signalNumberAnalog <= 3 ? FormatTypes.Voltage : FormatTypes.Current;
 
                     if (signalResultCal.FrameNumber != -1)
                         if (time >= 0 && ((Math.Round(time - preFaultTestTime, 4) <= Math.Round(TotalTimeResult, 4)) || dontConsiderActualResultForZeroOrNA))
-                            if (FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FrameType != FrameType.SteadyState)
+                            if (FinalTestInfo.FrameInfoList[signalResultCal.FrameNumber].FrameType != FrameType.Transient)
                                 NonTransientSignalCalcPPL((AnalogSignals)signalNumberAnalog, time, signalResultCal.FrameNumber, time - startTimeFrameWithoutPreFault, isRMS, tafazolForSignalView, bothRMSINS != BothRMSINS.INS, withoutOffsetOnlyForAssessment, dontChangeOneStepBefore);
                             else
                             {

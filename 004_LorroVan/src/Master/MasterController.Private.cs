@@ -175,7 +175,7 @@ namespace LorroVan.Master
             FrameType frametype = frmInfo.FrameType;
             switch (frametype)
             {
-                case FrameType.SpecialSOE:// StepWise
+                case FrameType.StepRamp:// StepWise
                     {
                         // The repeat period is the sum of the first two fragments' RampTime
                         // values. inRepeatStep counts the periods that have fully elapsed. A zero
@@ -214,7 +214,7 @@ namespace LorroVan.Master
                         }
                         break;
                     }
-                case FrameType.SpecialSOEWithHarmonic: // Ramp
+                case FrameType.ContinuousRamp: // Ramp
                     {
                         double amp1, amp2;
                         if (frmInfo.ContinueLastStateAmplitudeStatus)
@@ -252,7 +252,7 @@ namespace LorroVan.Master
                         }
                         break;
                     }
-                case FrameType.SignalStudyWithHarmonic:
+                case FrameType.Quick:
                     {
                         FrameInfo frmInfoChangeFrame = null;
                         // Change records are searched from the newest back. The first one whose
@@ -278,7 +278,7 @@ namespace LorroVan.Master
                         CalculateWave(time, frametime, isRMS, forDataTable, SignalProperty, tafazolForSignalView, frequencySignalCalc, amplitudeSignalCalc, phaseSignalCalc, frmInfoChangeFrame.TimeRefrenceFromThisState, index, dontChangeOneStepBefore);
                         break;
                     }
-                case FrameType.ContineousWithHormonic:
+                case FrameType.Tracking:
                     {
                         if (frmInfo.FragInfoList.Count > 0)
                         {
@@ -307,8 +307,8 @@ namespace LorroVan.Master
                             SignalProperty.ResetRMSPhaseFrequencyFinalValue();
                         break;
                     }
-                case FrameType.SignalStudy:
-                case FrameType.DisStepWave:
+                case FrameType.Normal:
+                case FrameType.Harmonic:
                     {
                         SignalProperty.ResetRMSPhaseFrequencyFinalValue();
                         if (index != -1)

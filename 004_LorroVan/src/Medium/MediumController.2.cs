@@ -135,12 +135,12 @@ using LorroVan.Properties;
                     }
                     else
                     {
-                        // && binds tighter than ||. So a Trip nominal always passes, NotTrip
-                        // passes only when a trip was seen, and NotInRange passes only when none
-                        // was seen.
-                        if (btpe.OutputNom.PositiveInfinityValue == SynchronizerTripTypes.Trip.ToString() ||
-                                               btpe.OutputNom.PositiveInfinityValue == SynchronizerTripTypes.NotTrip.ToString() && tripTime != -1 ||
-                                                btpe.OutputNom.PositiveInfinityValue == SynchronizerTripTypes.NotInRange.ToString() && tripTime == -1)
+                        // && binds tighter than ||. So an ANY nominal (tolerance band) always
+                        // passes, TRIPPING passes only when a trip was seen, and NONTRIPPING
+                        // passes only when none was seen.
+                        if (btpe.OutputNom.PositiveInfinityValue == SynchronizerTripTypes.ANY.ToString() ||
+                                               btpe.OutputNom.PositiveInfinityValue == SynchronizerTripTypes.TRIPPING.ToString() && tripTime != -1 ||
+                                                btpe.OutputNom.PositiveInfinityValue == SynchronizerTripTypes.NONTRIPPING.ToString() && tripTime == -1)
 
                         {
                             btpe.State = TestState.Passed;

@@ -208,7 +208,7 @@ namespace LorroVan.Medium
             // main fragment to the copied amplitudes.
             if (RampInPrefault)
             {
-                test.FrameList[0].ChangeType(FrameType.PreFaultToFinalFault);
+                test.FrameList[0].ChangeType(FrameType.ContinuousRamp);
                 test.FrameList[0].FragFinal.Va1_Amplitude.Value = test.FrameList[0].FragMain.Va1_Amplitude.Value;
                 test.FrameList[0].FragFinal.Va2_Amplitude.Value = test.FrameList[0].FragMain.Va2_Amplitude.Value;
                 test.FrameList[0].FragFinal.Va3_Amplitude.Value = test.FrameList[0].FragMain.Va3_Amplitude.Value;

@@ -291,9 +291,9 @@ namespace QuareLia.DataManager
                     bool isInTol = z[i,CollectionIndexerOption.OnlyEnabledItems].Shape.IsInTol(P, z[i,CollectionIndexerOption.OnlyEnabledItems].TolZ * isPrimary, false);
                     bool isPointIn = z[i,CollectionIndexerOption.OnlyEnabledItems].Shape.IsPointIn(P);
 
-                    // Starting and general zones always take part. Extended zones take part only
+                    // Starting and tripping zones always take part. Extended zones take part only
                     // while extended zones are active.
-                    if (z[i,CollectionIndexerOption.OnlyEnabledItems].ZoneType == DistanceZoneTypes.STARTING || z[i,CollectionIndexerOption.OnlyEnabledItems].ZoneType == DistanceZoneTypes.GENERAL || (z[i,CollectionIndexerOption.OnlyEnabledItems].ZoneType == DistanceZoneTypes.EXTENDED && IsExtendedZonesActive))
+                    if (z[i,CollectionIndexerOption.OnlyEnabledItems].ZoneType == DistanceZoneTypes.STARTING || z[i,CollectionIndexerOption.OnlyEnabledItems].ZoneType == DistanceZoneTypes.TRIPPING || (z[i,CollectionIndexerOption.OnlyEnabledItems].ZoneType == DistanceZoneTypes.EXTENDED && IsExtendedZonesActive))
                     {
                         //For CBTimeOpen
                         if (isInTol || isPointIn)

@@ -2035,8 +2035,9 @@ namespace QuareLia.DataManager
 		    if( (AnalogOutputV)HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[ channelIndex ].Target != AnalogOutputV.Null )
 		    {
 			    // Enum value 0 is Null. Value i selects source column i-1, so a target routes one
-			    // source channel to this output.
-			    for( int i = 1 ; i < EnumExtentions.Count( typeof(AnalogOutputV) ); i++ )
+			    // source channel to this output; only the voltage columns are sources (names added
+			    // to the enum after the channels select none).
+			    for( int i = 1 ; i <= Constants.AnalogVoltageOutputCount ; i++ )
 			    {
 				    if( (AnalogOutputV)HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[ channelIndex ].Target == (AnalogOutputV)i )
 				    {
@@ -2052,7 +2053,7 @@ namespace QuareLia.DataManager
 	    {
 		    if( (AnalogOutputI)HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[ channelIndex ].Target != AnalogOutputI.Null )
 		    {
-			    for( int i = 1 ; i < EnumExtentions.Count( typeof(AnalogOutputI) ); i++ )
+			    for( int i = 1 ; i <= Constants.AnalogCurrentOutputCount ; i++ )
 			    {
 				    if( (AnalogOutputI)HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[ channelIndex ].Target == (AnalogOutputI)i )
 				    {

@@ -152,8 +152,23 @@ namespace Android.Widget
             {
                 RawAdapter = value;
                 SelectedItemPosition = value != null && value.Count > 0 ? 0 : InvalidPosition;
+                ShowSelection();
                 SelectionChanged();
             }
+        }
+
+        /// <summary>As Android lays out the selected item's view (the item layout's text view) as the
+        /// spinner's only child.</summary>
+        private void ShowSelection()
+        {
+            if (SelectedItemPosition < 0)
+            {
+                RemoveAllViews();
+                return;
+            }
+            if (ChildCount == 0)
+                AddView(new TextView(Context));
+            ((TextView)GetChildAt(0)).Text = SelectedItem?.ToString() ?? "";
         }
 
         public void SetSelection(int position) => SetSelection(position, false);
@@ -168,6 +183,7 @@ namespace Android.Widget
             if (position == SelectedItemPosition)
                 return;
             SelectedItemPosition = position;
+            ShowSelection();
             SelectionChanged();
         }
     }

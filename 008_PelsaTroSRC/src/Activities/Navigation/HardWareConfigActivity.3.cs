@@ -171,9 +171,9 @@ namespace PelsaTro.SRC.Activities.Navigation
             }
             spBinaryInputLabel.SetSelection((int)SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target);
             spBinaryInputType.SetSelection((int)SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Type);
-            // COUNTER inputs have no threshold, so the threshold entry and its unit are left
+            // Dry inputs have no threshold, so the threshold entry and its unit are left
             // unchanged for them.
-            if(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Type != QuareLia.BinaryInputContactTypes.COUNTER)
+            if(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Type != QuareLia.BinaryInputContactTypes.Dry)
             { 
                 // The threshold is stored in volts; load splits it into text and a unit selection.
                 load(edtBinaryThreshold, spBinaryThresholdUnit, SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Threshold, "V");

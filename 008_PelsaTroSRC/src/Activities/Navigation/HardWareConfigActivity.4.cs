@@ -32,7 +32,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     // The cleared contact's label is set from the target spinner's text, not from
                     // a label spinner.
                     SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].Label = spBinaryInputTarget.SelectedItem.ToString();
-                    SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].Type = BinaryInputContactTypes.NO;
+                    SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].Type = BinaryInputContactTypes.Dry;
                     SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].IsReverse = false;
                     SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].ShowResult = false;
                     SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[c].ShowActualBinaryType = BinaryInputActualType.None;
@@ -47,7 +47,7 @@ namespace PelsaTro.SRC.Activities.Navigation
             if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used)
             {
                 SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Label = spBinaryInputTarget.SelectedItem.ToString();
-                SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Type = BinaryInputContactTypes.NO;
+                SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Type = BinaryInputContactTypes.Dry;
                 SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].IsReverse = false;
                 SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].ShowResult = false;
                 SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].ShowActualBinaryType = BinaryInputActualType.None;
@@ -76,7 +76,7 @@ namespace PelsaTro.SRC.Activities.Navigation
             SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Type = (BinaryInputContactTypes)(int)spBinaryInputType.SelectedItemId;
             // A threshold is read only for non-NO contact types. For NO the stored threshold is
             // left as it was and its input row is hidden.
-            if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Type != BinaryInputContactTypes.NO)
+            if (SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Type != BinaryInputContactTypes.Dry)
             {
                 // The text is converted together with the chosen unit, so the stored value depends
                 // on both fields.

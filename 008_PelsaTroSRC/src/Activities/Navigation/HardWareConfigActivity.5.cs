@@ -30,7 +30,7 @@ namespace PelsaTro.SRC.Activities.Navigation
             _player.Start();
             switch (((LinearLayout)sender).Id)
             {
-                case Resource.Id.lnSBBinaryArmed:
+                case Resource.Id.lnBinary1:
                     // The index goes into numberOfBinaryInputSelected before loading.
                     // Spinner_ItemSelected later saves the fields under this same index.
                     numberOfBinaryInputSelected = 0;
@@ -44,7 +44,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     lnBinary8.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     loadBinaryInputData(0);
                     break;
-                case Resource.Id.lnSBBinaryPowerDown:
+                case Resource.Id.lnBinary2:
                     numberOfBinaryInputSelected = 1;
                     lnBinary1.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     lnBinary2.SetBackgroundResource(Resource.Drawable.TouchOrangeX1);
@@ -56,7 +56,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     lnBinary8.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     loadBinaryInputData(1);
                     break;
-                case Resource.Id.lnSBBinaryAlarm:
+                case Resource.Id.lnBinary3:
                     numberOfBinaryInputSelected = 2;
                     lnBinary1.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     lnBinary2.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
@@ -68,7 +68,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     lnBinary8.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     loadBinaryInputData(2);
                     break;
-                case Resource.Id.lnSBBinaryPressReset:
+                case Resource.Id.lnBinary4:
                     numberOfBinaryInputSelected = 3;
                     lnBinary1.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     lnBinary2.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
@@ -80,7 +80,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     lnBinary8.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     loadBinaryInputData(3);
                     break;
-                case Resource.Id.lnSBBinaryTrip:
+                case Resource.Id.lnBinary5:
                     numberOfBinaryInputSelected = 4;
                     lnBinary1.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     lnBinary2.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
@@ -92,7 +92,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     lnBinary8.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     loadBinaryInputData(4);
                     break;
-                case Resource.Id.lnSBBinaryFailure:
+                case Resource.Id.lnBinary6:
                     numberOfBinaryInputSelected = 5;
                     lnBinary1.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     lnBinary2.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
@@ -104,7 +104,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     lnBinary8.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     loadBinaryInputData(5);
                     break;
-                case Resource.Id.lnSBBinaryTestOn:
+                case Resource.Id.lnBinary7:
                     numberOfBinaryInputSelected = 6;
                     lnBinary1.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     lnBinary2.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
@@ -116,7 +116,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     lnBinary8.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     loadBinaryInputData(6);
                     break;
-                case Resource.Id.lnSBBinaryBypass:
+                case Resource.Id.lnBinary8:
                     numberOfBinaryInputSelected = 7;
                     lnBinary1.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     lnBinary2.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
@@ -128,7 +128,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     lnBinary8.SetBackgroundResource(Resource.Drawable.TouchOrangeX1);
                     loadBinaryInputData(7);
                     break;
-                case Resource.Id.lnSBBinaryMeasurementVoltage:
+                case Resource.Id.lnBinary9:
                     // The measurement rows use numberOfBinaryInputMeasSelected and indices 8 and
                     // 9, not 0 and 1. Only the pair lnBinary9 and lnBinary10 is restyled, so the
                     // highlight among rows 1 to 8 stays as it was.
@@ -137,7 +137,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     lnBinary10.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     loadBinaryInputMeasData(8);
                     break;
-                case Resource.Id.lnSBBinaryMeasurementCurrent:
+                case Resource.Id.lnBinary10:
                     numberOfBinaryInputMeasSelected = 9;
                     lnBinary9.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     lnBinary10.SetBackgroundResource(Resource.Drawable.TouchOrangeX1);
@@ -158,7 +158,7 @@ namespace PelsaTro.SRC.Activities.Navigation
             _player.Start();
             switch (_btn.Id)
             {
-                case Resource.Id.btnSBCurrentOuput:
+                case Resource.Id.btnCurrentOutput:
                     cvVoltageOutput.Visibility = ViewStates.Gone;
                     cvCurrentOutput.Visibility = ViewStates.Visible;
                     cvBinaryOutput.Visibility = ViewStates.Gone;
@@ -178,7 +178,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     btnBinaryInputMeasure.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     loadCurrentOutputData();
                     break;
-                case Resource.Id.btnSBBinaryInput:
+                case Resource.Id.btnBinaryInput:
                     cvVoltageOutput.Visibility = ViewStates.Gone;
                     cvCurrentOutput.Visibility = ViewStates.Gone;
                     cvBinaryOutput.Visibility = ViewStates.Gone;
@@ -206,7 +206,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     lnBinary8.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     loadBinaryInputData(0);
                     break;
-                case Resource.Id.btnSBBinaryMeasurement:
+                case Resource.Id.btnBinaryInputMeasure:
                     cvVoltageOutput.Visibility = ViewStates.Gone;
                     cvCurrentOutput.Visibility = ViewStates.Gone;
                     cvBinaryOutput.Visibility = ViewStates.Gone;
@@ -227,7 +227,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     lnBinary10.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     loadBinaryInputMeasData(8);
                     break;
-                case Resource.Id.btnSBVoltageOuput:
+                case Resource.Id.btnVoltageOutput:
                     cvVoltageOutput.Visibility = ViewStates.Visible;
                     cvCurrentOutput.Visibility = ViewStates.Gone;
                     cvBinaryOutput.Visibility = ViewStates.Gone;
@@ -243,7 +243,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     btnBinaryInputMeasure.SetBackgroundResource(Resource.Drawable.TouchBlackX1);
                     loadVoltageOutputData();
                     break;
-                case Resource.Id.btnSBBinaryOutput:
+                case Resource.Id.btnBinaryOutput:
                     cvVoltageOutput.Visibility = ViewStates.Gone;
                     cvCurrentOutput.Visibility = ViewStates.Gone;
                     cvBinaryOutput.Visibility = ViewStates.Visible;
@@ -371,7 +371,7 @@ namespace PelsaTro.SRC.Activities.Navigation
 
         /// <summary>
         /// A voltage channel choice may appear on only one of X1, X2, X3 and Y1. The rule holds
-        /// only when the output type is VoltageMeasurement_SumOfThePhases; other types let channels
+        /// only for the 4 x 150 V output type, the one that shows all four; other types let channels
         /// repeat.
         /// </summary>
         private void SpinnerVX1_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
@@ -382,7 +382,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                 // Each clash is checked with its own if rather than else-if, so every other
                 // spinner holding the same item is cleared. The matching actual-voltage box is
                 // unchecked along with it.
-                if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes.VoltageMeasurement_SumOfThePhases)
+                if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes._0_4x150V_60VA)
                 {
                     // Item 0 is the shared "none" choice, so several spinners may hold it without
                     // clearing one another.
@@ -410,7 +410,7 @@ namespace PelsaTro.SRC.Activities.Navigation
         {
             if (spinnerTouched == true)
             {
-                if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes.VoltageMeasurement_SumOfThePhases)
+                if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes._0_4x150V_60VA)
                 {
                     if (spVoltageX2.SelectedItemId == spVoltageX1.SelectedItemId && spVoltageX2.SelectedItemId != 0)
                     {
@@ -436,7 +436,7 @@ namespace PelsaTro.SRC.Activities.Navigation
         {
             if (spinnerTouched == true)
             {
-                if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes.VoltageMeasurement_SumOfThePhases)
+                if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes._0_4x150V_60VA)
                 {
                     if (spVoltageX3.SelectedItemId == spVoltageX1.SelectedItemId && spVoltageX3.SelectedItemId != 0)
                     {
@@ -463,7 +463,7 @@ namespace PelsaTro.SRC.Activities.Navigation
         {
             if (spinnerTouched == true)
             {
-                if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes.VoltageMeasurement_SumOfThePhases)
+                if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes._0_4x150V_60VA)
                 {
                     if (spVoltageY1.SelectedItemId == spVoltageX1.SelectedItemId && spVoltageY1.SelectedItemId != 0)
                     {

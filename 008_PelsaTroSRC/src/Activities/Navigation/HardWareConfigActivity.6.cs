@@ -140,12 +140,12 @@ namespace PelsaTro.SRC.Activities.Navigation
             switch (spVoltageType.SelectedItemId)
             {
                 case 0:
-                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.VX1;
-                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target = AnalogOutputV.VX2;
-                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target = AnalogOutputV.VX3;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.VL1E;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target = AnalogOutputV.VL2E;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target = AnalogOutputV.VL3E;
                     // Type 0 shows all four rows, but the Y1 channel still starts disabled; only
                     // the three X channels get a target by default.
-                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target = AnalogOutputV.Disable;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target = AnalogOutputV.Not_Used;
 
                     // "Show actual" is cleared for all four channels whatever the type, so a
                     // checkbox on a row that is now hidden does not stay on.
@@ -155,7 +155,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].ShowActual = false;
 
                     // Each channel spinner's position appears to mirror the Target written above:
-                    // Disable goes with position 0, and VX1, VX2 and VX3 go with positions 1, 2
+                    // Not_Used goes with position 0, and VL1E, VL2E and VL3E go with positions 1, 2
                     // and 3. If the spinner items are reordered, the stored targets and the shown
                     // selections drift apart.
                     spVoltageX1.SetSelection(1);
@@ -171,14 +171,14 @@ namespace PelsaTro.SRC.Activities.Navigation
                     chActualVoltageY1.Checked = false;
                     break;
                 // Types 1 to 3 show only the X1 row, so only channel 0 keeps a target. The hidden
-                // rows are set to Disable so they send nothing.
+                // rows are set to Not_Used so they send nothing.
                 case 1:
                 case 2:
                 case 3:
-                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.VX1;
-                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target = AnalogOutputV.Disable;
-                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target = AnalogOutputV.Disable;
-                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target = AnalogOutputV.Disable;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.VL1E;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target = AnalogOutputV.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target = AnalogOutputV.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target = AnalogOutputV.Not_Used;
 
                     SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].ShowActual = false;
                     SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].ShowActual = false;
@@ -198,10 +198,10 @@ namespace PelsaTro.SRC.Activities.Navigation
                 // Type 4 hides every row, so every channel is disabled and no output target stays
                 // active.
                 case 4:
-                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.Disable;
-                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target = AnalogOutputV.Disable;
-                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target = AnalogOutputV.Disable;
-                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target = AnalogOutputV.Disable;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target = AnalogOutputV.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target = AnalogOutputV.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target = AnalogOutputV.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target = AnalogOutputV.Not_Used;
 
                     SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].ShowActual = false;
                     SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].ShowActual = false;

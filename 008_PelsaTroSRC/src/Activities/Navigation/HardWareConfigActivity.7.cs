@@ -35,9 +35,9 @@ namespace PelsaTro.SRC.Activities.Navigation
                 // 2, one for types 3 and 4, none for type 5.
                 case 0:
                 case 1:
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.CurrentX2;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.CurrentX3;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.CurrentY1;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.IL1;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.IL2;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.IL3;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.Not_Used;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.Not_Used;
@@ -69,8 +69,8 @@ namespace PelsaTro.SRC.Activities.Navigation
                 // Type 2 keeps only the first two assignments from types 0 and 1. Channel 2
                 // becomes None and spCurrentX3 goes back to position 0.
                 case 2:
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.CurrentX2;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.CurrentX3;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.IL1;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.IL2;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.Not_Used;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.Not_Used;
@@ -99,7 +99,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                 // Types 3 and 4 share one default, with only channel 0 assigned.
                 case 3:
                 case 4:
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.CurrentX2;
+                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.IL1;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.Not_Used;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.Not_Used;
                     ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;
@@ -224,32 +224,32 @@ namespace PelsaTro.SRC.Activities.Navigation
             // use are forced to the unlit colour.
             switch (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType)
             {
-                // With the 4×12 V type, each of the four lights follows its own spinner.
-                case AnalogVoltageOutputTypes.VOutputType412v:
+                // With the 4 x 150 V type, each of the four lights follows its own spinner.
+                case AnalogVoltageOutputTypes._0_4x150V_60VA:
                     lnVA1PanelLight.SetBackgroundColor(spVoltageX1.SelectedItemId != 0 ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#90000000"));
                     lnVA2PanelLight.SetBackgroundColor(spVoltageX2.SelectedItemId != 0 ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#90000000"));
                     lnVA3PanelLight.SetBackgroundColor(spVoltageX3.SelectedItemId != 0 ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#90000000"));
                     lnVB1PanelLight.SetBackgroundColor(spVoltageY1.SelectedItemId != 0 ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#90000000"));
                     break;
-                // With the 220 V type, VA1 and VB1 follow spVoltageX1, and VA2 and VA3 are always
+                // With the 1 x 150 V type, VA1 and VB1 follow spVoltageX1, and VA2 and VA3 are always
                 // unlit.
-                case AnalogVoltageOutputTypes.VOutputType220v:
+                case AnalogVoltageOutputTypes._1_1x150V_120VA:
                     lnVA1PanelLight.SetBackgroundColor(spVoltageX1.SelectedItemId != 0 ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#90000000"));
                     lnVA2PanelLight.SetBackgroundColor(Android.Graphics.Color.ParseColor("#90000000"));
                     lnVA3PanelLight.SetBackgroundColor(Android.Graphics.Color.ParseColor("#90000000"));
                     lnVB1PanelLight.SetBackgroundColor(spVoltageX1.SelectedItemId != 0 ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#90000000"));
                     break;
-                // With the 110 V type, VA1 and VA2 follow spVoltageX1, and VA3 and VB1 are always
+                // With the 1 x 300 V type, VA1 and VA2 follow spVoltageX1, and VA3 and VB1 are always
                 // unlit.
-                case AnalogVoltageOutputTypes.VOutputType110v:
+                case AnalogVoltageOutputTypes._2_1x300V_120VA:
                     lnVA1PanelLight.SetBackgroundColor(spVoltageX1.SelectedItemId != 0 ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#90000000"));
                     lnVA2PanelLight.SetBackgroundColor(spVoltageX1.SelectedItemId != 0 ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#90000000"));
                     lnVA3PanelLight.SetBackgroundColor(Android.Graphics.Color.ParseColor("#90000000"));
                     lnVB1PanelLight.SetBackgroundColor(Android.Graphics.Color.ParseColor("#90000000"));
                     break;
-                // With the 127 V type, VA1, VA2 and VB1 follow spVoltageX1, and only VA3 is always
+                // With the 1 x 450 V type, VA1, VA2 and VB1 follow spVoltageX1, and only VA3 is always
                 // unlit.
-                case AnalogVoltageOutputTypes.VOutputType127v:
+                case AnalogVoltageOutputTypes._3_1x450V_200VA:
                     lnVA1PanelLight.SetBackgroundColor(spVoltageX1.SelectedItemId != 0 ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#90000000"));
                     lnVA2PanelLight.SetBackgroundColor(spVoltageX1.SelectedItemId != 0 ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#90000000"));
                     lnVA3PanelLight.SetBackgroundColor(Android.Graphics.Color.ParseColor("#90000000"));
@@ -257,7 +257,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     break;
                 // With no voltage output type, all four lights are unlit whatever the spinners
                 // show.
-                case AnalogVoltageOutputTypes.VOutputTypeNone:
+                case AnalogVoltageOutputTypes._6_NotUsed:
                     lnVA1PanelLight.SetBackgroundColor(Android.Graphics.Color.ParseColor("#90000000"));
                     lnVA2PanelLight.SetBackgroundColor(Android.Graphics.Color.ParseColor("#90000000"));
                     lnVA3PanelLight.SetBackgroundColor(Android.Graphics.Color.ParseColor("#90000000"));

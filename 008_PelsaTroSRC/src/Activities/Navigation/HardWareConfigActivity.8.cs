@@ -29,7 +29,7 @@ namespace PelsaTro.SRC.Activities.Navigation
             switch (((MasterController) SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current
                 .AnalogCurrentOutputType)
             {
-                case AnalogCurrentOutputTypes.NoCurrent:
+                case AnalogCurrentOutputTypes._0_6x32A_100VA:
                     lnIA1PanelLight.SetBackgroundColor(spCurrentX1.SelectedItemId != 0
                         ? Color.ParseColor("#FFFF00")
                         : Color.ParseColor("#90000000"));
@@ -51,7 +51,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     break;
                 // In this mode the B-side lights follow the X1 to X3 spinners, not the Y spinners,
                 // so each B light mirrors the A light of the same number.
-                case AnalogCurrentOutputTypes.FixedCurrent:
+                case AnalogCurrentOutputTypes._1_3x64A_200VA:
                     lnIA1PanelLight.SetBackgroundColor(spCurrentX1.SelectedItemId != 0
                         ? Color.ParseColor("#FFFF00")
                         : Color.ParseColor("#90000000"));
@@ -73,7 +73,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     break;
                 // One range drives two lights per side: the A pair follows X1, the B pair follows
                 // X2, and the third light on each side is always dim.
-                case AnalogCurrentOutputTypes._1CurrentRange:
+                case AnalogCurrentOutputTypes._2_2x32A_200VA:
                     lnIA1PanelLight.SetBackgroundColor(spCurrentX1.SelectedItemId != 0
                         ? Color.ParseColor("#FFFF00")
                         : Color.ParseColor("#90000000"));
@@ -91,7 +91,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     break;
                 // Both sides follow X1 here, so all four active lights switch together and the
                 // third light on each side stays dim.
-                case AnalogCurrentOutputTypes._2CurrentRanges:
+                case AnalogCurrentOutputTypes._3_1x32A_400VA:
                     lnIA1PanelLight.SetBackgroundColor(spCurrentX1.SelectedItemId != 0
                         ? Color.ParseColor("#FFFF00")
                         : Color.ParseColor("#90000000"));
@@ -108,7 +108,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     lnIB3PanelLight.SetBackgroundColor(Color.ParseColor("#90000000"));
                     break;
                 // All six lights follow X1, so one spinner lights or dims the whole current panel.
-                case AnalogCurrentOutputTypes._3CurrentRanges:
+                case AnalogCurrentOutputTypes._4_1x128A_400VA:
                     lnIA1PanelLight.SetBackgroundColor(spCurrentX1.SelectedItemId != 0
                         ? Color.ParseColor("#FFFF00")
                         : Color.ParseColor("#90000000"));
@@ -130,7 +130,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     break;
                 // No range is configured, so every current light is dim whatever the spinners
                 // show.
-                case AnalogCurrentOutputTypes.NoCurrentRange:
+                case AnalogCurrentOutputTypes._5_NotUsed:
                     lnIA1PanelLight.SetBackgroundColor(Color.ParseColor("#90000000"));
                     lnIA2PanelLight.SetBackgroundColor(Color.ParseColor("#90000000"));
                     lnIA3PanelLight.SetBackgroundColor(Color.ParseColor("#90000000"));

@@ -69,7 +69,7 @@ namespace PelsaTro.SRC.Test.Adapter
             // voltage channels with whatever visibility the layout gave them.
             switch (OwnerController.HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType)
             {
-                case AnalogVoltageOutputTypes.Ch4:
+                case AnalogVoltageOutputTypes._0_4x150V_60VA:
                     // A channel whose target casts to zero is treated as unassigned and its row is
                     // hidden; any other target shows it.
                     vh.lnVa1Step.Visibility = (AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.
@@ -89,7 +89,7 @@ namespace PelsaTro.SRC.Test.Adapter
                     break;
                 // Ch3, Ch2 and Ch1 all behave the same: only the first voltage channel can show,
                 // and only when its target is non-zero.
-                case AnalogVoltageOutputTypes.Ch3:
+                case AnalogVoltageOutputTypes._1_1x150V_120VA:
                     vh.lnVa1Step.Visibility = (AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.
                            ChannelsForDTBL[0].Target == (AnalogOutputV)0 ? ViewStates.Gone : ViewStates.Visible;
 
@@ -101,7 +101,7 @@ namespace PelsaTro.SRC.Test.Adapter
 
 
                     break;
-                case AnalogVoltageOutputTypes.Ch2:
+                case AnalogVoltageOutputTypes._2_1x300V_120VA:
                     vh.lnVa1Step.Visibility = (AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.
                            ChannelsForDTBL[0].Target == (AnalogOutputV)0 ? ViewStates.Gone : ViewStates.Visible;
 
@@ -114,7 +114,7 @@ namespace PelsaTro.SRC.Test.Adapter
 
 
                     break;
-                case AnalogVoltageOutputTypes.Ch1:
+                case AnalogVoltageOutputTypes._3_1x450V_200VA:
                     vh.lnVa1Step.Visibility = (AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.
                              ChannelsForDTBL[0].Target == (AnalogOutputV)0 ? ViewStates.Gone : ViewStates.Visible;
 
@@ -123,7 +123,7 @@ namespace PelsaTro.SRC.Test.Adapter
                     vh.lnVb1Step.Visibility = ViewStates.Gone;
                     break;
 
-                case AnalogVoltageOutputTypes.Off:
+                case AnalogVoltageOutputTypes._6_NotUsed:
                     vh.lnVa1Step.Visibility = ViewStates.Gone;
                     vh.lnVa2Step.Visibility = ViewStates.Gone;
                     vh.lnVa3Step.Visibility = ViewStates.Gone;
@@ -137,7 +137,7 @@ namespace PelsaTro.SRC.Test.Adapter
             {
                 // Ch6 reads ChannelsForDTBL[0] to [5], one per current row, so that list needs at
                 // least six entries for this type.
-                case AnalogCurrentOutputTypes.Ch6:
+                case AnalogCurrentOutputTypes._0_6x32A_100VA:
                     vh.lnIa1Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
                            ChannelsForDTBL[0].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
 
@@ -158,7 +158,7 @@ namespace PelsaTro.SRC.Test.Adapter
                     break;
                 // Ch5 shows at most the three "a" rows. The "b" rows stay hidden even if their
                 // targets are set.
-                case AnalogCurrentOutputTypes.Ch5:
+                case AnalogCurrentOutputTypes._1_3x64A_200VA:
                     vh.lnIa1Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
                            ChannelsForDTBL[0].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
 
@@ -173,7 +173,7 @@ namespace PelsaTro.SRC.Test.Adapter
                     vh.lnIb3Step.Visibility = ViewStates.Gone;
                     break;
                 // Ch4 can show at most the first two "a" rows.
-                case AnalogCurrentOutputTypes.Ch4:
+                case AnalogCurrentOutputTypes._2_2x32A_200VA:
                     vh.lnIa1Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
                            ChannelsForDTBL[0].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
 
@@ -189,8 +189,8 @@ namespace PelsaTro.SRC.Test.Adapter
 
                     break;
                 // Ch3 and Ch2 share one branch: only the first current channel can show.
-                case AnalogCurrentOutputTypes.Ch3:
-                case AnalogCurrentOutputTypes.Ch2:
+                case AnalogCurrentOutputTypes._3_1x32A_400VA:
+                case AnalogCurrentOutputTypes._4_1x128A_400VA:
                     vh.lnIa1Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
                            ChannelsForDTBL[0].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
 
@@ -204,7 +204,7 @@ namespace PelsaTro.SRC.Test.Adapter
 
                     break;
                 // Ch1 hides every current row without checking any target.
-                case AnalogCurrentOutputTypes.Ch1:
+                case AnalogCurrentOutputTypes._5_NotUsed:
                     vh.lnIa1Step.Visibility = ViewStates.Gone;
                     vh.lnIa2Step.Visibility = ViewStates.Gone;
                     vh.lnIa3Step.Visibility = ViewStates.Gone;

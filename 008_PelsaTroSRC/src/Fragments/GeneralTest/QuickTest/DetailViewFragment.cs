@@ -1276,32 +1276,32 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         {
             switch (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType)
             {
-                case AnalogVoltageOutputTypes.SixChannelsPlus:
+                case AnalogVoltageOutputTypes._0_4x150V_60VA:
 
                     lnVa1.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnVa2.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnVa3.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnVb1.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     break;
-                case AnalogVoltageOutputTypes.OneChannelPlus:
+                case AnalogVoltageOutputTypes._1_1x150V_120VA:
                     lnVa1.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnVa2.Visibility = ViewStates.Gone;
                     lnVa3.Visibility = ViewStates.Gone;
                     lnVb1.Visibility = ViewStates.Gone;
                     break;
-                case AnalogVoltageOutputTypes.ThreeChannelsPlus:
+                case AnalogVoltageOutputTypes._2_1x300V_120VA:
                     lnVa1.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnVa2.Visibility = ViewStates.Gone;
                     lnVa3.Visibility = ViewStates.Gone;
                     lnVb1.Visibility = ViewStates.Gone;
                     break;
-                case AnalogVoltageOutputTypes.ThreeChannelsOnly:
+                case AnalogVoltageOutputTypes._3_1x450V_200VA:
                     lnVa1.Visibility = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnVa2.Visibility = ViewStates.Gone;
                     lnVa3.Visibility = ViewStates.Gone;
                     lnVb1.Visibility = ViewStates.Gone;
                     break;
-                case AnalogVoltageOutputTypes.None:
+                case AnalogVoltageOutputTypes._6_NotUsed:
                     lnVa1.Visibility = ViewStates.Gone;
                     lnVa2.Visibility = ViewStates.Gone;
                     lnVa3.Visibility = ViewStates.Gone;
@@ -1310,14 +1310,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             }
         }
         /// <summary>
-        /// Same rule for current rows. Headless shares the ThreeChannelsOnly layout, showing only
+        /// Same rule for current rows. 1 x 128 A shares the 1 x 32 A layout, showing only
         /// the first row.
         /// </summary>
         void CurrentHardware()
         {
             switch (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType)
             {
-                case AnalogCurrentOutputTypes.SixChannelsPlus:
+                case AnalogCurrentOutputTypes._0_6x32A_100VA:
                     lnIa1.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIa2.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIa3.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
@@ -1325,7 +1325,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     lnIb2.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIb3.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     break;
-                case AnalogCurrentOutputTypes.OneChannelPlus:
+                case AnalogCurrentOutputTypes._1_3x64A_200VA:
                     lnIa1.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIa2.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIa3.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
@@ -1333,7 +1333,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     lnIb2.Visibility = ViewStates.Gone;
                     lnIb3.Visibility = ViewStates.Gone;
                     break;
-                case AnalogCurrentOutputTypes.ThreeChannelsPlus:
+                case AnalogCurrentOutputTypes._2_2x32A_200VA:
                     lnIa1.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIa2.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIa3.Visibility = ViewStates.Gone;
@@ -1341,8 +1341,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     lnIb2.Visibility = ViewStates.Gone;
                     lnIb3.Visibility = ViewStates.Gone;
                     break;
-                case AnalogCurrentOutputTypes.ThreeChannelsOnly:
-                case AnalogCurrentOutputTypes.Headless:
+                case AnalogCurrentOutputTypes._3_1x32A_400VA:
+                case AnalogCurrentOutputTypes._4_1x128A_400VA:
                     lnIa1.Visibility = (AnalogOutputI)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIa2.Visibility = ViewStates.Gone;
                     lnIa3.Visibility = ViewStates.Gone;
@@ -1350,7 +1350,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     lnIb2.Visibility = ViewStates.Gone;
                     lnIb3.Visibility = ViewStates.Gone;
                     break;
-                case AnalogCurrentOutputTypes.None:
+                case AnalogCurrentOutputTypes._5_NotUsed:
                     lnIa1.Visibility = ViewStates.Gone;
                     lnIa2.Visibility = ViewStates.Gone;
                     lnIa3.Visibility = ViewStates.Gone;

@@ -175,10 +175,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             // were last set.
             switch (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType)
             {
-                case AnalogVoltageOutputTypes.OTB1:
+                case AnalogVoltageOutputTypes._0_4x150V_60VA:
                     {
-                        // OTB1 reads four entries of ChannelsForDTBL, 0 to 3, so that list needs
-                        // at least four items for this type. A channel whose Target is None hides
+                        // 4 x 150 V reads four entries of ChannelsForDTBL, 0 to 3, so that list needs
+                        // at least four items for this type. A channel whose Target is Not_Used hides
                         // its rows.
                         lnVa1Step.Visibility  = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                         // The step row and reset row of a channel always use the same test, so
@@ -197,9 +197,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     }
                     break;
 
-                // OTB4, SplittedOutput and AOUT4 behave the same way. Only channel 0 decides
+                // The three single-output types behave the same way. Only channel 0 decides
                 // whether the Va1 rows show, and the Va2, Va3 and Vb1 rows are always hidden.
-                case AnalogVoltageOutputTypes.OTB4:
+                case AnalogVoltageOutputTypes._1_1x150V_120VA:
 
                     // Only index 0 of ChannelsForDTBL is read here, so one entry is enough for
                     // this type.
@@ -215,8 +215,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     lnVb1Step.Visibility    = ViewStates.Gone;
                     lnVb1Reset.Visibility   = ViewStates.Gone;
                     break;
-                // Same rule as OTB4: Va1 follows channel 0 and the rest stay hidden.
-                case AnalogVoltageOutputTypes.SplittedOutput:
+                // Same rule as 1 x 150 V: Va1 follows channel 0 and the rest stay hidden.
+                case AnalogVoltageOutputTypes._2_1x300V_120VA:
 
                     lnVa1Step.Visibility    = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnVa1Reset.Visibility   = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
@@ -230,8 +230,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     lnVb1Step.Visibility    = ViewStates.Gone;
                     lnVb1Reset.Visibility   = ViewStates.Gone;
                     break;
-                // Same rule as OTB4 and SplittedOutput.
-                case AnalogVoltageOutputTypes.AOUT4:
+                // Same rule as 1 x 150 V and 1 x 300 V.
+                case AnalogVoltageOutputTypes._3_1x450V_200VA:
                     lnVa1Step.Visibility    = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnVa1Reset.Visibility   = (AnalogOutputV)SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
@@ -246,7 +246,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     break;
                 // With no analog voltage output, every voltage step and reset row is hidden
                 // without reading ChannelsForDTBL.
-                case AnalogVoltageOutputTypes.None:
+                case AnalogVoltageOutputTypes._6_NotUsed:
                     lnVa1Step.Visibility    = ViewStates.Gone;
                     lnVa1Reset.Visibility   = ViewStates.Gone;
 

@@ -27,7 +27,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             // nothing from an earlier call carries over.
             switch (ElvotecApp.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType)
             {
-                case AnalogCurrentOutputTypes.Int24_Ext24:
+                case AnalogCurrentOutputTypes._0_6x32A_100VA:
                     // Target is boxed to object and then unboxed to AnalogOutputI. The unbox
                     // succeeds only if Target's runtime type is AnalogOutputI, or an enum whose
                     // underlying type matches; otherwise it throws InvalidCastException.
@@ -54,8 +54,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     lnIb3Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     break;
-                case AnalogCurrentOutputTypes.Int24_Ext6:
-                    // With Int24_Ext6, only the three Ia channels (indices 0 to 2) depend on their
+                case AnalogCurrentOutputTypes._1_3x64A_200VA:
+                    // With 3 x 64 A, only the three Ia channels (indices 0 to 2) depend on their
                     // targets. The Ib rows are hidden regardless of what targets are assigned at
                     // indices 3 to 5.
                     lnIa1Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
@@ -76,8 +76,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     lnIb3Step.Visibility = ViewStates.Gone;
                     lnIb3Reset.Visibility = ViewStates.Gone;
                     break;
-                case AnalogCurrentOutputTypes.Int24_ExtMxV2:
-                    // With Int24_ExtMxV2, only indices 0 and 1 are consulted. Ia3 and every Ib row
+                case AnalogCurrentOutputTypes._2_2x32A_200VA:
+                    // With 2 x 32 A, only indices 0 and 1 are consulted. Ia3 and every Ib row
                     // stay hidden even if ChannelsForDTBL[2] has a target.
                     lnIa1Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIa1Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
@@ -97,10 +97,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     lnIb3Step.Visibility = ViewStates.Gone;
                     lnIb3Reset.Visibility = ViewStates.Gone;
                     break;
-                // Int2_ExtMxV2 and Int2_Ext24 share this branch. Only ChannelsForDTBL[0] is read,
+                // 1 x 32 A and 1 x 128 A share this branch. Only ChannelsForDTBL[0] is read,
                 // so a single entry is enough, and only Ia1 can become visible.
-                case AnalogCurrentOutputTypes.Int2_ExtMxV2:
-                case AnalogCurrentOutputTypes.Int2_Ext24:
+                case AnalogCurrentOutputTypes._3_1x32A_400VA:
+                case AnalogCurrentOutputTypes._4_1x128A_400VA:
                     lnIa1Step.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIa1Reset.Visibility = (AnalogOutputI)(object)ElvotecApp.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
@@ -119,9 +119,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     lnIb3Step.Visibility = ViewStates.Gone;
                     lnIb3Reset.Visibility = ViewStates.Gone;
                     break;
-                // With NotSet, every row is hidden without reading ChannelsForDTBL, so an empty or
+                // With Not Used, every row is hidden without reading ChannelsForDTBL, so an empty or
                 // missing channel list does no harm on this path.
-                case AnalogCurrentOutputTypes.NotSet:
+                case AnalogCurrentOutputTypes._5_NotUsed:
                     lnIa1Step.Visibility = ViewStates.Gone;
                     lnIa1Reset.Visibility = ViewStates.Gone;
 

@@ -222,7 +222,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // In low-power differential mode all four channels can be present. ChannelsForDTBL
                 // must have at least 4 entries, because indices 0 to 3 are read. A channel whose
                 // Target is None hides its six rows.
-                case AnalogVoltageOutputTypes.LowPowerDifferential:
+                case AnalogVoltageOutputTypes._0_4x150V_60VA:
                     // ChannelsForDTBL[0] controls the Va1 rows.
                     lnVa1.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
                     lnVa1Step.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
@@ -261,9 +261,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // only when its Target is not None. For example, with Target None on index 0, no
                 // voltage row is visible. In this mode only index 0 is read, so one entry is
                 // enough.
-                case AnalogVoltageOutputTypes.PowerDifferential:
-                case AnalogVoltageOutputTypes.HighPowerDifferential:
-                case AnalogVoltageOutputTypes.BTL:
+                case AnalogVoltageOutputTypes._1_1x150V_120VA:
+                case AnalogVoltageOutputTypes._2_1x300V_120VA:
+                case AnalogVoltageOutputTypes._3_1x450V_200VA:
                     lnVa1.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
                     lnVa1Step.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
                     lnVa1Final.Visibility = ((AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used) ? ViewStates.Gone : ViewStates.Visible;
@@ -296,7 +296,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
                 // With direct-current output no voltage channel row is shown at all, and
                 // ChannelsForDTBL is not read.
-                case AnalogVoltageOutputTypes.DirectCurrent:
+                case AnalogVoltageOutputTypes._6_NotUsed:
                     lnVa1.Visibility = ViewStates.Gone;
                     lnVa1Step.Visibility = ViewStates.Gone;
                     lnVa1Final.Visibility = ViewStates.Gone;

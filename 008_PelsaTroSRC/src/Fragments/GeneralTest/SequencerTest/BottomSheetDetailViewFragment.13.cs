@@ -33,7 +33,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
  
                 // In this mode every one of the six channels can show, so ChannelsForDTBL must
                 // hold at least six entries.
-                case AnalogCurrentOutputTypes.AnalogCurrent_4mA_20mA:
+                case AnalogCurrentOutputTypes._0_6x32A_100VA:
                     // ChannelsForDTBL indexes map to channels in a fixed order: 0 Ia1, 1 Ia2, 2
                     // Ia3, 3 Ib1, 4 Ib2, 5 Ib3. A channel is hidden only when its Target equals
                     // AnalogOutputI.Not_Used, and any other target shows it. All six rows of a channel
@@ -89,7 +89,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // Single drive keeps only Ia1 to Ia3, and each still follows its own target. Ib1
                 // to Ib3 are hidden whatever their targets are, so only entries 0 to 2 of
                 // ChannelsForDTBL are read here.
-                case AnalogCurrentOutputTypes.AnalogCurrent_4mA_20mA_Single_Drive:
+                case AnalogCurrentOutputTypes._1_3x64A_200VA:
 
                     lnIa1.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIa1Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
@@ -139,7 +139,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // The 0 to 10 mA mode leaves only Ia1 and Ia2 under target control and reads
                 // entries 0 and 1. Example: with entry 0 set to Off and entry 1 set to any other
                 // target, the six Ia2 rows show and the other thirty views are gone.
-                case AnalogCurrentOutputTypes.AnalogCurrent_0mA_10mA:
+                case AnalogCurrentOutputTypes._2_2x32A_200VA:
 
                     lnIa1.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIa1Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
@@ -190,8 +190,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // Osc falls through to Buff and shares its body. In both modes only Ia1 can show,
                 // and only entry 0 of ChannelsForDTBL is read, so a one-entry collection is enough
                 // here.
-                case AnalogCurrentOutputTypes.AnalogCurrent_Osc:
-                case AnalogCurrentOutputTypes.AnalogCurrent_Buff:
+                case AnalogCurrentOutputTypes._3_1x32A_400VA:
+                case AnalogCurrentOutputTypes._4_1x128A_400VA:
 
                     lnIa1.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
                     lnIa1Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
@@ -242,7 +242,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // With current output off every row is hidden and ChannelsForDTBL is not read at
                 // all, so this is the only handled mode where an empty collection causes no
                 // out-of-range read.
-                case AnalogCurrentOutputTypes.AnalogCurrent_Off:
+                case AnalogCurrentOutputTypes._5_NotUsed:
                     lnIa1.Visibility = ViewStates.Gone;
                     lnIa1Step.Visibility = ViewStates.Gone;
                     lnIa1Final.Visibility = ViewStates.Gone;

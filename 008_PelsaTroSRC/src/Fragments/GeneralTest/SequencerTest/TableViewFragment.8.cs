@@ -28,7 +28,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 			{
 				// This layout reads ChannelsForDTBL entries 0 to 3, so that list must hold at
 				// least four entries here. Entries map in order to Va1, Va2, Va3 and Vb1.
-				case AnalogVoltageOutputTypes.AMPRO_4xVA:
+				case AnalogVoltageOutputTypes._0_4x150V_60VA:
 
 					// A row is hidden only when its channel's Target is AnalogOutputV.Not_Used; any
 					// other target shows it. Gone removes the row from layout as well as from
@@ -48,7 +48,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 					break;
 				// Under this layout only entry 0 decides anything. Va2, Va3 and Vb1 are hidden
 				// whatever their targets say, so only ChannelsForDTBL[0] needs to exist here.
-				case AnalogVoltageOutputTypes.AMPRO_3xVA_1xVb:
+				case AnalogVoltageOutputTypes._1_1x150V_120VA:
 
 					lnVa1.Visibility = (AnalogOutputV)((MasterController)Splash.SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 					lnVa2.Visibility = ViewStates.Gone;
@@ -64,7 +64,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
 				// Same result as the layout above: Va1 depends on entry 0 and the other three
 				// voltage rows are always hidden.
-				case AnalogVoltageOutputTypes.AMPRO_2xVA:
+				case AnalogVoltageOutputTypes._2_1x300V_120VA:
 
 					lnVa1.Visibility = (AnalogOutputV)((MasterController)Splash.SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 					lnVa2.Visibility = ViewStates.Gone;
@@ -79,7 +79,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 					break;
 
 				// Va1 is the only voltage row that can be shown here, and only entry 0 is read.
-				case AnalogVoltageOutputTypes.AMPRO_1xVA:
+				case AnalogVoltageOutputTypes._3_1x450V_200VA:
 					lnVa1.Visibility = (AnalogOutputV)((MasterController)Splash.SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Target == AnalogOutputV.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 					lnVa2.Visibility = ViewStates.Gone;
 					lnVa3.Visibility = ViewStates.Gone;
@@ -94,7 +94,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
 				// Every voltage row in both tables is hidden without reading ChannelsForDTBL. This
 				// branch therefore works even when the list is empty.
-				case AnalogVoltageOutputTypes.NONE:
+				case AnalogVoltageOutputTypes._6_NotUsed:
 
 					lnVa1.Visibility = ViewStates.Gone;
 					lnVa2.Visibility = ViewStates.Gone;
@@ -118,7 +118,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 			{
 				// This layout reads ChannelsForDTBL entries 0 to 5, so the list needs six entries.
 				// Entries map in order to Ia1, Ia2, Ia3, Ib1, Ib2 and Ib3.
-				case AnalogCurrentOutputTypes.AMPRO_3xIA_1xIB:
+				case AnalogCurrentOutputTypes._0_6x32A_100VA:
 					// A current row is hidden only when its Target is AnalogOutputI.Not_Used; any
 					// other target shows it.
 					lnIa1.Visibility = (AnalogOutputI)((MasterController)Splash.SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
@@ -140,7 +140,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
 					break;
 				// Only entries 0 to 2 are read here, and the three Ib rows are always hidden.
-				case AnalogCurrentOutputTypes.AMPRO_Ia1b1c1IB:
+				case AnalogCurrentOutputTypes._1_3x64A_200VA:
 					lnIa1.Visibility = (AnalogOutputI)((MasterController)Splash.SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 					lnIa2.Visibility = (AnalogOutputI)((MasterController)Splash.SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 					lnIa3.Visibility = (AnalogOutputI)((MasterController)Splash.SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
@@ -157,7 +157,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
 					break;
 				// Only entries 0 and 1 are read. Ia3 and all Ib rows are always hidden.
-				case AnalogCurrentOutputTypes.AMPRO_In2ms:
+				case AnalogCurrentOutputTypes._2_2x32A_200VA:
 					lnIa1.Visibility = (AnalogOutputI)((MasterController)Splash.SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 					lnIa2.Visibility = (AnalogOutputI)((MasterController)Splash.SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 					lnIa3.Visibility = ViewStates.Gone;
@@ -175,8 +175,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 					break;
 				// Both layouts share this branch, so they get identical rows: only Ia1 can show,
 				// and it depends on entry 0.
-				case AnalogCurrentOutputTypes.AMPRO_In2ml:
-				case AnalogCurrentOutputTypes.AMPRO_In2mlEn1:
+				case AnalogCurrentOutputTypes._3_1x32A_400VA:
+				case AnalogCurrentOutputTypes._4_1x128A_400VA:
 					lnIa1.Visibility = (AnalogOutputI)((MasterController)Splash.SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 					lnIa2.Visibility = ViewStates.Gone;
 					lnIa3.Visibility = ViewStates.Gone;
@@ -195,7 +195,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 					break;
 				// All current rows are hidden without touching ChannelsForDTBL, so an empty list
 				// is fine here.
-				case AnalogCurrentOutputTypes.NONE:
+				case AnalogCurrentOutputTypes._5_NotUsed:
 					lnIa1.Visibility = ViewStates.Gone;
 					lnIa2.Visibility = ViewStates.Gone;
 					lnIa3.Visibility = ViewStates.Gone;

@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using Android.StandIn;
+using LorroVan.AMProSequencer;
+using PelsaTro.SRC.Activities.Splash;
+using QuareLia;
+using QuareLia.Extra;
+using Xunit;
+
+namespace PelsaTro.Tests
+{
+    /// <summary>
+    /// The app's screens run in this process on the Android stand-in over SplashActivity's controller,
+    /// whose device link is the process-wide AppLuncherController device the device tests use, and with
+    /// the stand-in's process-wide resources and activity stack: they run alone, one after another.
+    /// </summary>
+    [CollectionDefinition("App screens", DisableParallelization = true)]
+    public class AppScreens
+    {
+        /// <summary>The app's resources and a new sequencer controller (no timers, not connected), as
+        /// SplashActivity leaves them for the screens.</summary>
+        public static AMProSequencerController Start(SequencerTestTypes testType)
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (dir != null && !File.Exists(Path.Combine(dir, "PelsaTro.sln")))
+                dir = Path.GetDirectoryName(dir);
+            ResourceTable.ResourceClass = typeof(global::PelsaTro.Resource);
+            ResourceTable.ResourceDirectory = Path.Combine(dir, "008_PelsaTroSRC", "Resources");
+            return SplashActivity.OwnerController = new AMProSequencerController(testType, null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+        }
+
+        /// <summary>Runs the main loop until <paramref name="done"/> (at most 20 s).</summary>
+        public static void RunUntil(Func<bool> done)
+        {
+            for (int waited = 0; waited < 20000 && !done(); waited += 100)
+                MainLoop.RunFor(100);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using QuareLia.DataManager;
+using Xunit;
+
+namespace PelsaTro.Tests
+{
+    /// <summary>
+    /// Constants.Path_Rooming, the settings file SWS.Settings is loaded from and saved to under it,
+    /// and AppLuncherController.Instance are process-wide: the classes that use them run one at a
+    /// time, all under one temporary data root.
+    /// </summary>
+    [CollectionDefinition("Constants.Path_Rooming")]
+    public class RoomingCollection : ICollectionFixture<RoomingFolder>
+    {
+    }
+
+    public class RoomingFolder : IDisposable
+    {
+        public readonly string Root = Path.Combine(Path.GetTempPath(), "lv-rooming-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+
+        public RoomingFolder()
+        {
+            Constants.Path_Rooming = Root;
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(Root, true);
+        }
+    }
+}
