@@ -22,13 +22,5 @@ namespace QuareLia
         bin3_bin4 = 5,
         [EnumDescription("Series")]
         Series = 6,
-        _1and2and3and4,
-        OneVC_OneVO,
-        OneVC_OneVOn,
-        SingleVCVO,
-        Single_VC_VO,
-        TwoCrossNodeCase,
-        TwoVC_OneVO,
-        TwoVC_OneVOn
     }
 }

@@ -1,11 +1,13 @@
 // Stands in for the test set (the AMT device) that 006 ConnectionManager/Connection_LAN reaches
 // over TCP: a plain server on 127.0.0.1 only. Each request the program writes is answered with one
 // reply of the exact length the program checks; TestSet.cs builds the replies.
-// Usage: mono DeviceStandIn.exe <port|0> [--version N] [--serial N] [--error N] [--error-p N]
-//        [--error-s N] [--error-t N] [--error-f N] [-v]
+// Usage: mono DeviceStandIn.exe <port|0> [--version N] [--image-version N] [--serial N] [--error N]
+//        [--error-p N] [--error-s N] [--error-t N] [--error-f N] [-v]
 //   port 0 takes a free port; the first line printed is "DeviceStandIn listening on 127.0.0.1:<port>".
 //   --version: firmware version reported by ReadIpConfig (default 1000000, i.e. QuareLia 1.0.0.0 as
 //   packed by Constants.VersionOfSoftwareInt, so no flash is forced).
+//   --image-version: the version the device reports once the program has flashed a whole image
+//   (default 1000000: the image the program ships is made for its own version).
 //   --error*: device error words reported in every Sync (main word @4, P/S/T/F words @8..20) until
 //   the program sends ClearError. -v prints one line per request.
 using System;
@@ -28,6 +30,7 @@ namespace DeviceStandIn
                 switch (args[i])
                 {
                     case "--version": device.FirmwareVersion = int.Parse(args[++i]); break;
+                    case "--image-version": device.ImageVersion = int.Parse(args[++i]); break;
                     case "--serial": device.Serial = int.Parse(args[++i]); break;
                     case "--error": device.ErrorMain = int.Parse(args[++i]); break;
                     case "--error-p": device.ErrorP = int.Parse(args[++i]); break;
@@ -40,7 +43,7 @@ namespace DeviceStandIn
             }
             if (port < 0)
             {
-                Console.Error.WriteLine("usage: DeviceStandIn.exe <port|0> [--version N] [--serial N] [--error N] [--error-p|-s|-t|-f N] [-v]");
+                Console.Error.WriteLine("usage: DeviceStandIn.exe <port|0> [--version N] [--image-version N] [--serial N] [--error N] [--error-p|-s|-t|-f N] [-v]");
                 return 2;
             }
 

@@ -14,7 +14,7 @@ namespace DeviceStandIn
     {
         // Type codes (006 SendAndRecievePacketTypes).
         private const int Start = 1, DC = 2, Sync = 4, HardwareConfig = 8, Alive = 12, FrameInfo = 16, Stop = 64,
-            ImageSegment = 123, ReadIpConfig = 183, WriteIpConfig = 199, ClearError = 2048, ResetHardware = 4096,
+            ImageSegment = 123, EndFlashImage = 167, ReadIpConfig = 183, WriteIpConfig = 199, ClearError = 2048, ResetHardware = 4096,
             UploadCalibration = 16384, DownloadCalibration = 32768, EraseCalibration = 32769;
 
         // Sync reply (AMProRecievePacket.InitVariable): fixed part of 743 bytes, then 24 bytes per result.
@@ -28,12 +28,17 @@ namespace DeviceStandIn
         // FrameInfo data packet (flag 1): frag count @5, frame number @9, frags of 150 bytes from @13.
         private const int FragLength = 12 * 3 * 4 + 2 + 4, MaxFragsPerRequest = 60;
         // Result_Reason values used in the records.
-        private const byte ReasonEndOfAllRepetition = 2, ReasonStartNextFrame = 5, ReasonStopTest = 30;
+        private const byte ReasonEndOfAllRepetition = 2, ReasonAnyChange = 21, ReasonStopTest = 30;
         private const int CalibrationInts = 244;
 
         private readonly object gate = new object();
 
         public int FirmwareVersion = 1000000;
+        // The firmware in the program's image (its own version): run after a whole image is flashed.
+        public int ImageVersion = 1000000;
+        // A firmware image is sent as 448 segments of 1 KiB, numbered from 0.
+        private const int ImageSegmentCount = 448;
+        private int imageSegments;
         public int Serial = 1;
         public int ErrorMain, ErrorP, ErrorS, ErrorT, ErrorF;
         public int LanPort;
@@ -54,7 +59,7 @@ namespace DeviceStandIn
         private int frameCount;
         private bool loading, playing, testEndPending;
         private DateTime playStart;
-        private int reported;
+        private int reported; // states whose start has been recorded
         private readonly Queue<byte[]> records = new Queue<byte[]>();
 
         public byte[] Answer(byte[] request)
@@ -116,8 +121,17 @@ namespace DeviceStandIn
                         }
                         return Int(WriteIpConfig);
                     case ImageSegment:
+                        if (request.Length >= 8 && BitConverter.ToInt32(request, 4) == 0)
+                            imageSegments = 0;
+                        if (request.Length >= 8 && BitConverter.ToInt32(request, 4) == imageSegments)
+                            imageSegments++;
                         // The flash loop checks that the reply is the segment it sent.
                         return Slice(request, 8, Math.Max(0, request.Length - 8));
+                    case EndFlashImage:
+                        if (imageSegments == ImageSegmentCount)
+                            FirmwareVersion = ImageVersion;
+                        imageSegments = 0;
+                        return Slice(request, 0, 4);
                     default:
                         // Alive, DCReset, ClearCounterErrorOvercurrent, KeyTrigger, TestLan, CheckRAM,
                         // SPITest, DCGetActualValue, ADDebug and the flash commands: acknowledged.
@@ -211,7 +225,8 @@ namespace DeviceStandIn
             loading = false;
             playing = true;
             playStart = DateTime.Now;
-            reported = 0;
+            records.Enqueue(Record(0, 0, 0, ReasonAnyChange));
+            reported = 1;
             return -1;
         }
 
@@ -241,13 +256,13 @@ namespace DeviceStandIn
             if (playing)
             {
                 AddFinishedStates();
-                if (reported < states.Count)
+                if (playing)
                 {
                     int begin = 0;
-                    for (int i = 0; i < reported; i++)
+                    for (int i = 0; i < reported - 1; i++)
                         begin += states[i].TimeOutMs;
                     int elapsed = (int)(DateTime.Now - playStart).TotalMilliseconds;
-                    records.Enqueue(Record(reported, elapsed - begin, elapsed, ReasonStopTest));
+                    records.Enqueue(Record(reported - 1, elapsed - begin, elapsed, ReasonStopTest));
                 }
             }
             loading = playing = false;
@@ -255,8 +270,10 @@ namespace DeviceStandIn
         }
 
         /// <summary>
-        /// Queues one record for each state whose time-out has passed. Times in the records are in
-        /// 100 µs (the program divides them by 10000 to get seconds).
+        /// Queues the records of the states whose time-out has passed: a state's first record marks
+        /// its start (frame time 0, total time at the start), as the program measures a state from
+        /// its first record to the next state's; the last state's end gets a record of its own.
+        /// Times in the records are in 100 µs (the program divides them by 10000 to get seconds).
         /// </summary>
         private void AddFinishedStates()
         {
@@ -265,17 +282,21 @@ namespace DeviceStandIn
             for (int i = 0; i < states.Count; i++)
             {
                 end += states[i].TimeOutMs;
-                if (i < reported)
-                    continue;
                 if (end > elapsed)
                     break;
-                records.Enqueue(Record(i, states[i].TimeOutMs, end, i == states.Count - 1 ? ReasonEndOfAllRepetition : ReasonStartNextFrame));
-                reported = i + 1;
-            }
-            if (reported == states.Count)
-            {
-                playing = false;
-                testEndPending = true;
+                if (i + 1 < reported)
+                    continue;
+                if (i + 1 < states.Count)
+                {
+                    records.Enqueue(Record(i + 1, 0, end, ReasonAnyChange));
+                    reported = i + 2;
+                }
+                else
+                {
+                    records.Enqueue(Record(i, states[i].TimeOutMs, end, ReasonEndOfAllRepetition));
+                    playing = false;
+                    testEndPending = true;
+                }
             }
         }
 

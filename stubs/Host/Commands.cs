@@ -144,13 +144,15 @@ namespace AppHost
         private static string Unquote(string s)
             => s.Length >= 2 && (s[0] == '\'' || s[0] == '"') && s[s.Length - 1] == s[0] ? s.Substring(1, s.Length - 2) : s;
 
-        /// <summary>A view of the top window by id name, else a shown view with that text.</summary>
+        /// <summary>A view of the top window by id name (a shown one first, as ids repeat across the
+        /// pages of a pager), else a shown view with that text.</summary>
         private static View Find(string name)
         {
             if (string.IsNullOrEmpty(name))
                 throw Fail("Which view? (an id or a text)");
             name = Unquote(name);
-            View v = Host.FindView(name);
+            int id = ResourceTable.IdOf("id", name);
+            View v = (id == 0 ? null : Host.VisibleViews(Host.TopView).FirstOrDefault(x => x.Id == id)) ?? Host.FindView(name);
             if (v != null)
                 return v;
             v = Host.VisibleViews(Host.TopView).OfType<TextView>().FirstOrDefault(t => string.Equals(t.Text, name, StringComparison.OrdinalIgnoreCase));

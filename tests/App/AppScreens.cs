@@ -4,6 +4,7 @@ using Android.StandIn;
 using LorroVan.AMProSequencer;
 using PelsaTro.SRC.Activities.Splash;
 using QuareLia;
+using QuareLia.DataManager;
 using QuareLia.Extra;
 using Xunit;
 
@@ -12,13 +13,25 @@ namespace PelsaTro.Tests
     /// <summary>
     /// The app's screens run in this process on the Android stand-in over SplashActivity's controller,
     /// whose device link is the process-wide AppLuncherController device the device tests use, and with
-    /// the stand-in's process-wide resources and activity stack: they run alone, one after another.
+    /// the stand-in's process-wide resources and activity stack: they run alone, one after another,
+    /// with the app's folder (Constants.Path_Rooming) in a temporary root deleted after them.
     /// </summary>
     [CollectionDefinition("App screens", DisableParallelization = true)]
-    public class AppScreens
+    public class AppScreens : ICollectionFixture<AppScreens.Folder>
     {
-        /// <summary>The app's resources and a new sequencer controller (no timers, not connected), as
-        /// SplashActivity leaves them for the screens.</summary>
+        public sealed class Folder : IDisposable
+        {
+            public static readonly string Root = Path.Combine(Path.GetTempPath(), "app-screens-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+
+            public void Dispose()
+            {
+                if (Directory.Exists(Root))
+                    Directory.Delete(Root, true);
+            }
+        }
+
+        /// <summary>The app's resources, Xamarin.Forms and a new sequencer controller (no timers, not
+        /// connected), as SplashActivity leaves them for the screens.</summary>
         public static AMProSequencerController Start(SequencerTestTypes testType)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
@@ -26,6 +39,9 @@ namespace PelsaTro.Tests
                 dir = Path.GetDirectoryName(dir);
             ResourceTable.ResourceClass = typeof(global::PelsaTro.Resource);
             ResourceTable.ResourceDirectory = Path.Combine(dir, "008_PelsaTroSRC", "Resources");
+            ResourceTable.AssetsDirectory = Path.Combine(dir, "008_PelsaTroSRC", "Assets");
+            Constants.Path_Rooming = Folder.Root;
+            Xamarin.Forms.Forms.Init(null, null);
             return SplashActivity.OwnerController = new AMProSequencerController(testType, null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
         }
 

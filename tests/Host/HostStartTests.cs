@@ -8,8 +8,9 @@ namespace PelsaTro.Tests
 {
     /// <summary>
     /// The start as a person makes it (stubs/Host/start.sh): the device stand-in on a free loopback port,
-    /// the host (AppHost.exe) on the app's launcher SplashActivity with a fresh phone folder; the person
-    /// types the commands a terminal session would.
+    /// the host (AppHost.exe) on the app's launcher SplashActivity with a fresh phone folder on Android 9
+    /// (API 28: a grant covers only the permission asked for); the person types the commands a terminal
+    /// session would.
     /// </summary>
     public class HostStartTests : IDisposable
     {
@@ -32,7 +33,7 @@ namespace PelsaTro.Tests
         /// <summary>Runs the host with these typed lines; its whole output.</summary>
         private string RunHost(int port, params string[] lines)
         {
-            var start = new ProcessStartInfo("mono", "\"" + Bin("AppHost.exe") + "\" --device-port " + port + " --data \"" + phone + "\"")
+            var start = new ProcessStartInfo("mono", "\"" + Bin("AppHost.exe") + "\" --device-port " + port + " --data \"" + phone + "\" --sdk 28")
             {
                 UseShellExecute = false,
                 RedirectStandardInput = true,
@@ -60,7 +61,8 @@ namespace PelsaTro.Tests
         {
             string output = RunHost(StartDevice(), "deny", "allow", "wait cloud_shape_extra_active 60", "quit");
 
-            // Denied: the app says so and asks again; allowed: it goes on to the main screen.
+            // Denied: the app says so and asks again; allowed: the other storage permission of the group
+            // is granted without asking, and the app goes on to the main screen.
             Assert.Contains("[toast] Special permissions denied!!!", output);
             Assert.Contains("== MainActivity ==", output);
             Assert.Contains("ImageView#imgConnection bg=cloud_shape_extra_active", output);

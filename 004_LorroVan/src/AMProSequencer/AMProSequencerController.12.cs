@@ -171,48 +171,48 @@ namespace LorroVan.AMProSequencer
                         else
                         {
                             // Each mode places VC+ and VO+ on a different pair of outputs.
-                            // TwoCrossNodeCase uses all four outputs, with two close and two open
+                            // Series uses all four outputs, with two close and two open
                             // commands told apart only by their labels. A mode not listed leaves
                             // the outputs at their reset defaults.
                             switch (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode)
                             {
-                                case QuareLia.CBBinaryoutputMode.SingleVCVO:
+                                case QuareLia.CBBinaryoutputMode.bin1_bin2:
                                     HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.VcPlus;
                                     HardwareData.BinaryOutputConfig.ContactDataList[0].Label = "VC+";
                                     HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.VoPlus;
                                     HardwareData.BinaryOutputConfig.ContactDataList[1].Label = "VO+";
                                     break;
-                                case QuareLia.CBBinaryoutputMode.TwoVC_OneVO:
+                                case QuareLia.CBBinaryoutputMode.bin1_bin3:
                                     HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.VcPlus;
                                     HardwareData.BinaryOutputConfig.ContactDataList[0].Label = "VC+";
                                     HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.VoPlus;
                                     HardwareData.BinaryOutputConfig.ContactDataList[2].Label = "VO+";
                                     break;
-                                case QuareLia.CBBinaryoutputMode.OneVC_OneVO:
+                                case QuareLia.CBBinaryoutputMode.bin1_bin4:
                                     HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.VcPlus;
                                     HardwareData.BinaryOutputConfig.ContactDataList[0].Label = "VC+";
                                     HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.VoPlus;
                                     HardwareData.BinaryOutputConfig.ContactDataList[3].Label = "VO+";
                                     break;
-                                case QuareLia.CBBinaryoutputMode.Single_VC_VO:
+                                case QuareLia.CBBinaryoutputMode.bin2_bin3:
                                     HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.VcPlus;
                                     HardwareData.BinaryOutputConfig.ContactDataList[1].Label = "VC+";
                                     HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.VoPlus;
                                     HardwareData.BinaryOutputConfig.ContactDataList[2].Label = "VO+";
                                     break;
-                                case QuareLia.CBBinaryoutputMode.TwoVC_OneVOn:
+                                case QuareLia.CBBinaryoutputMode.bin2_bin4:
                                     HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.VcPlus;
                                     HardwareData.BinaryOutputConfig.ContactDataList[1].Label = "VC+";
                                     HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.VoPlus;
                                     HardwareData.BinaryOutputConfig.ContactDataList[3].Label = "VO+";
                                     break;
-                                case QuareLia.CBBinaryoutputMode.OneVC_OneVOn:
+                                case QuareLia.CBBinaryoutputMode.bin3_bin4:
                                     HardwareData.BinaryOutputConfig.ContactDataList[2].Target = BinaryOutputContactTargets.VcPlus;
                                     HardwareData.BinaryOutputConfig.ContactDataList[2].Label = "VC+";
                                     HardwareData.BinaryOutputConfig.ContactDataList[3].Target = BinaryOutputContactTargets.VoPlus;
                                     HardwareData.BinaryOutputConfig.ContactDataList[3].Label = "VO+";
                                     break;
-                                case QuareLia.CBBinaryoutputMode.TwoCrossNodeCase:
+                                case QuareLia.CBBinaryoutputMode.Series:
                                     HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.VcPlus;
                                     HardwareData.BinaryOutputConfig.ContactDataList[0].Label = "VC1+";
                                     HardwareData.BinaryOutputConfig.ContactDataList[1].Target = BinaryOutputContactTargets.VoPlus;

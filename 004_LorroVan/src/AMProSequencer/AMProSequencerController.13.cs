@@ -17,7 +17,7 @@ namespace LorroVan.AMProSequencer {
 
             // Output indexes are zero-based. Within this method, CB1 and CB3 carry the close
             // command, and CB2 and CB4 carry the open command. CB3 and CB4 stay at -1 unless all
-            // four outputs are used. They are indexed only in the branches for _1and2and3and4. If
+            // four outputs are used. They are indexed only in the branches for Series. If
             // the default branch is hit, every index stays at -1, and indexing the contacts with
             // it would fail.
             int binOutputIndexCB1 = -1;
@@ -51,9 +51,9 @@ namespace LorroVan.AMProSequencer {
                     binOutputIndexCB1 = 2;
                     binOutputIndexCB2 = 3;
                     break;
-                // This four-output mode wires two outputs to each coil. Every command is therefore
+                // Series, the four-output mode, wires two outputs to each coil. Every command is therefore
                 // written twice, once to the first output of the pair and once to its twin.
-                case CBBinaryoutputMode._1and2and3and4:
+                case CBBinaryoutputMode.Series:
                     binOutputIndexCB1 = 0;
                     binOutputIndexCB2 = 1;
                     binOutputIndexCB3 = 2;
@@ -88,7 +88,7 @@ namespace LorroVan.AMProSequencer {
                     CB_O.TriggerSetting.Conditions[0] = TriggerConditions._X;
                     CB_O.TriggerSetting.Conditions[1] = TriggerConditions._X;
                     CB_O.TriggerSetting.Conditions[2] = TriggerConditions._X;
-                    if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode._1and2and3and4) {
+                    if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode.Series) {
                         // ChangeState1 is the delay before the output changes state. ChangeState2
                         // is how long it holds the command pulse.
                         CB_O.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_O_PreTime / 1000;
@@ -130,7 +130,7 @@ namespace LorroVan.AMProSequencer {
                     CB_C.TriggerSetting.Conditions[0] = TriggerConditions._X;
                     CB_C.TriggerSetting.Conditions[1] = TriggerConditions._X;
                     CB_C.TriggerSetting.Conditions[2] = TriggerConditions._X;
-                    if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode._1and2and3and4) {
+                    if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode.Series) {
                         CB_C.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_C_PreTime / 1000; ;
                         CB_C.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].ChangeState2.Value = TestTemplate.CBtest.TimingTest.CB_C_CloseTime / 1000; ;
                     } else {
@@ -169,7 +169,7 @@ namespace LorroVan.AMProSequencer {
                     CB_OC.TriggerSetting.Conditions[1] = TriggerConditions._X;
                     CB_OC.TriggerSetting.Conditions[2] = TriggerConditions._X;
 
-                    if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode._1and2and3and4) {
+                    if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode.Series) {
                         // The close output is delayed by pre time plus dead time, so it trails the
                         // open command by exactly the dead time.
                         CB_OC.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].ChangeState1.Value = (TestTemplate.CBtest.TimingTest.CB_OC_PreTime + TestTemplate.CBtest.TimingTest.CB_OC_DeadTime) / 1000; ;
@@ -214,7 +214,7 @@ namespace LorroVan.AMProSequencer {
                     CB_CO.TriggerSetting.Conditions[1] = TriggerConditions._X;
                     CB_CO.TriggerSetting.Conditions[2] = TriggerConditions._X;
 
-                    if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode._1and2and3and4) {
+                    if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode.Series) {
                         CB_CO.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_CO_PreTime / 1000; ;
                         CB_CO.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].ChangeState2.Value = TestTemplate.CBtest.TimingTest.CB_CO_CloseTime / 1000; ;
                         // The open output waits pre time plus dead time, so it follows the start
@@ -261,7 +261,7 @@ namespace LorroVan.AMProSequencer {
                     CB_OCO.TriggerSetting.Conditions[1] = TriggerConditions._X;
                     CB_OCO.TriggerSetting.Conditions[2] = TriggerConditions._X;
 
-                    if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode._1and2and3and4) {
+                    if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode.Series) {
                         // The close command starts DeadTime1 after the first open command starts.
                         CB_OCO.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].ChangeState1.Value = (TestTemplate.CBtest.TimingTest.CB_O_CO_PreTime + TestTemplate.CBtest.TimingTest.CB_O_CO_DeadTime1) / 1000;
                         CB_OCO.BinOutConfig.BinaryOutputContacts[binOutputIndexCB1].ChangeState2.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_CloseTime / 1000; ;
@@ -324,7 +324,7 @@ namespace LorroVan.AMProSequencer {
                     CB_OCCO_1.TriggerSetting.Conditions[2] = TriggerConditions._0;
                     CB_OCCO_1.TriggerSetting.Conditions[4] = TriggerConditions._0;
 
-                    if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode._1and2and3and4) {
+                    if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode.Series) {
                         CB_OCCO_1.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_PreTime / 1000;
                         CB_OCCO_1.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].ChangeState2.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_OpenTime1 / 1000;
                     } else {
@@ -375,7 +375,7 @@ namespace LorroVan.AMProSequencer {
                     CB_OCCO_2.TriggerSetting.Conditions[2] = TriggerConditions._X;
                     CB_OCCO_2.TriggerSetting.Conditions[4] = TriggerConditions._X;
 
-                    if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode._1and2and3and4) {
+                    if (TestTemplate.CBtest.TimingTest.CB_Binout_BinMode != CBBinaryoutputMode.Series) {
                         // Setting Status to Closed makes the close command active from the very
                         // start of this frame, with no pre delay. ChangeState1 is then the moment
                         // the close output is released.

@@ -555,7 +555,7 @@ namespace LorroVan.AMProSequencer
             for (int i = 0; i < this.TestNear.FrameList.Count; i++)
             {
                 this.TestNear.FrameList[i].ChangeFrameInfoes.Clear();
-                this.TestNear.FrameList[i].quickType = QuickType.Disable;
+                this.TestNear.FrameList[i].quickType = QuickType.Start;
             }
 
             for (int index = 0; index < this.TestNear.FrameList.Count; index++)

@@ -392,7 +392,7 @@ namespace LorroVan.AMProSequencer
         {
             if (doUpdateValues)
                 frag.UpdateValue(c);
-            CurrentFrame.quickType = QuickType.RunningQuick;
+            CurrentFrame.quickType = QuickType.UpdteValue;
             // Reset quick mode applies only when the frame has more than two fragments, the edited
             // fragment is the reset fragment, and reset quick is enabled; in every other case the
             // mode is running quick.

@@ -688,12 +688,12 @@ namespace QuareLia.DataManager
 						    if( FrameType == FrameType.Quick )
 						    {
 							    // Step up keeps the delta, step down negates it, and
-							    // Default/UpdteValue zero it, so the step reproduces the main
+							    // Start/UpdteValue zero it, so the step reproduces the main
 							    // values unchanged.
 							    double coeff = 1;
 							    if( frame.quickType == QuickType.StepDown || frame.quickType == QuickType.StepDownAuto )
 								    coeff = -1;
-							    if( frame.quickType == QuickType.Default || frame.quickType == QuickType.UpdteValue )
+							    if( frame.quickType == QuickType.Start || frame.quickType == QuickType.UpdteValue )
 								    coeff = 0;
 							    fragDelta.Va1_Amplitude.Value *= coeff;
 							    fragDelta.Va1_Phase.Value *= coeff;

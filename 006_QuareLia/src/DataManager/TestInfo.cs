@@ -100,10 +100,10 @@ namespace QuareLia.DataManager
         public void Load(_Test test, _BaseFrag fragNew, _BaseFrag fragDelta, _BaseFrag fragFinal, ControllerRoomTypes roomType, AMTData amtData, double sampleRate, int turnOffRelayForWinding)
         {
             this.HardwareConfigInfo.Load(test, amtData, sampleRate, turnOffRelayForWinding);
-            // Frames are rebuilt from scratch for the General room type or on first load. Other
-            // room types reload the existing frames in place, which expects FrameInfoList to
-            // already match test.FrameList in count.
-            if (roomType == ControllerRoomTypes.General || FrameInfoList.Count == 0)
+            // Frames are rebuilt from scratch for the General room type, on first load and when
+            // the test has another number of frames (a test built anew). Otherwise the existing
+            // frames are reloaded in place.
+            if (roomType == ControllerRoomTypes.General || FrameInfoList.Count != test.FrameList.Count)
             {
                 // The old frames are disposed before the list is refilled.
                 Utilities.DisposeClear(FrameInfoList);

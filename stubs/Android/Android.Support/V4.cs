@@ -292,15 +292,25 @@ namespace Android.Support.V4.View
         private int current, offscreenLimit = 1;
         private readonly Dictionary<int, Java.Lang.Object> pages = new Dictionary<int, Java.Lang.Object>();
         private readonly List<IOnPageChangeListener> listeners = new List<IOnPageChangeListener>();
-        private bool populatePosted;
+        private bool populatePosted, laidOut;
 
-        public ViewPager(Context context) : base(context) { }
+        public ViewPager(Context context) : base(context) { ViewTreeObserver.AddOnGlobalLayoutListener(new FirstLayout(this)); }
 
-        public ViewPager(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public ViewPager(Context context, IAttributeSet attrs) : base(context, attrs) { ViewTreeObserver.AddOnGlobalLayoutListener(new FirstLayout(this)); }
 
         protected ViewPager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        /// <summary>Setting an adapter makes the pages around the current item at the next layout.</summary>
+        private sealed class FirstLayout : Java.Lang.Object, Android.Views.ViewTreeObserver.IOnGlobalLayoutListener
+        {
+            private readonly ViewPager pager;
+
+            public FirstLayout(ViewPager pager) { this.pager = pager; }
+
+            public void OnGlobalLayout() => pager.laidOut = true;
+        }
+
+        /// <summary>Setting an adapter makes the pages around the current item at the next layout, or at once
+        /// when the pager has been laid out already (Android's populate() in setAdapter).</summary>
         public PagerAdapter Adapter
         {
             get => adapter;
@@ -309,7 +319,9 @@ namespace Android.Support.V4.View
                 adapter = value;
                 pages.Clear();
                 current = 0;
-                if (!populatePosted)
+                if (laidOut)
+                    Populate();
+                else if (!populatePosted)
                 {
                     populatePosted = true;
                     MainLoop.Post(() =>

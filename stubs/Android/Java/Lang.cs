@@ -65,6 +65,10 @@ namespace Java.Lang
         {
         }
 
+        /// <summary>java.lang.Object.equals (Mono.Android binds it beside System.Object.Equals): the same
+        /// object, unless a subclass compares values.</summary>
+        public virtual bool Equals(Object obj) => ReferenceEquals(this, obj);
+
         public static implicit operator Object(string value) => value == null ? null : new String(value);
     }
 
@@ -90,6 +94,8 @@ namespace Java.Lang
         public override string ToString() => value;
 
         public override bool Equals(object obj) => obj is String s && s.value == value;
+
+        public override bool Equals(Object obj) => obj is String s && s.value == value;
 
         public override int GetHashCode() => value.GetHashCode();
     }

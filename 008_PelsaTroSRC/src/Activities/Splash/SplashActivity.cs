@@ -293,21 +293,17 @@ namespace PelsaTro.SRC.Activities.Splash
         }
 
         /// <summary>
-        /// A grant for one permission goes straight to startup. CreateNewControllerAsync checks
-        /// both storage permissions again and asks again if one is still missing.
+        /// A grant brings the flow back to CheckAppPermissions, which asks for the next missing
+        /// permission (from API 26 a grant covers only the permission asked for) or goes on to
+        /// startup.
         /// </summary>
-        public override async void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
+        public override void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults)
         {
             if (requestCode == REQUEST_EXTERANL_WRITE || requestCode == REQUEST_EXTERANL_READ)
             {
                 if (grantResults.Length > 0 && grantResults[0] == Permission.Granted)
                 {
-                    ElvotecTyping.Abort();
-
-                    await CreateNewControllerAsync(SequencerTestTypes.Normal);
-
-                    StartActivity(typeof(MainActivity));
-                    Finish();
+                    CheckAppPermissions();
                 }
                 else
                 {

@@ -42,7 +42,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 // results.
                 Frame.ApplyResetQuick = false;
                 SplashActivity.OwnerController.HoldValue = false;
-                Frame.quickType = QuickType.Default;
+                Frame.quickType = QuickType.Start;
                 SplashActivity.OwnerController.CheckFrameTypeForSendChangeToMain(Frame.FragMain);
                 SplashActivity.OwnerController.TimerAutoForQuick = true;
                 SplashActivity.OwnerController.ClearResultForQuick();
@@ -80,7 +80,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
                 Frame.ApplyResetQuick = false;
                 SplashActivity.OwnerController.HoldValue = false;
-                Frame.quickType = QuickType.Default;
+                Frame.quickType = QuickType.Start;
                 SplashActivity.OwnerController.CheckFrameTypeForSendChangeToMain(Frame.FragMain);
                 SplashActivity.OwnerController.TimerAutoForQuick = true;
                 SplashActivity.OwnerController.ClearResultForQuick();
@@ -225,7 +225,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             else if (rbAuto.Checked && !chDown.Checked && !chUp.Checked)
             {
                 SendReset = false;
-                Frame.quickType = QuickType.Default;
+                Frame.quickType = QuickType.Start;
                 CalculateTestInfoAndExtraData();
                 UpdateUI();
             }
@@ -420,7 +420,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 chEnableReset.Checked = false;
                 chUp.Checked = false;
                 chDown.Checked = false;
-                Frame.quickType = QuickType.Default;
+                Frame.quickType = QuickType.Start;
             }
             else
                 rbAuto.Checked = true;
