@@ -17,7 +17,6 @@ namespace QuareLia
         Ia3,
         Ib1,
         Ib2,
-        Ib3,
-        VoltageCurrentInput2
+        Ib3
     }
 }

@@ -314,8 +314,11 @@ namespace DeviceStandIn
         {
             if (playing)
                 AddFinishedStates();
-            int count = Math.Min(records.Count, 255);
-            bool testEnd = testEndPending && count == records.Count;
+            // The program reads the reply to a Sync carrying a frame change only as the change's
+            // acknowledgement: records and test end wait for the next plain Sync.
+            bool changeFrame = IsChangeFrame(request);
+            int count = changeFrame ? 0 : Math.Min(records.Count, 255);
+            bool testEnd = !changeFrame && testEndPending && count == records.Count;
             byte[] reply = new byte[SyncFixedLength + count * ResultLength];
             Put(reply, 0, Sync);
             Put(reply, OffErrorMain, ErrorMain);
@@ -357,7 +360,7 @@ namespace DeviceStandIn
         /// </summary>
         private void EchoChangeFrame(byte[] request, byte[] reply)
         {
-            if (request.Length < SyncRequestFields + 13 || BitConverter.ToInt32(request, SyncRequestFields) != FrameInfo || request[SyncRequestFields + 4] != 1)
+            if (!IsChangeFrame(request))
                 return;
             int elapsed = playing ? (int)(DateTime.Now - playStart).TotalMilliseconds * 10 : 0;
             Put(reply, OffChangeFrameTime, Math.Max(elapsed, 1));
@@ -369,6 +372,9 @@ namespace DeviceStandIn
                     Put(reply, OffChangeFrameFrags + 4 * i, BitConverter.ToInt32(request, offset));
             }
         }
+
+        private static bool IsChangeFrame(byte[] request)
+            => request.Length >= SyncRequestFields + 13 && BitConverter.ToInt32(request, SyncRequestFields) == FrameInfo && request[SyncRequestFields + 4] == 1;
 
         private static byte[] Int(int value)
         {

@@ -45,10 +45,10 @@ namespace PelsaTro.Tests
             return SplashActivity.OwnerController = new AMProSequencerController(testType, null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
         }
 
-        /// <summary>Runs the main loop until <paramref name="done"/> (at most 20 s).</summary>
-        public static void RunUntil(Func<bool> done)
+        /// <summary>Runs the main loop until <paramref name="done"/> (at most <paramref name="limit"/> ms).</summary>
+        public static void RunUntil(Func<bool> done, int limit = 20000)
         {
-            for (int waited = 0; waited < 20000 && !done(); waited += 100)
+            for (int waited = 0; waited < limit && !done(); waited += 100)
                 MainLoop.RunFor(100);
         }
     }

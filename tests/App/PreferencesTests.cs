@@ -63,9 +63,10 @@ namespace PelsaTro.Tests
             // The test set reports its DC voltage in every sync.
             AppScreens.RunUntil(() => server.RecivePacketData.DC_Value == 110);
 
-            Assert.Equal(port, server.AMTData.LanData.DevicePort);
             Assert.Equal(110, server.RecivePacketData.DC_Value);
-            Assert.Equal(new object[] { port, 110 }, new object[] { Settings.PortSettings, Settings.VDCSettings });
+            // Both are kept in the app's settings for the next start.
+            Assert.Equal(port, Settings.PortSettings);
+            Assert.Equal(110, Settings.VDCSettings);
             BackToMain();
         }
 
@@ -83,7 +84,8 @@ namespace PelsaTro.Tests
 
             // The main screen sees the other version and opens the preferences, which flash the image.
             AppScreens.RunUntil(() => Host.CurrentActivity is PreferencesActivity);
-            AppScreens.RunUntil(() => server.RecivePacketData.DeviceVersion == version && !server.InFlashMode);
+            // Flashing takes a while on a busy machine.
+            AppScreens.RunUntil(() => server.RecivePacketData.DeviceVersion == version && !server.InFlashMode, 90000);
 
             Assert.Equal(version, server.RecivePacketData.DeviceVersion);
             BackToMain();

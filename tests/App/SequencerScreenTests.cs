@@ -1,25 +1,39 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
 using Android.StandIn;
 using Android.Widget;
 using LorroVan.AMProSequencer;
-using PelsaTro.SRC.Activities.GeneralTest.SequencerTest;
+using LorroVan.General;
 using QuareLia;
+using QuareLia.DataManager;
 using Xunit;
 
 namespace PelsaTro.Tests
 {
     /// <summary>
-    /// The Sequencer test screen (start page: Sequencer test) over the app's sequencer controller.
+    /// The Sequencer test screen (start page: Sequencer test) over the app's sequencer controller, on a
+    /// phone of its own and, where a test runs, on the test-set stand-in (no relay is wired to it, so
+    /// every state ends on its own time-out).
     /// </summary>
     [Collection("App screens")]
-    public class SequencerScreenTests
+    public class SequencerScreenTests : IDisposable
     {
+        private TestSetSession session;
+
+        private AMProSequencerController Open(bool onTestSet)
+        {
+            session = new TestSetSession(onTestSet);
+            // The screen waits 3 s for the hardware settings before it builds its pages.
+            TestSetSession.Open("btnSequencerTest", "spStateType");
+            return session.Controller;
+        }
+
+
         [Fact]
         public void AStateTypePickedInTheTableBecomesTheStatesFrameType()
         {
-            AMProSequencerController controller = AppScreens.Start(SequencerTestTypes.Normal);
-            Host.Launch(typeof(SequencerTestActivity));
-            // The screen waits 3 s for the hardware settings before it builds its pages.
-            AppScreens.RunUntil(() => Host.FindView("spStateType")?.IsShown ?? false);
+            AMProSequencerController controller = Open(false);
 
             var stateType = (Spinner)Host.FindView("spStateType");
             Assert.True(Host.Pick(stateType, 4));
@@ -27,6 +41,108 @@ namespace PelsaTro.Tests
 
             Assert.Equal("Transient", stateType.SelectedItem.ToString());
             Assert.Equal(FrameType.Transient, controller.TestNear.FrameList[controller.CurrentFrameIndex].Type);
+        }
+
+        // Each state is measured from its first result record to the next state's: the first state ends
+        // after its 1 s, the second after the 0.5 s set in the table; Clear empties the results.
+        [Fact]
+        public void TwoStatesRunOnTheTestSetAndEachEndsOnItsOwnTimeOut()
+        {
+            AMProSequencerController controller = Open(true);
+            Assert.True(Host.Tap(Host.FindView("imgInsertState")));
+            MainLoop.RunPending();
+            TestSetSession.Type("edtTimeOut", "0.5");
+
+            TestSetSession.Tap("btnPlay");
+            var result = (TextView)Host.FindView("tvBinInput1");
+            AppScreens.RunUntil(() => Host.FindView("btnClear").Enabled && result.Text.EndsWith("e:500.0 ms"));
+
+            Assert.Equal("@0.000 s:0\ne:1.000 s", controller.TestNear.FrameList[0].TripTimeValue[0]);
+            Assert.Equal("@0.000 s:0\ne:500.0 ms", controller.TestNear.FrameList[1].TripTimeValue[0]);
+            Assert.Equal(controller.TestNear.FrameList[1].TripTimeValue[0], result.Text);
+
+            TestSetSession.Tap("btnClear");
+            AppScreens.RunUntil(() => Host.FindView("btnPlay").Enabled);
+            Assert.Empty(controller.TestNear.ResultDataList);
+        }
+
+        [Fact]
+        public void TheStatesSavedAsAFileAreLoadedBack()
+        {
+            AMProSequencerController controller = Open(false);
+            Assert.True(Host.Tap(Host.FindView("imgInsertState")));
+            MainLoop.RunPending();
+            TestSetSession.Type("edtIa1Amp", "2.5");
+            Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "menuSave")));
+            MainLoop.RunPending();
+            Assert.True(Host.TypeText((EditText)Host.FindView("edtPopSaveFileName"), "states"));
+            Assert.True(Host.Tap(Host.FindView("btnPopSaveOk")));
+            string file = Path.Combine(Host.ExternalStorageDirectory, "Elvotec Files", "states" + Constants.SequencerFileExtention);
+            Assert.True(File.Exists(file));
+
+            TestSetSession.Type("edtIa1Amp", "4");
+            Plugin.FilePicker.FilePickerImplementation.PathAnswer = () => Task.FromResult(file);
+            try
+            {
+                Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "menuloadAs")));
+                AppScreens.RunUntil(() => ((EditText)Host.FindView("edtIa1Amp")).Text == "2.5");
+            }
+            finally
+            {
+                Plugin.FilePicker.FilePickerImplementation.PathAnswer = null;
+            }
+            Assert.Equal(2, controller.TestNear.FrameList.Count);
+            Assert.Equal(2.5, controller.TestNear.FrameList[1].FragList[0].Ia1AmplitudeDoub);
+        }
+
+        // A sample record of the app's assets played as a transient state: its channels map to the
+        // outputs, the state lasts the record, and it runs to its end on the test set.
+        [Fact]
+        public void AComtradeSampleFromTheListIsPlayedAsATransientState()
+        {
+            AMProSequencerController controller = Open(true);
+            Assert.True(Host.Pick((Spinner)Host.FindView("spStateType"), 4));
+            MainLoop.RunPending();
+            Assert.True(Host.Tap(Host.FindView("lnDetailViewTransient")));
+            MainLoop.RunPending();
+            Assert.True(Host.Tap(Host.FindView("btn_import_comtrade_from_list")));
+            MainLoop.RunPending();
+            Assert.True(Host.Tap(Host.FindView("rbComtrade_1")));
+            Assert.True(Host.Tap(Host.FindView("btnComtradeOk")));
+            MainLoop.RunPending();
+
+            Assert.Equal("FileName: 1", ((TextView)Host.FindView("tv_filename")).Text);
+            Assert.Equal("Va", ((Spinner)Host.FindView("sp_va1_channel")).SelectedItem.ToString());
+            Assert.Equal("Ic", ((Spinner)Host.FindView("sp_ia3_channel")).SelectedItem.ToString());
+            Assert.Equal(0.299, controller.FinalTestInfo.FrameInfoList[0].TimeOut, 6);
+
+            Host.Back();
+            MainLoop.RunPending();
+            TestSetSession.Tap("btnPlay");
+            AppScreens.RunUntil(() => Host.FindView("btnClear").Enabled);
+            Assert.Equal(StartStopClearStates._101, controller.RoomState);
+        }
+
+        // The Sequencer test builds its state when its table is made; coming from the Quick test, the
+        // test info the device gets must be that state's (1 s), not the Quick state's (999 s).
+        [Fact]
+        public void AfterTheQuickTestTheSequencersStateIsTheOneSentToTheDevice()
+        {
+            session = new TestSetSession(false);
+            AMProSequencerController controller = session.Controller;
+            TestSetSession.Open("btnQuickTest", "edtTimeOut");
+            Host.Back();
+            AppScreens.RunUntil(() => Host.CurrentActivity is global::PelsaTro.MainActivity);
+            TestSetSession.Open("btnSequencerTest", "spStateType");
+
+            Assert.Equal(FrameType.Normal, controller.TestNear.FrameList[0].Type);
+            Assert.Equal(1, controller.TestNear.FrameList[0].TriggerSetting.TimeOut.Value);
+            Assert.Equal(1, controller.FinalTestInfo.FrameInfoList[0].TimeOut);
+        }
+
+        public void Dispose()
+        {
+            session?.Dispose();
         }
     }
 }

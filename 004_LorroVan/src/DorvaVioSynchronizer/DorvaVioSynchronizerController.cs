@@ -1360,7 +1360,7 @@ namespace LorroVan.DorvaVioSynchronizer
                 if (bPoint.TestType == TestTypes.Function)
                 {
                     frameFault.Synchronizer_Mode = true;
-                    frameFault.Synchronizer_System2 = AnalogSignals.VoltageCurrentInput2;
+                    frameFault.Synchronizer_System2 = AnalogSignals.Va2;
                     frameFault.Synchronizer_DAmp.Value = (bPoint as SynchronizerTestFunctionElement).GeneratorModel.DV_DT.Value;
                     frameFault.Synchronizer_DFreq.Value = (bPoint as SynchronizerTestFunctionElement).GeneratorModel.DF_DT.Value;
                     // These trip-value indices are the binary input positions set up in

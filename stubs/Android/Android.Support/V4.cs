@@ -252,10 +252,10 @@ namespace Android.Support.V4.Content
 {
     public static class ContextCompat
     {
-        /// <summary>Install-time (normal) permissions such as Internet are granted; dangerous ones once the
-        /// host granted them.</summary>
+        /// <summary>Install-time (normal) permissions such as Internet are granted, before API 23 all the app
+        /// declares; dangerous ones from API 23 once the host granted them.</summary>
         public static Permission CheckSelfPermission(Context context, string permission)
-            => permission == Android.Manifest.Permission.Internet || StandIn.Host.IsGranted(permission) ? Permission.Granted : Permission.Denied;
+            => permission == Android.Manifest.Permission.Internet || (int)StandIn.Host.SdkInt < 23 || StandIn.Host.IsGranted(permission) ? Permission.Granted : Permission.Denied;
     }
 
     [Register("android/support/v4/content/FileProvider", DoNotGenerateAcw = true)]

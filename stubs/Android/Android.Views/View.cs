@@ -199,10 +199,14 @@ namespace Android.Views
             return true;
         }
 
+        /// <summary>Clears the focus of this view or (as ViewGroup.clearFocus) of the focused view under it.</summary>
         public virtual void ClearFocus()
         {
             Window w = Window;
-            if (w != null && w.Focused == this)
+            View focused = w?.Focused;
+            while (focused != null && focused != this)
+                focused = focused.Parent as View;
+            if (focused != null)
                 w.SetFocus(null);
         }
 

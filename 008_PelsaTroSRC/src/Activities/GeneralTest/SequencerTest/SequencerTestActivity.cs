@@ -404,7 +404,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
         {
             switch (e.Type)
             {
-                case ControllerChangeTypes.TEST_RESULT_CHANGE:
+                case ControllerChangeTypes.f01_Abstract_OnlineTestResultByDevice:
                     {
                         // The table is refreshed through the main thread. startDrawSignal runs on
                         // whatever thread raised the event.
@@ -416,7 +416,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
                         break;
                     }
                 case ControllerChangeTypes.FRAME_COUNT_CHANGED: //new test selected
-                case ControllerChangeTypes.FRAME_INDEX_CHANGED:
+                case ControllerChangeTypes.f01_Abstract_IndexChangeByOnlineTestResultByDevice:
                     {
                         Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                         {

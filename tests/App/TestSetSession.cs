@@ -1,0 +1,93 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using AMProAppLuncherController;
+using Android.StandIn;
+using LorroVan.AMProSequencer;
+using PelsaTro.SRC.Activities.Splash;
+using QuareLia;
+using Xunit;
+
+namespace PelsaTro.Tests
+{
+    /// <summary>
+    /// A phone of its own (data and sdcard folders under the screens' temporary root) and, if asked, the
+    /// app's controller as SplashActivity leaves it on the test-set stand-in: linked and syncing. Disposing
+    /// leaves the screens (back to the main screen), stops the controller and the stand-in.
+    /// </summary>
+    public sealed class TestSetSession : IDisposable
+    {
+        private readonly string data = Host.DataDirectory, sdcard = Host.ExternalStorageDirectory;
+        private Process device;
+
+        public TestSetSession(bool onTestSet)
+        {
+            string phone = Path.Combine(AppScreens.Folder.Root, "phone-" + Guid.NewGuid().ToString("N"));
+            Host.DataDirectory = Path.Combine(phone, "data");
+            Host.ExternalStorageDirectory = Path.Combine(phone, "sdcard");
+            Controller = AppScreens.Start(SequencerTestTypes.Normal);
+            if (!onTestSet)
+                return;
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceStandIn.exe");
+            device = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 0 --version " + QuareLia.DataManager.Constants.VersionOfSoftwareInt) { UseShellExecute = false, RedirectStandardOutput = true });
+            string line = device.StandardOutput.ReadLine();
+            SplashActivity.OwnerController = Controller = new AMProSequencerController(SequencerTestTypes.Normal);
+            Controller.Server.AMTData.LanData.DeviceIP = "127.0.0.1";
+            Controller.Server.AMTData.LanData.DevicePort = int.Parse(line.Substring(line.LastIndexOf(':') + 1));
+            Controller.Server.Connect();
+            Controller.StartSyncTimerThread();
+        }
+
+        public AMProSequencerController Controller { get; }
+
+        /// <summary>Opens a test screen from the main screen's start page (its button) and waits until the
+        /// screen has built its pages (3 s) and shows the view.</summary>
+        public static void Open(string startButton, string viewShown)
+        {
+            if (!(Host.CurrentActivity is global::PelsaTro.MainActivity))
+                Host.Launch(typeof(global::PelsaTro.MainActivity));
+            AppScreens.RunUntil(() => Host.FindView(startButton)?.IsShown ?? false);
+            Assert.True(Host.Tap(Host.FindView(startButton)));
+            AppScreens.RunUntil(() => Host.FindView(viewShown)?.IsShown ?? false);
+        }
+
+        /// <summary>Taps a button once the screen (its status poll) has enabled it.</summary>
+        public static void Tap(string id)
+        {
+            AppScreens.RunUntil(() => Host.FindView(id).Enabled);
+            Assert.True(Host.FindView(id).Enabled);
+            Assert.True(Host.Tap(Host.FindView(id)));
+            MainLoop.RunPending();
+        }
+
+        /// <summary>Types into a field and ends with the keyboard's Done key.</summary>
+        public static void Type(string id, string text)
+        {
+            var field = (Android.Widget.EditText)Host.FindView(id);
+            Assert.True(Host.TypeText(field, text));
+            Assert.True(Host.PressImeAction(field, Android.Views.InputMethods.ImeAction.Done));
+            MainLoop.RunPending();
+        }
+
+        public void Dispose()
+        {
+            // The screen's back: the Quick test goes to the main screen, the Sequencer test finishes.
+            for (int i = 0; i < 3 && Host.ShowingDialogs.Count > 0; i++)
+                Host.Back();
+            Android.App.Activity screen = Host.CurrentActivity;
+            if (screen != null && !(screen is global::PelsaTro.MainActivity))
+            {
+                Host.Back();
+                AppScreens.RunUntil(() => Host.CurrentActivity != screen);
+            }
+            global::PelsaTro.MainActivity.Instance?.AbortThread();
+            Controller.DisposeThreads = true;
+            AppLuncherController.Instance.Communication.DisconnectAll();
+            if (device != null && !device.HasExited)
+                device.Kill();
+            device?.Dispose();
+            Host.DataDirectory = data;
+            Host.ExternalStorageDirectory = sdcard;
+        }
+    }
+}
