@@ -6,14 +6,13 @@ using ZedGraph;
 namespace LorroVan.AMProSequencer
 {
     /// <summary>
-    /// Rows of FragInfo.TableOutput: magnitude, phase and frequency of every channel, in the order
-    /// the device packet sends them (phase is scaled with GetMiliP, the other two with GetMili).
+    /// Row of FragInfo.TableOutput that holds the phases (rows 0 to 2 are magnitude, phase and
+    /// frequency of every channel, in the order the device packet sends them; phase is scaled
+    /// with GetMiliP, the other two with GetMili).
     /// </summary>
     public enum DataTableIndexResultDataList
     {
-        Amplitude,
-        Phase,
-        Frequency
+        Phase = 1
     }
 
     /// <summary>

@@ -1,15 +1,13 @@
 namespace LorroVan.Master
 {
     /// <summary>
-    /// Rows of FrameInfo.FragInfoList for a step ramp (FrameInfo.Load): the reset values, the
-    /// values the ramp starts from, the step, the final values and the offset.
+    /// Rows of FrameInfo.FragInfoList for a step ramp (FrameInfo.Load) that the ramp reads: the
+    /// values the ramp starts from, the step and the final values.
     /// </summary>
     public enum FrameInfoRowsIndex
     {
-        Reset = 0,
         Range = 1,
         Step = 2,
-        Final = 3,
-        Offset = 4
+        Final = 3
     }
 }
