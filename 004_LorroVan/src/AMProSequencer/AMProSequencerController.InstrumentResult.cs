@@ -124,7 +124,7 @@ namespace LorroVan.AMProSequencer
                     int value = result.TripValues[CBTimingContactInputs[phase]];
                     if (value != lastValue)
                     {
-                        changes[phase].Add(result.TotalTime / 10000d);
+                        changes[phase].Add(result.TotalTime / MathConst.Pow_10_4);
                         lastValue = value;
                     }
                 }
