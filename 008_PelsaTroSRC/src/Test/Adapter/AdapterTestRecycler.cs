@@ -7,8 +7,8 @@ using Android.Widget;
 using QuareLia;
 using static LorroVan.Master.MasterController;
 using static PelsaTro.SRC.Activities.Splash.SplashActivity;
-using PelsaTro;
 using PelsaTro.SRC.Test.Model;
+using PelsaTro;
 
 
 namespace PelsaTro.SRC.Test.Adapter
