@@ -10,6 +10,5 @@ namespace QuareLia
         Element,
         Supervised,
         All,
-        ToleranceRange,
     }
 }

@@ -13,11 +13,8 @@ namespace QuareLia
 		StepUpAuto = 4,
 		StepDownAuto = 5,
 		Reset = 6,
-		Disable,
 		ResetQuick,
-		RunningQuick,
 		StartEndTogether,
-		Default,
 		FixedSpeed,
 		FixedSteps
 	}

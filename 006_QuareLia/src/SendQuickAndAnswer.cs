@@ -19,9 +19,6 @@ namespace QuareLia
 		/// <summary>
 		/// پر کردن اطلاعات گزارش بلافاصله پس از ارسال دستور و قبل از دریافت جوابیه
 		/// </summary>
-		AfterSendBeforeAnswer,
-		Sent_Sync_To_Quick_StartTest,
-		WillSendQuickStopTest_5,
-		FromQuick
+		AfterSendBeforeAnswer
 	}
 }

@@ -94,8 +94,6 @@ namespace QuareLia
 		HarmonicTest,
 		IndividualElementOfThermal3Phase,
 		Meter,
-		OC_I,
-		OC_V,
 		OneWate1Phase,
 		Overcurrent,
 		Overvoltage,

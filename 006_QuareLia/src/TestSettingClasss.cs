@@ -42,8 +42,6 @@ public enum TestSettingClasss
         TPZ = 14,
         Class_P_5PPX,
         Class_TPS,
-        Class1,
-        Class3,
         ClassF00,
         Class_P_10PX,
         Class_P_5PX,

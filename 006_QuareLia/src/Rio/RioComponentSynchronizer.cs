@@ -62,11 +62,7 @@ namespace QuareLia.Rio
         [EnumDescription("Any")]
         ANY,
         [EnumDescription("Non-Tripping")]
-        NONTRIPPING,
-        NotInRange,
-        NotTrip,
-        Trip,
-        StartOnly
+        NONTRIPPING
     }
     /// <summary>
     /// NONE is last, so it is value 2 and not the default.
