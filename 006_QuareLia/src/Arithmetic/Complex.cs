@@ -28,7 +28,6 @@ namespace QuareLia.Arithmetic
         public static class CoordType
         {
             public const EnumComplexType POLAR = EnumComplexType.Polar;
-            public const EnumComplexType RECTANGULAR = EnumComplexType.Rectangular;
         }
 
         #region constructors
@@ -182,14 +181,6 @@ namespace QuareLia.Arithmetic
         public static Complex SqrtComplex(Complex c)
         {
             return new Complex(Math.Sqrt(c.Magnitude), c.Angle / 2.0, EnumComplexType.Polar);
-        }
-
-        /// <summary>
-        /// Unit phasor turned back by the angle (degrees): 1∠-angle.
-        /// </summary>
-        public static Complex ReverseAngle(double angle)
-        {
-            return new Complex(1.0, -angle, EnumComplexType.Polar);
         }
         #endregion
 
