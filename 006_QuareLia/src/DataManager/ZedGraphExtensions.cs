@@ -1,11 +1,12 @@
+using System;
 using System.Runtime.CompilerServices;
 using ZedGraph;
 
 namespace QuareLia
 {
     /// <summary>
-    /// Members the test elements use on ZedGraph curves and symbols that the ZedGraph 5.2.1
-    /// package does not have.
+    /// Members the test elements and the Rio graphics use on ZedGraph curves, symbols and point
+    /// lists that the ZedGraph 5.2.1 package does not have.
     /// DoChangeSizeScale and DrawSymbolForLastPoint are drawing options of the ZedGraph build the
     /// code was written for; ZedGraph 5.2.1 has no hook for them, so they are kept per symbol
     /// (callers can set and read them) while ZedGraph itself still scales every symbol with the
@@ -17,6 +18,7 @@ namespace QuareLia
         {
             public bool DoChangeSizeScale = true;
             public bool DrawSymbolForLastPoint = false;
+            public double Angle;
         }
 
         private static readonly ConditionalWeakTable<Symbol, SymbolOptions> symbolOptions = new ConditionalWeakTable<Symbol, SymbolOptions>();
@@ -39,6 +41,56 @@ namespace QuareLia
             {
                 get { return symbolOptions.GetOrCreateValue(symbol).DrawSymbolForLastPoint; }
                 set { symbolOptions.GetOrCreateValue(symbol).DrawSymbolForLastPoint = value; }
+            }
+
+            /// <summary>
+            /// Rotation of the symbol in degrees. ZedGraph 5.2.1 cannot turn symbols, so the value
+            /// is kept with the symbol for callers to read but not drawn.
+            /// </summary>
+            public double Angle
+            {
+                get { return symbolOptions.GetOrCreateValue(symbol).Angle; }
+                set { symbolOptions.GetOrCreateValue(symbol).Angle = value; }
+            }
+        }
+
+        /// <summary>
+        /// The extremes of a PointPairList; as in ComplexList, an empty list gives
+        /// double.MinValue for the maxima and double.MaxValue for the minima.
+        /// </summary>
+        extension(PointPairList list)
+        {
+            public double MaxX
+            {
+                get
+                {
+                    double r = double.MinValue;
+                    foreach (PointPair p in list)
+                        r = Math.Max(p.X, r);
+                    return r;
+                }
+            }
+
+            public double MaxY
+            {
+                get
+                {
+                    double r = double.MinValue;
+                    foreach (PointPair p in list)
+                        r = Math.Max(p.Y, r);
+                    return r;
+                }
+            }
+
+            public double MinY
+            {
+                get
+                {
+                    double r = double.MaxValue;
+                    foreach (PointPair p in list)
+                        r = Math.Min(p.Y, r);
+                    return r;
+                }
             }
         }
 
