@@ -1,6 +1,5 @@
 using System;
 using Android.Runtime;
-using Java.Interop;
 
 namespace Soldania.Fab
 {
@@ -11,40 +10,6 @@ namespace Soldania.Fab
     [Register("com/github/soldania/fab/FloatingActionButton", DoNotGenerateAcw = true)]
     public class FloatingActionButton : global::Android.Widget.ImageButton
     {
-        private static readonly JniPeerMembers _members = new XAPeerMembers("com/github/soldania/fab/FloatingActionButton", typeof(FloatingActionButton));
-
-        internal static IntPtr class_ref
-        {
-            get
-            {
-                return _members.JniPeerType.PeerReference.Handle;
-            }
-        }
-
-        public override JniPeerMembers JniPeerMembers
-        {
-            get
-            {
-                return _members;
-            }
-        }
-
-        protected override IntPtr ThresholdClass
-        {
-            get
-            {
-                return _members.JniPeerType.PeerReference.Handle;
-            }
-        }
-
-        protected override Type ThresholdType
-        {
-            get
-            {
-                return _members.ManagedPeerType;
-            }
-        }
-
         /// <summary>
         /// Wraps an existing Java object (a button the layout inflater made).
         /// </summary>

@@ -13,38 +13,6 @@ namespace Soldania.Fab
     {
         private static readonly JniPeerMembers _members = new XAPeerMembers("com/github/soldania/fab/FloatingActionMenu", typeof(FloatingActionMenu));
 
-        internal static IntPtr class_ref
-        {
-            get
-            {
-                return _members.JniPeerType.PeerReference.Handle;
-            }
-        }
-
-        public override JniPeerMembers JniPeerMembers
-        {
-            get
-            {
-                return _members;
-            }
-        }
-
-        protected override IntPtr ThresholdClass
-        {
-            get
-            {
-                return _members.JniPeerType.PeerReference.Handle;
-            }
-        }
-
-        protected override Type ThresholdType
-        {
-            get
-            {
-                return _members.ManagedPeerType;
-            }
-        }
-
         /// <summary>
         /// Wraps an existing Java object (a menu the layout inflater made).
         /// </summary>

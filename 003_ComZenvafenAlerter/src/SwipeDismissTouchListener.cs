@@ -1,6 +1,4 @@
-using System;
 using Android.Runtime;
-using Java.Interop;
 
 namespace Com.Zenvafen.Alerter
 {
@@ -11,27 +9,6 @@ namespace Com.Zenvafen.Alerter
     [Register("com/zenvafen/alerter/SwipeDismissTouchListener", DoNotGenerateAcw = true)]
     public sealed class SwipeDismissTouchListener : Java.Lang.Object
     {
-        internal static readonly JniPeerMembers _members = new XAPeerMembers("com/zenvafen/alerter/SwipeDismissTouchListener", typeof(SwipeDismissTouchListener));
-
-        public override JniPeerMembers JniPeerMembers
-        {
-            get { return _members; }
-        }
-
-        protected override IntPtr ThresholdClass
-        {
-            get { return _members.JniPeerType.PeerReference.Handle; }
-        }
-
-        protected override Type ThresholdType
-        {
-            get { return _members.ManagedPeerType; }
-        }
-
-        internal SwipeDismissTouchListener(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
-        {
-        }
-
         /// <summary>
         /// What a swiped view is asked and told: whether it may go, that it went, and each touch.
         /// </summary>
