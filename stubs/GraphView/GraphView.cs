@@ -21,11 +21,6 @@ namespace Com.Jjoe64.Graphview
     {
         private readonly List<LineGraphSeries> series = new List<LineGraphSeries>();
 
-        public GraphView(Context context) : base(context)
-        {
-            Viewport = new Viewport(this);
-        }
-
         public GraphView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             Viewport = new Viewport(this);

@@ -22,8 +22,6 @@ namespace com.refractored
         private ViewPager pager;
         private bool textAllCaps = true;
 
-        public PagerSlidingTabStrip(Context context) : this(context, null) { }
-
         public PagerSlidingTabStrip(Context context, IAttributeSet attrs) : base(context, attrs)
         {
             tabsContainer = new LinearLayout(context) { Orientation = Orientation.Horizontal };

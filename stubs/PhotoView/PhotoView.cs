@@ -13,8 +13,6 @@ namespace ImageViews.Photo
     [Register("uk/co/senab/photoview/PhotoView", DoNotGenerateAcw = true)]
     public class PhotoView : ImageView
     {
-        public PhotoView(Context context) : base(context) { }
-
         public PhotoView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public event EventHandler<PhotoTapEventArgs> PhotoTap;
