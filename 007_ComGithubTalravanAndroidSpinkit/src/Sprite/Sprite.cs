@@ -11,23 +11,6 @@ namespace Com.Github.Talravan.Android.Spinkit.Sprite {
 	public abstract class Sprite : global::Android.Graphics.Drawables.Drawable {
 
 		internal static readonly JniPeerMembers _members = new XAPeerMembers ("com/github/talravan/android/spinkit/sprite/Sprite", typeof (Sprite));
-		internal static IntPtr class_ref {
-			get {
-				return _members.JniPeerType.PeerReference.Handle;
-			}
-		}
-
-		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
-			get { return _members; }
-		}
-
-		protected override IntPtr ThresholdClass {
-			get { return _members.JniPeerType.PeerReference.Handle; }
-		}
-
-		protected override global::System.Type ThresholdType {
-			get { return _members.ManagedPeerType; }
-		}
 
 		/// <summary>
 		/// Wraps an existing Java object; the subclasses' own constructors create theirs.
@@ -86,23 +69,6 @@ namespace Com.Github.Talravan.Android.Spinkit.Sprite {
 	public abstract class ShapeSprite : global::Com.Github.Talravan.Android.Spinkit.Sprite.Sprite {
 
 		internal static new readonly JniPeerMembers _members = new XAPeerMembers ("com/github/talravan/android/spinkit/sprite/ShapeSprite", typeof (ShapeSprite));
-		internal static new IntPtr class_ref {
-			get {
-				return _members.JniPeerType.PeerReference.Handle;
-			}
-		}
-
-		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
-			get { return _members; }
-		}
-
-		protected override IntPtr ThresholdClass {
-			get { return _members.JniPeerType.PeerReference.Handle; }
-		}
-
-		protected override global::System.Type ThresholdType {
-			get { return _members.ManagedPeerType; }
-		}
 
 		protected ShapeSprite (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
@@ -140,23 +106,6 @@ namespace Com.Github.Talravan.Android.Spinkit.Sprite {
 	public class RectSprite : global::Com.Github.Talravan.Android.Spinkit.Sprite.ShapeSprite {
 
 		internal static new readonly JniPeerMembers _members = new XAPeerMembers ("com/github/talravan/android/spinkit/sprite/RectSprite", typeof (RectSprite));
-		internal static new IntPtr class_ref {
-			get {
-				return _members.JniPeerType.PeerReference.Handle;
-			}
-		}
-
-		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
-			get { return _members; }
-		}
-
-		protected override IntPtr ThresholdClass {
-			get { return _members.JniPeerType.PeerReference.Handle; }
-		}
-
-		protected override global::System.Type ThresholdType {
-			get { return _members.ManagedPeerType; }
-		}
 
 		protected RectSprite (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer)
 		{
