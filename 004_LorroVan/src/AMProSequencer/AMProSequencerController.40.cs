@@ -534,6 +534,7 @@ namespace LorroVan.AMProSequencer
             MagneticTempLine = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new Complex(0, 0), new Complex(0, 0), 0, TestTypes.Distance);
             MagneticTempLine.LineElement.LineItem.Color = Color.DarkGray;
             MagneticTempLine.LineElement.LineItem.Symbol.Type = SymbolType.None;
+            MagneticTempLine.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
 
             MagneticCursor.IsVisible = MagneticCheckLine.IsVisible = MagneticSearchLine.IsVisible = MagneticTempLine.IsVisible = false;
             // Each value is assigned to itself, which presumably runs the property setters again

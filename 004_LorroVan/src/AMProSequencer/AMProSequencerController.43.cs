@@ -389,6 +389,7 @@ namespace LorroVan.AMProSequencer
                     var lineItemImpedance = new ZedGraph.LineItem($"Ramp Z Number {i}", new double[1] { z.Real }, new double[1] { z.Imaginary }, FinalTestInfo.FrameInfoList[CurrentFrameIndex].ZError[i] == true ? System.Drawing.Color.Magenta : System.Drawing.Color.Gray, ZedGraph.SymbolType.Circle);
                     lineItemImpedance.Symbol.Size = 12;
                     lineItemImpedance.Symbol.Border.Width = 2f;
+                    lineItemImpedance.Symbol.DoChangeSizeScale = false;
                     ImpedanceRampCurve.Add(lineItemImpedance);
                     GraphCurveList.Add(lineItemImpedance);
                 }
@@ -418,6 +419,7 @@ namespace LorroVan.AMProSequencer
                     var lineItem = new ZedGraph.LineItem("Z Tracking", new double[1] { impedance.Real }, new double[1] { impedance.Imaginary }, FinalTestInfo.FrameInfoList[CurrentFrameIndex].FragInfoList[i].haveErrorForZ_Tracking == true ? System.Drawing.Color.Magenta : Color.Gray, ZedGraph.SymbolType.Circle);
                     lineItem.Symbol.Size = 8;
                     lineItem.Symbol.Border.Width = 2f;
+                    lineItem.Symbol.DoChangeSizeScale = false;
                     ImpedanceRampCurve.Add(lineItem);
                     GraphCurveList.Add(lineItem);
 

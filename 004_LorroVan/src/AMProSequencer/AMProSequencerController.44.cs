@@ -193,6 +193,7 @@ namespace LorroVan.AMProSequencer
                                 color, SymbolType.None);
                             ImpedanceRampFaultCursor.Symbol.Type = SymbolType.Circle;
                             ImpedanceRampFaultCursor.Symbol.Border.Width = 3;
+                            ImpedanceRampFaultCursor.Symbol.DoChangeSizeScale = false;
                             ImpedanceRampFaultCursor.IsVisible = visible;
                             ImpedanceRampCurve.Add(ImpedanceRampFaultCursor);
                             GraphCurveList.Add(ImpedanceRampFaultCursor);
@@ -202,6 +203,7 @@ namespace LorroVan.AMProSequencer
                         SymbolType.None);
                     TestCurve.Line.Width = Bold ? Constants.BoldSignalWidth : Constants.NotBoldSignalWidth;
                     TestCurve.Symbol.Border.Width = 3;
+                    TestCurve.Symbol.DoChangeSizeScale = false;
                     TestCurve.IsVisible = visible;
                     ImpedanceRampCurve.Add(TestCurve);
                     GraphCurveList.Add(TestCurve);
@@ -221,6 +223,7 @@ namespace LorroVan.AMProSequencer
                 SweepImpedanceRampCurve = new LineItem("");
                 SweepImpedanceRampCurve.Symbol.Type = SymbolType.Circle;
                 SweepImpedanceRampCurve.Symbol.Size = 16;
+                SweepImpedanceRampCurve.Symbol.DoChangeSizeScale = false;
                 SweepImpedanceRampCurve.Symbol.Border.Color = Color.Blue;
                 SweepImpedanceRampCurve.Symbol.Border.Width = 3;
             }

@@ -731,6 +731,9 @@ namespace LorroVan.AMProSequencer
 
             CircleItemOrange.Symbol.Border.Width = 7;
 
+            // DoChangeSizeScale is turned off so these markers keep a fixed size regardless of
+            // chart scaling.
+            CircleItemOrange.Symbol.DoChangeSizeScale = false;
             CircleItemOrange.IsVisible = true;
 
             CircleItemBlue = new LineItem("End Time",
@@ -740,6 +743,7 @@ namespace LorroVan.AMProSequencer
 
             CircleItemBlue.Symbol.Border.Width = 7;
 
+            CircleItemBlue.Symbol.DoChangeSizeScale = false;
             CircleItemBlue.IsVisible = true
 
                 ;
@@ -753,6 +757,7 @@ namespace LorroVan.AMProSequencer
             Knee.Symbol.Size = 50;
             Knee.Symbol.Border.Width = 3;
 
+            Knee.Symbol.DoChangeSizeScale = false;
             Knee.Symbol.Border.Color = Color.Green;
             Knee.Symbol.Type = SymbolType.Star;
 
@@ -764,6 +769,7 @@ namespace LorroVan.AMProSequencer
             Knee50Percent.Symbol.Size = 20;
             Knee50Percent.Symbol.Border.Width = 3;
 
+            Knee50Percent.Symbol.DoChangeSizeScale = false;
             Knee50Percent.Symbol.Border.Color = Color.Blue;
             Knee50Percent.Symbol.Type = SymbolType.Star; 
 
@@ -776,6 +782,7 @@ namespace LorroVan.AMProSequencer
             KneeCurrentCorrectionStart.Symbol.Size = 20;
             KneeCurrentCorrectionStart.Symbol.Border.Width = 3;
 
+            KneeCurrentCorrectionStart.Symbol.DoChangeSizeScale = false;
             KneeCurrentCorrectionStart.Symbol.Border.Color = Color.Magenta;
             KneeCurrentCorrectionStart.Symbol.Type = SymbolType.Star;
 
@@ -788,6 +795,7 @@ namespace LorroVan.AMProSequencer
             KneeCurrentCorrectionEnd.Symbol.Size = 20;
             KneeCurrentCorrectionEnd.Symbol.Border.Width = 3;
 
+            KneeCurrentCorrectionEnd.Symbol.DoChangeSizeScale = false;
             KneeCurrentCorrectionEnd.Symbol.Border.Color = Color.Magenta;
             KneeCurrentCorrectionEnd.Symbol.Type = SymbolType.Star;
         }

@@ -339,6 +339,7 @@ namespace LorroVan.AMProVIStarting
 
             TestLineElement.LineElement.LineItem.Symbol.Size = 2f;
 
+            TestLineElement.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
 
             CalcCheckLineValues(test, TestLineElement);
 
@@ -398,6 +399,7 @@ namespace LorroVan.AMProVIStarting
 
             TestLineElement.LineElement.LineItem.Symbol.Size = 2f;
 
+            TestLineElement.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
 
             CalcSearchLineValues(test, TestLineElement);
 

@@ -25,6 +25,7 @@ namespace LorroVan.AMProVIStarting {
             // this two-point item, with no symbol and dark gray color, stays in effect, and it
             // must exist before the curve list adds it below.
             MagneticTempLine.LineElement.LineItem = new LineItem("", new double[2], new double[2], Color.DarkGray, SymbolType.None);
+            MagneticTempLine.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
             // MagneticCheckLine and MagneticSearchLine are already built by InitCursor at this
             // point. All magnetic lines start hidden until UpdateGraphVisibility selects a test
             // type.
@@ -94,6 +95,7 @@ namespace LorroVan.AMProVIStarting {
                         // assumes TestPointElements is not empty.
                         if (tle.TestFolks[indexi].SearchState == TestState.Passed) {
                             tle.TestFolks[indexi].TestPointElements[tle.TestFolks[indexi].TestPointElements.Count - 1].LineItem.Symbol.Type = SymbolType.Star;
+                            tle.TestFolks[indexi].TestPointElements[tle.TestFolks[indexi].TestPointElements.Count - 1].LineItem.Symbol.Angle = 90 - tle.LineElement.Angle;
                             tle.TestFolks[indexi].TestPointElements[tle.TestFolks[indexi].TestPointElements.Count - 1].LineItem.Symbol.Size = 50;
                             tle.TestFolks[indexi].TestPointElements[tle.TestFolks[indexi].TestPointElements.Count - 1].LineItem.Symbol.Border.Width = 3;
                             tle.TestFolks[indexi].TestPointElements[tle.TestFolks[indexi].TestPointElements.Count - 1].LineItem.Symbol.Border.Color = Color.Green;
@@ -459,6 +461,7 @@ namespace LorroVan.AMProVIStarting {
             // A magenta border marks a failed shot and a gray border marks the rest.
             vitpe.LineItem.Symbol.Border.Color = vitpe.State == TestState.Failed ? Color.Magenta : Color.Gray;
             vitpe.LineItem.Symbol.Border.Width = 2;
+            vitpe.LineItem.Symbol.DoChangeSizeScale = false;
             // The cursor limits are refreshed after each shot, since UpdateTest may change the
             // source maxima.
             SetMinMaxOfContet();

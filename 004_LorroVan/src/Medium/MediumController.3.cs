@@ -470,6 +470,7 @@ namespace LorroVan.Medium
 						currentTestPoint.State = isOnlineTestResult ? TestState.DuringTest : TestState.Passed;
 						currentTestPoint.LineItem.Symbol.Type = SymbolType.Circle;
 						currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchState = TestState.Passed;
+						currentTestPoint.LineItem.Symbol.Angle = 90 - currentTestLine.LineElement.Angle;
 						currentTestPoint.LineItem.Symbol.Size = 50;
 						currentTestPoint.LineItem.Symbol.Border.Width = 3;
 						currentTestPoint.LineItem.Symbol.Border.Color = Color.Green;

@@ -351,6 +351,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             insertTLE.LineElement.LineItem.Color = System.Drawing.Color.Gray;
             insertTLE.LineElement.LineItem.Symbol.Type = SymbolType.Circle;
             insertTLE.LineElement.LineItem.Symbol.Size = 2;
+            insertTLE.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
             CalcCheckLineValues(test, insertTLE);
             insertTLE.IsVisible = true;
             System.Data.DataRow row = DtblCheck[insertTLE.FaultType].NewRow();

@@ -250,6 +250,7 @@ namespace LorroVan.AMProDifferential.Normal
             // it is used.
             this.MagneticTempLine = new DifferentialNormalTestLineElement(base.XRioData, base.HardwareData, base.GlobalSetting, new Complex(0.0, 0.0), new Complex(0.0, 0.0), 0, TestTypes.Check);
             this.MagneticTempLine.LineElement.LineItem = new LineItem("", new double[2], new double[2], Color.DarkGray, SymbolType.Circle);
+            this.MagneticTempLine.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
             // Hides the check, search and temporary lines together with one chained assignment.
             this.MagneticCheckLine.IsVisible = (this.MagneticSearchLine.IsVisible = (this.MagneticTempLine.IsVisible = false));
             this.MainCharacteristicLLLineItem = new LineItem("Operating Characteristic LL");
@@ -342,6 +343,9 @@ namespace LorroVan.AMProDifferential.Normal
                         if (differentialNormalTestLineElement2.TestFolks[j].SearchState == TestState.Passed)
                         {
                             differentialNormalTestLineElement2.TestFolks[j].TestPointElements[differentialNormalTestLineElement2.TestFolks[j].TestPointElements.Count - 1].LineItem.Symbol.Type = SymbolType.Diamond;
+                            // The diamond is rotated by 90 degrees minus the line angle, e.g. a
+                            // line at 30 degrees gives a 60-degree symbol angle.
+                            differentialNormalTestLineElement2.TestFolks[j].TestPointElements[differentialNormalTestLineElement2.TestFolks[j].TestPointElements.Count - 1].LineItem.Symbol.Angle = 90.0 - differentialNormalTestLineElement2.LineElement.Angle;
                             differentialNormalTestLineElement2.TestFolks[j].TestPointElements[differentialNormalTestLineElement2.TestFolks[j].TestPointElements.Count - 1].LineItem.Symbol.Size = 50f;
                             differentialNormalTestLineElement2.TestFolks[j].TestPointElements[differentialNormalTestLineElement2.TestFolks[j].TestPointElements.Count - 1].LineItem.Symbol.Border.Width = 3f;
                             differentialNormalTestLineElement2.TestFolks[j].TestPointElements[differentialNormalTestLineElement2.TestFolks[j].TestPointElements.Count - 1].LineItem.Symbol.Border.Color = Color.Green;

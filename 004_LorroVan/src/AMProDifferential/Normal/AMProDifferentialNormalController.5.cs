@@ -349,6 +349,7 @@ namespace LorroVan.AMProDifferential.Normal
             // apart on the chart.
             tpe.LineItem.Symbol.Border.Color = (tpe.State == TestState.Out_Of_Range) ? Color.Magenta : Color.Gray;
             tpe.LineItem.Symbol.Border.Width = 2;
+            tpe.LineItem.Symbol.DoChangeSizeScale = false;
             // The second frame is the fault frame built in InitTestNear, so the Idiff and Ibias
             // ranges come from the fault state and not from prefault or post fault.
             _BaseFrag fb = test.FrameList[1].FragMain;

@@ -296,6 +296,7 @@ namespace LorroVan.AMProDifferential.Normal
 			dntleCheck.LineElement.LineItem.Color = Color.Gray;
 			dntleCheck.LineElement.LineItem.Symbol.Type = SymbolType.Circle;
 			dntleCheck.LineElement.LineItem.Symbol.Size = 2;
+			dntleCheck.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
 			this.CalcCheckLineValues(test, dntleCheck);
 			dntleCheck.IsVisible = true;
 			var newRow = DtblCheck[dntleCheck.FaultType].NewRow();
@@ -340,6 +341,7 @@ namespace LorroVan.AMProDifferential.Normal
 			dntleSearch.LineElement.LineItem.Color = Color.Gray;
 			dntleSearch.LineElement.LineItem.Symbol.Type = SymbolType.Circle;
 			dntleSearch.LineElement.LineItem.Symbol.Size = 2;
+			dntleSearch.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
 			CalcSearchLineValues(test, dntleSearch);
 
 			var newRow = DtblSearch[faultType].NewRow();

@@ -40,6 +40,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             searchTle.LineElement.LineItem.Color = System.Drawing.Color.Gray;
             searchTle.LineElement.LineItem.Symbol.Type = SymbolType.Circle;
             searchTle.LineElement.LineItem.Symbol.Size = 2f;
+            searchTle.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
 
             // Run this before building the row, because the state, Idiff and reach written below
             // come from this calculation.

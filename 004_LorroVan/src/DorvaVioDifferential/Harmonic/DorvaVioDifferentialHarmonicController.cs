@@ -31,6 +31,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             MagneticTempLine = new DifferentialHarmonicTestLineElement(XRioData, HardwareData, GlobalSetting, new Complex(0, 0), new Complex(0, 0), 0, TestTypes.Check);
             MagneticTempLine.LineElement.LineItem.Color = Color.DarkGray;
             MagneticTempLine.LineElement.LineItem.Symbol.Type = SymbolType.None;
+            MagneticTempLine.LineElement.LineItem.Symbol.DoChangeSizeScale = false;
 
             // The magnetic check, search and temporary lines start hidden and are shown only while
             // the user draws a test.
@@ -107,6 +108,9 @@ namespace LorroVan.AMProDifferential.Harmonic
                             // The last test point is the one where the search ended, so it alone
                             // receives the arrow.
                             dc.TestFolks[ff].TestPointElements[dc.TestFolks[ff].TestPointElements.Count - 1].LineItem.Symbol.Type = SymbolType.Triangle;
+                            // Symbol angles are measured differently from the line angle, so 90
+                            // minus the line angle points the arrow across the line.
+                            dc.TestFolks[ff].TestPointElements[dc.TestFolks[ff].TestPointElements.Count - 1].LineItem.Symbol.Angle = 90 - dc.LineElement.Angle;
                             dc.TestFolks[ff].TestPointElements[dc.TestFolks[ff].TestPointElements.Count - 1].LineItem.Symbol.Size = 50;
                             dc.TestFolks[ff].TestPointElements[dc.TestFolks[ff].TestPointElements.Count - 1].LineItem.Symbol.Border.Width = 3;
                             dc.TestFolks[ff].TestPointElements[dc.TestFolks[ff].TestPointElements.Count - 1].LineItem.Symbol.Border.Color = Color.Green;
@@ -333,6 +337,7 @@ namespace LorroVan.AMProDifferential.Harmonic
             // Out-of-range shots are outlined in magenta, all others in gray.
             tpedh.LineItem.Symbol.Border.Color = tpedh.State == TestState.Out_Of_Range ? Color.Magenta : Color.Gray;
             tpedh.LineItem.Symbol.Border.Width = 2;
+            tpedh.LineItem.Symbol.DoChangeSizeScale = false;
             tpedh.LineItem.Symbol = tpedh.LineItem.Symbol;
             // Limits are read from the second frame, so every test passed here must have at least
             // two frames.
