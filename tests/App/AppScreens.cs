@@ -34,15 +34,21 @@ namespace PelsaTro.Tests
         /// connected), as SplashActivity leaves them for the screens.</summary>
         public static AMProSequencerController Start(SequencerTestTypes testType)
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (dir != null && !File.Exists(Path.Combine(dir, "PelsaTro.sln")))
-                dir = Path.GetDirectoryName(dir);
             ResourceTable.ResourceClass = typeof(global::PelsaTro.Resource);
-            ResourceTable.ResourceDirectory = Path.Combine(dir, "008_PelsaTroSRC", "Resources");
-            ResourceTable.AssetsDirectory = Path.Combine(dir, "008_PelsaTroSRC", "Assets");
+            ResourceTable.ResourceDirectory = Path.Combine(AppFolder(), "Resources");
+            ResourceTable.AssetsDirectory = Path.Combine(AppFolder(), "Assets");
             Constants.Path_Rooming = Folder.Root;
             Xamarin.Forms.Forms.Init(null, null);
             return SplashActivity.OwnerController = new AMProSequencerController(testType, null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+        }
+
+        /// <summary>The app's project folder (008_PelsaTroSRC) of the repository the tests were built in.</summary>
+        public static string AppFolder()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (dir != null && !File.Exists(Path.Combine(dir, "PelsaTro.sln")))
+                dir = Path.GetDirectoryName(dir);
+            return Path.Combine(dir, "008_PelsaTroSRC");
         }
 
         /// <summary>Runs the main loop until <paramref name="done"/> (at most <paramref name="limit"/> ms).</summary>

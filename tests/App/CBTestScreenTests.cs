@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -29,7 +28,7 @@ namespace PelsaTro.Tests
     {
         private readonly string phone = Path.Combine(AppScreens.Folder.Root, "cb-" + Guid.NewGuid().ToString("N"));
         private readonly string data = Host.DataDirectory, sdcard = Host.ExternalStorageDirectory;
-        private Process device;
+        private DeviceProcess device;
         private AMProSequencerController controller;
 
         public CBTestScreenTests()
@@ -43,14 +42,12 @@ namespace PelsaTro.Tests
         /// <summary>The controller as SplashActivity leaves it: linked to the test set, syncing.</summary>
         private void StartOnTestSet()
         {
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceStandIn.exe");
-            device = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 0 --version " + Constants.VersionOfSoftwareInt) { UseShellExecute = false, RedirectStandardOutput = true });
-            string line = device.StandardOutput.ReadLine();
+            device = new DeviceProcess();
             AppScreens.Start(SequencerTestTypes.CB);
             // The app's own controller: its timer thread hands the test set's replies on.
             SplashActivity.OwnerController = controller = new AMProSequencerController(SequencerTestTypes.Normal);
             controller.Server.AMTData.LanData.DeviceIP = "127.0.0.1";
-            controller.Server.AMTData.LanData.DevicePort = int.Parse(line.Substring(line.LastIndexOf(':') + 1));
+            controller.Server.AMTData.LanData.DevicePort = device.Port;
             controller.Server.Connect();
             controller.StartSyncTimerThread();
         }
@@ -60,12 +57,6 @@ namespace PelsaTro.Tests
             Host.Launch(typeof(CBTestActivity));
             // The screen builds its tabs after 3 s.
             AppScreens.RunUntil(() => Host.FindView("btnAddToReport")?.IsShown ?? false);
-        }
-
-        private static void Tab(string title)
-        {
-            Assert.True(Host.Tap(Host.VisibleViews(Host.TopView).OfType<TextView>().First(t => t.Text == title)));
-            MainLoop.RunPending();
         }
 
         /// <summary>A view of the tab shown (ids repeat across tabs).</summary>
@@ -88,7 +79,7 @@ namespace PelsaTro.Tests
         {
             StartOnTestSet();
             OpenCBTest();
-            Tab("Time Test");
+            TestSetSession.Tab("Time Test");
             Assert.Equal("Series", ((Spinner)Host.FindView("spBinOutput")).SelectedItem.ToString());
 
             Run("btnInitTestTimingTest");
@@ -122,13 +113,13 @@ namespace PelsaTro.Tests
         {
             StartOnTestSet();
             OpenCBTest();
-            Tab("Contact Resistance");
+            TestSetSession.Tab("Contact Resistance");
             Run("btnCB_contactRes_InitTest");
             AppScreens.RunUntil(() => ((TextView)Host.FindView("txtCB_contactRes_l1Assessment")).Text != "");
             Assert.Equal("Not Tested", ((TextView)Host.FindView("txtCB_contactRes_l1Assessment")).Text);
 
             Assert.True(Host.Tap(Host.FindView("btnClear")));
-            Tab("Min Voltage");
+            TestSetSession.Tab("Min Voltage");
             Run("btnInitTest");
 
             Assert.Equal(controller.TestNear.FrameList.Count, controller.FinalTestInfo.FrameInfoList.Count);
@@ -187,8 +178,6 @@ namespace PelsaTro.Tests
             if (controller != null)
                 controller.DisposeThreads = true;
             AppLuncherController.Instance.Communication.DisconnectAll();
-            if (device != null && !device.HasExited)
-                device.Kill();
             device?.Dispose();
             Host.DataDirectory = data;
             Host.ExternalStorageDirectory = sdcard;

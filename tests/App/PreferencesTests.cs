@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using AMProAppLuncherController;
 using Android.StandIn;
@@ -23,19 +22,11 @@ namespace PelsaTro.Tests
     {
         private readonly string phone = Path.Combine(AppScreens.Folder.Root, "phone-" + Guid.NewGuid().ToString("N"));
         private readonly string data = Host.DataDirectory;
-        private Process device;
+        private DeviceProcess device;
 
         public PreferencesTests()
         {
             Host.DataDirectory = phone;
-        }
-
-        private int StartDevice(string options)
-        {
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceStandIn.exe");
-            device = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 0 " + options) { UseShellExecute = false, RedirectStandardOutput = true });
-            string line = device.StandardOutput.ReadLine();
-            return int.Parse(line.Substring(line.LastIndexOf(':') + 1));
         }
 
         /// <summary>Back to the main screen, whose status loop ends only when the app leaves it.</summary>
@@ -49,7 +40,7 @@ namespace PelsaTro.Tests
         [Fact]
         public void TheTypedAddressIsConnectedAndTheAppliedDCVoltageReachesTheTestSet()
         {
-            int port = StartDevice("--version " + Constants.VersionOfSoftwareInt);
+            int port = (device = new DeviceProcess()).Port;
             Settings.IPSettings = "127.0.0.1";
             AMTDeviceController server = AppScreens.Start(SequencerTestTypes.Normal).Server;
             Host.Launch(typeof(PreferencesActivity));
@@ -75,7 +66,7 @@ namespace PelsaTro.Tests
         {
             string version = Constants.VersionOfSoftwareInt.ToString();
             Settings.IPSettings = "127.0.0.1";
-            Settings.PortSettings = StartDevice("--version 999 --image-version " + version);
+            Settings.PortSettings = (device = new DeviceProcess("--version 999 --image-version " + version)).Port;
             AMTDeviceController server = AppScreens.Start(SequencerTestTypes.Normal).Server;
             // As SplashActivity: the link is made before the main screen opens.
             server.AMTData.LanData.DevicePort = Settings.PortSettings;
@@ -94,8 +85,6 @@ namespace PelsaTro.Tests
         public void Dispose()
         {
             AppLuncherController.Instance.Communication.DisconnectAll();
-            if (device != null && !device.HasExited)
-                device.Kill();
             device?.Dispose();
             Host.DataDirectory = data;
         }

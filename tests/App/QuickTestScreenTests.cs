@@ -29,19 +29,13 @@ namespace PelsaTro.Tests
             return session.Controller;
         }
 
-        private static void Tab(string title)
-        {
-            Assert.True(Host.Tap(Host.VisibleViews(Host.TopView).OfType<TextView>().First(t => t.Text == title)));
-            MainLoop.RunPending();
-        }
-
         // The state starts with the values shown; a value changed while it runs goes to the device as
         // it is (the step values are not added), until Stop; Clear empties the results.
         [Fact]
         public void AValueChangedWhileTheStateRunsIsSentToTheTestSet()
         {
             AMProSequencerController controller = Open(true);
-            Tab("Detail View");
+            TestSetSession.Tab("Detail View");
             TestSetSession.Tap("btnPlay");
             // A change is acknowledged only once the state's start record has come in.
             AppScreens.RunUntil(() => controller.RoomState == StartStopClearStates._010 && controller.TestNear.FrameList[0].ChangeFrameInfoes.Count == 1 && controller.TestNear.ResultDataList.Count > 0);
@@ -68,9 +62,9 @@ namespace PelsaTro.Tests
         public void TheStateAddedToTheReportIsExportedAsPdf()
         {
             Open(false);
-            Tab("Detail View");
+            TestSetSession.Tab("Detail View");
             TestSetSession.Type("edtIa1Amp", "3");
-            Tab("Setting");
+            TestSetSession.Tab("Setting");
             Assert.True(Host.Tap(Host.FindView("btnAddToReport")));
             Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "action_save_report_as_pdf")));
             MainLoop.RunPending();
@@ -89,7 +83,7 @@ namespace PelsaTro.Tests
         public void TheStateSavedAsAFileIsLoadedBack()
         {
             AMProSequencerController controller = Open(false);
-            Tab("Detail View");
+            TestSetSession.Tab("Detail View");
             TestSetSession.Type("edtIa1Amp", "2.5");
             Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "action_save_as")));
             MainLoop.RunPending();

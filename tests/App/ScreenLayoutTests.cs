@@ -18,14 +18,6 @@ namespace PelsaTro.Tests
     [Collection("Android stand-in")] // ResourceTable's app resources are process-wide
     public class ScreenLayoutTests
     {
-        private static string AppSources()
-        {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (dir != null && !File.Exists(Path.Combine(dir, "PelsaTro.sln")))
-                dir = Path.GetDirectoryName(dir);
-            return Path.Combine(dir, "008_PelsaTroSRC", "src");
-        }
-
         // `x.SetContentView(Resource.Layout.L)`, `x = … Inflate(Resource.Layout.L …` and
         // `x.FindViewById<T>(Resource.Id.I)` / `(T)x.FindViewById(Resource.Id.I)`; no x means the activity.
         private static readonly Regex Shows = new Regex(@"(?:\b(\w+)\.)?SetContentView\(\s*Resource\.Layout\.(\w+)\s*\)|\b(\w+)\s*=\s*[\w.()]*Inflate\(\s*Resource\.Layout\.(\w+)");
@@ -40,7 +32,7 @@ namespace PelsaTro.Tests
             GC.KeepAlive(new[] { typeof(Com.Jjoe64.Graphview.GraphView), typeof(com.refractored.PagerSlidingTabStrip), typeof(ImageViews.Photo.PhotoView),
                 typeof(Com.Github.Talravan.Android.Spinkit.SpinKitView), typeof(Soldania.Fab.FloatingActionMenu) });
             ResourceTable.ResourceClass = typeof(global::PelsaTro.Resource);
-            string src = AppSources();
+            string src = Path.Combine(AppScreens.AppFolder(), "src");
             ResourceTable.ResourceDirectory = Path.Combine(Path.GetDirectoryName(src), "Resources");
             string[] copies = { "Content.cs", "Multipliers.cs", "ContentChangedEventArgs.cs" };
             var screens = Directory.GetFiles(src, "*.cs", SearchOption.AllDirectories)

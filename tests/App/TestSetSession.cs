@@ -1,6 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using AMProAppLuncherController;
 using Android.StandIn;
 using LorroVan.AMProSequencer;
@@ -18,7 +18,7 @@ namespace PelsaTro.Tests
     public sealed class TestSetSession : IDisposable
     {
         private readonly string data = Host.DataDirectory, sdcard = Host.ExternalStorageDirectory;
-        private Process device;
+        private DeviceProcess device;
 
         public TestSetSession(bool onTestSet)
         {
@@ -28,12 +28,10 @@ namespace PelsaTro.Tests
             Controller = AppScreens.Start(SequencerTestTypes.Normal);
             if (!onTestSet)
                 return;
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceStandIn.exe");
-            device = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 0 --version " + QuareLia.DataManager.Constants.VersionOfSoftwareInt) { UseShellExecute = false, RedirectStandardOutput = true });
-            string line = device.StandardOutput.ReadLine();
+            device = new DeviceProcess();
             SplashActivity.OwnerController = Controller = new AMProSequencerController(SequencerTestTypes.Normal);
             Controller.Server.AMTData.LanData.DeviceIP = "127.0.0.1";
-            Controller.Server.AMTData.LanData.DevicePort = int.Parse(line.Substring(line.LastIndexOf(':') + 1));
+            Controller.Server.AMTData.LanData.DevicePort = device.Port;
             Controller.Server.Connect();
             Controller.StartSyncTimerThread();
         }
@@ -49,6 +47,13 @@ namespace PelsaTro.Tests
             AppScreens.RunUntil(() => Host.FindView(startButton)?.IsShown ?? false);
             Assert.True(Host.Tap(Host.FindView(startButton)));
             AppScreens.RunUntil(() => Host.FindView(viewShown)?.IsShown ?? false);
+        }
+
+        /// <summary>Shows the tab of this title.</summary>
+        public static void Tab(string title)
+        {
+            Assert.True(Host.Tap(Host.VisibleViews(Host.TopView).OfType<Android.Widget.TextView>().First(t => t.Text == title)));
+            MainLoop.RunPending();
         }
 
         /// <summary>Taps a button once the screen (its status poll) has enabled it.</summary>
@@ -83,8 +88,6 @@ namespace PelsaTro.Tests
             global::PelsaTro.MainActivity.Instance?.AbortThread();
             Controller.DisposeThreads = true;
             AppLuncherController.Instance.Communication.DisconnectAll();
-            if (device != null && !device.HasExited)
-                device.Kill();
             device?.Dispose();
             Host.DataDirectory = data;
             Host.ExternalStorageDirectory = sdcard;

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Threading;
 using System.Xml.Linq;
 using AMProAppLuncherController;
@@ -22,19 +20,13 @@ namespace PelsaTro.Tests
     [Collection("Constants.Path_Rooming")]
     public class DeviceConnectionTests : IDisposable
     {
-        private readonly List<Process> standIns = new List<Process>();
+        private readonly List<DeviceProcess> standIns = new List<DeviceProcess>();
 
         private int StartStandIn(string options = "")
         {
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceStandIn.exe");
-            Process standIn = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 0 --version " + Constants.VersionOfSoftwareInt + " " + options)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
+            var standIn = new DeviceProcess(options);
             standIns.Add(standIn);
-            string line = standIn.StandardOutput.ReadLine();
-            return int.Parse(line.Substring(line.LastIndexOf(':') + 1));
+            return standIn.Port;
         }
 
         private static AMTDeviceController ConnectTo(int port)
@@ -107,11 +99,8 @@ namespace PelsaTro.Tests
         public void Dispose()
         {
             AppLuncherController.Instance.Communication.DisconnectAll();
-            foreach (Process standIn in standIns)
-            {
-                standIn.Kill();
+            foreach (DeviceProcess standIn in standIns)
                 standIn.Dispose();
-            }
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using QuareLia.DataManager;
 using Xunit;
 
 namespace PelsaTro.Tests
@@ -15,25 +14,12 @@ namespace PelsaTro.Tests
     public class HostStartTests : IDisposable
     {
         private readonly string phone = Path.Combine(Path.GetTempPath(), "apphost-" + Guid.NewGuid().ToString("N"));
-        private Process device;
-
-        private static string Bin(string file) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file);
-
-        private int StartDevice()
-        {
-            device = Process.Start(new ProcessStartInfo("mono", "\"" + Bin("DeviceStandIn.exe") + "\" 0 --version " + Constants.VersionOfSoftwareInt)
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            string line = device.StandardOutput.ReadLine();
-            return int.Parse(line.Substring(line.LastIndexOf(':') + 1));
-        }
+        private DeviceProcess device;
 
         /// <summary>Runs the host with these typed lines; its whole output.</summary>
         private string RunHost(int port, params string[] lines)
         {
-            var start = new ProcessStartInfo("mono", "\"" + Bin("AppHost.exe") + "\" --device-port " + port + " --data \"" + phone + "\" --sdk 28")
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AppHost.exe") + "\" --device-port " + port + " --data \"" + phone + "\" --sdk 28")
             {
                 UseShellExecute = false,
                 RedirectStandardInput = true,
@@ -59,7 +45,7 @@ namespace PelsaTro.Tests
         [Fact]
         public void TheLauncherAsksForPermissionsAndReachesMainActivityWithTheDeviceConnected()
         {
-            string output = RunHost(StartDevice(), "deny", "allow", "wait cloud_shape_extra_active 60", "quit");
+            string output = RunHost((device = new DeviceProcess()).Port, "deny", "allow", "wait cloud_shape_extra_active 60", "quit");
 
             // Denied: the app says so and asks again; allowed: the other storage permission of the group
             // is granted without asking, and the app goes on to the main screen.
@@ -72,8 +58,7 @@ namespace PelsaTro.Tests
 
         public void Dispose()
         {
-            if (device != null && !device.HasExited)
-                device.Kill();
+            device?.Dispose();
             if (Directory.Exists(phone))
                 Directory.Delete(phone, true);
         }
