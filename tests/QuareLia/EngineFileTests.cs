@@ -17,9 +17,6 @@ namespace PelsaTro.Tests
         public EngineFileTests()
         {
             Directory.CreateDirectory(dir);
-            // The zip helpers work in the TempFolder under the program's data root.
-            if (Constants.Path_Rooming == null)
-                Constants.Path_Rooming = Path.Combine(Path.GetTempPath(), "PelsaTro.Tests") + Path.DirectorySeparatorChar;
         }
 
         public void Dispose()
