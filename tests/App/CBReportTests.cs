@@ -1,8 +1,6 @@
-using System;
 using System.IO;
 using Android.StandIn;
 using Android.Widget;
-using PelsaTro.SRC.Helpers;
 using QuareLia;
 using Xunit;
 
@@ -18,19 +16,9 @@ namespace PelsaTro.Tests
         [Fact]
         public void TheTestObjectAddedToTheReportIsExportedAsAPdf()
         {
-            string phone = Path.Combine(Path.GetTempPath(), "cb-report-" + Guid.NewGuid().ToString("N"));
-            string data = Host.DataDirectory, sdcard = Host.ExternalStorageDirectory;
-            Host.DataDirectory = Path.Combine(phone, "data");
-            Host.ExternalStorageDirectory = Path.Combine(phone, "sdcard");
-            try
+            using (new TestSetSession(false, SequencerTestTypes.CB))
             {
-                // MainActivity copies the saved device address into the controller's link.
-                Settings.IPSettings = "127.0.0.1";
-                AppScreens.Start(SequencerTestTypes.CB);
-                Host.Launch(typeof(global::PelsaTro.MainActivity));
-                AppScreens.RunUntil(() => Host.FindView("btnCBTest")?.IsShown ?? false);
-                Assert.True(Host.Tap(Host.FindView("btnCBTest")));
-                AppScreens.RunUntil(() => Host.FindView("btnAddToReport")?.IsShown ?? false);
+                TestSetSession.Open("btnCBTest", "btnAddToReport");
 
                 Assert.True(Host.Tap(Host.FindView("btnAddToReport")));
                 MainLoop.RunPending();
@@ -45,13 +33,6 @@ namespace PelsaTro.Tests
                 string file = System.Text.Encoding.GetEncoding("ISO-8859-1").GetString(File.ReadAllBytes(pdf));
                 Assert.StartsWith("%PDF-", file);
                 Assert.Contains("/Type/Pages/Count 1", file); // the test object's page
-            }
-            finally
-            {
-                Host.DataDirectory = data;
-                Host.ExternalStorageDirectory = sdcard;
-                if (Directory.Exists(phone))
-                    Directory.Delete(phone, true);
             }
         }
     }

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading.Tasks;
-using AMProAppLuncherController;
 using Android.StandIn;
 using Android.Views;
 using Android.Views.InputMethods;
@@ -10,8 +8,6 @@ using Android.Widget;
 using LorroVan.AMProSequencer;
 using LorroVan.General;
 using PelsaTro.SRC.Activities.InstrumentTest.CBTest;
-using PelsaTro.SRC.Activities.Splash;
-using PelsaTro.SRC.Helpers;
 using QuareLia;
 using QuareLia.DataManager;
 using Xunit;
@@ -26,37 +22,16 @@ namespace PelsaTro.Tests
     [Collection("App screens")]
     public class CBTestScreenTests : IDisposable
     {
-        private readonly string phone = Path.Combine(AppScreens.Folder.Root, "cb-" + Guid.NewGuid().ToString("N"));
-        private readonly string data = Host.DataDirectory, sdcard = Host.ExternalStorageDirectory;
-        private DeviceProcess device;
-        private AMProSequencerController controller;
+        private TestSetSession session;
 
-        public CBTestScreenTests()
+        /// <summary>The CB test screen over the app's controller, on the test set if asked.</summary>
+        private AMProSequencerController OpenCBTest(bool onTestSet)
         {
-            Host.DataDirectory = Path.Combine(phone, "data");
-            Host.ExternalStorageDirectory = Path.Combine(phone, "sdcard");
-            // The main screen, where the tests go back to, copies the saved device address into the link.
-            Settings.IPSettings = "127.0.0.1";
-        }
-
-        /// <summary>The controller as SplashActivity leaves it: linked to the test set, syncing.</summary>
-        private void StartOnTestSet()
-        {
-            device = new DeviceProcess();
-            AppScreens.Start(SequencerTestTypes.CB);
-            // The app's own controller: its timer thread hands the test set's replies on.
-            SplashActivity.OwnerController = controller = new AMProSequencerController(SequencerTestTypes.Normal);
-            controller.Server.AMTData.LanData.DeviceIP = "127.0.0.1";
-            controller.Server.AMTData.LanData.DevicePort = device.Port;
-            controller.Server.Connect();
-            controller.StartSyncTimerThread();
-        }
-
-        private static void OpenCBTest()
-        {
+            session = new TestSetSession(onTestSet, SequencerTestTypes.CB);
             Host.Launch(typeof(CBTestActivity));
             // The screen builds its tabs after 3 s.
             AppScreens.RunUntil(() => Host.FindView("btnAddToReport")?.IsShown ?? false);
+            return session.Controller;
         }
 
         /// <summary>A view of the tab shown (ids repeat across tabs).</summary>
@@ -69,7 +44,7 @@ namespace PelsaTro.Tests
             Assert.True(Host.Tap(Shown<Button>(initButton)));
             AppScreens.RunUntil(() => Host.FindView("btnPlay").Enabled);
             Assert.True(Host.Tap(Host.FindView("btnPlay")));
-            AppScreens.RunUntil(() => controller.RoomState == StartStopClearStates._010);
+            AppScreens.RunUntil(() => session.Controller.RoomState == StartStopClearStates._010);
             AppScreens.RunUntil(() => Host.FindView("btnClear").Enabled);
             Assert.True(Host.FindView("btnClear").Enabled);
         }
@@ -77,8 +52,7 @@ namespace PelsaTro.Tests
         [Fact]
         public void TheTimeTestRunsOnTheTestSetWithTheSeriesOutputsAndItsResultsGoIntoTheReport()
         {
-            StartOnTestSet();
-            OpenCBTest();
+            AMProSequencerController controller = OpenCBTest(true);
             TestSetSession.Tab("Time Test");
             Assert.Equal("Series", ((Spinner)Host.FindView("spBinOutput")).SelectedItem.ToString());
 
@@ -101,8 +75,7 @@ namespace PelsaTro.Tests
             string pdf = Path.Combine(Host.ExternalStorageDirectory, "Elvotec Reports", "timing.pdf");
             AppScreens.RunUntil(() => File.Exists(pdf) && Host.ShowingDialogs.Count == 0);
 
-            var report = new Syncfusion.Pdf.Parsing.PdfLoadedDocument(new MemoryStream(File.ReadAllBytes(pdf)));
-            string text = string.Concat(Enumerable.Range(0, report.PageCount).Select(i => report.Pages[i].ExtractText()));
+            string text = TestSetSession.ReportText(pdf);
             Assert.Contains("T_A: na", text);
         }
 
@@ -111,8 +84,7 @@ namespace PelsaTro.Tests
         [Fact]
         public void TheContactResistanceAndThenTheMinimumVoltageTestRunOnTheTestSet()
         {
-            StartOnTestSet();
-            OpenCBTest();
+            AMProSequencerController controller = OpenCBTest(true);
             TestSetSession.Tab("Contact Resistance");
             Run("btnCB_contactRes_InitTest");
             AppScreens.RunUntil(() => ((TextView)Host.FindView("txtCB_contactRes_l1Assessment")).Text != "");
@@ -130,8 +102,7 @@ namespace PelsaTro.Tests
         [Fact]
         public void TheTestObjectSavedAsAFileIsLoadedBack()
         {
-            controller = AppScreens.Start(SequencerTestTypes.CB);
-            OpenCBTest();
+            AMProSequencerController controller = OpenCBTest(false);
             var serial = (EditText)Host.FindView("edtSerialNumber");
             var openingMax = (EditText)Host.FindView("edtOpeningTimeTmax");
             // A value field commits the whole test object when the keyboard closes.
@@ -152,35 +123,14 @@ namespace PelsaTro.Tests
             Assert.True(File.Exists(file));
 
             Enter("other", "30");
-            Plugin.FilePicker.FilePickerImplementation.PathAnswer = () => Task.FromResult(file);
-            try
-            {
-                Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "openReport")));
-                AppScreens.RunUntil(() => serial.Text == "SN42");
-            }
-            finally
-            {
-                Plugin.FilePicker.FilePickerImplementation.PathAnswer = null;
-            }
+            TestSetSession.LoadFile("openReport", file, () => serial.Text == "SN42");
             Assert.Equal(new[] { "SN42", "45" }, new[] { serial.Text, openingMax.Text });
             Assert.Equal(0.045, controller.TestTemplate.CBtest.TestObject.CB_O_Tmax, 9);
         }
 
         public void Dispose()
         {
-            // Back to the main screen, whose status loop ends only when the app leaves it.
-            if (Host.CurrentActivity is CBTestActivity)
-            {
-                Host.Back();
-                AppScreens.RunUntil(() => Host.CurrentActivity is global::PelsaTro.MainActivity);
-                global::PelsaTro.MainActivity.Instance?.AbortThread();
-            }
-            if (controller != null)
-                controller.DisposeThreads = true;
-            AppLuncherController.Instance.Communication.DisconnectAll();
-            device?.Dispose();
-            Host.DataDirectory = data;
-            Host.ExternalStorageDirectory = sdcard;
+            session?.Dispose();
         }
     }
 }

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Threading.Tasks;
 using Android.StandIn;
 using Android.Widget;
 using LorroVan.AMProSequencer;
@@ -73,8 +71,7 @@ namespace PelsaTro.Tests
             string pdf = Path.Combine(Host.ExternalStorageDirectory, "Elvotec Reports", "quick.pdf");
             AppScreens.RunUntil(() => File.Exists(pdf) && Host.ShowingDialogs.Count == 0);
 
-            var report = new Syncfusion.Pdf.Parsing.PdfLoadedDocument(new MemoryStream(File.ReadAllBytes(pdf)));
-            string text = string.Concat(Enumerable.Range(0, report.PageCount).Select(i => report.Pages[i].ExtractText()));
+            string text = TestSetSession.ReportText(pdf);
             Assert.Contains("Quick Test", text);
             Assert.Contains("IL1 : IL1\n3 A", text.Replace("\r", ""));
         }
@@ -93,16 +90,7 @@ namespace PelsaTro.Tests
             Assert.True(File.Exists(file));
 
             TestSetSession.Type("edtIa1Amp", "4");
-            Plugin.FilePicker.FilePickerImplementation.PathAnswer = () => Task.FromResult(file);
-            try
-            {
-                Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "action_load")));
-                AppScreens.RunUntil(() => ((EditText)Host.FindView("edtIa1Amp")).Text == "2.5");
-            }
-            finally
-            {
-                Plugin.FilePicker.FilePickerImplementation.PathAnswer = null;
-            }
+            TestSetSession.LoadFile("action_load", file, () => ((EditText)Host.FindView("edtIa1Amp")).Text == "2.5");
             Assert.Equal(2.5, controller.TestNear.FrameList[0].FragMain.Ia1_Amplitude.Value);
             Assert.Equal(FrameType.Quick, controller.TestNear.FrameList[0].Type);
         }

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading.Tasks;
 using Android.StandIn;
 using Android.Widget;
 using LorroVan.AMProSequencer;
@@ -81,16 +80,7 @@ namespace PelsaTro.Tests
             Assert.True(File.Exists(file));
 
             TestSetSession.Type("edtIa1Amp", "4");
-            Plugin.FilePicker.FilePickerImplementation.PathAnswer = () => Task.FromResult(file);
-            try
-            {
-                Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "menuloadAs")));
-                AppScreens.RunUntil(() => ((EditText)Host.FindView("edtIa1Amp")).Text == "2.5");
-            }
-            finally
-            {
-                Plugin.FilePicker.FilePickerImplementation.PathAnswer = null;
-            }
+            TestSetSession.LoadFile("menuloadAs", file, () => ((EditText)Host.FindView("edtIa1Amp")).Text == "2.5");
             Assert.Equal(2, controller.TestNear.FrameList.Count);
             Assert.Equal(2.5, controller.TestNear.FrameList[1].FragList[0].Ia1AmplitudeDoub);
         }

@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using AMProAppLuncherController;
 using Android.StandIn;
 using LorroVan.AMProSequencer;
 using PelsaTro.SRC.Activities.Splash;
+using PelsaTro.SRC.Helpers;
 using QuareLia;
 using Xunit;
 
@@ -20,15 +22,19 @@ namespace PelsaTro.Tests
         private readonly string data = Host.DataDirectory, sdcard = Host.ExternalStorageDirectory;
         private DeviceProcess device;
 
-        public TestSetSession(bool onTestSet)
+        /// <param name="testType">The test type of the controller made when not on the test set.</param>
+        public TestSetSession(bool onTestSet, SequencerTestTypes testType = SequencerTestTypes.Normal)
         {
             string phone = Path.Combine(AppScreens.Folder.Root, "phone-" + Guid.NewGuid().ToString("N"));
             Host.DataDirectory = Path.Combine(phone, "data");
             Host.ExternalStorageDirectory = Path.Combine(phone, "sdcard");
-            Controller = AppScreens.Start(SequencerTestTypes.Normal);
+            // The main screen copies the saved device address into the link.
+            Settings.IPSettings = "127.0.0.1";
+            Controller = AppScreens.Start(testType);
             if (!onTestSet)
                 return;
             device = new DeviceProcess();
+            // The app's own controller: its timer thread hands the test set's replies on.
             SplashActivity.OwnerController = Controller = new AMProSequencerController(SequencerTestTypes.Normal);
             Controller.Server.AMTData.LanData.DeviceIP = "127.0.0.1";
             Controller.Server.AMTData.LanData.DevicePort = device.Port;
@@ -72,6 +78,29 @@ namespace PelsaTro.Tests
             Assert.True(Host.TypeText(field, text));
             Assert.True(Host.PressImeAction(field, Android.Views.InputMethods.ImeAction.Done));
             MainLoop.RunPending();
+        }
+
+        /// <summary>Answers the file picker with this file, picks the menu item that opens it and waits until
+        /// it is <paramref name="loaded"/>.</summary>
+        public static void LoadFile(string menuItem, string file, Func<bool> loaded)
+        {
+            Plugin.FilePicker.FilePickerImplementation.PathAnswer = () => Task.FromResult(file);
+            try
+            {
+                Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", menuItem)));
+                AppScreens.RunUntil(loaded);
+            }
+            finally
+            {
+                Plugin.FilePicker.FilePickerImplementation.PathAnswer = null;
+            }
+        }
+
+        /// <summary>The text of every page of an exported report.</summary>
+        public static string ReportText(string pdf)
+        {
+            var report = new Syncfusion.Pdf.Parsing.PdfLoadedDocument(new MemoryStream(File.ReadAllBytes(pdf)));
+            return string.Concat(Enumerable.Range(0, report.PageCount).Select(i => report.Pages[i].ExtractText()));
         }
 
         public void Dispose()
