@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using LorroVan.AMProDifferential.Harmonic;
 using LorroVan.AMProDifferential.Normal;
 using LorroVan.Master;
@@ -15,20 +14,11 @@ namespace PelsaTro.Tests
     [Collection("Constants.Path_Rooming")]
     public class DifferentialRoomFileTests
     {
-        private readonly string dir;
+        private readonly RoomingFolder rooming;
 
         public DifferentialRoomFileTests(RoomingFolder rooming)
         {
-            dir = rooming.Root;
-        }
-
-        private T SaveAndLoad<T>(T saved, Func<T> create) where T : MasterController
-        {
-            string file = Path.Combine(dir, typeof(T).Name + saved.FileExtention);
-            saved.Save(file);
-            T loaded = create();
-            Assert.True(loaded.Load(file, false));
-            return loaded;
+            this.rooming = rooming;
         }
 
         [Fact]
@@ -38,7 +28,7 @@ namespace PelsaTro.Tests
             AMProDifferentialNormalController saved = create();
             saved.ITest.Value = 1.25;
 
-            AMProDifferentialNormalController loaded = SaveAndLoad(saved, create);
+            AMProDifferentialNormalController loaded = rooming.SaveAndLoad(saved, create);
 
             Assert.Equal(1.25, loaded.ITest.Value);
         }
@@ -53,7 +43,7 @@ namespace PelsaTro.Tests
             saved.CoeficientForSinglePhaseFactor.Value = 1.5;
             saved.CoeficientForThirdPhaseFactor.Value = 0.8;
 
-            AMProDifferentialHarmonicController loaded = SaveAndLoad(saved, create);
+            AMProDifferentialHarmonicController loaded = rooming.SaveAndLoad(saved, create);
 
             Assert.Equal(1.5, loaded.CoeficientForSinglePhaseFactor.Value);
             Assert.Equal(0.8, loaded.CoeficientForThirdPhaseFactor.Value);

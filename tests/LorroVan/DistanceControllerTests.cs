@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using LorroVan.AMProDistance;
 using LorroVan.Medium;
 using QuareLia;
@@ -12,11 +10,11 @@ namespace PelsaTro.Tests
     [Collection("Constants.Path_Rooming")]
     public class DistanceControllerTests
     {
-        private readonly string dir;
+        private readonly RoomingFolder rooming;
 
         public DistanceControllerTests(RoomingFolder rooming)
         {
-            dir = rooming.Root;
+            this.rooming = rooming;
         }
 
         static AMProDistanceController NewController()
@@ -35,11 +33,8 @@ namespace PelsaTro.Tests
             saved.MagneticCursor.R.Value = 1.5;
             saved.MagneticCursor.X.Value = 2.5;
             saved.AddShotTest(saved.TestNear, saved.MagneticCursor, 0);
-            string file = Path.Combine(dir, "distance" + saved.FileExtention);
-            saved.Save(file);
 
-            var loaded = NewController();
-            Assert.True(loaded.Load(file, false));
+            var loaded = rooming.SaveAndLoad(saved, NewController);
 
             Assert.Equal(42, loaded.VTest.Value);
             Assert.False(loaded.LL_Same_as_LE);

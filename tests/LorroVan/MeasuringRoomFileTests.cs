@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using LorroVan.AMProTransducer;
 using LorroVan.DorvaVioMeter;
 using LorroVan.DorvaVioSynchronizer;
@@ -16,19 +15,16 @@ namespace PelsaTro.Tests
     [Collection("Constants.Path_Rooming")]
     public class MeasuringRoomFileTests
     {
-        private readonly string dir;
+        private readonly RoomingFolder rooming;
 
         public MeasuringRoomFileTests(RoomingFolder rooming)
         {
-            dir = rooming.Root;
+            this.rooming = rooming;
         }
 
         private T SaveAndLoad<T>(T saved, Func<T> create) where T : MasterController
         {
-            string file = Path.Combine(dir, typeof(T).Name + saved.FileExtention);
-            saved.Save(file);
-            T loaded = create();
-            Assert.True(loaded.Load(file, false));
+            T loaded = rooming.SaveAndLoad(saved, create);
             Assert.Empty(loaded.ErrorWarnings);
             return loaded;
         }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using LorroVan.AMProOvercurrent;
 using LorroVan.Medium;
 using QuareLia;
@@ -13,11 +11,11 @@ namespace PelsaTro.Tests
     [Collection("Constants.Path_Rooming")]
     public class OvercurrentControllerTests
     {
-        private readonly string dir;
+        private readonly RoomingFolder rooming;
 
         public OvercurrentControllerTests(RoomingFolder rooming)
         {
-            dir = rooming.Root;
+            this.rooming = rooming;
         }
 
         static AMProOvercurrentController NewController()
@@ -31,11 +29,8 @@ namespace PelsaTro.Tests
             var saved = NewController();
             saved.MagneticCursor.Position = new PointPair(2.5, 1);
             saved.AddShotTest(saved.TestNear, saved.MagneticCursor, 0);
-            string file = Path.Combine(dir, "overcurrent" + saved.FileExtention);
-            saved.Save(file);
 
-            var loaded = NewController();
-            Assert.True(loaded.Load(file, false));
+            var loaded = rooming.SaveAndLoad(saved, NewController);
 
             Assert.Single(loaded.DtblShot[0].Rows);
             var shot = (OvercurrentTestPointElement)loaded.DtblShot[0].Rows[0][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using LorroVan.Master;
 using QuareLia.DataManager;
 using Xunit;
 
@@ -22,6 +23,16 @@ namespace PelsaTro.Tests
         public RoomingFolder()
         {
             Constants.Path_Rooming = Root;
+        }
+
+        /// <summary>Saves the room's test file here and loads it into a new room.</summary>
+        public T SaveAndLoad<T>(T saved, Func<T> create) where T : MasterController
+        {
+            string file = Path.Combine(Root, typeof(T).Name + saved.FileExtention);
+            saved.Save(file);
+            T loaded = create();
+            Assert.True(loaded.Load(file, false));
+            return loaded;
         }
 
         public void Dispose()

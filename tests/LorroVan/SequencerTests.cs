@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using LorroVan.AMProSequencer;
 using QuareLia;
 using QuareLia.DataManager;
@@ -13,11 +11,11 @@ namespace PelsaTro.Tests
     [Collection("Constants.Path_Rooming")]
     public class SequencerTests
     {
-        private readonly string dir;
+        private readonly RoomingFolder rooming;
 
         public SequencerTests(RoomingFolder rooming)
         {
-            dir = rooming.Root;
+            this.rooming = rooming;
         }
 
         private static AMProSequencerController Create(SequencerTestTypes testType)
@@ -35,11 +33,8 @@ namespace PelsaTro.Tests
             saved.TestNear.FrameList[last].HaveUserHeader = true;
             saved.TestNear.FrameList[last].FragMain.Va1_Amplitude.Value = 12.5;
             saved.AddTimeAssessmentItem();
-            string file = Path.Combine(dir, "sequencer" + saved.FileExtention);
-            saved.Save(file);
 
-            AMProSequencerController loaded = Create(SequencerTestTypes.Normal);
-            Assert.True(loaded.Load(file, false));
+            AMProSequencerController loaded = rooming.SaveAndLoad(saved, () => Create(SequencerTestTypes.Normal));
 
             Assert.Equal(saved.TestNear.FrameList.Count, loaded.TestNear.FrameList.Count);
             Assert.Equal("Fault", loaded.TestNear.FrameList[last].Header);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using LorroVan.AMProVIStarting;
 using QuareLia;
 using QuareLia.DataManager;
@@ -13,11 +12,11 @@ namespace PelsaTro.Tests
     [Collection("Constants.Path_Rooming")]
     public class VIStartingRoomFileTests
     {
-        private readonly string dir;
+        private readonly RoomingFolder rooming;
 
         public VIStartingRoomFileTests(RoomingFolder rooming)
         {
-            dir = rooming.Root;
+            this.rooming = rooming;
         }
 
         [Fact]
@@ -26,11 +25,8 @@ namespace PelsaTro.Tests
             Func<AMProVIStartingController> create = () => new AMProVIStartingController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
             AMProVIStartingController saved = create();
             saved.ITest.Value = 2.5;
-            string file = Path.Combine(dir, "VIStarting" + saved.FileExtention);
-            saved.Save(file);
 
-            AMProVIStartingController loaded = create();
-            Assert.True(loaded.Load(file, false));
+            AMProVIStartingController loaded = rooming.SaveAndLoad(saved, create);
 
             Assert.Equal(2.5, loaded.ITest.Value);
         }
