@@ -58,11 +58,7 @@ namespace Android.App
 
         public bool IsFinishing { get; internal set; }
 
-        public bool IsDestroyed { get; internal set; }
-
         public View CurrentFocus => Window.CurrentFocus;
-
-        internal LayoutInflater LayoutInflater => LayoutInflater.From(this);
 
         public virtual MenuInflater MenuInflater => new MenuInflater(this);
 
@@ -71,22 +67,7 @@ namespace Android.App
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
 
-        protected virtual void OnStart() { }
-
-        protected virtual void OnResume() { }
-
-        protected virtual void OnPause() { }
-
-        protected virtual void OnStop() { }
-
-        protected virtual void OnDestroy() { }
-
         internal void PerformCreate(Bundle b) => OnCreate(b);
-        internal void PerformStart() => OnStart();
-        internal void PerformResume() => OnResume();
-        internal void PerformPause() => OnPause();
-        internal void PerformStop() => OnStop();
-        internal void PerformDestroy() => OnDestroy();
 
         public virtual void OnBackPressed() => Finish();
 
@@ -96,17 +77,9 @@ namespace Android.App
 
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [GeneratedEnum] Permission[] grantResults) { }
 
-        public virtual void SetContentView(int layoutResID)
-        {
-            Window.ContentParent.RemoveAllViews();
-            LayoutInflater.Inflate(layoutResID, Window.ContentParent, true);
-        }
+        public virtual void SetContentView(int layoutResID) => Window.SetContentView(layoutResID);
 
-        public virtual void SetContentView(View view)
-        {
-            Window.ContentParent.RemoveAllViews();
-            Window.ContentParent.AddView(view);
-        }
+        public virtual void SetContentView(View view) => Window.SetContentView(view);
 
         public View FindViewById(int id) => Window.FindViewById(id);
 
@@ -141,21 +114,11 @@ namespace Android.App
 
         private bool cancelable = true;
 
-        internal LayoutInflater LayoutInflater => LayoutInflater.From(Context);
-
         public event EventHandler DismissEvent;
 
-        public virtual void SetContentView(int layoutResID)
-        {
-            Window.ContentParent.RemoveAllViews();
-            LayoutInflater.Inflate(layoutResID, Window.ContentParent, true);
-        }
+        public virtual void SetContentView(int layoutResID) => Window.SetContentView(layoutResID);
 
-        public virtual void SetContentView(View view)
-        {
-            Window.ContentParent.RemoveAllViews();
-            Window.ContentParent.AddView(view);
-        }
+        public virtual void SetContentView(View view) => Window.SetContentView(view);
 
         public View FindViewById(int id) => Window.FindViewById(id);
 

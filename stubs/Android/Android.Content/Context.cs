@@ -114,12 +114,6 @@ namespace Android.Content
             return this;
         }
 
-        public Intent SetFlags(ActivityFlags flags)
-        {
-            Flags = flags;
-            return this;
-        }
-
         private Bundle E => Extras ?? (Extras = new Bundle());
 
         public Intent PutExtra(string name, string value)

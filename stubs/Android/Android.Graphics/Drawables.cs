@@ -23,35 +23,24 @@ namespace Android.Graphics.Drawables
 
         public abstract void SetColorFilter(ColorFilter colorFilter);
 
-        /// <summary>The resource this drawable was made from (0 if made in code).</summary>
-        public int ResourceId { get; internal set; }
-
         /// <summary>The drawable of a resource id; NotFoundException if the app has no such resource (file).</summary>
         internal static Drawable FromResource(int id)
         {
-            Drawable d;
             var kind = ResourceTable.Lookup(id)?.Key;
             if (kind == "color" || kind == "android:color")
-            {
-                d = new ColorDrawable(new Color(ResourceTable.GetColor(id)));
-                d.ResourceId = id;
-                return d;
-            }
+                return new ColorDrawable(new Color(ResourceTable.GetColor(id)));
             string file = ResourceTable.FileOf(id);
             if (file == null)
                 throw new Android.Content.Res.Resources.NotFoundException("Resource ID #0x" + id.ToString("x")
                     + (kind == null ? "" : " (" + kind + "/" + ResourceTable.NameOf(id) + ": no file under " + ResourceTable.ResourceDirectory + ")"));
             string root = file.EndsWith(".xml", StringComparison.OrdinalIgnoreCase) ? XDocument.Load(file).Root.Name.LocalName : null;
             if (root == "animation-list")
-                d = new AnimationDrawable();
-            else if (root == "layer-list")
-                d = new LayerDrawable(new Drawable[0]);
-            else if (root == "shape")
-                d = new GradientDrawable();
-            else
-                d = new BitmapDrawable(file);
-            d.ResourceId = id;
-            return d;
+                return new AnimationDrawable();
+            if (root == "layer-list")
+                return new LayerDrawable(new Drawable[0]);
+            if (root == "shape")
+                return new GradientDrawable();
+            return new BitmapDrawable();
         }
     }
 
@@ -79,18 +68,10 @@ namespace Android.Graphics.Drawables
         public Color Color { get; }
     }
 
-    /// <summary>An image file of the app's drawables, decoded when first asked for.</summary>
+    /// <summary>An image file of the app's drawables.</summary>
     public class BitmapDrawable : PlainDrawable
     {
-        private readonly string file;
-        private Bitmap bitmap;
-
-        internal BitmapDrawable(string file)
-        {
-            this.file = file;
-        }
-
-        public Bitmap Bitmap => bitmap ?? (bitmap = BitmapFactory.DecodeFile(file));
+        internal BitmapDrawable() { }
     }
 
     public class GradientDrawable : PlainDrawable
@@ -116,8 +97,6 @@ namespace Android.Graphics.Drawables
 
     public class AnimationDrawable : PlainDrawable
     {
-        public bool IsRunning { get; private set; }
-
-        public void Start() => IsRunning = true;
+        public void Start() { }
     }
 }

@@ -39,13 +39,7 @@ namespace Android.Net.Wifi
 
         private WifiManager() { }
 
-        public bool IsWifiEnabled { get; private set; } = true;
-
-        public bool SetWifiEnabled(bool enabled)
-        {
-            IsWifiEnabled = enabled;
-            return true;
-        }
+        public bool SetWifiEnabled(bool enabled) => true;
     }
 }
 
@@ -91,7 +85,7 @@ namespace Android.Webkit
 
 namespace Android.Media
 {
-    /// <summary>A player of the app's raw resources; there is no sound, it only keeps its state.</summary>
+    /// <summary>A player of the app's raw resources; there is no sound.</summary>
     [Register("android/media/MediaPlayer", DoNotGenerateAcw = true)]
     public class MediaPlayer : Java.Lang.Object
     {
@@ -99,9 +93,7 @@ namespace Android.Media
         public static MediaPlayer Create(Context context, int resid)
             => ResourceTable.FileOf(resid) == null ? null : new MediaPlayer();
 
-        public bool IsPlaying { get; private set; }
-
-        public void Start() => IsPlaying = true;
+        public void Start() { }
     }
 }
 

@@ -225,12 +225,10 @@ namespace Android.Support.V4.App
 
         public abstract Fragment GetItem(int position);
 
-        public virtual long GetItemId(int position) => position;
-
-        /// <summary>The page's fragment (kept by tag "android:switcher:pagerId:itemId" as Android does).</summary>
+        /// <summary>The page's fragment (kept by tag "android:switcher:pagerId:position" as Android does).</summary>
         public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
         {
-            string tag = "android:switcher:" + container.Id + ":" + GetItemId(position);
+            string tag = "android:switcher:" + container.Id + ":" + position;
             Fragment f = manager.FindFragmentByTag(tag);
             if (f != null)
                 return f;
@@ -434,8 +432,6 @@ namespace Android.Support.V4.Widget
         {
             void OnDrawerClosed(View drawerView);
             void OnDrawerOpened(View drawerView);
-            void OnDrawerSlide(View drawerView, float slideOffset);
-            void OnDrawerStateChanged(int newState);
         }
     }
 }

@@ -20,10 +20,7 @@ namespace Android.Support.V7.App
 
         protected AppCompatActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        /// <summary>The toolbar that serves as the action bar (the options menu belongs to it).</summary>
-        internal Android.Support.V7.Widget.Toolbar SupportToolbar { get; private set; }
-
-        public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) => SupportToolbar = toolbar;
+        public void SetSupportActionBar(Android.Support.V7.Widget.Toolbar toolbar) { }
     }
 
     /// <summary>Ties the toolbar's navigation button to the drawer: a tap opens or closes it.</summary>
@@ -46,10 +43,6 @@ namespace Android.Support.V7.App
         public virtual void OnDrawerClosed(Android.Views.View drawerView) { }
 
         public virtual void OnDrawerOpened(Android.Views.View drawerView) { }
-
-        public virtual void OnDrawerSlide(Android.Views.View drawerView, float slideOffset) { }
-
-        public virtual void OnDrawerStateChanged(int newState) { }
     }
 }
 

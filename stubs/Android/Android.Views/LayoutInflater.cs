@@ -192,7 +192,7 @@ namespace Android.Views
             if (A("clickable") != null)
                 view.Clickable = A("clickable") == "true";
             if (view is TextView tv && A("text") != null)
-                tv.Text = ResourceTable.TextOf(A("text"));
+                tv.Text = ResourceTable.Text(A("text"));
             if (view is CompoundButton cb && A("checked") != null)
                 cb.Checked = A("checked") == "true";
             if (view is AbsSpinner sp && A("entries") != null)
@@ -230,8 +230,7 @@ namespace Android.Views
             int w = Size((string)e.Attribute(ResourceTable.AndroidNs + "layout_width"));
             int h = Size((string)e.Attribute(ResourceTable.AndroidNs + "layout_height"));
             string behavior = (string)e.Attribute(ResourceTable.AppNs + "layout_behavior");
-            return parent is LinearLayout ? new LinearLayout.LayoutParams(w, h)
-                : parent is Android.Support.Design.Widget.CoordinatorLayout ? new Android.Support.Design.Widget.CoordinatorLayout.LayoutParams(w, h)
+            return parent is Android.Support.Design.Widget.CoordinatorLayout ? new Android.Support.Design.Widget.CoordinatorLayout.LayoutParams(w, h)
                 {
                     Behavior = behavior != null && behavior.Contains("BottomSheet") ? new Android.Support.Design.Widget.BottomSheetBehavior() : null
                 }
@@ -247,12 +246,6 @@ namespace Android.Views
             {
                 attributes = e.Attributes().Where(a => !a.IsNamespaceDeclaration).ToArray();
             }
-
-            public int AttributeCount => attributes.Length;
-
-            public string GetAttributeName(int index) => attributes[index].Name.LocalName;
-
-            public string GetAttributeValue(int index) => attributes[index].Value;
 
             public string GetAttributeValue(string namespaceUri, string name)
                 => (string)attributes.FirstOrDefault(a => a.Name.LocalName == name && (namespaceUri == null || a.Name.NamespaceName == namespaceUri));

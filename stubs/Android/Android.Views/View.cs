@@ -186,7 +186,7 @@ namespace Android.Views
 
         // ---- focus ----
 
-        public bool IsFocused => Window != null && Window.Focused == this;
+        public bool IsFocused => Window != null && Window.CurrentFocus == this;
 
         public bool RequestFocus()
         {
@@ -203,14 +203,14 @@ namespace Android.Views
         public virtual void ClearFocus()
         {
             Window w = Window;
-            View focused = w?.Focused;
+            View focused = w?.CurrentFocus;
             while (focused != null && focused != this)
                 focused = focused.Parent as View;
             if (focused != null)
                 w.SetFocus(null);
         }
 
-        public View FindFocus() => Window?.Focused;
+        public View FindFocus() => Window?.CurrentFocus;
 
         public event EventHandler<FocusChangeEventArgs> FocusChange;
 

@@ -18,13 +18,13 @@ namespace Android.Views
     [Register("android/view/Window", DoNotGenerateAcw = true)]
     public class Window : Java.Lang.Object
     {
+        private readonly Context context;
         private View focused;
-        private int width = ViewGroup.LayoutParams.MatchParent, height = ViewGroup.LayoutParams.MatchParent;
         private Drawable background;
-        private SoftInput softInputMode;
 
         internal Window(Context context)
         {
+            this.context = context;
             var decor = new FrameLayout(context);
             decor.window = this;
             DecorView = decor;
@@ -40,11 +40,22 @@ namespace Android.Views
         /// <summary>Set by a dialog that wraps its content (bottom sheet).</summary>
         internal void ReplaceContentParent(FrameLayout parent) => ContentParent = parent;
 
+        /// <summary>The layout's views (built with the window's context) replace the content.</summary>
+        internal void SetContentView(int layoutResID)
+        {
+            ContentParent.RemoveAllViews();
+            LayoutInflater.From(context).Inflate(layoutResID, ContentParent, true);
+        }
+
+        internal void SetContentView(View view)
+        {
+            ContentParent.RemoveAllViews();
+            ContentParent.AddView(view);
+        }
+
         internal IBinder Token { get; } = new Binder();
 
         public View CurrentFocus => focused;
-
-        internal View Focused => focused;
 
         internal void SetFocus(View v)
         {
@@ -58,17 +69,13 @@ namespace Android.Views
 
         public IWindowManager WindowManager => Host.WindowManager;
 
-        public void SetLayout(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-        }
+        public void SetLayout(int width, int height) { }
 
         public void SetBackgroundDrawableResource(int resId) => background = Drawable.FromResource(resId);
 
         public void SetBackgroundDrawable(Drawable drawable) => background = drawable;
 
-        public void SetSoftInputMode(SoftInput mode) => softInputMode = mode;
+        public void SetSoftInputMode(SoftInput mode) { }
 
         internal View FindViewById(int id) => DecorView.FindViewById(id);
 
@@ -129,7 +136,7 @@ namespace Android.Views
                     Inflate(e);
                 else if (e.Name.LocalName == "item")
                     items.Add(new MenuItem(ResourceTable.Resolve((string)e.Attribute(ResourceTable.AndroidNs + "id")),
-                        ResourceTable.TextOf((string)e.Attribute(ResourceTable.AndroidNs + "title"))));
+                        ResourceTable.Text((string)e.Attribute(ResourceTable.AndroidNs + "title"))));
             }
         }
 

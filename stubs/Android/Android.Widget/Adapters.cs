@@ -28,7 +28,6 @@ namespace Android.Widget
     public class ArrayAdapter : Java.Lang.Object, ISpinnerAdapter
     {
         private readonly List<Java.Lang.Object> items;
-        private int dropDownViewResource;
 
         public ArrayAdapter(Context context, int textViewResourceId, IList<Java.Lang.Object> objects)
         {
@@ -45,7 +44,7 @@ namespace Android.Widget
 
         public long GetItemId(int position) => position;
 
-        public void SetDropDownViewResource(int resource) => dropDownViewResource = resource;
+        public void SetDropDownViewResource(int resource) { }
     }
 
     [Register("android/widget/ArrayAdapter", DoNotGenerateAcw = true)]
@@ -171,9 +170,7 @@ namespace Android.Widget
             ((TextView)GetChildAt(0)).Text = SelectedItem?.ToString() ?? "";
         }
 
-        public void SetSelection(int position) => SetSelection(position, false);
-
-        public void SetSelection(int position, bool animate)
+        public void SetSelection(int position)
         {
             if (RawAdapter == null || position < 0)
                 return;

@@ -1,4 +1,4 @@
-// Stand-in for the Android.Widget views of Mono.Android: text views and edit fields (Text, text colour,
+// Stand-in for the Android.Widget views of Mono.Android: text views and edit fields (Text,
 // EditorAction), buttons, image views, compound buttons (Checked, CheckedChange;
 // a radio button only checks), layouts, progress bars and Toast (shown toasts go to the host).
 using System;
@@ -40,9 +40,7 @@ namespace Android.Widget
 
         public void SetText(char[] text, int start, int len) => Text = new string(text, start, len);
 
-        public Color CurrentTextColor { get; private set; } = Color.Black;
-
-        public void SetTextColor(Color color) => CurrentTextColor = color;
+        public void SetTextColor(Color color) { }
 
         public virtual float TextSize { get; set; } = 14f;
 
@@ -238,23 +236,6 @@ namespace Android.Widget
         protected LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         public Orientation Orientation { get; set; }
-
-        protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() => new LayoutParams(WrapContent, WrapContent);
-
-        private const int WrapContent = ViewGroup.LayoutParams.WrapContent;
-
-        [Register("android/widget/LinearLayout$LayoutParams", DoNotGenerateAcw = true)]
-        public new class LayoutParams : ViewGroup.LayoutParams
-        {
-            public LayoutParams(int width, int height) : base(width, height) { }
-
-            public LayoutParams(int width, int height, float weight) : base(width, height)
-            {
-                Weight = weight;
-            }
-
-            public float Weight { get; set; }
-        }
     }
 
     [Register("android/widget/HorizontalScrollView", DoNotGenerateAcw = true)]

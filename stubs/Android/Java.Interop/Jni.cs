@@ -29,18 +29,14 @@ namespace Java.Interop
         }
     }
 
-    /// <summary>One JNI call argument (a reference, or a primitive value).</summary>
+    /// <summary>One JNI call argument (a reference, or a primitive value); no call reads it.</summary>
     public struct JniArgumentValue
     {
-        private readonly long value;
-
-        public JniArgumentValue(IntPtr value) { this.value = value.ToInt64(); }
-        public JniArgumentValue(bool value) { this.value = value ? 1 : 0; }
-        public JniArgumentValue(int value) { this.value = value; }
-        public JniArgumentValue(long value) { this.value = value; }
-        public JniArgumentValue(float value) { this.value = BitConverter.DoubleToInt64Bits(value); }
-
-        public override string ToString() => value.ToString();
+        public JniArgumentValue(IntPtr value) { }
+        public JniArgumentValue(bool value) { }
+        public JniArgumentValue(int value) { }
+        public JniArgumentValue(long value) { }
+        public JniArgumentValue(float value) { }
     }
 
     /// <summary>A Java class; its reference is a fake non-zero handle.</summary>
@@ -112,11 +108,6 @@ namespace Java.Interop
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Method | AttributeTargets.Constructor, AllowMultiple = false)]
     public sealed class JavaTypeParametersAttribute : Attribute
     {
-        public JavaTypeParametersAttribute(string[] typeParameters)
-        {
-            TypeParameters = typeParameters;
-        }
-
-        public string[] TypeParameters { get; }
+        public JavaTypeParametersAttribute(string[] typeParameters) { }
     }
 }

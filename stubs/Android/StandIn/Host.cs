@@ -22,7 +22,6 @@ namespace Android.StandIn
     {
         private static readonly List<Activity> activities = new List<Activity>();
         private static readonly List<Dialog> dialogs = new List<Dialog>();
-        private static readonly List<Toast> toasts = new List<Toast>();
         private static readonly HashSet<string> granted = new HashSet<string>();
 
         // ---- device ----
@@ -138,8 +137,6 @@ namespace Android.StandIn
             KeyboardShown = false;
             var activity = (Activity)Activator.CreateInstance(intent.Component);
             activity.Intent = intent;
-            if (previous != null && !previous.IsFinishing)
-                previous.PerformPause();
             lock (activities)
                 activities.Add(activity);
             activity.PerformCreate(null);
@@ -149,11 +146,7 @@ namespace Android.StandIn
                 ResumeTop(previous);
                 return;
             }
-            activity.PerformStart();
-            activity.PerformResume();
             CreateOptionsMenu(activity);
-            if (previous != null && !previous.IsFinishing)
-                previous.PerformStop();
             ActivityResumed?.Invoke(activity);
             MainLoop.Post(() => activity.Window.DispatchGlobalLayout());
         }
@@ -184,8 +177,6 @@ namespace Android.StandIn
             Activity top = CurrentActivity;
             if (top == null || top == stopped)
                 return;
-            top.PerformStart();
-            top.PerformResume();
             ActivityResumed?.Invoke(top);
         }
 
@@ -194,16 +185,12 @@ namespace Android.StandIn
             bool listed;
             lock (activities)
                 listed = activities.Remove(activity);
-            if (!listed || activity.IsDestroyed)
+            if (!listed)
                 return;
             activity.IsFinishing = true;
             foreach (Dialog d in dialogs.Where(d => d.OwnerActivity == activity).ToList())
                 d.Dismiss();
-            activity.PerformPause();
-            activity.PerformStop();
             (activity as Android.Support.V4.App.FragmentActivity)?.SupportFragmentManager.DestroyAll();
-            activity.PerformDestroy();
-            activity.IsDestroyed = true;
         }
 
         /// <summary>The back key: hides the keyboard, else cancels the top dialog, else the activity's OnBackPressed.</summary>
@@ -417,19 +404,8 @@ namespace Android.StandIn
 
         // ---- toasts ----
 
-        /// <summary>Toasts shown so far, oldest first.</summary>
-        public static IReadOnlyList<Toast> Toasts
-        {
-            get { lock (toasts) return toasts.ToList(); }
-        }
-
         public static event Action<Toast> ToastShown;
 
-        internal static void ShowToast(Toast t)
-        {
-            lock (toasts)
-                toasts.Add(t);
-            ToastShown?.Invoke(t);
-        }
+        internal static void ShowToast(Toast t) => ToastShown?.Invoke(t);
     }
 }

@@ -12,13 +12,11 @@ namespace Android.StandIn
         private sealed class Item
         {
             public long Due;
-            public long Seq;
             public Action Action;
         }
 
         private static readonly object gate = new object();
         private static readonly List<Item> queue = new List<Item>();
-        private static long seq;
         private static Thread mainThread;
         private static readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
 
@@ -68,7 +66,7 @@ namespace Android.StandIn
                 throw new ArgumentNullException(nameof(action));
             lock (gate)
             {
-                var item = new Item { Due = Now + Math.Max(0, delayMillis), Seq = ++seq, Action = action };
+                var item = new Item { Due = Now + Math.Max(0, delayMillis), Action = action };
                 int i = queue.Count;
                 while (i > 0 && (queue[i - 1].Due > item.Due))
                     i--;
@@ -137,12 +135,6 @@ namespace Android.StandIn
                 }
                 RunOne((int)left);
             }
-        }
-
-        /// <summary>Number of items waiting (due or delayed).</summary>
-        public static int Count
-        {
-            get { lock (gate) return queue.Count; }
         }
 
         /// <summary>Runs <paramref name="action"/> now on the main thread, else posts it (Activity.RunOnUiThread).</summary>

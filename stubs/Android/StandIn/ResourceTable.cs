@@ -239,8 +239,8 @@ namespace Android.StandIn
             return x;
         }
 
-        /// <summary>Text of a value, with "@string/x" references followed and escapes removed.</summary>
-        private static string Text(string raw)
+        /// <summary>Text of a value or text attribute (a literal, or "@string/x"), with references followed and escapes removed.</summary>
+        internal static string Text(string raw)
         {
             if (raw == null)
                 return "";
@@ -283,9 +283,6 @@ namespace Android.StandIn
                 return 0;
             return ParseColor(Value("color", id).Value.Trim());
         }
-
-        /// <summary>A text attribute value: a literal, or "@string/x".</summary>
-        internal static string TextOf(string attribute) => Text(attribute);
 
         /// <summary>"#RGB", "#ARGB", "#RRGGBB", "#AARRGGBB" or "@color/x" as an ARGB int.</summary>
         internal static int ParseColor(string s)
