@@ -60,8 +60,6 @@ namespace Android.App
 
         public View CurrentFocus => Window.CurrentFocus;
 
-        public virtual MenuInflater MenuInflater => new MenuInflater(this);
-
         /// <summary>The options menu made after the first resume (OnCreateOptionsMenu).</summary>
         internal IMenu OptionsMenu { get; set; }
 

@@ -1,5 +1,5 @@
 // Stand-in for Android.Views.View and ViewGroup of Mono.Android: views keep their state (id, visibility,
-// enabled, tag, background, focus, layout params) and raise their events (Click, LongClick, Touch,
+// enabled, tag, background, focus, layout params) and raise their events (Click, LongClick, the touch listener,
 // FocusChange) when the host taps them (DispatchTouchEvent / PerformClick); ViewGroup holds children.
 using System;
 using System.Collections.Generic;
@@ -258,8 +258,6 @@ namespace Android.Views
             return e.Handled;
         }
 
-        public event EventHandler<TouchEventArgs> Touch;
-
         public void SetOnTouchListener(IOnTouchListener l) => touchListener = l;
 
         /// <summary>Touch listener first (as Android), then OnTouchEvent; true if consumed.</summary>
@@ -267,13 +265,6 @@ namespace Android.Views
         {
             if (Enabled && touchListener != null && touchListener.OnTouch(this, e))
                 return true;
-            if (Enabled && Touch != null)
-            {
-                var args = new TouchEventArgs(true, e);
-                Touch(this, args);
-                if (args.Handled)
-                    return true;
-            }
             return OnTouchEvent(e);
         }
 
