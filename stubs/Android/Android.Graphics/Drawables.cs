@@ -44,16 +44,14 @@ namespace Android.Graphics.Drawables
         }
     }
 
-    /// <summary>Base of the stand-in's own drawables: they keep alpha and filter, and draw nothing.</summary>
+    /// <summary>Base of the stand-in's own drawables: they draw nothing.</summary>
     public abstract class PlainDrawable : Drawable
     {
-        public int Alpha { get; private set; } = 255;
-
         public override int Opacity => -3;
 
         public override void Draw(Canvas canvas) { }
 
-        public override void SetAlpha(int alpha) => Alpha = alpha;
+        public override void SetAlpha(int alpha) { }
 
         public override void SetColorFilter(ColorFilter colorFilter) { }
     }
@@ -76,23 +74,14 @@ namespace Android.Graphics.Drawables
 
     public class GradientDrawable : PlainDrawable
     {
-        public int Color { get; private set; }
-
-        public void SetColor(int argb) => Color = argb;
+        public void SetColor(int argb) { }
     }
 
     public class LayerDrawable : PlainDrawable
     {
-        private readonly Drawable[] layers;
-        private readonly int[] insetTop;
+        public LayerDrawable(Drawable[] layers) { }
 
-        public LayerDrawable(Drawable[] layers)
-        {
-            this.layers = layers ?? new Drawable[0];
-            insetTop = new int[this.layers.Length];
-        }
-
-        public void SetLayerInsetTop(int index, int top) => insetTop[index] = top;
+        public void SetLayerInsetTop(int index, int top) { }
     }
 
     public class AnimationDrawable : PlainDrawable

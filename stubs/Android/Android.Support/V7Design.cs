@@ -107,10 +107,9 @@ namespace Android.Support.V7.Widget
         {
             protected ViewHolder(View itemView)
             {
-                ItemView = itemView ?? throw new Java.Lang.IllegalArgumentException("itemView may not be null");
+                if (itemView == null)
+                    throw new Java.Lang.IllegalArgumentException("itemView may not be null");
             }
-
-            public View ItemView { get; }
 
             public int LayoutPosition { get; internal set; } = -1;
 
