@@ -72,15 +72,9 @@ namespace Android.Runtime
 
         public static void DeleteLocalRef(IntPtr handle) { }
 
-        public static IntPtr NewArray(float[] array) => IntPtr.Zero;
-
         public static IntPtr NewArray<T>(T[] array) => IntPtr.Zero;
 
         public static Array GetArray(IntPtr array, JniHandleOwnership transfer, Type elementType) => null;
-
-        public static void CopyArray(IntPtr src, float[] dest) { }
-
-        public static void CopyArray(float[] src, IntPtr dest) { }
 
         public static void CopyArray<T>(IntPtr src, T[] dest) { }
 

@@ -9,7 +9,6 @@ using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
-using Android.Content.Res;
 using Android.OS;
 using Android.Runtime;
 using Android.StandIn;
@@ -42,8 +41,6 @@ namespace Android.Support.V4.App
         internal bool removed;
 
         public string Tag { get; internal set; }
-
-        public Resources Resources => Activity.Resources;
 
         internal LayoutInflater LayoutInflater => LayoutInflater.From(Activity);
 

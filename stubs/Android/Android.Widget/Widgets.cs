@@ -80,8 +80,6 @@ namespace Android.Widget
 
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { Init(); }
 
-        public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Init(); }
-
         protected EditText(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { Init(); }
 
         private void Init()

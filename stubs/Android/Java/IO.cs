@@ -110,8 +110,6 @@ namespace Java.IO
     [Register("java/io/IOException", DoNotGenerateAcw = true)]
     public class IOException : Java.Lang.Exception
     {
-        public IOException() { }
-
         public IOException(string message) : base(message) { }
     }
 
