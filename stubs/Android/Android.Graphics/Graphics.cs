@@ -78,9 +78,7 @@ namespace Android.Graphics
         public static Color Red => new Color(unchecked((int)0xFFFF0000));
         public static Color Green => new Color(unchecked((int)0xFF008000));
         public static Color Gray => new Color(unchecked((int)0xFF808080));
-        public static Color LightGray => new Color(unchecked((int)0xFFD3D3D3));
         public static Color Lime => new Color(unchecked((int)0xFF00FF00));
-        public static Color Silver => new Color(unchecked((int)0xFFC0C0C0));
     }
 
     public class Rect : Java.Lang.Object
