@@ -189,7 +189,7 @@ namespace AppHost
                 string lines = string.Join("\n", Screen.Render(false).Split('\n').Where(l => l.StartsWith("drawer menu") || l.StartsWith("toolbar menu")));
                 throw Fail(lines.Length > 0 ? lines : "No menu on this screen.");
             }
-            var menus = Screen.AllViews(Host.TopView).Select(v => (v as Android.Support.Design.Widget.NavigationView)?.Menu ?? (v as Android.Support.V7.Widget.Toolbar)?.Menu).Where(m => m != null);
+            var menus = Host.AllViews(Host.TopView).Select(v => (v as Android.Support.Design.Widget.NavigationView)?.Menu ?? (v as Android.Support.V7.Widget.Toolbar)?.Menu).Where(m => m != null);
             IMenuItem found = menus.SelectMany(m => Enumerable.Range(0, m.Size()).Select(m.GetItem)).FirstOrDefault(i =>
                 ResourceTable.NameOf(i.ItemId) == item || string.Equals(i.TitleFormatted?.ToString(), item, StringComparison.OrdinalIgnoreCase));
             // else an item of the activity's options menu, by id

@@ -69,7 +69,7 @@ namespace AppHost
                 b.Append("-- dialog ").Append(d.GetType().Name).AppendLine(" --");
                 Tree(b, d.Window.DecorView, all);
             }
-            foreach (View v in Host.VisibleViews(Host.TopView).Concat(AllViews(activity.Window.DecorView)).Distinct())
+            foreach (View v in Host.VisibleViews(Host.TopView).Concat(Host.AllViews(activity.Window.DecorView)).Distinct())
             {
                 if (v is Android.Support.Design.Widget.NavigationView nav)
                     Menu(b, "drawer menu" + (IsDrawerOpen(nav) ? "" : " (drawer closed)"), nav.Menu);
@@ -77,16 +77,6 @@ namespace AppHost
                     Menu(b, "toolbar menu", bar.Menu);
             }
             return b.ToString().TrimEnd();
-        }
-
-        /// <summary>Every view under a root, shown or not.</summary>
-        internal static IEnumerable<View> AllViews(View root)
-        {
-            yield return root;
-            if (root is ViewGroup g)
-                for (int i = 0; i < g.ChildCount; i++)
-                    foreach (View v in AllViews(g.GetChildAt(i)))
-                        yield return v;
         }
 
         private static bool IsDrawerOpen(View nav)

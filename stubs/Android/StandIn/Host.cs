@@ -285,7 +285,8 @@ namespace Android.StandIn
             }
         }
 
-        private static IEnumerable<View> AllViews(View root)
+        /// <summary>Every view under a root, shown or not.</summary>
+        public static IEnumerable<View> AllViews(View root)
         {
             if (root == null)
                 yield break;
