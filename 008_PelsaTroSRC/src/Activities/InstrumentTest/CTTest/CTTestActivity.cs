@@ -687,7 +687,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
                 if (tempFilePath.ToLower().EndsWith(SplashActivity.OwnerController.FileExtention.ToLower()))
                 { 
                     if (SplashActivity.OwnerController.Load(tempFilePath, true))
-                    {  }
+                    { testObjectFragment.LoadData(); }
                 }
 
             }
@@ -902,12 +902,12 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
             }
             else
             {
-                // Save As always uses the ContactBounThreeFase type, so the name gets
-                // CBFileExtention. The ContactReconnectTreeFase branch is never reached from here.
-                SaveType = SaveTypes.CB;
+                // Save As always uses the CT type, so the name gets CTFileExtention, the extension
+                // Load accepts on this screen. The CVT branch is never reached from here.
+                SaveType = SaveTypes.CT;
                 switch (SaveType)
                 {
-                    case SaveTypes.CB:
+                    case SaveTypes.CT:
                         // The extension is appended as is, without trimming, so "a " becomes "a "
                         // followed by the extension.
                         FileName = edtPopSaveFileName.Text + FileExtention;
