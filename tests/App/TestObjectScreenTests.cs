@@ -1,9 +1,11 @@
+using System.IO;
 using Android.StandIn;
 using Android.Widget;
 using LorroVan.AMProSequencer;
 using PelsaTro.SRC.Activities.InstrumentTest.CTTest;
 using PelsaTro.SRC.Activities.Navigation;
 using QuareLia;
+using QuareLia.DataManager;
 using Xunit;
 
 namespace PelsaTro.Tests
@@ -11,7 +13,8 @@ namespace PelsaTro.Tests
     /// <summary>
     /// The test object screens: the general test object (drawer: General test object) and the CT
     /// test's test object (CTTestActivity, which no screen of the app opens). A unit picked beside a
-    /// value rescales that value (the field before the spinner in its row) into the test object.
+    /// value rescales that value (the field before the spinner in its row) into the test object, and
+    /// the CT test object saved as a file is loaded back.
     /// </summary>
     [Collection("App screens")]
     public class TestObjectScreenTests
@@ -47,6 +50,36 @@ namespace PelsaTro.Tests
             Assert.Equal(1, controller.TestTemplate.CTtest.TestObject.PrimaryCurrent);
             Host.Back();
             MainLoop.RunPending();
+        }
+
+        [Fact]
+        public void TheCTTestObjectSavedAsAFileIsLoadedBack()
+        {
+            using (var session = new TestSetSession(false, SequencerTestTypes.CT))
+            {
+                Host.Launch(typeof(CTTestActivity));
+                AppScreens.RunUntil(() => Host.FindView("sp_ct_test_obiect_class")?.IsShown ?? false);
+                // Kssc is shown for the protection class TPX.
+                Assert.True(Host.Pick((Spinner)Host.FindView("sp_ct_test_obiect_core_type"), 1));
+                MainLoop.RunPending();
+                Assert.True(Host.Pick((Spinner)Host.FindView("sp_ct_test_obiect_class"), 4));
+                MainLoop.RunPending();
+                TestSetSession.Type("edt_test_obiect_secondary_current", "5");
+                TestSetSession.Type("edt_test_obiect_kssc", "20");
+                Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "menuReportSaveAs")));
+                MainLoop.RunPending();
+                Assert.True(Host.TypeText((EditText)Host.FindView("edtPopupSaveFileName"), "ct_file1"));
+                Assert.True(Host.Tap(Host.FindView("btnPopupSaveOk")));
+                string file = Path.Combine(Host.ExternalStorageDirectory, "Elvotec Files", "ct_file1" + Constants.CTFileExtention);
+                Assert.True(File.Exists(file));
+
+                TestSetSession.Type("edt_test_obiect_secondary_current", "1");
+                TestSetSession.Type("edt_test_obiect_kssc", "3");
+                var kssc = (EditText)Host.FindView("edt_test_obiect_kssc");
+                TestSetSession.LoadFile("menuReportLoad", file, () => kssc.Text == "20");
+                Assert.Equal(new[] { "5", "20" }, new[] { ((EditText)Host.FindView("edt_test_obiect_secondary_current")).Text, kssc.Text });
+                Assert.Equal(new[] { 5.0, 20.0 }, new[] { session.Controller.TestTemplate.CTtest.TestObject.SecondaryCurrent, session.Controller.TestTemplate.CTtest.TestObject.Kssc });
+            }
         }
     }
 }
