@@ -448,8 +448,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 var fileName = Path.GetDirectoryName(path) + "/" + Path.GetFileNameWithoutExtension(path);
                 if ((OwnerController.LoadComtrade(fileName) == true))
                 {
+                    checkIndexSpinner = 1;
                     LoadData();
                     DoAfterLoadComtrade();
+                    OwnerController.CalculateTestInfoByFrameIndexAndExtraDataForRamps(CurrentFrameIndex);
                     GetErrorOfTransientFile();
                     OwnerController.OnControllerChanged(new OnControllerChangeEventArgs()
                     { Type = ControllerChangeTypes.TransientChanged, Tag1 = this });
