@@ -240,7 +240,7 @@ namespace QuareLia
                 {
                     err += "\r\n\r\n\r\n" + s.ToString();
                 }
-                System.Windows.Forms.MessageBox.Show(err, "Error Compile Code", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                MySystem.Windows.Forms.MessageBox.Show(err, "Error Compile Code", MySystem.Windows.Forms.MessageBoxButtons.OK, MySystem.Windows.Forms.MessageBoxIcon.Error);
                 successfull = false;
                 return testt;
             }
@@ -254,7 +254,7 @@ namespace QuareLia
             }
             catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show(ex.ToString());
+                MySystem.Windows.Forms.MessageBox.Show(ex.ToString());
                 successfull = false;
                 return testt;
             }

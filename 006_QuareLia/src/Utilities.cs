@@ -1,4 +1,4 @@
-using System.Windows.Forms;
+using MySystem.Windows.Forms;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

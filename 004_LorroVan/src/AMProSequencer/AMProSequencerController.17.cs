@@ -5,7 +5,7 @@ using QuareLia.DataManager;
 using MySystem;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Windows.Forms;
+using MySystem.Windows.Forms;
 using System;
 using System.Drawing;
 using ZedGraph;

@@ -297,7 +297,7 @@ namespace LorroVan.Communication
                     {
                         if (Global.SWS.Settings.UseService)
                         {
-                            System.Windows.Forms.MessageBox.Show("Service connection has faced problems, Service must be Restart, this may cause you to disconnect from your device. ", "Error In Connection", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                            MySystem.Windows.Forms.MessageBox.Show("Service connection has faced problems, Service must be Restart, this may cause you to disconnect from your device. ", "Error In Connection", MySystem.Windows.Forms.MessageBoxButtons.OK, MySystem.Windows.Forms.MessageBoxIcon.Warning);
                             Utilities.Diagnostics_Print("Parent: " + ParentName + "   client.UpdateLiveData_And_TroubleshootConnection ==>> catch ==>> RestartService\n" + "**********************************************\n\n");
                         }
                         counterForRestartService = 0;

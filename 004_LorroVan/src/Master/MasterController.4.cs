@@ -7,7 +7,7 @@ using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
 using QuareLia.Rio;
-using System.Windows.Forms;
+using MySystem.Windows.Forms;
 using ZedGraph;
 
 namespace LorroVan.Master

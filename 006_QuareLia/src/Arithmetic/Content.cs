@@ -2059,7 +2059,7 @@ namespace QuareLia.Arithmetic
 
             // An unknown unit shows a message box and falls back to NoUnit_Double without changing
             // FormatType.
-            System.Windows.Forms.MessageBox.Show("Unknown Format Type!", "Error", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+            MySystem.Windows.Forms.MessageBox.Show("Unknown Format Type!", "Error", MySystem.Windows.Forms.MessageBoxButtons.OK, MySystem.Windows.Forms.MessageBoxIcon.Error);
             return FormatTypes.NoUnit_Double;
         }
         #endregion

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using System.Windows.Forms;
+using MySystem.Windows.Forms;
 
 namespace QuareLia.DataManager
 {

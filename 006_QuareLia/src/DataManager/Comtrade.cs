@@ -5,7 +5,7 @@ using ZedGraph;
 using System.IO;
 using System.Text;
 using System.Linq;
-using System.Windows.Forms;
+using MySystem.Windows.Forms;
 using System.Drawing;
 using QuareLia.ComponentModel;
 using QuareLia.Arithmetic;

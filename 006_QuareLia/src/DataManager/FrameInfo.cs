@@ -542,7 +542,7 @@ namespace QuareLia.DataManager
 			        ( FrameType == FrameType.Harmonic && FragInfoList.Count != 3 ) ||
 			        ( FrameType == FrameType.Normal && FragInfoList.Count != frame.FragList.Count ) )
 			    {
-				    System.Windows.Forms.MessageBox.Show( "ERROR:Library.DataManager.FrameInfo Line 250" );
+				    MySystem.Windows.Forms.MessageBox.Show( "ERROR:Library.DataManager.FrameInfo Line 250" );
 			    }
 			    AnalogOutputMode = AnalogOutputModes.Direct;
 			    // The continuous-frequency flag is read only when a main fragment exists and the

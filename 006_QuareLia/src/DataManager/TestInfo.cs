@@ -128,7 +128,7 @@ namespace QuareLia.DataManager
             // has more frames than the list.
             if (FrameInfoList.Count != test.FrameList.Count)
             {
-                System.Windows.Forms.MessageBox.Show("ERROR:Library.DataManager.TestInfo Line 39");
+                MySystem.Windows.Forms.MessageBox.Show("ERROR:Library.DataManager.TestInfo Line 39");
             }
 
             for (int i = 0; i < test.FrameList.Count; i++)

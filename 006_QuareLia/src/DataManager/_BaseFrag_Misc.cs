@@ -126,7 +126,7 @@ namespace QuareLia.DataManager
                         default:
                             // An unknown tag shows an error message and changes no value; the
                             // outer switch still falls through to the refresh at the end.
-                            System.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!124587");
+                            MySystem.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!124587");
                             break;
                     }
                     break;
@@ -298,7 +298,7 @@ namespace QuareLia.DataManager
                             }
                             break;
                         default:
-                            System.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!874589");
+                            MySystem.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!874589");
                             break;
                     }
                     break;
@@ -383,7 +383,7 @@ namespace QuareLia.DataManager
                             Ib2PhaseDoub = temp;
                             break;
                         default:
-                            System.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!874589");
+                            MySystem.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!874589");
                             break;
                     }
                     break;
@@ -444,7 +444,7 @@ namespace QuareLia.DataManager
                             Ib1_Amplitude.Value = Ib2_Amplitude.Value = Ib3_Amplitude.Value;
                             break;
                         default:
-                            System.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!147857");
+                            MySystem.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!147857");
                             break;
                     }
                     break;
@@ -527,7 +527,7 @@ namespace QuareLia.DataManager
                                 Ib3PhaseDoub = 0;
                             break;
                         default:
-                            System.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!874587");
+                            MySystem.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!874587");
                             break;
                     }
                     break;
@@ -601,7 +601,7 @@ namespace QuareLia.DataManager
 
                     break;
                 default:
-                    System.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!547895");
+                    MySystem.Windows.Forms.MessageBox.Show("Error Number  !!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!547895");
                     break;
             }
             // In ramp or quick mid fragments the generator setting is not refreshed here.

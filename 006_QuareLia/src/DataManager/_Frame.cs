@@ -2402,7 +2402,7 @@ namespace QuareLia.DataManager
                 {
                     if (stepValue.IsLinkedToXRIO)
                     {
-                        System.Windows.Forms.MessageBox.Show("Bacause of need to multiple to negative, LinkToXrio of " + stepValue.Tag + " is removed", "Removed LinkToXrio", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                        MySystem.Windows.Forms.MessageBox.Show("Bacause of need to multiple to negative, LinkToXrio of " + stepValue.Tag + " is removed", "Removed LinkToXrio", MySystem.Windows.Forms.MessageBoxButtons.OK, MySystem.Windows.Forms.MessageBoxIcon.Information);
                         stepValue.RemoveLink();
                     }
                     stepValue.Value *= -1;

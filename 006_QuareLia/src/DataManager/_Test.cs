@@ -1,7 +1,7 @@
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.Rio;
-using System.Windows.Forms;
+using MySystem.Windows.Forms;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -5,7 +5,7 @@ using System.Xml.Linq;
 using System.Xml.XPath;
 using QuareLia.DataManager;
 using QuareLia.Rio.ObjectModel;
-using System.Windows.Forms;
+using MySystem.Windows.Forms;
 
 namespace QuareLia.Rio
 {

@@ -5,7 +5,7 @@ using System.Data;
 using System.IO;
 using System.Xml.Linq;
 using System.Xml.XPath;
-using MySystemWindowsForms = System.Windows.Forms;
+using MySystemWindowsForms = MySystem.Windows.Forms;
 using System.Linq;
 using System.Diagnostics;
 using System.Text.RegularExpressions;

@@ -1024,7 +1024,7 @@ namespace QuareLia.Rio
                                 else if (xSubElement.Value.ToUpper() == "0")
                                     ZoneActive = false;
                                 else
-                                    System.Windows.Forms.MessageBox.Show("Active is not valid");
+                                    MySystem.Windows.Forms.MessageBox.Show("Active is not valid");
                                 break;
 
                             case "TTOLPLUS":

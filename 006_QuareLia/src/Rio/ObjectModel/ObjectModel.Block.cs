@@ -1021,7 +1021,7 @@ namespace QuareLia.Rio.ObjectModel
             Id = attrib.Value;
             if (validId != Id)
             {
-                System.Windows.Forms.MessageBox.Show("Id is changed during LoadXml: Block.cs/LoadBlockId");
+                MySystem.Windows.Forms.MessageBox.Show("Id is changed during LoadXml: Block.cs/LoadBlockId");
             }
             IdContent.ValueChanged += new EventHandler<ContentChangedEventArgs>(IdContent_ValueChanged);
             return validId;
@@ -1843,7 +1843,7 @@ namespace QuareLia.Rio.ObjectModel
                     // This assignment goes through with the handler still attached, so the handler
                     // runs again on the corrected Id.
                     Id = Utilities.GetValidID(Id);
-                    System.Windows.Forms.MessageBox.Show("Start character should be one of A-Z or \"_\".\nA-Z and 0-9 and _ are allowd in the following.", Name + ": ID", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                    MySystem.Windows.Forms.MessageBox.Show("Start character should be one of A-Z or \"_\".\nA-Z and 0-9 and _ are allowd in the following.", Name + ": ID", MySystem.Windows.Forms.MessageBoxButtons.OK, MySystem.Windows.Forms.MessageBoxIcon.Warning);
                 }
             }
             else
