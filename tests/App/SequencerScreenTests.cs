@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
 using Android.StandIn;
 using Android.Widget;
 using LorroVan.AMProSequencer;
@@ -85,10 +87,11 @@ namespace PelsaTro.Tests
             Assert.Equal(2.5, controller.TestNear.FrameList[1].FragList[0].Ia1AmplitudeDoub);
         }
 
-        // A sample record of the app's assets played as a transient state: its channels map to the
-        // outputs, the state lasts the record, and it runs to its end on the test set.
+        // A record played as a transient state, a sample of the app's assets from the list, then one picked
+        // from a file: its channels map to the outputs, the state lasts the record (also after its sheet is
+        // opened again), and it runs to its end on the test set. A .cfg without its .DAT is only reported.
         [Fact]
-        public void AComtradeSampleFromTheListIsPlayedAsATransientState()
+        public void AComtradeRecordFromTheListOrAFileIsPlayedAsATransientState()
         {
             AMProSequencerController controller = Open(true);
             Assert.True(Host.Pick((Spinner)Host.FindView("spStateType"), 4));
@@ -106,11 +109,36 @@ namespace PelsaTro.Tests
             Assert.Equal("Ic", ((Spinner)Host.FindView("sp_ia3_channel")).SelectedItem.ToString());
             Assert.Equal(0.299, controller.FinalTestInfo.FrameInfoList[0].TimeOut, 6);
 
+            // The first 200 samples (199 ms) of sample 1 as a record of its own, and its .cfg alone.
+            string assets = Path.Combine(AppScreens.AppFolder(), "Assets"), own = Path.Combine(Host.ExternalStorageDirectory, "own");
+            Directory.CreateDirectory(Host.ExternalStorageDirectory);
+            File.WriteAllText(own + ".cfg", File.ReadAllText(Path.Combine(assets, "1.cfg")).Replace("1000,300", "1000,200"));
+            File.WriteAllLines(own + ".DAT", File.ReadLines(Path.Combine(assets, "1.DAT")).Take(200));
+            File.Copy(own + ".cfg", Path.Combine(Host.ExternalStorageDirectory, "broken.cfg"));
+            void PickRecord(string name)
+            {
+                Plugin.FilePicker.FilePickerImplementation.PathAnswer = () => Task.FromResult(Path.Combine(Host.ExternalStorageDirectory, name));
+                Assert.True(Host.Tap(Host.FindView("btn_import_comtrade")));
+                MainLoop.RunPending();
+                Plugin.FilePicker.FilePickerImplementation.PathAnswer = null;
+            }
+            PickRecord("broken.cfg");
+            Assert.Equal("FileName: 1", ((TextView)Host.FindView("tv_filename")).Text);
+            PickRecord("own.cfg");
+            Assert.Equal("FileName: own", ((TextView)Host.FindView("tv_filename")).Text);
+            Assert.Equal(0.199, controller.FinalTestInfo.FrameInfoList[0].TimeOut, 6);
+
+            Host.Back();
+            MainLoop.RunPending();
+            Assert.True(Host.Tap(Host.FindView("lnDetailViewTransient")));
+            MainLoop.RunPending();
+            Assert.Equal("Transient", ((Spinner)Host.FindView("sp_state_type")).SelectedItem.ToString());
             Host.Back();
             MainLoop.RunPending();
             TestSetSession.Tap("btnPlay");
             AppScreens.RunUntil(() => Host.FindView("btnClear").Enabled);
             Assert.Equal(StartStopClearStates._101, controller.RoomState);
+            Assert.Equal("@0.000 s:0\ne:199.0 ms", controller.TestNear.FrameList[0].TripTimeValue[0]);
         }
 
         // The Sequencer test builds its state when its table is made; coming from the Quick test, the
