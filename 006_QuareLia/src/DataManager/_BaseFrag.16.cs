@@ -181,10 +181,11 @@ namespace QuareLia.DataManager
                 Ib2_Frequency.Value = Ib3_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
             }
 
-            // Outside Harmonics and Transducer, the frequency of the reference group is linked to
-            // FNom with factor 1 and offset 0. Differential links Ib instead of Va. An empty menu
-            // prevents these links from being edited.
-            if (AnalogeOutputMode != AnalogOutputModes.Harmonics && AnalogeOutputMode != AnalogOutputModes.Transducer)
+            // Outside Harmonics, Transducer and Direct, the frequency of the reference group is
+            // linked to FNom with factor 1 and offset 0. Differential links Ib instead of Va. An
+            // empty menu prevents these links from being edited. Direct is the one mode whose
+            // frequencies are edited (UpdateRampCellReadonly), so they are not bound there.
+            if (AnalogeOutputMode != AnalogOutputModes.Harmonics && AnalogeOutputMode != AnalogOutputModes.Transducer && AnalogeOutputMode != AnalogOutputModes.Direct)
             {
                 if (AnalogeOutputMode != AnalogOutputModes.Differential)
                 {
