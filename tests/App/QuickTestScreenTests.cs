@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Android.StandIn;
 using Android.Widget;
 using LorroVan.AMProSequencer;
@@ -28,25 +29,57 @@ namespace PelsaTro.Tests
         }
 
         // The state starts with the values shown; a value changed while it runs goes to the device as
-        // it is (the step values are not added), until Stop; Clear empties the results.
+        // it is (the step values are not added), a frequency too, of one channel with the frequency
+        // link off and of all with it on; Up/Down add the steps set on the Setting tab, one acknowledged
+        // change each, and the screen shows what was sent; until Stop; Clear empties the results.
         [Fact]
         public void AValueChangedWhileTheStateRunsIsSentToTheTestSet()
         {
             AMProSequencerController controller = Open(true);
+            _BaseFrag main = controller.TestNear.FrameList[0].FragMain;
             TestSetSession.Tab("Detail View");
+            Assert.True(Host.Tap(Host.FindView("chFreqLink")));
+            TestSetSession.Type("edtIa3Freq", "60");
             TestSetSession.Tap("btnPlay");
             // A change is acknowledged only once the state's start record has come in.
             AppScreens.RunUntil(() => controller.RoomState == StartStopClearStates._010 && controller.TestNear.FrameList[0].ChangeFrameInfoes.Count == 1 && controller.TestNear.ResultDataList.Count > 0);
             Assert.Equal(-1, controller.FinalTestInfo.FrameInfoList[0].FrameError);
 
             TestSetSession.Type("edtIa1Amp", "3");
-            // The test set acknowledges the change with the time it took effect.
+            // The test set echoes a change (the program stops the test on any difference) and
+            // acknowledges it with the time it took effect. Table rows: amplitude, phase, frequency;
+            // columns: Va1 0, Ia1 6, Ia3 8.
             var changes = controller.TestNear.FrameList[0].ChangeFrameInfoes;
             AppScreens.RunUntil(() => changes.Count == 2 && changes[1].TimeOut > 0);
             Assert.False(controller.HoldValue);
             Assert.True(changes.Count == 2 && changes[1].TimeOut > 0);
-            Assert.Equal(3, controller.TestNear.FrameList[0].FragMain.Ia1_Amplitude.Value);
-            Assert.Equal(63.51, controller.TestNear.FrameList[0].FragMain.Va1_Amplitude.Value);
+            Assert.Equal(3, main.Ia1_Amplitude.Value);
+            Assert.Equal(63.51, main.Va1_Amplitude.Value);
+            Assert.Equal(new[] { 50d, 50, 60 }, new[] { 0, 6, 8 }.Select(i => changes[1].FragInfoList[0].TableOutput[2][i]));
+
+            Assert.True(Host.Tap(Host.FindView("chFreqLink")));
+            TestSetSession.Type("edtIa3Freq", "55");
+            AppScreens.RunUntil(() => changes.Count == 3 && changes[2].TimeOut > 0);
+            Assert.Equal(new[] { 55d, 55, 55 }, new[] { 0, 6, 8 }.Select(i => changes[2].FragInfoList[0].TableOutput[2][i]));
+            Assert.Equal("55", ((EditText)Host.FindView("edtVa1Freq")).Text);
+
+            TestSetSession.Tab("Setting");
+            TestSetSession.Type("edtVa1AmpStep", "1");
+            TestSetSession.Type("edtIa1AmpStep", "0.5");
+            // A change counts once the test set has acknowledged it.
+            Func<double, bool> sent = ia1 => changes.Any(c => c.TimeOut > 0 && c.FragInfoList[0].TableOutput[0][6] == ia1);
+            Assert.True(Host.Tap(Host.FindView("chUp")));
+            AppScreens.RunUntil(() => sent(3.5));
+            Assert.True(Host.Tap(Host.FindView("chDown")));
+            AppScreens.RunUntil(() => sent(2.5));
+            Assert.True(Host.Tap(Host.FindView("chDown")));
+            AppScreens.RunUntil(() => changes.Last().TimeOut > 0, 3000);
+            Assert.False(controller.HoldValue);
+            Assert.True(sent(3.5) && sent(2.5));
+            Assert.Equal(main.Ia1_Amplitude.Value, changes.Last().FragInfoList[0].TableOutput[0][6]);
+            Assert.Equal(main.Va1_Amplitude.Value - 63.51, 2 * (main.Ia1_Amplitude.Value - 3), 6);
+            Assert.Equal(main.Va1_Amplitude.Value, double.Parse(((EditText)Host.FindView("edtVa1Amp")).Text), 2);
+            Assert.Equal(main.Ia1_Amplitude.Value, double.Parse(((EditText)Host.FindView("edtIa1Amp")).Text), 2);
 
             TestSetSession.Tap("btnStop");
             AppScreens.RunUntil(() => Host.FindView("btnClear").Enabled);
