@@ -2,7 +2,7 @@
 // over TCP: a plain server on 127.0.0.1 only. Each request the program writes is answered with one
 // reply of the exact length the program checks; TestSet.cs builds the replies.
 // Usage: mono DeviceStandIn.exe <port|0> [--version N] [--image-version N] [--serial N] [--error N]
-//        [--error-p N] [--error-s N] [--error-t N] [--error-f N] [-v]
+//        [--error-p N] [--error-s N] [--error-t N] [--error-f N] [--trip-ms T] [--contact-ohm R] [-v]
 //   port 0 takes a free port; the first line printed is "DeviceStandIn listening on 127.0.0.1:<port>".
 //   --version: firmware version reported by ReadIpConfig (default 1000000, i.e. QuareLia 1.0.0.0 as
 //   packed by Constants.VersionOfSoftwareInt, so no flash is forced).
@@ -10,7 +10,12 @@
 //   (default 1000000: the image the program ships is made for its own version).
 //   --error*: device error words reported in every Sync (main word @4, P/S/T/F words @8..20) until
 //   the program sends ClearError. -v prints one line per request.
+//   A simulated test object, none by default: --trip-ms: all binary inputs operate T ms after each
+//   state starts, or after the state's first binary-output switching (a breaker's command), and
+//   are at rest again when the next state starts; --contact-ohm: binary inputs 1 and 10 (the
+//   contact-resistance voltmeter inputs) read R ohm times the current the outputs source.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -37,13 +42,15 @@ namespace DeviceStandIn
                     case "--error-s": device.ErrorS = int.Parse(args[++i]); break;
                     case "--error-t": device.ErrorT = int.Parse(args[++i]); break;
                     case "--error-f": device.ErrorF = int.Parse(args[++i]); break;
+                    case "--trip-ms": device.TripMs = int.Parse(args[++i]); break;
+                    case "--contact-ohm": device.ContactOhm = double.Parse(args[++i], CultureInfo.InvariantCulture); break;
                     case "-v": verbose = true; break;
                     default: port = int.Parse(args[i]); break;
                 }
             }
             if (port < 0)
             {
-                Console.Error.WriteLine("usage: DeviceStandIn.exe <port|0> [--version N] [--image-version N] [--serial N] [--error N] [--error-p|-s|-t|-f N] [-v]");
+                Console.Error.WriteLine("usage: DeviceStandIn.exe <port|0> [--version N] [--image-version N] [--serial N] [--error N] [--error-p|-s|-t|-f N] [--trip-ms T] [--contact-ohm R] [-v]");
                 return 2;
             }
 

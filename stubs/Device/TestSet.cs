@@ -4,9 +4,17 @@
 // follow 006 DataManager/DorvaVioDataImplementor.cs, reply layouts and lengths follow
 // 006 DataManager/AMProRecievePacket.cs (InitVariable, NumberOFBYteAcordingToType,
 // Sync_NumberOfToltalByteSync) and RecivePacketData.AnalyzeIpConfig. All integers little-endian.
-// No relay is wired to the stand-in, so every state of a test ends on its own time-out.
+// While a test plays it measures the outputs each state drives (the states' output tables) and
+// reports them as actual values, as a hardware-version-1 set whose measuring lags and gains the
+// program corrects (MasterController.CalculateLineItemActualMainAndItsRMS). A state ends on its
+// time-out, on the space key (KeyTrigger) when it has that trigger, or on its binary-input trigger.
+// No test object is wired unless Program.cs's options simulate one: TripMs (the binary inputs
+// operate that long after each state starts, or after the state's first binary-output command) and
+// ContactOhm (binary inputs 1 and 10, the contact-resistance voltmeter inputs, read that
+// resistance times the current the outputs source).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace DeviceStandIn
 {
@@ -14,7 +22,7 @@ namespace DeviceStandIn
     {
         // Type codes (006 SendAndRecievePacketTypes).
         private const int Start = 1, DC = 2, Sync = 4, HardwareConfig = 8, Alive = 12, FrameInfo = 16, Stop = 64,
-            ImageSegment = 123, EndFlashImage = 167, ReadIpConfig = 183, WriteIpConfig = 199, ClearError = 2048, ResetHardware = 4096,
+            ImageSegment = 123, EndFlashImage = 167, ReadIpConfig = 183, WriteIpConfig = 199, ClearError = 2048, ResetHardware = 4096, KeyTrigger = 8192,
             UploadCalibration = 16384, DownloadCalibration = 32768, EraseCalibration = 32769;
 
         // Sync reply (AMProRecievePacket.InitVariable): fixed part of 743 bytes, then 24 bytes per result.
@@ -24,12 +32,21 @@ namespace DeviceStandIn
             OffStartHours = 434, OffChangeFrameTime = 446, OffChangeFrameFrags = 450, OffNumberOfActual = 739;
         // Sync request: 41 bytes of fields, then 313 zero bytes or an embedded FrameInfo data packet.
         private const int SyncRequestFields = 41;
-        // FrameInfo header packet (flag 0): total frag count @5, time-out (ms) @21, frame number @49.
-        // FrameInfo data packet (flag 1): frag count @5, frame number @9, frags of 150 bytes from @13.
-        private const int FragLength = 12 * 3 * 4 + 2 + 4, MaxFragsPerRequest = 60;
+        // FrameInfo header packet (flag 0, DorvaVioDataImplementor.GetTestDataCommand): total frag count @5,
+        // frame type @9, termination type @11, trigger conditions of binary inputs 1-8 @12, trigger logic
+        // @20, time-out @21, trigger minimum time @25, delay after trigger @29 (ms), frame number @49,
+        // binary output o's first switching time (ms) @53 + 16 o, time reference from the state @130.
+        // FrameInfo data packet (flag 1): frag count @5, frame number @9, frags of 150 bytes from @13:
+        // amplitude, phase and frequency (thousandths) of the 12 outputs, binary outputs, ramp time (ms).
+        private const int FragLength = 12 * 3 * 4 + 2 + 4, MaxFragsPerRequest = 60, Outputs = 12, BinaryInputs = 10;
         // Result_Reason values used in the records.
         private const byte ReasonEndOfAllRepetition = 2, ReasonAnyChange = 21, ReasonStopTest = 30;
         private const int CalibrationInts = 244;
+        // Connection_LAN reads a reply into 290000 bytes; actual values that don't fit wait.
+        private const int MaxReply = 290000;
+        // The program skips the first 26 actual values (Constants.StartOfActualAfterCalibration);
+        // a non-zero first one marks that layout (MasterController.LoadXmlAnalogActualValue).
+        private const int ActualHeader = 26;
 
         private readonly object gate = new object();
 
@@ -42,6 +59,9 @@ namespace DeviceStandIn
         public int Serial = 1;
         public int ErrorMain, ErrorP, ErrorS, ErrorT, ErrorF;
         public int LanPort;
+        // The simulated test object (Program.cs): none when negative.
+        public int TripMs = -1;
+        public double ContactOhm = -1;
 
         private byte[] ip = { 127, 0, 0, 1 }, gateway = { 127, 0, 0, 1 }, subnet = { 255, 0, 0, 0 }, dns = { 127, 0, 0, 1 };
         private byte[] mac = { 2, 0, 0, 0, 0, 1 };
@@ -50,17 +70,31 @@ namespace DeviceStandIn
         private int[] calibration = new int[CalibrationInts];
         private DateTime startTime = DateTime.Now;
 
-        // The test being loaded or played: one entry per state (frame).
+        // The test being loaded or played: one entry per state (frame), with its output tables.
         private class State
         {
-            public int Frags, Received, TimeOutMs;
+            public int Frags, Received, TimeOutMs, Type, Termination, Logic, MinTimeMs, DelayMs, CommandMs;
+            public bool TimeFromState;
+            public byte[] Conditions = new byte[8];
+            public List<int[]> Tables = new List<int[]>();
+            public List<int> RampMs = new List<int>();
         }
         private List<State> states = new List<State>();
         private int frameCount;
         private bool loading, playing, testEndPending;
         private DateTime playStart;
-        private int reported; // states whose start has been recorded
+        // The state on the outputs, when it started and whether the test object operated in it (ms
+        // from the play start); when the space key came; when each state started; when the test ended.
+        private int current, currentStart, keyAt = -1, playEnd;
+        private bool operated;
+        private readonly List<int> starts = new List<int>();
         private readonly Queue<byte[]> records = new Queue<byte[]>();
+        // What the hardware configuration asks to be measured, and the actual values not yet sent:
+        // pairs of (signal << 26 | time in NumberOf100u × 100 µs, value in thousandths).
+        private bool showActual, headerPending;
+        private readonly bool[] showOutput = new bool[Outputs], showInput = new bool[BinaryInputs];
+        private int numberOf100u = 4, nextSample;
+        private readonly List<int> actual = new List<int>();
 
         public byte[] Answer(byte[] request)
         {
@@ -76,6 +110,8 @@ namespace DeviceStandIn
                     case Start:
                         ClearTest();
                         startTime = DateTime.Now;
+                        headerPending = true;
+                        actual.Clear();
                         return Int(Start);
                     case HardwareConfig: return HardwareConfigReply(request);
                     case FrameInfo: return FrameInfoReply(request);
@@ -106,6 +142,13 @@ namespace DeviceStandIn
                         for (int i = 0; i < CalibrationInts; i++)
                             Put(data, 4 + 4 * i, calibration[i]);
                         return data;
+                    case KeyTrigger:
+                        if (playing)
+                        {
+                            keyAt = Elapsed();
+                            Advance(keyAt);
+                        }
+                        return Int(KeyTrigger);
                     case EraseCalibration:
                         calibration = new int[CalibrationInts];
                         return Int(EraseCalibration);
@@ -133,7 +176,7 @@ namespace DeviceStandIn
                         imageSegments = 0;
                         return Slice(request, 0, 4);
                     default:
-                        // Alive, DCReset, ClearCounterErrorOvercurrent, KeyTrigger, TestLan, CheckRAM,
+                        // Alive, DCReset, ClearCounterErrorOvercurrent, TestLan, CheckRAM,
                         // SPITest, DCGetActualValue, ADDebug and the flash commands: acknowledged.
                         return Slice(request, 0, 4);
                 }
@@ -159,13 +202,25 @@ namespace DeviceStandIn
         /// <summary>
         /// A new hardware configuration starts loading a test: the device will ask for the frames
         /// one after another. The frame count sits 2 bytes further when the analog output mask
-        /// (field 13) is present, which makes the packet 263 bytes instead of 260.
+        /// (field 13) is present, and the calibration mode byte (field 24) comes with it, which makes
+        /// the packet 263 bytes instead of 260. Fields 29-32 say what to measure: actual values on,
+        /// the 12 outputs, binary inputs 1-10, and the time step (NumberOf100u).
         /// </summary>
         private byte[] HardwareConfigReply(byte[] request)
         {
             ClearTest();
             int offFrameCount = request.Length >= 263 ? 71 : 69;
             frameCount = request.Length >= offFrameCount + 8 ? BitConverter.ToInt32(request, offFrameCount) : 0;
+            int offShowActual = offFrameCount + (request.Length >= 263 ? 40 : 39);
+            if (request.Length >= offShowActual + 27)
+            {
+                showActual = request[offShowActual] != 0;
+                for (int i = 0; i < Outputs; i++)
+                    showOutput[i] = request[offShowActual + 1 + i] != 0;
+                for (int i = 0; i < BinaryInputs; i++)
+                    showInput[i] = request[offShowActual + 13 + i] != 0;
+                numberOf100u = Math.Max(1, BitConverter.ToInt32(request, offShowActual + 23));
+            }
             loading = true;
             byte[] reply = new byte[100];
             Put(reply, 0, HardwareConfig);
@@ -178,28 +233,47 @@ namespace DeviceStandIn
         /// <summary>
         /// Test data of one frame comes as a header (flag 0) and then its frags (flag 1). Each reply
         /// names what the device wants next: (frame, first frag, frag count), frag count 0 for the
-        /// header of the next frame, frame -1 when it has all frames; playing then starts.
+        /// header of the next frame, frame -1 when it has all frames; playing then starts. Frame -1
+        /// is also the answer to data of a frame the test doesn't have (no more data wanted).
         /// </summary>
         private byte[] FrameInfoReply(byte[] request)
         {
-            int frame, startFrag = 0, count = 0;
-            if (request.Length >= 53 && request[4] == 0)
+            int frame = request.Length >= 53 && request[4] == 0 ? BitConverter.ToInt32(request, 49)
+                : request.Length >= 13 ? BitConverter.ToInt32(request, 9) : -1;
+            int startFrag = 0, count = 0;
+            if (frame < 0 || frame >= frameCount)
+                frame = -1;
+            else if (request[4] == 0)
             {
-                frame = BitConverter.ToInt32(request, 49);
                 State state = StateAt(frame);
                 state.Frags = BitConverter.ToInt32(request, 5);
+                state.Type = request[9];
+                state.Termination = request[11];
+                Array.Copy(request, 12, state.Conditions, 0, 8);
+                state.Logic = request[20];
                 state.TimeOutMs = BitConverter.ToInt32(request, 21);
+                state.MinTimeMs = Math.Max(0, BitConverter.ToInt32(request, 25));
+                state.DelayMs = Math.Max(0, BitConverter.ToInt32(request, 29));
+                state.CommandMs = 0;
+                for (int o = 0; o < 4; o++)
+                {
+                    int at = BitConverter.ToInt32(request, 53 + 16 * o);
+                    if (at > 0 && (state.CommandMs == 0 || at < state.CommandMs))
+                        state.CommandMs = at;
+                }
+                state.TimeFromState = request.Length > 130 && request[130] != 0;
                 state.Received = 0;
+                state.Tables.Clear();
+                state.RampMs.Clear();
                 if (state.Frags > 0)
                     count = Math.Min(state.Frags, MaxFragsPerRequest);
                 else
                     frame = NextFrameAfter(frame);
             }
-            else if (request.Length >= 13)
+            else
             {
-                frame = BitConverter.ToInt32(request, 9);
                 State state = StateAt(frame);
-                state.Received += BitConverter.ToInt32(request, 5);
+                state.Received += ReadFrags(request, 5, state.Tables, state.RampMs);
                 if (state.Received < state.Frags)
                 {
                     startFrag = state.Received;
@@ -208,14 +282,31 @@ namespace DeviceStandIn
                 else
                     frame = NextFrameAfter(frame);
             }
-            else
-                frame = -1;
             byte[] reply = new byte[16];
             Put(reply, 0, FrameInfo);
             Put(reply, 4, frame);
             Put(reply, 8, startFrag);
             Put(reply, 12, count);
             return reply;
+        }
+
+        /// <summary>
+        /// Appends the frags of a FrameInfo data packet (its frag count at <paramref name="at"/>, the
+        /// frags 8 bytes later) to a state's output tables; returns how many it carried.
+        /// </summary>
+        private static int ReadFrags(byte[] packet, int at, List<int[]> tables, List<int> rampMs)
+        {
+            int count = BitConverter.ToInt32(packet, at);
+            for (int k = 0; k < count; k++)
+            {
+                int frag = at + 8 + k * FragLength;
+                int[] table = new int[Outputs * 3];
+                for (int i = 0; i < table.Length && frag + FragLength <= packet.Length; i++)
+                    table[i] = BitConverter.ToInt32(packet, frag + 4 * i);
+                tables.Add(table);
+                rampMs.Add(frag + FragLength <= packet.Length ? BitConverter.ToInt32(packet, frag + FragLength - 4) : 0);
+            }
+            return count;
         }
 
         private int NextFrameAfter(int frame)
@@ -225,8 +316,11 @@ namespace DeviceStandIn
             loading = false;
             playing = true;
             playStart = DateTime.Now;
-            records.Enqueue(Record(0, 0, 0, ReasonAnyChange));
-            reported = 1;
+            current = currentStart = nextSample = 0;
+            operated = false;
+            keyAt = -1;
+            starts.Add(0);
+            records.Enqueue(Record(0, 0, 0, ReasonAnyChange, 0));
             return -1;
         }
 
@@ -234,16 +328,19 @@ namespace DeviceStandIn
         {
             while (states.Count <= frame)
                 states.Add(new State());
-            return states[Math.Max(frame, 0)];
+            return states[frame];
         }
 
         private void ClearTest()
         {
             states.Clear();
             records.Clear();
+            starts.Clear();
             frameCount = 0;
             loading = playing = testEndPending = false;
         }
+
+        private int Elapsed() => (int)(DateTime.Now - playStart).TotalMilliseconds;
 
         /// <summary>
         /// Stop ends a test being loaded or played: the state on the outputs gets a record with the
@@ -255,14 +352,12 @@ namespace DeviceStandIn
                 return;
             if (playing)
             {
-                AddFinishedStates();
+                int now = Elapsed();
+                Advance(now);
                 if (playing)
                 {
-                    int begin = 0;
-                    for (int i = 0; i < reported - 1; i++)
-                        begin += states[i].TimeOutMs;
-                    int elapsed = (int)(DateTime.Now - playStart).TotalMilliseconds;
-                    records.Enqueue(Record(reported - 1, elapsed - begin, elapsed, ReasonStopTest));
+                    records.Enqueue(Record(current, now - currentStart, now, ReasonStopTest, operated ? 0xFF : 0));
+                    playEnd = now;
                 }
             }
             loading = playing = false;
@@ -270,56 +365,226 @@ namespace DeviceStandIn
         }
 
         /// <summary>
-        /// Queues the records of the states whose time-out has passed: a state's first record marks
-        /// its start (frame time 0, total time at the start), as the program measures a state from
-        /// its first record to the next state's; the last state's end gets a record of its own.
-        /// Times in the records are in 100 µs (the program divides them by 10000 to get seconds).
+        /// Plays the states up to <paramref name="now"/> (ms from the play start) and queues their
+        /// records: the test object's operation (all binary inputs set), and each state's end, which
+        /// is the next state's first record (frame time 0, total time at its start, inputs at rest),
+        /// as the program measures a state from its first record to the next state's; the last
+        /// state's end gets a record of its own. Times in the records are in 100 µs (the program
+        /// divides them by 10000 to get seconds).
         /// </summary>
-        private void AddFinishedStates()
+        private void Advance(int now)
         {
-            int elapsed = (int)(DateTime.Now - playStart).TotalMilliseconds;
-            int end = 0;
-            for (int i = 0; i < states.Count; i++)
+            while (playing)
             {
-                end += states[i].TimeOutMs;
-                if (end > elapsed)
-                    break;
-                if (i + 1 < reported)
-                    continue;
-                if (i + 1 < states.Count)
+                State s = states[current];
+                int trip = TripMs < 0 ? -1 : s.CommandMs + TripMs;
+                int end = EndOf(s, trip);
+                if (trip >= 0 && !operated && currentStart + trip <= Math.Min(now, end))
                 {
-                    records.Enqueue(Record(i + 1, 0, end, ReasonAnyChange));
-                    reported = i + 2;
+                    records.Enqueue(Record(current, trip, currentStart + trip, ReasonAnyChange, 0xFF));
+                    operated = true;
+                }
+                if (end > now)
+                    return;
+                if (current + 1 < states.Count)
+                {
+                    current++;
+                    currentStart = end;
+                    starts.Add(end);
+                    operated = false;
+                    keyAt = -1;
+                    records.Enqueue(Record(current, 0, end, ReasonAnyChange, 0));
                 }
                 else
                 {
-                    records.Enqueue(Record(i, states[i].TimeOutMs, end, ReasonEndOfAllRepetition));
+                    records.Enqueue(Record(current, end - currentStart, end, ReasonEndOfAllRepetition, operated ? 0xFF : 0));
                     playing = false;
                     testEndPending = true;
+                    playEnd = end;
                 }
             }
         }
 
-        private static byte[] Record(int frame, int frameTimeMs, int totalTimeMs, byte reason)
+        /// <summary>
+        /// When the running state ends (ms from the play start; int.MaxValue: not yet known): on its
+        /// time-out (a time-out sent as 1e16 s, "none", overflows to a negative number), on the space
+        /// key when its termination type (006 Trigger.StateTerminationTypes) has it, or when its
+        /// binary-input trigger holds, plus the trigger's minimum time and delay.
+        /// </summary>
+        private int EndOf(State s, int trip)
+        {
+            int end = s.TimeOutMs >= 0 ? currentStart + s.TimeOutMs : int.MaxValue;
+            if (keyAt >= currentStart && (s.Termination == 1 || s.Termination == 3 || s.Termination == 5 || s.Termination == 6))
+                end = Math.Min(end, keyAt);
+            if (s.Termination == 2 || s.Termination == 4 || s.Termination == 5 || s.Termination == 6)
+            {
+                int holds = TriggerHolds(s, false) ? 0 : trip >= 0 && TriggerHolds(s, true) ? trip : -1;
+                if (holds >= 0)
+                    end = Math.Min(end, currentStart + holds + s.MinTimeMs + s.DelayMs);
+            }
+            return end;
+        }
+
+        /// <summary>
+        /// The trigger logic of a state over binary inputs 1-8 (006 Trigger.TriggerConditions: 0, 1,
+        /// 0->1, 1->0, either, X = not used) at its start (all at rest) or when the test object
+        /// operates (all set at once). And holds when every used condition does (so with none it
+        /// holds at once), Or when one does, as the program assesses a trigger
+        /// (Utilities.CalcMeasurementAssessementTime); other logics never end a state.
+        /// </summary>
+        private static bool TriggerHolds(State s, bool operating)
+        {
+            bool and = s.Logic == 0, result = and;
+            if (!and && s.Logic != 1)
+                return false;
+            foreach (byte condition in s.Conditions)
+            {
+                if (condition > 4)
+                    continue;
+                bool holds = operating ? condition == 1 || condition == 2 || condition == 4 : condition == 0;
+                result = and ? result && holds : result || holds;
+            }
+            return result;
+        }
+
+        private static byte[] Record(int frame, int frameTimeMs, int totalTimeMs, byte reason, int inputs)
         {
             byte[] record = new byte[ResultLength];
             Array.Copy(BitConverter.GetBytes((short)frame), 0, record, 4, 2);
             Put(record, 8, frameTimeMs * 10);
             Put(record, 12, totalTimeMs * 10);
+            record[16] = (byte)inputs;
             record[22] = reason;
             return record;
         }
 
+        /// <summary>
+        /// Samples what the test set measures up to <paramref name="untilMs"/>: each output asked for
+        /// (signals 0-11) and binary input (signals 18-27) every 3 × NumberOf100u × 100 µs, as the
+        /// program's curves expect (MasterController.CalculatePointByTimeAnySignal). Outputs read
+        /// with the measuring lag and gain of hardware version 1 that the program takes off again;
+        /// binary inputs read volts in the units the program scales them by (inputs 1-8 mV, 9 µV,
+        /// 10 10 µV), 1 V on an operated input.
+        /// </summary>
+        private void Measure(int untilMs)
+        {
+            if (!showActual)
+                return;
+            if (headerPending)
+            {
+                actual.Add(1);
+                actual.AddRange(new int[ActualHeader - 1]);
+                headerPending = false;
+            }
+            for (; nextSample * 3 * numberOf100u <= untilMs * 10; nextSample++)
+            {
+                double t = nextSample * 3 * numberOf100u / 10000.0;
+                for (int c = 0; c < Outputs; c++)
+                {
+                    if (!showOutput[c])
+                        continue;
+                    double lag = c < 6 ? 0.001576 : 0.00159, gain = c < 6 ? 0.9982709839673058 : 0.999000999000999;
+                    actual.Add(c << 26 | nextSample * 3);
+                    actual.Add((int)Math.Round(Output(c, t - lag) * 1000 / gain));
+                }
+                for (int b = 0; b < BinaryInputs; b++)
+                {
+                    if (!showInput[b])
+                        continue;
+                    double volts = ContactOhm >= 0 && (b == 0 || b == 9) ? ContactOhm * Enumerable.Range(6, 6).Sum(c => Math.Max(0, Output(c, t))) : InputSet(t) ? 1 : 0;
+                    actual.Add((18 + b) << 26 | nextSample * 3);
+                    actual.Add((int)Math.Round(volts * (b < 8 ? 1000 : b == 8 ? 1e6 : 1e5)));
+                }
+            }
+        }
+
+        /// <summary>Whether the test object had operated at <paramref name="t"/> (s from the play start).</summary>
+        private bool InputSet(double t)
+        {
+            int i = StateIndexAt(t);
+            return i >= 0 && TripMs >= 0 && t * 1000 >= starts[i] + states[i].CommandMs + TripMs;
+        }
+
+        private int StateIndexAt(double t)
+        {
+            int i = starts.Count - 1;
+            while (i >= 0 && starts[i] > t * 1000)
+                i--;
+            return t < 0 || (!playing && t * 1000 >= playEnd) ? -1 : i;
+        }
+
+        /// <summary>
+        /// What output <paramref name="c"/> drives at <paramref name="t"/> (s from the play start),
+        /// from the state's tables as the program models its outputs (MasterController
+        /// NonTransientSignalCalcPPL, CalculateWave): a normal state sums its frags, a quick state
+        /// plays its first, a step ramp plays step 1 + n for the second frag's ramp time and the reset
+        /// (frag 0) for the first's, a continuous ramp goes from frag 0 to frag 1 over its time-out
+        /// (plus frag 2); transient and tracking states aren't measured.
+        /// </summary>
+        private double Output(int c, double t)
+        {
+            int i = StateIndexAt(t);
+            if (i < 0)
+                return 0;
+            State s = states[i];
+            double ft = t - starts[i] / 1000.0, wave = 0;
+            int count = s.Tables.Count;
+            switch (s.Type)
+            {
+                case 0:
+                case 3:
+                    for (int k = 0; k < count; k++)
+                        wave += Wave(s, s.Tables[k], c, ft, t);
+                    return wave;
+                case 2:
+                    return count > 0 ? Wave(s, s.Tables[0], c, ft, t) : 0;
+                case 1:
+                    if (count < 2)
+                        return 0;
+                    int period = s.RampMs[0] + s.RampMs[1], ms = (int)(ft * 1000);
+                    int n = period > 0 ? ms / period : 0;
+                    return Wave(s, s.Tables[Math.Min(ms - n * period <= s.RampMs[1] ? 1 + n : 0, count - 1)], c, ft, t);
+                case 5:
+                    if (count < 2)
+                        return 0;
+                    double part = s.TimeOutMs > 0 ? Math.Min(1, ft * 1000 / s.TimeOutMs) : 0;
+                    int[] from = s.Tables[0], to = s.Tables[1];
+                    double df = (to[3 * c + 2] - from[3 * c + 2]) / 1000.0;
+                    // The program's phase of a frequency ramp: 180 t² (f1 - f0) / time-out.
+                    wave = Wave(s, from, c, ft, t, part, to, -180 * t * t * df / Math.Max(s.TimeOutMs / 1000.0, 1e-9));
+                    return count > 2 ? wave + Wave(s, s.Tables[2], c, ft, t) : wave;
+                default:
+                    return 0;
+            }
+        }
+
+        /// <summary>
+        /// One output as the program computes it (CalculateWave) from a table's amplitude (rms),
+        /// phase (degrees) and frequency, taken <paramref name="part"/> of the way to
+        /// <paramref name="to"/>'s; frequency 0 is a DC value decaying by the phase per second.
+        /// </summary>
+        private static double Wave(State s, int[] table, int c, double ft, double t, double part = 0, int[] to = null, double phaseAdd = 0)
+        {
+            to = to ?? table;
+            double a = (table[3 * c] + part * (to[3 * c] - table[3 * c])) / 1000.0;
+            double phase = (table[3 * c + 1] + part * (to[3 * c + 1] - table[3 * c + 1])) / 1000.0 + phaseAdd;
+            double f = (table[3 * c + 2] + part * (to[3 * c + 2] - table[3 * c + 2])) / 1000.0;
+            return f == 0 ? a * Math.Exp(-ft * phase) : a * Math.Sqrt(2) * Math.Sin(Math.PI * (2 * f * (s.TimeFromState ? ft : t) + phase / 180));
+        }
+
         private byte[] SyncReply(byte[] request)
         {
-            if (playing)
-                AddFinishedStates();
-            // The program reads the reply to a Sync carrying a frame change only as the change's
-            // acknowledgement: records and test end wait for the next plain Sync.
             bool changeFrame = IsChangeFrame(request);
+            if (playing)
+                Advance(Elapsed());
+            if (playing || testEndPending)
+                Measure(playing ? Elapsed() : playEnd);
+            // The program reads the reply to a Sync carrying a frame change only as the change's
+            // acknowledgement: records, actual values and test end wait for the next plain Sync.
             int count = changeFrame ? 0 : Math.Min(records.Count, 255);
-            bool testEnd = !changeFrame && testEndPending && count == records.Count;
-            byte[] reply = new byte[SyncFixedLength + count * ResultLength];
+            int values = changeFrame ? 0 : Math.Min(actual.Count, (MaxReply - SyncFixedLength - count * ResultLength) / 8 * 2);
+            bool testEnd = !changeFrame && testEndPending && count == records.Count && values == actual.Count;
+            byte[] reply = new byte[SyncFixedLength + count * ResultLength + 4 * values];
             Put(reply, 0, Sync);
             Put(reply, OffErrorMain, ErrorMain);
             Put(reply, OffErrorMain + 4, ErrorP);
@@ -346,23 +611,34 @@ namespace DeviceStandIn
             reply[OffStartHours + 1] = (byte)startTime.Minute;
             reply[OffStartHours + 2] = (byte)startTime.Second;
             EchoChangeFrame(request, reply);
-            Put(reply, OffNumberOfActual, 0);
+            Put(reply, OffNumberOfActual, values);
             for (int i = 0; i < count; i++)
                 Array.Copy(records.Dequeue(), 0, reply, SyncFixedLength + i * ResultLength, ResultLength);
+            for (int i = 0; i < values; i++)
+                Put(reply, SyncFixedLength + count * ResultLength + 4 * i, actual[i]);
+            actual.RemoveRange(0, values);
             if (testEnd)
                 testEndPending = false;
             return reply;
         }
 
         /// <summary>
-        /// A Sync that carries a FrameInfo data packet (quick change of the running frame) is
-        /// acknowledged with the change time and the first 60 values of its frags as received.
+        /// A Sync that carries a FrameInfo data packet (quick change of the running frame) puts its
+        /// frags on the outputs and is acknowledged with the change time and the first 60 values of
+        /// its frags as received.
         /// </summary>
         private void EchoChangeFrame(byte[] request, byte[] reply)
         {
             if (!IsChangeFrame(request))
                 return;
-            int elapsed = playing ? (int)(DateTime.Now - playStart).TotalMilliseconds * 10 : 0;
+            int frame = BitConverter.ToInt32(request, SyncRequestFields + 9);
+            if (playing && frame >= 0 && frame < states.Count)
+            {
+                states[frame].Tables.Clear();
+                states[frame].RampMs.Clear();
+                ReadFrags(request, SyncRequestFields + 5, states[frame].Tables, states[frame].RampMs);
+            }
+            int elapsed = playing ? Elapsed() * 10 : 0;
             Put(reply, OffChangeFrameTime, Math.Max(elapsed, 1));
             int frags = BitConverter.ToInt32(request, SyncRequestFields + 5);
             for (int i = 0; i < 60; i++)

@@ -3,7 +3,8 @@
 # port of 127.0.0.1, then the app on the Android host (AppHost.exe) pointed at it. Builds both first when
 # a source is newer than the host. The phone's data for the app (its files, settings, sdcard) stays in
 # stubs/Host/bin/phone between runs; --fresh starts with a new phone.
-# Usage: stubs/Host/start.sh [--fresh] [AppHost options, e.g. --sdk 28]
+# Usage: stubs/Host/start.sh [--fresh] [--trip-ms T] [--contact-ohm R] [AppHost options, e.g. --sdk 28]
+# (--trip-ms and --contact-ohm go to the stand-in: the test object it simulates).
 set -e
 here=$(cd "$(dirname "$0")" && pwd)
 root=$(cd "$here/../.." && pwd)
@@ -19,12 +20,17 @@ if [ "$1" = "--fresh" ]; then
     rm -rf "$phone"
     shift
 fi
+device_options=
+while [ "$1" = "--trip-ms" ] || [ "$1" = "--contact-ohm" ]; do
+    device_options="$device_options $1 $2"
+    shift 2
+done
 mkdir -p "$phone/files"
 # The phone has no sound card: the device link's connect sound goes to ALSA's null device.
 echo 'pcm.!default { type null }' >"$phone/files/.asoundrc"
 
 log=$phone/device.log
-mono "$bin/DeviceStandIn.exe" 0 >"$log" 2>&1 &
+mono "$bin/DeviceStandIn.exe" 0 $device_options >"$log" 2>&1 &
 device=$!
 trap 'kill $device 2>/dev/null' EXIT
 trap 'exit 130' INT TERM

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Android.StandIn;
 using Android.Widget;
 using LorroVan.AMProSequencer;
@@ -12,17 +13,16 @@ namespace PelsaTro.Tests
 {
     /// <summary>
     /// The Sequencer test screen (start page: Sequencer test) over the app's sequencer controller, on a
-    /// phone of its own and, where a test runs, on the test-set stand-in (no relay is wired to it, so
-    /// every state ends on its own time-out).
+    /// phone of its own and, where a test runs, on the test-set stand-in.
     /// </summary>
     [Collection("App screens")]
     public class SequencerScreenTests : IDisposable
     {
         private TestSetSession session;
 
-        private AMProSequencerController Open(bool onTestSet)
+        private AMProSequencerController Open(bool onTestSet, string deviceOptions = "")
         {
-            session = new TestSetSession(onTestSet);
+            session = new TestSetSession(onTestSet, deviceOptions: deviceOptions);
             // The screen waits 3 s for the hardware settings before it builds its pages.
             TestSetSession.Open("btnSequencerTest", "spStateType");
             return session.Controller;
@@ -42,22 +42,29 @@ namespace PelsaTro.Tests
             Assert.Equal(FrameType.Transient, controller.TestNear.FrameList[controller.CurrentFrameIndex].Type);
         }
 
-        // Each state is measured from its first result record to the next state's: the first state ends
-        // after its 1 s, the second after the 0.5 s set in the table; Clear empties the results.
+        // Each state is measured from its first result record to the next state's. The relay the test set
+        // simulates operates 40 ms into each state; the first state ends after its 1 s, the second, whose
+        // only trigger is the space key (no time-out), when the key is sent; Clear empties the results.
         [Fact]
-        public void TwoStatesRunOnTheTestSetAndEachEndsOnItsOwnTimeOut()
+        public void TwoStatesRunOnTheTestSetAndEachEndsOnItsTrigger()
         {
-            AMProSequencerController controller = Open(true);
+            AMProSequencerController controller = Open(true, "--trip-ms 40");
             Assert.True(Host.Tap(Host.FindView("imgInsertState")));
             MainLoop.RunPending();
-            TestSetSession.Type("edtTimeOut", "0.5");
+            Assert.True(Host.Tap(Host.FindView("imgSpaceKeyTrigger")));
+            Assert.True(Host.Tap(Host.FindView("imgTimeOutTrigger")));
 
             TestSetSession.Tap("btnPlay");
+            var results = controller.TestNear.ResultDataList;
+            AppScreens.RunUntil(() => results.Count(r => r.FrameNumber == 1) == 2);
+            MainLoop.RunFor(1500);
+            Assert.True(Host.Tap(Host.FindView("btnSpaceKey")));
             var result = (TextView)Host.FindView("tvBinInput1");
-            AppScreens.RunUntil(() => Host.FindView("btnClear").Enabled && result.Text.EndsWith("e:500.0 ms"));
+            AppScreens.RunUntil(() => Host.FindView("btnClear").Enabled && result.Text.Contains("e:"));
 
-            Assert.Equal("@0.000 s:0\ne:1.000 s", controller.TestNear.FrameList[0].TripTimeValue[0]);
-            Assert.Equal("@0.000 s:0\ne:500.0 ms", controller.TestNear.FrameList[1].TripTimeValue[0]);
+            Assert.Equal("#0.000 s:0\n40.00 ms:1\ne:1.000 s", controller.TestNear.FrameList[0].TripTimeValue[0]);
+            Assert.StartsWith("#0.000 s:0\n40.00 ms:1\ne:", controller.TestNear.FrameList[1].TripTimeValue[0]);
+            Assert.InRange(results.Last().FrameTime / 10000.0, 1.5, 10);
             Assert.Equal(controller.TestNear.FrameList[1].TripTimeValue[0], result.Text);
 
             TestSetSession.Tap("btnClear");

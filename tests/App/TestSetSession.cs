@@ -23,7 +23,8 @@ namespace PelsaTro.Tests
         private DeviceProcess device;
 
         /// <param name="testType">The test type of the controller made when not on the test set.</param>
-        public TestSetSession(bool onTestSet, SequencerTestTypes testType = SequencerTestTypes.Normal)
+        /// <param name="deviceOptions">The stand-in's options (its simulated test object).</param>
+        public TestSetSession(bool onTestSet, SequencerTestTypes testType = SequencerTestTypes.Normal, string deviceOptions = "")
         {
             string phone = Path.Combine(AppScreens.Folder.Root, "phone-" + Guid.NewGuid().ToString("N"));
             Host.DataDirectory = Path.Combine(phone, "data");
@@ -33,7 +34,7 @@ namespace PelsaTro.Tests
             Controller = AppScreens.Start(testType);
             if (!onTestSet)
                 return;
-            device = new DeviceProcess();
+            device = new DeviceProcess(deviceOptions);
             // The app's own controller: its timer thread hands the test set's replies on.
             SplashActivity.OwnerController = Controller = new AMProSequencerController(SequencerTestTypes.Normal);
             Controller.Server.AMTData.LanData.DeviceIP = "127.0.0.1";

@@ -266,6 +266,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
             else if ((IsTimeOut == false) && (IsHand == false) && (IsBinaryTrigger))
                 OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
+
+            // The state the device gets follows its triggers, as after the state's fields are saved.
+            SplashActivity.OwnerController.OnTriggerFromStateInputChange();
         }
 
 
