@@ -575,10 +575,11 @@ namespace DeviceStandIn
         private byte[] SyncReply(byte[] request)
         {
             bool changeFrame = IsChangeFrame(request);
+            int elapsed = Elapsed();
             if (playing)
-                Advance(Elapsed());
+                Advance(elapsed);
             if (playing || testEndPending)
-                Measure(playing ? Elapsed() : playEnd);
+                Measure(playing ? elapsed : playEnd);
             // The program reads the reply to a Sync carrying a frame change only as the change's
             // acknowledgement: records, actual values and test end wait for the next plain Sync.
             int count = changeFrame ? 0 : Math.Min(records.Count, 255);
