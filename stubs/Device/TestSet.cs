@@ -460,8 +460,8 @@ namespace DeviceStandIn
 
         /// <summary>
         /// Samples what the test set measures up to <paramref name="untilMs"/>: each output asked for
-        /// (signals 0-11) and binary input (signals 18-27) every 3 × NumberOf100u × 100 µs, as the
-        /// program's curves expect (MasterController.CalculatePointByTimeAnySignal). Outputs read
+        /// (signals 0-11) every 3 × NumberOf100u × 100 µs and binary input (signals 18-27) every
+        /// NumberOf100u × 100 µs, as the program's curves expect (MasterController.CalculatePointByTimeAnySignal). Outputs read
         /// with the measuring lag and gain of hardware version 1 that the program takes off again;
         /// binary inputs read volts in the units the program scales them by (inputs 1-8 mV, 9 µV,
         /// 10 10 µV), 1 V on an operated input.
@@ -491,9 +491,13 @@ namespace DeviceStandIn
                 {
                     if (!showInput[b])
                         continue;
-                    double volts = ContactOhm >= 0 && (b == 0 || b == 9) ? ContactOhm * Enumerable.Range(6, 6).Sum(c => Math.Max(0, Output(c, t))) : InputSet(t) ? 1 : 0;
-                    actual.Add((18 + b) << 26 | nextSample * 3);
-                    actual.Add((int)Math.Round(volts * (b < 8 ? 1000 : b == 8 ? 1e6 : 1e5)));
+                    for (int step = nextSample * 3; step < nextSample * 3 + 3; step++)
+                    {
+                        double tb = step * numberOf100u / 10000.0;
+                        double volts = ContactOhm >= 0 && (b == 0 || b == 9) ? ContactOhm * Enumerable.Range(6, 6).Sum(c => Math.Max(0, Output(c, tb))) : InputSet(tb) ? 1 : 0;
+                        actual.Add((18 + b) << 26 | step);
+                        actual.Add((int)Math.Round(volts * (b < 8 ? 1000 : b == 8 ? 1e6 : 1e5)));
+                    }
                 }
             }
         }
