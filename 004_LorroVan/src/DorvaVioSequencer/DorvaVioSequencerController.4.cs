@@ -223,10 +223,10 @@ namespace LorroVan.AMProSequencer
             NewFrame.TriggerSetting.Conditions[2] = TriggerConditions._X;
             NewFrame.TriggerSetting.Conditions[3] = TriggerConditions._X;
             NewFrame.TriggerSetting.Conditions[4] = TriggerConditions._X;
-            // The 10 VDC measurement mode selects the BIN10 command. Any other mode selects BIN1.
+            // The separate voltmeter (Bin10) mode selects the BIN10 command. Any other mode selects BIN1.
             if (TestTemplate.CBtest.TestObject.EasyMode)
             {
-               if (TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == CBResistanceVMM.Voltage10VDC)
+               if (TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == CBResistanceVMM.SeparateVoltmeter)
                 {
                     this.HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CB_CONTACT_RES_BIN10#";
                 }

@@ -2141,7 +2141,7 @@ namespace QuareLia.DataManager
                 this.Pol = ContactResistancePols.L1;
                 // Default applies to a fresh test; LoadXml overrides it only when the element is
                 // present.
-                this.VoltageMeasurmentMode = CBResistanceVMM.Bin10_200mV;
+                this.VoltageMeasurmentMode = CBResistanceVMM.SeparateVoltmeter;
                 this.Itest = 50;
                 this.StateTime = 0.3;
                 this.AtCollaborationState = true;

@@ -384,16 +384,16 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 				rbCB_contactRes_l3.Checked = true;
 			}
 
-			if (SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == CBResistanceVMM.Bin10_200mV)
+			if (SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == CBResistanceVMM.SeparateVoltmeter)
 			{
 				rbCB_contactRes_bin10.Checked = true;
 			}
-			else if (SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == CBResistanceVMM.Bin1_4V)
+			else if (SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == CBResistanceVMM.OneSingalEndedCBVoltmeter)
 			{
 				rbCB_contactRes_bin11.Checked = true;
 			}
 
-			else if (SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == CBResistanceVMM.Bin1_30V)
+			else if (SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == CBResistanceVMM.Differentialy_Input_CBVoltmeter)
 			{
 				rbCB_contactRes_bin12.Checked = true;
 			}
@@ -1104,7 +1104,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 			bool isChecked = rb.Checked;
 			if (isChecked)
 			{
-				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode = CBResistanceVMM.Bin1_4V;
+				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode = CBResistanceVMM.OneSingalEndedCBVoltmeter;
 				rbCB_contactRes_bin12.Checked = false;
 				rbCB_contactRes_bin10.Checked = false;
 				Change_pic_ContactRes();
@@ -1117,7 +1117,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 			bool isChecked = rb.Checked;
 			if (isChecked)
 			{
-				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode = CBResistanceVMM.Bin1_30V;
+				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode = CBResistanceVMM.Differentialy_Input_CBVoltmeter;
 				rbCB_contactRes_bin11.Checked = false;
 				rbCB_contactRes_bin10.Checked = false;
 				Change_pic_ContactRes();
@@ -1129,7 +1129,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 			bool isChecked = rb.Checked;
 			if (isChecked)
 			{
-				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode = CBResistanceVMM.Bin10_200mV;
+				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode = CBResistanceVMM.SeparateVoltmeter;
 				rbCB_contactRes_bin11.Checked = false;
 				rbCB_contactRes_bin12.Checked = false;
 				Change_pic_ContactRes();
