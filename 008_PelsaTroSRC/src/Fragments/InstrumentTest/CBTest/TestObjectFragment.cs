@@ -217,6 +217,9 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                 var editText = GetEntries(id);
                 editText.FocusChange += CBTestPageEntries_Focused;
             }
+            // The text fields are checked and saved the same way when they lose focus.
+            foreach (EditText textField in new[] { edtSerialNumber, edtType, edtStation, edtFeeder, edtPhase, edtManufacturer, edtTestedBy, edtApprovedBy })
+                textField.FocusChange += CBTestPageEntries_Focused;
             rbAc.CheckedChange += AC_Checked;
             rbDc.CheckedChange += DC_Checked;
             chEasyMode.CheckedChange += ChEasyMode_CheckedChange;
@@ -768,7 +771,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
 
 
-            if (entry == edtSerialNumber || entry == edtType || entry == edtStation || entry == edtFeeder || entry == edtPhase || entry == edtManufacturer)
+            if (entry == edtSerialNumber || entry == edtType || entry == edtStation || entry == edtFeeder || entry == edtPhase || entry == edtManufacturer || entry == edtTestedBy || entry == edtApprovedBy)
             {
                 // Text fields only revert when they hold nothing but whitespace. An empty text
                 // field is kept as empty.
@@ -1160,9 +1163,8 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         }
 
         /// <summary>
-        /// Maps indices 0 to 16 to the numeric fields that get focus handling. Text fields are not
-        /// in this list, so losing focus does not save them, and they reach the template only when
-        /// a numeric field or a spinner triggers a save.
+        /// Maps indices 0 to 16 to the numeric fields that get focus handling; the text fields get
+        /// theirs in InitApp.
         /// </summary>
         private EditText GetEntries(int i)
         {

@@ -312,8 +312,8 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
 
         /// <summary>
         /// Wires focus and IME handlers for the 21 numeric entries listed in GetEntries, so the
-        /// loop bound must match that switch. Free-text fields and edtTp, edtT1 and edtT2 get no
-        /// focus handler here.
+        /// loop bound must match that switch; the free-text fields get the focus handler too. edtTp,
+        /// edtT1 and edtT2 get none here.
         /// </summary>
         private void InitApp()
         {
@@ -322,6 +322,8 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
                 GetEntries(i).FocusChange += Entries_Focused;
                 GetEntries(i).EditorAction += EditText_EditorAction;
             }
+            foreach (EditText textField in new[] { edtCompany, edtCountry, edtStation, edtFeeder, edtPhase, edtIec, edtManufacturer, edtType, edtCtSerialNumber, edtCoreNumber, edtTap, edtAdditionalData, edtTestedBy, edtApprovedBy })
+                textField.FocusChange += Entries_Focused;
             chEasyMode.CheckedChange += ChEasyMode_CheckedChange;
 
             btnAddToReport.Click += (sender, args) =>
@@ -888,7 +890,9 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
                 entry == edtCtSerialNumber ||
                 entry == edtCoreNumber ||
                 entry == edtTap ||
-                entry == edtAdditionalData)
+                entry == edtAdditionalData ||
+                entry == edtTestedBy ||
+                entry == edtApprovedBy)
             {
                 if (!string.IsNullOrEmpty(entry.Text))
                     if (entry.Text.Trim().Length == 0)
