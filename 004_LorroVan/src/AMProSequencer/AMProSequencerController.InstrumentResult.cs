@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using QuareLia;
+using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using static QuareLia.DataManager.CTTest;
 using static QuareLia.DataManager.CVTTest;
@@ -16,15 +17,25 @@ namespace LorroVan.AMProSequencer
         /// Works out the result of the instrument test that has just run (or was loaded with its
         /// results) and grades it: CB timing from the contact changes, CT ratio/polarity,
         /// excitation and ratio table, CVT ratio/polarity and transformer turns ratio of the
-        /// selected row, transformer magnetic balance.
+        /// selected row, transformer magnetic balance, CB contact resistance and minimum voltage.
         /// </summary>
         public void CalculateTestResultOfInstrument()
         {
             switch (TestTemplate.TemplateType)
             {
                 case TestTemplateTypes.CBTest:
-                    if (TestTemplate.CBtest.CBTestType == CBTestTypes.TimeTest)
-                        CalculateCBTimingResult();
+                    switch (TestTemplate.CBtest.CBTestType)
+                    {
+                        case CBTestTypes.TimeTest:
+                            CalculateCBTimingResult();
+                            break;
+                        case CBTestTypes.ContactResistance:
+                            CalculateCBContactResistanceResult();
+                            break;
+                        case CBTestTypes.MinVoltageCB:
+                            CalculateCBMinimumVoltageResult();
+                            break;
+                    }
                     break;
                 case TestTemplateTypes.CTTest:
                     switch (TestTemplate.CTtest.CTTestType)
@@ -210,6 +221,66 @@ namespace LorroVan.AMProSequencer
                 case 3: timing.Var11 = a; timing.Var12 = b; timing.Var13 = c; timing.Var14 = sync; break;
                 case 4: timing.Var15 = a; timing.Var16 = b; timing.Var17 = c; timing.Var18 = sync; break;
                 case 5: timing.Var19 = a; timing.Var20 = b; timing.Var21 = c; timing.Var22 = sync; break;
+            }
+        }
+        #endregion
+
+        #region CB contact resistance and minimum voltage
+        /// <summary>
+        /// Contact resistance of the phase tested (Pol): the voltage drop on the input chosen by
+        /// InsertCBTest and the test current, as measured 10 ms before the current state ends
+        /// (the winding resistance reads them the same way), and their ratio, graded by the test
+        /// object's limits.
+        /// </summary>
+        private void CalculateCBContactResistanceResult()
+        {
+            CBTest.CB_ContactResistance resistance = TestTemplate.CBtest.ContactResistance;
+            List<TestResultData> results = CalculateCurrentRepetionNumberResultList();
+            if (results.Count == 0)
+                return;
+            double end = results.Last().TotalTime / MathConst.Pow_10_4;
+            if (TotalTimeActual != -1)
+                end = Math.Min(end, TotalTimeActual);
+            using (_BaseFrag frag = new _BaseFrag(XRioData, HardwareData, GlobalSetting, false))
+            {
+                CalculateValueOfAllParametersOfFragByTime(frag, end - 0.01, BothRMSINS.INS, false, 0, false, false, "None", false);
+                resistance.CR_VDC = (resistance.VoltageMeasurmentMode == CBResistanceVMM.SeparateVoltmeter ? frag.Bin10 : frag.Bin1).Magnitude;
+                resistance.CR_IDC = frag.Temp_Ia1_Amplitude_Actual.Value;
+            }
+            resistance.Rmeas = resistance.CR_VDC / resistance.CR_IDC;
+
+            DataRow row = resistance.dt_CB_ContactResistance.Rows[(int)resistance.Pol];
+            var data = (CBTest.CB_ContactResistance_Result)row[colCBContactResistance.colObject.ToString()];
+            data.VDC.Value = resistance.CR_VDC;
+            data.IDC.Value = resistance.CR_IDC;
+            data.Rmeas.Value = resistance.Rmeas;
+            row[colCBContactResistance.colAssessment.ToString()] = data.Assessment = resistance.ContactResistance.GetDescription();
+        }
+
+        /// <summary>
+        /// Minimum voltage: the voltage of the pulse-ramp step (StartValue + n × DeltaValue, at
+        /// most EndValue; each step lasts DeltaT and then ResetTime) during which a main contact
+        /// first changed, or the nominal voltage of a normal state, and the current the voltage
+        /// output drove into the coil at that moment. Both are 0 when no contact changed.
+        /// </summary>
+        private void CalculateCBMinimumVoltageResult()
+        {
+            CBTest.CB_MinimumVoltage minimum = TestTemplate.CBtest.MinimumVoltage;
+            minimum.VoltageAct = minimum.CoilCurrent = 0;
+            // InsertMinVoltageCB adds the minimum-voltage state last, after the checks.
+            List<TestResultData> state = CalculateCurrentRepetionNumberResultList().FindAll(r => r.FrameNumber == TestNear.FrameList.Count - 1);
+            TestResultData change = state.Find(r => CBTimingContactInputs.Any(i => r.TripValues[i] != state[0].TripValues[i]));
+            if (change == null)
+                return;
+            double elapsed = (change.TotalTime - state[0].TotalTime) / MathConst.Pow_10_4;
+            int step = (int)(elapsed / (minimum.DeltaT + minimum.ResetTime));
+            minimum.VoltageAct = minimum.StateType == CB_MinVoltage_StateType.PulseRamp
+                ? Math.Min(minimum.StartValue + step * minimum.DeltaValue, minimum.EndValue)
+                : minimum.StateType_Vnom;
+            using (_BaseFrag frag = new _BaseFrag(XRioData, HardwareData, GlobalSetting, false))
+            {
+                CalculateValueOfAllParametersOfFragByTime(frag, change.TotalTime / MathConst.Pow_10_4, BothRMSINS.INS, false, 0, false, false, "None", false);
+                minimum.CoilCurrent = frag.Temp_Va1_Amplitude_Current.Value;
             }
         }
         #endregion

@@ -56,7 +56,7 @@ namespace LorroVan.AMProSequencer
             // A ramp steps Va1 from StartValue by DeltaValue every DeltaT until EndValue. For
             // example, start 20, delta 5, end 60 gives at most 9 levels: 20, 25 and so on up to
             // 60. The frame is meant to end as soon as the triggers fire.
-            if ((TestTemplate.CBtest.MinimumVoltage.StateType==CB_MinVoltage_StateType.Ramp))
+            if ((TestTemplate.CBtest.MinimumVoltage.StateType==CB_MinVoltage_StateType.PulseRamp))
             {
                 _Frame NewFrame = new _Frame("N" + 1, XRioData, this.HardwareData, GlobalSetting);
                 TestNear.AddFrame(NewFrame);
