@@ -105,16 +105,18 @@ namespace PelsaTro.Tests
             AMProSequencerController controller = OpenCBTest(false);
             var serial = (EditText)Host.FindView("edtSerialNumber");
             var openingMax = (EditText)Host.FindView("edtOpeningTimeTmax");
-            // A value field commits the whole test object when the keyboard closes.
-            void Enter(string serialNumber, string openingTimeMax)
+            var testedBy = (EditText)Host.FindView("edtTestedBy");
+            // A field commits the whole test object when the keyboard closes; "Tested by" is typed last.
+            void Enter(string serialNumber, string openingTimeMax, string tester)
             {
                 Assert.True(Host.TypeText(serial, serialNumber));
                 Assert.True(Host.TypeText(openingMax, openingTimeMax));
+                Assert.True(Host.TypeText(testedBy, tester));
                 MainLoop.RunPending();
-                Assert.True(Host.PressImeAction(openingMax, ImeAction.Done));
+                Assert.True(Host.PressImeAction(testedBy, ImeAction.Done));
                 MainLoop.RunPending();
             }
-            Enter("SN42", "45");
+            Enter("SN42", "45", "A. Tester");
             Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "saveAs")));
             MainLoop.RunPending();
             Assert.True(Host.TypeText((EditText)Host.FindView("edtPopSaveFileName"), "breaker"));
@@ -122,9 +124,9 @@ namespace PelsaTro.Tests
             string file = Path.Combine(Host.ExternalStorageDirectory, "Elvotec Files", "breaker" + Constants.CBFileExtention);
             Assert.True(File.Exists(file));
 
-            Enter("other", "30");
+            Enter("other", "30", "B. Other");
             TestSetSession.LoadFile("openReport", file, () => serial.Text == "SN42");
-            Assert.Equal(new[] { "SN42", "45" }, new[] { serial.Text, openingMax.Text });
+            Assert.Equal(new[] { "SN42", "45", "A. Tester" }, new[] { serial.Text, openingMax.Text, testedBy.Text });
             Assert.Equal(0.045, controller.TestTemplate.CBtest.TestObject.CB_O_Tmax, 9);
         }
 
