@@ -144,7 +144,7 @@ signalResult, phaseReferenceSignal);
             {
                 if (HardwareData.BinaryInputConfig.ContactDataList[i].ShowActualBinary)
                 {
-                    signalResult = CalculatePointByTimeAnySignal(QuareLia.SignalViewCalculateType.Binaries, -1, i,
+                    signalResult = CalculatePointByTimeAnySignal(QuareLia.SignalViewCalculateType.Digital, -1, i,
            cursor, true, exactTime, 0, -1, false, withoutOffset, false, isAllSignalInTransient);
 
                     #region BinaryCalculation
@@ -344,7 +344,7 @@ signalResult, phaseReferenceSignal);
                     (i >= QuareLia.DataManager.Constants.NumberOFSignalsBeforActualInMainLineItem && HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[i - (QuareLia.DataManager.Constants.AnalogVoltageOutputCount + QuareLia.DataManager.Constants.AnalogCurrentOutputCount)].ShowActual) ||
                     (i >= QuareLia.DataManager.Constants.AnalogVoltageOutputCount && i < QuareLia.DataManager.Constants.AnalogVoltageOutputCount + QuareLia.DataManager.Constants.AnalogCurrentOutputCount && HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[i - QuareLia.DataManager.Constants.AnalogVoltageOutputCount].ShowActual))
                 {
-                    signalResult = CalculatePointByTimeAnySignal(QuareLia.SignalViewCalculateType.ActualAnalog, i, -1,
+                    signalResult = CalculatePointByTimeAnySignal(QuareLia.SignalViewCalculateType.Analog, i, -1,
                         cursor, true, exactTime, 0, -1, false, withoutOffset, false, isAllSignalInTransient);
 
                     // The sign is reset to 1 on every pass, so a negative sign never carries over

@@ -1341,6 +1341,9 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
 			if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.ContactResistance)
 			{
+				// As the time test does: the results of the run are worked out before they are shown.
+				if (SplashActivity.OwnerController.TestNear.ResultDataList.Count > 0)
+					SplashActivity.OwnerController.CalculateTestResultOfInstrument();
 				edtCB_contactRes_vDc_unit.Text = (ConvertNumberToUnit(SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.CR_VDC) + "V");
 				edtCB_contactRes_vDc.Text = ((SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.CR_VDC) * DetectUnit(edtCB_contactRes_vDc_unit.Text)).ToString("F3");
 

@@ -1974,6 +1974,9 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         {
             if (SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType == CBTestTypes.MinVoltageCB)
             {
+                // As the time test does: the results of the run are worked out before they are shown.
+                if (SplashActivity.OwnerController.TestNear.ResultDataList.Count > 0)
+                    SplashActivity.OwnerController.CalculateTestResultOfInstrument();
                 if (edtMinVoltageActResultUnit.Text != ConvertNumberToUnit(SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.VoltageAct) + "V")
                 {
                     edtMinVoltageActResultUnit.Text = ConvertNumberToUnit(SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.VoltageAct) + "V";
