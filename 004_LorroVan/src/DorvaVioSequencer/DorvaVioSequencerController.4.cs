@@ -70,10 +70,10 @@ namespace LorroVan.AMProSequencer
                 {
                     if (TestTemplate.CBtest.MinimumVoltage.BinType == InprogressBinaryType.Dry)
                     {
-                        // Open and Close_Before_Trip start with the breaker closed, so the command
+                        // Open 1 and Open 2 start with the breaker closed, so the command
                         // sent is the CLOSE variant. Every other status sends OPEN. The same
                         // grouping chooses falling edges below.
-                        if ((TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Open) || (TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Close_Before_Trip))
+                        if ((TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Open1) || (TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Open2))
                         {
                             this.HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CB_MINVOLTAGE_CLOSE_DRY#";
                         }
@@ -84,7 +84,7 @@ namespace LorroVan.AMProSequencer
                     }
                     else
                     {
-                        if ((TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Open) || (TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Close_Before_Trip))
+                        if ((TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Open1) || (TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Open2))
                         {
                             this.HardwareData.ExtraSettingConfig.SerialConfigHardware.Command = "CB_MINVOLTAGE_CLOSE_WET#";
                         }
@@ -121,17 +121,17 @@ namespace LorroVan.AMProSequencer
                 // logic, and the branches below may replace it.
                 NewFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
                 NewFrame.TriggerSetting.Logic = TriggerLogics.And;
-                if (TestTemplate.CBtest.MinimumVoltage.CBTrigger == CB_MinVoltage_Trigger.Contact_Trigger)
+                if (TestTemplate.CBtest.MinimumVoltage.CBTrigger == CB_MinVoltage_Trigger.Conntact)
                 {
 
                     // Only binary inputs 0, 2 and 4 are set. Each status branch sets its own
                     // slots, so any slot it leaves alone keeps the value InitialFrame gave it.
-                    if ((TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Open) || (TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Close_Before_Trip))
+                    if ((TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Open1) || (TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Open2))
                     {
                         NewFrame.TriggerSetting.Conditions[0] = TriggerConditions._10;
                         NewFrame.TriggerSetting.Conditions[2] = TriggerConditions._10;
                         NewFrame.TriggerSetting.Conditions[4] = TriggerConditions._10;
-                        if (TestTemplate.CBtest.MinimumVoltage.CBTriggerLogic == CB_MinVoltage_Triggerlogic.AND)
+                        if (TestTemplate.CBtest.MinimumVoltage.CBTriggerLogic == CB_MinVoltage_Triggerlogic.ThreePole)
                         {
                             NewFrame.TriggerSetting.Logic = TriggerLogics.And;
                         }
@@ -141,9 +141,9 @@ namespace LorroVan.AMProSequencer
                         }
 
                     }
-                    else if ((TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Close) || (TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Open_Before_Reclose))
+                    else if ((TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Close1) || (TestTemplate.CBtest.MinimumVoltage.Status == CB_MinVoltage_Status.Close2))
                     {
-                        if (TestTemplate.CBtest.MinimumVoltage.CBTriggerLogic == CB_MinVoltage_Triggerlogic.AND)
+                        if (TestTemplate.CBtest.MinimumVoltage.CBTriggerLogic == CB_MinVoltage_Triggerlogic.ThreePole)
                         {
                             NewFrame.TriggerSetting.Conditions[0] = TriggerConditions._01;
                             NewFrame.TriggerSetting.Conditions[2] = TriggerConditions._01;
