@@ -25,9 +25,9 @@ namespace PelsaTro.Tests
         private TestSetSession session;
 
         /// <summary>The CB test screen over the app's controller, on the test set if asked.</summary>
-        private AMProSequencerController OpenCBTest(bool onTestSet)
+        private AMProSequencerController OpenCBTest(bool onTestSet, string deviceOptions = "")
         {
-            session = new TestSetSession(onTestSet, SequencerTestTypes.CB);
+            session = new TestSetSession(onTestSet, SequencerTestTypes.CB, deviceOptions);
             Host.Launch(typeof(CBTestActivity));
             // The screen builds its tabs after 3 s.
             AppScreens.RunUntil(() => Host.FindView("btnAddToReport")?.IsShown ?? false);
@@ -80,23 +80,31 @@ namespace PelsaTro.Tests
         }
 
         // Each Init test builds the frames of its test anew: the contact-resistance test and then the
-        // minimum-voltage test (other frame counts) run on the test set and show their results.
+        // minimum-voltage test (other frame counts) run on a test set wired to a breaker whose contacts
+        // have 40 µΩ and which operates 700 ms into a state; the results are worked out from the run.
         [Fact]
         public void TheContactResistanceAndThenTheMinimumVoltageTestRunOnTheTestSet()
         {
-            AMProSequencerController controller = OpenCBTest(true);
+            AMProSequencerController controller = OpenCBTest(true, "--contact-ohm 40e-6 --trip-ms 700");
             TestSetSession.Tab("Contact Resistance");
             Run("btnCB_contactRes_InitTest");
+            // 50 A through 40 µΩ drop 2 mV; the test object's limits are 10 to 70 µΩ.
             AppScreens.RunUntil(() => ((TextView)Host.FindView("txtCB_contactRes_l1Assessment")).Text != "");
-            Assert.Equal("Not Tested", ((TextView)Host.FindView("txtCB_contactRes_l1Assessment")).Text);
+            Assert.Equal(new[] { "2.000", "mV", "Passed" }, new[] { "edtCB_contactRes_vDc", "edtCB_contactRes_vDc_unit", "txtCB_contactRes_l1Assessment" }.Select(id => ((TextView)Host.FindView(id)).Text));
+            Assert.Equal(50, controller.TestTemplate.CBtest.ContactResistance.CR_IDC, 2);
+            Assert.Equal(40e-6, controller.TestTemplate.CBtest.ContactResistance.Rmeas, 7);
 
             Assert.True(Host.Tap(Host.FindView("btnClear")));
             TestSetSession.Tab("Min Voltage");
+            // Pulses from 20 V up in 5 V steps of 100 ms, 100 ms apart: the breaker operates in the
+            // fourth, at 35 V.
+            foreach (var field in new[] { ("edtFrom", "20"), ("edtTo", "80"), ("edtDeltaValue", "5"), ("edtDeltaTime", "100"), ("edtResetTime", "0.1") })
+                TestSetSession.Type(field.Item1, field.Item2);
             Run("btnInitTest");
 
             Assert.Equal(controller.TestNear.FrameList.Count, controller.FinalTestInfo.FrameInfoList.Count);
-            AppScreens.RunUntil(() => ((EditText)Host.FindView("edtMinVoltageActResult")).Text == "0.000");
-            Assert.Equal("0.000", ((EditText)Host.FindView("edtMinVoltageActResult")).Text);
+            AppScreens.RunUntil(() => ((EditText)Host.FindView("edtMinVoltageActResult")).Text == "35.000");
+            Assert.Equal("35.000", ((EditText)Host.FindView("edtMinVoltageActResult")).Text);
         }
 
         [Fact]
