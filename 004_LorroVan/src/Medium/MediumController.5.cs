@@ -103,7 +103,7 @@ namespace LorroVan.Medium
                     }
                     else if (!base.IsSelectedShotTest && !base.IsSelectedCheckTest && !base.IsSelectedSearchTest && !base.IsSelectedPDTest && !base.IsSelectedStabilityTest)
                     {
-                        for (int i = 0; i < base.FaultTypeCount; i++)
+                        for (int i = 0; i < FaultTypeCount; i++)
                         {
                             for (int j = 0; j < this.DtblFunction[i].Rows.Count; j++)
                             {
@@ -269,7 +269,7 @@ namespace LorroVan.Medium
             }
             else
             {
-                for (int i = 0; i < base.FaultTypeCount; i++)
+                for (int i = 0; i < FaultTypeCount; i++)
                 {
                     for (int j = 0; j < this.DtblFunction[i].Rows.Count; j++)
                     {
@@ -465,7 +465,7 @@ namespace LorroVan.Medium
                 int shotNotTest = 0, checkNotTest = 0, searchNotTest = 0, PDNotTest = 0, stabilityNotTest = 0;
 
                 //Shot Summery
-                for (int i = 0; i < base.FaultTypeCount; i++)
+                for (int i = 0; i < FaultTypeCount; i++)
                 {
                     for (int j = 0; j < this.DtblShot[i].Rows.Count; j++)
                     {
@@ -485,9 +485,11 @@ namespace LorroVan.Medium
                 }
 
                 //PD Summery
-                if (base.Type == ControllerRoomTypes.PickUP_DropOut)
+                // The rooms are told apart by the tables they keep: pickup/dropoff rows, or
+                // check and search lines.
+                if (DtblPD != null)
                 {
-                    for (int i = 0; i < base.FaultTypeCount; i++)
+                    for (int i = 0; i < FaultTypeCount; i++)
                     {
                         for (int j = 0; j < this.DtblPD[i].Rows.Count; j++)
                         {
@@ -503,10 +505,10 @@ namespace LorroVan.Medium
                         }
                     }
                 }
-                else if (base.Type != ControllerRoomTypes.Directional)
+                else if (DtblCheck != null)
                 {
                     //Check Summery
-                    for (int i = 0; i < base.FaultTypeCount; i++)
+                    for (int i = 0; i < FaultTypeCount; i++)
                     {
                         for (int j = 0; j < this.DtblCheck[i].Rows.Count; j++)
                         {
@@ -523,7 +525,7 @@ namespace LorroVan.Medium
                     }
 
                     //Search Summery
-                    for (int i = 0; i < base.FaultTypeCount; i++)
+                    for (int i = 0; i < FaultTypeCount; i++)
                     {
                         for (int j = 0; j < this.DtblSearch[i].Rows.Count; j++)
                         {
@@ -541,7 +543,7 @@ namespace LorroVan.Medium
                     if (base.Type == ControllerRoomTypes.Stability)
                     {
                         //Stability Summery
-                        for (int i = 0; i < base.FaultTypeCount; i++)
+                        for (int i = 0; i < FaultTypeCount; i++)
                         {
                             for (int j = 0; j < this.DtblStability[i].Rows.Count; j++)
                             {
@@ -559,14 +561,14 @@ namespace LorroVan.Medium
                     }
                 }
                 RA_inputData = new List<List<string>>();
-                RA_inputData.Add(new List<string> { "Type", "Total Shots" + ((Type != ControllerRoomTypes.PickUP_DropOut && Type != ControllerRoomTypes.Directional) ? "/Lines" : string.Empty), "Passed Shots" + ((Type != ControllerRoomTypes.PickUP_DropOut && Type != ControllerRoomTypes.Directional) ? "/Lines" : string.Empty), "Failed Shots" + ((Type != ControllerRoomTypes.PickUP_DropOut && Type != ControllerRoomTypes.Directional) ? "/Lines" : string.Empty), "Not Tested Shots" + ((Type != ControllerRoomTypes.PickUP_DropOut && Type != ControllerRoomTypes.Directional) ? "/Lines" : string.Empty) });
+                RA_inputData.Add(new List<string> { "Type", "Total Shots" + ((DtblCheck != null) ? "/Lines" : string.Empty), "Passed Shots" + ((DtblCheck != null) ? "/Lines" : string.Empty), "Failed Shots" + ((DtblCheck != null) ? "/Lines" : string.Empty), "Not Tested Shots" + ((DtblCheck != null) ? "/Lines" : string.Empty) });
 
 
                 // Passed is derived as total minus failed minus not-tested. For example, 10 shots
                 // with 2 failed and 3 not tested show 5 passed.
                 RA_inputData.Add(new List<string> { "Shot", shotCount.ToString(), (shotCount - shotFailed - shotNotTest).ToString(), shotFailed.ToString(), shotNotTest.ToString() });
 
-                if (Type != ControllerRoomTypes.PickUP_DropOut && Type != ControllerRoomTypes.Directional)
+                if (DtblCheck != null)
                 {
                     RA_inputData.Add(new List<string> { "Check", checkCount.ToString(), (checkCount - checkFailed - checkNotTest).ToString(), checkFailed.ToString(), checkNotTest.ToString() });
                     RA_inputData.Add(new List<string> { "Search", searchCount.ToString(), (searchCount - searchFailed - searchNotTest).ToString(), searchFailed.ToString(), searchNotTest.ToString() });
