@@ -602,6 +602,9 @@ namespace LorroVan.Master
             if (TestPackages != null && CurrentPackageNumberForPackage < TestPackages.Count && TestPackages[CurrentPackageNumberForPackage].TestSets != null && CurrentSetNumberForPackage < TestPackages[CurrentPackageNumberForPackage].TestSets.Count && TestPackages[CurrentPackageNumberForPackage].TestSets[CurrentSetNumberForPackage].TestInfoList != null && CurrentTestInfoNumberForPackage < TestPackages[CurrentPackageNumberForPackage].TestSets[CurrentSetNumberForPackage].TestInfoList.Count && TestPackages[CurrentPackageNumberForPackage].TestSets[CurrentSetNumberForPackage].TestInfoList[CurrentTestInfoNumberForPackage].FrameInfoList != null && TestPackages[CurrentPackageNumberForPackage].TestSets[CurrentSetNumberForPackage].TestInfoList[CurrentTestInfoNumberForPackage].FrameInfoList.Count > 0)
             {
                 FrameInfo frameInfo = TestPackages[CurrentPackageNumberForPackage].TestSets[CurrentSetNumberForPackage].TestInfoList[CurrentTestInfoNumberForPackage].FrameInfoList[0];
+                // Each package starts from its first frame: the previous one left the device's end
+                // marker (-1) here.
+                CurrentFrameNumberForPackage = 0;
                 // Only sub-fragment (0, 0) is sent together with the number of fragments. The rest
                 // is presumably requested later.
                 FillSendList(new AMProSendPacket(AMProDataImplementor.GetTestDataCommand(frameInfo.SubFragList(0, 0), frameInfo.FragInfoList.Count, 0, CurrentFrameNumberForPackage, CalibrationSignalForCalibration, CalibrationTypeForCalibration, CalibrationVoltageCurrentAndAnalogInputIndex)));
