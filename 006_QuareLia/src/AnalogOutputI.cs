@@ -6,7 +6,7 @@ namespace QuareLia
     /// Software current channel a hardware output is routed to. Not_Used is 0 and channel i is
     /// value i, the order of the fragment's current columns and of the hardware configuration
     /// screen's channel spinners. Unknown and Null are other callers' names for 0, the names at
-    /// the end for channels 1-3. AnalogOutputChannel.Active compares ToString() with "Not_Used",
+    /// the end for channels 1-6. AnalogOutputChannel.Active compares ToString() with "Not_Used",
     /// so 0 must print as Not_Used: Mono names a value by a binary search over the values sorted
     /// with equal ones in declaration order, which with 47 to 62 members lands on the third of
     /// three zeros; hence Not_Used is declared third. Recheck when members are added or removed
@@ -34,15 +34,6 @@ namespace QuareLia
         IL3_1,
         Disable,
         F,
-        IA,
-        IB,
-        IC,
-        IHard1,
-        IHard2,
-        IHard3,
-        IHard4,
-        IHard5,
-        IHard6,
         ILa_L1_mag,
         ILa_L2_mag,
         ILa_L3_mag,
@@ -52,20 +43,11 @@ namespace QuareLia
         ILx_1,
         ILx_2,
         ILx_3,
-        IaTestLineOne,
-        IbTestLineOne,
-        IcTestLineOne,
         NoOut,
         None,
         PreFault,
         RESERVED,
         Voltage,
-        _1I1,
-        _2I1,
-        _3I1,
-        _4I2,
-        _5I2,
-        _6I2,
         _Ia,
 
         [EnumDescription("I L1")]
@@ -89,6 +71,42 @@ namespace QuareLia
         [EnumDescription("I L3")]
         I3 = IL3,
         [EnumDescription("I L3")]
-        Measured_V = IL3
+        Measured_V = IL3,
+        [EnumDescription("I L1")]
+        IA = IL1,
+        [EnumDescription("I L2")]
+        IB = IL2,
+        [EnumDescription("I L3")]
+        IC = IL3,
+        [EnumDescription("I L1")]
+        IHard1 = IL1,
+        [EnumDescription("I L2")]
+        IHard2 = IL2,
+        [EnumDescription("I L3")]
+        IHard3 = IL3,
+        [EnumDescription("I L1(1)")]
+        IHard4 = IL1_1,
+        [EnumDescription("I L2(1)")]
+        IHard5 = IL2_1,
+        [EnumDescription("I L3(1)")]
+        IHard6 = IL3_1,
+        [EnumDescription("I L1")]
+        IaTestLineOne = IL1,
+        [EnumDescription("I L2")]
+        IbTestLineOne = IL2,
+        [EnumDescription("I L3")]
+        IcTestLineOne = IL3,
+        [EnumDescription("I L1")]
+        _1I1 = IL1,
+        [EnumDescription("I L2")]
+        _2I1 = IL2,
+        [EnumDescription("I L3")]
+        _3I1 = IL3,
+        [EnumDescription("I L1(1)")]
+        _4I2 = IL1_1,
+        [EnumDescription("I L2(1)")]
+        _5I2 = IL2_1,
+        [EnumDescription("I L3(1)")]
+        _6I2 = IL3_1
     }
 }

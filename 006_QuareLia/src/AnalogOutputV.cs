@@ -35,14 +35,10 @@ namespace QuareLia
         Current,
         Disable,
         F,
-        GM,
-        GN,
         NoOut,
         None,
         PreFault,
         RESERVED,
-        RN,
-        VHard1,
         VLa_L1E_mag,
         VLb_L2E_mag,
         VLc_L3E_mag,
@@ -86,6 +82,14 @@ namespace QuareLia
         [EnumDescription("V L3-E")]
         VL3 = VL3E,
         [EnumDescription("V L3-E")]
-        Signal_I = VL3E
+        Signal_I = VL3E,
+        [EnumDescription("V L1-E")]
+        GN = VL1E,
+        [EnumDescription("V L2-E")]
+        GM = VL2E,
+        [EnumDescription("V L3-E")]
+        RN = VL3E,
+        [EnumDescription("V L1-E")]
+        VHard1 = VL1E
     }
 }
