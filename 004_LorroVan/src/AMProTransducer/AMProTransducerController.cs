@@ -1248,9 +1248,9 @@ namespace LorroVan.AMProTransducer
             #region //Calculation
             TransducerTestPointElement ttpe = (tpe as TransducerTestPointElement);
             UpdateTest(test, ttpe);
-            // A shot is either Error or Passed here. With an error, the output limits and nominal
+            // A shot is either Error or Not_Tested here. With an error, the output limits and nominal
             // value become NaN and the times are not calculated.
-            ttpe.State = test.HaveError || ttpe.TestInfo.HaveError ? TestState.Error : TestState.Passed;
+            ttpe.State = test.HaveError || ttpe.TestInfo.HaveError ? TestState.Error : TestState.Not_Tested;
             if (ttpe.State == TestState.Error)
             {
                 ttpe.OutputMinDouble = double.NaN;
@@ -1285,7 +1285,7 @@ namespace LorroVan.AMProTransducer
             DataRow dRow = DtblShot[faultType].NewRow();
             // The colUserComment and colObject cells refer to the same objects that the element
             // holds; the other cells store its values.
-            dRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (newTpe.State == TestState.Passed ? Properties.Resources.notTested : Properties.Resources.outOfRange);
+            dRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (newTpe.State == TestState.Not_Tested ? Properties.Resources.notTested : Properties.Resources.outOfRange);
             dRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = newTpe.StateContent;
             dRow[ShotTableColumnNames.colInputValue.ToString()] = newTpe.InputValue;
             dRow[ShotTableColumnNames.colInputValueSign.ToString()] = newTpe.PWR_FACTOR_Sign;
@@ -1354,7 +1354,7 @@ namespace LorroVan.AMProTransducer
             CalcShotPointValues(test, newTpe);
 
             DataRow dRow = DtblShot[faultType].NewRow();
-            dRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (newTpe.State == TestState.Passed ? Properties.Resources.notTested : Properties.Resources.outOfRange);
+            dRow[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (newTpe.State == TestState.Not_Tested ? Properties.Resources.notTested : Properties.Resources.outOfRange);
             dRow[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = newTpe.StateContent;
             dRow[ShotTableColumnNames.colInputValue.ToString()] = newTpe.InputValue;
             dRow[ShotTableColumnNames.colInputValueSign.ToString()] = newTpe.PWR_FACTOR_Sign;
@@ -1820,18 +1820,18 @@ namespace LorroVan.AMProTransducer
 
                                             DataRow dr = DtblShot[FaultType].NewRow();
                                             // The marker and icon follow the saved state: gray
-                                            // circle for Passed, green plus for Tested, red cross
+                                            // circle for Not_Tested, green plus for Passed, red cross
                                             // for any fail, and magenta circle for Error.
                                             switch (tpe.State)
                                             {
-                                                case TestState.Passed:
+                                                case TestState.Not_Tested:
                                                     dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.notTested;
                                                     tpe.LineItem.Symbol.Type = SymbolType.Circle;
                                                     tpe.LineItem.Color = Color.Gray;
                                                     tpe.LineItem.Symbol.Border.Width = 2;
                                                     tpe.LineItem.Symbol.Size = 10;
                                                     break;
-                                                case TestState.Tested:
+                                                case TestState.Passed:
                                                     dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.passed;
                                                     tpe.LineItem.Symbol.Type = SymbolType.Plus;
                                                     tpe.LineItem.Color = Color.Green;

@@ -328,7 +328,7 @@ namespace LorroVan.AMProDifferential.Normal
 
             // A failure from either the test or its test info marks the shot failed; its times are
             // set to NaN so no expected window is shown or judged.
-            tpe.State = test.HaveError || tpe.TestInfo.HaveError ? TestState.Out_Of_Range : TestState.Tested;
+            tpe.State = test.HaveError || tpe.TestInfo.HaveError ? TestState.Out_Of_Range : TestState.Not_Tested;
             if (tpe.State == TestState.Out_Of_Range)
             {
                 tpe.OutputMinDouble = Double.NaN;
@@ -375,7 +375,7 @@ namespace LorroVan.AMProDifferential.Normal
             CalcShotPointValues(test, tpeDifferential);
 
             DataRow dr = DtblShot[faultType].NewRow();
-            dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (tpeDifferential.State == TestState.Tested) ? Resources.notTested : Resources.outOfRange;  //State
+            dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (tpeDifferential.State == TestState.Not_Tested) ? Resources.notTested : Resources.outOfRange;  //State
             dr[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = tpeDifferential.StateContent;  //State Content
             dr[ShotTableColumnNames.colIdiff.ToString()] = tpeDifferential.Idiff;
             dr[ShotTableColumnNames.colIbias.ToString()] = tpeDifferential.Ibias;
@@ -401,7 +401,7 @@ namespace LorroVan.AMProDifferential.Normal
             CalcShotPointValues(test, tpeDifferential);
 
             DataRow dr = DtblShot[faultType].NewRow();
-            dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (tpeDifferential.State == TestState.Tested) ? Resources.notTested : Resources.outOfRange;  //State
+            dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = (tpeDifferential.State == TestState.Not_Tested) ? Resources.notTested : Resources.outOfRange;  //State
             dr[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = tpeDifferential.StateContent;  //State Content
             dr[ShotTableColumnNames.colIdiff.ToString()] = tpeDifferential.Idiff;
             dr[ShotTableColumnNames.colIbias.ToString()] = tpeDifferential.Ibias;
