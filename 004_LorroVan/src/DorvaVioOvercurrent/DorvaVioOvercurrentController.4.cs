@@ -78,6 +78,9 @@ namespace LorroVan.AMProOvercurrent
                                     {
                                         table.Rows.Clear();
                                     }
+                                    // The times below are read from the loaded characteristic,
+                                    // so its active elements are taken first.
+                                    RioData.Overcurrent.UpdateActiveElements();
 
                                     // Three levels of nesting: a table group, then a fault-type
                                     // group, then a wrapper per test point whose first child holds
