@@ -967,7 +967,7 @@ namespace LorroVan.AMProTransducer
 
             //First Frag
             _BaseFrag FaultFirstFrag = new _BaseFrag(XRioData, HardwareData, GlobalSetting, true);
-            FaultFirstFrag.AnalogeOutputMode = AnalogOutputModes.Gradual;
+            FaultFirstFrag.AnalogeOutputMode = AnalogOutputModes.Transducer;
             Fault.AddFrag(FaultFirstFrag);
 
             //TriggerSetting for Fault frame

@@ -45,7 +45,7 @@ namespace LorroVan.AMProDistance
 
             switch ((AnalogOutputModes)diffCompMain.AnalogeOutputMode)
             {
-                case AnalogOutputModes.ITest:
+                case AnalogOutputModes.Z_Iconstant:
                     // When the LL setting mirrors LE, the LE test current is used for every loop;
                     // otherwise the phase-to-phase and three-phase loops take ITestLL.
                     if (LL_Same_as_LE)
@@ -64,10 +64,10 @@ namespace LorroVan.AMProDistance
                         }
                     }
                     break;
-                case AnalogOutputModes.VTest:
+                case AnalogOutputModes.Z_Vconstant:
                     diffCompMain.VTest.Value = VTest.Value;
                     break;
-                case AnalogOutputModes.ZSource:
+                case AnalogOutputModes.Z_Zs:
                     break;
             }
 
@@ -159,6 +159,14 @@ namespace LorroVan.AMProDistance
             faultValuesMain.Ib3_Frequency.Value = 0;
 
 
+            // The phase of a DC channel is its decay rate (0 to 100 1/s); the voltages carry no
+            // offset.
+            faultValuesMain.Va1_Phase.Value = 0;
+            faultValuesMain.Va2_Phase.Value = 0;
+            faultValuesMain.Va3_Phase.Value = 0;
+            faultValuesMain.Vb1_Phase.Value = 0;
+            faultValuesMain.Vb2_Phase.Value = 0;
+            faultValuesMain.Vb3_Phase.Value = 0;
             faultValuesMain.Ia1_Phase.Value = 0;
             faultValuesMain.Ia2_Phase.Value = 0;
             faultValuesMain.Ia3_Phase.Value = 0;
@@ -183,7 +191,7 @@ namespace LorroVan.AMProDistance
                     // In this dynamic fragment the phase slot holds the decay rate 1/tau (in 1/s),
                     // not an angle. Example: tau = 0.02 s gives 50.
                     faultValuesMain.Ia1_Phase.Value = IsActiveDCOffsett ? 1 / tauDC : 0;
-                    if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.ZSource)
+                    if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.Z_Zs)
                     {
                         // In ZSource mode the faulted phase voltage's own angle is removed so that
                         // fic is measured from that voltage's zero crossing, and the pre-fault
@@ -204,7 +212,7 @@ namespace LorroVan.AMProDistance
                 case FaultTypesx.L2E:
                     faultValuesMain.Ia2_Amplitude.Value = IsActiveDCOffsett ? diffCompMain.Ia2_Amplitude.Value * Math.Sin(faultAngleRadian - ficR) : 0;
                     faultValuesMain.Ia2_Phase.Value = IsActiveDCOffsett ? 1 / tauDC : 0;
-                    if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.ZSource)
+                    if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.Z_Zs)
                     {
                         fic -= diffCompMain.Va2_Phase.Value;
                         preFaultAngle = 120;
@@ -217,7 +225,7 @@ namespace LorroVan.AMProDistance
                 case FaultTypesx.L3E:
                     faultValuesMain.Ia3_Amplitude.Value = IsActiveDCOffsett ? diffCompMain.Ia3_Amplitude.Value * Math.Sin(faultAngleRadian - ficR) : 0;
                     faultValuesMain.Ia3_Phase.Value = IsActiveDCOffsett ? 1 / tauDC : 0;
-                    if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.ZSource)
+                    if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.Z_Zs)
                     {
                         fic -= diffCompMain.Va3_Phase.Value;
                         preFaultAngle = -120;
@@ -228,7 +236,7 @@ namespace LorroVan.AMProDistance
                     }
                     break;
                 case FaultTypesx.L1L2:
-                    if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.ZSource)
+                    if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.Z_Zs)
                     {
                         // Angle of the phase-to-phase voltage Vb - Va is computed twice, once for
                         // each sign of the difference, i.e. two angles 180 deg apart. The one with
@@ -256,7 +264,7 @@ namespace LorroVan.AMProDistance
                     }
                     break;
                 case FaultTypesx.L2L3:
-                    if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.ZSource)
+                    if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.Z_Zs)
                     {
                         double angleBC1 = Math.Atan2(diffCompMain.Va3_Amplitude.Value * Math.Sin(Math.PI / 180 * diffCompMain.Va3_Phase.Value) - diffCompMain.Va2_Amplitude.Value * Math.Sin(Math.PI / 180 * diffCompMain.Va2_Phase.Value),
                                                             -(diffCompMain.Va3_Amplitude.Value * Math.Cos(Math.PI / 180 * diffCompMain.Va3_Phase.Value) - diffCompMain.Va2_Amplitude.Value * Math.Cos(Math.PI / 180 * diffCompMain.Va2_Phase.Value)));
@@ -279,7 +287,7 @@ namespace LorroVan.AMProDistance
                     }
                     break;
                 case FaultTypesx.L3L1:
-                    if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.ZSource)
+                    if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.Z_Zs)
                     {
                         double angleCA1 = Math.Atan2(diffCompMain.Va1_Amplitude.Value * Math.Sin(Math.PI / 180 * diffCompMain.Va1_Phase.Value) - diffCompMain.Va3_Amplitude.Value * Math.Sin(Math.PI / 180 * diffCompMain.Va3_Phase.Value),
                                                             -(diffCompMain.Va1_Amplitude.Value * Math.Cos(Math.PI / 180 * diffCompMain.Va1_Phase.Value) - diffCompMain.Va3_Amplitude.Value * Math.Cos(Math.PI / 180 * diffCompMain.Va3_Phase.Value)));
@@ -302,7 +310,7 @@ namespace LorroVan.AMProDistance
                     }
                     break;
                 case FaultTypesx.L1L2L3:
-                    if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.ZSource)
+                    if (diffCompMain.AnalogeOutputMode == AnalogOutputModes.Z_Zs)
                     {
                         fic -= diffCompMain.Va1_Phase.Value;
                         preFaultAngle = 0;

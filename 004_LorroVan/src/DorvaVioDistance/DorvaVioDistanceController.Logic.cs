@@ -800,7 +800,7 @@ namespace LorroVan.AMProDistance
             switch (TestModel.AnalogeOutputMode)
             {
                 // In current mode the description is lower-cased and the row shows ITest.
-                case AnalogOutputModes.Current:
+                case AnalogOutputModes.Z_Iconstant:
                     {
                         RA_inputData.Add(new List<string>()
                     {
@@ -812,7 +812,7 @@ namespace LorroVan.AMProDistance
                         break;
                     }
                 // In voltage mode the description is used as it is and the row shows VTest.
-                case AnalogOutputModes.Voltage:
+                case AnalogOutputModes.Z_Vconstant:
                     {
                         RA_inputData.Add(new List<string>()
                     {

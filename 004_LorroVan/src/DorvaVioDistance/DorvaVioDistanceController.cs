@@ -533,7 +533,7 @@ namespace LorroVan.AMProDistance
             baseFrag.ZFault_Phase.Value = 75;
             // The fault voltage limit follows the nominal voltage given in the XRIO data.
             baseFrag.VLimitFrag.LinkToXrio("XRIO/RIO/DEVICE/NOMINALVALUES/VNOM/Value", 1.0, 0.0);
-            baseFrag.AnalogeOutputMode = AnalogOutputModes.AutoRange;
+            baseFrag.AnalogeOutputMode = AnalogOutputModes.Z_Iconstant;
             // This call applies the settings above to the first fragment of the fault state.
             baseFrag.UpdateValue();
 

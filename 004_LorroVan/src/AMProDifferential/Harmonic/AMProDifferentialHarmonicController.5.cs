@@ -125,11 +125,11 @@ namespace LorroVan.AMProDifferential.Harmonic
             else
                 frag_Fault_BasicMain.Idiff.Value = bPoint.Position.Y * CoeficientForThirdPhaseFactor.Value;
 
-            // The fault fragment must be in Default output mode with the harmonic flag set. It is
+            // The fault fragment must be in Differential output mode with the harmonic flag set. It is
             // only reassigned when different, which avoids needless change work.
-            if (frag_Fault_BasicMain.AnalogeOutputMode != AnalogOutputModes.Default || !frag_Fault_BasicMain.IsHarmonic)
+            if (frag_Fault_BasicMain.AnalogeOutputMode != AnalogOutputModes.Differential || !frag_Fault_BasicMain.IsHarmonic)
             {
-                frag_Fault_BasicMain.AnalogeOutputMode = AnalogOutputModes.Default;
+                frag_Fault_BasicMain.AnalogeOutputMode = AnalogOutputModes.Differential;
                 frag_Fault_BasicMain.IsHarmonic = true;
             }
             frag_Fault_BasicMain.UpdateValue();

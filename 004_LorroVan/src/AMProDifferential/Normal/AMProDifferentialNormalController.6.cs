@@ -39,11 +39,11 @@ namespace LorroVan.AMProDifferential.Normal
 			frame_Fault.Idiff.Value = bPoint.Position.Y;
 			frame_Fault.IBias.Value = bPoint.Position.X;
 			frame_Fault.FaultType = bPoint.FaultType;
-			// The fault frame is switched back to the Cs0150AN output mode with harmonics off
+			// The fault frame is switched back to the Differential output mode with harmonics off
 			// whenever either setting differs, so the currents derived next always use that mode.
-			if (frame_Fault.AnalogeOutputMode != AnalogOutputModes.Cs0150AN || frame_Fault.IsHarmonic)
+			if (frame_Fault.AnalogeOutputMode != AnalogOutputModes.Differential || frame_Fault.IsHarmonic)
 			{
-				frame_Fault.AnalogeOutputMode = AnalogOutputModes.Cs0150AN;
+				frame_Fault.AnalogeOutputMode = AnalogOutputModes.Differential;
 				frame_Fault.IsHarmonic = false;
 			}
 			frame_Fault.UpdateValue();
