@@ -156,12 +156,39 @@ namespace LorroVan.DorvaVioSynchronizer
 
         #region GenerateHTML
 
+        /// <summary>
+        /// Builds the report as HTML from the sections its report form names: the abstract's date
+        /// and time, location, test module, comment and tester.
+        /// </summary>
         public override string GenerateHTML()
         {
-            string str =
-
-                "";
-            return str;
+            RA_counter1 = 0; RA_counter2 = 0; RA_counter3 = 0; RA_counter4 = 0;
+            RA_inputData = new List<List<string>>();
+            Counter_ListOfRA_dataHTML = 0;
+            ListOfRA_dataHTML_String = "";
+            ReportDocumentSettings document = ReportForm.ReportDocumentSettings;
+            if (ReportForm._checked)
+            {
+                Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"DorvaVio Synchronizer: " + FileName, LevelIncludeNumber.H1, document.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Abstract: ", LevelIncludeNumber.H1, document.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                if (ReportForm.Abstract.Date_and_Time)
+                {
+                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Date and Time", LevelIncludeNumber.H2, document.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    ___ReportForm_Abstract_Date_and_Time(true, false, true, true, true, true, true, true);
+                }
+                if (ReportForm.Abstract.Location)
+                    ___ReportForm_Abstract_Location(document.ReportIncludeNumber);
+                if (ReportForm.Abstract.Test_Module)
+                {
+                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test Module", LevelIncludeNumber.H2, document.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    ___ReportForm_Abstract_Test_Module(document.ShowBorder);
+                }
+                if (ReportForm.Abstract.Comment)
+                    ___ReportForm_Abstract_Comment(document.UserComment, document.ReportIncludeNumber, document.ShowBorder);
+                if (ReportForm.Abstract.Tested_By)
+                    ___ReportForm_Abstract_Tested_By(document.TesterMan, document.TestApprovedBy, document.TesterCompany, document.ShowTesterMan, document.ShowTestApprovedBy, document.ShowTesterCompany, document.ReportIncludeNumber, document.ShowBorder);
+            }
+            return HtmlData.ToString();
         }
 
         #endregion
