@@ -288,8 +288,7 @@ namespace LorroVan.DorvaVioMeter
                 {
                     Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test Results: ", LevelIncludeNumber.H1, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
-                    // Shot results are the only result type written, and the method called for
-                    // them has an empty body.
+                    // Shot results are the only result type written.
                     if (ReportForm.Test_Results.Shot_Test._checked)
                     {
                         __________ShotTable_SignalView_Impedance();
@@ -319,6 +318,19 @@ namespace LorroVan.DorvaVioMeter
         bool _iTest = true, _vTest = true, _typeTest = true, _userComment = true;
         public void __________ShotTable_SignalView_Impedance()
         {
+            for (int faultType = 0; faultType < FaultTypeCount; faultType++)
+            {
+                if (DtblShot[faultType].Rows.Count == 0)
+                    continue;
+                Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader("Shot Test: " + ((FaultTypesx)faultType).GetDescription(), LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                RA_inputData = new List<List<string>> { new List<string> { "Row", "Test Mode", "Voltage", "Current", "Power Angle", "t nom", "t act", "Result" } };
+                for (int r = 0; r < DtblShot[faultType].Rows.Count; r++)
+                {
+                    MeterTestPointElement shot = DtblShot[faultType].Rows[r][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as MeterTestPointElement;
+                    RA_inputData.Add(new List<string> { (r + 1).ToString(), shot.TestMode.GetDescription(), shot.VoltageLN.ToString(), shot.Current.ToString(), shot.PowerAngle.ToString(), shot.OutputNom.ToString(), shot.OutputAct.ToString(), shot.State.GetDescription() });
+                }
+                Add_Data_To_Array(QuareLia.Utilities.ReportAddTable_RowHeader1(12, 11, false, RA_inputData, new int[] { -20, 80, 80, 80, 80, 80, 80, -80 }));
+            }
         }
 
 
@@ -843,6 +855,11 @@ namespace LorroVan.DorvaVioMeter
 
         public override void CalcTestPointTimes(BaseTestPointElement tpe)
         {
+            // A meter shot is expected to run for its test time, within its tolerance.
+            MeterTestPointElement meterPoint = tpe as MeterTestPointElement;
+            tpe.OutputNomDouble = meterPoint.Time.Value;
+            tpe.OutputMinDouble = meterPoint.Time.Value * (1 - meterPoint.Tolerance.Value / 100d);
+            tpe.OutputMaxDouble = meterPoint.Time.Value * (1 + meterPoint.Tolerance.Value / 100d);
             base.CalcTestPointTimes(tpe);
         }
 
@@ -948,8 +965,15 @@ namespace LorroVan.DorvaVioMeter
             // The fault type must be set and the fragment recomputed before Vnom and the fault
             // currents are read below.
             faultFrag.FaultType = bPoint.FaultType;
+            // The shot's current flows in the three phases at its power angle for its test time.
+            MeterTestPointElement meterPoint = bPoint as MeterTestPointElement;
+            faultFrag.Ia1AmplitudeDoub = faultFrag.Ia2AmplitudeDoub = faultFrag.Ia3AmplitudeDoub = meterPoint.Current.Value;
+            faultFrag.Ia1PhaseDoub = -meterPoint.PowerAngle.Value;
+            faultFrag.Ia2PhaseDoub = -meterPoint.PowerAngle.Value - 120d;
+            faultFrag.Ia3PhaseDoub = -meterPoint.PowerAngle.Value + 120d;
             faultFrag.UpdateValue(null, false, TransducerMeterChangedRefrences.All);
             CalculateMaxFaultTime(test, bPoint);
+            test.FrameList[1].TriggerSetting.TimeOut.Value = meterPoint.Time.Value;
 
             // The voltages form a balanced system at 0°, -120° and +120°, in prefault and fault
             // alike. When voltage is disabled, all amplitudes are 0.
