@@ -6,6 +6,7 @@ using QuareLia;
 using QuareLia.DataManager;
 using QuareLia.Extra;
 using Xunit;
+using ZedGraph;
 
 namespace PelsaTro.Tests
 {
@@ -27,10 +28,18 @@ namespace PelsaTro.Tests
             Func<AMProDifferentialNormalController> create = () => new AMProDifferentialNormalController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
             AMProDifferentialNormalController saved = create();
             saved.ITest.Value = 1.25;
+            saved.MagneticCursor.Position = new PointPair(1, 0.5);
+            saved.AddShotTest(saved.TestNear, saved.MagneticCursor, 0);
 
             AMProDifferentialNormalController loaded = rooming.SaveAndLoad(saved, create);
 
             Assert.Equal(1.25, loaded.ITest.Value);
+            // The new shot is packaged with its bias/differential currents and a trip inside its
+            // expected window passes.
+            BaseTestPointElement shot = RoomingFolder.AssessFirstShot(loaded, 0.03);
+            Assert.Single(loaded.TestPackages);
+            Assert.Equal(0.75, loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].Table[0][6], 3);
+            Assert.Equal(TestState.Passed, shot.State);
         }
 
         // The harmonic room's part of Room.xml is written under one root name and must be
@@ -42,11 +51,17 @@ namespace PelsaTro.Tests
             AMProDifferentialHarmonicController saved = create();
             saved.CoeficientForSinglePhaseFactor.Value = 1.5;
             saved.CoeficientForThirdPhaseFactor.Value = 0.8;
+            saved.MagneticCursor.Position = new PointPair(10, 1);
+            saved.AddShotTest(saved.TestNear, saved.MagneticCursor, 0);
 
             AMProDifferentialHarmonicController loaded = rooming.SaveAndLoad(saved, create);
 
             Assert.Equal(1.5, loaded.CoeficientForSinglePhaseFactor.Value);
             Assert.Equal(0.8, loaded.CoeficientForThirdPhaseFactor.Value);
+            // A single-phase shot's differential current is scaled by its factor in the package.
+            BaseTestPointElement shot = RoomingFolder.AssessFirstShot(loaded, 0.03);
+            Assert.Equal(1.5, loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].Table[0][6], 3);
+            Assert.Equal(TestState.Passed, shot.State);
         }
     }
 }

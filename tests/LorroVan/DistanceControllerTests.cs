@@ -44,6 +44,15 @@ namespace PelsaTro.Tests
             var shot = (DistanceTestPointElement)loaded.DtblShot[0].Rows[0][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
             Assert.Equal(1.5, shot.R.Value, 6);
             Assert.Equal(2.5, shot.X.Value, 6);
+
+            // Its package's fault state carries the impedance (the faulted phase's voltage drops),
+            // and a trip 50 ms into it is measured and assessed: no zone of the test object
+            // expects one.
+            Assert.Same(shot, RoomingFolder.AssessFirstShot(loaded, 0.05));
+            Assert.Single(loaded.TestPackages);
+            Assert.InRange(loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].Table[0][0], 1, 60);
+            Assert.Equal(0.05, shot.OutputActDouble, 6);
+            Assert.Equal(TestState.Failed, shot.State);
         }
     }
 }

@@ -35,10 +35,19 @@ namespace PelsaTro.Tests
             Func<AMProTransducerController> create = () => new AMProTransducerController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
             AMProTransducerController saved = create();
             saved.ITest.Value = 2.5;
+            saved.MagneticCursor.InputValue.Value = 100;
+            saved.UpdateTestByParameter(TransducerMeterChangedRefrences.TestValues);
+            saved.AddShotTest(saved.TestNear, saved.MagneticCursor, 0);
 
             AMProTransducerController loaded = SaveAndLoad(saved, create);
 
             Assert.Equal(2.5, loaded.ITest.Value);
+            // The new shot is packaged with the currents of its input (100 W over three phases);
+            // without measured outputs from the test set it cannot pass.
+            BaseTestPointElement shot = RoomingFolder.AssessFirstShot(loaded, 0.05);
+            Assert.Single(loaded.TestPackages);
+            Assert.Equal(100 / 3d / loaded.TestNear.FrameList[1].FragMain.Vnom, loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].Table[0][6], 6);
+            Assert.Equal(TestState.Failed, shot.State);
         }
 
         [Fact]
@@ -49,12 +58,21 @@ namespace PelsaTro.Tests
             saved.WarmUpTime.Value = 30;
             saved.AmbientTemp.Value = 23;
             saved.AcceptOnePulseInTheNoLoadTest = true;
+            saved.MagneticCursor.Current.Value = 5;
+            saved.MagneticCursor.Time.Value = 2;
+            saved.AddShotTest(saved.TestNear, saved.MagneticCursor, 0);
 
             DorvaVioMeterController loaded = SaveAndLoad(saved, create);
 
             Assert.Equal(30, loaded.WarmUpTime.Value);
             Assert.Equal(23, loaded.AmbientTemp.Value);
             Assert.True(loaded.AcceptOnePulseInTheNoLoadTest);
+            // The shot's current and time make its fault state; it ran its time, so it passes.
+            BaseTestPointElement shot = RoomingFolder.AssessFirstShot(loaded, 2);
+            FrameInfo fault = loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1];
+            Assert.Equal(5, fault.FragInfoList[0].Table[0][6], 6);
+            Assert.Equal(2, fault.TimeOut, 6);
+            Assert.Equal(TestState.Passed, shot.State);
         }
 
         [Fact]
@@ -65,12 +83,22 @@ namespace PelsaTro.Tests
             saved.MaxFaultTimeCheck.Value = 7.5;
             saved.MaxFaultTimeSynchronizer.Value = 12;
             saved.IsExtendedZonesActive = true;
+            saved.MagneticCursor.System2.DF.Value = 0.1;
+            saved.MagneticCursor.System2.DV.Value = 2;
+            saved.AddShotTest(saved.TestNear, saved.MagneticCursor, 0);
 
             DorvaVioSynchronizerController loaded = SaveAndLoad(saved, create);
 
             Assert.Equal(7.5, loaded.MaxFaultTimeCheck.Value);
             Assert.Equal(12, loaded.MaxFaultTimeSynchronizer.Value);
             Assert.True(loaded.IsExtendedZonesActive);
+            // System 2 runs at the shot's voltage difference; any operation passes the shot, and
+            // the report writes the sections its form names.
+            BaseTestPointElement shot = RoomingFolder.AssessFirstShot(loaded, 0.05);
+            double[] system = loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].Table[0];
+            Assert.Equal(system[0] + 2, system[1], 6);
+            Assert.Equal(TestState.Passed, shot.State);
+            Assert.Contains("Test Module", loaded.GenerateHTML());
         }
     }
 }

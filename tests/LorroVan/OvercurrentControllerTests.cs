@@ -1,4 +1,5 @@
 using LorroVan.AMProOvercurrent;
+using LorroVan.General;
 using LorroVan.Medium;
 using QuareLia;
 using QuareLia.DataManager;
@@ -35,6 +36,16 @@ namespace PelsaTro.Tests
             Assert.Single(loaded.DtblShot[0].Rows);
             var shot = (OvercurrentTestPointElement)loaded.DtblShot[0].Rows[0][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
             Assert.Equal(2.5, shot.Position.X, 6);
+            // The expected time comes from the loaded characteristic (definite time 100 ms).
+            Assert.Equal(0.1, shot.OutputNomDouble, 6);
+
+            // Its package drives the shot's current; a trip at the expected time passes, and the
+            // report with results counts it.
+            RoomingFolder.AssessFirstShot(loaded, 0.1);
+            Assert.Equal(2.5, loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].Table[0][6], 6);
+            Assert.Equal(TestState.Passed, shot.State);
+            loaded.RoomState = StartStopClearStates._101;
+            Assert.Contains("PickUp-DropOff", loaded.GenerateHTML());
         }
     }
 }

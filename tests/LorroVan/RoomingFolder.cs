@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Reflection;
 using LorroVan.Master;
+using LorroVan.Medium;
 using QuareLia.DataManager;
 using Xunit;
 
@@ -33,6 +35,25 @@ namespace PelsaTro.Tests
             T loaded = create();
             Assert.True(loaded.Load(file, false));
             return loaded;
+        }
+
+        /// <summary>
+        /// Builds the room's packages as a start does and hands the first package's shot what the
+        /// test set reports when its trip comes <paramref name="tripAfterPrefault"/> seconds into the
+        /// fault state: the records go to the shot's result list and the room assesses them as
+        /// SyncAnalyze does at the test end (RoomUseTestResults, protected).
+        /// </summary>
+        public static BaseTestPointElement AssessFirstShot(MediumController room, double tripAfterPrefault)
+        {
+            room.RoomGetReadyToStart();
+            TestPackage package = room.TestPackages[0];
+            var shot = (BaseTestPointElement)room.DtblShot[package.FaultType].Rows[package.RowNumber][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
+            int start = (int)(room.TestNear.FrameList[0].TriggerSetting.TimeOut.Value * 10000), trip = start + (int)(tripAfterPrefault * 10000);
+            foreach (var record in new[] { new TestResultData { FrameNumber = 1, TotalTime = start }, new TestResultData { FrameNumber = 1, TotalTime = trip, HaveContactTriggerStartOfDelayAfterTrigger = true },
+                new TestResultData { FrameNumber = 2, TotalTime = trip + 500 }, new TestResultData { FrameNumber = 2, TotalTime = trip + 5500 } })
+                shot.TestInfo.ResultDataList.Add(record);
+            typeof(MasterController).GetMethod("RoomUseTestResults", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(room, null);
+            return shot;
         }
 
         public void Dispose()

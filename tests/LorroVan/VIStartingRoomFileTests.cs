@@ -4,6 +4,7 @@ using QuareLia;
 using QuareLia.DataManager;
 using QuareLia.Extra;
 using Xunit;
+using ZedGraph;
 
 namespace PelsaTro.Tests
 {
@@ -25,10 +26,16 @@ namespace PelsaTro.Tests
             Func<AMProVIStartingController> create = () => new AMProVIStartingController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
             AMProVIStartingController saved = create();
             saved.ITest.Value = 2.5;
+            saved.MagneticCursor.Position = new PointPair(2, 40);
+            saved.AddShotTest(saved.TestNear, saved.MagneticCursor, 0);
 
             AMProVIStartingController loaded = rooming.SaveAndLoad(saved, create);
 
             Assert.Equal(2.5, loaded.ITest.Value);
+            // The shot's voltage goes into its package and a start inside the window passes.
+            BaseTestPointElement shot = RoomingFolder.AssessFirstShot(loaded, 0.05);
+            Assert.Equal(40, loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].Table[0][0], 6);
+            Assert.Equal(TestState.Passed, shot.State);
         }
     }
 }
