@@ -972,7 +972,7 @@ namespace LorroVan.AMProTransducer
 
             //TriggerSetting for Fault frame
             Fault.TriggerSetting.TimeOut.Value = 1.5;
-            Fault.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.Trippingoutput;
+            Fault.TriggerSetting.StateTerminationType = QuareLia.DataManager.Trigger.StateTerminationTypes.TimeOut_and_BinaryInput;
             Fault.TriggerSetting.Conditions[0] = QuareLia.DataManager.Trigger.TriggerConditions._0110;
             Fault.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME");
 

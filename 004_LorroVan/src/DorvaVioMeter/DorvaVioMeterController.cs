@@ -550,7 +550,7 @@ namespace LorroVan.DorvaVioMeter
             // keeps running for the delay linked to the XRIO trip time.
             faultFrame.TriggerSetting.TimeOut.Value = 6d;
             faultFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
-            faultFrame.TriggerSetting.Conditions[0] = TriggerConditions.Trip;
+            faultFrame.TriggerSetting.Conditions[0] = TriggerConditions._01;
             faultFrame.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME", 1d, 0d);
             // The voltage limit of the fault fragment follows the XRIO nominal voltage times 1.2;
             // for example, Vnom 100 V gives 120 V.

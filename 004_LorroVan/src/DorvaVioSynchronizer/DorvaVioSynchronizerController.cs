@@ -462,7 +462,7 @@ namespace LorroVan.DorvaVioSynchronizer
             // The prefault frame ends on a 0.1 timeout.
             PrevFaultFrame.TriggerSetting.TimeOut.Value = 0.1;
             PrevFaultFrame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
-            PrevFaultFrame.TriggerSetting.Conditions[(int)Trigger.TriggerIntputTypes.TimeOut] = Trigger.TriggerConditions.Activ;
+            PrevFaultFrame.TriggerSetting.Conditions[(int)Trigger.TriggerIntputTypes.TimeOut] = Trigger.TriggerConditions._1;
 
             _Frame FaultFrame = new _Frame("Fault", XRioData, HardwareData, GlobalSetting, CharacteristicViewData);
             FaultFrame.Synchronizer_Mode = true;
@@ -476,7 +476,7 @@ namespace LorroVan.DorvaVioSynchronizer
             // The delay after trigger follows the breaker trip time in the relay data.
             FaultFrame.TriggerSetting.TimeOut.Value = 100;
             FaultFrame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
-            FaultFrame.TriggerSetting.Conditions[(int)Trigger.TriggerIntputTypes.TimeOut] = Trigger.TriggerConditions.Activ;
+            FaultFrame.TriggerSetting.Conditions[(int)Trigger.TriggerIntputTypes.TimeOut] = Trigger.TriggerConditions._1;
             FaultFrame.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME", factor: 1, offset: 0);
 
             _Frame PostFaultFrame = new _Frame("Post Fault", XRioData, HardwareData, GlobalSetting, CharacteristicViewData);
@@ -487,9 +487,9 @@ namespace LorroVan.DorvaVioSynchronizer
             PostFaultFrame.AddFrag(tempFrag);
 
             PostFaultFrame.TriggerSetting.TimeOut.Value = 0.1;
-            // The post-fault frame has no termination. It keeps the last frequency and amplitude,
+            // The post-fault frame ends on its time-out. It keeps the last frequency and amplitude,
             // so the outputs do not jump after the fault frame.
-            PostFaultFrame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.None;
+            PostFaultFrame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
 
             PostFaultFrame.ContinuesFrequency = true;
             PostFaultFrame.ContinueLastStateAmplitudeStatus = true;
