@@ -80,7 +80,11 @@ namespace RoomTest
                 foreach (System.Data.DataRow row in test.DtblShot[f].Rows)
                 {
                     var shot = (BaseTestPointElement)row[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
-                    Console.WriteLine("shot {0}: expected {1} measured {2} assessment {3}", ++n, shot.OutputNom, shot.OutputAct, shot.StateContent);
+                    // What the test set reports: the fault state's first record and the first with a binary input set.
+                    var records = shot.TestInfo.ResultDataList.Where(r => r.FrameNumber == 1).ToList();
+                    var trip = records.FirstOrDefault(r => r.TripMonitor != 0);
+                    string tripped = trip == null ? "none" : (trip.TotalTime - records[0].TotalTime) / 10 + " ms";
+                    Console.WriteLine("shot {0}: expected {1} measured {2} (test set: binary inputs after {3}) assessment {4}", ++n, shot.OutputNom, shot.OutputAct, tripped, shot.StateContent);
                 }
             string report = Path.ChangeExtension(file, ".html");
             File.WriteAllText(report, test.GenerateHTML());
