@@ -156,12 +156,39 @@ namespace LorroVan.DorvaVioSynchronizer
 
         #region GenerateHTML
 
+        /// <summary>
+        /// Builds the report as HTML from the sections its report form names: the abstract's date
+        /// and time, location, test module, comment and tester.
+        /// </summary>
         public override string GenerateHTML()
         {
-            string str =
-
-                "";
-            return str;
+            RA_counter1 = 0; RA_counter2 = 0; RA_counter3 = 0; RA_counter4 = 0;
+            RA_inputData = new List<List<string>>();
+            Counter_ListOfRA_dataHTML = 0;
+            ListOfRA_dataHTML_String = "";
+            ReportDocumentSettings document = ReportForm.ReportDocumentSettings;
+            if (ReportForm._checked)
+            {
+                Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"DorvaVio Synchronizer: " + FileName, LevelIncludeNumber.H1, document.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Abstract: ", LevelIncludeNumber.H1, document.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                if (ReportForm.Abstract.Date_and_Time)
+                {
+                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Date and Time", LevelIncludeNumber.H2, document.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    ___ReportForm_Abstract_Date_and_Time(true, false, true, true, true, true, true, true);
+                }
+                if (ReportForm.Abstract.Location)
+                    ___ReportForm_Abstract_Location(document.ReportIncludeNumber);
+                if (ReportForm.Abstract.Test_Module)
+                {
+                    Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(@"Test Module", LevelIncludeNumber.H2, document.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                    ___ReportForm_Abstract_Test_Module(document.ShowBorder);
+                }
+                if (ReportForm.Abstract.Comment)
+                    ___ReportForm_Abstract_Comment(document.UserComment, document.ReportIncludeNumber, document.ShowBorder);
+                if (ReportForm.Abstract.Tested_By)
+                    ___ReportForm_Abstract_Tested_By(document.TesterMan, document.TestApprovedBy, document.TesterCompany, document.ShowTesterMan, document.ShowTestApprovedBy, document.ShowTesterCompany, document.ReportIncludeNumber, document.ShowBorder);
+            }
+            return HtmlData.ToString();
         }
 
         #endregion
@@ -435,7 +462,7 @@ namespace LorroVan.DorvaVioSynchronizer
             // The prefault frame ends on a 0.1 timeout.
             PrevFaultFrame.TriggerSetting.TimeOut.Value = 0.1;
             PrevFaultFrame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
-            PrevFaultFrame.TriggerSetting.Conditions[(int)Trigger.TriggerIntputTypes.TimeOut] = Trigger.TriggerConditions.Activ;
+            PrevFaultFrame.TriggerSetting.Conditions[(int)Trigger.TriggerIntputTypes.TimeOut] = Trigger.TriggerConditions._1;
 
             _Frame FaultFrame = new _Frame("Fault", XRioData, HardwareData, GlobalSetting, CharacteristicViewData);
             FaultFrame.Synchronizer_Mode = true;
@@ -449,7 +476,7 @@ namespace LorroVan.DorvaVioSynchronizer
             // The delay after trigger follows the breaker trip time in the relay data.
             FaultFrame.TriggerSetting.TimeOut.Value = 100;
             FaultFrame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
-            FaultFrame.TriggerSetting.Conditions[(int)Trigger.TriggerIntputTypes.TimeOut] = Trigger.TriggerConditions.Activ;
+            FaultFrame.TriggerSetting.Conditions[(int)Trigger.TriggerIntputTypes.TimeOut] = Trigger.TriggerConditions._1;
             FaultFrame.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME", factor: 1, offset: 0);
 
             _Frame PostFaultFrame = new _Frame("Post Fault", XRioData, HardwareData, GlobalSetting, CharacteristicViewData);
@@ -460,9 +487,9 @@ namespace LorroVan.DorvaVioSynchronizer
             PostFaultFrame.AddFrag(tempFrag);
 
             PostFaultFrame.TriggerSetting.TimeOut.Value = 0.1;
-            // The post-fault frame has no termination. It keeps the last frequency and amplitude,
+            // The post-fault frame ends on its time-out. It keeps the last frequency and amplitude,
             // so the outputs do not jump after the fault frame.
-            PostFaultFrame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.None;
+            PostFaultFrame.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.TimeOut;
 
             PostFaultFrame.ContinuesFrequency = true;
             PostFaultFrame.ContinueLastStateAmplitudeStatus = true;
