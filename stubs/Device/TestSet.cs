@@ -41,6 +41,9 @@ namespace DeviceStandIn
         private const int FragLength = 12 * 3 * 4 + 2 + 4, MaxFragsPerRequest = 60, Outputs = 12, BinaryInputs = 10;
         // Result_Reason values used in the records.
         private const byte ReasonEndOfAllRepetition = 2, ReasonAnyChange = 21, ReasonStopTest = 30;
+        // A record's trigger flag (AMProRecievePacket.Sync_ResultData, byte 17): the state's
+        // binary-input trigger held there (start of its delay), or its delay ended the state there.
+        private const byte EndOfDelay = 1, StartOfDelay = 2;
         private const int CalibrationInts = 244;
         // Connection_LAN reads a reply into 290000 bytes; actual values that don't fit wait.
         private const int MaxReply = 290000;
@@ -87,6 +90,9 @@ namespace DeviceStandIn
         // from the play start); when the space key came; when each state started; when the test ended.
         private int current, currentStart, keyAt = -1, playEnd;
         private bool operated;
+        // The running state's first record, and when its binary-input trigger holds (ms into it, -1: not yet).
+        private byte[] first;
+        private int holdsAt = -1;
         private readonly List<int> starts = new List<int>();
         private readonly Queue<byte[]> records = new Queue<byte[]>();
         // What the hardware configuration asks to be measured, and the actual values not yet sent:
@@ -320,7 +326,7 @@ namespace DeviceStandIn
             operated = false;
             keyAt = -1;
             starts.Add(0);
-            records.Enqueue(Record(0, 0, 0, ReasonAnyChange, 0));
+            records.Enqueue(first = Record(0, 0, 0, ReasonAnyChange, 0));
             return -1;
         }
 
@@ -369,7 +375,9 @@ namespace DeviceStandIn
         /// records: the test object's operation (all binary inputs set), and each state's end, which
         /// is the next state's first record (frame time 0, total time at its start, inputs at rest),
         /// as the program measures a state from its first record to the next state's; the last
-        /// state's end gets a record of its own. Times in the records are in 100 µs (the program
+        /// state's end gets a record of its own. The record at which the state's binary-input trigger
+        /// holds (its first, or the operation) is flagged as the start of the trigger's delay, the
+        /// end the delay brings as its end. Times in the records are in 100 µs (the program
         /// divides them by 10000 to get seconds).
         /// </summary>
         private void Advance(int now)
@@ -379,13 +387,16 @@ namespace DeviceStandIn
                 State s = states[current];
                 int trip = TripMs < 0 ? -1 : s.CommandMs + TripMs;
                 int end = EndOf(s, trip);
+                if (holdsAt == 0)
+                    first[17] = StartOfDelay;
                 if (trip >= 0 && !operated && currentStart + trip <= Math.Min(now, end))
                 {
-                    records.Enqueue(Record(current, trip, currentStart + trip, ReasonAnyChange, 0xFF));
+                    records.Enqueue(Record(current, trip, currentStart + trip, ReasonAnyChange, 0xFF, holdsAt == trip ? StartOfDelay : (byte)0));
                     operated = true;
                 }
                 if (end > now)
                     return;
+                byte delay = holdsAt >= 0 && end == currentStart + holdsAt + s.MinTimeMs + s.DelayMs ? EndOfDelay : (byte)0;
                 if (current + 1 < states.Count)
                 {
                     current++;
@@ -393,11 +404,11 @@ namespace DeviceStandIn
                     starts.Add(end);
                     operated = false;
                     keyAt = -1;
-                    records.Enqueue(Record(current, 0, end, ReasonAnyChange, 0));
+                    records.Enqueue(first = Record(current, 0, end, ReasonAnyChange, 0, delay));
                 }
                 else
                 {
-                    records.Enqueue(Record(current, end - currentStart, end, ReasonEndOfAllRepetition, operated ? 0xFF : 0));
+                    records.Enqueue(Record(current, end - currentStart, end, ReasonEndOfAllRepetition, operated ? 0xFF : 0, delay));
                     playing = false;
                     testEndPending = true;
                     playEnd = end;
@@ -409,18 +420,19 @@ namespace DeviceStandIn
         /// When the running state ends (ms from the play start; int.MaxValue: not yet known): on its
         /// time-out (a time-out sent as 1e16 s, "none", overflows to a negative number), on the space
         /// key when its termination type (006 Trigger.StateTerminationTypes) has it, or when its
-        /// binary-input trigger holds, plus the trigger's minimum time and delay.
+        /// binary-input trigger holds (<see cref="holdsAt"/>), plus the trigger's minimum time and delay.
         /// </summary>
         private int EndOf(State s, int trip)
         {
             int end = s.TimeOutMs >= 0 ? currentStart + s.TimeOutMs : int.MaxValue;
             if (keyAt >= currentStart && (s.Termination == 1 || s.Termination == 3 || s.Termination == 5 || s.Termination == 6))
                 end = Math.Min(end, keyAt);
+            holdsAt = -1;
             if (s.Termination == 2 || s.Termination == 4 || s.Termination == 5 || s.Termination == 6)
             {
-                int holds = TriggerHolds(s, false) ? 0 : trip >= 0 && TriggerHolds(s, true) ? trip : -1;
-                if (holds >= 0)
-                    end = Math.Min(end, currentStart + holds + s.MinTimeMs + s.DelayMs);
+                holdsAt = TriggerHolds(s, false) ? 0 : trip >= 0 && TriggerHolds(s, true) ? trip : -1;
+                if (holdsAt >= 0)
+                    end = Math.Min(end, currentStart + holdsAt + s.MinTimeMs + s.DelayMs);
             }
             return end;
         }
@@ -447,13 +459,14 @@ namespace DeviceStandIn
             return result;
         }
 
-        private static byte[] Record(int frame, int frameTimeMs, int totalTimeMs, byte reason, int inputs)
+        private static byte[] Record(int frame, int frameTimeMs, int totalTimeMs, byte reason, int inputs, byte delay = 0)
         {
             byte[] record = new byte[ResultLength];
             Array.Copy(BitConverter.GetBytes((short)frame), 0, record, 4, 2);
             Put(record, 8, frameTimeMs * 10);
             Put(record, 12, totalTimeMs * 10);
             record[16] = (byte)inputs;
+            record[17] = delay;
             record[22] = reason;
             return record;
         }
