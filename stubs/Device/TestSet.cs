@@ -90,9 +90,10 @@ namespace DeviceStandIn
         // from the play start); when the space key came; when each state started; when the test ended.
         private int current, currentStart, keyAt = -1, playEnd;
         private bool operated;
-        // The running state's first record, and when its binary-input trigger holds (ms into it, -1: not yet).
+        // The running state's first record, when its binary-input trigger holds (ms into it, -1:
+        // not yet) and when that ends the state (int.MaxValue: it doesn't).
         private byte[] first;
-        private int holdsAt = -1;
+        private int holdsAt = -1, delayEnd = int.MaxValue;
         private readonly List<int> starts = new List<int>();
         private readonly Queue<byte[]> records = new Queue<byte[]>();
         // What the hardware configuration asks to be measured, and the actual values not yet sent:
@@ -396,7 +397,7 @@ namespace DeviceStandIn
                 }
                 if (end > now)
                     return;
-                byte delay = holdsAt >= 0 && end == currentStart + holdsAt + s.MinTimeMs + s.DelayMs ? EndOfDelay : (byte)0;
+                byte delay = end == delayEnd ? EndOfDelay : (byte)0;
                 if (current + 1 < states.Count)
                 {
                     current++;
@@ -420,21 +421,18 @@ namespace DeviceStandIn
         /// When the running state ends (ms from the play start; int.MaxValue: not yet known): on its
         /// time-out (a time-out sent as 1e16 s, "none", overflows to a negative number), on the space
         /// key when its termination type (006 Trigger.StateTerminationTypes) has it, or when its
-        /// binary-input trigger holds (<see cref="holdsAt"/>), plus the trigger's minimum time and delay.
+        /// binary-input trigger holds, plus the trigger's minimum time and delay, when it has that
+        /// (<see cref="delayEnd"/>). The trigger is watched in every state (<see cref="holdsAt"/>).
         /// </summary>
         private int EndOf(State s, int trip)
         {
             int end = s.TimeOutMs >= 0 ? currentStart + s.TimeOutMs : int.MaxValue;
             if (keyAt >= currentStart && (s.Termination == 1 || s.Termination == 3 || s.Termination == 5 || s.Termination == 6))
                 end = Math.Min(end, keyAt);
-            holdsAt = -1;
-            if (s.Termination == 2 || s.Termination == 4 || s.Termination == 5 || s.Termination == 6)
-            {
-                holdsAt = TriggerHolds(s, false) ? 0 : trip >= 0 && TriggerHolds(s, true) ? trip : -1;
-                if (holdsAt >= 0)
-                    end = Math.Min(end, currentStart + holdsAt + s.MinTimeMs + s.DelayMs);
-            }
-            return end;
+            holdsAt = TriggerHolds(s, false) ? 0 : trip >= 0 && TriggerHolds(s, true) ? trip : -1;
+            delayEnd = holdsAt >= 0 && (s.Termination == 2 || s.Termination == 4 || s.Termination == 5 || s.Termination == 6)
+                ? currentStart + holdsAt + s.MinTimeMs + s.DelayMs : int.MaxValue;
+            return Math.Min(end, delayEnd);
         }
 
         /// <summary>
