@@ -64,17 +64,18 @@ namespace LorroVan.Medium
         {
             TestPackages = new List<TestPackage>();
             testNearCloneForRunningTest = TestNear.Clone();
-            // Frame 0 of the copy is made to end on a trip and takes over frame 1's trigger logic,
-            // binary input conditions and minimum logic time. Frame 0 then trips under the same
-            // rules as frame 1.
-            testNearCloneForRunningTest.FrameList[0].TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
+            // Frame 0 of the copy ends on its time-out or a trip and takes over frame 1's trigger
+            // logic, binary input conditions and minimum logic time. Frame 0 then trips under the
+            // same rules as frame 1.
+            testNearCloneForRunningTest.FrameList[0].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
             testNearCloneForRunningTest.FrameList[0].TriggerSetting.Logic = testNearCloneForRunningTest.FrameList[1].TriggerSetting.Logic;
             for (int i = 0; i < Constants.BinaryInputCount; i++)
                 testNearCloneForRunningTest.FrameList[0].TriggerSetting.Conditions[i] = testNearCloneForRunningTest.FrameList[1].TriggerSetting.Conditions[i];
             testNearCloneForRunningTest.FrameList[0].TriggerSetting.TriggerLogicMinimumTime = testNearCloneForRunningTest.FrameList[1].TriggerSetting.TriggerLogicMinimumTime;
 
-            // Frame 0 stops by trip, so the delay after trigger is set one unit past its own
-            // timeout. Example: with a TimeOut of 2, DelayAfterTrigger becomes 3.
+            // The delay after trigger is set one unit past frame 0's timeout, so a trip in frame 0
+            // is recorded but the timeout ends it, where GetStartTime puts the fault's start.
+            // Example: with a TimeOut of 2, DelayAfterTrigger becomes 3.
             testNearCloneForRunningTest.FrameList[0].TriggerSetting.DelayAfterTrigger.Value = testNearCloneForRunningTest.FrameList[0].TriggerSetting.TimeOut.Value + 1;
 
             if (!testNearCloneForRunningTest.HaveErrorWihoutFragError)
