@@ -49,8 +49,10 @@ namespace PelsaTro.Tests
             TestPackage package = room.TestPackages[0];
             var shot = (BaseTestPointElement)room.DtblShot[package.FaultType].Rows[package.RowNumber][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
             int start = (int)(room.TestNear.FrameList[0].TriggerSetting.TimeOut.Value * 10000), trip = start + (int)(tripAfterPrefault * 10000);
+            // The test set ends the prefault on its time-out, where the fault's records start.
+            Assert.Equal(room.TestNear.FrameList[0].TriggerSetting.TimeOut.Value, package.TestSets[0].TestInfoList[0].FrameInfoList[0].TimeOut);
             foreach (var record in new[] { new TestResultData { FrameNumber = 1, TotalTime = start }, new TestResultData { FrameNumber = 1, TotalTime = trip, HaveContactTriggerStartOfDelayAfterTrigger = true },
-                new TestResultData { FrameNumber = 2, TotalTime = trip + 500 }, new TestResultData { FrameNumber = 2, TotalTime = trip + 5500 } })
+                new TestResultData { FrameNumber = 2, TotalTime = trip + 500, HaveContactTriggerEndOfDelayAfterTrigger = true }, new TestResultData { FrameNumber = 2, TotalTime = trip + 5500 } })
                 shot.TestInfo.ResultDataList.Add(record);
             typeof(MasterController).GetMethod("RoomUseTestResults", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(room, null);
             return shot;
