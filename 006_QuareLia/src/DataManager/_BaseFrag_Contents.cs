@@ -14,7 +14,8 @@ namespace QuareLia.DataManager
         /// states get their values from _Frame.InitializeFrag, the screens or the file);
         /// voltage amplitudes are limited to 450 V, currents to 32, 64 and 128 A for outputs 1,
         /// 2 and 3, harmonic shares to 0-100 %, phases to -179.999-180° and frequencies to
-        /// 0-70 Hz until SetMinMAxOfContet sets the limits of the hardware. The signal-name
+        /// 0-Constants.MaxFrequency (a harmonic part runs at a multiple of the nominal frequency)
+        /// until SetMinMAxOfContet sets the limits of the hardware. The signal-name
         /// cells of the vector view are read-only texts that show the description of their
         /// PowerTypes row.
         /// </summary>
@@ -26,40 +27,40 @@ namespace QuareLia.DataManager
             // Settings of the analog outputs and of every calculation mode.
             Va1_Amplitude = Number(nameof(Va1_Amplitude), FormatTypes.Voltage, 0, 0, 450);
             Va1_Phase = Number(nameof(Va1_Phase), FormatTypes.Angle, 0, -179.999, 180);
-            Va1_Frequency = Number(nameof(Va1_Frequency), FormatTypes.Frequency, 0, 0, 70);
+            Va1_Frequency = Number(nameof(Va1_Frequency), FormatTypes.Frequency, 0, 0, Constants.MaxFrequency);
             Va2_Amplitude = Number(nameof(Va2_Amplitude), FormatTypes.Voltage, 0, 0, 450);
             Va2_Phase = Number(nameof(Va2_Phase), FormatTypes.Angle, 0, -179.999, 180);
-            Va2_Frequency = Number(nameof(Va2_Frequency), FormatTypes.Frequency, 0, 0, 70);
+            Va2_Frequency = Number(nameof(Va2_Frequency), FormatTypes.Frequency, 0, 0, Constants.MaxFrequency);
             Va3_Amplitude = Number(nameof(Va3_Amplitude), FormatTypes.Voltage, 0, 0, 450);
             Va3_Phase = Number(nameof(Va3_Phase), FormatTypes.Angle, 0, -179.999, 180);
-            Va3_Frequency = Number(nameof(Va3_Frequency), FormatTypes.Frequency, 0, 0, 70);
+            Va3_Frequency = Number(nameof(Va3_Frequency), FormatTypes.Frequency, 0, 0, Constants.MaxFrequency);
             Vb1_Amplitude = Number(nameof(Vb1_Amplitude), FormatTypes.Voltage, 0, 0, 450);
             Vb1_Phase = Number(nameof(Vb1_Phase), FormatTypes.Angle, 0, -179.999, 180);
-            Vb1_Frequency = Number(nameof(Vb1_Frequency), FormatTypes.Frequency, 0, 0, 70);
+            Vb1_Frequency = Number(nameof(Vb1_Frequency), FormatTypes.Frequency, 0, 0, Constants.MaxFrequency);
             Vb2_Amplitude = Number(nameof(Vb2_Amplitude), FormatTypes.Voltage, 0, 0, 450);
             Vb2_Phase = Number(nameof(Vb2_Phase), FormatTypes.Angle, 0, -179.999, 180);
-            Vb2_Frequency = Number(nameof(Vb2_Frequency), FormatTypes.Frequency, 0, 0, 70);
+            Vb2_Frequency = Number(nameof(Vb2_Frequency), FormatTypes.Frequency, 0, 0, Constants.MaxFrequency);
             Vb3_Amplitude = Number(nameof(Vb3_Amplitude), FormatTypes.Voltage, 0, 0, 450);
             Vb3_Phase = Number(nameof(Vb3_Phase), FormatTypes.Angle, 0, -179.999, 180);
-            Vb3_Frequency = Number(nameof(Vb3_Frequency), FormatTypes.Frequency, 0, 0, 70);
+            Vb3_Frequency = Number(nameof(Vb3_Frequency), FormatTypes.Frequency, 0, 0, Constants.MaxFrequency);
             Ia1_Amplitude = Number(nameof(Ia1_Amplitude), FormatTypes.Current, 0, 0, 32);
             Ia1_Phase = Number(nameof(Ia1_Phase), FormatTypes.Angle, 0, -179.999, 180);
-            Ia1_Frequency = Number(nameof(Ia1_Frequency), FormatTypes.Frequency, 0, 0, 70);
+            Ia1_Frequency = Number(nameof(Ia1_Frequency), FormatTypes.Frequency, 0, 0, Constants.MaxFrequency);
             Ia2_Amplitude = Number(nameof(Ia2_Amplitude), FormatTypes.Current, 0, 0, 64);
             Ia2_Phase = Number(nameof(Ia2_Phase), FormatTypes.Angle, 0, -179.999, 180);
-            Ia2_Frequency = Number(nameof(Ia2_Frequency), FormatTypes.Frequency, 0, 0, 70);
+            Ia2_Frequency = Number(nameof(Ia2_Frequency), FormatTypes.Frequency, 0, 0, Constants.MaxFrequency);
             Ia3_Amplitude = Number(nameof(Ia3_Amplitude), FormatTypes.Current, 0, 0, 128);
             Ia3_Phase = Number(nameof(Ia3_Phase), FormatTypes.Angle, 0, -179.999, 180);
-            Ia3_Frequency = Number(nameof(Ia3_Frequency), FormatTypes.Frequency, 0, 0, 70);
+            Ia3_Frequency = Number(nameof(Ia3_Frequency), FormatTypes.Frequency, 0, 0, Constants.MaxFrequency);
             Ib1_Amplitude = Number(nameof(Ib1_Amplitude), FormatTypes.Current, 0, 0, 32);
             Ib1_Phase = Number(nameof(Ib1_Phase), FormatTypes.Angle, 0, -179.999, 180);
-            Ib1_Frequency = Number(nameof(Ib1_Frequency), FormatTypes.Frequency, 0, 0, 70);
+            Ib1_Frequency = Number(nameof(Ib1_Frequency), FormatTypes.Frequency, 0, 0, Constants.MaxFrequency);
             Ib2_Amplitude = Number(nameof(Ib2_Amplitude), FormatTypes.Current, 0, 0, 64);
             Ib2_Phase = Number(nameof(Ib2_Phase), FormatTypes.Angle, 0, -179.999, 180);
-            Ib2_Frequency = Number(nameof(Ib2_Frequency), FormatTypes.Frequency, 0, 0, 70);
+            Ib2_Frequency = Number(nameof(Ib2_Frequency), FormatTypes.Frequency, 0, 0, Constants.MaxFrequency);
             Ib3_Amplitude = Number(nameof(Ib3_Amplitude), FormatTypes.Current, 0, 0, 128);
             Ib3_Phase = Number(nameof(Ib3_Phase), FormatTypes.Angle, 0, -179.999, 180);
-            Ib3_Frequency = Number(nameof(Ib3_Frequency), FormatTypes.Frequency, 0, 0, 70);
+            Ib3_Frequency = Number(nameof(Ib3_Frequency), FormatTypes.Frequency, 0, 0, Constants.MaxFrequency);
             GLB_Frequency = Number(nameof(GLB_Frequency), FormatTypes.Frequency, fNom, 30, 70);
             V0_Amplitude = Number(nameof(V0_Amplitude), FormatTypes.Voltage);
             V0_Phase = Number(nameof(V0_Phase), FormatTypes.Angle);
