@@ -133,7 +133,9 @@ namespace PelsaTro.Tests
             Assert.True(File.Exists(file));
 
             Enter("other", "30", "B. Other");
-            TestSetSession.LoadFile("openReport", file, () => serial.Text == "SN42");
+            // The load also redraws the Signal View in the background; it must land before this test's
+            // controller is replaced by the next test's.
+            TestSetSession.LoadFile("openReport", file, () => serial.Text == "SN42" && CBTestActivity.signalViewFragment.graph.Viewport.GetMaxX(true) > 0);
             Assert.Equal(new[] { "SN42", "45", "A. Tester" }, new[] { serial.Text, openingMax.Text, testedBy.Text });
             Assert.Equal(0.045, controller.TestTemplate.CBtest.TestObject.CB_O_Tmax, 9);
         }
