@@ -24,22 +24,16 @@ namespace QuareLia
         _5_NotUsed = 5,
         Amplitude,
         Current_32A,
-        ELSO75ma,
         FourtyMA,
         HighImpedance,
         LowImpedance,
         ON,
         Off,
-        OutputLow,
-        Rotate120,
         Semi,
         Single,
         T1High542Low,
-        ThreePhase,
-        TwoBirdgeCurrentTapOne,
         Type1,
         Volt,
-        multiple1A,
 
         // Six outputs apart (MasterController's actual values and report, the sequencer's default)
         [EnumDescription("6 x 32 A, 100 VA")]
@@ -48,6 +42,20 @@ namespace QuareLia
         PelviriaCurrent_0 = _0_6x32A_100VA,
         [EnumDescription("6 x 32 A, 100 VA")]
         Normal = _0_6x32A_100VA,
+        // The rooms' three-phase currents (Distance, Overcurrent, Transducer, Meter, harmonic
+        // differential) and the differential's two groups of three on outputs 1-6
+        [EnumDescription("6 x 32 A, 100 VA")]
+        ELSO75ma = _0_6x32A_100VA,
+        [EnumDescription("6 x 32 A, 100 VA")]
+        multiple1A = _0_6x32A_100VA,
+        [EnumDescription("6 x 32 A, 100 VA")]
+        Rotate120 = _0_6x32A_100VA,
+        [EnumDescription("6 x 32 A, 100 VA")]
+        ThreePhase = _0_6x32A_100VA,
+        [EnumDescription("6 x 32 A, 100 VA")]
+        TwoBirdgeCurrentTapOne = _0_6x32A_100VA,
+        [EnumDescription("6 x 32 A, 100 VA")]
+        OutputLow = _0_6x32A_100VA,
         // Output i with output i + 3
         [EnumDescription("3 x 64 A, 200 VA")]
         IDividedBy2 = _1_3x64A_200VA,

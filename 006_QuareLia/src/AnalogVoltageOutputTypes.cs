@@ -26,13 +26,10 @@ namespace QuareLia
         HighVoltage,
         L1L2L3RESERVED,
         OutputIIIVoltage,
-        Ph,
         PickUpnDinx2x3Reserved,
-        Rotate120,
         Single,
         Type1,
         Type300V,
-        Zeros,
 
         // Outputs 1-3 and 6 apart (MasterController's actual values and report, CT test ranges)
         [EnumDescription("4 x 150 V, 60 VA")]
@@ -43,6 +40,11 @@ namespace QuareLia
         PelviriaVoltage_0 = _0_4x150V_60VA,
         [EnumDescription("4 x 150 V, 60 VA")]
         e00_150V = _0_4x150V_60VA,
+        // Three phase voltages on outputs 1-3 (the rooms' EnabledVoltage, the transducer)
+        [EnumDescription("4 x 150 V, 60 VA")]
+        Ph = _0_4x150V_60VA,
+        [EnumDescription("4 x 150 V, 60 VA")]
+        Rotate120 = _0_4x150V_60VA,
         // Outputs 1 and 6 in parallel
         [EnumDescription("1 x 150 V, 120 VA")]
         VDividedBy2 = _1_1x150V_120VA,
@@ -79,6 +81,9 @@ namespace QuareLia
         [EnumDescription("1 x 450 V, 200 VA")]
         e03_1000V = _3_1x450V_200VA,
         [EnumDescription("1 x 450 V, 200 VA")]
-        HightVoltage2 = _3_1x450V_200VA
+        HightVoltage2 = _3_1x450V_200VA,
+        // No voltage output (the rooms' EnabledVoltage with voltage off)
+        [EnumDescription("Not Used")]
+        Zeros = _6_NotUsed
     }
 }

@@ -38,7 +38,7 @@ namespace PelsaTro.Tests
             // expected window passes.
             BaseTestPointElement shot = RoomingFolder.AssessFirstShot(loaded, 0.03);
             Assert.Single(loaded.TestPackages);
-            Assert.Equal(0.75, loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].Table[0][6], 3);
+            Assert.Equal(0.75, loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].TableOutput[0][6], 3);
             Assert.Equal(TestState.Passed, shot.State);
         }
 
@@ -60,7 +60,7 @@ namespace PelsaTro.Tests
             Assert.Equal(0.8, loaded.CoeficientForThirdPhaseFactor.Value);
             // A single-phase shot's differential current is scaled by its factor in the package.
             BaseTestPointElement shot = RoomingFolder.AssessFirstShot(loaded, 0.03);
-            Assert.Equal(1.5, loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].Table[0][6], 3);
+            Assert.Equal(1.5, loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].TableOutput[0][6], 3);
             Assert.Equal(TestState.Passed, shot.State);
         }
     }

@@ -50,7 +50,7 @@ namespace PelsaTro.Tests
             // expects one.
             Assert.Same(shot, RoomingFolder.AssessFirstShot(loaded, 0.05));
             Assert.Single(loaded.TestPackages);
-            Assert.InRange(loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].Table[0][0], 1, 60);
+            Assert.InRange(loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].TableOutput[0][0], 1, 60);
             Assert.Equal(0.05, shot.OutputActDouble, 6);
             Assert.Equal(TestState.Failed, shot.State);
         }

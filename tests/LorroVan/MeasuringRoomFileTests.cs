@@ -46,7 +46,7 @@ namespace PelsaTro.Tests
             // without measured outputs from the test set it cannot pass.
             BaseTestPointElement shot = RoomingFolder.AssessFirstShot(loaded, 0.05);
             Assert.Single(loaded.TestPackages);
-            Assert.Equal(100 / 3d / loaded.TestNear.FrameList[1].FragMain.Vnom, loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].Table[0][6], 6);
+            Assert.Equal(100 / 3d / loaded.TestNear.FrameList[1].FragMain.Vnom, loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].TableOutput[0][6], 6);
             Assert.Equal(TestState.Failed, shot.State);
         }
 
@@ -70,7 +70,7 @@ namespace PelsaTro.Tests
             // The shot's current and time make its fault state; it ran its time, so it passes.
             BaseTestPointElement shot = RoomingFolder.AssessFirstShot(loaded, 2);
             FrameInfo fault = loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1];
-            Assert.Equal(5, fault.FragInfoList[0].Table[0][6], 6);
+            Assert.Equal(5, fault.FragInfoList[0].TableOutput[0][6], 6);
             Assert.Equal(2, fault.TimeOut, 6);
             Assert.Equal(TestState.Passed, shot.State);
         }
@@ -95,7 +95,7 @@ namespace PelsaTro.Tests
             // System 2 runs at the shot's voltage difference; any operation passes the shot, and
             // the report writes the sections its form names.
             BaseTestPointElement shot = RoomingFolder.AssessFirstShot(loaded, 0.05);
-            double[] system = loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].Table[0];
+            double[] system = loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].TableOutput[0];
             Assert.Equal(system[0] + 2, system[1], 6);
             Assert.Equal(TestState.Passed, shot.State);
             Assert.Contains("Test Module", loaded.GenerateHTML());

@@ -42,7 +42,7 @@ namespace PelsaTro.Tests
             // Its package drives the shot's current; a trip at the expected time passes, and the
             // report with results counts it.
             RoomingFolder.AssessFirstShot(loaded, 0.1);
-            Assert.Equal(2.5, loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].Table[0][6], 6);
+            Assert.Equal(2.5, loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].TableOutput[0][6], 6);
             Assert.Equal(TestState.Passed, shot.State);
             loaded.RoomState = StartStopClearStates._101;
             Assert.Contains("PickUp-DropOff", loaded.GenerateHTML());
