@@ -5,12 +5,12 @@ namespace QuareLia
     /// <summary>
     /// Software voltage channel a hardware output is routed to. Not_Used is 0 and channel i is
     /// value i, the order of the fragment's voltage columns and of the hardware configuration
-    /// screen's channel spinners. Unknown and Null are other callers' names for 0, the names at
-    /// the end for channels 1-3. AnalogOutputChannel.Active compares ToString() with "Not_Used",
+    /// screen's channel spinners. Unknown, Null and Zero are other callers' names for 0, the names
+    /// at the end for channels 1-4. AnalogOutputChannel.Active compares ToString() with "Not_Used",
     /// so 0 must print as Not_Used: Mono names a value by a binary search over the values sorted
-    /// with equal ones in declaration order, which with 47 to 62 members lands on the third of
-    /// three zeros; hence Not_Used is declared third. Recheck when members are added or removed
-    /// (the hardware configuration test fails otherwise).
+    /// with equal ones in declaration order, which with 47 to 62 members lands on the third
+    /// zero (of three or four); hence Not_Used is declared third. Recheck when members are added
+    /// or removed (the hardware configuration test fails otherwise).
     /// </summary>
     public enum AnalogOutputV
     {
@@ -20,6 +20,8 @@ namespace QuareLia
         Null = 0,
         [EnumDescription("Not Used")]
         Not_Used = 0,
+        [EnumDescription("Not Used")]
+        Zero = 0,
         [EnumDescription("V L1-E")]
         VL1E,
         [EnumDescription("V L2-E")]
@@ -48,11 +50,6 @@ namespace QuareLia
         VLx_1,
         VLx_2,
         VLx_3,
-        Va,
-        Vb,
-        Vb1,
-        Vc,
-        Zero,
         _Va,
 
         [EnumDescription("V L1-E")]
@@ -90,6 +87,15 @@ namespace QuareLia
         [EnumDescription("V L3-E")]
         RN = VL3E,
         [EnumDescription("V L1-E")]
-        VHard1 = VL1E
+        VHard1 = VL1E,
+        // MediumController.EnabledVoltage: phases a, b, c or none; EnabledVoltageVB: VB
+        [EnumDescription("V L1-E")]
+        Va = VL1E,
+        [EnumDescription("V L2-E")]
+        Vb = VL2E,
+        [EnumDescription("V L3-E")]
+        Vc = VL3E,
+        [EnumDescription("V L1(1)-E")]
+        Vb1 = VL1E_1
     }
 }
