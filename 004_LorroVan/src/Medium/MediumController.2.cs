@@ -98,7 +98,7 @@ using LorroVan.Properties;
                             // The channel index depends on whether the transducer output is a
                             // contact. The RMS average must lie inside [OutputMin, OutputMax]
                             // inclusive for the point to pass.
-                            var signalResult = CalculatePointByTimeAnySignal(SignalViewCalculateType.RMS, -1, RioData.Transducer.Output == TransducerOutputTypes.Contact ? 8 : 9, BothRMSINS.AVR, false, calculateTimeExtent, 0d, -1, false, false, false, false, false);
+                            var signalResult = CalculatePointByTimeAnySignal(SignalViewCalculateType.Digital, -1, RioData.Transducer.Output == TransducerOutputTypes.Contact ? 8 : 9, BothRMSINS.AVR, false, calculateTimeExtent, 0d, -1, false, false, false, false, false);
                             btpe.OutputAct.Value = signalResult.RMS;
                             btpe.State = (signalResult.RMS >= btpe.OutputMin.Value && signalResult.RMS <= btpe.OutputMax.Value) ? TestState.Passed : TestState.Failed;
                         }
