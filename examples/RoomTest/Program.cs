@@ -72,7 +72,7 @@ namespace RoomTest
             for (int p = 0; p < test.TestPackages.Count; p++)
             {
                 TestInfo info = test.TestPackages[p].TestSets[0].TestInfoList[0];
-                double[] sent = info.FrameInfoList[Math.Min(1, info.FrameInfoList.Count - 1)].FragInfoList[0].Table[0];
+                double[] sent = info.FrameInfoList[Math.Min(1, info.FrameInfoList.Count - 1)].FragInfoList[0].TableOutput[0];
                 Console.WriteLine("package {0}: fault state V {1} A {2}", p + 1, string.Join(" ", sent.Take(6).Select(v => v.ToString("0.###"))), string.Join(" ", sent.Skip(6).Take(6).Select(v => v.ToString("0.###"))));
             }
             int n = 0;
