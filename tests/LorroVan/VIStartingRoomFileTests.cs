@@ -32,9 +32,12 @@ namespace PelsaTro.Tests
             AMProVIStartingController loaded = rooming.SaveAndLoad(saved, create);
 
             Assert.Equal(2.5, loaded.ITest.Value);
-            // The shot's voltage goes into its package and a start inside the window passes.
+            // The shot's voltage and current reach the outputs sent to the test set (L1-E fault:
+            // output 1 and current output 1) and a start inside the window passes.
             BaseTestPointElement shot = RoomingFolder.AssessFirstShot(loaded, 0.05);
-            Assert.Equal(40, loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].Table[0][0], 6);
+            double[] sent = loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].TableOutput[0];
+            Assert.Equal(40, sent[0], 6);
+            Assert.Equal(2, sent[Constants.AnalogVoltageOutputCount], 6);
             Assert.Equal(TestState.Passed, shot.State);
         }
     }
