@@ -106,6 +106,9 @@ namespace LorroVan.AMProDistance
                                 // not stack old results under new ones.
                                 foreach (var table in DtblShot) //Must be
                                     table.Rows.Clear();
+                                // The times below are read from the loaded zones' shapes, so
+                                // the zones are drawn first.
+                                RioData.Distance.GenerateGraphic(isPrimary);
                                 // Expected layout: one child per table, each holding fault-locator
                                 // entries, each wrapping one saved point element two levels down.
                                 var dtBLShot = element.Elements().ToList();
