@@ -10,10 +10,12 @@
 //   (default 1000000: the image the program ships is made for its own version).
 //   --error*: device error words reported in every Sync (main word @4, P/S/T/F words @8..20) until
 //   the program sends ClearError. -v prints one line per request.
-//   A simulated test object, none by default: --trip-ms: all binary inputs operate T ms after each
-//   state starts, or after the state's first binary-output switching (a breaker's command), and
-//   are at rest again when the next state starts; --contact-ohm: binary inputs 1 and 10 (the
-//   contact-resistance voltmeter inputs) read R ohm times the current the outputs source.
+//   A simulated test object, none by default: --trip-ms: a play that switches binary outputs
+//   commands a breaker, whose contacts (all binary inputs) close or open T ms after each close or
+//   open command and keep their position, across states; in a play without switching, all binary
+//   inputs operate T ms after each state starts and are at rest again when the next state starts;
+//   --contact-ohm: binary inputs 1 and 10 (the contact-resistance voltmeter inputs) read R ohm
+//   times the current the outputs source.
 using System;
 using System.Globalization;
 using System.IO;

@@ -8,10 +8,16 @@
 // reports them as actual values, as a hardware-version-1 set whose measuring lags and gains the
 // program corrects (MasterController.CalculateLineItemActualMainAndItsRMS). A state ends on its
 // time-out, on the space key (KeyTrigger) when it has that trigger, or on its binary-input trigger.
-// No test object is wired unless Program.cs's options simulate one: TripMs (the binary inputs
-// operate that long after each state starts, or after the state's first binary-output command) and
-// ContactOhm (binary inputs 1 and 10, the contact-resistance voltmeter inputs, read that
-// resistance times the current the outputs source).
+// No test object is wired unless Program.cs's options simulate one: TripMs and ContactOhm (binary
+// inputs 1 and 10, the contact-resistance voltmeter inputs, read that resistance times the current
+// the outputs source). With TripMs, a play that switches binary outputs commands a breaker: its
+// contacts (all binary inputs: set = closed) close TripMs after each close command and open TripMs
+// after each open command, and keep their position until the next, across states. The close and
+// open outputs are those of the CB test's output mode (hardware configuration, CB_BinOutMode); a
+// command is an output that short-circuits, at a switching time or at its state's start. The
+// breaker stands closed before the play unless its first command is a close. A play without
+// switching times (quick, sequencer and room tests) wires a relay: all binary inputs operate TripMs
+// after each state starts, and are at rest again when the next state starts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,7 +41,9 @@ namespace DeviceStandIn
         // FrameInfo header packet (flag 0, DorvaVioDataImplementor.GetTestDataCommand): total frag count @5,
         // frame type @9, termination type @11, trigger conditions of binary inputs 1-8 @12, trigger logic
         // @20, time-out @21, trigger minimum time @25, delay after trigger @29 (ms), frame number @49,
-        // binary output o's first switching time (ms) @53 + 16 o, time reference from the state @130.
+        // binary output short circuit at the start (bit o) @33, binary output o's switching times (ms
+        // after the state start, the previous switching) @53 + 16 o + 4 k, time reference from the
+        // state @130.
         // FrameInfo data packet (flag 1): frag count @5, frame number @9, frags of 150 bytes from @13:
         // amplitude, phase and frequency (thousandths) of the 12 outputs, binary outputs, ramp time (ms).
         private const int FragLength = 12 * 3 * 4 + 2 + 4, MaxFragsPerRequest = 60, Outputs = 12, BinaryInputs = 10;
@@ -45,6 +53,9 @@ namespace DeviceStandIn
         // binary-input trigger held there (start of its delay), or its delay ended the state there.
         private const byte EndOfDelay = 1, StartOfDelay = 2;
         private const int CalibrationInts = 244;
+        // The close and open outputs (bit o) of each CB output mode (006 CBBinaryoutputMode, in the
+        // hardware configuration: bin1_bin2 ... bin3_bin4, Series).
+        private static readonly int[] CloseOutputs = { 1, 1, 1, 2, 2, 4, 5 }, OpenOutputs = { 2, 4, 8, 4, 8, 8, 10 };
         // Connection_LAN reads a reply into 290000 bytes; actual values that don't fit wait.
         private const int MaxReply = 290000;
         // The program skips the first 26 actual values (Constants.StartOfActualAfterCalibration);
@@ -76,7 +87,8 @@ namespace DeviceStandIn
         // The test being loaded or played: one entry per state (frame), with its output tables.
         private class State
         {
-            public int Frags, Received, TimeOutMs, Type, Termination, Logic, MinTimeMs, DelayMs, CommandMs;
+            public int Frags, Received, TimeOutMs, Type, Termination, Logic, MinTimeMs, DelayMs, CommandMs, Shorted;
+            public int[] Switching = new int[16];
             public bool TimeFromState;
             public byte[] Conditions = new byte[8];
             public List<int[]> Tables = new List<int[]>();
@@ -90,6 +102,12 @@ namespace DeviceStandIn
         // from the play start); when the space key came; when each state started; when the test ended.
         private int current, currentStart, keyAt = -1, playEnd;
         private bool operated;
+        // The breaker: whether the play commands one, its position before the play and as
+        // reported, its commands so far ({ms from the play start, 1: close}, in time order) and
+        // how many were reported.
+        private bool breaker, closedAtStart, closed;
+        private readonly List<int[]> commands = new List<int[]>();
+        private int reported, binOutMode;
         // The running state's first record, when its binary-input trigger holds (ms into it, -1:
         // not yet) and when that ends the state (int.MaxValue: it doesn't).
         private byte[] first;
@@ -228,6 +246,8 @@ namespace DeviceStandIn
                     showInput[i] = request[offShowActual + 13 + i] != 0;
                 numberOf100u = Math.Max(1, BitConverter.ToInt32(request, offShowActual + 23));
             }
+            if (request.Length > offShowActual + 44)
+                binOutMode = Math.Min(request[offShowActual + 44], (byte)6);
             loading = true;
             byte[] reply = new byte[100];
             Put(reply, 0, HardwareConfig);
@@ -262,11 +282,14 @@ namespace DeviceStandIn
                 state.MinTimeMs = Math.Max(0, BitConverter.ToInt32(request, 25));
                 state.DelayMs = Math.Max(0, BitConverter.ToInt32(request, 29));
                 state.CommandMs = 0;
+                state.Shorted = request[33];
                 for (int o = 0; o < 4; o++)
                 {
                     int at = BitConverter.ToInt32(request, 53 + 16 * o);
                     if (at > 0 && (state.CommandMs == 0 || at < state.CommandMs))
                         state.CommandMs = at;
+                    for (int k = 0; k < 4; k++)
+                        state.Switching[4 * o + k] = BitConverter.ToInt32(request, 53 + 16 * o + 4 * k);
                 }
                 state.TimeFromState = request.Length > 130 && request[130] != 0;
                 state.Received = 0;
@@ -323,11 +346,17 @@ namespace DeviceStandIn
             loading = false;
             playing = true;
             playStart = DateTime.Now;
-            current = currentStart = nextSample = 0;
+            current = currentStart = nextSample = reported = 0;
             operated = false;
             keyAt = -1;
             starts.Add(0);
-            records.Enqueue(first = Record(0, 0, 0, ReasonAnyChange, 0));
+            List<int[]> firstCommands = states.Select(s => Commands(s, 0)).FirstOrDefault(c => c.Count > 0);
+            breaker = TripMs >= 0 && states.Any(s => s.CommandMs > 0) && firstCommands != null;
+            closed = closedAtStart = breaker && firstCommands[0][1] == 0;
+            commands.Clear();
+            if (breaker)
+                commands.AddRange(Commands(states[0], 0));
+            records.Enqueue(first = Record(0, 0, 0, ReasonAnyChange, closed ? 0xFF : 0));
             return -1;
         }
 
@@ -363,7 +392,7 @@ namespace DeviceStandIn
                 Advance(now);
                 if (playing)
                 {
-                    records.Enqueue(Record(current, now - currentStart, now, ReasonStopTest, operated ? 0xFF : 0));
+                    records.Enqueue(Record(current, now - currentStart, now, ReasonStopTest, operated || closed ? 0xFF : 0));
                     playEnd = now;
                 }
             }
@@ -373,20 +402,20 @@ namespace DeviceStandIn
 
         /// <summary>
         /// Plays the states up to <paramref name="now"/> (ms from the play start) and queues their
-        /// records: the test object's operation (all binary inputs set), and each state's end, which
-        /// is the next state's first record (frame time 0, total time at its start, inputs at rest),
-        /// as the program measures a state from its first record to the next state's; the last
-        /// state's end gets a record of its own. The record at which the state's binary-input trigger
-        /// holds (its first, or the operation) is flagged as the start of the trigger's delay, the
-        /// end the delay brings as its end. Times in the records are in 100 µs (the program
-        /// divides them by 10000 to get seconds).
+        /// records: the relay's operation (all binary inputs set) or each move of the breaker, and
+        /// each state's end, which is the next state's first record (frame time 0, total time at its
+        /// start, inputs at rest or where the breaker stands), as the program measures a state from
+        /// its first record to the next state's; the last state's end gets a record of its own. The
+        /// record at which the state's binary-input trigger holds (its first, or the operation) is
+        /// flagged as the start of the trigger's delay, the end the delay brings as its end. Times in
+        /// the records are in 100 µs (the program divides them by 10000 to get seconds).
         /// </summary>
         private void Advance(int now)
         {
             while (playing)
             {
                 State s = states[current];
-                int trip = TripMs < 0 ? -1 : s.CommandMs + TripMs;
+                int trip = TripMs < 0 || breaker ? -1 : s.CommandMs + TripMs;
                 int end = EndOf(s, trip);
                 if (holdsAt == 0)
                     first[17] = StartOfDelay;
@@ -394,6 +423,12 @@ namespace DeviceStandIn
                 {
                     records.Enqueue(Record(current, trip, currentStart + trip, ReasonAnyChange, 0xFF, holdsAt == trip ? StartOfDelay : (byte)0));
                     operated = true;
+                }
+                for (; breaker && reported < commands.Count && commands[reported][0] + TripMs <= Math.Min(now, end); reported++)
+                {
+                    int at = commands[reported][0] + TripMs;
+                    if (closed != (commands[reported][1] == 1))
+                        records.Enqueue(Record(current, at - currentStart, at, ReasonAnyChange, (closed = !closed) ? 0xFF : 0));
                 }
                 if (end > now)
                     return;
@@ -405,11 +440,16 @@ namespace DeviceStandIn
                     starts.Add(end);
                     operated = false;
                     keyAt = -1;
-                    records.Enqueue(first = Record(current, 0, end, ReasonAnyChange, 0, delay));
+                    if (breaker)
+                    {
+                        commands.RemoveAll(c => c[0] >= end);
+                        commands.AddRange(Commands(states[current], end));
+                    }
+                    records.Enqueue(first = Record(current, 0, end, ReasonAnyChange, closed ? 0xFF : 0, delay));
                 }
                 else
                 {
-                    records.Enqueue(Record(current, end - currentStart, end, ReasonEndOfAllRepetition, operated ? 0xFF : 0, delay));
+                    records.Enqueue(Record(current, end - currentStart, end, ReasonEndOfAllRepetition, operated || closed ? 0xFF : 0, delay));
                     playing = false;
                     testEndPending = true;
                     playEnd = end;
@@ -513,11 +553,42 @@ namespace DeviceStandIn
             }
         }
 
-        /// <summary>Whether the test object had operated at <paramref name="t"/> (s from the play start).</summary>
+        /// <summary>
+        /// Whether the test object had operated (the breaker stood closed) at <paramref name="t"/>
+        /// (s from the play start).
+        /// </summary>
         private bool InputSet(double t)
         {
             int i = StateIndexAt(t);
+            if (breaker)
+                return i >= 0 && commands.Aggregate(closedAtStart, (position, c) => c[0] + TripMs <= t * 1000 ? c[1] == 1 : position);
             return i >= 0 && TripMs >= 0 && t * 1000 >= starts[i] + states[i].CommandMs + TripMs;
+        }
+
+        /// <summary>
+        /// The breaker commands of a state that starts at <paramref name="start"/> (ms from the play
+        /// start), in time order: { when, 1 for close, 0 for open }. Each close or open output that is
+        /// short-circuited at the start, or that a switching time short-circuits, commands then.
+        /// </summary>
+        private List<int[]> Commands(State s, int start)
+        {
+            List<int[]> result = new List<int[]>();
+            for (int o = 0; o < 4; o++)
+            {
+                int close = CloseOutputs[binOutMode] >> o & 1;
+                if (close == 0 && (OpenOutputs[binOutMode] >> o & 1) == 0)
+                    continue;
+                bool shorted = (s.Shorted >> o & 1) != 0;
+                if (shorted)
+                    result.Add(new[] { start, close });
+                for (int k = 0, at = start; k < 4 && s.Switching[4 * o + k] > 0; k++)
+                {
+                    at += s.Switching[4 * o + k];
+                    if (shorted = !shorted)
+                        result.Add(new[] { at, close });
+                }
+            }
+            return result.OrderBy(c => c[0]).ToList();
         }
 
         private int StateIndexAt(double t)
