@@ -16,8 +16,8 @@ namespace PelsaTro.Tests
 {
     /// <summary>
     /// The circuit-breaker test screen (start page: CB test) on the app's controller: its tests run on
-    /// the test-set stand-in (no breaker is wired to it, so no contact ever moves), the results go into
-    /// the report, and the test object is saved and loaded, with the phone's folders of its own.
+    /// the test-set stand-in (wired to a breaker where a test asks for one), the results go into the
+    /// report, and the test object is saved and loaded, with the phone's folders of its own.
     /// </summary>
     [Collection("App screens")]
     public class CBTestScreenTests : IDisposable
@@ -49,10 +49,12 @@ namespace PelsaTro.Tests
             Assert.True(Host.FindView("btnClear").Enabled);
         }
 
+        // The test set is wired to a breaker that operates 40 ms after each open or close command and
+        // keeps its position until the next: the open (O) and then O-CO with the dead times typed.
         [Fact]
         public void TheTimeTestRunsOnTheTestSetWithTheSeriesOutputsAndItsResultsGoIntoTheReport()
         {
-            AMProSequencerController controller = OpenCBTest(true);
+            AMProSequencerController controller = OpenCBTest(true, "--trip-ms 40");
             TestSetSession.Tab("Time Test");
             Assert.Equal("Series", ((Spinner)Host.FindView("spBinOutput")).SelectedItem.ToString());
 
@@ -62,8 +64,7 @@ namespace PelsaTro.Tests
             var outputs = controller.HardwareData.BinaryOutputConfig.ContactDataList;
             Assert.Equal(new[] { "VcPlus", "VoPlus", "VcPlus", "VoPlus" }, Enumerable.Range(0, 4).Select(i => outputs[i].Target.ToString()));
             AppScreens.RunUntil(() => ((TextView)Host.FindView("txtCB_Serie1_A")).Text != "Not Tested");
-            Assert.Equal("na", ((TextView)Host.FindView("txtCB_Serie1_A")).Text);
-            Assert.Equal(TestState.Failed, controller.TestTemplate.CBtest.TimingTest.State_Serie1_A);
+            Assert.Equal("40.00 ms", ((TextView)Host.FindView("txtCB_Serie1_A")).Text);
 
             Button add = Shown<Button>("btnAddToReportTimingTest");
             Assert.True(Host.Tap(add));
@@ -76,7 +77,19 @@ namespace PelsaTro.Tests
             AppScreens.RunUntil(() => File.Exists(pdf) && Host.ShowingDialogs.Count == 0);
 
             string text = TestSetSession.ReportText(pdf);
-            Assert.Contains("T_A: na", text);
+            Assert.Contains("T_A: 40.00 ms", text);
+
+            // O-CO: open, close 250 ms after the open, open 60 ms after the close. The rows: open and
+            // close times, O-C and C-O times, each phase.
+            TestSetSession.Tap("btnClear");
+            Assert.True(Host.Pick((Spinner)Host.FindView("spTimingTest"), 4));
+            MainLoop.RunPending();
+            TestSetSession.Type("edtCB_O_CO_DeadTime1", "250");
+            TestSetSession.Type("edtCB_O_CO_DeadTime2", "60");
+            Run("btnInitTestTimingTest");
+            AppScreens.RunUntil(() => ((TextView)Host.FindView("txtCB_Serie4_A")).Text != "Not Tested");
+            foreach (var row in new[] { ("1", "40.00 ms"), ("2", "40.00 ms"), ("3", "250.0 ms"), ("4", "60.00 ms") })
+                Assert.Equal(new[] { row.Item2, row.Item2, row.Item2 }, new[] { "A", "B", "C" }.Select(p => ((TextView)Host.FindView("txtCB_Serie" + row.Item1 + "_" + p)).Text));
         }
 
         // Each Init test builds the frames of its test anew: the contact-resistance test and then the
