@@ -79,16 +79,17 @@ namespace PelsaTro.Tests
             string text = TestSetSession.ReportText(pdf);
             Assert.Contains("T_A: 40.00 ms", text);
 
-            // O-CO: open, close 250 ms after the open, open 60 ms after the close. The rows: open and
-            // close times, O-C and C-O times, each phase.
+            // O-CO (2): open, close 100 + 250 ms after the open command, open 60 ms after the close.
+            // The rows: open and close times, O-C and C-O times, each phase.
             TestSetSession.Tap("btnClear");
-            Assert.True(Host.Pick((Spinner)Host.FindView("spTimingTest"), 4));
+            Assert.True(Host.Pick((Spinner)Host.FindView("spTimingTest"), 5));
             MainLoop.RunPending();
-            TestSetSession.Type("edtCB_O_CO_DeadTime1", "250");
-            TestSetSession.Type("edtCB_O_CO_DeadTime2", "60");
+            TestSetSession.Type("edtCB_O_CO_2_OpenTime1", "100");
+            TestSetSession.Type("edtCB_O_CO_2_DeadTime1", "250");
+            TestSetSession.Type("edtCB_O_CO_2_DeadTime2", "60");
             Run("btnInitTestTimingTest");
             AppScreens.RunUntil(() => ((TextView)Host.FindView("txtCB_Serie4_A")).Text != "Not Tested");
-            foreach (var row in new[] { ("1", "40.00 ms"), ("2", "40.00 ms"), ("3", "250.0 ms"), ("4", "60.00 ms") })
+            foreach (var row in new[] { ("1", "40.00 ms"), ("2", "40.00 ms"), ("3", "350.0 ms"), ("4", "60.00 ms") })
                 Assert.Equal(new[] { row.Item2, row.Item2, row.Item2 }, new[] { "A", "B", "C" }.Select(p => ((TextView)Host.FindView("txtCB_Serie" + row.Item1 + "_" + p)).Text));
         }
 

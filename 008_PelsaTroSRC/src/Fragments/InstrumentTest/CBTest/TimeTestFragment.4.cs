@@ -374,7 +374,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                     crdCB_Serie4.Visibility = ViewStates.Visible;
                     break;
                 // O-CO(2) reuses the O-CO diagram; only the input card differs.
-                case "O-CO(2)":
+                case "O-CO (2)":
                     crdCB_O_Mode.Visibility = ViewStates.Gone;
                     crdCB_C_Mode.Visibility = ViewStates.Gone;
                     crdCB_OC_Mode.Visibility = ViewStates.Gone;
