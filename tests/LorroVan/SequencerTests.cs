@@ -1,5 +1,8 @@
+using System.IO;
+using System.Linq;
 using LorroVan.AMProSequencer;
 using QuareLia;
+using QuareLia.Arithmetic;
 using QuareLia.DataManager;
 using QuareLia.Extra;
 using Xunit;
@@ -33,6 +36,9 @@ namespace PelsaTro.Tests
             saved.TestNear.FrameList[last].HaveUserHeader = true;
             saved.TestNear.FrameList[last].FragMain.Va1_Amplitude.Value = 12.5;
             saved.AddTimeAssessmentItem();
+            // A transient state playing the app's sample record 1: its channels, scales and
+            // primary/secondary values come back, so the test set gets the same outputs.
+            Assert.True(saved.LoadComtrade(Path.Combine(AppScreens.AppFolder(), "Assets", "1"), true));
 
             AMProSequencerController loaded = rooming.SaveAndLoad(saved, () => Create(SequencerTestTypes.Normal));
 
@@ -40,6 +46,18 @@ namespace PelsaTro.Tests
             Assert.Equal("Fault", loaded.TestNear.FrameList[last].Header);
             Assert.Equal(12.5, loaded.TestNear.FrameList[last].FragMain.Va1_Amplitude.Value);
             Assert.Equal(saved.DtblTimeAssessment.Rows.Count, loaded.DtblTimeAssessment.Rows.Count);
+            var table = loaded.TestNear.FrameList[last + 1].OriginalComtrade.DTBLAnalogSignal.Rows[0];
+            Assert.Equal("Va", table[ComtradeDTBLAnalogColumnName.colChannel.ToString()].ToString());
+            Assert.Equal(100, ((Content)table[ComtradeDTBLAnalogColumnName.colScale.ToString()]).Value);
+            // What the test set gets for the state (FrameInfo, built as before a start): the record's
+            // 0.299 s at 2500 samples/s in frags of three samples, and one more.
+            saved.CalculateTestInfoByFrameIndexAndExtraDataForRamps(last + 1);
+            loaded.CalculateTestInfoByFrameIndexAndExtraDataForRamps(last + 1);
+            var sent = saved.FinalTestInfo.FrameInfoList[last + 1].FragInfoList;
+            var sentAfterLoad = loaded.FinalTestInfo.FrameInfoList[last + 1].FragInfoList;
+            Assert.Equal(251, sent.Count);
+            Assert.Contains(sent, f => f.TableOutput[0][0] != 0);
+            Assert.Equal(sent.Select(f => f.TableOutput), sentAfterLoad.Select(f => f.TableOutput));
         }
 
         // Getting ready to start builds the test the device runs: the app's states (Normal) and a

@@ -1588,6 +1588,18 @@ namespace QuareLia.DataManager
             element.Add(new XElement(XName.Get("StartTime"), this.StartTime.GetXml(false)));
             element.Add(new XElement(XName.Get("EndTime"), this.EndTime.GetXml(false)));
             element.Add(new XElement(XName.Get("FileName"), this.FileName));
+            XElement analogSignalTable = new XElement(XName.Get("DTBLAnalogSignal"));
+            foreach (DataRow row in this.DTBLAnalogSignal.Rows)
+            {
+                analogSignalTable.Add(new XElement(XName.Get("row"),
+                    new XElement(XName.Get(ComtradeDTBLAnalogColumnName.colChannel.ToString()), row[ComtradeDTBLAnalogColumnName.colChannel.ToString()].ToString()),
+                    new XElement(XName.Get(ComtradeDTBLAnalogColumnName.colScale.ToString()), (row[ComtradeDTBLAnalogColumnName.colScale.ToString()] as Arithmetic.Content).GetXml(false)),
+                    new XElement(XName.Get(ComtradeDTBLAnalogColumnName.colPrimary.ToString()), (row[ComtradeDTBLAnalogColumnName.colPrimary.ToString()] as Arithmetic.Content).GetXml(false)),
+                    new XElement(XName.Get(ComtradeDTBLAnalogColumnName.colSecondary.ToString()), (row[ComtradeDTBLAnalogColumnName.colSecondary.ToString()] as Arithmetic.Content).GetXml(false)),
+                    new XElement(XName.Get(ComtradeDTBLAnalogColumnName.colPS.ToString()), row[ComtradeDTBLAnalogColumnName.colPS.ToString()].ToString()),
+                    new XElement(XName.Get(ComtradeDTBLAnalogColumnName.colVisible.ToString()), row[ComtradeDTBLAnalogColumnName.colVisible.ToString()].ToString())));
+            }
+            element.Add(analogSignalTable);
             return element;
         }
         /// <summary>
