@@ -95,7 +95,8 @@ namespace PelsaTro.Tests
 
         // A record played as a transient state, a sample of the app's assets from the list, then one picked
         // from a file: its channels map to the outputs, the state lasts the record (also after its sheet is
-        // opened again), and it runs to its end on the test set. A .cfg without its .DAT is only reported.
+        // opened again), and it runs to its end on the test set. A .cfg without its .DAT is only reported:
+        // the record picked before stays the state's and is the one played.
         [Fact]
         public void AComtradeRecordFromTheListOrAFileIsPlayedAsATransientState()
         {
@@ -128,11 +129,11 @@ namespace PelsaTro.Tests
                 MainLoop.RunPending();
                 Plugin.FilePicker.FilePickerImplementation.PathAnswer = null;
             }
-            PickRecord("broken.cfg");
-            Assert.Equal("FileName: 1", ((TextView)Host.FindView("tv_filename")).Text);
             PickRecord("own.cfg");
             Assert.Equal("FileName: own", ((TextView)Host.FindView("tv_filename")).Text);
             Assert.Equal(0.199, controller.FinalTestInfo.FrameInfoList[0].TimeOut, 6);
+            PickRecord("broken.cfg");
+            Assert.Equal("FileName: own", ((TextView)Host.FindView("tv_filename")).Text);
 
             Host.Back();
             MainLoop.RunPending();

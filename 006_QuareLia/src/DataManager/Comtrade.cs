@@ -483,14 +483,6 @@ namespace QuareLia.DataManager
         {
             try
             {
-                this.Path = path;
-                this.FileName = this.Path;
-                this.T.Clear();
-                this.AnalogSignals.Clear();
-                this.DigitalSignals.Clear();
-                this.CfgRecords.Clear();
-                this.DatRecords.Clear();
-
                 // The path is given without an extension. ".cfg" and ".DAT" are appended exactly
                 // as written, so on a case-sensitive file system the data file must use the
                 // upper-case extension.
@@ -622,6 +614,13 @@ namespace QuareLia.DataManager
                 }
                 // The parsed lists replace the stored records only after every check has passed,
                 // so a failed import leaves the previous records in place.
+                this.Path = path;
+                this.FileName = this.Path;
+                this.T.Clear();
+                this.AnalogSignals.Clear();
+                this.DigitalSignals.Clear();
+                this.CfgRecords.Clear();
+                this.DatRecords.Clear();
                 this.DatRecords = datRecords;
                 this.CfgRecords = cfgRecords;
                 if (this.ReadDataFrom_cfg_dat_Records())
