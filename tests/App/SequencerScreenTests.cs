@@ -129,6 +129,9 @@ namespace PelsaTro.Tests
                 MainLoop.RunPending();
                 Plugin.FilePicker.FilePickerImplementation.PathAnswer = null;
             }
+            // A spinner of the sheet touched first: the unit spinners the import then sets each take
+            // their own field (BottomSheetDetailViewFragment.Spinner_ItemSelected).
+            Assert.True(Host.Pick((Spinner)Host.FindView("sp_bin1_trigger"), 5));
             PickRecord("own.cfg");
             Assert.Equal("FileName: own", ((TextView)Host.FindView("tv_filename")).Text);
             Assert.Equal(0.199, controller.FinalTestInfo.FrameInfoList[0].TimeOut, 6);
