@@ -483,14 +483,6 @@ namespace QuareLia.DataManager
         {
             try
             {
-                this.Path = path;
-                this.FileName = this.Path;
-                this.T.Clear();
-                this.AnalogSignals.Clear();
-                this.DigitalSignals.Clear();
-                this.CfgRecords.Clear();
-                this.DatRecords.Clear();
-
                 // The path is given without an extension. ".cfg" and ".DAT" are appended exactly
                 // as written, so on a case-sensitive file system the data file must use the
                 // upper-case extension.
@@ -622,6 +614,13 @@ namespace QuareLia.DataManager
                 }
                 // The parsed lists replace the stored records only after every check has passed,
                 // so a failed import leaves the previous records in place.
+                this.Path = path;
+                this.FileName = this.Path;
+                this.T.Clear();
+                this.AnalogSignals.Clear();
+                this.DigitalSignals.Clear();
+                this.CfgRecords.Clear();
+                this.DatRecords.Clear();
                 this.DatRecords = datRecords;
                 this.CfgRecords = cfgRecords;
                 if (this.ReadDataFrom_cfg_dat_Records())
@@ -1588,6 +1587,18 @@ namespace QuareLia.DataManager
             element.Add(new XElement(XName.Get("StartTime"), this.StartTime.GetXml(false)));
             element.Add(new XElement(XName.Get("EndTime"), this.EndTime.GetXml(false)));
             element.Add(new XElement(XName.Get("FileName"), this.FileName));
+            XElement analogSignalTable = new XElement(XName.Get("DTBLAnalogSignal"));
+            foreach (DataRow row in this.DTBLAnalogSignal.Rows)
+            {
+                analogSignalTable.Add(new XElement(XName.Get("row"),
+                    new XElement(XName.Get(ComtradeDTBLAnalogColumnName.colChannel.ToString()), row[ComtradeDTBLAnalogColumnName.colChannel.ToString()].ToString()),
+                    new XElement(XName.Get(ComtradeDTBLAnalogColumnName.colScale.ToString()), (row[ComtradeDTBLAnalogColumnName.colScale.ToString()] as Arithmetic.Content).GetXml(false)),
+                    new XElement(XName.Get(ComtradeDTBLAnalogColumnName.colPrimary.ToString()), (row[ComtradeDTBLAnalogColumnName.colPrimary.ToString()] as Arithmetic.Content).GetXml(false)),
+                    new XElement(XName.Get(ComtradeDTBLAnalogColumnName.colSecondary.ToString()), (row[ComtradeDTBLAnalogColumnName.colSecondary.ToString()] as Arithmetic.Content).GetXml(false)),
+                    new XElement(XName.Get(ComtradeDTBLAnalogColumnName.colPS.ToString()), row[ComtradeDTBLAnalogColumnName.colPS.ToString()].ToString()),
+                    new XElement(XName.Get(ComtradeDTBLAnalogColumnName.colVisible.ToString()), row[ComtradeDTBLAnalogColumnName.colVisible.ToString()].ToString())));
+            }
+            element.Add(analogSignalTable);
             return element;
         }
         /// <summary>
