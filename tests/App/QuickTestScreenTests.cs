@@ -87,6 +87,15 @@ namespace PelsaTro.Tests
             Assert.Empty(controller.TestNear.ResultDataList);
             AppScreens.RunUntil(() => Host.FindView("btnPlay").Enabled);
             Assert.True(Host.FindView("btnPlay").Enabled);
+
+            // A frequency unit picked converts the frequency field beside it, not the amplitude: 55 kHz
+            // (item 2) is above the limit, so the linked frequencies go to the limit, in kHz.
+            string va1Amp = ((EditText)Host.FindView("edtVa1Amp")).Text;
+            Assert.True(Host.Pick((Spinner)Host.FindView("spVa1FreqUnit"), 2));
+            MainLoop.RunPending();
+            Assert.Equal(main.Va1_Frequency.Max, main.Ia3_Frequency.Value);
+            Assert.Equal((main.Va1_Frequency.Max / 1000).ToString(), ((EditText)Host.FindView("edtVa1Freq")).Text);
+            Assert.Equal(va1Amp, ((EditText)Host.FindView("edtVa1Amp")).Text);
         }
 
         [Fact]
