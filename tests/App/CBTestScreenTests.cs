@@ -91,6 +91,7 @@ namespace PelsaTro.Tests
             AppScreens.RunUntil(() => ((TextView)Host.FindView("txtCB_Serie4_A")).Text != "Not Tested");
             foreach (var row in new[] { ("1", "40.00 ms"), ("2", "40.00 ms"), ("3", "350.0 ms"), ("4", "60.00 ms") })
                 Assert.Equal(new[] { row.Item2, row.Item2, row.Item2 }, new[] { "A", "B", "C" }.Select(p => ((TextView)Host.FindView("txtCB_Serie" + row.Item1 + "_" + p)).Text));
+            Assert.Equal(new[] { "Open", "Close", "Open Close", "Close Open" }, Enumerable.Range(1, 4).Select(r => ((TextView)Host.FindView("txtCB_Serie" + r + "Name")).Text));
         }
 
         // Each Init test builds the frames of its test anew: the contact-resistance test and then the

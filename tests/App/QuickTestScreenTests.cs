@@ -104,6 +104,11 @@ namespace PelsaTro.Tests
             Open(false);
             TestSetSession.Tab("Detail View");
             TestSetSession.Type("edtIa1Amp", "3");
+            // The Signal View's graphs start shown and ticked; a graph cleared is hidden and left out
+            // of the report, which draws the ticked ones.
+            TestSetSession.Tab("Signal View");
+            Assert.True(Host.Tap(Host.FindView("chGraph1")));
+            Assert.Equal(new[] { true, false, true }, new[] { "cvGraph", "cvGraph1", "cvGraph2" }.Select(id => Host.FindView(id).IsShown));
             TestSetSession.Tab("Setting");
             Assert.True(Host.Tap(Host.FindView("btnAddToReport")));
             Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "action_save_report_as_pdf")));
@@ -116,6 +121,7 @@ namespace PelsaTro.Tests
             string text = TestSetSession.ReportText(pdf);
             Assert.Contains("Quick Test", text);
             Assert.Contains("IL1 : IL1\n3 A", text.Replace("\r", ""));
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(pdf), "/Subtype ?/Image").Count);
         }
 
         [Fact]
