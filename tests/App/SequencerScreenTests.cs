@@ -35,7 +35,27 @@ namespace PelsaTro.Tests
         {
             AMProSequencerController controller = Open(false);
 
+            // A Normal state's sheet hides its step card, and with it the ramp's step time.
+            Assert.True(Host.Tap(Host.FindView("lnDetailView")));
+            MainLoop.RunPending();
+            Assert.False(Host.Pick((Spinner)Host.FindView("sp_step_time_unit"), 1));
+            Host.Back();
+            MainLoop.RunPending();
+
+            // A Step Ramp state's sheet shows its step time (500 ms): seconds picked, the time is 500 s.
             var stateType = (Spinner)Host.FindView("spStateType");
+            Assert.True(Host.Pick(stateType, 1));
+            MainLoop.RunPending();
+            Assert.True(Host.Tap(Host.FindView("lnDetailView")));
+            MainLoop.RunPending();
+            Assert.Equal(0.5, controller.TestNear.FrameList[0].FragDelta.RampTime.Value);
+            Assert.True(Host.Pick((Spinner)Host.FindView("sp_step_time_unit"), 2));
+            MainLoop.RunPending();
+            Assert.Equal("500 s", ((EditText)Host.FindView("edt_step_time")).Text + " " + ((Spinner)Host.FindView("sp_step_time_unit")).SelectedItem);
+            Assert.Equal(500, controller.TestNear.FrameList[0].FragDelta.RampTime.Value);
+            Host.Back();
+            MainLoop.RunPending();
+
             Assert.True(Host.Pick(stateType, 4));
             MainLoop.RunPending();
 
@@ -105,6 +125,7 @@ namespace PelsaTro.Tests
             MainLoop.RunPending();
             Assert.True(Host.Tap(Host.FindView("lnDetailViewTransient")));
             MainLoop.RunPending();
+            Assert.False(Host.FindView("sp_ia1_amp_step_unit").IsShown); // no ramp rows in a transient state's sheet
             Assert.True(Host.Tap(Host.FindView("btn_import_comtrade_from_list")));
             MainLoop.RunPending();
             Assert.True(Host.Tap(Host.FindView("rbComtrade_1")));
