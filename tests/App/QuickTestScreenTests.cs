@@ -68,6 +68,11 @@ namespace PelsaTro.Tests
             TestSetSession.Type("edtIa1AmpStep", "0.5");
             // A change counts once the test set has acknowledged it.
             Func<double, bool> sent = ia1 => changes.Any(c => c.TimeOut > 0 && c.FragInfoList[0].TableOutput[0][6] == ia1);
+            // Manual hides Up and Down with the Auto card; Auto shows them again.
+            Assert.True(Host.Tap(Host.FindView("rbManual")));
+            Assert.False(Host.FindView("chUp").IsShown);
+            Assert.True(Host.Tap(Host.FindView("rbAuto")));
+            Assert.True(Host.FindView("chUp").IsShown);
             Assert.True(Host.Tap(Host.FindView("chUp")));
             AppScreens.RunUntil(() => sent(3.5));
             Assert.True(Host.Tap(Host.FindView("chDown")));
