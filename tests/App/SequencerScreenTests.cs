@@ -35,24 +35,34 @@ namespace PelsaTro.Tests
         {
             AMProSequencerController controller = Open(false);
 
-            // A Normal state's sheet hides its step card, and with it the ramp's step time.
+            // A Normal state's sheet hides its step card, and with it the ramp's step time, and its
+            // step-ramp settings with the reset check box. A base frequency typed there (60 Hz) ...
             Assert.True(Host.Tap(Host.FindView("lnDetailView")));
             MainLoop.RunPending();
             Assert.False(Host.Pick((Spinner)Host.FindView("sp_step_time_unit"), 1));
+            Assert.False(Host.FindView("ch_enable_reset").IsShown);
+            TestSetSession.Type("edt_va1_freq", "60");
             Host.Back();
             MainLoop.RunPending();
+            Assert.True(Host.Tap(Host.FindView("imgInsertState")));
+            MainLoop.RunPending();
 
-            // A Step Ramp state's sheet shows its step time (500 ms): seconds picked, the time is 500 s.
+            // ... and the state inserted after it, set to Step Ramp, opens as Step Ramp: its sheet shows
+            // its step time (500 ms): seconds picked, the time is 500 s; reset ticked shows the reset card.
             var stateType = (Spinner)Host.FindView("spStateType");
             Assert.True(Host.Pick(stateType, 1));
             MainLoop.RunPending();
             Assert.True(Host.Tap(Host.FindView("lnDetailView")));
             MainLoop.RunPending();
-            Assert.Equal(0.5, controller.TestNear.FrameList[0].FragDelta.RampTime.Value);
+            Assert.Equal(FrameType.StepRamp, controller.TestNear.FrameList[1].Type);
+            Assert.Equal(0.5, controller.TestNear.FrameList[1].FragDelta.RampTime.Value);
             Assert.True(Host.Pick((Spinner)Host.FindView("sp_step_time_unit"), 2));
             MainLoop.RunPending();
             Assert.Equal("500 s", ((EditText)Host.FindView("edt_step_time")).Text + " " + ((Spinner)Host.FindView("sp_step_time_unit")).SelectedItem);
-            Assert.Equal(500, controller.TestNear.FrameList[0].FragDelta.RampTime.Value);
+            Assert.Equal(500, controller.TestNear.FrameList[1].FragDelta.RampTime.Value);
+            Assert.True(Host.Tap(Host.FindView("ch_enable_reset")));
+            MainLoop.RunPending();
+            Assert.True(Host.FindView("crd_reset").IsShown);
             Host.Back();
             MainLoop.RunPending();
 

@@ -90,6 +90,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             if (OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.IsLinkFrequency && OwnerController.TestNear.FrameList[CurrentFrameIndex].Type != FrameType.Transient)
             {
                 OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Set_Frequency(changeToNumber(entry.Text, spinner.SelectedItem + ""));
+                checkIndexSpinner = 1;
                 LoadData();
             }
         }
