@@ -48,7 +48,8 @@ namespace PelsaTro.Tests
             MainLoop.RunPending();
 
             // ... and the state inserted after it, set to Step Ramp, opens as Step Ramp: its sheet shows
-            // its step time (500 ms): seconds picked, the time is 500 s; reset ticked shows the reset card.
+            // its step time (500 ms): seconds picked, the time is 500 s; reset ticked shows the reset card and
+            // adds its 500 ms to the state's time-out at once, and the sheet opened again shows it ticked.
             var stateType = (Spinner)Host.FindView("spStateType");
             Assert.True(Host.Pick(stateType, 1));
             MainLoop.RunPending();
@@ -63,6 +64,12 @@ namespace PelsaTro.Tests
             Assert.True(Host.Tap(Host.FindView("ch_enable_reset")));
             MainLoop.RunPending();
             Assert.True(Host.FindView("crd_reset").IsShown);
+            Assert.Equal(500.5, controller.TestNear.FrameList[1].TriggerSetting.TimeOut.Value);
+            Host.Back();
+            MainLoop.RunPending();
+            Assert.True(Host.Tap(Host.FindView("lnDetailView")));
+            MainLoop.RunPending();
+            Assert.True(((CheckBox)Host.FindView("ch_enable_reset")).Checked);
             Host.Back();
             MainLoop.RunPending();
 

@@ -54,22 +54,13 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
 
         /// <summary>
-        /// Recalculates timing and the ramp label and raises TotalTimeChanged, then stores
-        /// EnableResetTime and shows or hides the reset card. The recalculation runs before the new
-        /// flag is written to the frame.
+        /// Stores EnableResetTime and shows or hides the reset card, then recalculates timing and
+        /// the ramp label and raises TotalTimeChanged, so the new time-out includes the reset time.
         /// </summary>
         private void ChEnableReset_CheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e)
         {
             SetCheckedOfContiunuseFreq();
             VisibleContFreqAndContinueLastStateAmplitude();
-
-
-            OwnerController.CalculateTestInfoByFrameIndexAndExtraDataForRamps(CurrentFrameIndex);
-            OwnerController.UpdateGraphVisibility();
-            UpdateNumberOfStepRampLable();
-            OwnerController.OnControllerChanged(new OnControllerChangeEventArgs()
-            { Type = ControllerChangeTypes.TotalTimeChanged, Tag1 = this });
-
 
             // Enabling reset also enables the time and unit inputs and shows the reset card;
             // disabling turns all three off.
@@ -88,6 +79,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 spResetTimeUnit.Enabled = false;
                 crdReset.Visibility = ViewStates.Gone;
             }
+
+            OwnerController.CalculateTestInfoByFrameIndexAndExtraDataForRamps(CurrentFrameIndex);
+            OwnerController.UpdateGraphVisibility();
+            UpdateNumberOfStepRampLable();
+            OwnerController.OnControllerChanged(new OnControllerChangeEventArgs()
+            { Type = ControllerChangeTypes.TotalTimeChanged, Tag1 = this });
         }
 
 

@@ -365,6 +365,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 load(edtIb3FreqReset, spIb3FreqResetUnit, ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].FragReset.Ib3FrequencyDoub, "Hz");
 
                 load(edtResetTime, spResetTimeUnit, ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].FragReset.RampTime.Value, "s");
+                chEnableReset.Checked = ((MasterController)OwnerController).TestNear.FrameList[CurrentFrameIndex].FragReset.EnableResetTime;
 
             }
 
