@@ -299,6 +299,9 @@ namespace LorroVan.AMProDifferential.Harmonic
                     test.FrameList[indexFrame].FragList[indexFrag].Ia1_Phase.Value = Mathematics.AngleFullSimplify(test.FrameList[indexFrame].FragList[indexFrag].Ia1_Phase.Value + FaultInceptionAngle.Value);
                     test.FrameList[indexFrame].FragList[indexFrag].Ia2_Phase.Value = Mathematics.AngleFullSimplify(test.FrameList[indexFrame].FragList[indexFrag].Ia2_Phase.Value + FaultInceptionAngle.Value);
                     test.FrameList[indexFrame].FragList[indexFrag].Ia3_Phase.Value = Mathematics.AngleFullSimplify(test.FrameList[indexFrame].FragList[indexFrag].Ia3_Phase.Value + FaultInceptionAngle.Value);
+                    test.FrameList[indexFrame].FragList[indexFrag].Ib1_Phase.Value = Mathematics.AngleFullSimplify(test.FrameList[indexFrame].FragList[indexFrag].Ib1_Phase.Value + FaultInceptionAngle.Value);
+                    test.FrameList[indexFrame].FragList[indexFrag].Ib2_Phase.Value = Mathematics.AngleFullSimplify(test.FrameList[indexFrame].FragList[indexFrag].Ib2_Phase.Value + FaultInceptionAngle.Value);
+                    test.FrameList[indexFrame].FragList[indexFrag].Ib3_Phase.Value = Mathematics.AngleFullSimplify(test.FrameList[indexFrame].FragList[indexFrag].Ib3_Phase.Value + FaultInceptionAngle.Value);
                 }
             }
             CalculateRampInPrefault(test);
