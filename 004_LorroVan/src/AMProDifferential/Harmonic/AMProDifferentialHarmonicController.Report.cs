@@ -6,6 +6,7 @@ using QuareLia.DataManager.DifferentialHarmonicReport;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace LorroVan.AMProDifferential.Harmonic
 {
@@ -96,12 +97,8 @@ namespace LorroVan.AMProDifferential.Harmonic
         public void ___ReportForm_Test_Settings_Other()
         {
             // Only the first frame's main fragment is read here; its phase-A positive-sequence
-            // amplitude and phase fill the load-current row. Indexing FrameList[2] throws when the
-            // list holds fewer than three frames, so this method needs at least three frames even
-            // though the value is discarded.
+            // amplitude and phase fill the load-current row. This method needs at least one frame.
             _Frame f = TestNear.FrameList[0];
-            // The result is discarded; the only effect is the bounds check on index 2.
-            _ = TestNear.FrameList[2];
             RA_inputData.Clear();
             RA_inputData.Add(new List<string>() { "", "Load current magnitude:",f.FragMain.Ia1_Amplitude.ToString(), "Load current angle:", f.FragMain.Ia1_Phase.ToString() });
             // Both pass-criteria flags are printed with bool.ToString(), so they read "True" or
@@ -536,9 +533,9 @@ namespace LorroVan.AMProDifferential.Harmonic
                                             // Every cached vector-view entry whose text contains
                                             // the key is added. The key is "VectorviewShot" +
                                             // fault index + '_' + zero-based row, for example
-                                            // "VectorviewShot1_0". A substring match also hits
-                                            // longer keys: "…Shot1_1" matches "…Shot1_10" too.
-                                            if (VectorViewTableForReport[l_cnt].Contains("VectorviewShot" + FaultCount.ToString() + '_' + l_shot.ToString()))
+                                            // "VectorviewShot1_0". A key followed by a further
+                                            // digit belongs to another row and is not matched.
+                                            if (Regex.IsMatch(VectorViewTableForReport[l_cnt], Regex.Escape("VectorviewShot" + FaultCount.ToString() + '_' + l_shot.ToString()) + @"(?!\d)"))
                                             {
                                                 Add_Data_To_Array(VectorViewTableForReport[l_cnt]);
                                             }
