@@ -388,7 +388,7 @@ namespace LorroVan.AMProDifferential.Normal
                         // Single-table mode writes the accumulated table once, after all rows of
                         // the fault type. If Table is off, RA_inputData is never cleared or filled
                         // in this branch, and still holds whatever data it had before.
-                        if (needToDrawSignalView == false)
+                        if (needToDrawSignalView == false && ReportForm.Test_Results.Stability_Test.Table)
                         {
 
                             List<int> Width = new List<int>();
