@@ -9,6 +9,7 @@ using QuareLia.ComponentModel;
 
 using System.Data;
 using System.Drawing.Imaging;
+using System.Text.RegularExpressions;
 
 namespace LorroVan.AMProDistance
 {
@@ -189,6 +190,8 @@ namespace LorroVan.AMProDistance
                 // selected; each output is then checked again inside the loop.
                 if (ReportForm.Test_Results.Shot_Test.Table || ReportForm.Test_Results.Shot_Test.Vector_view._checked || ReportForm.Test_Results.Shot_Test.Signal_view._checked || ReportForm.Test_Results.Shot_Test.Impedance_Plane)
                 {
+                    // _userComment is narrowed per fault type below; this keeps the column setting.
+                    bool showUserComment = _userComment;
                     for (int csvDataTableCount = 0; csvDataTableCount < FaultTypeCount; csvDataTableCount++)
                     {
                         // Fault types with no shots get no heading, table or views.
@@ -212,8 +215,8 @@ namespace LorroVan.AMProDistance
                             {
                                 #region Check UserComment
                                 // This repeats the comment scan for one fault type only, and it
-                                // runs only if _userComment is still true at this point.
-                                if (_userComment)//check on first fault type and first time pick.
+                                // runs again for every fault type while the column is shown.
+                                if (showUserComment)//check on every fault type.
                                 {
                                     _userComment = false;
                                     for (int rows = 0; rows < DtblShot[csvDataTableCount].Rows.Count && !_userComment; rows++)
@@ -348,7 +351,7 @@ namespace LorroVan.AMProDistance
                                         // entry is added, in list order.
                                         for (int i = 0; i < VectorViewTableForReport.Count; i++)
                                         {
-                                            if (VectorViewTableForReport[i].Contains("VectorviewShot" + csvDataTableCount + "_" + rows))
+                                            if (Regex.IsMatch(VectorViewTableForReport[i], "VectorviewShot" + csvDataTableCount + "_" + rows + @"(?!\d)"))
                                                 Add_Data_To_Array(VectorViewTableForReport[i]);
                                         }
                                     }
