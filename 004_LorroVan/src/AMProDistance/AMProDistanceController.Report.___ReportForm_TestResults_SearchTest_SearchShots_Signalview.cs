@@ -27,10 +27,10 @@ namespace LorroVan.AMProDistance
 			for (int i = 0; i < FaultTypeCount && !HaveData; i++)
 				HaveData = DtblSearch[i].Rows.Count != 0;
 			if(HaveData){
-				if (ReportForm.Test_Results.Check_Test.Short_Table || ReportForm.Test_Results.Check_Test.Tables._checked)
+				if (ReportForm.Test_Results.Search_Test.Short_Table || ReportForm.Test_Results.Check_Test.Short_Table || ReportForm.Test_Results.Check_Test.Tables._checked)
 				{
 					// Refreshes the _z, _phi, _r and other column flags used below, but only when
-					// the short table or the tables option is checked; otherwise the flags keep
+					// a short table or the tables option is checked; otherwise the flags keep
 					// their earlier values.
 					GetActiveColumnsOfDtblSearch();
 				}
