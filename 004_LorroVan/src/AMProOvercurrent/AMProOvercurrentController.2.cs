@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 using QuareLia;
 using QuareLia.Arithmetic;
@@ -406,7 +407,7 @@ namespace LorroVan.AMProOvercurrent
                         string vectorViewKey = "VectorviewShot" + FaultTypeIndex.ToString() + "_" + row.ToString();
                         for (int index = 0; index < VectorViewTableForReport.Count; index++)
                         {
-                            if (VectorViewTableForReport[index].Contains(vectorViewKey))
+                            if (Regex.IsMatch(VectorViewTableForReport[index], Regex.Escape(vectorViewKey) + @"(?!\d)"))
                                 Add_Data_To_Array(VectorViewTableForReport[index]);
                         }
                     }
