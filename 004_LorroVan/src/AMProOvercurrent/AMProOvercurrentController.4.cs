@@ -463,9 +463,9 @@ namespace LorroVan.AMProOvercurrent
                 for (int k = 0; k < RioData.Overcurrent.OvercurrentElements.Count(CollectionIndexerOption.OnlyEnabledItems); k++)
                 {
                     double ipick = RioData.Overcurrent.OvercurrentElements[k, CollectionIndexerOption.OnlyEnabledItems].IPickUp.NomVal * RioData.Device.NominalValues.INom;
-                    // This comparison is against the product with INom, so it only filters out an
-                    // element whose NomVal times INom is exactly -1.
-                    if (ipick != -1)
+                    // This comparison is against the raw NomVal, so an element whose pickup is
+                    // unset (-1) is left out.
+                    if (RioData.Overcurrent.OvercurrentElements[k, CollectionIndexerOption.OnlyEnabledItems].IPickUp.NomVal != -1)
                     {
                         UnitNameList[i].Add(RioData.Overcurrent.OvercurrentElements[k, CollectionIndexerOption.OnlyEnabledItems].ElementName);
                         IPickUpValueList[i].Add(ipick);
