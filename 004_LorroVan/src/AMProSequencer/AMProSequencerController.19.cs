@@ -202,9 +202,9 @@ namespace LorroVan.AMProSequencer
                     InitialFrame(frame, "TapNo: " + TestTemplate.TransTest.TestObject.dt_Trans_TestObject.Rows[tapNum][colTransTestObjectDataTable.colTapNo.ToString()].ToString());
                     frame.HaveUserHeader = true;
                     frame.TriggerSetting.StateTerminationType = DataManager.Trigger.StateTerminationTypes.SpaceKeyPress;
-                    // In the motor-driven branch a voltage signal always gets RMS mode, even for
-                    // single-phase Va1, and a current signal gets Phase mode.
-                    if (TestTemplate.TransTest.ContinuityTapChanger.Continuity_Signal == Trans_Continuity_Signal.Voltage)
+                    // In the motor-driven branch only three-phase voltage runs in RMS mode.
+                    // Single-phase voltage and current both run in Phase mode.
+                    if ((TestTemplate.TransTest.ContinuityTapChanger.Continuity_Signal == Trans_Continuity_Signal.Voltage) && (!TestTemplate.TransTest.TestObject.SinglePhase))
                         frame.FragMain.AnalogeOutputMode = AnalogOutputModes.RMS;
                     else
                         frame.FragMain.AnalogeOutputMode = AnalogOutputModes.Phase;
