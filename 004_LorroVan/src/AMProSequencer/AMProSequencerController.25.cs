@@ -46,7 +46,7 @@ namespace LorroVan.AMProSequencer
 
 			// The minus deviation is the distance from Tnom to TMinus, widened by the larger of
 			// the relative and absolute time tolerance.
-			TMinusDev = Math.Abs(Math.Max(RelTimeTolResetTime * TMinus / 100, AbsTimeTolResetTime) + TMinus - Tnom);
+			TMinusDev = Math.Abs(Math.Max(RelTimeTolResetTime * TMinus / 100, AbsTimeTolResetTime) - TMinus + Tnom);
 			// Within 90% of Isetting the upper edge stays on the reset curve. Past that point the
 			// time runs toward infinity, so the plus deviation is left unbounded.
 			if (Imin + tempCurrentTols <= 0.9 * Isetting)
