@@ -36,9 +36,9 @@ namespace LorroVan.AMProSequencer
                 TestVoltage = b.VtestTrip.Value;
             }
 
-            // A frame is added only when the row is not marked as a time test; otherwise the
+            // A frame is added only when the row is marked as a time test; otherwise the
             // method adds nothing.
-            if (b.ISTimeTest == YesNoQuestion.No)
+            if (b.ISTimeTest == YesNoQuestion.Yes)
             {
                 _Frame frame = new _Frame("", XRioData, HardwareData, GlobalSetting);
                 TestNear.AddFrame(frame);
