@@ -329,18 +329,26 @@ namespace LorroVan.AMProSequencer
             for (int i = 0; i < TestNear.FrameList.Count; i++)
             {
                 List<string> triptimeList = new List<string>();
+                bool hasTripValue = false;
                 for (int j = 0; j < Constants.BinaryInputCount + 2; j++)
                 {
-                    // A contact is listed only if it is active and has a value for this frame. A
-                    // frame whose value is missing on an active contact gives a row shorter than
-                    // the header, and later cells shift left under the wrong headers.
-                    if (HardwareData.BinaryInputConfig.ContactDataList[j].Active && !string.IsNullOrEmpty(TestNear.FrameList[i].TripTimeValue[j]))
+                    // Every active contact gets a cell, so the row matches the header. A contact
+                    // with no value for this frame gets an empty cell.
+                    if (HardwareData.BinaryInputConfig.ContactDataList[j].Active)
                     {
-                        // The first character of each stored trip value is dropped before display.
-                        triptimeList.Add(TestNear.FrameList[i].TripTimeValue[j].Substring(1));
+                        if (!string.IsNullOrEmpty(TestNear.FrameList[i].TripTimeValue[j]))
+                        {
+                            // The first character of each stored trip value is dropped before display.
+                            triptimeList.Add(TestNear.FrameList[i].TripTimeValue[j].Substring(1));
+                            hasTripValue = true;
+                        }
+                        else
+                        {
+                            triptimeList.Add("");
+                        }
                     }
                 }
-                if (triptimeList.Count > 0)
+                if (hasTripValue)
                 {
                     if (!isTripTimeMainTitleWasWriten)
                     {
