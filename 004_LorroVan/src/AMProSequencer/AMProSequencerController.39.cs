@@ -200,7 +200,7 @@ namespace LorroVan.AMProSequencer
                         (TestTemplate.CTtest.ExcitationTest.ISRatioTable == false &&
                          TestNear.ResultDataList.Last().FrameNumber >= 3) ||
                         (TestTemplate.CTtest.ExcitationTest.ISRatioTable == true &&
-                         TestNear.ResultDataList.Last().FrameNumber >= 8)
+                         TestNear.ResultDataList.Last().FrameNumber >= 7)
                     )
                     {
                         double doubFirsrDuration = 0;
