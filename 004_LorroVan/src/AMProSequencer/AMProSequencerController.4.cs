@@ -59,6 +59,9 @@ namespace LorroVan.AMProSequencer
                             // Factor k is written to column k+2, so the eight factors fill columns
                             // 2 to 9 of rows i, i+1 and i+2. For example, factor 1.2 (k=6) goes to
                             // column 8.
+                            ratioError = 0.0;
+                            phaseError = 0.0;
+                            compositeError = 0.0;
                             CalculateRatioByCurrent(factors[k], ratioTableResult.Burden.Value, ratioTableResult.PowerFactor.Value, NTurn, ref ratioError, ref phaseError, ref compositeError);
                             (TestTemplate.CTtest.RatioTable.dt_TempTable.Rows[i][k + 2] as Content).Value = ratioError;
                             (TestTemplate.CTtest.RatioTable.dt_TempTable.Rows[i + 1][k + 2] as Content).Value = phaseError;
@@ -359,12 +362,12 @@ namespace LorroVan.AMProSequencer
                         }
                         else
                         {
-                            sig4 = CTFrag.Temp_Bin10_Phase.Value;
+                            sig4 = CTFrag.Temp_Bin1_Phase.Value;
                         }
 
-                        // The difference of absolute phases is signed, so a sig4 smaller than sig2
-                        // by any amount passes.
-                        if (Math.Abs(sig4) - Math.Abs(sig2) < 10)
+                        // The absolute phases must differ by less than 10 degrees, in either
+                        // direction, to pass.
+                        if (Math.Abs(Math.Abs(sig4) - Math.Abs(sig2)) < 10)
                         {
                             TestTemplate.CTtest.ExcitationTest.PolAssess = PolAssessment.Passed;
                         }
