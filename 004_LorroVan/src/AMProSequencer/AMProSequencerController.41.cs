@@ -498,8 +498,8 @@ namespace LorroVan.AMProSequencer
             {
                 repNumber = TestNear.ResultDataList.Last().RepetitionNumber;
                 // A last repetition number of 10000 or more is skipped in favour of the entry
-                // before it. This needs at least two results, or the index becomes -1.
-                if (repNumber >= 10000)
+                // before it. With a single result, its own number is kept.
+                if (repNumber >= 10000 && TestNear.ResultDataList.Count >= 2)
                 {
                     repNumber = TestNear.ResultDataList[TestNear.ResultDataList.Count - 2].RepetitionNumber;
                 }
