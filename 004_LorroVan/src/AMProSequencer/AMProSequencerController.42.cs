@@ -543,19 +543,19 @@ namespace LorroVan.AMProSequencer
                     { tFragMain.S3_Image.Value = Math.Max(tFragMain.S3_Image.Value, tFragFinal.S3_Image.Value); }
 
                     // This block runs after S1–S3 were ramped one by one, so a non-zero common
-                    // delta overwrites those results. Each of the three starts from tFragCopy's S3
-                    // value. The amplitude, real and image deltas are split by 3 across the three,
+                    // delta overwrites those results. Each of the three starts from its own
+                    // tFragCopy value. The amplitude, real and image deltas are split by 3 across the three,
                     // but the phase delta is not. Example: Sv amplitude delta 3 with 2 steps adds
                     // 2 to each of S1, S2 and S3. Each value is then held at its own final value.
                     if (tFragDelta.Sv_Amplitude.Value != 0) //apply additive component
                     {
-                        tFragMain.S1_Amplitude.Value = tFragCopy.S3_Amplitude.Value + (rampRatio * tFragDelta.Sv_Amplitude.Value / 3);
+                        tFragMain.S1_Amplitude.Value = tFragCopy.S1_Amplitude.Value + (rampRatio * tFragDelta.Sv_Amplitude.Value / 3);
                         if (tFragDelta.Sv_Amplitude.Value > 0)
                         { tFragMain.S1_Amplitude.Value = Math.Min(tFragMain.S1_Amplitude.Value, tFragFinal.S1_Amplitude.Value); }
                         if (tFragDelta.Sv_Amplitude.Value < 0)
                         { tFragMain.S1_Amplitude.Value = Math.Max(tFragMain.S1_Amplitude.Value, tFragFinal.S1_Amplitude.Value); }
 
-                        tFragMain.S2_Amplitude.Value = tFragCopy.S3_Amplitude.Value + (rampRatio * tFragDelta.Sv_Amplitude.Value / 3);
+                        tFragMain.S2_Amplitude.Value = tFragCopy.S2_Amplitude.Value + (rampRatio * tFragDelta.Sv_Amplitude.Value / 3);
                         if (tFragDelta.Sv_Amplitude.Value > 0)
                         { tFragMain.S2_Amplitude.Value = Math.Min(tFragMain.S2_Amplitude.Value, tFragFinal.S2_Amplitude.Value); }
                         if (tFragDelta.Sv_Amplitude.Value < 0)
@@ -571,13 +571,13 @@ namespace LorroVan.AMProSequencer
                     // held at its own final phase.
                     if (tFragDelta.Sv_Phase.Value != 0) //apply additive component
                     {
-                        tFragMain.S1_Phase.Value = tFragCopy.S3_Phase.Value + (rampRatio * tFragDelta.Sv_Phase.Value);
+                        tFragMain.S1_Phase.Value = tFragCopy.S1_Phase.Value + (rampRatio * tFragDelta.Sv_Phase.Value);
                         if (tFragDelta.Sv_Phase.Value > 0)
                         { tFragMain.S1_Phase.Value = Math.Min(tFragMain.S1_Phase.Value, tFragFinal.S1_Phase.Value); }
                         if (tFragDelta.Sv_Phase.Value < 0)
                         { tFragMain.S1_Phase.Value = Math.Max(tFragMain.S1_Phase.Value, tFragFinal.S1_Phase.Value); }
 
-                        tFragMain.S2_Phase.Value = tFragCopy.S3_Phase.Value + (rampRatio * tFragDelta.Sv_Phase.Value);
+                        tFragMain.S2_Phase.Value = tFragCopy.S2_Phase.Value + (rampRatio * tFragDelta.Sv_Phase.Value);
                         if (tFragDelta.Sv_Phase.Value > 0)
                         { tFragMain.S2_Phase.Value = Math.Min(tFragMain.S2_Phase.Value, tFragFinal.S2_Phase.Value); }
                         if (tFragDelta.Sv_Phase.Value < 0)
@@ -590,16 +590,16 @@ namespace LorroVan.AMProSequencer
                         { tFragMain.S3_Phase.Value = Math.Max(tFragMain.S3_Phase.Value, tFragFinal.S3_Phase.Value); }
                     }
                     // The real delta is split by 3, as for amplitude. Each of S1–S3 starts from
-                    // the S3 copy value.
+                    // its own copy value.
                     if (tFragDelta.Sv_Real.Value != 0) //apply additive component
                     {
-                        tFragMain.S1_Real.Value = tFragCopy.S3_Real.Value + (rampRatio * tFragDelta.Sv_Real.Value / 3);
+                        tFragMain.S1_Real.Value = tFragCopy.S1_Real.Value + (rampRatio * tFragDelta.Sv_Real.Value / 3);
                         if (tFragDelta.Sv_Real.Value > 0)
                         { tFragMain.S1_Real.Value = Math.Min(tFragMain.S1_Real.Value, tFragFinal.S1_Real.Value); }
                         if (tFragDelta.Sv_Real.Value < 0)
                         { tFragMain.S1_Real.Value = Math.Max(tFragMain.S1_Real.Value, tFragFinal.S1_Real.Value); }
 
-                        tFragMain.S2_Real.Value = tFragCopy.S3_Real.Value + (rampRatio * tFragDelta.Sv_Real.Value / 3);
+                        tFragMain.S2_Real.Value = tFragCopy.S2_Real.Value + (rampRatio * tFragDelta.Sv_Real.Value / 3);
                         if (tFragDelta.Sv_Real.Value > 0)
                         { tFragMain.S2_Real.Value = Math.Min(tFragMain.S2_Real.Value, tFragFinal.S2_Real.Value); }
                         if (tFragDelta.Sv_Real.Value < 0)
@@ -612,16 +612,16 @@ namespace LorroVan.AMProSequencer
                         { tFragMain.S3_Real.Value = Math.Max(tFragMain.S3_Real.Value, tFragFinal.S3_Real.Value); }
                     }
                     // The image delta is split by 3, as for amplitude. Each of S1–S3 starts from
-                    // the S3 copy value.
+                    // its own copy value.
                     if (tFragDelta.Sv_Image.Value != 0) //apply additive component
                     {
-                        tFragMain.S1_Image.Value = tFragCopy.S3_Image.Value + (rampRatio * tFragDelta.Sv_Image.Value / 3);
+                        tFragMain.S1_Image.Value = tFragCopy.S1_Image.Value + (rampRatio * tFragDelta.Sv_Image.Value / 3);
                         if (tFragDelta.Sv_Image.Value > 0)
                         { tFragMain.S1_Image.Value = Math.Min(tFragMain.S1_Image.Value, tFragFinal.S1_Image.Value); }
                         if (tFragDelta.Sv_Image.Value < 0)
                         { tFragMain.S1_Image.Value = Math.Max(tFragMain.S1_Image.Value, tFragFinal.S1_Image.Value); }
 
-                        tFragMain.S2_Image.Value = tFragCopy.S3_Image.Value + (rampRatio * tFragDelta.Sv_Image.Value / 3);
+                        tFragMain.S2_Image.Value = tFragCopy.S2_Image.Value + (rampRatio * tFragDelta.Sv_Image.Value / 3);
                         if (tFragDelta.Sv_Image.Value > 0)
                         { tFragMain.S2_Image.Value = Math.Min(tFragMain.S2_Image.Value, tFragFinal.S2_Image.Value); }
                         if (tFragDelta.Sv_Image.Value < 0)
