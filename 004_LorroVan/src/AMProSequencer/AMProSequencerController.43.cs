@@ -341,7 +341,7 @@ namespace LorroVan.AMProSequencer
 
         public void CalculateMagneticCursorShape_Normal(_Test TestNear, DistanceTestPointElement MagneticCursor, int CurrentFrameIndex = -1)
         {
-            if (FragFromFrameByIndex(TestNear, CurrentFrameIndex == -1 ? CurrentFrameIndex : CurrentFrameIndex).HaveError == false)
+            if (FragFromFrameByIndex(TestNear, CurrentFrameIndex == -1 ? this.CurrentFrameIndex : CurrentFrameIndex).HaveError == false)
             {
                 //'شکل برجسته
                 MagneticCursor.LineItem.Symbol.Type = ZedGraph.SymbolType.Plus;
