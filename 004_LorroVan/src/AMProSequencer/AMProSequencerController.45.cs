@@ -150,6 +150,7 @@ namespace LorroVan.AMProSequencer
 
                     // A fixed number of empty red line items is appended on every differential
                     // draw, and the generator below fills them in.
+                    MainCharacteristicLNListRedLineItemList.Clear();
                     for (int i = 0; i < Constants.MaxNumberOfRedLine; i++)
                     {
                         MainCharacteristicLNListRedLineItemList.Add(new LineItem("Red"));
