@@ -460,9 +460,8 @@ namespace LorroVan.AMProSequencer
         public Matrix MatrixTTR_AnalogOutput_W1_SinglePhase(string VectorGroup)
         {
 
-            // Unlike the two methods above, this switch has no case for the YnZ and YZ groups or
-            // for IAI0 and IAI6. For those strings, as for any unmatched string, it returns the
-            // matrix exactly as the Matrix constructor left it.
+            // For any unmatched string it returns the matrix exactly as the Matrix constructor
+            // left it.
             Matrix MatrixTTR_AnalogOutput_W1_SinglePhase = new Matrix(3, 3);
             switch (VectorGroup)
             {
@@ -593,6 +592,20 @@ namespace LorroVan.AMProSequencer
                 case "DZ8":
                 case "DZ10":
                 case "YY0":
+                case "YnZ1":
+                case "YnZ3":
+                case "YnZ5":
+                case "YnZ7":
+                case "YnZ9":
+                case "YnZ11":
+                case "YZ1":
+                case "YZ3":
+                case "YZ5":
+                case "YZ7":
+                case "YZ9":
+                case "YZ11":
+                case "IAI0":
+                case "IAI6":
 
                     MatrixTTR_AnalogOutput_W1_SinglePhase[0, 0] = 1;
                     MatrixTTR_AnalogOutput_W1_SinglePhase[0, 1] = 0;
