@@ -404,6 +404,7 @@ namespace LorroVan.AMProSequencer
             DtblRampAssessment.Rows.Clear();
             DtblValueAssessment.Rows.Clear();
             DtblCalculatedConditions.Rows.Clear();
+            DtblTransientAssessment.Rows.Clear();
             VectorViewData.InitData();
             SignalViewData.ResetToDefault();
         }
