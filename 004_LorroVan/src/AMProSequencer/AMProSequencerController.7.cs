@@ -30,25 +30,13 @@ namespace LorroVan.AMProSequencer
                             // one-based, so it equals frameIndex + 1 for the frame that was
                             // operated on.
                             int stateIndex = Convert.ToInt32(DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colRampState.ToString()].ToString().Split(':')[0].Substring(1));
-                            // The row that pointed at the affected state loses its link, and its
-                            // nominal and tolerance cells become empty. Rows pointing further on
-                            // are renamed with the text now held in AllStateNames.
-                            if (stateIndex == frameIndex + 1)
+                            // Rows pointing at the affected state or further on are renamed with
+                            // the text now held in AllStateNames.
+                            if (stateIndex >= frameIndex + 1)
                             {
-                                if (DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colRampState.ToString()].ToString() != "")
+                                if (DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colRampState.ToString()].ToString() != AllStateNames[stateIndex + 1])
                                 {
-                                    DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colRampState.ToString()] = "";
-                                    (DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colNom.ToString()] as Content).FormatType = FormatTypes.Null;
-                                    (DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colDevMinus.ToString()] as Content).FormatType = FormatTypes.Null;
-                                    (DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colDevPlus.ToString()] as Content).FormatType = FormatTypes.Null;
-                                    Update_RampAssessmentData_ObjectPrimitives(i);
-                                }
-                            }
-                            else if (stateIndex > frameIndex + 1)
-                            {
-                                if (DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colRampState.ToString()].ToString() != AllStateNames[stateIndex - 1])
-                                {
-                                    DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colRampState.ToString()] = AllStateNames[stateIndex - 1];
+                                    DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colRampState.ToString()] = AllStateNames[stateIndex + 1];
                                     Update_RampAssessmentData_ObjectPrimitives(i);
                                 }
                             }
@@ -65,9 +53,9 @@ namespace LorroVan.AMProSequencer
                             // exactly at frameIndex + 1 keeps its text.
                             if (stateIndex > frameIndex + 1)
                             {
-                                if (DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colRampState.ToString()].ToString() != AllStateNames[stateIndex + 1])
+                                if (DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colRampState.ToString()].ToString() != AllStateNames[stateIndex - 1])
                                 {
-                                    DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colRampState.ToString()] = AllStateNames[stateIndex + 1];
+                                    DtblRampAssessment.Rows[i][DtblRampAssessmentColumnNames.colRampState.ToString()] = AllStateNames[stateIndex - 1];
                                     Update_RampAssessmentData_ObjectPrimitives(i);
                                 }
                             }
@@ -185,7 +173,7 @@ namespace LorroVan.AMProSequencer
                                 changed = true;
                             }
                             if (changed)
-                                Update_ValueAssessmentData_ObjectPrimitives(i);
+                                Update_RampAssessmentData_ObjectPrimitives(i);
                         }
                     }
                     break;
