@@ -152,11 +152,11 @@ namespace LorroVan.AMProSequencer
                     }
                     break;
                 case QuareLia.StateOperations.InsertMultiState:
-                    // The last row is skipped, as the existing comment says. InsertMultiState
+                    // Every row is visited, including the last one. InsertMultiState
                     // moves every reference from three states before the insert point by three
                     // places. Unlike the other cases, it writes the name even when it is
                     // unchanged.
-                    for (int i = 0; i < DtblValueAssessment.Rows.Count - 1; i++) //dont count clone state
+                    for (int i = 0; i < DtblValueAssessment.Rows.Count; i++) //count every row
                     {
                         if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString() != "")
                             if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString().Substring(0, 1) == "S")
