@@ -780,16 +780,16 @@ namespace LorroVan.AMProSequencer
                                         // The state suffix is added only when there is more than
                                         // one frame. For example, the title "Test A" in the second
                                         // of three frames becomes "Test A(State 2: " followed by
-                                        // CurrentFrame.Header and ")". With a single frame it
-                                        // stays "Test A". The header text comes from CurrentFrame,
-                                        // not from frame ii.
+                                        // that frame's Header and ")". With a single frame it
+                                        // stays "Test A". The header text comes from frame ii,
+                                        // the same frame as the state number.
                                         string name = TestNear.FrameList[ii].
                                                                   ReportOfQuick[jj].
                                                                   Title + (TestNear.FrameList.Count == 1
                                                                                ? ""
                                                                                : "(State " + (ii + 1).ToString()
                                                                                  + ": "
-                                                                                 + CurrentFrame.Header + ")");
+                                                                                 + TestNear.FrameList[ii].Header + ")");
                                         Add_Data_To_Array(Utilities.ReportAddHeader(name, LevelIncludeNumber.H3,
                                                                                     ReportForm.ReportDocumentSettings.
                                                                                         ReportIncludeNumber,
