@@ -237,8 +237,8 @@ namespace LorroVan.AMProSequencer
         private void InsertStateTimeDelayPercent(string header, double Ia1_Amplitude, double Ia2_Amplitude, double Ia3_Amplitude,
             double TimeTripPercent, double TimeDev)
         {
-            // The timeout equals the nominal trip time, so the state ends at the nominal time if
-            // the relay has not tripped before.
+            // The timeout is the nominal trip time plus twice the deviation, so the state ends
+            // after the tolerance band if the relay has not tripped before.
             _Frame Frame = new _Frame(string.Empty, XRioData, HardwareData, GlobalSetting);
             this.TestNear.AddFrame(Frame);
             InitialFrame(Frame, header);
@@ -248,7 +248,7 @@ namespace LorroVan.AMProSequencer
             Frame.FragMain.Ia1_Amplitude.Value = Ia1_Amplitude;
             Frame.FragMain.Ia2_Amplitude.Value = Ia2_Amplitude;
             Frame.FragMain.Ia3_Amplitude.Value = Ia3_Amplitude;
-            Frame.TriggerSetting.TimeOut.Value = TimeTripPercent;
+            Frame.TriggerSetting.TimeOut.Value = TimeTripPercent + (2 * TimeDev);
 
             this.AddLevelAssessmentItem(new LevelAssessmentData(XRioData, HardwareData, GlobalSetting) { StateName = Frame.Header });
 
