@@ -546,10 +546,9 @@ namespace LorroVan.AMProSequencer
                     frame.FragFinal.Va3_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
                 }
 
-                // The timeout uses dt, the pickup ramp time, while the ramp itself uses dtDropoff.
-                // If dtDropoff is the longer of the two, the state times out before the ramp
-                // reaches End.
-                frame.TriggerSetting.TimeOut.Value = UandO_Voltage_Results.dt.Value;
+                // The timeout uses dtDropoff, the same time as the dropoff ramp itself, so a state
+                // that runs the full ramp without a trigger times out just as the ramp ends.
+                frame.TriggerSetting.TimeOut.Value = UandO_Voltage_Results.dtDropoff.Value;
                 if (TestTemplate.UOVoltageTest.UOVoltage.StateType == UO_StateType.RampingMethod)
                 {
                     if (SelectedTransducerMeter)
