@@ -129,9 +129,8 @@ namespace LorroVan.AMProSequencer
             {
                 if (HardwareData.BinaryInputConfig.ContactDataList[i].Active)
                 {
-                    // Inactive contacts and contacts with no trip time are left out. Only active
-                    // contacts get a caption, so captions and values line up only when every
-                    // active contact has a value.
+                    // Inactive contacts are left out. An active contact with no trip time gets an
+                    // empty value, so values line up with the captions of active contacts.
                     if (!string.IsNullOrEmpty(TestNear.FrameList[frameIndex].TripTimeValue[i]))
                     {
                         // The first character of each stored trip time is dropped before printing.
@@ -139,12 +138,16 @@ namespace LorroVan.AMProSequencer
                         // that prefix.
                         _trip_tim.Add(TestNear.FrameList[frameIndex].TripTimeValue[i].Substring(1));
                     }
+                    else
+                    {
+                        _trip_tim.Add("");
+                    }
                 }
             }
 
             // The trip time section, including its header, is written only when at least one
             // active contact has a trip time.
-            if (_trip_tim.Count > 0)
+            if (_trip_tim.Any(t => !string.IsNullOrEmpty(t)))
             {
                 List<string> _caption = new List<string>();
                 for (int i = 0; i < QuareLia.DataManager.Constants.BinaryInputCount + 2; i++)
