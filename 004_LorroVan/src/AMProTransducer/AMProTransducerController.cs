@@ -1863,11 +1863,14 @@ namespace LorroVan.AMProTransducer
                                             CalcTestPointTimes(tpe);
                                             dr[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(tpe.State.GetDescription(), XRioData, true);
                                             dr[ShotTableColumnNames.colInputValue.ToString()] = tpe.InputValue;
+                                            dr[ShotTableColumnNames.colInputValueSign.ToString()] = tpe.PWR_FACTOR_Sign;
                                             dr[ShotTableColumnNames.colOutputNom.ToString()] = tpe.OutputNom;
                                             dr[ShotTableColumnNames.colOutputMin.ToString()] = tpe.OutputMin;
                                             dr[ShotTableColumnNames.colOutputMax.ToString()] = tpe.OutputMax;
                                             dr[ShotTableColumnNames.colOutputAct.ToString()] = tpe.OutputAct;
                                             dr[ShotTableColumnNames.colOutputDev.ToString()] = tpe.Dev;
+                                            dr[ShotTableColumnNames.colOutputDevAbs.ToString()] = tpe.Dev_Sec;
+                                            dr[ShotTableColumnNames.colOutputDeviceError.ToString()] = tpe.DeviceError;
                                             dr[ShotTableColumnNames.colTestRuns.ToString()] = tpe.Details.TestRuns;
                                             dr[ShotTableColumnNames.colFrequency.ToString()] = tpe.Details.Frequency;
                                             dr[ShotTableColumnNames.colTestPhaseActive.ToString()] = tpe.Details.TestPhaseActive;
