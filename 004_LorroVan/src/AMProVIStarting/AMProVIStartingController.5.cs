@@ -104,10 +104,9 @@ namespace LorroVan.AMProVIStarting
                                             // point's.
                                             tppShot.LineItem.Label.Text = ToString();
 
-                                            // The row is created from the table at the XML
-                                            // position but added to the table chosen by FaultType,
-                                            // so both tables must share the same columns.
-                                            var drShot = DtblShot[tfSahot].NewRow();
+                                            // The row is created from the table chosen by
+                                            // FaultType, the same table it is added to.
+                                            var drShot = DtblShot[tppShot.FaultType].NewRow();
 
                                             // This sets the icon and marker by state: gray circle
                                             // for not tested, green triangle for passed, red cross
@@ -166,7 +165,7 @@ namespace LorroVan.AMProVIStarting
                                             drShot[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] = tppShot;
 
                                             // FaultType must be a valid index into DtblShot, or
-                                            // the add throws and the load is aborted.
+                                            // creating the row throws and the load is aborted.
                                             DtblShot[tppShot.FaultType].Rows.Add(drShot);
                                         }
                                     }
