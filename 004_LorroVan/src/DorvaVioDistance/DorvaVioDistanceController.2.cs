@@ -249,7 +249,7 @@ namespace LorroVan.AMProDistance
         /// <summary>
         /// Saves the distance test point primitives: rebuilds the ImpedanceZRelative and OfTarget
         /// </summary>
-        /// <param name="colIndex">an integer: 6, 8, or 16. If not the values above does nothing</param>
+        /// <param name="colIndex">an integer: 6, 8, or 17. If not the values above does nothing</param>
         protected override void SaveShotPrimitives(int colIndex)
         {
             // The column positions match the shot table layout built in
@@ -271,7 +271,7 @@ namespace LorroVan.AMProDistance
                 (row[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as DistanceTestPointElement).Of = row[DistanceShotTableColumns.colPercentOf.ToString()].ToString();
                 return;
             }
-            if (colIndex == 16)
+            if (colIndex == 17)
             {
                 DataRow row = DtblShot[FaultType].Rows[ShotSelectedIndex];
                 (row[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as DistanceTestPointElement).SelectedShotTestType = row[DistanceShotTableColumns.colTestType.ToString()].ToString();
