@@ -412,9 +412,9 @@ namespace LorroVan.AMProOvercurrent
 
         public override void LoadMagneticCursorToFaultFrag()
         {
-            // The cursor Y position becomes the test current of the fault frame, frame 1, before
+            // The cursor X position becomes the test current of the fault frame, frame 1, before
             // the base class loads the rest.
-            TestNear.FrameList[1].FragMain.ITestOvercurrent.Value = MagneticCursor.Position.Y;
+            TestNear.FrameList[1].FragMain.ITestOvercurrent.Value = MagneticCursor.Position.X;
             base.LoadMagneticCursorToFaultFrag();
         }
 
