@@ -98,7 +98,7 @@ namespace LorroVan.AMProSequencer
             RA_inputData.Add(new List<string> { "Drop off", TestTemplate.QuickTest.DropAct.ToString(), "" });
             RA_inputData.Add(new List<string> { "Time 2In", TestTemplate.QuickTest.TimeIn2.ToString(), TestTemplate.QuickTest.DevTimeIn2.ToString() });
             RA_inputData.Add(new List<string> { "Time 4In", TestTemplate.QuickTest.TimeIn4.ToString(), TestTemplate.QuickTest.DevTimeIn4.ToString() });
-            RA_inputData.Add(new List<string> { "Time 4In", TestTemplate.QuickTest.TimeHighSet.ToString(), TestTemplate.QuickTest.DevTimeHighSet.ToString() });
+            RA_inputData.Add(new List<string> { "Time High Set", TestTemplate.QuickTest.TimeHighSet.ToString(), TestTemplate.QuickTest.DevTimeHighSet.ToString() });
             // The first column is 520 wide and the two value columns 80 each.
             report.Assessment += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 520, -80, -80 });
         }
