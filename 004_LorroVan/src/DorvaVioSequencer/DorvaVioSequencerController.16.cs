@@ -364,13 +364,13 @@ namespace LorroVan.AMProSequencer
         }
 
         /// <summary>
-        /// Inserts a copy of the current state before it, then turns state 0 into a plain step
-        /// named "Prefault" with default trigger settings. This assumes the insert landed at index
-        /// 0.
+        /// Inserts a copy of the current state at index 0 and selects it, then turns state 0 into
+        /// a plain step named "Prefault" with default trigger settings.
         /// </summary>
         public void AddPrefultState()
         {
-            this.InsertBefore();
+            this.InsertBefore(TestNear.FrameList[CurrentFrameIndex], 0);
+            CurrentFrameIndex = 0;
             TestNear.FrameList[0].Header = "Prefault";
             TestNear.FrameList[0].ChangeType(FrameType.Normal);
             TestNear.FrameList[0].TriggerSetting.ResetToDefult(false);
