@@ -76,7 +76,7 @@ namespace LorroVan.AMProSequencer
                         // Block start times are rounded down to whole multiples of PeriodForRMS.
                         // With tmin 0, tmax 10 and period 0.02, block 3 starts at (int)(3 / 0.02)
                         // * 0.02 = 3.0.
-                        startTimes.Add(SignalViewData.PeriodForRMS * (int)(tminAll + ii * (tmaxAll - tminAll) / iInDt / SignalViewData.PeriodForRMS));
+                        startTimes.Add(SignalViewData.PeriodForRMS * (int)((tminAll + ii * (tmaxAll - tminAll) / iInDt) / SignalViewData.PeriodForRMS));
                     }
                 }
 
