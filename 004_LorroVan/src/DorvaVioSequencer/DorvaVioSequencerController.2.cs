@@ -144,14 +144,14 @@ namespace LorroVan.AMProSequencer
             }
 
             double PrimVolt = 0;
-            for (int i = 0; i < Vo.Count; i++)
+            for (int i = 0; i < Ip.Count; i++)
             {
-                PrimVolt += Math.Pow(Vo[i], 2);
+                PrimVolt += Math.Pow(Ip[i], 2);
             }
             // This is the RMS computed as sqrt(sum of squares / n). Example: samples 1, -1, 1, -1
             // give sqrt(4/4) = 1. Only the injected (primary) sums carry CorrectionFactor; the
             // secondary sums are left raw.
-            PrimVolt = Math.Sqrt(PrimVolt / Vo.Count)* this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.CorrectionFactor;
+            PrimVolt = Math.Sqrt(PrimVolt / Ip.Count)* this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.CorrectionFactor;
             double SecondVolt = 0;
             for (int i = 0; i < Vs.Count; i++)
             {
