@@ -436,13 +436,18 @@ namespace LorroVan.AMProSequencer
                                 if (updatingFieldsIndexes.Contains(j) && DtblTimeAssessment.Rows[i][j].ToString() != "" && DtblTimeAssessment.Rows[i][j].ToString().Substring(0, 1) == "S")
                                 {
                                     var state = Convert.ToInt32(DtblTimeAssessment.Rows[i][j].ToString().Split(new char[] { ':' })[0].Substring(1));
-                                    // References at or after the deleted state are relabeled with
-                                    // the name at state + 1.
-                                    if (state >= frameIndex + 1)
+                                    // References to the deleted state are cleared. Later ones are
+                                    // relabeled with the name one place back.
+                                    if (state == frameIndex + 1)
                                     {
-                                        if (DtblTimeAssessment.Rows[i][j].ToString() != AllStateNames[state + 1])
+                                        DtblTimeAssessment.Rows[i][j] = "";
+                                        Update_TimeAssessmentData_ObjectPrimitives(i);
+                                    }
+                                    else if (state > frameIndex + 1)
+                                    {
+                                        if (DtblTimeAssessment.Rows[i][j].ToString() != AllStateNames[state - 1])
                                         {
-                                            DtblTimeAssessment.Rows[i][j] = AllStateNames[state + 1];
+                                            DtblTimeAssessment.Rows[i][j] = AllStateNames[state - 1];
                                             Update_TimeAssessmentData_ObjectPrimitives(i);
                                         }
                                     }
@@ -477,7 +482,7 @@ namespace LorroVan.AMProSequencer
                     }
                 case StateOperations.MoveStateByThreeUp:
                     {
-                        for (int i = 0; i < DtblTimeAssessment.Rows.Count - 1; i++)
+                        for (int i = 0; i < DtblTimeAssessment.Rows.Count; i++)
                         {
                             for (int j = 0; j < DtblTimeAssessment.Columns.Count; j++)
                             {
