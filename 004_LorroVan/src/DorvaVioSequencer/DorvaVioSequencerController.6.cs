@@ -133,9 +133,9 @@ namespace LorroVan.AMProSequencer
                 b4.BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.HW;
                 b4.BinOutConfig.BinaryOutputContacts[2].Status = BinaryOutputContactStatus.HW;
                 b4.FragMain.UpdateRowVisiblity();
-                // Called with frame index 0, which is the first frame in TestNear. This matches
-                // the Init Rdc ramp only when it is the first frame added.
-                CalculateTestInfoByFrameIndexAndExtraDataForRamps(0, null);
+                // Called with the index of the Init Rdc ramp in TestNear: it follows the five
+                // calibration frames when the ratio table option is on, otherwise it is frame 0.
+                CalculateTestInfoByFrameIndexAndExtraDataForRamps(TestTemplate.CTtest.ExcitationTest.ISRatioTable ? 5 : 0, null);
 
 
 
