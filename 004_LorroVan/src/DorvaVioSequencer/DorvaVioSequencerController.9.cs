@@ -341,10 +341,11 @@ namespace LorroVan.AMProSequencer
                 // a name containing two of the patterns would build states for each matching phase
                 // in the same row.
                 bool _IsSingleLDT_L1E = TypeOfFault.FaultType.ToString().Contains("L1E");
-                bool _IsSingleLDT_L2E = TypeOfFault.FaultType.ToString().Contains("L2E");
+                bool _IsSingleLDT_L2E = TypeOfFault.FaultType.ToString().Contains("L2E") &&
+                                        TypeOfFault.FaultType != UO_FaultType.L1L2E;
                 bool _IsSingleLDT_L3E = TypeOfFault.FaultType.ToString().Contains("L3E");
-                // Any fault type whose name contains none of the three patterns falls here,
-                // including L1L2E, which is still treated as line-to-earth by _IsSingleLDT above.
+                // Any fault type whose name contains none of the three patterns falls here, as
+                // does L1L2E, which is still treated as line-to-earth by _IsSingleLDT above.
                 bool _IsOthers = _IsSingleLDT_L1E == false &&
                                 _IsSingleLDT_L2E == false &&
                                 _IsSingleLDT_L3E == false;
