@@ -52,10 +52,10 @@ namespace LorroVan.Master
         {
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Active State", "Name", "Value" });
-            // The row reads "Active" only when the VDC setting is exactly the string "0". If the
-            // key is missing, the value is null, which compares unequal to "0", so the row shows
+            // The row reads "Not Used" when the VDC setting is exactly the string "0". If the
+            // key is missing, the value is null or empty, so the row also shows
             // "Not Used" and the value cell shows just "V".
-            RA_inputData.Add(new List<string>() { ConfigurationManager.AppSettings["VDC"] == "0" ? "Active" : "Not Used", "DC", ConfigurationManager.AppSettings["VDC"] + "V" });
+            RA_inputData.Add(new List<string>() { string.IsNullOrEmpty(ConfigurationManager.AppSettings["VDC"]) || ConfigurationManager.AppSettings["VDC"] == "0" ? "Not Used" : "Active", "DC", ConfigurationManager.AppSettings["VDC"] + "V" });
             Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(12, 11, false, RA_inputData, new int[3] { 150, 100, 100 }));
         }
         public void ___ReportForm_Linked_XRIO_References()
