@@ -236,13 +236,19 @@ namespace LorroVan.Master
             {
                 err.Add(string.Format("Invalid file", new object[] { }));
             }
+            if (err.Count > 0)
+            {
+                OnControllerShowMessageBox(new General.OnControllerShowMessageEventArgs() { Message = string.Join("\n", err) });
+                RequestVccOrders(1);
+                return false;
+            }
             // The auto-save baseline copies the load snapshot so the first auto-save compares
             // against what was just read.
             OldRoomFileAutoSave.Set(
-                OldRoomFile.RoomXml, 
                 OldRoomFile.XRio, 
                 OldRoomFile.HardwareConfig, 
                 OldRoomFile.ReportSettings,
+                OldRoomFile.RoomXml, 
                 OldRoomFile.AnalogActualValue,
                 OldRoomFile.XRioBlockReport);
             // History loads and controllers not opened for a file operation skip the forced
@@ -251,7 +257,7 @@ namespace LorroVan.Master
                 AutoSave(true);
             Utilities.Diagnostics_Print("e. Load ==>>             " + ToString() + "\n***********************\n\n");
             RequestVccOrders(1);
-            // The base Load result is returned even when this load failed in the catch.
+            // The base Load result is returned once this load has succeeded.
             return base.Load(path, loadAnalogActualValue, loadHistory);
         }
 
