@@ -170,12 +170,16 @@ namespace LorroVan.Master
                                                     break;
                                             }
 
-                                            // These two writes run for every input after the
-                                            // switch, so each pair always ends up holding the
-                                            // Wet45 constants whatever contact type the switch
-                                            // chose.
-                                            TestNear.AnalogActualEdit(4 + (2 * i), Constants.CalibrationBinaryInput_Wet45_Spi[i][(int)NewOldTypeForCalibration, 0]);
-                                            TestNear.AnalogActualEdit(4 + (2 * i) + 1, Constants.CalibrationBinaryInput_Wet45_ACValue[(int)NewOldTypeForCalibration, 0]);
+                                            // These two writes run after the switch for inputs
+                                            // that are not DC24, Ac188 or Ac30, so those pairs
+                                            // hold the Wet45 constants.
+                                            if (HardwareData.BinaryInputConfig.ContactDataList[i].Type != BinaryInputContactTypes.DC24 &&
+                                                HardwareData.BinaryInputConfig.ContactDataList[i].Type != BinaryInputContactTypes.Ac188 &&
+                                                HardwareData.BinaryInputConfig.ContactDataList[i].Type != BinaryInputContactTypes.Ac30)
+                                            {
+                                                TestNear.AnalogActualEdit(4 + (2 * i), Constants.CalibrationBinaryInput_Wet45_Spi[i][(int)NewOldTypeForCalibration, 0]);
+                                                TestNear.AnalogActualEdit(4 + (2 * i) + 1, Constants.CalibrationBinaryInput_Wet45_ACValue[(int)NewOldTypeForCalibration, 0]);
+                                            }
                                         }
 
                                         // Slots 20 to 23 follow the binary-input pairs and take
