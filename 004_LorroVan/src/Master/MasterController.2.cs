@@ -22,7 +22,7 @@ namespace LorroVan.Master
                 // any Status choices on it are kept.
                 if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware.Count(r => r.Active) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.Voltage))
                     if (HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware.Count(r => r.Active) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.Current))
-                        if (HardwareData.BinaryInputConfig.ContactDataList.Count(r => r.Active) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.BinaryInput))
+                        if (HardwareData.BinaryInputConfig.ContactDataList.Take(HardwareData.BinaryInputConfig.ContactDataList.Count - 2).Count(r => r.Active) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.BinaryInput))
                             if (HardwareData.BinaryOutputConfig.ContactDataList.Count(r => r.Active) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.BinaryOutput))
                                 if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware.Count(r => r.Active && r.ShowActual) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.ActualVoltage))
                                     if (HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware.Count(r => r.Active && r.ShowActual) == ExportComtradeParameters.Signals.Count(r => r.SignalType == ExportComtradeSignalType.AnalogVoltageOutputPhase))
