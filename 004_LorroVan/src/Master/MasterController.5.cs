@@ -22,7 +22,7 @@ namespace LorroVan.Master
             // put it back exactly; -1 means there is nothing to restore.
             oldDisable_Error_Binary_OverVoltag = Global.SWS.Settings.AMTDataList[Communication.DeviceIndex].Disable_Error_Binary_OverVoltage;
             for (int i = 0; i < binaryIndexForDisableError.Length; i++)
-                if (((Global.SWS.Settings.AMTDataList[Communication.DeviceIndex].Disable_Error_Binary_OverVoltage) >> (binaryIndexForDisableError[i] + 1)) % 2 == 0)
+                if (((Global.SWS.Settings.AMTDataList[Communication.DeviceIndex].Disable_Error_Binary_OverVoltage) >> (binaryIndexForDisableError[i])) % 2 == 0)
                 {
                     // Adding 2^index sets that input's bit in the mask, e.g. index 3 adds 8.
                     Global.SWS.Settings.AMTDataList[Communication.DeviceIndex].Disable_Error_Binary_OverVoltage += (int)Math.Pow(2, binaryIndexForDisableError[i]);
@@ -152,7 +152,7 @@ namespace LorroVan.Master
                        // A repetition number of 10000 or more on the newest result is not used as
                        // the current repetition; the number of the result before it is taken
                        // instead.
-                       if (repNumber >= 10000)
+                       if (repNumber >= 10000 && CurrentResultList.Count > 1)
                            repNumber = CurrentResultList[CurrentResultList.Count - 2].RepetitionNumber;
                    }
                    return CurrentResultList.FindAll(r => r.RepetitionNumber == repNumber);
