@@ -152,9 +152,9 @@ namespace LorroVan.Medium
                     testClone.Dispose();
                     break;
                 case TestTypes.Function:
-                    // Function mode recalculates the pickup/drop-off row at PDSelectedIndex, which
+                    // Function mode recalculates the function row at FunctionSelectedIndex, which
                     // may be -1 and is then skipped by the guard.
-                    RecalculateTimeResultPDByIndex(PDSelectedIndex);
+                    RecalculateTimeResultFunctionByIndex(FunctionSelectedIndex);
                     break;
             }
         }
