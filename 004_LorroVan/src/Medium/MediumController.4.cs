@@ -266,9 +266,9 @@ namespace LorroVan.Medium
 				{				
 				int transitionCount1 = 0;				
 				// Scans adjacent sample pairs for a 0 to 1 trip change that lands in frame 1. The
-				// bound Count - 2 leaves the final pair unchecked, and a list with fewer than
-				// three samples gives zero transitions.
-				for (int k = 0; k < resultList.Count - 2; k++)
+				// bound Count - 1 checks every pair up to the final sample, and a list with fewer
+				// than two samples gives zero transitions.
+				for (int k = 0; k < resultList.Count - 1; k++)
 				{
 					if ((resultList[k].TripValues[triggerOnIndexOfPickupTrip] == 0) && (resultList[k + 1].TripValues[triggerOnIndexOfPickupTrip] == 1) && (resultList[k + 1].FrameNumber == 1))
 					{
@@ -292,7 +292,7 @@ namespace LorroVan.Medium
 					return;
 				}				
 				int transitionCount2 = 0;
-				for (int k = 0; k < resultList.Count - 2; k++)
+				for (int k = 0; k < resultList.Count - 1; k++)
 				{
 					if ((resultList[k].TripValues[triggerOnIndexOfPickupTrip] == 1) && (resultList[k + 1].TripValues[triggerOnIndexOfPickupTrip] == 0) && (resultList[k + 1].FrameNumber == 2))
 					{
@@ -312,7 +312,7 @@ namespace LorroVan.Medium
 					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.DualTripsDuringFrame2;
 					opd.LineItem.Color = System.Drawing.Color.Red;
 				}				
-				for (int k = 0; k < resultList.Count - 2; k++)
+				for (int k = 0; k < resultList.Count - 1; k++)
 				{
 					if ((resultList[k].TripValues[triggerOnIndexOfPickupTrip] == 0) && (resultList[k + 1].TripValues[triggerOnIndexOfPickupTrip] == 1) && (resultList[k + 1].FrameNumber == 1))
 					{
@@ -417,8 +417,7 @@ namespace LorroVan.Medium
 			}
 
 			// A frame-2 timeout has no dropoff value, so the value is zeroed and shown as
-			// non-numeric. Note that the Passed/Failed assignment further down overwrites this
-			// state when offline.
+			// non-numeric. The Passed/Failed assignment further down keeps this state.
 			if (opd.State == TestState.TimedoutDuringFrame2)
 			{
 				opd.DropoffAct.Value = 0;
@@ -433,7 +432,9 @@ namespace LorroVan.Medium
 				// Passes when the worse of the pickup and dropoff errors is within max(absolute
 				// tolerance, relative% × IPD). For example, IPD 2, relative 5, absolute 0.05 gives
 				// a tolerance of max(0.05, 0.1) = 0.1. Expected dropoff is IPD × ResetRatio.
-				if (Mathematics.IsInRange(Math.Max(Math.Abs(opd.IPD.Value - opd.PickupAct.Value), Math.Abs((opd.IPD.Value * opd.ResetRatio.Value)
+				if ((opd.State == TestState.TimedoutDuringFrame2) || (opd.State == TestState.DualTripsDuringFrame2))
+				{ }
+				else if (Mathematics.IsInRange(Math.Max(Math.Abs(opd.IPD.Value - opd.PickupAct.Value), Math.Abs((opd.IPD.Value * opd.ResetRatio.Value)
 					- (opd.DropoffAct.Value))), 0, Math.Max(XRioData.XRio.Rio.Overcurrent.General.TolCurrentAbs, (XRioData.XRio.Rio.Overcurrent.General.TolCurrentRel * opd.IPD.Value) / 100), 3))
 				{
 					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.Passed;
@@ -462,7 +463,9 @@ namespace LorroVan.Medium
 				// For angle targets, both pickup and dropoff are compared with DirectionalAngle
 				// against the single angle tolerance. Errors are plain degree differences, and the
 				// ratio has no meaning, so it is marked non-numeric.
-				if (Mathematics.IsInRange(Math.Max(Math.Abs(opd.DirectionalAngle.Value - opd.PickupAct.Value),
+				if ((opd.State == TestState.TimedoutDuringFrame2) || (opd.State == TestState.DualTripsDuringFrame2))
+				{ }
+				else if (Mathematics.IsInRange(Math.Max(Math.Abs(opd.DirectionalAngle.Value - opd.PickupAct.Value),
 					                                  Math.Abs(opd.DirectionalAngle.Value - opd.DropoffAct.Value)), 0, XRioData.XRio.Rio.Overcurrent.General.TolAngle, 3))
 				{
 					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.Passed;
