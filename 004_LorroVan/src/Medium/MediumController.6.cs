@@ -130,14 +130,27 @@ namespace LorroVan.Medium
             {
                 // A view is matched by substring on the key
                 // "VectorviewSearch{fault}_{row}_{set}_{point}". For example, fault 1, row 2, set
-                // 0 and point 3 give "VectorviewSearch1_2_0_3". Containment also matches longer
-                // keys such as row 2, set 0, point 31, so one point can pick up another's view.
-                if (VectorViewTableForReport[x].Contains("Vectorview" +"Search"+ FaultTypeIndex.ToString() +"_"+ rowIndex.ToString()+"_" + folkIndex.ToString()+"_" + pointnumber.ToString()))
+                // 0 and point 3 give "VectorviewSearch1_2_0_3". A match followed by a further
+                // digit, such as row 2, set 0, point 31, belongs to another point and is skipped.
+                if (ContainsWholeViewKey(VectorViewTableForReport[x], "Vectorview" +"Search"+ FaultTypeIndex.ToString() +"_"+ rowIndex.ToString()+"_" + folkIndex.ToString()+"_" + pointnumber.ToString()))
                 {
                     contin = contin + VectorViewTableForReport[x];
                 }
             }
             return contin;
+        }
+
+        private static bool ContainsWholeViewKey(string text, string key)
+        {
+            int i = text.IndexOf(key, StringComparison.Ordinal);
+            while (i >= 0)
+            {
+                int end = i + key.Length;
+                if (end >= text.Length || !char.IsDigit(text[end]))
+                    return true;
+                i = text.IndexOf(key, i + 1, StringComparison.Ordinal);
+            }
+            return false;
         }
 
         public string ___ReportForm_TestResults_SearchTest_SearchShots_Signalview(int FaultTypeIndex, int rowIndex, int folkIndex, int pointnumber)
