@@ -523,7 +523,7 @@ namespace LorroVan.Medium
         {
             _Test test = TestNear.Clone();
 
-            AddShotTest(TestNear, this.MagneticCursor, FaultType);
+            AddShotTest(test, this.MagneticCursor, FaultType);
 
             // The newly added shot becomes the selected row, which is the last row of the current
             // fault type's table.
