@@ -27,14 +27,14 @@ namespace LorroVan.Medium
                 CalculateMagneticCursorShape_Normal(false);
                 return;
             }
-            // A selected row loads its stored results and state into TestNear before the cursor
-            // moves to its point.
+            // A selected row loads its stored results and state into TestNear after the cursor
+            // moves to its point, so the test update for the new position does not overwrite them.
             BaseTestPointElement btpe = ShotTable.Rows[ShotSelectedIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestPointElement;
+            MagneticCusrorUpdateIfPointSelected(btpe);
             TestNear.ResultDataList = btpe.TestInfo.ResultDataList;
             TestNear.AnalogActualEqualReference(btpe.TestInfo.AnalogActualValue);
             CalculateLineItemActualMainAndItsRMS(0);
             TestNear.State = btpe.State;
-            MagneticCusrorUpdateIfPointSelected(btpe);
         }
 
         public void MagneticCusrorUpdateIfPointSelected(BaseTestPointElement tpe)
@@ -779,8 +779,13 @@ namespace LorroVan.Medium
             BaseTestLineElement sLiIT =
                 SearchTable.Rows[SearchSelectedIndex][
                     MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestLineElement;
-            // FolkNumber is not range-checked here, unlike in the forward sweep, so it must
-            // already be a valid folk index.
+            // FolkNumber may still point past the end after another line was selected; it is
+            // reset first so the index below stays in range.
+            if (FolkNumber >= sLiIT.TestFolks.Count)
+            {
+                FolkNumber = 0;
+                Pointnumber = 0;
+            }
             if (
                 sLiIT.TestFolks.Count >= 1 &&
                 sLiIT.TestFolks[FolkNumber].TestPointElements.Count >= 1)
