@@ -147,6 +147,10 @@ namespace LorroVan.Room
             }
             catch
             { }
+            finally
+            {
+                BlockAutoSave = false;
+            }
         }
         #endregion
 
