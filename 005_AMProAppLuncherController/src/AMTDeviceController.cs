@@ -133,6 +133,8 @@ namespace AMProAppLuncherController
             Connection.Connect();
 
             disposeSyncThread = false;
+            if (SyncThreadTimer != null && SyncThreadTimer.IsAlive)
+                return;
             SyncThreadTimer = new Thread(SendSync);
             SyncThreadTimer.Start();
         }
