@@ -1713,7 +1713,10 @@ namespace QuareLia.Arithmetic
                             //if culture!="de-DE"  so tt inputs XXX,XXX means without","
                             Match tempMatch = re.Match(t.Replace(',', '.'));
                             if (tempMatch.Success)
+                            {
+                                m = tempMatch;
                                 Valuex = Convert.ToDouble(tempMatch.Groups["value"].Value);
+                            }
 
                             else
                             {
@@ -2260,13 +2263,13 @@ namespace QuareLia.Arithmetic
                 if (this.CheckIsNumber())
                 {
                     // Infinities are written as INF and -INF, and negative zero is normalised to
-                    // "0". Value.ToString uses the current culture.
-                    string value = Value == double.PositiveInfinity ? "INF" : Value == double.NegativeInfinity ? "-INF" : Value.ToString();
+                    // "0". Value.ToString uses the invariant culture.
+                    string value = Value == double.PositiveInfinity ? "INF" : Value == double.NegativeInfinity ? "-INF" : Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     if (value == "-0")
                         value = "0";
                     string otherInfo = "";
                     if (IsLinkedToXRIO || IsLinkBroken)
-                        otherInfo = (IsLinkBroken == true ? 1 : 0) + (IsLinkedToXRIO == true ? 2 : 0) + "," + this.Path + "," + Factor.ToString() + "," + Offset.ToString();
+                        otherInfo = (IsLinkBroken == true ? 1 : 0) + (IsLinkedToXRIO == true ? 2 : 0) + "," + this.Path + "," + Factor.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + Offset.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     // A trailing comma is always written, so on load values[1] exists even when
                     // there is no link data.
                     element.Add(new XElement(XName.Get("C"), value + "," + otherInfo));
@@ -2348,7 +2351,7 @@ namespace QuareLia.Arithmetic
                                     // and "/" as the decimal separator.
                                     temp = temp.Replace("Infinity", "INF");
                                     temp = temp.Replace("/", ".");
-                                    Value = temp == "INF" || temp == "ناعدد" ? double.PositiveInfinity : (temp == "-INF" ? double.NegativeInfinity : double.Parse(temp));
+                                    Value = temp == "INF" || temp == "ناعدد" ? double.PositiveInfinity : (temp == "-INF" ? double.NegativeInfinity : double.Parse(temp, System.Globalization.CultureInfo.InvariantCulture));
                                     LinkToXrioData.IsLinkBroken = (values[1] == "1" || values[1] == "3");
                                     LinkToXrioData.IsLinked = (values[1] == "2" || values[1] == "3");
                                     if (!LinkToXrioData.IsLinkBroken && !LinkToXrioData.IsLinked)
@@ -2358,8 +2361,8 @@ namespace QuareLia.Arithmetic
                                     if (values.Count() > 2)
                                     {
                                         LinkToXrioData.Path = values[2];
-                                        LinkToXrioData.Factor = double.Parse(values[3].Replace("/", "."));
-                                        LinkToXrioData.Offset = double.Parse(values[4].Replace("/", "."));
+                                        LinkToXrioData.Factor = double.Parse(values[3].Replace("/", "."), System.Globalization.CultureInfo.InvariantCulture);
+                                        LinkToXrioData.Offset = double.Parse(values[4].Replace("/", "."), System.Globalization.CultureInfo.InvariantCulture);
                                     }
                                     break;
 
