@@ -37,9 +37,9 @@ namespace QuareLia.Arithmetic
             {
                 for (int j = 0; j < result.Width; ++j)
                 {
-                    // The type of the accumulator is chosen from the top-left cells only; if those
-                    // are doubles but a later cell is Complex, the cast of the double accumulator
-                    // to Complex fails.
+                    // The type of the accumulator is chosen from the top-left cells only; a double
+                    // accumulator is promoted to Complex when a Complex term is met, and a double
+                    // term is promoted when the accumulator is Complex.
                     if (m1[0, 0] is Complex || m2[0, 0] is Complex)
                     {
                         result[i, j] = new Complex(0.0, 0.0, 0);
@@ -55,22 +55,29 @@ namespace QuareLia.Arithmetic
                         {
                             if (m2[k, j] is Complex)
                             {
-                                result[i, j] = (Complex)result[i, j] + ((Complex)m1[i, k] * (Complex)m2[k, j]);
+                                result[i, j] = ToComplex(result[i, j]) + ((Complex)m1[i, k] * (Complex)m2[k, j]);
                             }
                             else
                             {
-                                result[i, j] = (Complex)result[i, j] + ((Complex)m1[i, k] * (double)m2[k, j]);
+                                result[i, j] = ToComplex(result[i, j]) + ((Complex)m1[i, k] * (double)m2[k, j]);
                             }
                         }
                         else
                         {
                             if (m2[k, j] is Complex)
                             {
-                                result[i, j] = (Complex)result[i, j] + ((double)m1[i, k] * (Complex)m2[k, j]);
+                                result[i, j] = ToComplex(result[i, j]) + ((double)m1[i, k] * (Complex)m2[k, j]);
                             }
                             else
                             {
-                                result[i, j] = (double)result[i, j] + ((double)m1[i, k] * (double)m2[k, j]);
+                                if (result[i, j] is Complex)
+                                {
+                                    result[i, j] = ToComplex(result[i, j]) + ToComplex((double)m1[i, k] * (double)m2[k, j]);
+                                }
+                                else
+                                {
+                                    result[i, j] = (double)result[i, j] + ((double)m1[i, k] * (double)m2[k, j]);
+                                }
                             }
                         }
                     }
@@ -78,6 +85,11 @@ namespace QuareLia.Arithmetic
             }
 
             return result;
+        }
+
+        private static Complex ToComplex(object value)
+        {
+            return value is Complex ? (Complex)value : new Complex((double)value, 0.0, 0);
         }
     }
 }
