@@ -31,8 +31,11 @@ namespace QuareLia.ComponentModel
             // With no attribute the enum field name is used as the label.
             string strDescription = value.ToString();
             // GetField finds the field by the name from ToString, so a value with no named field,
-            // such as a combined flag value, gives null here and the next call throws.
-            EnumDescriptionAttribute[] attributes = (EnumDescriptionAttribute[])value.GetType().GetField(strDescription).GetCustomAttributes(typeof(EnumDescriptionAttribute), false);
+            // such as a combined flag value, gives null here and the name is returned as the label.
+            System.Reflection.FieldInfo field = value.GetType().GetField(strDescription);
+            if (field == null)
+                return strDescription;
+            EnumDescriptionAttribute[] attributes = (EnumDescriptionAttribute[])field.GetCustomAttributes(typeof(EnumDescriptionAttribute), false);
             if ((attributes != null) && (attributes.Length > 0))
             {
                 // Picks the attribute by array position, not by its Index property as GetTag and
@@ -52,7 +55,10 @@ namespace QuareLia.ComponentModel
             // Defaults to the field name as a string, so callers get a string when no attribute
             // matches the index.
             object strTag = value.ToString();
-            EnumDescriptionAttribute[] attributes = (EnumDescriptionAttribute[])value.GetType().GetField(strTag.ToString()).GetCustomAttributes(typeof(EnumDescriptionAttribute), false);
+            System.Reflection.FieldInfo field = value.GetType().GetField(strTag.ToString());
+            if (field == null)
+                return strTag;
+            EnumDescriptionAttribute[] attributes = (EnumDescriptionAttribute[])field.GetCustomAttributes(typeof(EnumDescriptionAttribute), false);
             if ((attributes != null) && (attributes.Length > 0))
             {
                 // Matches on the attribute's Index property, so a missing index falls back to the
