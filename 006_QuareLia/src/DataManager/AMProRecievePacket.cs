@@ -204,10 +204,10 @@ namespace QuareLia.DataManager
         /// </summary>
         public bool Sync_Error_Earth_Connection
         {
-            // Reads a four-byte value even though the next field starts only one byte later. Only
+            // Reads the single earth byte, since the next field starts one byte later. Only
             // an exact value of 1 counts as connected. Unlike most getters here, it has no Sync
             // type check.
-            get { return BitConverter.ToInt32(this.Data, this.offset_Sync_Error_Earth) == 1; }
+            get { return this.Data[this.offset_Sync_Error_Earth] == 1; }
         }
         /// <summary>
         /// بدست آوردن مقدار جریان دی سی فعلی
