@@ -54,16 +54,15 @@ namespace QuareLia.DataManager
         {
             get
             {
-                // An empty packet has no type field, so a warning box is shown and None is
+                // A packet shorter than four bytes has no type field, so a warning box is shown and None is
                 // returned instead of letting BitConverter throw.
-                if (Data.Length == 0)
+                if (Data.Length < sizeof(int))
                 {
-                    MessageBox.Show("Problem in recieve packet. Data lenght=0", "Error in Recived", MessageBoxButtons.OK,
+                    MessageBox.Show("Problem in recieve packet. Data lenght=" + Data.Length, "Error in Recived", MessageBoxButtons.OK,
                                     MessageBoxIcon.Warning);
                     return SendAndRecievePacketTypes.None;
                 }
-                // The type is the first four bytes read as an Int32 in machine byte order; fewer
-                // than four bytes throws here.
+                // The type is the first four bytes read as an Int32 in machine byte order.
                 return (SendAndRecievePacketTypes) BitConverter.ToInt32(Data, 0);
             }
         }
