@@ -241,10 +241,11 @@ namespace QuareLia.DataManager
                     {
                         switch (subElement.Name.LocalName)
                         {
+                            case "NumberOf100u":
+                                NumberOf100u = (int)Utilities.ParseDouble(subElement, functionName, ErrorWarnings);
+                                break;
                             // These element names are accepted and skipped without a warning, so
                             // the property keeps the value it had before loading.
-                            case "NumberOf100u":
-                                break;
                             case "IsIndactive":
                                 break;
                             case "TuneGPS":
