@@ -51,6 +51,7 @@ namespace QuareLia.DataManager
             // Runs after this(), so the error list and the three channel lists created there are
             // replaced by clones of the source.
             ErrorWarnings = Utilities.Clone<ErrorWarning>(other.ErrorWarnings);
+            AnalogCurrentOutputType = other.AnalogCurrentOutputType;
 
             for (int i =0; i<Constants.AnalogCurrentOutputCount; i++)
             {
