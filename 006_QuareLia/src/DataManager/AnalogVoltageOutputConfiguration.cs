@@ -44,6 +44,7 @@ namespace QuareLia.DataManager
             // The this() call has already built fresh lists; their entries are replaced by clones
             // so the copy shares no channel objects with other.
             ErrorWarnings = Utilities.Clone<ErrorWarning>(other.ErrorWarnings);
+            AnalogVoltageOutputType = other.AnalogVoltageOutputType;
 
             for (int i = 0; i < Constants.AnalogVoltageOutputCount; i++)
             {
