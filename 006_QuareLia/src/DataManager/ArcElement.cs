@@ -361,7 +361,7 @@ namespace QuareLia.DataManager
                     break;
                 case ShapeElementTypes.Arc:
                     ArcElement arc = (ArcElement)other;
-                    if (this.RefPoint != arc.RefPoint)
+                    if (this.RefPoint.X != arc.RefPoint.X || this.RefPoint.Y != arc.RefPoint.Y)
                     {
                         // Same radical line construction as in Cross, then the crossing is
                         // resolved by the line branch.
