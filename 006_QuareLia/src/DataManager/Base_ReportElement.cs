@@ -1,6 +1,7 @@
 using QuareLia.Interfaces;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Linq;
 
 namespace QuareLia.DataManager
@@ -107,9 +108,9 @@ namespace QuareLia.DataManager
             xElement.Add(new XElement(XName.Get(nameof(Status)), Status));
             xElement.Add(new XElement(XName.Get(nameof(TestType)), TestType));
             // Stored as an OLE Automation date, a day count as double; for example noon on the
-            // base day 1899-12-30 is written as 0.5. ToString uses the current culture, so the
-            // decimal separator depends on the machine.
-            xElement.Add(new XElement(XName.Get(nameof(InsertDateTime)), InsertDateTime.ToOADate().ToString()));
+            // base day 1899-12-30 is written as 0.5. ToString uses the invariant culture, so the
+            // decimal separator is always a dot.
+            xElement.Add(new XElement(XName.Get(nameof(InsertDateTime)), InsertDateTime.ToOADate().ToString(CultureInfo.InvariantCulture)));
             xElement.Add(new XElement(XName.Get(nameof(Priority)), Priority));
 
             return xElement;
@@ -169,10 +170,10 @@ namespace QuareLia.DataManager
                                 TestType = currentElement.Value;
                                 break;
                             case nameof(InsertDateTime):
-                                // Slashes are turned into dots before parsing with the current
-                                // culture; a value written on a machine with a comma separator may
-                                // not parse on one that expects a dot.
-                                InsertDateTime = DateTime.FromOADate(double.Parse(currentElement.Value.Replace("/", ".")));
+                                // Slashes and commas are turned into dots before parsing with the
+                                // invariant culture, so values written with any of these separators
+                                // load on every machine.
+                                InsertDateTime = DateTime.FromOADate(double.Parse(currentElement.Value.Replace("/", ".").Replace(",", "."), CultureInfo.InvariantCulture));
                                 break;
                             case nameof(Priority):
                                 Priority = int.Parse(currentElement.Value);
