@@ -109,9 +109,10 @@ namespace QuareLia.DataManager
         /// <summary> constructor </summary>
         public BinaryOutputContact(BinaryOutputContact other)
         {
-            // Does not chain to the other constructor, so the shared references and DisplayName
+            // Does not chain to the other constructor, so the shared references
             // stay null, and the Dispose calls below always find null.
             ErrorWarnings = other.ErrorWarnings.Clone();
+            DisplayName = other.DisplayName;
             Status = other.Status;
             ChangeState1?.Dispose();
             ChangeState1 = other.ChangeState1.Clone();
