@@ -56,9 +56,8 @@ namespace QuareLia.DataManager
             // other.
             this.ErrorWarnings = other.ErrorWarnings.Clone();
             this.TestObject.Dispose();
-            // Each part is cloned independently, so the cloned timing, resistance and
-            // minimum-voltage parts still point at the source's test object, not at this new
-            // clone.
+            // Each part is cloned independently; the cloned timing, resistance and
+            // minimum-voltage parts are then pointed at this new clone's test object.
             this.TestObject = (CB_TestObject)other.TestObject.Clone();
             this.TimingTest.Dispose();
             this.TimingTest = (CB_TimingTest)other.TimingTest.Clone();
@@ -66,6 +65,9 @@ namespace QuareLia.DataManager
             this.ContactResistance = (CB_ContactResistance)other.ContactResistance.Clone();
             this.MinimumVoltage.Dispose();
             this.MinimumVoltage = (CB_MinimumVoltage)other.MinimumVoltage.Clone();
+            this.TimingTest.TestObject = this.TestObject;
+            this.ContactResistance.TestObject = this.TestObject;
+            this.MinimumVoltage.TestObject = this.TestObject;
             this.Megger.Dispose();
             this.Megger = (MeggerTest)other.Megger.Clone();
 
@@ -1086,8 +1088,8 @@ namespace QuareLia.DataManager
                 }
             }
             /// <summary>
-            /// The third-series sync is judged against the open-close timing window, not a sync
-            /// window, unlike the other sync results.
+            /// The third-series sync is judged against the close sync window, like the
+            /// second-series sync of the open-close sequence.
             /// </summary>
             public TestState State_Serie3_Sync
             {
@@ -1096,7 +1098,7 @@ namespace QuareLia.DataManager
                     switch (Situation)
                     {
                         case CBTimingSituation.Open_Close_Open:
-                            if (Var14 >= TestObject.CB_O_C_Tmin && Var14 <= TestObject.CB_O_C_Tmax)
+                            if (Var14 >= TestObject.CB_C_Sync_Tmin && Var14 <= TestObject.CB_C_Sync_Tmax)
                             {
                                 return TestState.Passed;
                             }
@@ -1105,7 +1107,7 @@ namespace QuareLia.DataManager
                                 return TestState.Failed;
                             }
                         case CBTimingSituation.Open_Close_Open_2:
-                            if (Var14 >= TestObject.CB_O_C_Tmin && Var14 <= TestObject.CB_O_C_Tmax)
+                            if (Var14 >= TestObject.CB_C_Sync_Tmin && Var14 <= TestObject.CB_C_Sync_Tmax)
                             {
                                 return TestState.Passed;
                             }
@@ -1636,8 +1638,29 @@ namespace QuareLia.DataManager
                 CB_Binout_BinType = other.CB_Binout_BinType;
                 Situation = other.Situation;
                 CBTimeCOTC = other.CBTimeCOTC;
-                // Var01 to Var22 are not copied, so a clone starts with all measured times at zero
-                // and the pass/fail states are computed from zeros.
+                // Var01 to Var22 are copied, so a clone keeps the measured times and pass/fail states.
+                Var01 = other.Var01;
+                Var02 = other.Var02;
+                Var03 = other.Var03;
+                Var04 = other.Var04;
+                Var05 = other.Var05;
+                Var06 = other.Var06;
+                Var07 = other.Var07;
+                Var08 = other.Var08;
+                Var09 = other.Var09;
+                Var10 = other.Var10;
+                Var11 = other.Var11;
+                Var12 = other.Var12;
+                Var13 = other.Var13;
+                Var14 = other.Var14;
+                Var15 = other.Var15;
+                Var16 = other.Var16;
+                Var17 = other.Var17;
+                Var18 = other.Var18;
+                Var19 = other.Var19;
+                Var20 = other.Var20;
+                Var21 = other.Var21;
+                Var22 = other.Var22;
                 PeckCurrent_01 = other.PeckCurrent_01;
                 //COnly
                 CB_O_PreTime = other.CB_O_PreTime;
@@ -2152,8 +2175,8 @@ namespace QuareLia.DataManager
                 DontChangeHardwareSettings = false;
             }
             /// <summary>
-            /// The copy gets no DataTable and does not copy Rmeas-derived rows or the CR_ fields,
-            /// so dt_CB_ContactResistance is null on a clone and table methods on it throw.
+            /// The copy builds its own DataTable holding independent copies of the source rows and
+            /// takes over the CR_ fields.
             /// </summary>
             public CB_ContactResistance(CB_ContactResistance other)
             {
@@ -2172,6 +2195,16 @@ namespace QuareLia.DataManager
 
                 this._1st_Binary = other._1st_Binary;
                 this.DontChangeHardwareSettings = other.DontChangeHardwareSettings;
+                this.CR_Phase = other.CR_Phase;
+                this.CR_VDC = other.CR_VDC;
+                this.CR_IDC = other.CR_IDC;
+                Initialize_DataTable();
+                foreach (DataRow row in other.dt_CB_ContactResistance.Rows)
+                {
+                    CB_ContactResistance_Result res = new CB_ContactResistance_Result(XRioData, HardwareData, GlobalSetting, TestObject);
+                    res.LoadXml(((CB_ContactResistance_Result)row[colCBContactResistance.colObject.ToString()]).GetXml());
+                    AddNewRowInDataTable(res);
+                }
             }
 
             /// <summary>
@@ -2214,17 +2247,18 @@ namespace QuareLia.DataManager
                 //new ContactResistance Table
                 CB_ContactResistance_Result CrObj = new CB_ContactResistance_Result(XRioData, HardwareData, GlobalSetting, TestObject);
 
-                // One template is renamed and cloned per phase; each clone shares the Content
-                // objects of the template, because the copy constructor copies references, so
-                // later renames reach rows already added.
+                // A fresh template is built per phase, because each clone shares the Content
+                // objects of its template through the copy constructor.
                 CrObj.Name.SText = "L1";
                 CrObj.Phase.SText = "L1";
                 // The row stores the clone both as separate column values and as the whole object
                 // in the object column, which LoadXml reads back.
                 AddNewRowInDataTable((CB_ContactResistance_Result)CrObj.Clone());
+                CrObj = new CB_ContactResistance_Result(XRioData, HardwareData, GlobalSetting, TestObject);
                 CrObj.Name.SText = "L2";
                 CrObj.Phase.SText = "L2";
                 AddNewRowInDataTable((CB_ContactResistance_Result)CrObj.Clone());
+                CrObj = new CB_ContactResistance_Result(XRioData, HardwareData, GlobalSetting, TestObject);
                 CrObj.Name.SText = "L3";
                 CrObj.Phase.SText = "L3";
                 AddNewRowInDataTable((CB_ContactResistance_Result)CrObj.Clone());
@@ -2301,6 +2335,12 @@ namespace QuareLia.DataManager
                 r.Add(new XElement("CR_Phase", this.CR_Phase));
                 r.Add(new XElement("_1st_Binary", this._1st_Binary));
                 r.Add(new XElement("DontChangeHardwareSettings", this.DontChangeHardwareSettings));
+                XElement table = new XElement("dt_CB_ContactResistance");
+                foreach (DataRow row in dt_CB_ContactResistance.Rows)
+                {
+                    table.Add(((CB_ContactResistance_Result)row[colCBContactResistance.colObject.ToString()]).GetXml(forReport));
+                }
+                r.Add(table);
                 return r;
             }
 
