@@ -137,6 +137,9 @@ namespace QuareLia.DataManager
 				TolRelativeRatioTest = other.TolRelativeRatioTest;
 				TolRelativeResistanceTest = other.TolRelativeResistanceTest;
 				WindingMaterial = other.WindingMaterial;
+				WindingTemp = other.WindingTemp;
+				ReferenceTemp = other.ReferenceTemp;
+				CorrectionFactor = other.CorrectionFactor;
 				TestDateTime = other.TestDateTime;
 				NumberOfPeriod = other.NumberOfPeriod;
                 EasyMode = other.EasyMode;
@@ -589,6 +592,15 @@ namespace QuareLia.DataManager
 				Calc_Vexc_with_Vmax320 = other.Calc_Vexc_with_Vmax320;
 				VMax = other.VMax;
 				CalcFromTestObject = other.CalcFromTestObject;
+				Demagnetize = other.Demagnetize;
+				ISRatioTable = other.ISRatioTable;
+				ISRatioTable_Calibration = other.ISRatioTable_Calibration;
+				ISRatioTable_PolChack = other.ISRatioTable_PolChack;
+				ISRDC = other.ISRDC;
+				ISCoreInfo = other.ISCoreInfo;
+				RL = other.RL;
+				VExc_For_Calc_IPrimary = other.VExc_For_Calc_IPrimary;
+				IExc_For_Calc_IPrimary = other.IExc_For_Calc_IPrimary;
 				VexAct = other.VexAct;
                 DemagnetizeTime = other.DemagnetizeTime;
                 DemagnetizeVoltage = other.DemagnetizeVoltage;
