@@ -530,8 +530,8 @@ namespace QuareLia.DataManager
                 }
 
                 /// <summary>
-                /// The four Content members are shared with the other instance, not copied.
-                /// Disposing either instance disposes the Content objects both use.
+                /// The four Content members are copied from the other instance, so each instance
+                /// owns and disposes its own Content objects.
                 /// </summary>
                 public ExtraDataResult(ExtraDataResult other)
                 {
@@ -543,13 +543,17 @@ namespace QuareLia.DataManager
                     // On a newly built instance these members are still null, so these Dispose
                     // calls do nothing.
                     this.Name?.Dispose();
-                    this.Name = other.Name;
+                    this.Name = new Content("", XRioData, true);
+                    this.Name.LoadXml(other.Name.GetXml(false));
                     this.Voltage?.Dispose();
-                    this.Voltage = other.Voltage;
+                    this.Voltage = new Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1E+16, true, "na", "na", "", false);
+                    this.Voltage.LoadXml(other.Voltage.GetXml(false));
                     this.Current?.Dispose();
-                    this.Current = other.Current;
+                    this.Current = new Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1E+16, true, "na", "na", "", false);
+                    this.Current.LoadXml(other.Current.GetXml(false));
                     this.Dev?.Dispose();
-                    this.Dev = other.Dev;
+                    this.Dev = new Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, 1e+16, -1E+16, true, "na", "na", "", false);
+                    this.Dev.LoadXml(other.Dev.GetXml(false));
 
                 }
 
