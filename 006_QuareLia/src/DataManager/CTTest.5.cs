@@ -608,7 +608,7 @@ namespace QuareLia.DataManager
                 catch
                 {
                     ErrorWarnings.Add(new ErrorWarning("Invalid element", lastElementName,
-                        xElement.Name.LocalName, Utilities.GetPath(xElement),
+                        xElement == null ? "" : xElement.Name.LocalName, xElement == null ? "" : Utilities.GetPath(xElement),
                         ErrorWarningTypes.Warning));
                 }
             }
