@@ -588,7 +588,18 @@ namespace QuareLia.DataManager
 
             public object Clone()
             {
-                return new CT_RatioTable(this);
+                var copy = new CT_RatioTable(this);
+                copy.Matrix_Measuring_Ratio = Matrix_Measuring_Ratio;
+                copy.Matrix_Measuring_Phase = Matrix_Measuring_Phase;
+                copy.Matrix_Protective_RatioPhase = Matrix_Protective_RatioPhase;
+                copy.Initialize_DataTable();
+                foreach (DataRow row in dt_MainTable.Rows)
+                {
+                    var rowdata = row[colCTRatioTable.colObject.ToString()] as CT_RatioTable_Result;
+                    copy.AddNewRowInDataTable((CT_RatioTable_Result)(rowdata.Clone()));
+                }
+                copy.CreateDataViews();
+                return copy;
             }
 
             /// <summary>
