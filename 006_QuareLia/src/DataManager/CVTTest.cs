@@ -73,25 +73,30 @@ namespace QuareLia.DataManager
             this.CVTTestType = other.CVTTestType;
             if (this.TestObject != null)
                 this.TestObject.Dispose();
-            // Each section below is cloned separately. The clones do not point at this clone of
-            // TestObject, so after copying the sections no longer share one test object the way a
-            // freshly built CVTTest does.
+            // Each section below is cloned separately and then pointed at this clone of
+            // TestObject, so the sections share one test object the way a freshly built CVTTest
+            // does.
             this.TestObject = (CVT_TestObject)other.TestObject.Clone();
             if (this.Resistance != null)
                 this.Resistance.Dispose();
             this.Resistance = (CVT_Resistance)other.Resistance.Clone();
+            this.Resistance.TestObject = this.TestObject;
             if (this.SecondaryBurden != null)
                 this.SecondaryBurden.Dispose();
             this.SecondaryBurden = (CVT_SecondaryBurden)other.SecondaryBurden.Clone();
+            this.SecondaryBurden.TestObject = this.TestObject;
             if (this.Excitation != null)
                 this.Excitation.Dispose();
             this.Excitation = (CVT_Excitation)other.Excitation.Clone();
+            this.Excitation.TestObject = this.TestObject;
             if (this.UK != null)
                 this.UK.Dispose();
             this.UK = (CVT_UK)other.UK.Clone();
+            this.UK.TestObject = this.TestObject;
             if (this.RatioPolarityTest != null)
                 this.RatioPolarityTest.Dispose();
             this.RatioPolarityTest = (CVT_Ratio_Polarity)other.RatioPolarityTest.Clone();
+            this.RatioPolarityTest.TestObject = this.TestObject;
             if (this.Megger != null)
                 this.Megger.Dispose();
             this.Megger = (MeggerTest)other.Megger.Clone();
@@ -380,6 +385,12 @@ namespace QuareLia.DataManager
                     this.VA.Dispose();
                     this.VA = null;
                 }
+                this.CoreNumber = other.CoreNumber.Clone();
+                this.TapNumber = other.TapNumber.Clone();
+                this.Vprim = other.Vprim.Clone();
+                this.Rnom = other.Rnom.Clone();
+                this.Vsec = other.Vsec.Clone();
+                this.VA = other.VA.Clone();
                 this.PrimFactor = other.PrimFactor;
                 this.SecFactor = other.SecFactor;
                 this.CLP = other.CLP;
@@ -717,19 +728,27 @@ namespace QuareLia.DataManager
                 this.XRioData = other.XRioData;
                 this.HardwareData = other.HardwareData;
                 this.GlobalSetting = other.GlobalSetting;
-                this.CVT_TestObje_Station = other.CVT_TestObje_Station;
-                this.CVT_TestObje_Feeder = other.CVT_TestObje_Feeder;
-                this.CVT_TestObje_Manufacturer = other.CVT_TestObje_Manufacturer;
+                this.CVT_TestObje_Station = other.CVT_TestObje_Station.Clone();
+                this.CVT_TestObje_Feeder = other.CVT_TestObje_Feeder.Clone();
+                this.CVT_TestObje_Manufacturer = other.CVT_TestObje_Manufacturer.Clone();
                 this.CVT_TestObje_Model = other.CVT_TestObje_Model;
-                this.CVT_TestObje_SN = other.CVT_TestObje_SN;
-                this.CVT_TestObje_SN_B = other.CVT_TestObje_SN_B;
-                this.CVT_TestObje_SN_C = other.CVT_TestObje_SN_C;
-                this.TestedBy = other.TestedBy;
-                this.ApprovedBy = other.ApprovedBy;
-                this.CVT_TestObje_Type = other.CVT_TestObje_Type;
+                this.CVT_TestObje_SN = other.CVT_TestObje_SN.Clone();
+                this.CVT_TestObje_SN_B = other.CVT_TestObje_SN_B.Clone();
+                this.CVT_TestObje_SN_C = other.CVT_TestObje_SN_C.Clone();
+                this.TestedBy = other.TestedBy.Clone();
+                this.ApprovedBy = other.ApprovedBy.Clone();
+                this.CVT_TestObje_Type = other.CVT_TestObje_Type.Clone();
                 this.TestDateTime = other.TestDateTime;
                 this.CVT_TestObje_ShowResistance = other.CVT_TestObje_ShowResistance;
-                this.Frequency = other.Frequency;
+                this.Frequency = other.Frequency.Clone();
+                this.WindingMaterial = other.WindingMaterial;
+                this.WindingTemp = other.WindingTemp.Clone();
+                this.ReferenceTemp = other.ReferenceTemp.Clone();
+                this.CorrectionFactor = other.CorrectionFactor.Clone();
+                this.AveragingRMS = other.AveragingRMS.Clone();
+                Initialize_DataTable();
+                foreach (DataRow row in other.dt_TestObject.Rows)
+                    AddNewRowInDataTable((CVT_TestObject_Result)((CVT_TestObject_Result)row[colCVTTestObject.colObject.ToString()]).Clone());
             }
 
             /// <summary>
@@ -1452,6 +1471,9 @@ namespace QuareLia.DataManager
                 this.Itest = other.Itest.Clone();
                 this.StateTime = other.StateTime.Clone();
                 this.MagneticResult = (CVT_Resistance_Result)other.MagneticResult.Clone();
+                Initialize_DataTable();
+                foreach (DataRow row in other.dt_CVT_Resistance.Rows)
+                    AddRow((CVT_Resistance_Result)((CVT_Resistance_Result)row[colCVTResistance.colObject.ToString()]).Clone());
                 this.InsertCoreMode = (InsertModel)other.InsertCoreMode.Clone();
                 this.SelectedRowIndexOfTable = other.SelectedRowIndexOfTable;
                 this.DontChangeHardwareSettings = other.DontChangeHardwareSettings;
@@ -1630,12 +1652,13 @@ namespace QuareLia.DataManager
 
             #region :::::::: IXmlProvider Members ::::::::
             /// <summary>
-            /// dt_CVT_Resistance is not written here, although LoadXml reads a dt_CVT_Resistance
-            /// element when one is present.
+            /// dt_CVT_Resistance is written as a dt_CVT_Resistance element with one Result per row,
+            /// the layout LoadXml reads.
             /// </summary>
             public XElement GetXml(bool forReport = false)
             {
                 XElement header = new XElement(XName.Get("ResistanceTest"));
+                header.Add(new XElement(XName.Get("dt_CVT_Resistance"), dt_CVT_Resistance.Rows.Cast<DataRow>().Select(r => (r[colCVTResistance.colObject.ToString()] as CVT_Resistance_Result).GetXml(forReport))));
                 header.Add(new XElement(XName.Get("Itest"), this.Itest.GetXml(forReport)));
                 header.Add(new XElement(XName.Get("StateTime"), this.StateTime.GetXml(forReport)));
                 header.Add(new XElement(XName.Get("MagneticResult"), this.MagneticResult.GetXml(forReport)));
@@ -2288,10 +2311,13 @@ namespace QuareLia.DataManager
                 this.XRioData = other.XRioData;
                 this.HardwareData = other.HardwareData;
                 this.GlobalSetting = other.GlobalSetting;
-                this.TestObject = (CVT_TestObject)other.TestObject.Clone();
+                this.TestObject = other.TestObject;
                 this.StateTime = other.StateTime.Clone();
                 this.Itest = other.Itest.Clone();
                 this.MagneticResult = (CVT_UK_Result)other.MagneticResult.Clone();
+                InitialTrans_UK_DataTable();
+                foreach (DataRow row in other.dt_CVT_UK.Rows)
+                    Uk_Add((CVT_UK_Result)((CVT_UK_Result)row[colCVTUK.colObject.ToString()]).Clone());
                 this.Temperature = other.Temperature;
 
                 this.Direction = other.Direction;
@@ -2496,12 +2522,13 @@ namespace QuareLia.DataManager
             #region :::::::: IXmlProvider Members ::::::::
             /// <summary>
             /// The element name is UKPercent, not UK. The parent wraps it in a UK element. The
-            /// result table is not written here, although LoadXml reads a dt_CVT_UK element when
-            /// one is present.
+            /// result table is written as a dt_CVT_UK element with one Result per row, the layout
+            /// LoadXml reads.
             /// </summary>
             public XElement GetXml(bool forReport = false)
             {
                 XElement header = new XElement(XName.Get("UKPercent"));
+                header.Add(new XElement(XName.Get("dt_CVT_UK"), dt_CVT_UK.Rows.Cast<DataRow>().Select(r => (r[colCVTUK.colObject.ToString()] as CVT_UK_Result).GetXml(forReport))));
                 header.Add(new XElement(XName.Get("StateTime"), this.StateTime.GetXml(forReport)));
                 header.Add(new XElement(XName.Get("Itest"), this.Itest.GetXml(forReport)));
                 header.Add(new XElement(XName.Get("MagneticResult"), this.MagneticResult.GetXml(forReport)));
@@ -2694,13 +2721,13 @@ namespace QuareLia.DataManager
                 this.TestObject = (CVT_TestObject)other.TestObject.Clone();
                 #endregion Container
                 #region :::::::: End Values ::::::::
-                StateTime = other.StateTime;
-                Vtest = other.Vtest;
-                Iexc = other.Iexc;
-                Vexc = other.Vexc;
-                Frequency = other.Frequency;
-                DeMagTime = other.DeMagTime;
-                DeMagVol = other.DeMagVol;
+                StateTime = other.StateTime.Clone();
+                Vtest = other.Vtest.Clone();
+                Iexc = other.Iexc.Clone();
+                Vexc = other.Vexc.Clone();
+                Frequency = other.Frequency.Clone();
+                DeMagTime = other.DeMagTime.Clone();
+                DeMagVol = other.DeMagVol.Clone();
                 Ampermeter = other.Ampermeter;
                 DontChangeHardwareSettings = other.DontChangeHardwareSettings;
                 #endregion End Values
@@ -3353,6 +3380,12 @@ namespace QuareLia.DataManager
                 this.SelectedRowIndexOfTable = other.SelectedRowIndexOfTable;
                 this.InsertCoreMode = (InsertModel)other.InsertCoreMode.Clone();
                 this.DontChangeHardwareSettings = other.DontChangeHardwareSettings;
+                this.Vact = other.Vact;
+                this.CalibrationState = other.CalibrationState;
+                this.MagneticResult = (CVT_Ratio_Polarity_Result)other.MagneticResult.Clone();
+                Initialize_DataTable();
+                foreach (DataRow row in other.dt_Ratio.Rows)
+                    AddRow((CVT_Ratio_Polarity_Result)((CVT_Ratio_Polarity_Result)row[colCVTRatio.colObject.ToString()]).Clone(), dt_Ratio.Rows.Count);
                 #endregion End Values
             }
 
@@ -3621,12 +3654,13 @@ namespace QuareLia.DataManager
 
             #region :::::::: IXmlProvider Members ::::::::
             /// <summary>
-            /// dt_Ratio is not written here, although LoadXml reads a dt_CVT_Ratio element when one
-            /// is present.
+            /// dt_Ratio is written as a dt_CVT_Ratio element with one Result per row, the layout
+            /// LoadXml reads.
             /// </summary>
             public XElement GetXml(bool forReport = false)
             {
                 XElement header = new XElement(XName.Get("RatioPolarityTest"));
+                header.Add(new XElement(XName.Get("dt_CVT_Ratio"), dt_Ratio.Rows.Cast<DataRow>().Select(r => (r[colCVTRatio.colObject.ToString()] as CVT_Ratio_Polarity_Result).GetXml(forReport))));
                 header.Add(new XElement(XName.Get("StateTime"), this.StateTime.GetXml(forReport)));
                 header.Add(new XElement(XName.Get("VTest"), this.VTest.GetXml(forReport)));
                 header.Add(new XElement(XName.Get("_1st_Binary"), this._1st_Binary));
@@ -3715,6 +3749,9 @@ namespace QuareLia.DataManager
                                 case "CVT_Ratio_1st_Binary":
                                 case "_1st_Binary":
                                     _1st_Binary = (CVTActiveBinary)Enum.Parse(typeof(CVTActiveBinary), node.Value);
+                                    break;
+                                case "CalibrationState":
+                                    CalibrationState = Utilities.ParseBool(node, elementTagName, ErrorWarnings);
                                     break;
                                 case "CVT_Ratio_CalibrationState":
                                 // The calibration flag is parsed only so that bad text causes a
