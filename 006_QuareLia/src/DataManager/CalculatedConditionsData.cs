@@ -158,8 +158,7 @@ namespace QuareLia.DataManager
         #region XML Converting
 
         /// <summary>
-        /// The format is written under the element "Unit". LoadXml reads "FormatType" instead, so
-        /// this value is not read back here and ends up as an unknown-element warning.
+        /// The format is written under the element "Unit". LoadXml reads it back as Nom's format.
         /// </summary>
         public override XElement GetXml(bool forReport = false)
         {
@@ -237,6 +236,7 @@ namespace QuareLia.DataManager
                                 linkToXRioManager.LoadXml(x.FirstNode as XElement);
                                 Utilities.SetLink(this, linkToXRioManager);
                                 break;
+                            case "Unit":
                             case "FormatType":
                                 // Only Nom's format is set here, unlike in ValueAssessmentData.
                                 // Act and Dev keep their current formats.
