@@ -398,7 +398,7 @@ namespace QuareLia.DataManager
             {
                 if (fillPrimarySecondary == ComtradeFillPrimarySecondary.FromDevice)
                 {
-                    if (i <= 3)//voltage
+                    if (i < 6)//voltage
                     {
                         (this.DTBLAnalogSignal.Rows[i][ComtradeDTBLAnalogColumnName.colPrimary.ToString()] as Arithmetic.Content).Value = this.XRioData.XRio.Rio.Device.NominalValues.VPrim;
                         (this.DTBLAnalogSignal.Rows[i][ComtradeDTBLAnalogColumnName.colSecondary.ToString()] as Arithmetic.Content).Value = this.XRioData.XRio.Rio.Device.NominalValues.VNom;
