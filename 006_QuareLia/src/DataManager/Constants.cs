@@ -286,15 +286,9 @@ namespace QuareLia.DataManager
 
             // The debug file is read only when debug mode is still off. The first line must be
             // exactly "true" to switch debug on, so an empty file leaves it off. An optional
-            // second line replaces the log path; without it the default path is kept.
-            if (!DebugMode && File.Exists(Path_Rooming_Elvotec_ConfigFiles + "debug.txt"))
-            {
-                string[] text = File.ReadLines(Path_Rooming_Elvotec_ConfigFiles + "debug.txt").ToArray();
-                // These assignments go through the property setters, so SaveDebugParameter runs
-                // whenever the value actually changes, even during static construction.
-                DebugMode = text.Length == 0 ? false : text[0] == "true";
-                DebugPath = text.Length > 1 ? text[1] : "D:/log.html";
-            }
+            // second line replaces the log path; without it the default path is kept. The root
+            // is not set yet here, so the Path_Rooming setter reads the file again.
+            ReadDebugFile();
         }
 
 
@@ -987,7 +981,22 @@ namespace QuareLia.DataManager
             // The stored root is returned through ValidateDirectory, so every read of the root
             // tries to create it if it is missing.
             get => ValidateDirectory(path_Rooming);
-            set => path_Rooming = value;
+            set
+            {
+                path_Rooming = value;
+                ReadDebugFile();
+            }
+        }
+        private static void ReadDebugFile()
+        {
+            if (!string.IsNullOrEmpty(path_Rooming) && !DebugMode && File.Exists(Path_Rooming_Elvotec_ConfigFiles + "debug.txt"))
+            {
+                string[] text = File.ReadLines(Path_Rooming_Elvotec_ConfigFiles + "debug.txt").ToArray();
+                // These assignments go through the property setters, so SaveDebugParameter runs
+                // whenever the value actually changes.
+                DebugMode = text.Length == 0 ? false : text[0] == "true";
+                DebugPath = text.Length > 1 ? text[1] : "D:/log.html";
+            }
         }
         public static string Path_Rooming_Elvotec
         {
