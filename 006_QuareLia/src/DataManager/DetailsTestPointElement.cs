@@ -103,6 +103,10 @@ namespace QuareLia.DataManager
 		{
 			ErrorWarnings = new List<ErrorWarning>();
 
+			XRioData = other.XRioData;
+			HardwareData = other.HardwareData;
+			GlobalSetting = other.GlobalSetting;
+
 			TestRuns = other.TestRuns.Clone();
 			Frequency = other.Frequency.Clone();
 
@@ -146,6 +150,7 @@ namespace QuareLia.DataManager
 			ApplyTo = other.ApplyTo;
 			WaveForm = other.WaveForm;
 			PercentOf = other.PercentOf.Clone();
+			HarmonicIndex = other.HarmonicIndex;
 			PhaseShift = other.PhaseShift.Clone();
 
 
