@@ -105,6 +105,10 @@ namespace QuareLia.DataManager
             // cloned LineElement.
             Angle.Value = other.Angle.Value;
             Length.Value = other.Length.Value;
+            Idiff.Value = other.Idiff.Value;
+            IxfIdiffPercent.Value = other.IxfIdiffPercent.Value;
+            this.FaultType = other.FaultType;
+            this.TestType = other.TestType;
             this.LineElement.PropertyChanged += new PropertyChangedEventHandler(LineElement_PropertyChanged);
         }
 
@@ -235,8 +239,8 @@ namespace QuareLia.DataManager
 
         public override object Clone()
         {
-            // A deep copy through the copy constructor. The angle, length and comment carry over,
-            // while the Idiff and percent fields start fresh.
+            // A deep copy through the copy constructor. The angle, length, comment, Idiff, percent,
+            // fault and test type carry over.
             return new DifferentialHarmonicTestLineElement(this);
         }
 
