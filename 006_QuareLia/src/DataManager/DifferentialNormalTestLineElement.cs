@@ -62,6 +62,8 @@ namespace QuareLia.DataManager
             // constructor belongs to the object being discarded.
             LineElement = new LineElement__StartPoint_EndPoint(startPoint, endPoint);
             LineElement.PropertyChanged += LineElement_PropertyChanged;
+            LineElement_PropertyChanged(LineElement, new PropertyChangedEventArgs("StartPoint"));
+            LineElement_PropertyChanged(LineElement, new PropertyChangedEventArgs("EndPoint"));
 
             FaultType = faulType;
             TestType = testMode;
@@ -81,6 +83,7 @@ namespace QuareLia.DataManager
             Length.Value = other.Length.Value;
 
             LineElement.PropertyChanged += LineElement_PropertyChanged;
+            LineElement_PropertyChanged(LineElement, new PropertyChangedEventArgs("StartPoint"));
         }
 
         ~DifferentialNormalTestLineElement() { }
