@@ -200,10 +200,13 @@ namespace QuareLia.DataManager
                     break;
                 case "Length":
                     {
-                        // Only the displayed Length is updated; Percent is not recalculated for a
-                        // length change that comes from the line itself.
+                        // The displayed Length is updated and Percent is recalculated from it,
+                        // without Percent writing back into Length.
                         Length.ValueChanged -= LengthChanged;
+                        Percent.ValueChanged -= Percent_ValueChanged;
                         Length.Value = this.LineElement.Length;
+                        Percent.Value = Length.Value / this.OfValue * 100d;
+                        Percent.ValueChanged += Percent_ValueChanged;
                         Length.ValueChanged += LengthChanged;
                     }
                     break;
