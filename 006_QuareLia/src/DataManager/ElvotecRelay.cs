@@ -624,6 +624,7 @@ namespace QuareLia.DataManager
             AbsTimeTolResetTime = other.AbsTimeTolResetTime;
             CurveResetTime = other.CurveResetTime;
             ProtectionType_ResetTime_151 = other.ProtectionType_ResetTime_151;
+            Trigger_ResetTime_151 = other.Trigger_ResetTime_151;
             InjectionCurrentTimeOvershootTime = other.InjectionCurrentTimeOvershootTime;
             CurveStep1OvershootTime = other.CurveStep1OvershootTime;
             NominalCurrentStep1OvershootTime = other.NominalCurrentStep1OvershootTime;
@@ -665,6 +666,10 @@ namespace QuareLia.DataManager
             OperationQuantityStartAndOperateTime_59_127 = other.OperationQuantityStartAndOperateTime_59_127;
             InjectVoltage_27_127 = other.InjectVoltage_27_127;
             InjectVoltage_59_127 = other.InjectVoltage_59_127;
+            RelayTestType = other.RelayTestType;
+            IEC60255151 = other.IEC60255151;
+            IEC60255149 = other.IEC60255149;
+            IEC60255127 = other.IEC60255127;
         }
 
 
