@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Linq;
 using QuareLia.Interfaces;
 
@@ -102,14 +103,14 @@ namespace QuareLia.DataManager
                     {
                         if (Table[colIndex][rowIndex] == 1e16 || double.IsNaN(Table[colIndex][rowIndex]))
                         {
-                            // Each bad cell adds one line, named by casting the column index to
+                            // Each bad cell adds one line, named by casting the row index to
                             // AnalogSignals.
-                            err += (string.IsNullOrEmpty(err) ? "" : "\n") + ((AnalogSignals)colIndex).ToString();
-                            // The suffix comes from the row index, not the column, so only rows 0
-                            // to 2 get a suffix, and rows 3 and up have none.
-                            if (rowIndex == 0) err += "_Amplitude";
-                            if (rowIndex == 1) err += "_Phase";
-                            if (rowIndex == 2) err += "_Frequency";
+                            err += (string.IsNullOrEmpty(err) ? "" : "\n") + ((AnalogSignals)rowIndex).ToString();
+                            // The suffix comes from the column index: amplitude, phase or
+                            // frequency.
+                            if (colIndex == 0) err += "_Amplitude";
+                            if (colIndex == 1) err += "_Phase";
+                            if (colIndex == 2) err += "_Frequency";
                             err += " is (" + Table[colIndex][rowIndex].ToString() + ")";
 
                         }
@@ -237,10 +238,10 @@ namespace QuareLia.DataManager
                 sTable += "{";
                 for (int iRow = 0; iRow < SignalCount; iRow++)
                 {
-                    // The number is formatted with the current culture; LoadXml parses with the
-                    // current culture too, so a file moves between machines only if both use the
-                    // same decimal separator.
-                    sTable += Table[iCol][iRow].ToString() + (iRow < SignalCount - 1 ? "," : "");
+                    // The number is formatted with the invariant culture; LoadXml parses with the
+                    // invariant culture too, so a file moves between machines whatever their
+                    // decimal separator.
+                    sTable += Table[iCol][iRow].ToString(CultureInfo.InvariantCulture) + (iRow < SignalCount - 1 ? "," : "");
                 }
                 sTable += "}";
             }
@@ -276,7 +277,7 @@ namespace QuareLia.DataManager
                                     string[] sParam = sSignal[iCol].Split(',');
                                     for (int iRow = 0; iRow < sParam.Length; iRow++)
                                     {
-                                        Table[iCol][iRow] = double.Parse(sParam[iRow].Replace("{", "").Replace("}", "").Replace(",", ""));
+                                        Table[iCol][iRow] = double.Parse(sParam[iRow].Replace("{", "").Replace("}", "").Replace(",", ""), CultureInfo.InvariantCulture);
                                     }
                                 }
                                 break;
