@@ -765,6 +765,19 @@ namespace QuareLia.DataManager
 							    fragDelta.VTest.Value *= coeff;
 							    fragDelta.SIR.Value *= coeff;
 							    fragDelta.ZPercent.Value *= coeff;
+							    fragDelta.S1_Real.Value *= coeff;
+							    fragDelta.S1_Image.Value *= coeff;
+							    fragDelta.S2_Real.Value *= coeff;
+							    fragDelta.S2_Image.Value *= coeff;
+							    fragDelta.S3_Real.Value *= coeff;
+							    fragDelta.S3_Image.Value *= coeff;
+							    fragDelta.Sv_Real.Value *= coeff;
+							    fragDelta.Sv_Image.Value *= coeff;
+							    fragDelta.Idiff.Value *= coeff;
+							    fragDelta.IBias.Value *= coeff;
+							    fragDelta.ITestOvercurrent.Value *= coeff;
+							    fragDelta.DirectionalAngle.Value *= coeff;
+							    fragDelta.VoltageOvercurrent.Value *= coeff;
 
 
 						    }
@@ -881,24 +894,25 @@ namespace QuareLia.DataManager
 
 
 									    // A total power step is split equally over the three
-									    // phases, each clamped towards its final value. A phase
+									    // phases, each clamped towards its final value (the
+									    // amplitude only in a step ramp). A phase
 									    // step applies in full to each phase.
 									    if( fragDelta.Sv_Amplitude.Value != 0 )
 									    {
 										    fragNew.S1_Amplitude.Value += ( fragDelta.Sv_Amplitude.Value / 3 );
-										    if( fragDelta.Sv_Amplitude.Value > 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Amplitude.Value > 0 )
 											    fragNew.S1_Amplitude.Value = Math.Min( fragNew.S1_Amplitude.Value , fragFinal.S1_Amplitude.Value );
-										    if( fragDelta.Sv_Amplitude.Value < 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Amplitude.Value < 0 )
 											    fragNew.S1_Amplitude.Value = Math.Max( fragNew.S1_Amplitude.Value , fragFinal.S1_Amplitude.Value );
 										    fragNew.S2_Amplitude.Value += ( fragDelta.Sv_Amplitude.Value / 3 );
-										    if( fragDelta.Sv_Amplitude.Value > 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Amplitude.Value > 0 )
 											    fragNew.S2_Amplitude.Value = Math.Min( fragNew.S2_Amplitude.Value , fragFinal.S2_Amplitude.Value );
-										    if( fragDelta.Sv_Amplitude.Value < 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Amplitude.Value < 0 )
 											    fragNew.S2_Amplitude.Value = Math.Max( fragNew.S2_Amplitude.Value , fragFinal.S2_Amplitude.Value );
 										    fragNew.S3_Amplitude.Value += ( fragDelta.Sv_Amplitude.Value / 3 );
-										    if( fragDelta.Sv_Amplitude.Value > 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Amplitude.Value > 0 )
 											    fragNew.S3_Amplitude.Value = Math.Min( fragNew.S3_Amplitude.Value , fragFinal.S3_Amplitude.Value );
-										    if( fragDelta.Sv_Amplitude.Value < 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Amplitude.Value < 0 )
 											    fragNew.S3_Amplitude.Value = Math.Max( fragNew.S3_Amplitude.Value , fragFinal.S3_Amplitude.Value );
 									    }
 									    if( fragDelta.Sv_Phase.Value != 0 )
@@ -939,17 +953,17 @@ namespace QuareLia.DataManager
 									    }
 									    if( fragDelta.Sv_Image.Value != 0 )
 									    {
-										    fragNew.S1_Image.Value += ( fragDelta.Sv_Image.Value );
+										    fragNew.S1_Image.Value += ( fragDelta.Sv_Image.Value / 3 );
 										    if( fragDelta.Sv_Image.Value > 0 )
 											    fragNew.S1_Image.Value = Math.Min( fragNew.S1_Image.Value , fragFinal.S1_Image.Value );
 										    if( fragDelta.Sv_Image.Value < 0 )
 											    fragNew.S1_Image.Value = Math.Max( fragNew.S1_Image.Value , fragFinal.S1_Image.Value );
-										    fragNew.S2_Image.Value += ( fragDelta.Sv_Image.Value );
+										    fragNew.S2_Image.Value += ( fragDelta.Sv_Image.Value / 3 );
 										    if( fragDelta.Sv_Image.Value > 0 )
 											    fragNew.S2_Image.Value = Math.Min( fragNew.S2_Image.Value , fragFinal.S2_Image.Value );
 										    if( fragDelta.Sv_Image.Value < 0 )
 											    fragNew.S2_Image.Value = Math.Max( fragNew.S2_Image.Value , fragFinal.S2_Image.Value );
-										    fragNew.S3_Image.Value += ( fragDelta.Sv_Image.Value );
+										    fragNew.S3_Image.Value += ( fragDelta.Sv_Image.Value / 3 );
 										    if( fragDelta.Sv_Image.Value > 0 )
 											    fragNew.S3_Image.Value = Math.Min( fragNew.S3_Image.Value , fragFinal.S3_Image.Value );
 										    if( fragDelta.Sv_Image.Value < 0 )
@@ -1792,14 +1806,14 @@ namespace QuareLia.DataManager
 						    FragInfoList[i].TableOutput[0][0] = FragInfoList[i].TableOutput[0][0] / 3;
 						    FragInfoList[i].TableOutput[1][0] = FragInfoList[i].TableOutput[1][0] / 3;
 						    FragInfoList[i].TableOutput[2][0] = FragInfoList[i].TableOutput[2][0] / 3;
-						    // In transient frames output 1 is negated from its own value, and
-						    // output 5 takes output 3.
-						    FragInfoList[i].TableOutput[0][1] = -FragInfoList[i].TableOutput[0][1];
-						    FragInfoList[i].TableOutput[1][1] = -FragInfoList[i].TableOutput[1][1];
-						    FragInfoList[i].TableOutput[2][1] = -FragInfoList[i].TableOutput[2][1];
-						    FragInfoList[i].TableOutput[0][5] = FragInfoList[i].TableOutput[0][3];
-						    FragInfoList[i].TableOutput[1][5] = FragInfoList[i].TableOutput[1][3];
-						    FragInfoList[i].TableOutput[2][5] = FragInfoList[i].TableOutput[2][3];
+						    // In transient frames output 1 takes output 0 negated, and
+						    // output 5 takes output 0.
+						    FragInfoList[i].TableOutput[0][1] = -FragInfoList[i].TableOutput[0][0];
+						    FragInfoList[i].TableOutput[1][1] = -FragInfoList[i].TableOutput[1][0];
+						    FragInfoList[i].TableOutput[2][1] = -FragInfoList[i].TableOutput[2][0];
+						    FragInfoList[i].TableOutput[0][5] = FragInfoList[i].TableOutput[0][0];
+						    FragInfoList[i].TableOutput[1][5] = FragInfoList[i].TableOutput[1][0];
+						    FragInfoList[i].TableOutput[2][5] = FragInfoList[i].TableOutput[2][0];
 					    }
 					    break;
 
