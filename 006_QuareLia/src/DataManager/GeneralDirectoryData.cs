@@ -277,6 +277,9 @@ namespace QuareLia.DataManager
             DeviceSetting = (TargetDirectoryData)other.DeviceSetting.Clone();
             OvercurrentGrabberDirectory = (TargetDirectoryData)other.OvercurrentGrabberDirectory.Clone();
             HelpFilmsDirectory = (TargetDirectoryData)other.HelpFilmsDirectory.Clone();
+            XRio_Rio_LastImport = other.XRio_Rio_LastImport;
+            ErrorWarnings = new List<ErrorWarning>();
+            BuildDirectoryList();
         }
 
         ~GeneralDirectoryData()
@@ -357,7 +360,7 @@ namespace QuareLia.DataManager
         private List<TargetDirectoryData> lstTargetDirectories { get; set; }
         /// <summary>
         /// Taken from the internal list, not from the number of properties. It follows whatever
-        /// InitDirectories put into the list.
+        /// BuildDirectoryList put into the list.
         /// </summary>
         public int Count => lstTargetDirectories.Count;
 
@@ -485,9 +488,14 @@ namespace QuareLia.DataManager
             OvercurrentGrabberDirectory = new TargetDirectoryData(AMProFileTypes.OvercurrentGrabber.GetDescription(), "*" + Constants.OvercurrentGrabberFileExtention, $"{Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments)}\\Elvotec\\Characteristic Grabber\\{AMProFileTypes.OvercurrentGrabber.GetDescription()}\\", true, orange);
             HelpFilmsDirectory = new TargetDirectoryData(AMProFileTypes.HelpFilm.GetDescription(), "*" + Constants.HelpFilmFileExtention, $"{Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments)}\\Elvotec\\{AMProFileTypes.HelpFilm.GetDescription()}\\", true, yellow);
 
+            BuildDirectoryList();
+        }
+
+        private void BuildDirectoryList()
+        {
             // This list is the source for Count and the indexer, so its order is the order callers
-            // see through this[i]. It is rebuilt on every InitDirectories call, and it holds the
-            // newly created objects rather than any earlier ones.
+            // see through this[i]. It is rebuilt on every InitDirectories call and by the copy
+            // constructor, and it holds the current folder objects rather than any earlier ones.
             lstTargetDirectories = new List<TargetDirectoryData>()
             {
                 XRioDirectory,
@@ -510,6 +518,8 @@ namespace QuareLia.DataManager
                 OC_QuickDirectory,
                 UO_VoltageDirectory,
                 VIStartingDirectory,
+                TransducerDirectory,
+                SynchronizerDirectory,
                 MeterDirectory,
                 VCCDirectory,
                 ReportDirectory,
@@ -522,7 +532,9 @@ namespace QuareLia.DataManager
                 OvercurrentReportFilesDirectory,
                 SequencerReportFilesDirectory,
                 VIStartingReportFilesDirectory,
-                MeterReportSettingsDirectory,
+                TransducerReportFilesDirectory,
+                SynchronizerReportFilesDirectory,
+                MeterReportFilesDirectory,
                 VCCReportFilesDirectory,
                 ReportSettingsPackageDirectory,
                 TestObjectReportSettingsDirectory,
@@ -533,6 +545,8 @@ namespace QuareLia.DataManager
                 DifferentialHarmonicReportSettingsDirectory,
                 OvercurrentReportSettingsDirectory,
                 SequencerReportSettingsDirectory,
+                TransducerReportSettingsDirectory,
+                SynchronizerReportSettingsDirectory,
                 VIStartingReportSettingsDirectory,
                 MeterReportSettingsDirectory,
                 VCCReportSettingsDirectory,
@@ -572,6 +586,9 @@ namespace QuareLia.DataManager
             Directory.CreateDirectory(OC_QuickDirectory.Path);
             Directory.CreateDirectory(UO_VoltageDirectory.Path);
             Directory.CreateDirectory(VIStartingDirectory.Path);
+            Directory.CreateDirectory(TransducerDirectory.Path);
+            Directory.CreateDirectory(SynchronizerDirectory.Path);
+            Directory.CreateDirectory(MeterDirectory.Path);
 
             Directory.CreateDirectory(TestObjectReportFilesDirectory.Path);
             Directory.CreateDirectory(HardwareConfigurationReportFilesDirectory.Path);
@@ -582,6 +599,9 @@ namespace QuareLia.DataManager
             Directory.CreateDirectory(OvercurrentReportFilesDirectory.Path);
             Directory.CreateDirectory(SequencerReportFilesDirectory.Path);
             Directory.CreateDirectory(VIStartingReportFilesDirectory.Path);
+            Directory.CreateDirectory(TransducerReportFilesDirectory.Path);
+            Directory.CreateDirectory(SynchronizerReportFilesDirectory.Path);
+            Directory.CreateDirectory(MeterReportFilesDirectory.Path);
             Directory.CreateDirectory(VCCReportFilesDirectory.Path);
 
             Directory.CreateDirectory(ReportSettingsPackageDirectory.Path);
