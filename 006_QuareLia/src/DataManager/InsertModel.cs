@@ -105,6 +105,9 @@ namespace QuareLia.DataManager
             // The warning list is cloned rather than shared, so warnings collected on the copy do
             // not appear on the source.
             ErrorWarnings = Utilities.Clone(other.ErrorWarnings);
+            XRioData = other.XRioData;
+            HardwareData = other.HardwareData;
+            GlobalSetting = other.GlobalSetting;
             InsertMode = other.InsertMode;
             InsertPosition = other.InsertPosition;
             SortDirection = other.SortDirection;
@@ -140,6 +143,7 @@ namespace QuareLia.DataManager
             xInsertModel.Add(new XElement("InsertMode", InsertMode.ToString()));
             xInsertModel.Add(new XElement("InsertPosition", InsertPosition.ToString()));
             xInsertModel.Add(new XElement("SortDirection", SortDirection.ToString()));
+            xInsertModel.Add(new XElement("SortBy", SortBy.ToString()));
             // Each Content is written inside its own wrapper element, which is the shape LoadXml
             // expects.
             xInsertModel.Add(new XElement("SpecificNo", SpecificNo.GetXml(forReport)));
