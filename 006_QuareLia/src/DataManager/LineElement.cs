@@ -185,9 +185,11 @@ namespace QuareLia.DataManager
             double ψ= Tol * Math.Sin((this.Angle + 90) * Math.PI / 180);
             // RefPoint is moved to the shifted midpoint, so it no longer keeps its earlier
             // position along the line.
+            PointPair start = (PointPair)new Complex(this.StartPoint.X + σ , this.StartPoint.Y + ψ);
+            PointPair end = (PointPair)new Complex(this.EndPoint.X + σ , this.EndPoint.Y + ψ);
             this.RefPoint = (PointPair)new Complex(this.CenterPoint.X+ σ , this.CenterPoint.Y+ ψ);
-            this.StartPoint = (PointPair)new Complex(this.StartPoint.X + σ , this.StartPoint.Y + ψ);
-            this.EndPoint = (PointPair)new Complex(this.EndPoint.X + σ , this.EndPoint.Y + ψ);
+            this.StartPoint = start;
+            this.EndPoint = end;
         }
 
         public override object Clone()
