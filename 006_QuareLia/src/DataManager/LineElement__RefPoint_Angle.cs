@@ -81,10 +81,9 @@ namespace QuareLia.DataManager
         {
             Complex P = this.RefPoint;
             double angle = this.Angle;
-            // Uses this.Angle directly with Math.Cos and Math.Sin, while the constructor passes
-            // AngleR to them.
-            double a = -(P.Real * Math.Cos(angle)) - (P.Imaginary * Math.Sin(angle)) - Math.Sqrt(Math.Pow(Constants.ZMax + 1, 2) - Math.Pow(P.Imaginary, 2) - Math.Pow(P.Real, 2) + Math.Pow((P.Real * Math.Cos(angle)) + (P.Imaginary * Math.Sin(angle)), 2));
-            double b = -(P.Real * Math.Cos(angle)) - (P.Imaginary * Math.Sin(angle)) + Math.Sqrt(Math.Pow(Constants.ZMax + 1, 2) - Math.Pow(P.Imaginary, 2) - Math.Pow(P.Real, 2) + Math.Pow((P.Real * Math.Cos(angle)) + (P.Imaginary * Math.Sin(angle)), 2));
+            // Passes AngleR to Math.Cos and Math.Sin, as the constructor does.
+            double a = -(P.Real * Math.Cos(this.AngleR)) - (P.Imaginary * Math.Sin(this.AngleR)) - Math.Sqrt(Math.Pow(Constants.ZMax + 1, 2) - Math.Pow(P.Imaginary, 2) - Math.Pow(P.Real, 2) + Math.Pow((P.Real * Math.Cos(this.AngleR)) + (P.Imaginary * Math.Sin(this.AngleR)), 2));
+            double b = -(P.Real * Math.Cos(this.AngleR)) - (P.Imaginary * Math.Sin(this.AngleR)) + Math.Sqrt(Math.Pow(Constants.ZMax + 1, 2) - Math.Pow(P.Imaginary, 2) - Math.Pow(P.Real, 2) + Math.Pow((P.Real * Math.Cos(this.AngleR)) + (P.Imaginary * Math.Sin(this.AngleR)), 2));
 
             if (this.Inside == ShapeElementInsideType.Start)
             {
