@@ -170,12 +170,12 @@ namespace QuareLia.DataManager
             int iDiff = DtblNumberOfDecimalPlacesData.Rows.Count - other.DtblNumberOfDecimalPlacesData.Rows.Count;
             if (iDiff > 0)
             {
-                // Removes from the front, and i moves forward while RemoveAt shifts the rows down,
-                // so every second row is skipped while the surplus is removed.
+                // Removes the surplus from the front, always at index 0 as RemoveAt shifts the
+                // remaining rows down.
                 for (int i = 0; i < iDiff; i++)
                 {
-                    Utilities.DisposeClear(DtblNumberOfDecimalPlacesData.Rows[i]);
-                    DtblNumberOfDecimalPlacesData.Rows.RemoveAt(i);
+                    Utilities.DisposeClear(DtblNumberOfDecimalPlacesData.Rows[0]);
+                    DtblNumberOfDecimalPlacesData.Rows.RemoveAt(0);
                 }
             }
             else if (iDiff < 0)
