@@ -201,9 +201,9 @@ namespace QuareLia.DataManager
             // held. forReport has no effect here.
             XElement xElement = new XElement(XName.Get("NumberOfDecimalPlacesData"));
 
-            // Throws NullReferenceException when ElementName is null, which is its state after the
-            // default constructor.
-            xElement.Add(new XElement(XName.Get("ElementName"), this.ElementName.ToString()));
+            // A null ElementName, which is its state after the default constructor, is written
+            // as an empty element.
+            xElement.Add(new XElement(XName.Get("ElementName"), this.ElementName ?? string.Empty));
             xElement.Add(new XElement(XName.Get("AbsoluteEngineeringFactor"), this.AbsoluteEngineeringFactor.ToString()));
             xElement.Add(new XElement(XName.Get("AbsoluteAccuracy"), this.AbsoluteAccuracy.ToString()));
             // Units go through Utilities.StringtoASCII on write, and LoadXml reverses this with
