@@ -487,7 +487,7 @@ namespace QuareLia.DataManager
         {
             XElement xElement = new XElement(XName.Get("OvercurrentReportSettings"));
 
-            xElement.Add(base.GetXml());
+            xElement.Add(base.GetXml(forReport));
 
             return xElement;
         }
