@@ -200,6 +200,9 @@ namespace QuareLia.DataManager
             ret.AddRange(DevTimeIn4.GetErrors());
             ret.AddRange(DevTimeHighSet.GetErrors());
             ret.AddRange(InomOC.GetErrors());
+            ret.AddRange(IsTime.GetErrors());
+            ret.AddRange(IinsTime.GetErrors());
+            ret.AddRange(StartValue.GetErrors());
             return ret;
         }
         /// <summary>
