@@ -93,13 +93,13 @@ namespace QuareLia.DataManager
             RTDType = other.RTDType;
 
             TestObject?.Dispose();
-            // The cloned TestObject is a separate instance from the TestObject inside the cloned
-            // RTD, because RTD_RTD's copy constructor clones its own reference. After a copy, the
-            // two are no longer the same object, unlike after the main constructor.
+            // RTD_RTD's copy constructor clones its own reference, so the cloned RTD is pointed
+            // back at this TestObject below, as after the main constructor.
             TestObject = (RTD_TestObject)other.TestObject.Clone();
 
             RTD?.Dispose();
             RTD = (RTD_RTD)other.RTD.Clone();
+            RTD.TestObject = TestObject;
 
             Megger?.Dispose();
             Megger = (MeggerTest)other.Megger.Clone();
@@ -659,11 +659,11 @@ namespace QuareLia.DataManager
             /// <summary>
             /// Copy Constructor
             /// </summary>
-            public RTD_RTD(RTD_RTD other)
+            public RTD_RTD(RTD_RTD other) : this(other.XRioData, other.HardwareData, other.GlobalSetting, null)
             {
-                // The new instance has no XRioData, HardwareData, GlobalSetting, ErrorWarnings or
-                // dt. ClearErrors, GetXml of the assessment and CalcRTDdev then depend on members
-                // the copy does not set.
+                // The shared references, ErrorWarnings and dt come from the main constructor. The
+                // dt row is then pointed at the cloned cells below.
+                ErrorWarnings = Utilities.Clone(other.ErrorWarnings);
                 TestObject?.Dispose();
                 TestObject = (RTD_TestObject)other.TestObject.Clone();
 
@@ -682,6 +682,12 @@ namespace QuareLia.DataManager
                 StateTime = other.StateTime.Clone();
                 DevTemp?.Dispose();
                 DevTemp = other.DevTemp.Clone();
+
+                dt.Rows[0][colRTDDataTable.ColValue.ToString()] = Value_Cell_01;
+                dt.Rows[0][colRTDDataTable.ColActualValue.ToString()] = ActualValue_Cell_02;
+                dt.Rows[0][colRTDDataTable.ColTemperature.ToString()] = Temp_Cell_03;
+                dt.Rows[0][colRTDDataTable.ColActualTemperature.ToString()] = ActTemp_Cell_04;
+                dt.Rows[0][colRTDDataTable.ColDev.ToString()] = Dev_Cell_05;
 
                 DontChangeHardwareSettings = other.DontChangeHardwareSettings;
             }
