@@ -91,11 +91,11 @@ namespace QuareLia.DataManager
                 int year = DateTime.Now.Year;
                 int month = DateTime.Now.Month;
                 int day = DateTime.Now.Day;
-                // "00" is mapped to 1. An unparsable value leaves 0, because TryParse writes 0
+                // An unparsable value leaves 0, because TryParse writes 0
                 // when it fails. Today's date is used as the date part.
-                int hour = 1; int.TryParse((Sync_HourReal == "00") ? "1" : Sync_HourReal, out hour);
-                int minute = 1; int.TryParse((Sync_MinReal == "00") ? "1" : Sync_MinReal, out minute);
-                int second = 1; int.TryParse((Sync_SecReal == "00") ? "1" : Sync_SecReal, out second);
+                int hour = 1; int.TryParse(Sync_HourReal, out hour);
+                int minute = 1; int.TryParse(Sync_MinReal, out minute);
+                int second = 1; int.TryParse(Sync_SecReal, out second);
                 // Hours, minutes or seconds outside the DateTime range, such as 24 or 60, throw
                 // ArgumentOutOfRangeException.
                 return new DateTime(year, month, day, hour, minute, second).ToLocalTime();
@@ -108,9 +108,9 @@ namespace QuareLia.DataManager
                 int year = DateTime.Now.Year;
                 int month = DateTime.Now.Month;
                 int day = DateTime.Now.Day;
-                int hour = 1; int.TryParse((Sync_HourStart == "00") ? "1" : Sync_HourStart, out hour);
-                int minute = 1; int.TryParse((Sync_MinStart == "00") ? "1" : Sync_MinStart, out minute);
-                int second = 1; int.TryParse((Sync_SecStart == "00") ? "1" : Sync_SecStart, out second);
+                int hour = 1; int.TryParse(Sync_HourStart, out hour);
+                int minute = 1; int.TryParse(Sync_MinStart, out minute);
+                int second = 1; int.TryParse(Sync_SecStart, out second);
                 return new DateTime(year, month, day, hour, minute, second).ToLocalTime();
             }
         }
