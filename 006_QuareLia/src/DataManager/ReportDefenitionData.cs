@@ -447,6 +447,7 @@ namespace QuareLia.DataManager
             ele.Add(new XElement("ExtraSetting", this.ExtraSetting));
             //---------------------------------------------------------
             ele.Add(new XElement("SelectedIndex", this.SelectedIndex));
+            ele.Add(new XElement("Title", this.Title));
             ele.Add(new XElement("ReportDocumentSettings", this.ReportDocumentSettings.GetXml()));
             return ele;
         }
