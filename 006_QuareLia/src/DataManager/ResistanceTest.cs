@@ -67,8 +67,8 @@ namespace QuareLia.DataManager
         }
 
         /// <summary>
-        /// forReport is not passed down: the children are always written with forReport false,
-        /// whatever the caller asks for.
+        /// forReport is passed down, so the children are written in the format the caller asks
+        /// for.
         /// </summary>
         public XElement GetXml(Boolean forReport = false)
         {
@@ -77,9 +77,9 @@ namespace QuareLia.DataManager
             // The enum is boxed to Object so that XElement writes it through ToString, which gives
             // the member name that LoadXml parses back.
             myXelement.Add(new XElement(XName.Get("ResistanceTestType"), (Object)ResistanceTestType));
-            myXelement.Add(new XElement(XName.Get("TestObject"), TestObject.GetXml(forReport: false)));
-            myXelement.Add(new XElement(XName.Get("Resistance"), Resistance.GetXml(forReport: false)));
-            myXelement.Add(new XElement(XName.Get("Megger"), Megger.GetXml(forReport: false)));
+            myXelement.Add(new XElement(XName.Get("TestObject"), TestObject.GetXml(forReport: forReport)));
+            myXelement.Add(new XElement(XName.Get("Resistance"), Resistance.GetXml(forReport: forReport)));
+            myXelement.Add(new XElement(XName.Get("Megger"), Megger.GetXml(forReport: forReport)));
 
             return myXelement;
         }
@@ -152,17 +152,16 @@ namespace QuareLia.DataManager
             Megger.ClearErrors();
         }
         /// <summary>
-        /// This gathers this object's own list plus each child's ErrorWarnings list. It does not
-        /// call the children's GetErrors, so errors held inside their Content members are not
-        /// included here.
+        /// This gathers this object's own list plus each child's GetErrors result, so errors held
+        /// inside their Content members are included here.
         /// </summary>
         public List<ErrorWarning> GetErrors()
         {
             List<ErrorWarning> result = new List<ErrorWarning>(ErrorWarnings);
 
-            result.AddRange(TestObject.ErrorWarnings);
-            result.AddRange(Resistance.ErrorWarnings);
-            result.AddRange(Megger.ErrorWarnings);
+            result.AddRange(TestObject.GetErrors());
+            result.AddRange(Resistance.GetErrors());
+            result.AddRange(Megger.GetErrors());
 
             return result;
         }
