@@ -14,8 +14,8 @@ namespace QuareLia.DataManager
 
         /// <summary>
         /// Writes the mode and option fields, then NumberOfSignal, then every entry of Signals
-        /// nested under one "Signals" element. DtblOperationByDryValue is not written here,
-        /// although LoadXml accepts a "DtblOperationByDryValue" element. The forReport flag is not
+        /// nested under one "Signals" element, then the object of every DtblOperationByDryValue
+        /// row nested under one "DtblOperationByDryValue" element. The forReport flag is not
         /// used.
         /// </summary>
         public XElement GetXml(bool forReport = false)
@@ -41,6 +41,10 @@ namespace QuareLia.DataManager
             xElem.Add(new XElement(XName.Get("Signals"),
                 from signal in Signals
                 select signal.GetXml()));
+
+            xElem.Add(new XElement(XName.Get("DtblOperationByDryValue"),
+                from DataRow row in DtblOperationByDryValue.Rows
+                select (row[nameof(SignalViewByDryValueColumns.colObject)] as SaveAndLoadOperationByDry).GetXml()));
 
             return xElem;
         }
