@@ -1185,10 +1185,9 @@ namespace QuareLia.DataManager
             this.LineItemAnalogActualValue.AddRange(Utilities.Clone(other.LineItemAnalogActualValue));
 
             this.ShowActualSignalsInDiagrams = new List<ShowActualSignalsInDiagram>();
-            // Only the list is new here: the ShowActualSignalsInDiagram items themselves are
-            // shared with the source. Disposing either view disposes items the other view still
-            // holds.
-            this.ShowActualSignalsInDiagrams.AddRange(other.ShowActualSignalsInDiagrams);
+            // Each ShowActualSignalsInDiagram item is cloned, so the clone does not share items
+            // with the source.
+            this.ShowActualSignalsInDiagrams.AddRange(Utilities.Clone(other.ShowActualSignalsInDiagrams));
 
             this.NumberOfOperation = other.NumberOfOperation;
             // OperationList is always null at this point in a new object, so this branch never
@@ -1604,7 +1603,7 @@ namespace QuareLia.DataManager
         /// </summary>
         public object Clone()
         {
-            // The clone goes through the copy constructor, so the diagram items are shared and
+            // The clone goes through the copy constructor, so the diagram items are copied and
             // DtblCursor is not copied.
             return new SaveAndLoadSignalView(this);
         }
