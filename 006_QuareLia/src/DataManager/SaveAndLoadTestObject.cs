@@ -460,10 +460,9 @@ namespace QuareLia.DataManager
 
                 DtblTripCharTable.Rows.Clear();
 
-                // Takes pairs (0,1), (2,3) and so on, so each row joins two neighbouring points
-                // and the segments between pairs get no row. With an odd count the last point is
-                // skipped.
-                for (int i = 0; i < point.Count - 1; i += 2)
+                // Takes pairs (0,1), (1,2) and so on, so each row joins two neighbouring points
+                // and every segment gets a row.
+                for (int i = 0; i < point.Count - 1; i++)
                 {
                     AddTripChar(point[i], point[i + 1]);
 
