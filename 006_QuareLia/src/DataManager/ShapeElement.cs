@@ -195,7 +195,7 @@ namespace QuareLia.DataManager
                             ArcElement SEA = (ArcElement)SE2;
                             // Concentric circles have no radical line, so they yield no crossing
                             // points.
-                            if (SEA1.RefPoint != SEA.RefPoint)
+                            if (SEA1.RefPoint.X != SEA.RefPoint.X || SEA1.RefPoint.Y != SEA.RefPoint.Y)
                             {
                                 // Direction, in degrees, perpendicular to the line joining the two
                                 // centers; the common chord of two circles lies along this
