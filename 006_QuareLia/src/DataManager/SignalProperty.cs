@@ -174,14 +174,15 @@ namespace QuareLia.DataManager
                 }
 
                 // Mixed frequencies: parts are grouped by frequency, starting from each
-                // frequency's first occurrence. DC parts add linearly into RMSFinal, and each AC
-                // group's phasor magnitude is added root-sum-square. For example, DC 3 plus one AC
-                // group of magnitude 4 gives 5.
+                // frequency's first occurrence. DC parts add linearly into one DC total, and that
+                // total and each AC group's phasor magnitude are added root-sum-square. For example,
+                // DC 3 plus one AC group of magnitude 4 gives 5.
                 for (int i = 0; i < index; i++)
                 {
                     if (!visitedFrequency.Contains(RMSPhaseFrequency[i].Frequency))
                     {
                         cmp.Reset();
+                        double dcSum = 0;
                         for (int t = i; t < index; t++)
                         {
                             if (RMSPhaseFrequency[i].Frequency == RMSPhaseFrequency[t].Frequency)
@@ -192,7 +193,7 @@ namespace QuareLia.DataManager
                                 }
                                 else
                                 {
-                                    RMSFinal += RMSPhaseFrequency[t].RMS;
+                                    dcSum += RMSPhaseFrequency[t].RMS;
                                 }
                             }
                         }
@@ -202,6 +203,10 @@ namespace QuareLia.DataManager
                             // RMSFinal holds the running total of all groups so far, not just this
                             // group.
                             RMSFinal = Math.Sqrt(Math.Pow(RMSFinal, 2) + Math.Pow(cmp.Magnitude, 2));
+                        }
+                        else
+                        {
+                            RMSFinal = Math.Sqrt(Math.Pow(RMSFinal, 2) + Math.Pow(dcSum, 2));
                         }
 
                         visitedFrequency[visitedIndex] = RMSPhaseFrequency[i].Frequency;
