@@ -33,15 +33,28 @@ namespace QuareLia.DataManager
             this.SignerTitle = other.SignerTitle;
             this.SignerValue = other.SignerValue;
             this.SignerSigntureFileName = other.SignerSigntureFileName;
-            // The MemoryStream is assigned by reference, so the copy and the source own the same
-            // stream. Disposing or rewinding one affects the other.
-            this.SignerSigntureStream = other.SignerSigntureStream;
+            // The MemoryStream content is copied, so the copy and the source each own their own
+            // stream.
+            this.SignerSigntureStream = CopyStream(other.SignerSigntureStream);
             this.ErrorWarnings = new List<ErrorWarning>();
         }
 
         ~Signer()
         {
 
+        }
+
+        private static MemoryStream CopyStream(MemoryStream source)
+        {
+            if (source == null)
+            {
+                return null;
+            }
+            byte[] bytes = source.ToArray();
+            MemoryStream copy = new MemoryStream();
+            copy.Write(bytes, 0, bytes.Length);
+            copy.Position = source.Position;
+            return copy;
         }
         #endregion islands
 
@@ -119,7 +132,7 @@ namespace QuareLia.DataManager
         /// </returns>
         public object Clone()
         {
-            // The result shares this signer's signature stream; see the copy constructor.
+            // The result gets its own copy of this signer's signature stream; see the copy constructor.
             return new Signer(this);
         }
 
@@ -243,7 +256,7 @@ namespace QuareLia.DataManager
             {
                 this.ErrorWarnings?.Clear();
                 this.ErrorWarnings = null;
-                // This disposes the stream that clones of this signer share. Afterwards both the
+                // This disposes this signer's own stream. Afterwards both the
                 // stream and ErrorWarnings are null, and GetXml or LoadXml on this instance can
                 // throw.
                 this.SignerSigntureStream?.Dispose();
