@@ -183,7 +183,7 @@ namespace QuareLia.DataManager
         /// <summary>
         /// Copy constructor used by Clone. The children replaced below are clones, so the handlers
         /// attached by this(...) stay on the discarded instances. The new System1, StartPoint and
-        /// FinalPoint are not subscribed.
+        /// FinalPoint are subscribed again below.
         /// </summary>
         public SynchronizerTestLineElement(SynchronizerTestLineElement other)
             : this(other.XRioData, other.HardwareData, other.GlobalSetting)
@@ -198,6 +198,8 @@ namespace QuareLia.DataManager
             this.Length.Value = other.Length.Value;
 
             this.Ignore.Value = other.Ignore.Value;
+            this.FaultType = other.FaultType;
+            this.TestType = other.TestType;
 
             this.GeneratorModel = (SynchronizerGeneratorModel)other.GeneratorModel.Clone();
 
@@ -205,6 +207,10 @@ namespace QuareLia.DataManager
             this.StartPoint = (SynchronizerSystemData)other.StartPoint.Clone();
             this.FinalPoint = (SynchronizerSystemData)other.FinalPoint.Clone();
             this.WhenCBCloses = (SynchronizerSystemData)other.WhenCBCloses.Clone();
+
+            this.System1.ValueChanged += this.System1_ValueChanged;
+            this.StartPoint.ValueChanged += this.StartPoint_ValueChanged;
+            this.FinalPoint.ValueChanged += this.FinalPoint_ValueChanged;
 
             this.TAct = other.TAct.Clone();
             this.TNom = other.TNom.Clone();
@@ -233,11 +239,13 @@ namespace QuareLia.DataManager
             Complex startPoint, Complex endPoint, int faulType, TestTypes testMode)
             : this(xRioData, hardwareData, globalSetting)
         {
-            // Unlike the overload above, the points are not reassigned after subscribing, so
-            // StartPoint and FinalPoint keep their defaults unless the LineElement raises changes
-            // on its own.
+            // As in the overload above, the points are reassigned after subscribing, so
+            // StartPoint and FinalPoint are filled from the coordinates.
             this.LineElement = new LineElement__StartPoint_EndPoint(startPoint, endPoint);
             this.LineElement.PropertyChanged += this.LineElement_PropertyChanged;
+
+            this.LineElement.StartPoint = startPoint;
+            this.LineElement.EndPoint = endPoint;
 
             this.FaultType = faulType;
             this.TestType = testMode;
@@ -363,14 +371,15 @@ namespace QuareLia.DataManager
         }
 
         /// <summary>
-        /// The handler is detached, so changing the angle does not update FinalPoint, Angle or
-        /// Length from the LineElement.
+        /// The handler is detached while the angle is written; FinalPoint, Angle and Length are
+        /// then resynced from the LineElement's end point.
         /// </summary>
         private void AngleChanged(object sender, EventArgs e)
         {
             this.LineElement.PropertyChanged -= this.LineElement_PropertyChanged;
             this.LineElement.Angle = this.Angle.Value;
             this.LineElement.PropertyChanged += this.LineElement_PropertyChanged;
+            this.LineElement_PropertyChanged(this.LineElement, new PropertyChangedEventArgs("EndPoint"));
 
             this.OnValueChange();
         }
