@@ -30,13 +30,14 @@ namespace QuareLia.DataManager
         }
 
         /// <summary>
-        /// The copy constructor does not copy Path or RememberLastLocation. A clone has a null Path
-        /// until one is set, and RememberLastLocation is false.
+        /// The copy constructor copies Path and RememberLastLocation along with the defaults.
         /// </summary>
         public TargetDirectoryData(TargetDirectoryData other)
         {
             this.ErrorWarnings = Utilities.Clone(other.ErrorWarnings);
             Label = other.Label;
+            path = other.path;
+            RememberLastLocation = other.RememberLastLocation;
             DefaultPath = other.DefaultPath;
             DefaultRemmeberLastLocation = other.DefaultRemmeberLastLocation;
             ExtentionsFilter = other.ExtentionsFilter;
@@ -128,9 +129,9 @@ namespace QuareLia.DataManager
 
         public void CreateDirectoryIfNotExist()
         {
-            if (Directory.Exists(Path) == false)
+            if (Directory.Exists(path) == false)
             {
-                Directory.CreateDirectory(Path);
+                Directory.CreateDirectory(path);
             }
         }
 
