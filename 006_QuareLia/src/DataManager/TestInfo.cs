@@ -124,14 +124,14 @@ namespace QuareLia.DataManager
         public void Fill(_Test test, ControllerRoomTypes roomType, AMTData amtData, double sampleRate, int turnOffRelayForWinding)
         {
             this.HardwareConfigInfo.Fill(test, amtData, sampleRate, turnOffRelayForWinding);
-            // A count mismatch only shows a message. The loop still runs and throws if the test
-            // has more frames than the list.
+            // A count mismatch only shows a message. The loop then fills only the frames present
+            // in both lists.
             if (FrameInfoList.Count != test.FrameList.Count)
             {
                 MySystem.Windows.Forms.MessageBox.Show("ERROR:Library.DataManager.TestInfo Line 39");
             }
 
-            for (int i = 0; i < test.FrameList.Count; i++)
+            for (int i = 0; i < test.FrameList.Count && i < FrameInfoList.Count; i++)
             {
                 this.FrameInfoList[i].Fill(test.FrameList[i], roomType, sampleRate);
             }
