@@ -2,6 +2,7 @@ using System;
 using QuareLia.Interfaces;
 using System.Collections.Generic;
 using System.Xml.Linq;
+using System.Globalization;
 
 namespace QuareLia.DataManager
 {
@@ -47,8 +48,8 @@ namespace QuareLia.DataManager
         public XElement GetXml(bool forReport = false)
         {
             XElement xe = new XElement(XName.Get("TestObjectReportElement"));
-            // The time is stored as an OLE Automation date number in the current culture's format.
-            xe.Add(new XElement(XName.Get("InsertDateTime"), InsertDateTime.ToOADate().ToString()));
+            // The time is stored as an OLE Automation date number in the invariant culture's format.
+            xe.Add(new XElement(XName.Get("InsertDateTime"), InsertDateTime.ToOADate().ToString(CultureInfo.InvariantCulture)));
             xe.Add(new XElement(XName.Get("Value"), Value));
             xe.Add(new XElement(XName.Get("Title"), Title));
             xe.Add(new XElement(XName.Get("Priority"), Priority));
@@ -70,9 +71,9 @@ namespace QuareLia.DataManager
                         switch (xelement.Name.LocalName)
                         {
                             case "InsertDateTime":
-                                // Slashes are turned into dots before parsing, so a value like
-                                // "43000/5" reads as 43000.5 where the culture uses a dot.
-                                InsertDateTime = DateTime.FromOADate(double.Parse(xelement.Value.Replace("/", ".")));
+                                // Slashes and commas are turned into dots before parsing, so a value like
+                                // "43000/5" or "43000,5" reads as 43000.5.
+                                InsertDateTime = DateTime.FromOADate(double.Parse(xelement.Value.Replace("/", ".").Replace(",", "."), CultureInfo.InvariantCulture));
                                 break;
                             case "Value":
                                 Value = xelement.Value;
