@@ -464,6 +464,9 @@ namespace QuareLia.DataManager
                     case CTTestTypes.RatioTable:
                         readOnly = false;
                         break;
+                    case CTTestTypes.SecondaryBurden_WithVoltage:
+                        readOnly = CTtest.SecondaryBurden_WithVoltage.Count > 0;
+                        break;
                     case CTTestTypes.SecondaryBurden_WithCurrent:
                         readOnly = CTtest.SecondaryBurden_WithCurrent.Count > 0;
                         break;
