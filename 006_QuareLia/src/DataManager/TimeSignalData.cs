@@ -43,17 +43,20 @@ namespace QuareLia.DataManager
         }
 
         /// <summary>
-        /// TestInfo is not copied, so calling FillSignals() on a copy fails until TestInfo is
-        /// assigned.
+        /// TestInfo and the point settings are copied, so FillSignals() can be called on a copy.
         /// </summary>
         public TimeSignalData(TimeSignalData other)
         {
             XRioData = other.XRioData;
             HardwareData = other.HardwareData;
             GlobalSetting = other.GlobalSetting;
-            // The list is new but holds the same TimeFrameValue objects, and FillSignals writes
+            TestInfo = other.TestInfo;
+            LimitNumberOfPoints = other.LimitNumberOfPoints;
+            NumberOfPoints = other.NumberOfPoints;
+            SampleRate = other.SampleRate;
+            // The list holds its own TimeFrameValue objects, since FillSignals writes
             // Time and FrameIndex into them in place.
-            TimeFrameValueList = new List<TimeFrameValue>(other.TimeFrameValueList);
+            TimeFrameValueList = other.TimeFrameValueList.Select(t => new TimeFrameValue(t.Time, t.FrameIndex)).ToList();
             AnalogSignals = Utilities.Clone(other.AnalogSignals);
             DigitalSignals = Utilities.Clone(other.DigitalSignals);
         }
