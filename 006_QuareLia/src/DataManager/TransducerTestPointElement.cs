@@ -168,6 +168,7 @@ namespace QuareLia.DataManager
             SetDefaultValuesOfDetails();
 
             InputValue.ValueChanged += InputValue_ValueChanged;
+            Details.Changed -= Details_Changed;
             Details.Changed += Details_Changed;
 
             PositionValueChanged += TransducerTestPointElement1_PositionValueChanged;
@@ -747,7 +748,7 @@ namespace QuareLia.DataManager
 
 
         /// <summary>
-        /// Only input, nominal and actual output, details and the reference variable are copied;
+        /// Only input, nominal and actual output, details, the reference variable and the power-factor sign are copied;
         /// DeviceError, limits and comment stay as they are. Positions are rebuilt afterwards from
         /// the copied values.
         /// </summary>
@@ -760,6 +761,7 @@ namespace QuareLia.DataManager
             Details.Copy(other.Details);
 
             ReferencesVariable = other.ReferencesVariable;
+            PWR_FACTOR_Sign = other.PWR_FACTOR_Sign;
 
             UpdatePositions();
             UpdateFrequency();
@@ -825,10 +827,10 @@ namespace QuareLia.DataManager
 
             // The band is symmetric around the nominal value by a relative tolerance in percent:
             // nominal 10 with tolerance 0.5 gives 9.95 .. 10.05. For a negative nominal value Min
-            // ends up above Max.
-            OutputMin.Value = OutputNom.Value - toleranceRel / 100 * OutputNom.Value;
+            // stays below Max.
+            OutputMin.Value = OutputNom.Value - toleranceRel / 100 * Math.Abs(OutputNom.Value);
 
-            OutputMax.Value = OutputNom.Value + toleranceRel / 100 * OutputNom.Value;
+            OutputMax.Value = OutputNom.Value + toleranceRel / 100 * Math.Abs(OutputNom.Value);
         }
 
         private void SetOutputValue(double value)
