@@ -9,6 +9,9 @@ namespace QuareLia.DataManager
     /// </summary>
     public class TransformerReport : Base_InstrumentReports
     {
+        // True when the lists hold element objects owned by the report this one was copied from.
+        private readonly bool sharesElements;
+
         public TransformerReport(TestTemplateTypes testTemplateType)
             : base(testTemplateType)
         {
@@ -72,6 +75,7 @@ namespace QuareLia.DataManager
                 VectorGroupCheck = new InstrumentReportList();
             Utilities.DisposeClear(VectorGroupCheck);
             VectorGroupCheck.AddRange(other.VectorGroupCheck);
+            sharesElements = true;
         }
 
         public InstrumentReportList WindingResistance
@@ -303,6 +307,18 @@ namespace QuareLia.DataManager
         /// </summary>
         public void Dispose()
         {
+            // Shared element objects belong to the source report, so only the lists are released.
+            if (sharesElements)
+            {
+                WindingResistance = null;
+                TTR = null;
+                MagneticBalance = null;
+                UkPercent = null;
+                Demagnetize = null;
+                ContinuityTapChanger = null;
+                Megger = null;
+                VectorGroupCheck = null;
+            }
             if (WindingResistance != null)
                 Utilities.DisposeClear(WindingResistance);
             WindingResistance = null;
