@@ -454,6 +454,9 @@ namespace QuareLia.DataManager
             {
                 // GetListForAdd fills this through ref with the position of the first new row.
                 int newTapIdxNo = 0;
+                // The selected row is clamped into the table's range before it is used below.
+                if (SelectedRowIndexOfTable < 0) SelectedRowIndexOfTable = 0;
+                if (SelectedRowIndexOfTable >= dt_Trans_MB.Rows.Count && dt_Trans_MB.Rows.Count > 0) SelectedRowIndexOfTable = dt_Trans_MB.Rows.Count - 1;
                 //1. Xác định các Tap cần thêm vào
                 var sl_AddInsertMode = InsertTapMode.GetListForAdd(dt_Trans_MB.Rows.Count,
                                                                     TestObject.dt_Trans_TestObject, colTransTestObjectDataTable.colTapNo.ToString(),
