@@ -74,9 +74,9 @@ namespace QuareLia.DataManager
                 xml.Add(new XElement(XName.Get("Trans_MB_S1_C8"), Trans_MB_S1_C8.GetXml(forReport)));
                 xml.Add(new XElement(XName.Get("Trans_MB_S1_C9"), Trans_MB_S1_C9.GetXml(forReport)));
 
-                // The S2 group has no A2 element, and the B and C rows below also skip 2, while S1
-                // has all nine. Anything that reads this XML back must not expect S2_A2 or S2_B2.
+                // The S2 group has all nine entries per phase, the same as S1.
                 xml.Add(new XElement(XName.Get("Trans_MB_S2_A1"), Trans_MB_S2_A1.GetXml(forReport)));
+                xml.Add(new XElement(XName.Get("Trans_MB_S2_A2"), Trans_MB_S2_A2.GetXml(forReport)));
                 xml.Add(new XElement(XName.Get("Trans_MB_S2_A3"), Trans_MB_S2_A3.GetXml(forReport)));
                 xml.Add(new XElement(XName.Get("Trans_MB_S2_A4"), Trans_MB_S2_A4.GetXml(forReport)));
                 xml.Add(new XElement(XName.Get("Trans_MB_S2_A5"), Trans_MB_S2_A5.GetXml(forReport)));
@@ -86,6 +86,7 @@ namespace QuareLia.DataManager
                 xml.Add(new XElement(XName.Get("Trans_MB_S2_A9"), Trans_MB_S2_A9.GetXml(forReport)));
 
                 xml.Add(new XElement(XName.Get("Trans_MB_S2_B1"), Trans_MB_S2_B1.GetXml(forReport)));
+                xml.Add(new XElement(XName.Get("Trans_MB_S2_B2"), Trans_MB_S2_B2.GetXml(forReport)));
                 xml.Add(new XElement(XName.Get("Trans_MB_S2_B3"), Trans_MB_S2_B3.GetXml(forReport)));
                 xml.Add(new XElement(XName.Get("Trans_MB_S2_B4"), Trans_MB_S2_B4.GetXml(forReport)));
                 xml.Add(new XElement(XName.Get("Trans_MB_S2_B5"), Trans_MB_S2_B5.GetXml(forReport)));
