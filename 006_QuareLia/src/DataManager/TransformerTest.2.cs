@@ -334,6 +334,8 @@ namespace QuareLia.DataManager
 
                 WindingMaterial = QuareLia.WindingMaterial.Copper;
                 WindingMaterial_W2 = QuareLia.WindingMaterial.Aluminum;
+                SetCorrectionFactorTemp();
+                SetCorrectionFactorTemp_W2();
 
                 TapChngerSide = SideOfTransformer.S1;
                 TapChngerType = TapChangerType.OLTC;
@@ -541,9 +543,9 @@ namespace QuareLia.DataManager
             {
                 Trans_Tap_RemoveAll();
 
-                // NoOfTaps is truncated to int, so a fractional count such as 5.7 gives 5 rows.
+                // The loop runs while i is below NoOfTaps, so a fractional count such as 5.7 gives 6 rows.
                 // Its minimum of 1 means at least one row is built.
-                for (int i = 0; i < (int)NoOfTaps.Value; i++)
+                for (int i = 0; i < NoOfTaps.Value; i++)
                 {
                     TransformerTest.Transformer_TestObject.Transformer_TestObject_VoltageValue currentTap = new Transformer_TestObject_VoltageValue(
                         XRioData,
@@ -611,10 +613,9 @@ namespace QuareLia.DataManager
                 // applies even when the tap changer is on S2.
                 if (NoOfTaps.Value != 1)
                 {
-                    // The table is rebuilt only when it is too short. A longer table from an
-                    // earlier NoOfTaps keeps its extra rows, and those rows are still copied into
-                    // the lists below.
-                    if (dt_Trans_TestObject.Rows.Count < NoOfTaps.Value)
+                    // The table is rebuilt only when its row count differs from the count that
+                    // NoOfTaps gives, so the lists below follow NoOfTaps.
+                    if (dt_Trans_TestObject.Rows.Count != Math.Ceiling(NoOfTaps.Value))
                     {
                         Trans_Tap_CreatTable();
                     }
@@ -628,7 +629,7 @@ namespace QuareLia.DataManager
                         /* if UHV or ULV tap-changer rated voltage is in phase to phase value changed to phase value
                         */
                         middleVoltage /= Math.Sqrt(3);
-                        firstVoltage /= Math.Sqrt(3);
+                        if (TapValueCalculated != TapChangerCalculate.Middle) firstVoltage /= Math.Sqrt(3);
                     }
 
                     double incrementVoltage = 0.0;
