@@ -283,7 +283,6 @@ namespace QuareLia.DataManager
                     XRioData = null;
                     HardwareData = null;
                     GlobalSetting = null;
-                    ErrorWarnings?.Clear();
                     // After this, GetErrors, GetXml and Copy must not be called on this instance,
                     // since they dereference these fields without null checks.
                     ErrorWarnings = null;
