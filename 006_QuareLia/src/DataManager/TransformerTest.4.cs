@@ -278,14 +278,14 @@ namespace QuareLia.DataManager
                     // finds it if the list stores the same formatting as double.ToString().
                     double volt = double.Parse(row[colTransTTRDataTable.colTapVoltage.ToString()].ToString());
                     int index = TestObject.TapVoltagList.IndexOf(volt.ToString());
-                    row[colTransTTRDataTable.colTapNo.ToString()] = TestObject.TapNoList[index];
+                    if (index >= 0) row[colTransTTRDataTable.colTapNo.ToString()] = TestObject.TapNoList[index];
 
                 }
                 else if (columnIndex == 0)
                 {
                     string tapNo = row[colTransTTRDataTable.colTapNo.ToString()].ToString();
                     int index = TestObject.TapNoList.IndexOf(tapNo);
-                    row[colTransTTRDataTable.colTapVoltage.ToString()] = TestObject.TapVoltagList[index];
+                    if (index >= 0) row[colTransTTRDataTable.colTapVoltage.ToString()] = TestObject.TapVoltagList[index];
                 }
 
                 var res = row[colTransTTRDataTable.colObject.ToString()]
