@@ -720,8 +720,8 @@ namespace QuareLia.DataManager
                 this.TransTTR = TTR;
 
                 // Defaults for a new test: supply Yinj_Ymea, tap position 1, phase A, absolute
-                // display and a result report. The copy constructor does not copy SelectionPhase,
-                // DisplayValue or Report, so a copy gets the enum defaults instead.
+                // display and a result report. The copy constructor takes SelectionPhase,
+                // DisplayValue and Report from the source instead.
                 this.SupplyDirection = TransSupplyDirection.Yinj_Ymea;
                 this.TapPosition = 1d;
                 this.SelectionPhase = TransMBSelectionPhase.A;
@@ -784,8 +784,11 @@ namespace QuareLia.DataManager
                 this.TestObject = (Transformer_TestObject)other.TestObject.Clone();
                 this.TransTTR = (Transformer_VectorGroup_TurnRatio_NoLoadTest)other.TransTTR.Clone();
                 this.SupplyDirection = other.SupplyDirection;
-                // SelectionPhase, DisplayValue, Report, SelectedRowIndexOfTable and dt_Trans_MB
-                // are not copied, so the copy has their type defaults and no data table.
+                this.SelectionPhase = other.SelectionPhase;
+                this.DisplayValue = other.DisplayValue;
+                this.Report = other.Report;
+                // SelectedRowIndexOfTable and dt_Trans_MB are not copied, so the copy has their
+                // type defaults and no data table.
                 this.TapPosition = other.TapPosition;
 
                 // Each Content is replaced by a clone of the source's value, so the copy owns its
