@@ -664,9 +664,8 @@ namespace QuareLia.DataManager
                 PhaseDev.Value = 0;
                 NoLoadCurrent.Value = 0;
                 CalcPhaseDisplacment();
-                // The index returns to the first row, which may no longer exist once the table is
-                // emptied.
-                SelectedRowIndexOfTable = 0;
+                // The index returns to the no-selection value, because the table is emptied.
+                SelectedRowIndexOfTable = 1000;
             }
 
             /// <summary>
