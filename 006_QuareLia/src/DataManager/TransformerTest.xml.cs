@@ -154,6 +154,8 @@ namespace QuareLia.DataManager
                                 case "TTR_Tol_DevMinus":
                                 case "PhaseDisplacement_Tol_DevPlus":
                                 case "PhaseDisplacement_Tol_DevMinus":
+                                    break;
+
                                 case "Taps_FirstVoltage":
                                     Taps_FirstVoltage.LoadXmlParse(element);
                                     break;
