@@ -124,8 +124,30 @@ namespace QuareLia.DataManager
                 RatioAct = other.RatioAct.Clone();
                 RatioDev?.Dispose();
                 RatioDev = other.RatioDev.Clone();
-                // OldMode and OldParameter are not copied, so a clone has OldMode false and
-                // OldParameter null.
+                // OldMode is copied and OldParameter gets its own copies of the per-phase values.
+                OldMode = other.OldMode;
+                OldParameter = new OldParameters(XRioData, HardwareData, GlobalSetting);
+                OldParameter.NoLoad_A.LoadXml(other.OldParameter.NoLoad_A.GetXml());
+                OldParameter.NoLoad_B.LoadXml(other.OldParameter.NoLoad_B.GetXml());
+                OldParameter.NoLoad_C.LoadXml(other.OldParameter.NoLoad_C.GetXml());
+                OldParameter.MeaVoltage_A.LoadXml(other.OldParameter.MeaVoltage_A.GetXml());
+                OldParameter.MeaVoltage_B.LoadXml(other.OldParameter.MeaVoltage_B.GetXml());
+                OldParameter.MeaVoltage_C.LoadXml(other.OldParameter.MeaVoltage_C.GetXml());
+                OldParameter.PhaseAct_A.LoadXml(other.OldParameter.PhaseAct_A.GetXml());
+                OldParameter.PhaseAct_B.LoadXml(other.OldParameter.PhaseAct_B.GetXml());
+                OldParameter.PhaseAct_C.LoadXml(other.OldParameter.PhaseAct_C.GetXml());
+                OldParameter.PhaseDev_A.LoadXml(other.OldParameter.PhaseDev_A.GetXml());
+                OldParameter.PhaseDev_B.LoadXml(other.OldParameter.PhaseDev_B.GetXml());
+                OldParameter.PhaseDev_C.LoadXml(other.OldParameter.PhaseDev_C.GetXml());
+                OldParameter.RatioAct_A.LoadXml(other.OldParameter.RatioAct_A.GetXml());
+                OldParameter.RatioAct_B.LoadXml(other.OldParameter.RatioAct_B.GetXml());
+                OldParameter.RatioAct_C.LoadXml(other.OldParameter.RatioAct_C.GetXml());
+                OldParameter.RatioDev_A.LoadXml(other.OldParameter.RatioDev_A.GetXml());
+                OldParameter.RatioDev_B.LoadXml(other.OldParameter.RatioDev_B.GetXml());
+                OldParameter.RatioDev_C.LoadXml(other.OldParameter.RatioDev_C.GetXml());
+                OldParameter.Assessment_A = other.OldParameter.Assessment_A;
+                OldParameter.Assessment_B = other.OldParameter.Assessment_B;
+                OldParameter.Assessment_C = other.OldParameter.Assessment_C;
                 Assessment = other.Assessment;
                 NextTap = other.NextTap;
             }
