@@ -32,13 +32,13 @@ namespace QuareLia.DataManager
             // entries of the source report are appended.
             if (UOVoltageTest == null) UOVoltageTest = new UV_VoltageReportList();
             UOVoltageTest?.DisposeClear();
-            // AddRange copies the element references of the source list, so the copy and the
-            // source share the same UV_VoltageReportList entries.
-            UOVoltageTest.AddRange(other.UOVoltageTest);
+            // The list copy constructor clones each entry, so the copy and the source share no
+            // UV_VoltageReportList entries.
+            UOVoltageTest.AddRange(new UV_VoltageReportList(other.UOVoltageTest));
 
             if (Megger == null) Megger = new UV_VoltageReportList();
             Megger?.DisposeClear();
-            Megger.AddRange(other.Megger);
+            Megger.AddRange(new UV_VoltageReportList(other.Megger));
         }
 
         public UV_VoltageReportList UOVoltageTest { get; set; }
