@@ -77,6 +77,9 @@ namespace QuareLia.DataManager
             DropOff.Value = other.DropOff.Value;
             ResetRatio.Value = other.ResetRatio.Value;
             UserComment.SText = other.UserComment.SText;
+            Ignore.Value = other.Ignore.Value;
+            FaultType = other.FaultType;
+            TestType = other.TestType;
 
             // Voltage and Current were set above while the old line was still attached, so their
             // handlers moved that old line. The clone replaces it and must be subscribed again, as
