@@ -177,8 +177,8 @@ namespace QuareLia.DataManager
         public override void RefreshLineItem()
         {
             // Raising Voltage's change event runs VoltageCurrent_ValueChanged, which rebuilds
-            // Position from the current values. Passing null means that handler reads
-            // e.ChangedByUi on null.
+            // Position from the current values. The null is only the old value; the handler
+            // still gets event args.
             Voltage.OnValueChanged(null);
         }
 
