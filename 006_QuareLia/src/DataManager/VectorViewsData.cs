@@ -32,7 +32,7 @@ namespace QuareLia.DataManager
                 {
                     var child = (XElement)xElement.FirstNode;
                     // Existing views are dropped before reading. If the file has fewer views than
-                    // the enum has values, Primary to Quinary can then index past the end.
+                    // the enum has values, the missing views are added with default data afterwards.
                     lstVectorViewData.DisposeClear();
                     while (child != null)
                     {
@@ -51,6 +51,18 @@ namespace QuareLia.DataManager
                                 break;
                         }
                         child = (XElement)child.NextNode;
+                    }
+                    for (int iIndexVectorView = lstVectorViewData.Count; iIndexVectorView < EnumExtentions.Count(typeof(VectorViewTypes)); iIndexVectorView++)
+                    {
+                        lstVectorViewData.Add(new VectorViewSaveLoadData());
+                        for (int iIndexVectorViewMode = 0; iIndexVectorViewMode < EnumExtentions.Count(typeof(VectorViewModes)); iIndexVectorViewMode++)
+                        {
+                            lstVectorViewData[iIndexVectorView].Add(new VectorViewSaveLoadDataClass()
+                            {
+                                VectorViewType = (VectorViewTypes)iIndexVectorView,
+                                VectorViewMode = (VectorViewModes)iIndexVectorViewMode
+                            });
+                        }
                     }
                 }
                 else
