@@ -165,9 +165,9 @@ namespace QuareLia.DataManager
             // validation never stops the file being read.
             document.Validate(schemas, (sender, e) =>
             {
-                // e.Exception may be null for some validation events, and then reading its line
-                // number throws.
-                ErrorWarnings.Add(new ErrorWarning(e.Message, "XRio Schema", "", e.Exception.LineNumber.ToString(), e.Severity == System.Xml.Schema.XmlSeverityType.Warning ? ErrorWarningTypes.Warning : ErrorWarningTypes.Error));
+                // e.Exception may be null for some validation events, and then no line
+                // number is given.
+                ErrorWarnings.Add(new ErrorWarning(e.Message, "XRio Schema", "", e.Exception == null ? "" : e.Exception.LineNumber.ToString(), e.Severity == System.Xml.Schema.XmlSeverityType.Warning ? ErrorWarningTypes.Warning : ErrorWarningTypes.Error));
             });
 
             XRio.LoadXml(document.Element(XName.Get("XRio")));
