@@ -231,7 +231,7 @@ namespace QuareLia.DataManager
         {
             Complex zaskhar = F_ZFault_To_VFaultDevideIFault();
 
-            if (AllowReduction && ((VTest.Value / Complex.Abs(zaskhar)) > Imax / Constants.Sqrt3))
+            if (AllowReduction && ((VTest.Value / Complex.Abs(zaskhar)) > Imax))
             {
                 // When AllowReduction applies, the current is set to Imax.
                 ITest.Value = Imax;
