@@ -397,7 +397,7 @@ namespace QuareLia.DataManager
                     break;
                 case DifferentialSupplyDirrection.Fault_Secondary_Supply_Primary:
                 case DifferentialSupplyDirrection.Fault_Tertiary_Supply_Primary:
-                    if (diff.Winding1.VectorGroup == DifferentialVectorGroup.D && diff.Winding3.VectorGroup == DifferentialVectorGroup.Y)
+                    if (diff.Winding1.VectorGroup == DifferentialVectorGroup.D && (SupplyDirrection == DifferentialSupplyDirrection.Fault_Secondary_Supply_Primary ? diff.Winding2.VectorGroup : diff.Winding3.VectorGroup) == DifferentialVectorGroup.Y)
                     {
                         clock = ConnectionNumber2 - ConnectionNumber1;
                         clock += 2 * Math.Sign(clock);
