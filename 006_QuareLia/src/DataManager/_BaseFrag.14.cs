@@ -829,13 +829,12 @@ namespace QuareLia.DataManager
 					}
 					if (TransducerL2 && SignPowerFactory == TransducerPowerFactorSigns.Cap)
 					{
-						// L2 and L3 are placed relative to Ia1PhaseDoub, so the L1 assignment
-						// above must run first.
-						Ia2PhaseDoub = Arithmetic.Mathematics.Angle180(-120.0 + Ia1PhaseDoub);
+						// L2 and L3 are placed relative to their own voltage angles.
+						Ia2PhaseDoub = Arithmetic.Mathematics.Angle180(Va2PhaseDoub + Math.Acos(InputValue_Transducer.Value) * 180.0 / Math.PI);
 					}
 					if (TransducerL3 && SignPowerFactory == TransducerPowerFactorSigns.Cap)
 					{
-						Ia3PhaseDoub = Arithmetic.Mathematics.Angle180(120.0 + Ia1PhaseDoub);
+						Ia3PhaseDoub = Arithmetic.Mathematics.Angle180(Va3PhaseDoub + Math.Acos(InputValue_Transducer.Value) * 180.0 / Math.PI);
 					}
 					if (TransducerL && SignPowerFactory == TransducerPowerFactorSigns.Ind)
 					{
@@ -845,11 +844,11 @@ namespace QuareLia.DataManager
 					}
 					if (TransducerL2 && SignPowerFactory == TransducerPowerFactorSigns.Ind)
 					{
-						Ia2PhaseDoub = Arithmetic.Mathematics.Angle180(Ia1PhaseDoub - 120.0);
+						Ia2PhaseDoub = Arithmetic.Mathematics.Angle180(Va2PhaseDoub - Math.Acos(InputValue_Transducer.Value) * 180.0 / Math.PI);
 					}
 					if (TransducerL3 && SignPowerFactory == TransducerPowerFactorSigns.Ind)
 					{
-						Ia3PhaseDoub = Arithmetic.Mathematics.Angle180(Ia1PhaseDoub + 120.0);
+						Ia3PhaseDoub = Arithmetic.Mathematics.Angle180(Va3PhaseDoub - Math.Acos(InputValue_Transducer.Value) * 180.0 / Math.PI);
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
@@ -892,9 +891,9 @@ namespace QuareLia.DataManager
 					{
 						Va3_Phase.Value = Arithmetic.Mathematics.Angle180(Va3_Phase.Value);
 					}
-					// The read-back is the L1 voltage-to-current angle difference, taken after
-					// both angles are wrapped.
-					InputValue_Transducer.Value = Va1_Phase.Value - Ia1_Phase.Value;
+					// The read-back is the cosine of the L1 voltage-to-current angle difference,
+					// taken after both angles are wrapped.
+					InputValue_Transducer.Value = Math.Cos((Va1_Phase.Value - Ia1_Phase.Value) * Math.PI / 180.0);
 					break;
 				}
 				switch (changedRefrences)
@@ -1043,14 +1042,14 @@ namespace QuareLia.DataManager
 						Va3PhaseDoub = 120.0;
 						Ia3PhaseDoub = Va3PhaseDoub - Math.Acos(1.0 - Math.Abs(InputValue_Transducer.Value)) * 180.0 / Math.PI;
 					}
-					// A negative input mirrors L1 to a leading angle, and L2/L3 are rebuilt ±120°
-					// from it. Example: -0.5 gives L1 +60°, L2 -60°, L3 180°. This step runs after
-					// the per-phase blocks and overwrites their L2/L3 angles.
+					// A negative input mirrors each active phase's current about its voltage to a
+					// leading angle. Example: -0.5 gives L1 +60°, L2 -60°, L3 180°. This step runs
+					// after the per-phase blocks and overwrites their current angles.
 					if (InputValue_Transducer.Value < 0.0)
 					{
-						Ia1PhaseDoub *= -1.0;
-						Ia2PhaseDoub = Ia1PhaseDoub + -120.0;
-						Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
+						Ia1PhaseDoub = TransducerL ? (2.0 * Va1PhaseDoub - Ia1PhaseDoub) : Ia1PhaseDoub;
+						Ia2PhaseDoub = TransducerL2 ? (2.0 * Va2PhaseDoub - Ia2PhaseDoub) : Ia2PhaseDoub;
+						Ia3PhaseDoub = TransducerL3 ? (2.0 * Va3PhaseDoub - Ia3PhaseDoub) : Ia3PhaseDoub;
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
