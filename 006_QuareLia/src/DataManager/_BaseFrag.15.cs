@@ -75,7 +75,7 @@ namespace QuareLia.DataManager
 
             }
 
-            if (Math.Sin((Phase_V - Phase_I)) != 0)
+            if ((Phase_V - Phase_I) % 180 != 0)
             {
                 if (Reactive_S_L123 > 0)
                 {
@@ -183,7 +183,7 @@ namespace QuareLia.DataManager
 
             }
 
-            if (Math.Cos((Phase_V - Phase_I)) != 0)
+            if ((Phase_V - Phase_I - 90) % 180 != 0)
             {
                 if (Active_S_L123 > 0)
                 {
