@@ -255,9 +255,12 @@ namespace QuareLia.DataManager
                 Ia2_Phase.RemoveLink();
                 Ia3_Phase.RemoveLink();
 
-                Ia1_Frequency.RemoveLink();
-                Ia2_Frequency.RemoveLink();
-                Ia3_Frequency.RemoveLink();
+                if (AnalogeOutputMode == AnalogOutputModes.Transducer || AnalogeOutputMode == AnalogOutputModes.Direct)
+                {
+                    Ia1_Frequency.RemoveLink();
+                    Ia2_Frequency.RemoveLink();
+                    Ia3_Frequency.RemoveLink();
+                }
             }
 
             if (AnalogeOutputMode != AnalogOutputModes.Line_Line)
