@@ -645,6 +645,19 @@ namespace QuareLia.DataManager
             // objects.
             ReportOfQuick.AddRange(other.ReportOfQuick);
             ApplyResetQuick = other.ApplyResetQuick;
+            SaveCharacteristicViewData = other.SaveCharacteristicViewData;
+            if (SaveCharacteristicViewData)
+            {
+                CharacteristicViewData = new CharacteristicViewExtraData();
+                CharacteristicViewData.LoadXml(other.CharacteristicViewData.GetXml());
+            }
+            else
+            {
+                CharacteristicViewData = other.CharacteristicViewData;
+            }
+            DV_Tracking = new DataView(Dtbl_Tracking);
+            DV_Tracking.RowFilter = TrackingTableColumns.colActiveRow.ToString();
+            CharacteristicViewData.TypeChanged += CharacteristicViewData_TypeChanged;
             #region synchronizer 2020.08.25
             Synchronizer_Mode = other.Synchronizer_Mode;
             Synchronizer_System2 = other.Synchronizer_System2;
@@ -1225,7 +1238,7 @@ namespace QuareLia.DataManager
                     {
                         if (((Content)Dtbl_Tracking.Rows[i][TrackingTableColumns.colNumberOfStep.ToString()]).Value > 0)
                         {
-                            end = i;
+                            end = i - 1;
                             break;
                         }
                     }
@@ -2572,7 +2585,7 @@ namespace QuareLia.DataManager
                         frag1.S1_Amplitude.Value += frag2.Sv_Amplitude.Value / 3;
                         frag1.S2_Amplitude.Value += frag2.Sv_Amplitude.Value / 3;
                         frag1.S3_Amplitude.Value += frag2.Sv_Amplitude.Value / 3;
-                        frag1.Sv_Amplitude.Value += frag1.Sv_Phase.Value;
+                        frag1.Sv_Amplitude.Value += frag2.Sv_Amplitude.Value;
                     }
                     if (frag2.Sv_Phase.Value != 0)
                     {
