@@ -831,7 +831,7 @@ namespace QuareLia.DataManager
             if (AnalogActualCount() > index)
             {
                 if (AnalogActualValue[index / Constants.MaxLengthOfAnalogActualValue].Count == 1)
-                    AnalogActualValue[0].RemoveRange(index / Constants.MaxLengthOfAnalogActualValue, range);
+                    AnalogActualValue.RemoveAt(index / Constants.MaxLengthOfAnalogActualValue);
                 else AnalogActualValue[index / Constants.MaxLengthOfAnalogActualValue].RemoveRange(index % Constants.MaxLengthOfAnalogActualValue, range);
             }
         }
