@@ -138,10 +138,14 @@ namespace QuareLia.Extra
                     {
                         switchs.Add(new KeyValuePair<string, string>("NewArgument", arguments[i].Remove(0, "NewArgument ".Length)));
                     }
+                    else if (arguments[i].StartsWith("SRC "))
+                    {
+                        // A path may hold spaces, so the rest of the piece is kept whole.
+                        switchs.Add(new KeyValuePair<string, string>("SRC", arguments[i].Remove(0, "SRC ".Length).TrimEnd(' ')));
+                    }
                     else
                     {
-                        // Other pieces with more than two words are dropped; a path with spaces
-                        // after SRC is lost this way.
+                        // Other pieces with more than two words are dropped.
                         string[] tmp = arguments[i].Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                         if (tmp.Length == 2)
                         {
