@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Linq;
 using QuareLia.Arithmetic;
 using QuareLia.ComponentModel;
@@ -229,7 +230,7 @@ namespace QuareLia.Rio
             data += "\t\t\t\tBIASDIVISOR" + "  " + IBiasDivider + "\r\n";
             // Both tolerances share one line, absolute first, then relative, separated by a comma;
             // LoadRio splits them in that order.
-            data += "\t\t\t\tTOLHARM" + " " + TolHarmonicAbs + ", " + TolHarmonicRel + "\r\n";
+            data += "\t\t\t\tTOLHARM" + " " + TolHarmonicAbs.ToString(CultureInfo.InvariantCulture) + ", " + TolHarmonicRel.ToString(CultureInfo.InvariantCulture) + "\r\n";
             // Disabled curves are not written, so they are lost once the text is read back.
             foreach (HarmonicCharacteristic harmBlock in HarmChars)
                 if (harmBlock.Enabled)
@@ -244,12 +245,11 @@ namespace QuareLia.Rio
             try
             {
                 // Clears the curve list before reading, so the file replaces the default curves.
-                // The old curves stay in ChildBlocks, however, because Clear does not call Remove
-                // the way ClearHarmChars does.
+                // ClearHarmChars also removes the old curves from ChildBlocks.
                 if (xElement.Name == "BIAS")
                 {
                     //clear harmbloocks list
-                    HarmChars.Clear();
+                    ClearHarmChars();
 
                      for (XElement tempXElement = xElement.FirstNode as XElement;
                                  tempXElement != null;
@@ -276,11 +276,11 @@ namespace QuareLia.Rio
                                   TolHarmonicRel = Utilities.ParseDouble(results[1], "Relative", TagName +"/TOLHARM", Utilities.GetPath(tempXElement, "/"), ErrorWarnings);
                                  break;
                              case "CHARHARM":
-                                 // Curves read here are added only to HarmChars, not through
-                                 // AddHarmChar, so they are not attached as child blocks.
+                                 // Curves read here are added through AddHarmChar, so they
+                                 // are also attached as child blocks.
                                  HarmonicCharacteristic harmBlock = new HarmonicCharacteristic(ForReport);
                                  harmBlock.LoadRio(tempXElement);
-                                 HarmChars.Add(harmBlock);
+                                 AddHarmChar(harmBlock);
                                  break;
 
                              default:
@@ -330,8 +330,7 @@ namespace QuareLia.Rio
         }
 
         /// <summary>
-        /// Removes every curve from the tree as well as from the list, unlike the plain Clear done
-        /// in LoadRio.
+        /// Removes every curve from the tree as well as from the list.
         /// </summary>
         internal void ClearHarmChars()
         {
