@@ -74,6 +74,24 @@ namespace PelsaTro.Tests
             Assert.Single(controller.TestPackages);
         }
 
+        // Removing a state renumbers the ramp rows that point at later states: a row on the last
+        // state moves down with it.
+        [Fact]
+        public void RemovingAStateRenumbersTheRampRowsAfterIt()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            controller.AddState();
+            controller.AddState();
+            controller.AddRampAssessmentItem(new RampAssessmentData(controller.XRioData, controller.GlobalSetting, controller.HardwareData)
+            { RampState = controller.AllStateNames[3] });
+            controller.CurrentFrameIndex = 0;
+
+            controller.RemoveState(SelectModeOfStates.ByCurrentFrameIndex);
+
+            var rows = controller.DtblRampAssessment.Rows;
+            Assert.Equal(controller.AllStateNames[2], rows[rows.Count - 1][DtblRampAssessmentColumnNames.colRampState.ToString()]);
+        }
+
         [Fact]
         public void CBOpenTimesAreCountedFromTheOpenCommand()
         {
