@@ -92,6 +92,18 @@ namespace PelsaTro.Tests
             Assert.Equal(controller.AllStateNames[2], rows[rows.Count - 1][DtblRampAssessmentColumnNames.colRampState.ToString()]);
         }
 
+        // A new CB test starts without the transient assessments of the states it replaced.
+        [Fact]
+        public void ANewCBTestDropsTheOldTransientAssessments()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.CB);
+            controller.AddTransientAssessmentItem();
+
+            controller.InsertCBTest();
+
+            Assert.Empty(controller.DtblTransientAssessment.Rows);
+        }
+
         [Fact]
         public void CBOpenTimesAreCountedFromTheOpenCommand()
         {
