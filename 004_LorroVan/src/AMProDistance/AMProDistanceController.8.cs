@@ -134,7 +134,7 @@ namespace LorroVan.AMProDistance
                                         // below restyles it by result.
                                         _.LineItem = new LineItem("", new[] {_.Position.X}, new[] {_.Position.Y}, Color.Gray, SymbolType.Circle, 10);
                                         _.LineItem.Label.Text = ToString();
-                                        var row = DtblShot[j].NewRow();
+                                        var row = DtblShot[_.FaultType].NewRow();
                                         // Styling by state: not tested is a grey circle, passed is
                                         // a green plus, the failed states are a red cross of size
                                         // 8, and out of trip area is a magenta circle. A state not
@@ -212,7 +212,7 @@ namespace LorroVan.AMProDistance
                                         // table and the chart share a single object.
                                         row[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] = _;
                                         // The target table is picked by the point's own fault
-                                        // type. The row schema comes from table j.
+                                        // type, the table the row was created from.
                                         DtblShot[_.FaultType].Rows.Add(row);
                                     }
                                 }
