@@ -1818,7 +1818,7 @@ namespace LorroVan.AMProTransducer
                                             tpe.LineItem = ZedGraphHelpers.NewLineItem("", new double[1] { tpe.Position.X }, new double[1] { tpe.Position.Y }, Color.Gray, SymbolType.Circle, 10, false);
                                             tpe.LineItem.Label.Text = this.ToString();
 
-                                            DataRow dr = DtblShot[FaultType].NewRow();
+                                            DataRow dr = DtblShot[tpe.FaultType].NewRow();
                                             // The marker and icon follow the saved state: gray
                                             // circle for Not_Tested, green plus for Passed, red cross
                                             // for any fail, and magenta circle for Error.
