@@ -113,10 +113,9 @@ namespace LorroVan.AMProDifferential.Normal
                                             // ToString, not the point's. The check and search
                                             // sections label with tle.ToString() instead.
                                             tpe.LineItem.Label.Text = ToString();
-                                            // The row is created from table i (the group index)
-                                            // but added to table FaultType. This works only while
-                                            // both tables share the same column schema.
-                                            DataRow dr = DtblShot[i].NewRow();
+                                            // The row is created from table FaultType, the table
+                                            // it is added to.
+                                            DataRow dr = DtblShot[tpe.FaultType].NewRow();
                                             // States not listed here keep the gray diamond and
                                             // leave the image cell empty.
                                             switch (tpe.State)
@@ -429,9 +428,9 @@ namespace LorroVan.AMProDifferential.Normal
                                             ErrorWarnings.AddRange(tpe.ErrorWarnings);
                                             tpe.LineItem = new LineItem("", new double[] { tpe.Position.X }, new double[] { tpe.Position.Y }, Color.Gray, SymbolType.Diamond, 10);
                                             (tpe as DifferentialNormalStability).CorrectLineItem();
-                                            // As with shots, the row comes from group table i and
-                                            // is added to FaultType table.
-                                            DataRow dr = DtblStability[i].NewRow();
+                                            // As with shots, the row comes from and is added to
+                                            // the FaultType table.
+                                            DataRow dr = DtblStability[tpe.FaultType].NewRow();
                                             switch (tpe.State)
                                             {
                                                 case TestState.Not_Tested:
