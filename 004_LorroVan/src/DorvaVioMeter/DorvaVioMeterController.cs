@@ -1268,7 +1268,7 @@ namespace LorroVan.DorvaVioMeter
                                             meterPoint.LoadXml(cellElement.FirstNode as XElement);
                                             UpdateTest(testClone, meterPoint, null);
                                             ErrorWarnings.AddRange(meterPoint.ErrorWarnings);
-                                            DataRow row = DtblShot[tableIndex].NewRow();
+                                            DataRow row = DtblShot[meterPoint.FaultType].NewRow();
                                             // The saved state sets the row image and the plot
                                             // symbol. States not listed keep an empty image and
                                             // the default symbol.
