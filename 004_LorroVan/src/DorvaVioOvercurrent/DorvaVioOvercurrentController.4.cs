@@ -106,11 +106,9 @@ namespace LorroVan.AMProOvercurrent
                                                 UpdateTest(test, tTestPointTest, null);
                                                 ErrorWarnings.AddRange(tTestPointTest.ErrorWarnings);
 
-                                                // The row is created from the table matching the
-                                                // outer node index. It is added to
-                                                // DtblShot[FaultType] further down, which assumes
-                                                // both tables share the same schema.
-                                                var iRow = DtblShot[pIndexNode].NewRow();
+                                                // The row is created from DtblShot[FaultType], the
+                                                // table it is added to further down.
+                                                var iRow = DtblShot[tTestPointTest.FaultType].NewRow();
 
                                                 #region Update types
 
@@ -238,7 +236,7 @@ namespace LorroVan.AMProOvercurrent
                                                 UpdatePDTest(test, tTestPointTest);
                                                 ErrorWarnings.AddRange(tTestPointTest.ErrorWarnings);
                                                 tTestPointTest.CorrectLineItem();
-                                                var iRow = DtblPD[pIndexNode].NewRow();
+                                                var iRow = DtblPD[tTestPointTest.FaultType].NewRow();
 
                                                 #region Update types
 
