@@ -1855,7 +1855,7 @@ namespace LorroVan.DorvaVioSynchronizer
                                             tempTestPointElement.LineItem = ZedGraphHelpers.NewLineItem("", new double[] { tempTestPointElement.Position.X }, new double[] { tempTestPointElement.Position.Y }, System.Drawing.Color.Gray, SymbolType.Circle, 10, false);
                                             tempTestPointElement.LineItem.Label.Text = ToString();
 
-                                            DataRow newRow = DtblShot[i].NewRow();
+                                            DataRow newRow = DtblShot[tempTestPointElement.FaultType].NewRow();
 
                                             switch (tempTestPointElement.State)
                                             {
@@ -2041,10 +2041,9 @@ namespace LorroVan.DorvaVioSynchronizer
                                             ErrorWarnings.AddRange(tempTestPointElement.ErrorWarnings);
                                             tempTestPointElement.LineItem.Label.Text = ToString();
 
-                                            // The row comes from table l and is added to the table
-                                            // for the element's FaultType. With one fault type
-                                            // both are table 0.
-                                            DataRow newRow = DtblFunction[l].NewRow();
+                                            // The row comes from and is added to the table for
+                                            // the element's FaultType.
+                                            DataRow newRow = DtblFunction[tempTestPointElement.FaultType].NewRow();
 
                                             tempTestPointElement.LineItem.Symbol.Type = SymbolType.Circle;
                                             tempTestPointElement.LineItem.Color = System.Drawing.Color.Gray;
