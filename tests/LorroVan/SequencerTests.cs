@@ -60,6 +60,23 @@ namespace PelsaTro.Tests
             Assert.Equal(sent.Select(f => f.TableOutput), sentAfterLoad.Select(f => f.TableOutput));
         }
 
+        // Deleting a state moves a time row's reference to a later state one place back with it.
+        [Fact]
+        public void DeletingAStateMovesTheTimeRowsLaterStateBack()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            controller.AddState();
+            controller.AddState();
+            controller.AddTimeAssessmentItem();
+            var start = DtblTimeAssessmentColumnNames.colStart.ToString();
+            controller.DtblTimeAssessment.Rows[0][start] = controller.AllStateNames[3];
+
+            controller.CurrentFrameIndex = 0;
+            controller.RemoveState(SelectModeOfStates.ByCurrentFrameIndex);
+
+            Assert.Equal(controller.AllStateNames[2], controller.DtblTimeAssessment.Rows[0][start].ToString());
+        }
+
         // Getting ready to start builds the test the device runs: the app's states (Normal) and a
         // step ramp go into one package.
         [Fact]
