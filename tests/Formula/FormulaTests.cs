@@ -32,6 +32,14 @@ namespace PelsaTro.Tests
         }
 
         [Fact]
+        public void CommaDecimalKeepsItsEngineeringPrefix()
+        {
+            Content c = NewValue();
+            Assert.True(c.TryParse("1,5 m"));
+            Assert.Equal(0.0015, c.Value, 12);
+        }
+
+        [Fact]
         public void FormulaThatDoesNotCompileKeepsTheValueAndFlagsAnError()
         {
             Content c = NewValue(6);
