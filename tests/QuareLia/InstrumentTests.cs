@@ -1,3 +1,4 @@
+using System.Linq;
 using QuareLia;
 using QuareLia.DataManager;
 using ZedGraph;
@@ -36,6 +37,22 @@ namespace PelsaTro.Tests
             ratio.ChoiceAssessment = CVTRatioAssessment.Protection;
             ratio.CVTAssessment(row, 0);
             Assert.Equal(PolAssessment.Passed, row.Assessment);
+        }
+
+        // A breaker test keeps the contact resistance measured on each phase when saved and read back.
+        [Fact]
+        public void CbContactResistanceRowsAreSavedAndLoadedPerPhase()
+        {
+            var cb = new CBTest(XRio, Hardware, Settings);
+            var rows = cb.ContactResistance.dt_CB_ContactResistance.Rows;
+            ((CBTest.CB_ContactResistance_Result)rows[1]["colObject"]).Rmeas.Value = 50e-6;
+
+            var loaded = new CBTest(XRio, Hardware, Settings);
+            loaded.LoadXml(cb.GetXml());
+
+            var results = loaded.ContactResistance.dt_CB_ContactResistance.Rows.Cast<System.Data.DataRow>().Select(r => (CBTest.CB_ContactResistance_Result)r["colObject"]).ToList();
+            Assert.Equal(new[] { "L1", "L2", "L3" }, results.Select(r => r.Phase.SText));
+            Assert.Equal(new[] { 0, 50e-6, 0 }, results.Select(r => r.Rmeas.Value));
         }
 
         // A search line of a VI starting test is saved with the test and read back.
