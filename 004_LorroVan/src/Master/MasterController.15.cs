@@ -374,9 +374,9 @@ namespace LorroVan.Master
             xToSave.Add(new XElement(XName.Get("RoomState"), RoomState == _101 || RoomState == _010 ? _001 : RoomState));
             // Dates are stored as OLE automation numbers, so a default DateTime is also stored as
             // a number, and the loading code has to turn it back into a date.
-            xToSave.Add(new XElement(XName.Get("StartDateTime"), StartDateTime.ToOADate().ToString()));
-            xToSave.Add(new XElement(XName.Get("StartDateTimeAccordingToGPS"), StartDateTimeAccordingToGPS.ToOADate().ToString()));
-            xToSave.Add(new XElement(XName.Get("EndDateTime"), EndDateTime.ToOADate().ToString()));
+            xToSave.Add(new XElement(XName.Get("StartDateTime"), StartDateTime.ToOADate().ToString(System.Globalization.CultureInfo.InvariantCulture)));
+            xToSave.Add(new XElement(XName.Get("StartDateTimeAccordingToGPS"), StartDateTimeAccordingToGPS.ToOADate().ToString(System.Globalization.CultureInfo.InvariantCulture)));
+            xToSave.Add(new XElement(XName.Get("EndDateTime"), EndDateTime.ToOADate().ToString(System.Globalization.CultureInfo.InvariantCulture)));
             // The degree sign is replaced by "___" and null characters are removed before the
             // coordinates are stored as XML text.
             xToSave.Add(new XElement(XName.Get("Longitude"), Longitude.Replace("°", "___").Replace("\0", string.Empty)));
