@@ -1,5 +1,7 @@
 using System.Xml.Linq;
+using QuareLia;
 using QuareLia.Arithmetic;
+using QuareLia.DataManager;
 using Xunit;
 
 namespace PelsaTro.Tests
@@ -50,6 +52,18 @@ namespace PelsaTro.Tests
             Complex root = Complex.SqrtComplex(new Complex(4, 60, 0));
             Assert.Equal(2, root.Magnitude, 9);
             Assert.Equal(30, root.Angle, 9);
+        }
+
+        // A signal of 4 at 50 Hz plus a DC offset of 3 has an RMS of 5, also when the DC part
+        // comes second.
+        [Fact]
+        public void DcPartAfterAnAcPartAddsRootSumSquare()
+        {
+            var signal = new SignalProperty(new XRioDataContainer(false));
+            signal.Add(4, 30, 50);
+            signal.Add(3, 0, 0);
+            signal.CalculateRMSPhaseFrequencyFinalValue();
+            Assert.Equal(5, signal.RMSFinal, 9);
         }
 
         [Fact]
