@@ -53,6 +53,22 @@ namespace PelsaTro.Tests
             Assert.Equal(2.5, fault.TriggerSetting.TimeOut.Value);
         }
 
+        // The coefficients of a calculated signal by dry contacts are saved with it.
+        [Fact]
+        public void OperationByDryCoefficientsComeBackFromTheXml()
+        {
+            var settings = new GlobalSetting(ReportAndSettingTypes.Sequencer);
+            var xRio = new XRioDataContainer(false);
+            var operation = new SaveAndLoadOperationParameters(settings, xRio, 0);
+            ((SaveAndLoadOperationByDry)operation.DtblOperationByDryValue.Rows[0]["colObject"]).C3_Coe.Value = 2.5;
+
+            var loaded = new SaveAndLoadOperationParameters(settings, xRio, 0);
+            loaded.LoadXml(operation.GetXml());
+
+            Assert.Empty(loaded.GetErrors());
+            Assert.Equal(2.5, ((SaveAndLoadOperationByDry)loaded.DtblOperationByDryValue.Rows[0]["colObject"]).C3_Coe.Value);
+        }
+
         [Fact]
         public void ComtradeExportReadsBackTheSameSignals()
         {
