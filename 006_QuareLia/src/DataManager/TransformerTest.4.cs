@@ -18,6 +18,9 @@ namespace QuareLia.DataManager
             public bool Trans_TTR_Add()
             {
                 int index = 0;
+                // The selected row is clamped into the table's range before it is used below.
+                if (SelectedRowIndexOfTable < 0) SelectedRowIndexOfTable = 0;
+                if (SelectedRowIndexOfTable >= dt_TTR.Rows.Count && dt_TTR.Rows.Count > 0) SelectedRowIndexOfTable = dt_TTR.Rows.Count - 1;
 
                 var insertingList = InsertTapMode.GetListForAdd(dt_TTR.Rows.Count,
                                                                 TestObject.dt_Trans_TestObject,
