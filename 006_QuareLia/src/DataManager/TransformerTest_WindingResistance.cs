@@ -222,6 +222,9 @@ namespace QuareLia.DataManager
                 // برای بدیه که جای اضافه شدن تپ عوض کنه
                 // مثلا بین تپ 1 و تپ 2 تپ 3 بذاره
                 int dividend = 0;
+                // Clamps the selection into the table's range before it is used below.
+                if (SelectedRowIndexOfTable < 0) { SelectedRowIndexOfTable = 0; }
+                if (SelectedRowIndexOfTable >= dt_Trans_Winding.Rows.Count && dt_Trans_Winding.Rows.Count > 0) { SelectedRowIndexOfTable = dt_Trans_Winding.Rows.Count - 1; }
                 List<KeyValuePair<int, string>> list = InsertTapMode.GetListForAdd(dt_Trans_Winding.Rows.Count, TestObject.dt_Trans_TestObject, colTransTestObjectDataTable.colTapNo.ToString(), SelectedRowIndexOfTable, ref dividend);
 
                 if (list.Count > 0)
