@@ -238,6 +238,9 @@ namespace QuareLia.DataManager
             public void Trans_Uk_Add()
             {
                 int index_insert = 0;
+                // The selected row is clamped into the table's range before it is used below.
+                if (SelectedRowIndexOfTable < 0) SelectedRowIndexOfTable = 0;
+                if (SelectedRowIndexOfTable >= dt_Trans_UK.Rows.Count && dt_Trans_UK.Rows.Count > 0) SelectedRowIndexOfTable = dt_Trans_UK.Rows.Count - 1;
                 List<KeyValuePair<int, string>> indexs = InsertTapMode.GetListForAdd(dt_Trans_UK.Rows.Count, TestObject.dt_Trans_TestObject, colTransTestObjectDataTable.colTapNo.ToString(), SelectedRowIndexOfTable, ref index_insert);
 
                 if (indexs.Count > 0)
