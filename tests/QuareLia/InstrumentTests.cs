@@ -55,6 +55,23 @@ namespace PelsaTro.Tests
             Assert.Equal(new[] { 0, 50e-6, 0 }, results.Select(r => r.Rmeas.Value));
         }
 
+        // Transformer, Middle mode: 5 taps around 63 kV in steps of 4 %, the rated voltage given
+        // phase to phase, so the taps are phase voltages: 63000 / sqrt(3) times 1.08 down to 0.92.
+        [Fact]
+        public void MiddleModeTapsStepByThePercentOfThePhaseVoltage()
+        {
+            var testObject = new TransformerTest.Transformer_TestObject(XRio, Hardware, Settings);
+            testObject.NoOfTaps.Value = 5;
+            testObject.UHVFactor = true;
+            testObject.TapChngerSide = SideOfTransformer.S1;
+            testObject.ChangeTapValueCalculated(TapChangerCalculate.Middle);
+
+            double middle = 63000 / System.Math.Sqrt(3);
+            Assert.Equal(5, testObject.TapVoltagList.Count);
+            Assert.Equal(middle * 1.08, double.Parse(testObject.TapVoltagList[0]), 3);
+            Assert.Equal(middle * 0.92, double.Parse(testObject.TapVoltagList[4]), 3);
+        }
+
         // A search line of a VI starting test is saved with the test and read back.
         [Fact]
         public void TestLineIsSavedAndLoadedWithItsGeometry()
