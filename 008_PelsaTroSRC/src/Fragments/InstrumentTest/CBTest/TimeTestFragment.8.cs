@@ -50,19 +50,20 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
             // Nested conditional: when the result is ready, the icon depends on whether the state
             // is TestState.Passed. Otherwise the same resource that ClearAll uses for untested series
-            // is shown.
+            // is shown. The phase values of this row are the C-O times that the fifth-series
+            // states grade.
             imgSerie4_A.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady
-            ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie4_A
+            ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie5_A
             == TestState.Passed ? 2131230952 : 2131230956
             : 2131231043);
 
             imgSerie4_B.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady
-            ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie4_B
+            ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie5_B
             == TestState.Passed ? 2131230952 : 2131230956
             : 2131231043);
 
             imgSerie4_C.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady
-            ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie4_C
+            ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie5_C
             == TestState.Passed ? 2131230952 : 2131230956
             : 2131231043);
 
