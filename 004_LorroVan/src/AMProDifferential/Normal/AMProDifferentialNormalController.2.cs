@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Text.RegularExpressions;
 using LorroVan.Medium;
 using QuareLia;
 using QuareLia.ComponentModel;
@@ -247,10 +248,9 @@ namespace LorroVan.AMProDifferential.Normal
                                         ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     for (int loop = 0; loop < VectorViewTableForReport.Count; loop++)
                                     {
-                                        // Any entry containing the key is added, so a key that is
-                                        // a prefix of another (for example row 1 and row 10 of the
-                                        // same type) can match more than one entry.
-                                        if (VectorViewTableForReport[loop].Contains("VectorviewShot" + fType.ToString() + "_" + rowLoop.ToString()))
+                                        // Any entry containing the key is added, unless a further
+                                        // digit follows it (row 1 does not match row 10).
+                                        if (Regex.IsMatch(VectorViewTableForReport[loop], "VectorviewShot" + fType.ToString() + "_" + rowLoop.ToString() + @"(?!\d)"))
                                         {
                                             Add_Data_To_Array(VectorViewTableForReport[loop]);
                                         }
