@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.Linq;
+using System.Text.RegularExpressions;
 using QuareLia;
 using QuareLia.DataManager;
 using QuareLia.DataManager.VIStartingReport;
@@ -192,11 +193,10 @@ namespace LorroVan.AMProVIStarting
 #pragma warning disable S4057 // Overloads accepting "System.IFormatProvider" should be used
                                             // Picks prepared vector-view entries by the key
                                             // "VectorviewShot{faultType}_{row}" with zero-based
-                                            // indices. Contains is a substring test, so the key
-                                            // for row 1 also matches entries for rows 10 to 19 of
-                                            // the same fault type. Every matching entry is added,
-                                            // in list order.
-                                            if (VectorViewTableForReport[item].Contains("VectorviewShot" + Fault_Type.ToString() + "_" + Row.ToString()))
+                                            // indices. A key followed by a further digit belongs
+                                            // to another row, so row 1 does not match rows 10 to
+                                            // 19. Every matching entry is added, in list order.
+                                            if (Regex.IsMatch(VectorViewTableForReport[item], "VectorviewShot" + Fault_Type.ToString() + "_" + Row.ToString() + @"(?!\d)"))
 #pragma warning restore S4057 // Overloads accepting "System.IFormatProvider" should be used
                                             {
                                                 Add_Data_To_Array(VectorViewTableForReport[item]);
