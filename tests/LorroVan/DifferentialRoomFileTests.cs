@@ -3,6 +3,7 @@ using LorroVan.AMProDifferential.Harmonic;
 using LorroVan.AMProDifferential.Normal;
 using LorroVan.Master;
 using QuareLia;
+using QuareLia.Arithmetic;
 using QuareLia.DataManager;
 using QuareLia.Extra;
 using Xunit;
@@ -62,6 +63,24 @@ namespace PelsaTro.Tests
             BaseTestPointElement shot = RoomingFolder.AssessFirstShot(loaded, 0.03);
             Assert.Equal(1.5, loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].TableOutput[0][6], 3);
             Assert.Equal(TestState.Passed, shot.State);
+        }
+
+        // The fault inception angle turns both current groups alike, so their phase relation,
+        // and with it the differential current, stays as at 0 degrees.
+        [Fact]
+        public void FaultInceptionAngleTurnsBothCurrentGroups()
+        {
+            var room = new AMProDifferentialHarmonicController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+            room.MagneticCursor.Position = new PointPair(10, 1);
+            room.AddShotTest(room.TestNear, room.MagneticCursor, 0);
+            var fault = room.TestNear.FrameList[1].FragMain;
+            double atZero = Mathematics.AngleFullSimplify(fault.Ib1_Phase.Value - fault.Ia1_Phase.Value);
+
+            room.FaultInceptionAngle.Value = 30;
+            room.AddShotTest(room.TestNear, room.MagneticCursor, 0);
+            fault = room.TestNear.FrameList[1].FragMain;
+
+            Assert.Equal(atZero, Mathematics.AngleFullSimplify(fault.Ib1_Phase.Value - fault.Ia1_Phase.Value), 6);
         }
     }
 }
