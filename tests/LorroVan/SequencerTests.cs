@@ -1,3 +1,5 @@
+using System;
+using System.Data;
 using System.IO;
 using System.Linq;
 using LorroVan.AMProSequencer;
@@ -148,6 +150,24 @@ namespace PelsaTro.Tests
             Assert.Equal(0.006, timing.Var05, 6);
             // An open test has one operation: the later series stay "not measured".
             Assert.Equal(1e6, timing.Var07);
+        }
+
+        // A reset time is assessed against the curve between the current tolerance edges, widened
+        // by the time tolerance, so the band below the expected time is at least that tolerance.
+        [Fact]
+        public void ResetTimeBandBelowTheExpectedTimeHoldsTheTimeTolerance()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            var relay = controller.TestTemplate.elvotecRelay;
+            relay.RelayTestType = RelayTestTypes.Elvotec;
+            relay.IEC60255151 = IEC_60255_151.ResetTime;
+            relay.Trigger_ResetTime_151 = 1; // the reset is timed on the start contact
+
+            controller.InsertElvotecRelayTest();
+
+            var bands = controller.DtblTimeAssessment.Rows.Cast<DataRow>().Select(r => (TimeAssessmentData)r[DtblTimeAssessmentColumnNames.colObj.ToString()]).ToList();
+            Assert.NotEmpty(bands);
+            Assert.All(bands, b => Assert.True(Math.Round(b.DevMinus.Value, 6) >= relay.AbsTimeTolResetTime, b.TNom.Value + " s - " + b.DevMinus.Value + " s"));
         }
     }
 }
