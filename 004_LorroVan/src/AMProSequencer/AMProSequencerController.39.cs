@@ -32,8 +32,8 @@ namespace LorroVan.AMProSequencer
 
             int repettion = TestNear.ResultDataList.Last().RepetitionNumber;
             // A repetition number of 10000 or more is not used. The previous entry's repetition is
-            // taken instead, which needs at least two results in the list when this happens.
-            if (repettion >= 10000)
+            // taken instead; with a single result, its own number is kept.
+            if (repettion >= 10000 && TestNear.ResultDataList.Count >= 2)
             {
                 repettion = TestNear.ResultDataList[TestNear.ResultDataList.Count - 2].RepetitionNumber;
             }
