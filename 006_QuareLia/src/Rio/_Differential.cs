@@ -1093,8 +1093,8 @@ namespace QuareLia.Rio
 			s += "\t\tWINDING-COUNT " + WindingCount.ToString() + "\r\n";
 			s += "\t\tREF-WINDING \"" + RefWinding.GetDescription() + "\"\r\n";
 			s += "\t\tOBJECT-TYPE " + ObjectType.GetDescription() + "\r\n";
-			s += "\t\tITOL " + ITolRel.ToString() + ", " + ITolAbs.ToString() + "\r\n";
-			s += "\t\tTTOL " + TTolRel.ToString() + ", " + TTolAbs.ToString() + "\r\n";
+			s += "\t\tITOL " + ITolRel.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", " + ITolAbs.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\r\n";
+			s += "\t\tTTOL " + TTolRel.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", " + TTolAbs.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\r\n";
 			s += "\t\tTREF " + TimeRef.ToString() + "\r\n";
 			s += "\t\tTRET " + TReset.ToString() + "\r\n";
 			s += "\t\tTMAX " + TMax.ToString() + "\r\n";
