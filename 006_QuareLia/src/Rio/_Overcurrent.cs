@@ -505,9 +505,9 @@ namespace QuareLia.Rio
             //------------------------------------------------------------------
             strRIO += "\t\tDISPLAY_ABSOLUTE\tfalse\r\n";
             //------------------------------------------------------------------
-            strRIO += "\t\tITOL\t" + General.TolCurrentRel.ToString() + ", " + General.TolCurrentAbs.ToString() + "\r\n";
+            strRIO += "\t\tITOL\t" + General.TolCurrentRel.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", " + General.TolCurrentAbs.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\r\n";
             //------------------------------------------------------------------
-            strRIO += "\t\tTTOL\t" + General.TolTimeRel.ToString() + ", " + General.TolTimeAbs.ToString() + "\r\n";
+            strRIO += "\t\tTTOL\t" + General.TolTimeRel.ToString(System.Globalization.CultureInfo.InvariantCulture) + ", " + General.TolTimeAbs.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\r\n";
             //------------------------------------------------------------------
             strRIO += "\t\tPTCONN\t" + (VT.VTConnection == OvercurrentVTConnection.ATPROTECTEDOBJECT ? "LINE" : "BUS") + "\r\n";
             //------------------------------------------------------------------
