@@ -169,5 +169,22 @@ namespace PelsaTro.Tests
             Assert.NotEmpty(bands);
             Assert.All(bands, b => Assert.True(Math.Round(b.DevMinus.Value, 6) >= relay.AbsTimeTolResetTime, b.TNom.Value + " s - " + b.DevMinus.Value + " s"));
         }
+
+        // A constant-voltage fault state with reduction allowed keeps a current below Imax: 1 Ω
+        // three-phase at VTest = 0.8·Imax asks 0.8·Imax, not Imax.
+        [Fact]
+        public void ConstantVoltageFaultKeepsACurrentBelowImax()
+        {
+            _BaseFrag frag = Create(SequencerTestTypes.Normal).TestNear.FrameList[0].FragMain;
+            frag.AnalogeOutputMode = AnalogOutputModes.Z_Vconstant;
+            frag.FaultType = (int)FaultTypesx.L1L2L3;
+            frag.AllowReduction = true;
+            frag.ZFault_Amplitude.Value = 1;
+            frag.VTest.Value = 0.8 * frag.Imax;
+
+            frag.UpdateValue(frag.VTest);
+
+            Assert.Equal(0.8 * frag.Imax, frag.ITest.Value, 6);
+        }
     }
 }
