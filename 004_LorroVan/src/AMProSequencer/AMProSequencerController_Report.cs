@@ -350,11 +350,10 @@ namespace LorroVan.AMProSequencer
             if (TestNear.ResultDataList.Count > 0)
             {
                 _testCount = TestNear.ResultDataList[TestNear.ResultDataList.Count - 1].RepetitionNumber;
-                if (_testCount >= 10000)
+                if (_testCount >= 10000 && TestNear.ResultDataList.Count >= 2)
                 {
                     // A last repetition number of 10000 or more is not used as the count, and the
-                    // entry before it is read instead. This needs at least two entries in
-                    // ResultDataList, or the index becomes -1.
+                    // entry before it is read instead. With a single entry, its own number is kept.
                     _testCount = TestNear.ResultDataList[TestNear.ResultDataList.Count - 2].RepetitionNumber;
                 }
             }
