@@ -894,8 +894,8 @@ namespace QuareLia.DataManager
 
 
 									    // A total power step is split equally over the three
-									    // phases, each clamped towards its final value (the
-									    // amplitude only in a step ramp). A phase
+									    // phases, each clamped towards its final value (only
+									    // in a step ramp). A phase
 									    // step applies in full to each phase.
 									    if( fragDelta.Sv_Amplitude.Value != 0 )
 									    {
@@ -918,55 +918,55 @@ namespace QuareLia.DataManager
 									    if( fragDelta.Sv_Phase.Value != 0 )
 									    {
 										    fragNew.S1_Phase.Value += ( fragDelta.Sv_Phase.Value );
-										    if( fragDelta.Sv_Phase.Value > 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Phase.Value > 0 )
 											    fragNew.S1_Phase.Value = Math.Min( fragNew.S1_Phase.Value , fragFinal.S1_Phase.Value );
-										    if( fragDelta.Sv_Phase.Value < 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Phase.Value < 0 )
 											    fragNew.S1_Phase.Value = Math.Max( fragNew.S1_Phase.Value , fragFinal.S1_Phase.Value );
 										    fragNew.S2_Phase.Value += ( fragDelta.Sv_Phase.Value );
-										    if( fragDelta.Sv_Phase.Value > 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Phase.Value > 0 )
 											    fragNew.S2_Phase.Value = Math.Min( fragNew.S2_Phase.Value , fragFinal.S2_Phase.Value );
-										    if( fragDelta.Sv_Phase.Value < 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Phase.Value < 0 )
 											    fragNew.S2_Phase.Value = Math.Max( fragNew.S2_Phase.Value , fragFinal.S2_Phase.Value );
 										    fragNew.S3_Phase.Value += ( fragDelta.Sv_Phase.Value );
-										    if( fragDelta.Sv_Phase.Value > 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Phase.Value > 0 )
 											    fragNew.S3_Phase.Value = Math.Min( fragNew.S3_Phase.Value , fragFinal.S3_Phase.Value );
-										    if( fragDelta.Sv_Phase.Value < 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Phase.Value < 0 )
 											    fragNew.S3_Phase.Value = Math.Max( fragNew.S3_Phase.Value , fragFinal.S3_Phase.Value );
 									    }
 									    if( fragDelta.Sv_Real.Value != 0 )
 									    {
 										    fragNew.S1_Real.Value += ( fragDelta.Sv_Real.Value / 3 );
-										    if( fragDelta.Sv_Real.Value > 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Real.Value > 0 )
 											    fragNew.S1_Real.Value = Math.Min( fragNew.S1_Real.Value , fragFinal.S1_Real.Value );
-										    if( fragDelta.Sv_Real.Value < 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Real.Value < 0 )
 											    fragNew.S1_Real.Value = Math.Max( fragNew.S1_Real.Value , fragFinal.S1_Real.Value );
 										    fragNew.S2_Real.Value += ( fragDelta.Sv_Real.Value / 3 );
-										    if( fragDelta.Sv_Real.Value > 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Real.Value > 0 )
 											    fragNew.S2_Real.Value = Math.Min( fragNew.S2_Real.Value , fragFinal.S2_Real.Value );
-										    if( fragDelta.Sv_Real.Value < 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Real.Value < 0 )
 											    fragNew.S2_Real.Value = Math.Max( fragNew.S2_Real.Value , fragFinal.S2_Real.Value );
 										    fragNew.S3_Real.Value += ( fragDelta.Sv_Real.Value / 3 );
-										    if( fragDelta.Sv_Real.Value > 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Real.Value > 0 )
 											    fragNew.S3_Real.Value = Math.Min( fragNew.S3_Real.Value , fragFinal.S3_Real.Value );
-										    if( fragDelta.Sv_Real.Value < 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Real.Value < 0 )
 											    fragNew.S3_Real.Value = Math.Max( fragNew.S3_Real.Value , fragFinal.S3_Real.Value );
 									    }
 									    if( fragDelta.Sv_Image.Value != 0 )
 									    {
 										    fragNew.S1_Image.Value += ( fragDelta.Sv_Image.Value / 3 );
-										    if( fragDelta.Sv_Image.Value > 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Image.Value > 0 )
 											    fragNew.S1_Image.Value = Math.Min( fragNew.S1_Image.Value , fragFinal.S1_Image.Value );
-										    if( fragDelta.Sv_Image.Value < 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Image.Value < 0 )
 											    fragNew.S1_Image.Value = Math.Max( fragNew.S1_Image.Value , fragFinal.S1_Image.Value );
 										    fragNew.S2_Image.Value += ( fragDelta.Sv_Image.Value / 3 );
-										    if( fragDelta.Sv_Image.Value > 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Image.Value > 0 )
 											    fragNew.S2_Image.Value = Math.Min( fragNew.S2_Image.Value , fragFinal.S2_Image.Value );
-										    if( fragDelta.Sv_Image.Value < 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Image.Value < 0 )
 											    fragNew.S2_Image.Value = Math.Max( fragNew.S2_Image.Value , fragFinal.S2_Image.Value );
 										    fragNew.S3_Image.Value += ( fragDelta.Sv_Image.Value / 3 );
-										    if( fragDelta.Sv_Image.Value > 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Image.Value > 0 )
 											    fragNew.S3_Image.Value = Math.Min( fragNew.S3_Image.Value , fragFinal.S3_Image.Value );
-										    if( fragDelta.Sv_Image.Value < 0 )
+										    if( FrameType == FrameType.StepRamp && fragDelta.Sv_Image.Value < 0 )
 											    fragNew.S3_Image.Value = Math.Max( fragNew.S3_Image.Value , fragFinal.S3_Image.Value );
 									    }
 
