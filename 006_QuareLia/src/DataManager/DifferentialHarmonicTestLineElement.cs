@@ -90,6 +90,8 @@ namespace QuareLia.DataManager
             // that discarded object.
             this.LineElement = new LineElement__StartPoint_EndPoint((PointPair)startPoint, (PointPair)endPoint);
             this.LineElement.PropertyChanged += new PropertyChangedEventHandler(LineElement_PropertyChanged);
+            LineElement_PropertyChanged(LineElement, new PropertyChangedEventArgs("StartPoint"));
+            LineElement_PropertyChanged(LineElement, new PropertyChangedEventArgs("EndPoint"));
 
             this.FaultType = faulType;
             this.TestType = testMode;
@@ -107,6 +109,7 @@ namespace QuareLia.DataManager
             Length.Value = other.Length.Value;
             Idiff.Value = other.Idiff.Value;
             IxfIdiffPercent.Value = other.IxfIdiffPercent.Value;
+            this.Ignore.Value = other.Ignore.Value;
             this.FaultType = other.FaultType;
             this.TestType = other.TestType;
             this.LineElement.PropertyChanged += new PropertyChangedEventHandler(LineElement_PropertyChanged);
