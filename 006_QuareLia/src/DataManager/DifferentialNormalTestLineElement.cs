@@ -81,6 +81,9 @@ namespace QuareLia.DataManager
             // clone's angle and length again to the same values.
             Angle.Value = other.Angle.Value;
             Length.Value = other.Length.Value;
+            Ignore.Value = other.Ignore.Value;
+            FaultType = other.FaultType;
+            TestType = other.TestType;
 
             LineElement.PropertyChanged += LineElement_PropertyChanged;
             LineElement_PropertyChanged(LineElement, new PropertyChangedEventArgs("StartPoint"));
