@@ -55,7 +55,10 @@ namespace QuareLia.DataManager
             // calculated value.
             this.OfValue = other.OfValue;
             this.LengthRelative = other.LengthRelative;
+            this.FaultType = other.FaultType;
+            this.TestType = other.TestType;
             this.LineElement.PropertyChanged += LineElement_PropertyChanged;
+            LineElement_PropertyChanged(LineElement, new PropertyChangedEventArgs("StartPoint"));
         }
 
 
