@@ -72,6 +72,24 @@ namespace PelsaTro.Tests
             Assert.Equal(middle * 0.92, double.Parse(testObject.TapVoltagList[4]), 3);
         }
 
+        // The measured ratio rows of a CVT test are saved with the test and read back.
+        [Fact]
+        public void CvtRatioRowsAreSavedAndLoaded()
+        {
+            var testObject = new CVTTest.CVT_TestObject(XRio, Hardware, Settings);
+            var ratio = new CVTTest.CVT_Ratio_Polarity(XRio, Hardware, Settings, testObject);
+            var row = new CVTTest.CVT_Ratio_Polarity_Result(XRio, Hardware, Settings);
+            row.RatioDev.Value = 0.25;
+            ratio.AddRow(row, 0);
+
+            var loaded = new CVTTest.CVT_Ratio_Polarity(XRio, Hardware, Settings, testObject);
+            loaded.LoadXml(ratio.GetXml());
+
+            Assert.Equal(1, loaded.dt_Ratio.Rows.Count);
+            Assert.Equal(0.25, ((CVTTest.CVT_Ratio_Polarity_Result)loaded.dt_Ratio.Rows[0]["colObject"]).RatioDev.Value, 9);
+            Assert.Empty(loaded.GetErrors());
+        }
+
         // A search line of a VI starting test is saved with the test and read back.
         [Fact]
         public void TestLineIsSavedAndLoadedWithItsGeometry()
