@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using QuareLia;
+using QuareLia.Arithmetic;
 using QuareLia.DataManager;
 using Xunit;
 
@@ -109,6 +110,22 @@ namespace PelsaTro.Tests
             Assert.Equal(new[] { -50, -100, 50, 100 }, reread.AnalogSignals[1].Value);
             Assert.Equal(new[] { 0, 0, 1, 1 }, reread.DigitalSignals[0].Value);
             Assert.Equal(original.T, reread.T);
+        }
+
+        // Primary and secondary taken from the device: 230 kV / 110 V on all six voltage rows,
+        // 1000 A / 1 A on the current rows.
+        [Fact]
+        public void ComtradeVoltageRowsTakeTheDeviceVoltageRatio()
+        {
+            var comtrade = NewComtrade();
+            comtrade.SetPrimarySecondary(ComtradeFillPrimarySecondary.FromDevice);
+
+            for (int row = 0; row < 6; row++)
+            {
+                Assert.Equal(230000, (comtrade.DTBLAnalogSignal.Rows[row]["colPrimary"] as Content).Value);
+                Assert.Equal(110, (comtrade.DTBLAnalogSignal.Rows[row]["colSecondary"] as Content).Value);
+            }
+            Assert.Equal(1000, (comtrade.DTBLAnalogSignal.Rows[6]["colPrimary"] as Content).Value);
         }
 
         private static Comtrade NewComtrade()
