@@ -80,8 +80,11 @@ namespace PelsaTro.Tests
             Assert.Contains("T_A: 40.00 ms", text);
 
             // O-CO (2): open, close 100 + 250 ms after the open command, open 60 ms after the close.
-            // The rows: open and close times, O-C and C-O times, each phase.
+            // The rows: open and close times, O-C and C-O times, each phase; the C-O time is below
+            // its 70 ms minimum, the open times within 100 ms.
             TestSetSession.Tap("btnClear");
+            controller.TestTemplate.CBtest.TestObject.CB_C_O_Tmin = 70e-3;
+            controller.TestTemplate.CBtest.TestObject.CB_O_Tmax = 100e-3;
             Assert.True(Host.Pick((Spinner)Host.FindView("spTimingTest"), 5));
             MainLoop.RunPending();
             TestSetSession.Type("edtCB_O_CO_2_OpenTime1", "100");
@@ -92,6 +95,7 @@ namespace PelsaTro.Tests
             foreach (var row in new[] { ("1", "40.00 ms"), ("2", "40.00 ms"), ("3", "350.0 ms"), ("4", "60.00 ms") })
                 Assert.Equal(new[] { row.Item2, row.Item2, row.Item2 }, new[] { "A", "B", "C" }.Select(p => ((TextView)Host.FindView("txtCB_Serie" + row.Item1 + "_" + p)).Text));
             Assert.Equal(new[] { "Open", "Close", "Open Close", "Close Open" }, Enumerable.Range(1, 4).Select(r => ((TextView)Host.FindView("txtCB_Serie" + r + "Name")).Text));
+            Assert.Equal("ic_error_red", ResourceTable.NameOf(Host.FindView("imgSerie4_A").BackgroundResourceId));
         }
 
         // Each Init test builds the frames of its test anew: the contact-resistance test and then the
