@@ -62,23 +62,6 @@ namespace PelsaTro.Tests
             Assert.Equal(sent.Select(f => f.TableOutput), sentAfterLoad.Select(f => f.TableOutput));
         }
 
-        // Deleting a state moves a time row's reference to a later state one place back with it.
-        [Fact]
-        public void DeletingAStateMovesTheTimeRowsLaterStateBack()
-        {
-            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
-            controller.AddState();
-            controller.AddState();
-            controller.AddTimeAssessmentItem();
-            var start = DtblTimeAssessmentColumnNames.colStart.ToString();
-            controller.DtblTimeAssessment.Rows[0][start] = controller.AllStateNames[3];
-
-            controller.CurrentFrameIndex = 0;
-            controller.RemoveState(SelectModeOfStates.ByCurrentFrameIndex);
-
-            Assert.Equal(controller.AllStateNames[2], controller.DtblTimeAssessment.Rows[0][start].ToString());
-        }
-
         // Getting ready to start builds the test the device runs: the app's states (Normal) and a
         // step ramp go into one package.
         [Fact]
@@ -93,20 +76,24 @@ namespace PelsaTro.Tests
             Assert.Single(controller.TestPackages);
         }
 
-        // Removing a state renumbers the ramp rows that point at later states: a row on the last
-        // state moves down with it.
+        // Removing a state renumbers the time and ramp rows that point at later states: rows on
+        // the last state move down with it.
         [Fact]
-        public void RemovingAStateRenumbersTheRampRowsAfterIt()
+        public void RemovingAStateRenumbersTheTimeAndRampRowsAfterIt()
         {
             AMProSequencerController controller = Create(SequencerTestTypes.Normal);
             controller.AddState();
             controller.AddState();
+            controller.AddTimeAssessmentItem();
+            var start = DtblTimeAssessmentColumnNames.colStart.ToString();
+            controller.DtblTimeAssessment.Rows[0][start] = controller.AllStateNames[3];
             controller.AddRampAssessmentItem(new RampAssessmentData(controller.XRioData, controller.GlobalSetting, controller.HardwareData)
             { RampState = controller.AllStateNames[3] });
             controller.CurrentFrameIndex = 0;
 
             controller.RemoveState(SelectModeOfStates.ByCurrentFrameIndex);
 
+            Assert.Equal(controller.AllStateNames[2], controller.DtblTimeAssessment.Rows[0][start].ToString());
             var rows = controller.DtblRampAssessment.Rows;
             Assert.Equal(controller.AllStateNames[2], rows[rows.Count - 1][DtblRampAssessmentColumnNames.colRampState.ToString()]);
         }
