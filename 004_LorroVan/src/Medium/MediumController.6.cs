@@ -5,6 +5,7 @@ using QuareLia.Extra;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Text.RegularExpressions;
 using QuareLia.ComponentModel;
 
 namespace LorroVan.Medium
@@ -132,25 +133,12 @@ namespace LorroVan.Medium
                 // "VectorviewSearch{fault}_{row}_{set}_{point}". For example, fault 1, row 2, set
                 // 0 and point 3 give "VectorviewSearch1_2_0_3". A match followed by a further
                 // digit, such as row 2, set 0, point 31, belongs to another point and is skipped.
-                if (ContainsWholeViewKey(VectorViewTableForReport[x], "Vectorview" +"Search"+ FaultTypeIndex.ToString() +"_"+ rowIndex.ToString()+"_" + folkIndex.ToString()+"_" + pointnumber.ToString()))
+                if (Regex.IsMatch(VectorViewTableForReport[x], "Vectorview" +"Search"+ FaultTypeIndex.ToString() +"_"+ rowIndex.ToString()+"_" + folkIndex.ToString()+"_" + pointnumber.ToString() + @"(?!\d)"))
                 {
                     contin = contin + VectorViewTableForReport[x];
                 }
             }
             return contin;
-        }
-
-        private static bool ContainsWholeViewKey(string text, string key)
-        {
-            int i = text.IndexOf(key, StringComparison.Ordinal);
-            while (i >= 0)
-            {
-                int end = i + key.Length;
-                if (end >= text.Length || !char.IsDigit(text[end]))
-                    return true;
-                i = text.IndexOf(key, i + 1, StringComparison.Ordinal);
-            }
-            return false;
         }
 
         public string ___ReportForm_TestResults_SearchTest_SearchShots_Signalview(int FaultTypeIndex, int rowIndex, int folkIndex, int pointnumber)
