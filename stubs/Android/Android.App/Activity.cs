@@ -67,6 +67,16 @@ namespace Android.App
 
         internal void PerformCreate(Bundle b) => OnCreate(b);
 
+        /// <summary>Called each time the activity comes to the top: after OnCreate and on return to it.</summary>
+        protected virtual void OnResume() { }
+
+        internal void PerformResume() => OnResume();
+
+        /// <summary>Called once when the activity is taken off the stack.</summary>
+        protected virtual void OnDestroy() { }
+
+        internal void PerformDestroy() => OnDestroy();
+
         public virtual void OnBackPressed() => Finish();
 
         public virtual bool OnCreateOptionsMenu(IMenu menu) => true;

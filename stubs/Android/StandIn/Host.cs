@@ -146,6 +146,7 @@ namespace Android.StandIn
                 ResumeTop(previous);
                 return;
             }
+            activity.PerformResume();
             CreateOptionsMenu(activity);
             ActivityResumed?.Invoke(activity);
             MainLoop.Post(() => activity.Window.DispatchGlobalLayout());
@@ -177,6 +178,7 @@ namespace Android.StandIn
             Activity top = CurrentActivity;
             if (top == null || top == stopped)
                 return;
+            top.PerformResume();
             ActivityResumed?.Invoke(top);
         }
 
@@ -191,6 +193,7 @@ namespace Android.StandIn
             foreach (Dialog d in dialogs.Where(d => d.OwnerActivity == activity).ToList())
                 d.Dismiss();
             (activity as Android.Support.V4.App.FragmentActivity)?.SupportFragmentManager.DestroyAll();
+            activity.PerformDestroy();
         }
 
         /// <summary>The back key: hides the keyboard, else cancels the top dialog, else the activity's OnBackPressed.</summary>
