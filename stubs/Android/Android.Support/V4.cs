@@ -240,6 +240,10 @@ namespace Android.Support.V4.App
         /// <summary>Asks the host; the answer comes to the activity's OnRequestPermissionsResult from the main loop.</summary>
         public static void RequestPermissions(Activity activity, string[] permissions, int requestCode)
             => StandIn.Host.RequestPermissions(activity, permissions, requestCode);
+
+        /// <summary>The host has no "don't ask again": a permission not granted is always asked again.</summary>
+        public static bool ShouldShowRequestPermissionRationale(Activity activity, string permission)
+            => !StandIn.Host.IsGranted(permission);
     }
 }
 
