@@ -2,6 +2,7 @@ using QuareLia.Arithmetic;
 using QuareLia.DataManager;
 using QuareLia.Rio.ObjectModel;
 using System;
+using System.Globalization;
 using System.Xml.Linq;
 using ZedGraph;
 
@@ -96,11 +97,11 @@ namespace QuareLia.Rio
             for (var i = 0; i < TripCharacteristicTable.Count; i++)
             {
                 if (i == 0)
-                    result += "\t\t\t\tSTART  " + TripCharacteristicTable[i].X + ", " + TripCharacteristicTable[i].Y + "\r\n";
+                    result += "\t\t\t\tSTART  " + TripCharacteristicTable[i].X.ToString(CultureInfo.InvariantCulture) + ", " + TripCharacteristicTable[i].Y.ToString(CultureInfo.InvariantCulture) + "\r\n";
                 if (i == TripCharacteristicTable.Count - 1)
-                    result += "\t\t\t\tSTOP  " + TripCharacteristicTable[i].X + ", " + TripCharacteristicTable[i].Y + "\r\n";
+                    result += "\t\t\t\tSTOP  " + TripCharacteristicTable[i].X.ToString(CultureInfo.InvariantCulture) + ", " + TripCharacteristicTable[i].Y.ToString(CultureInfo.InvariantCulture) + "\r\n";
                 if (i != 0 && i != TripCharacteristicTable.Count - 1)
-                    result += "\t\t\t\tLINE  " + TripCharacteristicTable[i].X + ", " + TripCharacteristicTable[i].Y + "\r\n";
+                    result += "\t\t\t\tLINE  " + TripCharacteristicTable[i].X.ToString(CultureInfo.InvariantCulture) + ", " + TripCharacteristicTable[i].Y.ToString(CultureInfo.InvariantCulture) + "\r\n";
             }
 
             result += "\t\t\tEND TRIPCHAR\r\n";
