@@ -26,8 +26,8 @@ namespace QuareLia.Rio
         /// </summary>
         protected string GetDoubleString(double d) { string retVal = ""; if (d >= 1e+16) { retVal = "INF"; } else if (d <= -1e+16) { retVal = "-INF"; } else { retVal = d.ToString(); } return retVal; }
         /// <summary>
-        /// Same child-building logic as the root, but the folder's ReadOnly attribute is read and
-        /// then ignored; the folder's own LoadXml sets it.
+        /// Same child-building logic as the root; a folder's ReadOnly attribute is read here and
+        /// applied to the new folder.
         /// </summary>
         public override void LoadXml(XElement xElement)
         {
@@ -41,19 +41,21 @@ namespace QuareLia.Rio
                             {
                                 NodeTypes type = NodeTypes.Folder;
                                 string name = "";
+                                bool readOnly = true;
                                 for (XAttribute node = xAttribute.FirstAttribute; node != null; node = node.NextAttribute)
                                 {
                                     switch (node.Name.LocalName)
                                     {
                                         case "type": { type = (NodeTypes)Enum.Parse(typeof(NodeTypes), node.Value); break; }
                                         case "name": { name = node.Value; break; }
+                                        case "ReadOnly": { readOnly = bool.Parse(node.Value); break; }
                                         default: { ErrorWarnings.Add(new ErrorWarning("Unknown attribute", TagName, xAttribute.Name.LocalName, xAttribute.GetPath("/", false), ErrorWarningTypes.Warning)); break; }
                                     }
                                 }
                                 Node newNode = null;
                                 switch (type)
                                 {
-                                    case NodeTypes.Folder: { newNode = new Folder(ForReport, name); break; }
+                                    case NodeTypes.Folder: { newNode = new Folder(ForReport, name) { ReadOnly = readOnly }; break; }
                                     case NodeTypes.Characteristic:
                                         {
                                             XElement xType = xAttribute.Element("Type");

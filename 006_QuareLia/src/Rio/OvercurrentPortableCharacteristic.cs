@@ -52,7 +52,7 @@ namespace QuareLia.Rio
                                 Node newNode = null;
                                 switch (type)
                                 {
-                                    // Unlike Node.LoadXml, the root keeps the ReadOnly flag read
+                                    // Like Node.LoadXml, the root keeps the ReadOnly flag read
                                     // from the folder's attributes.
                                     case NodeTypes.Folder: { newNode = new Folder(ForReport, name) { ReadOnly = readOnly }; break; }
                                     case NodeTypes.Characteristic:
