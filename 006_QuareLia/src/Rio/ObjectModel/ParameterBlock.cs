@@ -131,6 +131,7 @@ namespace QuareLia.Rio.ObjectModel
             // Data is deep-cloned so that the copy's value, limits and formula are independent of
             // the source.
             Data = (_DataType)other.Data.Clone();
+            FilterForXrio = (bool[])other.FilterForXrio.Clone();
         }
 
         ~ParameterBlock()
@@ -457,7 +458,7 @@ namespace QuareLia.Rio.ObjectModel
                             ErrorWarnings.Add(new DataManager.ErrorWarning("Unknown element", TagName, xElementChild.Name.LocalName, Utilities.GetPath(xElementChild, "/", false), ErrorWarningTypes.Warning));
                             break;
                     }
-                    xElementChild = xElementChild.NextNode as XElement;
+                    xElementChild = xElementChild.ElementsAfterSelf().FirstOrDefault();
                 }
             }
             else
