@@ -170,13 +170,13 @@ namespace QuareLia.Rio.ObjectModel
         public virtual XElement GetXml_Unit() { return null; }
 
         /// <summary>
-        /// When the formula is marked disabled but has no text this would dereference null; callers
-        /// check HasFormula first.
+        /// When there is no formula text this returns null, even if the formula is marked
+        /// disabled.
         /// </summary>
         public XElement GetXml_Formula()
         {
             var formula = HasFormula ? new XElement(XName.Get("ValueFormula"), ValueFormula) : null;
-            if (TemporaryDisableFormula)
+            if (TemporaryDisableFormula && formula != null)
                 formula.Add(new XAttribute("Disabled", true));
             return formula;
         }
