@@ -150,6 +150,11 @@ namespace QuareLia.Rio
             S2VNomSecondaryParameter = (ObjectModel.RioParameterBlock) ChildParameters[7];
             // Characteristic is the only child block, added last in the other constructor.
             Characteristic = (SynchronizerCharacteristic) ChildBlocks[0];
+            S1PhaseSequenceParameter.ValueChanged += S1PhaseSequenceParameter_ValueChanged;
+            S2PhaseSequenceParameter.ValueChanged += S2PhaseSequenceParameter_ValueChanged;
+            S1VoltagePhaseParameter.ValueChanged += S1VoltagePhaseParameter_ValueChanged;
+            S2VoltagePhaseParameter.ValueChanged += S2VoltagePhaseParameter_ValueChanged;
+            S2UseRatioS1Parameter.ValueChanged += S2UseRatioS1Parameter_ValueChanged;
             // Graphics are rebuilt here rather than copied, so the copy draws from its own
             // characteristic.
             InitialLineItems();
