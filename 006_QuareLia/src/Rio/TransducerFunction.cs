@@ -466,7 +466,7 @@ namespace QuareLia.Rio
                             ((Content)Characteristic.MinOutputParameter.Data.Value).SetValue((Characteristic.CharacteristicType == TransducerCharacteristicTypes.COMPOUND ? 0 : 0));
                             ((Content)Characteristic.KneeInputParameter.Data.Value).SetValue((Characteristic.CharacteristicType == TransducerCharacteristicTypes.COMPOUND ? 28.868 : 0));
                             ((Content)Characteristic.KneeOutputParameter.Data.Value).SetValue((Characteristic.CharacteristicType == TransducerCharacteristicTypes.COMPOUND ? 8 : 0));
-                            ((Content)Characteristic.MaxInputParameter.Data.Value).SetValue((Characteristic.CharacteristicType == TransducerCharacteristicTypes.COMPOUND ? 1 : 57.735));
+                            ((Content)Characteristic.MaxInputParameter.Data.Value).SetValue((Characteristic.CharacteristicType == TransducerCharacteristicTypes.COMPOUND ? 57.735 : 57.735));
                             ((Content)Characteristic.MaxOutputParameter.Data.Value).SetValue((Characteristic.CharacteristicType == TransducerCharacteristicTypes.COMPOUND ? 10 : 10));
                             ((Content)Characteristic.SaturationRangeParameter.Data.Value).SetValue((Characteristic.CharacteristicType == TransducerCharacteristicTypes.COMPOUND ? 11 : 11));
                             break;
@@ -1304,7 +1304,7 @@ namespace QuareLia.Rio
             // 0.02) / 0.2 = (1.1, 0.022). When SaturationRange equals MaxOutput, mRatedIntersect
             // is 0 and gIntersect is gMax itself. The knee plays no part here; only gMin and gMax
             // set this point.
-            Complex gIntersect = ((mRangeIntersect * gMax) - (mRatedIntersect * gMin)) / (mRangeIntersect - mRatedIntersect);
+            Complex gIntersect = (mRangeIntersect - mRatedIntersect) == 0 ? gMax : ((mRangeIntersect * gMax) - (mRatedIntersect * gMin)) / (mRangeIntersect - mRatedIntersect);
             // The saturated tail keeps the saturation output and runs 10% past gIntersect.X or
             // past maxX, whichever is larger. With the example above and maxX 0, gRange is (1.21,
             // 0.022). If gIntersect.X is not above 0 and maxX is 0, Math.Max picks 0 and the tail
