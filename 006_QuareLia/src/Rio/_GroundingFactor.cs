@@ -107,6 +107,8 @@ namespace QuareLia.Rio
             XeXlParameter = (RioParameterBlock)ChildParameters[5];
             Z0Z1_MagnitudeParameter = (RioParameterBlock)ChildParameters[6];
             Z0Z1_AngleParameter = (RioParameterBlock)ChildParameters[7];
+            RefKL = other.RefKL;
+            RefMode = other.RefMode;
             // The clone gets its own line angle content, so changing it on the copy does not touch
             // the source block.
             SystemLineAngleContent?.Dispose();
