@@ -2,6 +2,7 @@ using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using QuareLia.Rio.ObjectModel;
 using System;
+using System.Globalization;
 using ZedGraph;
 using System.Xml.Linq;
 
@@ -349,18 +350,18 @@ namespace QuareLia.Rio
 
       /// <summary>
       /// Writes the block in the text exchange format. A/B is written under the key AB, and
-      /// ShapeMode is not written out. The numbers use the current culture's formatting.
+      /// ShapeMode is not written out. The numbers use invariant culture formatting.
       /// </summary>
       public override string GetRio()
       {
          return ""+
              $"\t\t\tBEGIN LENSTOMATOSHAPE\r\n" +
-             $"\t\t\t\tANGLE {Angle}\r\n" +
-             $"\t\t\t\tREACH {Reach}\r\n" +
-             $"\t\t\t\tOFFSET {Offset}\r\n" +
+             $"\t\t\t\tANGLE {Angle.ToString(CultureInfo.InvariantCulture)}\r\n" +
+             $"\t\t\t\tREACH {Reach.ToString(CultureInfo.InvariantCulture)}\r\n" +
+             $"\t\t\t\tOFFSET {Offset.ToString(CultureInfo.InvariantCulture)}\r\n" +
              $"\t\t\t\tINVERT {(Invert ? "YES" : "NO")}\r\n" +
-             $"\t\t\t\tWIDTH {Width}\r\n" +
-             $"\t\t\t\tAB {RatioAB}\r\n" +
+             $"\t\t\t\tWIDTH {Width.ToString(CultureInfo.InvariantCulture)}\r\n" +
+             $"\t\t\t\tAB {RatioAB.ToString(CultureInfo.InvariantCulture)}\r\n" +
              $"\t\t\tEND LENSTOMATOSHAPE\r\n";
       }
 
