@@ -251,8 +251,8 @@ namespace QuareLia.Rio
             MeterConstantParameter = ChildParameters[12] as RioParameterBlock;
             CreepTimeFactorParameter = ChildParameters[13] as RioParameterBlock;
 
-            // The meter-constant and PT/CT contents are built new with empty defaults, so values
-            // held by the source object are not carried into the copy.
+            // The meter-constant and PT/CT contents are built new, and the values held by the
+            // source object are then carried into the copy.
             MeterConstantParameterSecQP = new Arithmetic.Content(FormatTypes.Voltage, "kWh/Pul", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
                                         0, 1e+16, -1e+16, false, "na", "na", "", false);
             MeterConstantParameterPrimPQ = new Arithmetic.Content(FormatTypes.Voltage, "Pul/MWh", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
@@ -267,6 +267,14 @@ namespace QuareLia.Rio
                         0, 1e+16, -1e+16, true, "na", "na", "", false);
             CTSecondary = new Arithmetic.Content(FormatTypes.Current, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
                         0, 1e+16, -1e+16, true, "na", "na", "", false);
+
+            MeterConstantParameterSecQP.Value = other.MeterConstantParameterSecQP.Value;
+            MeterConstantParameterPrimPQ.Value = other.MeterConstantParameterPrimPQ.Value;
+            MeterConstantParameterPrimQP.Value = other.MeterConstantParameterPrimQP.Value;
+            PTPrimary.Value = other.PTPrimary.Value;
+            PTSecondary.Value = other.PTSecondary.Value;
+            CTPrimary.Value = other.CTPrimary.Value;
+            CTSecondary.Value = other.CTSecondary.Value;
 
         }
         ~_Meter()
