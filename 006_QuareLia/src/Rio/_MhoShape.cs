@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Linq;
 
 using ZedGraph;
@@ -180,11 +181,11 @@ namespace QuareLia.Rio
 
             r += "\t\t\tBEGIN MHOSHAPE\r\n";
 
-            // The numbers use the current culture's ToString, so the decimal separator follows the
-            // machine locale.
-            r += "\t\t\t\tANGLE " + Angle.ToString() + "\r\n";
-            r += "\t\t\t\tREACH " + Reach.ToString() + "\r\n";
-            r += "\t\t\t\tOFFSET " + Offset.ToString() + "\r\n";
+            // The numbers use the invariant culture's ToString, so the decimal separator is always
+            // a dot.
+            r += "\t\t\t\tANGLE " + Angle.ToString(CultureInfo.InvariantCulture) + "\r\n";
+            r += "\t\t\t\tREACH " + Reach.ToString(CultureInfo.InvariantCulture) + "\r\n";
+            r += "\t\t\t\tOFFSET " + Offset.ToString(CultureInfo.InvariantCulture) + "\r\n";
             r += "\t\t\t\tINVERT " + (Invert ? "YES" : "NO") + "\r\n";
 
             r += "\t\t\tEND MHOSHAPE\r\n";
