@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Linq;
+using System.Globalization;
 
 using QuareLia;
 using QuareLia.Rio.ObjectModel;
@@ -372,11 +373,11 @@ namespace QuareLia.Rio
             // Stage names depend on the index: 0 gives "I>", 1 gives "I>>", and any other index
             // gives "I>>>".
             rio += "\t\t\t\tNAME\t" + (index == 1 ? "I>>" : index == 0 ? "I>" : "I>>>") + "\r\n";
-            // The bool and double values are concatenated using the current culture's default
-            // formatting.
+            // The bool value is concatenated as True or False, and the double values are written
+            // with the invariant culture.
             rio += "\t\t\t\tACTIVE\t" + ElementActive + "\r\n";
-            rio += "\t\t\t\tIPICKUP\t" + IPickUp.NomVal + "\r\n";
-            rio += "\t\t\t\tTINDEX\t" + TimeMultiplierTripTime.NomVal + "\r\n";
+            rio += "\t\t\t\tIPICKUP\t" + Convert.ToString(IPickUp.NomVal, CultureInfo.InvariantCulture) + "\r\n";
+            rio += "\t\t\t\tTINDEX\t" + Convert.ToString(TimeMultiplierTripTime.NomVal, CultureInfo.InvariantCulture) + "\r\n";
 
             // Indexing with OnlyEnabledItems assumes there is at least one enabled operating
             // curve.
@@ -387,7 +388,7 @@ namespace QuareLia.Rio
                 rio += "\t\t\t\tPREDEFCHAR\t";
                 
                 // Standard curve types outside these five add only the PREDEFCHAR key with no
-                // value and no line break.
+                // value, followed by a line break.
                 switch (curve.StandardCurveType)
                 {
                     case OvercurrentStandardCurveTypes.IECDEFINITETIME:
@@ -405,30 +406,33 @@ namespace QuareLia.Rio
                     case OvercurrentStandardCurveTypes.IECLONGTIMEINVERSE:
                         rio += "LONGTIME_INVERSE\r\n";
                         break;
+                    default:
+                        rio += "\r\n";
+                        break;
                 }
             }
             else if (OperatingCurves[0, CollectionIndexerOption.OnlyEnabledItems].CurveType == OvcCurveTypes.Formula)
             {
                 _OvcFormulaCurve curveBlock = OperatingCurves[0, CollectionIndexerOption.OnlyEnabledItems] as _OvcFormulaCurve;
                 
-                // The Inverse format writes six coefficients, I2T writes three, and IAC and Custom
-                // write five, each followed by a trailing separator.
+                // The Inverse and Custom formats write six coefficients, I2T writes three, and IAC
+                // writes five, followed by a trailing separator.
                 switch (curveBlock.FormulaCurveType)
                 {
                     case FormulaCurveTypes.Inverse:
-                        rio += "\t\t\t\tCHAR\t" + curveBlock.CurveName + ", " + curveBlock.A + ", " + curveBlock.B + ", " + curveBlock.C + ", " + curveBlock.D + ", " + curveBlock.E + ", " + curveBlock.F + "\r\n";
+                        rio += "\t\t\t\tCHAR\t" + curveBlock.CurveName + ", " + Convert.ToString(curveBlock.A, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.B, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.C, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.D, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.E, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.F, CultureInfo.InvariantCulture) + "\r\n";
                         break;
 
                     case FormulaCurveTypes.I2T:
-                        rio += "\t\t\t\tCHARI2T\t" + curveBlock.CurveName + ", " + curveBlock.A + ", " + curveBlock.B + ", " + curveBlock.C + "\r\n";
+                        rio += "\t\t\t\tCHARI2T\t" + curveBlock.CurveName + ", " + Convert.ToString(curveBlock.A, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.B, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.C, CultureInfo.InvariantCulture) + "\r\n";
                         break;
 
                     case FormulaCurveTypes.IAC:
-                        rio += "\t\t\t\tCHARIAC\t" + curveBlock.CurveName + ", " + curveBlock.A + ", " + curveBlock.B + ", " + curveBlock.C + ", " + curveBlock.D + ", " + curveBlock.E + ", " + "\r\n";
+                        rio += "\t\t\t\tCHARIAC\t" + curveBlock.CurveName + ", " + Convert.ToString(curveBlock.A, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.B, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.C, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.D, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.E, CultureInfo.InvariantCulture) + ", " + "\r\n";
                         break;
 
                     case FormulaCurveTypes.Custom:
-                        rio += "\t\t\t\tFORMULA\t" + curveBlock.CurveName + ", " + (curveBlock as _OvcCustomCurveFormula).Formula + ", " + curveBlock.A + ", " + curveBlock.B + ", " + curveBlock.C + ", " + curveBlock.D + ", " + curveBlock.E + ", " + "\r\n";
+                        rio += "\t\t\t\tFORMULA\t" + curveBlock.CurveName + ", " + (curveBlock as _OvcCustomCurveFormula).Formula + ", " + Convert.ToString(curveBlock.A, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.B, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.C, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.D, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.E, CultureInfo.InvariantCulture) + ", " + Convert.ToString(curveBlock.F, CultureInfo.InvariantCulture) + "\r\n";
                         break;
                 }
             }
