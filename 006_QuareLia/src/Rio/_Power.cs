@@ -54,15 +54,14 @@ namespace QuareLia.Rio
                 "Overcurrent threshold active",
                 "Overcurrent threshold active", RioDataTypes.Boolean, -1e+16, 1e+16, true, Multipliers.NoMultiplier, "", 2,
                 4, XRioVersions.Universal);
-            // Overcurrent threshold and its absolute tolerance are declared with the unit "V",
-            // same as the voltage entries.
+            // Overcurrent threshold and its absolute tolerance are declared with the unit "A".
             OvercurrentThresholdParameter = new RioParameterBlock(forReport, "OVERCURRENT_THRESHOLD",
                 "Overcurrent threshold",
-                "Overcurrent threshold level", RioDataTypes.Real, 0, 1e+16, true, Multipliers.NoMultiplier, "V", 2,
+                "Overcurrent threshold level", RioDataTypes.Real, 0, 1e+16, true, Multipliers.NoMultiplier, "A", 2,
                 4, XRioVersions.Universal);
             OvercurrentThresholdTolAbsoluteParameter = new RioParameterBlock(forReport, "OVERCURRENT_THRESHOLD_TOLABS",
                 "Overcurrent threshold Tol. abs.",
-                "Absolute overcurrent threshold tolerance", RioDataTypes.Real, 0, 1e+16, true, Multipliers.Mili, "V", 2,
+                "Absolute overcurrent threshold tolerance", RioDataTypes.Real, 0, 1e+16, true, Multipliers.Mili, "A", 2,
                 4, XRioVersions.Universal);
             OvercurrentThresholdTolRelativeParameter = new RioParameterBlock(forReport, "OVERCURRENT_THRESHOLD_TOLREL",
                 "Overcurrent threshold Tol. rel.",
