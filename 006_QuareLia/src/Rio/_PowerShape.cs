@@ -72,9 +72,11 @@ namespace QuareLia.Rio
         //copy constructor
         public _PowerShape(_PowerShape other) : base(other)
         {
-            // The copy keeps only the shape type. Element lists start empty and are rebuilt by the
-            // derived copy or by the next graphic-point generation.
+            // The copy keeps the shape type and a clone of the Invert flag. Element lists and Points
+            // start empty; the derived copy or the next graphic-point generation rebuilds them.
             this.ShapeType = other.ShapeType;
+            this.InvertParameter = (RioParameterBlock)other.InvertParameter.Clone();
+            this.Points = new PointPairList();
             this.RioShapeElements = new List<_RIOShapeElement>();
             this.ShapeElements = new List<ShapeElement>();
             this.LineItem = new LineItem(String.Empty);
@@ -183,6 +185,11 @@ namespace QuareLia.Rio
             // When index equals Count there is no element at index, so the new XML block is placed
             // before the last element. The list insert still appends it at the end, which means
             // the XML order and the list order differ in that case.
+            if (this.RioShapeElements.Count == 0)
+            {
+                this.AddElement(element);
+                return;
+            }
             _RIOShapeElement lastElement = this.RioShapeElements[index - (index == this.RioShapeElements.Count ? 1 : 0)];
             lastElement.InsertBeforeSelf(element, true);
 
