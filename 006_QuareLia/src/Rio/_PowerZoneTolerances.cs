@@ -231,8 +231,8 @@ namespace QuareLia.Rio
                                        XRioVersions.Universal);
 
       #endregion
-      // The defaults must exist before the getters below run. Each getter except TolTAbsolutePlus
-      // reads tols when its flag is false.
+      // The defaults must exist before the getters below run. Each getter reads tols when its flag
+      // is false.
       tols = new _PowerTolerances(forReport);
       // These assignments happen before any handler is subscribed. So they raise no ValueChanged,
       // and they do not set the read-only state. The zone values keep these literals until a flag
@@ -412,9 +412,15 @@ namespace QuareLia.Rio
     {
       get
       {
-        // This getter returns the stored value whatever TolTAbsolutePlus_VALID says. The other
-        // tolerance getters fall back to tols when their flag is off.
-        return TolTAbsolutePlusParameter.Data.ValueContent.Value;
+        // Like the other tolerance getters, this falls back to tols when its flag is off.
+        if (TolTAbsolutePlus_VALID)
+        {
+          return TolTAbsolutePlusParameter.Data.ValueContent.Value;
+        }
+        else
+        {
+          return tols.TolTAbsolutePlus;
+        }
       }
       set
       {
