@@ -297,22 +297,92 @@ namespace QuareLia.Rio
 		}
 
 		/// <summary>
-		/// These are plain auto-properties, not views of the MCF, KM, ZM and Z0M/Z1 parameter
-		/// blocks. Setting them leaves those blocks, and what they load and save, unchanged.
+		/// These are views of the MCF, KM, ZM and Z0M/Z1 parameter blocks. Setting them changes
+		/// those blocks, and what they load and save.
 		/// </summary>
-		public MutalCurrnetFactorMode MCFMode { get; set; }
+		public MutalCurrnetFactorMode MCFMode
+		{
+			get
+			{
+				return (MutalCurrnetFactorMode)((_Enumeration)MCFModeParameter.Data).Value;
+			}
+			set
+			{
+				((_Enumeration)MCFModeParameter.Data).Value = (int)value;
+			}
+		}
 
-		public double KM_MAG { get; set; }
+		public double KM_MAG
+		{
+			get
+			{
+				return KM_MagnitudeParameter.Data.ValueContent.Value;
+			}
+			set
+			{
+				KM_MagnitudeParameter.Data.ValueContent.Value = value;
+			}
+		}
 
-		public double KM_ANGLE { get; set; }
+		public double KM_ANGLE
+		{
+			get
+			{
+				return KM_AngleParameter.Data.ValueContent.Value;
+			}
+			set
+			{
+				KM_AngleParameter.Data.ValueContent.Value = value;
+			}
+		}
 
-		public double ZM_R { get; set; }
+		public double ZM_R
+		{
+			get
+			{
+				return ZM_RParameter.Data.ValueContent.Value;
+			}
+			set
+			{
+				ZM_RParameter.Data.ValueContent.Value = value;
+			}
+		}
 
-		public double ZM_X { get; set; }
+		public double ZM_X
+		{
+			get
+			{
+				return ZM_XParameter.Data.ValueContent.Value;
+			}
+			set
+			{
+				ZM_XParameter.Data.ValueContent.Value = value;
+			}
+		}
 
-		public double Z0MZ1_Magnitude { get; set; }
+		public double Z0MZ1_Magnitude
+		{
+			get
+			{
+				return Z0MZ1_MagnitudeParameter.Data.ValueContent.Value;
+			}
+			set
+			{
+				Z0MZ1_MagnitudeParameter.Data.ValueContent.Value = value;
+			}
+		}
 
-		public double Z0MZ1_Angle { get; set; }
+		public double Z0MZ1_Angle
+		{
+			get
+			{
+				return Z0MZ1_AngleParameter.Data.ValueContent.Value;
+			}
+			set
+			{
+				Z0MZ1_AngleParameter.Data.ValueContent.Value = value;
+			}
+		}
 
 		/// <summary>
 		/// <para>Used to create a protection object.</para>
