@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
@@ -195,10 +196,10 @@ namespace QuareLia.Rio
             switch (RefPointType)
             {
                 case RefPointTypes.CARTESIAN:
-                    tmp += "\t\t\t\tARC " + RefPoint.Real.ToString() + ", " + RefPoint.Imaginary.ToString() + ", " + Radius.ToString() + ", " + StartAngle.ToString() + ", " + EndAngle.ToString() + ", " + Direction.ToString() + ", " + Inside.ToString() + "\r\n";
+                    tmp += "\t\t\t\tARC " + RefPoint.Real.ToString(CultureInfo.InvariantCulture) + ", " + RefPoint.Imaginary.ToString(CultureInfo.InvariantCulture) + ", " + Radius.ToString(CultureInfo.InvariantCulture) + ", " + StartAngle.ToString(CultureInfo.InvariantCulture) + ", " + EndAngle.ToString(CultureInfo.InvariantCulture) + ", " + Direction.ToString() + ", " + Inside.ToString() + "\r\n";
                     break;
                 default:
-                    tmp += "\t\t\t\tARCP " + RefPoint.Magnitude.ToString() + ", " + RefPoint.Angle.ToString() + ", " + Radius.ToString() + ", " + StartAngle.ToString() + ", " + EndAngle.ToString() + ", " + Direction.ToString() + ", " + Inside.ToString() + "\r\n";
+                    tmp += "\t\t\t\tARCP " + RefPoint.Magnitude.ToString(CultureInfo.InvariantCulture) + ", " + RefPoint.Angle.ToString(CultureInfo.InvariantCulture) + ", " + Radius.ToString(CultureInfo.InvariantCulture) + ", " + StartAngle.ToString(CultureInfo.InvariantCulture) + ", " + EndAngle.ToString(CultureInfo.InvariantCulture) + ", " + Direction.ToString() + ", " + Inside.ToString() + "\r\n";
                     break;
             }
 
