@@ -3,6 +3,7 @@ using QuareLia.Rio.ObjectModel;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
 using System.Xml.Linq;
+using System.Globalization;
 
 namespace QuareLia.Rio
 {
@@ -149,12 +150,12 @@ namespace QuareLia.Rio
             string retVal = "";
             if (!Enabled)
                 return retVal;
-            // Values use the current culture's ToString, and each line is indented by four tabs
+            // Values use the invariant culture's ToString, and each line is indented by four tabs
             // and ends with CRLF. The inside value is written by its enum name.
             if (RefPointType == RefPointTypes.CARTESIAN)
-                retVal += "\t\t\t\tLINE " + RefPoint.Real.ToString() + ", " + RefPoint.Imaginary.ToString() + ", " + Angle.ToString() + ", "+Inside.ToString()+"\r\n";
+                retVal += "\t\t\t\tLINE " + RefPoint.Real.ToString(CultureInfo.InvariantCulture) + ", " + RefPoint.Imaginary.ToString(CultureInfo.InvariantCulture) + ", " + Angle.ToString(CultureInfo.InvariantCulture) + ", "+Inside.ToString()+"\r\n";
             else
-                retVal += "\t\t\t\tLINEP " + RefPoint.Magnitude.ToString() + ", " + RefPoint.Angle.ToString() + ", " + Angle.ToString() + ", " + Inside.ToString() + "\r\n";
+                retVal += "\t\t\t\tLINEP " + RefPoint.Magnitude.ToString(CultureInfo.InvariantCulture) + ", " + RefPoint.Angle.ToString(CultureInfo.InvariantCulture) + ", " + Angle.ToString(CultureInfo.InvariantCulture) + ", " + Inside.ToString() + "\r\n";
 
             return retVal;
         }
