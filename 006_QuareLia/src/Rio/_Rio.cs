@@ -641,7 +641,7 @@ namespace QuareLia.Rio
                     // The first word becomes the tag name and the rest of the line its text. For
                     // example, LINEANGLE 75 becomes <LINEANGLE>75</LINEANGLE>.
                     var m = new System.Text.RegularExpressions.Regex("^[ \\t]*(?<P1>[\\w-]*) *(?<P2>[\\w\\W]*).*$").Match(lines[i]);
-                    lines[i] = "<" + m.Groups["P1"].Value.Trim() + ">" + m.Groups["P2"].Value.Trim() + "</" + m.Groups["P1"].Value.Trim() + ">";
+                    lines[i] = "<" + m.Groups["P1"].Value.Trim() + ">" + new XText(m.Groups["P2"].Value.Trim()).ToString() + "</" + m.Groups["P1"].Value.Trim() + ">";
                 }
             }
 
@@ -651,8 +651,8 @@ namespace QuareLia.Rio
                 text += lines[i] + "\r\n";
             }
 
-            // The lines are not escaped, so a value holding "<" or "&" makes XDocument.Parse
-            // throw. Nothing in this method catches that.
+            // The values are escaped above, so a value holding "<" or "&" is read as text.
+            // Nothing in this method catches a parse error.
             var testObject = XDocument.Parse(text).XPathSelectElement("PROTECTIONDEVICE");
             // Every existing block is dropped and a single Distance is added. OrderBlocks then
             // sets Distance and adds Device and the other required blocks before any values are
