@@ -103,10 +103,10 @@ namespace QuareLia.Rio
             XElement props = new XElement(XName.Get("Properties"));
             xml.Add(props);
 
-            // This ImportFilter element is built but never added to the output, so an ImportFilter
-            // read by LoadXml does not appear in the written XML.
+            // The ImportFilter element carries the filter read by LoadXml into the written XML.
             XElement importFilter = new XElement(XName.Get("ImportFilter"),
                 new XElement(XName.Get("DefaultFilter"), this.ImportFilter));
+            xml.Add(importFilter);
 
             // An empty reference list still writes an empty ScriptReferences element, so the
             // element is always present in the output.
