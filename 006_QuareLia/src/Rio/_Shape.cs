@@ -32,12 +32,13 @@ namespace QuareLia.Rio
 
         /// <summary>
         /// The copy takes the shape type but starts with empty element lists and a new LineItem;
-        /// Points and InvertParameter are not set here.
+        /// Points is not set here, and InvertParameter is cloned from the other shape.
         /// </summary>
         public _Shape(_Shape other)
             : base(other)
         {
             ShapeType = other.ShapeType;
+            InvertParameter = (RioParameterBlock)other.InvertParameter.Clone();
 
             RioShapeElements = new List<_RIOShapeElement>();                       
             ShapeElements = new List<ShapeElement>();
