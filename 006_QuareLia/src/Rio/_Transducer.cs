@@ -234,9 +234,9 @@ namespace QuareLia.Rio
 
       internal void RemoveFunctions()
       {
-         // Index-based loop over ChildBlocks while removing; if Remove shrinks the collection,
-         // later items are skipped.
-         for (var i = 0; i < ChildBlocks.Count; i++)
+         // Index-based loop over ChildBlocks while removing; it runs from the end, so a shrinking
+         // collection skips no item.
+         for (var i = ChildBlocks.Count - 1; i >= 0; i--)
             ChildBlocks[i].Remove();
       }
 
