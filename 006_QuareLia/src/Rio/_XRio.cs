@@ -372,6 +372,11 @@ namespace QuareLia.Rio
                     {
                         sLin11[i] = sLin11[i].Trim('"').Trim().Trim('"').Trim();
                     }
+                    if (sLin11.Length < 4)
+                    {
+                        lines.RemoveAt(0);
+                        continue;
+                    }
                     var id = sLin11[0];
                     var name = sLin11[1];
                     var value = "";
