@@ -982,6 +982,7 @@ namespace QuareLia.Rio
         /// </summary>
         public void LoadTestObjectRio(XElement xElement)
         {
+            bool labelLoaded = false;
             try
             {
                 if (xElement.Name == "ZONE")
@@ -1006,6 +1007,7 @@ namespace QuareLia.Rio
 
                             case "LABEL":
                                 ManLabel = xSubElement.Value.Trim('\"');
+                                labelLoaded = true;
                                 break;
 
                             case "TRIPTIME":
@@ -1076,6 +1078,14 @@ namespace QuareLia.Rio
                         }
 
                         xSubElement = xSubElement.NextNode as XElement;
+                    }
+
+                    // The loaded label is compared with the automatic name only once index, type
+                    // and fault loop are all known.
+                    if (labelLoaded)
+                    {
+                        UseManLabel = ManLabel != "" && ManLabel != ZoneName + " " + FaultLoop.ToString();
+                        UpdateLabel();
                     }
 
                 } 
