@@ -63,7 +63,7 @@ namespace QuareLia.Rio
             TolZRelative = 5;
             TolZAbsolute = 0.05;
 
-            // All flags start off, so the getters that have fallbacks return the general values
+            // All flags start off, so the getters return the general values
             // until a zone-specific override is turned on.
             TolZRelative_VALID = false;
             TolZAbsolute_VALID = false;
@@ -153,14 +153,21 @@ namespace QuareLia.Rio
         public RioParameterBlock TolZAbsoluteParameter { get; set; }
 
         /// <summary>
-        /// Unlike the other four values, this always returns the stored parameter. It depends on
-        /// Update or a flag change to copy the general value into it.
+        /// Like the other four values, this returns the general tolerance while the flag is off,
+        /// and the stored parameter value while the flag is on.
         /// </summary>
         public double TolTAbsolutePlus
         {
             get
             {
-                return (double)TolTAbsolutePlusParameter.Data.ValueContent.Value;
+                if (!TolTAbsolutePlus_VALID)
+                {
+                    return tols.TolTAbsolutePlus;
+                }
+                else
+                {
+                    return (double)TolTAbsolutePlusParameter.Data.ValueContent.Value;
+                }
             }
             set
             {
