@@ -493,12 +493,14 @@ namespace QuareLia
             // throws. The sentinel units "XXXXX" and "XXX" count as no unit.
             var xTextWithoutUnitOutLength = xText.Substring(0, xText.Length - xTextLength);
             // The last character before the unit is treated as an engineering prefix, for example
-            // "k" in "2.5 kV". If it is a digit, the Replace below removes every occurrence of
-            // that digit from the number. A non-space character must be a key in
+            // "k" in "2.5 kV". If it is a digit, there is no prefix and the number is parsed
+            // whole. Any other non-space character must be a key in
             // ConversionFactors, or the lookup throws.
             string xTextWithoutUnitOutUnitInFactor = xTextWithoutUnitOutLength.Substring(xTextWithoutUnitOutLength.Length - 1, 1);
+            if (char.IsDigit(xTextWithoutUnitOutUnitInFactor[0]))
+                xTextWithoutUnitOutUnitInFactor = "";
             double tempValue;
-            if (double.TryParse(xTextWithoutUnitOutLength.Replace(xTextWithoutUnitOutUnitInFactor, "").Trim(), out tempValue))
+            if (double.TryParse((xTextWithoutUnitOutUnitInFactor == "" ? xTextWithoutUnitOutLength : xTextWithoutUnitOutLength.Replace(xTextWithoutUnitOutUnitInFactor, "")).Trim(), out tempValue))
             {
                 if (!string.IsNullOrWhiteSpace(xTextWithoutUnitOutUnitInFactor))
                 {
