@@ -107,7 +107,7 @@ namespace QuareLia
                             val = val / Constants.GlobalFrequencyForLoadXRio;
                         }
 
-                        exp = " ( " + val.ToString() + " ) ";
+                        exp = " ( " + val.ToString(System.Globalization.CultureInfo.InvariantCulture) + " ) ";
                         break;
                 }
                 return exp;
@@ -206,7 +206,7 @@ namespace QuareLia
                                     val = val / Constants.GlobalFrequencyForLoadXRio;
                                 }
 
-                                exp = new Regex(@"(?<p1>[ ])(?<p2>(?i:" + refe.Id + "))(?<p3>[ ])").Replace(exp, @"${p1} ( " + val.ToString() + " ) ${p3}");
+                                exp = new Regex(@"(?<p1>[ ])(?<p2>(?i:" + refe.Id + "))(?<p3>[ ])").Replace(exp, @"${p1} ( " + val.ToString(System.Globalization.CultureInfo.InvariantCulture) + " ) ${p3}");
                                 break;
                             }
                     }
