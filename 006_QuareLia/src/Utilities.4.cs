@@ -568,10 +568,10 @@ namespace QuareLia
         /// <returns>Interpolation result</returns>
         public static double Interpolation(this LineItem lineItem, double value, bool byX = true)
         {
-            // Stops at n - 2, so the last segment (between the final two points) is never
-            // searched. A value on that segment, or on the final point, falls through to the
-            // int.MinValue result. Fewer than three points never enter the loop at all.
-            for (int i = 0, n = lineItem.Points.Count; i < n - 2; i++)
+            // Stops at n - 1, so every segment, including the last, is searched. A value on the
+            // final point still falls through to the int.MinValue result, because the upper bound
+            // is exclusive. Fewer than two points never enter the loop at all.
+            for (int i = 0, n = lineItem.Points.Count; i < n - 1; i++)
                 if (byX)
                 {
                     // The lower bound is inclusive and the upper exclusive, so a value equal to a
