@@ -212,7 +212,7 @@ namespace QuareLia
                             // current, and any other setting negates it. IDiff is |HVX + LVX|, so
                             // the two sides must use matching conventions, or a through current
                             // will show up as a differential current.
-                            if (STARPOINT_A == DifferentialStarPointTypes.TRANSFORMER || (STARPOINT_B == DifferentialStarPointTypes.TRANSFORMER))
+                            if (STARPOINT_A == DifferentialStarPointTypes.TRANSFORMER)
                             {
                                 IResult_A_HVX = IResult_A_HV1;
                                 IResult_B_HVX = IResult_B_HV1;
@@ -263,6 +263,12 @@ namespace QuareLia
                                 IResult_A_LV1 = IResult_A_LV;
                                 IResult_B_LV1 = IResult_B_LV;
                                 IResult_C_LV1 = IResult_C_LV;
+                            }
+                            else
+                            {
+                                IResult_A_LV1 = Ib1;
+                                IResult_B_LV1 = Ib2;
+                                IResult_C_LV1 = Ib3;
                             }
 
                             // This is the same per-unit conversion as on the winding 1 side, but
@@ -415,8 +421,8 @@ namespace QuareLia
                                 IResult_C_LV2 = IResult_C_LV1 * PHCTP_B / (IRate_22 * PHCTS_B) / Math.Sqrt(3);
                             }
 
-                            // The winding 2 sign here follows STARPOINT_A, the winding 1 setting.
-                            if (STARPOINT_A == DifferentialStarPointTypes.TRANSFORMER)
+                            // The winding 2 sign here follows STARPOINT_B, the winding 2 setting.
+                            if (STARPOINT_B == DifferentialStarPointTypes.TRANSFORMER)
                             {
                                 IResult_A_LVX = IResult_A_LV2;
                                 IResult_B_LVX = IResult_B_LV2;
@@ -872,8 +878,8 @@ namespace QuareLia
                             IResult_C_LV2 = IResult_C_LV1 * PHCTP_B / (IRate_22 * PHCTS_B) / Math.Sqrt(3);
                         }
 
-                        // The winding 2 sign here follows the winding 1 star point setting.
-                        if (STARPOINT_A == DifferentialStarPointTypes.TRANSFORMER)
+                        // The winding 2 sign here follows the winding 2 star point setting.
+                        if (STARPOINT_B == DifferentialStarPointTypes.TRANSFORMER)
                         {
                             IResult_A_LVX = IResult_A_LV2;
                             IResult_B_LVX = IResult_B_LV2;
@@ -943,7 +949,7 @@ namespace QuareLia
                             IResult_C_HV1 = IResult_C_HV;
                         }
 
-                        if (STARPOINT_A == DifferentialStarPointTypes.TRANSFORMER || STARPOINT_B == DifferentialStarPointTypes.TRANSFORMER)
+                        if (STARPOINT_A == DifferentialStarPointTypes.TRANSFORMER)
                         {
                             IResult_A_HVX = IResult_A_HV1;
                             IResult_B_HVX = IResult_B_HV1;
