@@ -161,7 +161,7 @@ namespace QuareLia
 
         public static int GetIndex(this IList lst, string indexBy, object value)
         {
-            if (!lst.GetType().GetGenericArguments().Single().IsGenericParameter)
+            if (!lst.GetType().GetGenericArguments().Any(t => t.IsGenericParameter))
             {
                 return lst.IndexOf(lst.Cast<object>().FirstOrDefault(r => r.GetAttributesOfPropertyByName(indexBy).Value.ToString() == string.Format("'{0}'", value)));
             }
@@ -336,20 +336,21 @@ namespace QuareLia
             {
                 for (int i = 0; i < objs.Count; i++)
                 {
-                    if (objs[i] != null)
+                    if (objs[i] != null && objs[i].GetIndexParameters().Length == 0)
                     {
-                        if (objs[i] is IDisposable)
+                        var propValue = objs[i].GetValue(value, null);
+                        if (propValue is IDisposable)
                         {
-                            if ((objs[i].GetValue(value, null) as DataTable) != null)
+                            if ((propValue as DataTable) != null)
                             {
-                                DisposeClear((objs[i].GetValue(value, null) as DataTable).Rows);
+                                DisposeClear((propValue as DataTable).Rows);
                             }
                             else
-                                (objs[i] as IDisposable).Dispose();
+                                (propValue as IDisposable).Dispose();
                         }
-                        else if (objs[i].GetType().IsGenericType || objs[i].GetType().IsArray)
+                        else if (propValue is IList && (propValue.GetType().IsGenericType || propValue.GetType().IsArray))
                         {
-                            IList lst = (IList)objs[i];
+                            IList lst = (IList)propValue;
                             for (int j = 0; j < lst.Count; j++)
                             {
                                 if (lst[j] is IDisposable)
