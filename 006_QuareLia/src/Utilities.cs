@@ -320,8 +320,8 @@ namespace QuareLia
         }
         /// <summary>
         /// This chain of overloads fills defaults: no striping, padding 1px by 2px, one header row
-        /// and a border. Note that every overload from here on passes a fixed 1 for
-        /// CountRowForHeader and true for showBorder onward, not the caller's values.
+        /// and a border. Overloads that take CountRowForHeader or showBorder pass the caller's
+        /// values on.
         /// </summary>
         public static string ReportAddTable_RowHeader1(int FontsHeaders, int FontsBody, bool FitWidth, List<List<string>> inputdata, params int[] ColumnWidth)
         {
@@ -337,11 +337,11 @@ namespace QuareLia
         }
         public static string ReportAddTable_RowHeader1(int FontsHeaders, int FontsBody, bool FitWidth, int CountRowForHeader, int StripedRowCount, int PaddingTopBottom, int PaddingLeftRight, List<List<string>> inputdata, params int[] ColumnWidth)
         {
-            return ReportAddTable_RowHeader1(FontsHeaders, FontsBody, FitWidth, 1, StripedRowCount, PaddingTopBottom, PaddingLeftRight, true, inputdata, ColumnWidth);
+            return ReportAddTable_RowHeader1(FontsHeaders, FontsBody, FitWidth, CountRowForHeader, StripedRowCount, PaddingTopBottom, PaddingLeftRight, true, inputdata, ColumnWidth);
         }
         public static string ReportAddTable_RowHeader1(int FontsHeaders, int FontsBody, bool FitWidth, int CountRowForHeader, int StripedRowCount, int PaddingTopBottom, int PaddingLeftRight, bool showBorder, List<List<string>> inputdata, params int[] ColumnWidth)
         {
-            return ReportAddTable_RowHeader1(FontsHeaders, FontsBody, FitWidth, 1, StripedRowCount, PaddingTopBottom, PaddingLeftRight, true, false, inputdata, ColumnWidth);
+            return ReportAddTable_RowHeader1(FontsHeaders, FontsBody, FitWidth, CountRowForHeader, StripedRowCount, PaddingTopBottom, PaddingLeftRight, showBorder, false, inputdata, ColumnWidth);
         }
         public static string ReportAddTable_RowHeader1(int FontsHeaders, int FontsBody, bool FitWidth, int CountRowForHeader, int StripedRowCount, int PaddingTopBottom, int PaddingLeftRight, bool showBorder, bool columnWidthIsNegThenCenter, List<List<string>> inputdata, params int[] ColumnWidth)
         {
@@ -352,9 +352,9 @@ namespace QuareLia
                 // rowSpan carries pending rowspans from row to row, so rows must be counted in
                 // order starting at 0.
                 int countOfColumn = GetCountColumnsOfRow(inputdata, 0, ref rowSpan);
-                // Row 0 is counted a second time here, with the same rowSpan list. Its own
-                // rowspans are therefore already pending when row 0 is checked again.
-                for (int i = 0; i < inputdata.Count && hasNotErorr1; i++)
+                // The remaining rows are counted in order after row 0, with the same rowSpan
+                // list, so row 0's rowspans are pending for the rows below it.
+                for (int i = 1; i < inputdata.Count && hasNotErorr1; i++)
                 {
                     hasNotErorr1 = hasNotErorr1 && countOfColumn == GetCountColumnsOfRow(inputdata, i, ref rowSpan);
                 }
@@ -432,14 +432,14 @@ namespace QuareLia
                                 }
                             }
                             string str = "";
-                            // If a cell carries both markers, the rowspan attribute replaces the
-                            // colspan one and only the rowspan is emitted.
+                            // If a cell carries both markers, both the colspan and the rowspan
+                            // attributes are emitted.
                             j = GetColSpanCount(mainItem[i]);
                             if (j > 1)
                                 str = "colspan=\"" + j.ToString() + "\" ";
                             j = GetRowSpanCount(mainItem[i]);
                             if (j > 1)
-                                str = "rowspan=\"" + j.ToString() + "\"";
+                                str += "rowspan=\"" + j.ToString() + "\"";
                             Content = Content
                                 + "<td "
                                 + str
