@@ -331,10 +331,11 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
                 // is already open.
                 btnConnectDialog.Click += delegate (object s, EventArgs e)
                 {
+                    if (!int.TryParse(edtPortDialog.Text, out int port)) port = Settings.PortSettings;
                     SplashActivity.OwnerController.Server.AMTData.LanData.DeviceIP = edtIPConnect1Dialog.Text + "." + edtIPConnect2Dialog.Text + "." + edtIPConnect3Dialog.Text + "." + edtIPConnect4Dialog.Text;
                     Settings.IPSettings = edtIPConnect1Dialog.Text + "." + edtIPConnect2Dialog.Text + "." + edtIPConnect3Dialog.Text + "." + edtIPConnect4Dialog.Text;
-                    SplashActivity.OwnerController.Server.AMTData.LanData.DevicePort = Convert.ToInt32(edtPortDialog.Text);
-                    Settings.PortSettings = Convert.ToInt32(edtPortDialog.Text);
+                    SplashActivity.OwnerController.Server.AMTData.LanData.DevicePort = port;
+                    Settings.PortSettings = port;
                     hideKeyboardDialogConnect();
                     SplashActivity.OwnerController.Server.Disconnect(true);
                     SplashActivity.OwnerController.Server.Connect();
@@ -391,16 +392,14 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
             // complete and checkConnection and checkManualOrAuto both exist to be aborted.
             flagDisableBack = true;
             isUpdateHardware = true;
-            // The handler is added on every OnCreate and removed only on the two back paths. If
-            // the activity is created again without passing through them, the handler is attached
-            // twice.
+            // The handler is added on every OnCreate and removed on the two back paths and in
+            // OnDestroy.
             SplashActivity.OwnerController.Change += OwnerController_Change;
         }
 
         /// <summary>
         /// This single handler is shared by all four IP octet fields. On focus loss, an empty octet
-        /// or one outside 1 to 255 is put back to the value it had when focus arrived. A typed 0 is
-        /// therefore rejected.
+        /// or one outside 0 to 255 is put back to the value it had when focus arrived.
         /// </summary>
         private void EdtIPConnect1Dialog_FocusChange(object sender, View.FocusChangeEventArgs e)
         {
@@ -411,7 +410,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
             }
             else
             {
-                if (gc.Text.Trim().Length == 0 || Convert.ToInt32(gc.Text) > 255 || Convert.ToInt32(gc.Text) < 1)
+                if (gc.Text.Trim().Length == 0 || Convert.ToInt32(gc.Text) > 255 || Convert.ToInt32(gc.Text) < 0)
                 {
                     gc.Text = gc.Tag.ToString();
                 }
@@ -639,6 +638,13 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
             }
         }
 
+        protected override void OnDestroy()
+        {
+            IsPageOnTop = false;
+            SplashActivity.OwnerController.Change -= OwnerController_Change;
+            base.OnDestroy();
+        }
+
         public void OnPageScrollStateChanged(int state) { }
         public void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels) { }
         public void OnPageSelected(int position)
@@ -815,7 +821,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
                             Directory.CreateDirectory(directoryPath);
                         }
                     }
-                    catch (Java.Lang.Exception ex)
+                    catch (Exception ex)
                     {
                         var test = ex.Message;
                     }
@@ -949,7 +955,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
                         Directory.CreateDirectory(filesPath);
                     }
                 }
-                catch (Java.Lang.Exception)
+                catch (Exception)
                 {
                 }
                 return filesPath;
@@ -958,7 +964,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
 
         /// <summary>
         /// Any existing file with the same name in the report folder is deleted and replaced.
-        /// Errors are swallowed, so the caller cannot tell whether the write succeeded.
+        /// Errors are passed on to the caller.
         /// </summary>
         public async Task Save(string filename, string contentType, MemoryStream stream)
         {
@@ -980,11 +986,13 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
                 catch (Java.Lang.Exception ex)
                 {
                     var test = ex.Message;
+                    throw;
                 }
 
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
 
@@ -1121,7 +1129,20 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
                     }
                     if (exportFileName.Trim().Length >= 1)
                     {
-                        await Save(exportFileName, "application/pdf", streamExportReport);
+                        try
+                        {
+                            await Save(exportFileName, "application/pdf", streamExportReport);
+                        }
+                        catch (Exception)
+                        {
+                            RunOnUiThread(() =>
+                            {
+                                popupExportDialog.Dismiss();
+                                popupExportDialog.Hide();
+                            });
+                            Alerter.Create(QuickTestActivity.Instance).SetTitle("Warning").SetText("The report could not be saved").SetBackgroundColorRes(Resource.Color.red).Show();
+                            return;
+                        }
                         quickTestActivityData.fileReportName = exportFileName;
 
                         RunOnUiThread(()=>
