@@ -145,7 +145,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
                         Directory.CreateDirectory(reportPath);
                     }
                 }
-                catch (Java.Lang.Exception) { }
+                catch (System.Exception) { }
 
 
                 return reportPath;
@@ -344,10 +344,12 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
                 };
                 btnConnectDialog.Click += (s, e) =>
                 {
+                    if (!int.TryParse(edtPortDialog.Text, out int port))
+                        port = Settings.PortSettings;
                     SplashActivity.OwnerController.Server.AMTData.LanData.DeviceIP = edtIPConnect1Dialog.Text + "." + edtIPConnect2Dialog.Text + "." + edtIPConnect3Dialog.Text + "." + edtIPConnect4Dialog.Text;
                     Settings.IPSettings = edtIPConnect1Dialog.Text + "." + edtIPConnect2Dialog.Text + "." + edtIPConnect3Dialog.Text + "." + edtIPConnect4Dialog.Text;
-                    SplashActivity.OwnerController.Server.AMTData.LanData.DevicePort = Convert.ToInt32(edtPortDialog.Text);
-                    Settings.PortSettings = Convert.ToInt32(edtPortDialog.Text);
+                    SplashActivity.OwnerController.Server.AMTData.LanData.DevicePort = port;
+                    Settings.PortSettings = port;
                     hideKeyboardDialogConnect();
                     // Disconnecting before Connect makes the connection use the new address and
                     // port.
@@ -683,6 +685,12 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
             }
         }
 
+        protected override void OnDestroy()
+        {
+            IsPageOnTop = false;
+            base.OnDestroy();
+        }
+
         public void hideKeyboardDialogConnect()
         {
             InputMethodManager imm = (InputMethodManager)GetSystemService(Activity.InputMethodService);
@@ -819,7 +827,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
                             Directory.CreateDirectory(gFolder);
                         }
                     }
-                    catch (Java.Lang.Exception ex) { System.Console.WriteLine(ex.Message); }
+                    catch (System.Exception ex) { System.Console.WriteLine(ex.Message); }
                     (SplashActivity.OwnerController as AMProSequencer.AMProSequencerController).Save(gPath);
                 }
             }
@@ -876,7 +884,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
                         reportOutputStream.Flush();
                         reportOutputStream.Close();
                     }
-                    catch (Java.Lang.Exception ex) { System.Console.WriteLine(ex.Message); }
+                    catch (Java.Lang.Exception ex) { System.Console.WriteLine(ex.Message); reportFileNameWithExtension.Delete(); }
                 }
                 catch (System.Exception e)
                 {
@@ -1010,6 +1018,20 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
                         // Sets fileReportName only after the file is written, then opens it in a
                         // viewer.
                         await Save(exportFileName, "application/pdf", gStream);
+                        if (reportFileNameWithExtension == null || !reportFileNameWithExtension.Exists())
+                        {
+                            this.RunOnUiThread(() =>
+                            {
+                                popupExportDialog.Dismiss();
+                                popupExportDialog.Hide();
+                            });
+                            Alerter.Create(Instance)
+                            .SetTitle("Warning")
+                            .SetText("The report could not be saved")
+                            .SetBackgroundColorRes(Resource.Color.darkDialog)
+                            .Show();
+                            return;
+                        }
                         sequencerTestActivityData.fileReportName = exportFileName;
                         this.RunOnUiThread(() =>
                         {
