@@ -556,8 +556,13 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                 {
                     SplashActivity.OwnerController.Server.AMTData.LanData.DeviceIP = edtIPConnect1Dialog.Text + "." + edtIPConnect2Dialog.Text + "." + edtIPConnect3Dialog.Text + "." + edtIPConnect4Dialog.Text;
                     PelsaTro.SRC.Helpers.Settings.IPSettings = edtIPConnect1Dialog.Text + "." + edtIPConnect2Dialog.Text + "." + edtIPConnect3Dialog.Text + "." + edtIPConnect4Dialog.Text;
-                    SplashActivity.OwnerController.Server.AMTData.LanData.DevicePort = Convert.ToInt32(edtPortDialog.Text);
-                    PelsaTro.SRC.Helpers.Settings.PortSettings = Convert.ToInt32(edtPortDialog.Text);
+                    int port;
+                    if (!int.TryParse(edtPortDialog.Text, out port))
+                    {
+                        port = PelsaTro.SRC.Helpers.Settings.PortSettings;
+                    }
+                    SplashActivity.OwnerController.Server.AMTData.LanData.DevicePort = port;
+                    PelsaTro.SRC.Helpers.Settings.PortSettings = port;
                     hideKeyboardDialogConnect();
                     // Drops any current link before connecting, so the connection uses the address
                     // and port just entered.
@@ -647,6 +652,14 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                 var activity = new Intent(Instance, typeof(MainActivity));
                 activity.AddFlags(ActivityFlags.ClearTop);
                 StartActivity(activity);
+            }
+        }
+        protected override void OnResume()
+        {
+            base.OnResume();
+            if (checkConnection != null && !checkConnection.IsAlive)
+            {
+                RunMainThread();
             }
         }
         /// <summary>
@@ -1210,6 +1223,20 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                         // Writes the merged PDF into ReportPath, replacing any existing file with
                         // the same name.
                         await this.Save(exportFileName, "application/pdf", merge);
+                        if (!reportFileNameWithExtension.Exists())
+                        {
+                            RunOnUiThread(() =>
+                            {
+                                popupExportDialog.Dismiss();
+                                popupExportDialog.Hide();
+                            });
+                            Alerter.Create((Android.App.Activity)Instance)
+                            .SetTitle("Warning")
+                            .SetText("The report could not be saved")
+                            .SetBackgroundColorRes(Resource.Color.colorNonFocusWave)
+                            .Show();
+                            return;
+                        }
 
                         // Stored so the fragments can refer to the last exported report by name.
                         cBTestActivityData.fileReportName = exportFileName;
@@ -1339,7 +1366,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
         /// <summary>
         /// Writes the whole stream buffer to a file in the reports folder, deleting any file of the
         /// same name first. The File object is kept so View can open it afterwards. A Java
-        /// exception during the write is only logged.
+        /// exception during the write is logged and the file deleted.
         /// </summary>
         public async System.Threading.Tasks.Task Save(string filename, string contentType, MemoryStream stream)
         {
@@ -1366,6 +1393,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
             {
                 string s = exc.Message;
                 System.Diagnostics.Debug.WriteLine(s);
+                reportFileNameWithExtension.Delete();
             }
         }
         /// <summary>
