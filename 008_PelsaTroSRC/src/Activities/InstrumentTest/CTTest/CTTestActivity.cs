@@ -373,8 +373,11 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
                     SplashActivity.OwnerController.Server.AMTData.LanData.DeviceIP = edtIPConnect1Dialog.Text + "." + edtIPConnect2Dialog.Text + "." + edtIPConnect3Dialog.Text + "." + edtIPConnect4Dialog.Text;
                     Settings.IPSettings = edtIPConnect1Dialog.Text + "." + edtIPConnect2Dialog.Text + "." + edtIPConnect3Dialog.Text + "." + edtIPConnect4Dialog.Text;
 
-                    SplashActivity.OwnerController.Server.AMTData.LanData.DevicePort = Convert.ToInt32(edtPortDialog.Text);
-                    Settings.PortSettings = Convert.ToInt32(edtPortDialog.Text);
+                    int port;
+                    if (!int.TryParse(edtPortDialog.Text, out port))
+                        port = Settings.PortSettings;
+                    SplashActivity.OwnerController.Server.AMTData.LanData.DevicePort = port;
+                    Settings.PortSettings = port;
 
                     hideKeyboardDialogConnect();
                     // Connect is always preceded by Disconnect, so a changed address or port takes
