@@ -313,6 +313,7 @@ namespace PelsaTro.SRC.Activities.Navigation
         /// </summary>
         private void Update_Entries(EditText entry)
         {
+            this.entry = entry;
             // For the nameplate and location text fields, only whitespace-only text is reverted.
             // An empty string is accepted and saved as empty.
             if (entry == edtDescriptionNamePlate || entry == edtManufacturerNamePlate || entry == edtDeviceTypeNamePlate || entry == edtDeviceAddressLocation || entry == edtSerialNumberNamePlate || entry == edtAdditionalNamePlate || entry == edtSubstationAddressLocation || entry == edtSubstationLocation || entry == edtBayLocation || entry == edtBayAddressLocation)
@@ -345,7 +346,7 @@ namespace PelsaTro.SRC.Activities.Navigation
             // field is rescaled.
             if (entry == edtVNomLN)
             {
-                edtVNom.Text = (Convert.ToDouble(edtVNomLN.Text) * Math.Sqrt(3)).ToString();
+                edtVNom.Text = (changeToNumber(edtVNomLN.Text, spVNomLNUnit.SelectedItem.ToString()) * Math.Sqrt(3) / changeToNumber("1", spVNomUnit.SelectedItem.ToString())).ToString();
                 Tuple<String, int> tuple1 = correctNumberAndUnit(edtVNom.Text, spVNomUnit.SelectedItemPosition, "V");
                 edtVNom.Text = tuple1.Item1;
                 spVNomUnit.SetSelection(tuple1.Item2);
@@ -359,7 +360,7 @@ namespace PelsaTro.SRC.Activities.Navigation
             // For example, 100 gives about 57.74.
             if (entry == edtVNom)
             {
-                edtVNomLN.Text = (Convert.ToDouble(edtVNom.Text) / Math.Sqrt(3)).ToString();
+                edtVNomLN.Text = (changeToNumber(edtVNom.Text, spVNomUnit.SelectedItem.ToString()) / Math.Sqrt(3) / changeToNumber("1", spVNomLNUnit.SelectedItem.ToString())).ToString();
                 Tuple<String, int> tuple = correctNumberAndUnit(edtVNomLN.Text, spVNomLNUnit.SelectedItemPosition, "V");
                 edtVNomLN.Text = tuple.Item1;
                 spVNomLNUnit.SetSelection(tuple.Item2);
@@ -373,7 +374,7 @@ namespace PelsaTro.SRC.Activities.Navigation
             // pair.
             if (entry == edtVPrim)
             {
-                edtVPrimLN.Text = (Convert.ToDouble(edtVPrim.Text) / Math.Sqrt(3)).ToString();
+                edtVPrimLN.Text = (changeToNumber(edtVPrim.Text, spVPrimUnit.SelectedItem.ToString()) / Math.Sqrt(3) / changeToNumber("1", spVPrimLNUnit.SelectedItem.ToString())).ToString();
                 Tuple<String, int> tuple = correctNumberAndUnit(edtVPrimLN.Text, spVPrimLNUnit.SelectedItemPosition, "V");
                 edtVPrimLN.Text = tuple.Item1;
                 spVPrimLNUnit.SetSelection(tuple.Item2);
@@ -385,7 +386,7 @@ namespace PelsaTro.SRC.Activities.Navigation
 
             if (entry == edtVPrimLN)
             {
-                edtVPrim.Text = (Convert.ToDouble(edtVPrimLN.Text) * Math.Sqrt(3)).ToString();
+                edtVPrim.Text = (changeToNumber(edtVPrimLN.Text, spVPrimLNUnit.SelectedItem.ToString()) * Math.Sqrt(3) / changeToNumber("1", spVPrimUnit.SelectedItem.ToString())).ToString();
                 Tuple<String, int> tuple = correctNumberAndUnit(edtVPrim.Text, spVPrimUnit.SelectedItemPosition, "V");
                 edtVPrim.Text = tuple.Item1;
                 spVPrimUnit.SetSelection(tuple.Item2);
@@ -513,6 +514,10 @@ namespace PelsaTro.SRC.Activities.Navigation
             // factor of 1000 in either direction.
             for (int i = 0; i <= ArrayCountOfUnit; i++)
             {
+                if (Convert.ToDouble(EntryNumber) == 0)
+                {
+                    break;
+                }
                 if (Math.Abs(Convert.ToDouble(EntryNumber)) >= 1000)
                 {
                     // Only scales up while a larger unit exists. At the top unit the field's text
@@ -526,9 +531,9 @@ namespace PelsaTro.SRC.Activities.Navigation
                     }
                     else
                     {
-                        // The Tag used here is the one on the field that most recently changed
-                        // focus, not necessarily the EntryNumber being corrected.
-                        EntryNumber = entry.Tag.ToString();
+                        // The Tag used here is the one on the field being committed, when it has
+                        // one.
+                        EntryNumber = entry?.Tag?.ToString() ?? EntryNumber;
                         break;
                     }
                 }
@@ -543,7 +548,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                     }
                     else
                     {
-                        EntryNumber = entry.Tag.ToString();
+                        EntryNumber = entry?.Tag?.ToString() ?? EntryNumber;
                         break;
                     }
                 }
