@@ -296,9 +296,9 @@ namespace PelsaTro.SRC.Activities.Navigation
             }
             else
             {
-                // Each octet must be 1 to 255; otherwise the value saved in Tag when focus arrived
-                // is put back. This means 0 is refused as an octet.
-                if (numberIP.Text.Trim().Length == 0 || Convert.ToInt32(numberIP.Text) > 255 || Convert.ToInt32(numberIP.Text) < 1)
+                // Each octet must be 0 to 255; otherwise the value saved in Tag when focus arrived
+                // is put back.
+                if (numberIP.Text.Trim().Length == 0 || Convert.ToInt32(numberIP.Text) > 255 || Convert.ToInt32(numberIP.Text) < 0)
                     numberIP.Text = numberIP.Tag.ToString();
             }
         }
@@ -346,7 +346,7 @@ namespace PelsaTro.SRC.Activities.Navigation
         {
             // This runs on the polling thread. It only turns the error display on; clearing it is
             // left to btnError.
-            if (SplashActivity.OwnerController.Server.RecivePacketData.ErrorsListShow.Count > 0)
+            if (SplashActivity.OwnerController.Server.RecivePacketData.ErrorsListShow != null && SplashActivity.OwnerController.Server.RecivePacketData.ErrorsListShow.Count > 0)
             {
                 Device.BeginInvokeOnMainThread(async () =>
                 {
@@ -464,12 +464,17 @@ namespace PelsaTro.SRC.Activities.Navigation
             SplashActivity.OwnerController.Server.Disconnect(true, false, true);
             SplashActivity.OwnerController.Server.InFlashMode = true;
             SplashActivity.OwnerController.Server.Connect();
-            // The update thread starts only if the connection comes up within 5. Otherwise the
-            // server is left connected in flash mode and no update runs.
+            // The update thread starts only if the connection comes up within 5. Otherwise flash
+            // mode and the update flag are cleared and no update runs.
             if (SplashActivity.OwnerController.Server.WatingforConnection(5))
             {
                 startUpdateThread = new Thread(startUpdate);
                 startUpdateThread.Start();
+            }
+            else
+            {
+                SplashActivity.OwnerController.Server.InFlashMode = false;
+                isDuringUpdate = false;
             }
         }
 
@@ -588,7 +593,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                         SplashActivity.OwnerController.Server.Rent(TenantName);
                         var flashResult = SplashActivity.OwnerController.Server.SendAndRecieve(flashCommand);
                         SplashActivity.OwnerController.Server.GiveBack();
-                        bool isDataEqual = true;
+                        bool isDataEqual = flashResult != null;
                         if (flashResult != null)
                         {
                             // The segment is checked against the device's echo. The reply must
@@ -622,6 +627,8 @@ namespace PelsaTro.SRC.Activities.Navigation
                             circularProgressbar.Progress = 0;
                             circularProgressbar.SecondaryProgress = 100;
                         });
+                        SplashActivity.OwnerController.Server.InFlashMode = false;
+                        isDuringUpdateFlashMode = false;
                         isDuringUpdate = false;
                         return;
                     }
