@@ -307,11 +307,19 @@ namespace PelsaTro.SRC.Activities.Splash
                 }
                 else
                 {
-                    // After a denial, the user is asked again at once. This repeats until the
-                    // permission is granted.
+                    // After a denial, the user is asked again at once. If the system will no longer
+                    // show the dialog, the splash screen closes instead.
                     Toast.MakeText(this, "Special permissions denied!!!", ToastLength.Short).Show();
 
-                    CheckAppPermissions();
+                    if (permissions.Length == 0 || ActivityCompat.ShouldShowRequestPermissionRationale(this, permissions[0]))
+                    {
+                        CheckAppPermissions();
+                    }
+                    else
+                    {
+                        ElvotecTyping.Abort();
+                        Finish();
+                    }
                 }
             }
 
