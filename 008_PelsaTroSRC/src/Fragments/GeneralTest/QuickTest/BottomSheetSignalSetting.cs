@@ -213,8 +213,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 {
                     // The number of points is clamped to 50-1200. For example, 2000 becomes 1200
                     // and 10 becomes 50 before it is saved.
-                    if (Convert.ToInt32(edtNumberOfPoints.Text) > 1200) edtNumberOfPoints.Text = "1200";
-                    if (Convert.ToInt32(edtNumberOfPoints.Text) < 50) edtNumberOfPoints.Text = "50";
+                    double points;
+                    if (!double.TryParse(edtNumberOfPoints.Text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out points)) edtNumberOfPoints.Text = entry.Tag.ToString();
+                    else if (points > 1200) edtNumberOfPoints.Text = "1200";
+                    else if (points < 50) edtNumberOfPoints.Text = "50";
+                    else edtNumberOfPoints.Text = ((int)points).ToString();
                 }
             }
             SaveData();
