@@ -152,13 +152,29 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     // The handlers are detached while the boxes are cleared from code. Otherwise
                     // their unchecked branch would run its enable and disable logic for a change
                     // the user did not make.
-                    chUp.CheckedChange -= ChUp_CheckedChange;
-                    chUp.Checked = false;
-                    chUp.CheckedChange += ChUp_CheckedChange;
+                    // The views are changed on the main thread, and this tick waits until that is
+                    // done so the checks below see the cleared boxes.
+                    Action clearBoxes = () =>
+                    {
+                        chUp.CheckedChange -= ChUp_CheckedChange;
+                        chUp.Checked = false;
+                        chUp.CheckedChange += ChUp_CheckedChange;
 
-                    chDown.CheckedChange -= ChDown_CheckedChange;
-                    chDown.Checked = false;
-                    chDown.CheckedChange += ChDown_CheckedChange;
+                        chDown.CheckedChange -= ChDown_CheckedChange;
+                        chDown.Checked = false;
+                        chDown.CheckedChange += ChDown_CheckedChange;
+                    };
+
+                    // RunOnUiThread runs the action at once when this is already the main thread.
+                    using (var done = new ManualResetEventSlim(false))
+                    {
+                        Activity.RunOnUiThread(() =>
+                        {
+                            try { clearBoxes(); }
+                            finally { done.Set(); }
+                        });
+                        done.Wait();
+                    }
 
                     break;
             }
