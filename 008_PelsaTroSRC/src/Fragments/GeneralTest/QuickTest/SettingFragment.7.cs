@@ -110,63 +110,63 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             Frame.FragDelta.Va1AmplitudeDoub = changeToNumber(edtVa1AmpStep.Text, spVa1AmpStepUnit.SelectedItem.ToString());
 
             // Phase has no unit spinner and is parsed as a plain number in the current culture.
-            // Empty or non-numeric text throws FormatException and aborts the rest of SaveData, so
-            // later fields keep their old values.
-            Frame.FragDelta.Va1PhaseDoub = Convert.ToDouble(edtVa1PhaseStep.Text);
+            // Empty or non-numeric text leaves that phase at its old value, and the other fields
+            // are still saved.
+            Frame.FragDelta.Va1PhaseDoub = ToPhase(edtVa1PhaseStep.Text, Frame.FragDelta.Va1PhaseDoub);
 
             Frame.FragDelta.Va1FrequencyDoub = changeToNumber(edtVa1FreqStep.Text, spVa1FreqStepUnit.SelectedItem.ToString());
 
             Frame.FragDelta.Va2AmplitudeDoub = changeToNumber(edtVa2AmpStep.Text, spVa2AmpStepUnit.SelectedItem.ToString());
 
-            Frame.FragDelta.Va2PhaseDoub = Convert.ToDouble(edtVa2PhaseStep.Text);
+            Frame.FragDelta.Va2PhaseDoub = ToPhase(edtVa2PhaseStep.Text, Frame.FragDelta.Va2PhaseDoub);
 
             Frame.FragDelta.Va2FrequencyDoub = changeToNumber(edtVa2FreqStep.Text, spVa2FreqStepUnit.SelectedItem.ToString());
 
             Frame.FragDelta.Va3AmplitudeDoub = changeToNumber(edtVa3AmpStep.Text, spVa3AmpStepUnit.SelectedItem.ToString());
 
-            Frame.FragDelta.Va3PhaseDoub = Convert.ToDouble(edtVa3PhaseStep.Text);
+            Frame.FragDelta.Va3PhaseDoub = ToPhase(edtVa3PhaseStep.Text, Frame.FragDelta.Va3PhaseDoub);
 
             Frame.FragDelta.Va3FrequencyDoub = changeToNumber(edtVa3FreqStep.Text, spVa3FreqStepUnit.SelectedItem.ToString());
 
             Frame.FragDelta.Vb1AmplitudeDoub = changeToNumber(edtVb1AmpStep.Text, spVb1AmpStepUnit.SelectedItem.ToString());
 
-            Frame.FragDelta.Vb1PhaseDoub = Convert.ToDouble(edtVb1PhaseStep.Text);
+            Frame.FragDelta.Vb1PhaseDoub = ToPhase(edtVb1PhaseStep.Text, Frame.FragDelta.Vb1PhaseDoub);
 
             Frame.FragDelta.Vb1FrequencyDoub = changeToNumber(edtVb1FreqStep.Text, spVb1FreqStepUnit.SelectedItem.ToString());
 
             Frame.FragDelta.Ia1AmplitudeDoub = changeToNumber(edtIa1AmpStep.Text, spIa1AmpStepUnit.SelectedItem.ToString());
 
-            Frame.FragDelta.Ia1PhaseDoub = Convert.ToDouble(edtIa1PhaseStep.Text);
+            Frame.FragDelta.Ia1PhaseDoub = ToPhase(edtIa1PhaseStep.Text, Frame.FragDelta.Ia1PhaseDoub);
 
             Frame.FragDelta.Ia1FrequencyDoub = changeToNumber(edtIa1FreqStep.Text, spIa1FreqStepUnit.SelectedItem.ToString());
 
             Frame.FragDelta.Ia2AmplitudeDoub = changeToNumber(edtIa2AmpStep.Text, spIa2AmpStepUnit.SelectedItem.ToString());
 
-            Frame.FragDelta.Ia2PhaseDoub = Convert.ToDouble(edtIa2PhaseStep.Text);
+            Frame.FragDelta.Ia2PhaseDoub = ToPhase(edtIa2PhaseStep.Text, Frame.FragDelta.Ia2PhaseDoub);
 
             Frame.FragDelta.Ia2FrequencyDoub = changeToNumber(edtIa2FreqStep.Text, spIa2FreqStepUnit.SelectedItem.ToString());
 
             Frame.FragDelta.Ia3AmplitudeDoub = changeToNumber(edtIa3AmpStep.Text, spIa3AmpStepUnit.SelectedItem.ToString());
 
-            Frame.FragDelta.Ia3PhaseDoub = Convert.ToDouble(edtIa3PhaseStep.Text);
+            Frame.FragDelta.Ia3PhaseDoub = ToPhase(edtIa3PhaseStep.Text, Frame.FragDelta.Ia3PhaseDoub);
 
             Frame.FragDelta.Ia3FrequencyDoub = changeToNumber(edtIa3FreqStep.Text, spIa3FreqStepUnit.SelectedItem.ToString());
 
             Frame.FragDelta.Ib1AmplitudeDoub = changeToNumber(edtIb1AmpStep.Text, spIb1AmpStepUnit.SelectedItem.ToString());
 
-            Frame.FragDelta.Ib1PhaseDoub = Convert.ToDouble(edtIb1PhaseStep.Text);
+            Frame.FragDelta.Ib1PhaseDoub = ToPhase(edtIb1PhaseStep.Text, Frame.FragDelta.Ib1PhaseDoub);
 
             Frame.FragDelta.Ib1FrequencyDoub = changeToNumber(edtIb1FreqStep.Text, spIb1FreqStepUnit.SelectedItem.ToString());
 
             Frame.FragDelta.Ib2AmplitudeDoub = changeToNumber(edtIb2AmpStep.Text, spIb2AmpStepUnit.SelectedItem.ToString());
 
-            Frame.FragDelta.Ib2PhaseDoub = Convert.ToDouble(edtIb2PhaseStep.Text);
+            Frame.FragDelta.Ib2PhaseDoub = ToPhase(edtIb2PhaseStep.Text, Frame.FragDelta.Ib2PhaseDoub);
 
             Frame.FragDelta.Ib2FrequencyDoub = changeToNumber(edtIb2FreqStep.Text, spIb2FreqStepUnit.SelectedItem.ToString());
 
             Frame.FragDelta.Ib3AmplitudeDoub = changeToNumber(edtIb3AmpStep.Text, spIb3AmpStepUnit.SelectedItem.ToString());
 
-            Frame.FragDelta.Ib3PhaseDoub = Convert.ToDouble(edtIb3PhaseStep.Text);
+            Frame.FragDelta.Ib3PhaseDoub = ToPhase(edtIb3PhaseStep.Text, Frame.FragDelta.Ib3PhaseDoub);
 
             Frame.FragDelta.Ib3FrequencyDoub = changeToNumber(edtIb3FreqStep.Text, spIb3FreqStepUnit.SelectedItem.ToString());
 
@@ -176,63 +176,63 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
             Frame.FragReset.Va1AmplitudeDoub = changeToNumber(edtVa1AmpReset.Text, spVa1AmpResetUnit.SelectedItem.ToString());
 
-            // Reset phases follow the same rule as step phases: a unitless parse, and a throw on
-            // empty text.
-            Frame.FragReset.Va1PhaseDoub = Convert.ToDouble(edtVa1PhaseReset.Text);
+            // Reset phases follow the same rule as step phases: a unitless parse, and the old
+            // value is kept on empty text.
+            Frame.FragReset.Va1PhaseDoub = ToPhase(edtVa1PhaseReset.Text, Frame.FragReset.Va1PhaseDoub);
 
             Frame.FragReset.Va1FrequencyDoub = changeToNumber(edtVa1FreqReset.Text, spVa1FreqResetUnit.SelectedItem.ToString());
 
             Frame.FragReset.Va2AmplitudeDoub = changeToNumber(edtVa2AmpReset.Text, spVa2AmpResetUnit.SelectedItem.ToString());
 
-            Frame.FragReset.Va2PhaseDoub = Convert.ToDouble(edtVa2PhaseReset.Text);
+            Frame.FragReset.Va2PhaseDoub = ToPhase(edtVa2PhaseReset.Text, Frame.FragReset.Va2PhaseDoub);
 
             Frame.FragReset.Va2FrequencyDoub = changeToNumber(edtVa2FreqReset.Text, spVa2FreqResetUnit.SelectedItem.ToString());
 
             Frame.FragReset.Va3AmplitudeDoub = changeToNumber(edtVa3AmpReset.Text, spVa3AmpResetUnit.SelectedItem.ToString());
 
-            Frame.FragReset.Va3PhaseDoub = Convert.ToDouble(edtVa3PhaseReset.Text);
+            Frame.FragReset.Va3PhaseDoub = ToPhase(edtVa3PhaseReset.Text, Frame.FragReset.Va3PhaseDoub);
 
             Frame.FragReset.Va3FrequencyDoub = changeToNumber(edtVa3FreqReset.Text, spVa3FreqResetUnit.SelectedItem.ToString());
 
             Frame.FragReset.Vb1AmplitudeDoub = changeToNumber(edtVb1AmpReset.Text, spVb1AmpResetUnit.SelectedItem.ToString());
 
-            Frame.FragReset.Vb1PhaseDoub = Convert.ToDouble(edtVb1PhaseReset.Text);
+            Frame.FragReset.Vb1PhaseDoub = ToPhase(edtVb1PhaseReset.Text, Frame.FragReset.Vb1PhaseDoub);
 
             Frame.FragReset.Vb1FrequencyDoub = changeToNumber(edtVb1FreqReset.Text, spVb1FreqResetUnit.SelectedItem.ToString());
 
             Frame.FragReset.Ia1AmplitudeDoub = changeToNumber(edtIa1AmpReset.Text, spIa1AmpResetUnit.SelectedItem.ToString());
 
-            Frame.FragReset.Ia1PhaseDoub = Convert.ToDouble(edtIa1PhaseReset.Text);
+            Frame.FragReset.Ia1PhaseDoub = ToPhase(edtIa1PhaseReset.Text, Frame.FragReset.Ia1PhaseDoub);
 
             Frame.FragReset.Ia1FrequencyDoub = changeToNumber(edtIa1FreqReset.Text, spIa1FreqResetUnit.SelectedItem.ToString());
 
             Frame.FragReset.Ia2AmplitudeDoub = changeToNumber(edtIa2AmpReset.Text, spIa2AmpResetUnit.SelectedItem.ToString());
 
-            Frame.FragReset.Ia2PhaseDoub = Convert.ToDouble(edtIa2PhaseReset.Text);
+            Frame.FragReset.Ia2PhaseDoub = ToPhase(edtIa2PhaseReset.Text, Frame.FragReset.Ia2PhaseDoub);
 
             Frame.FragReset.Ia2FrequencyDoub = changeToNumber(edtIa2FreqReset.Text, spIa2FreqResetUnit.SelectedItem.ToString());
 
             Frame.FragReset.Ia3AmplitudeDoub = changeToNumber(edtIa3AmpReset.Text, spIa3AmpResetUnit.SelectedItem.ToString());
 
-            Frame.FragReset.Ia3PhaseDoub = Convert.ToDouble(edtIa3PhaseReset.Text);
+            Frame.FragReset.Ia3PhaseDoub = ToPhase(edtIa3PhaseReset.Text, Frame.FragReset.Ia3PhaseDoub);
 
             Frame.FragReset.Ia3FrequencyDoub = changeToNumber(edtIa3FreqReset.Text, spIa3FreqResetUnit.SelectedItem.ToString());
 
             Frame.FragReset.Ib1AmplitudeDoub = changeToNumber(edtIb1AmpReset.Text, spIb1AmpResetUnit.SelectedItem.ToString());
 
-            Frame.FragReset.Ib1PhaseDoub = Convert.ToDouble(edtIb1PhaseReset.Text);
+            Frame.FragReset.Ib1PhaseDoub = ToPhase(edtIb1PhaseReset.Text, Frame.FragReset.Ib1PhaseDoub);
 
             Frame.FragReset.Ib1FrequencyDoub = changeToNumber(edtIb1FreqReset.Text, spIb1FreqResetUnit.SelectedItem.ToString());
 
             Frame.FragReset.Ib2AmplitudeDoub = changeToNumber(edtIb2AmpReset.Text, spIb2AmpResetUnit.SelectedItem.ToString());
 
-            Frame.FragReset.Ib2PhaseDoub = Convert.ToDouble(edtIb2PhaseReset.Text);
+            Frame.FragReset.Ib2PhaseDoub = ToPhase(edtIb2PhaseReset.Text, Frame.FragReset.Ib2PhaseDoub);
 
             Frame.FragReset.Ib2FrequencyDoub = changeToNumber(edtIb2FreqReset.Text, spIb2FreqResetUnit.SelectedItem.ToString());
 
             Frame.FragReset.Ib3AmplitudeDoub = changeToNumber(edtIb3AmpReset.Text, spIb3AmpResetUnit.SelectedItem.ToString());
 
-            Frame.FragReset.Ib3PhaseDoub = Convert.ToDouble(edtIb3PhaseReset.Text);
+            Frame.FragReset.Ib3PhaseDoub = ToPhase(edtIb3PhaseReset.Text, Frame.FragReset.Ib3PhaseDoub);
 
             Frame.FragReset.Ib3FrequencyDoub = changeToNumber(edtIb3FreqReset.Text, spIb3FreqResetUnit.SelectedItem.ToString());
 
@@ -322,6 +322,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         }
 
 
+
+
+
+        private double ToPhase(string text, double current)
+        {
+            double value;
+            return double.TryParse(text, out value) ? value : current;
+        }
 
 
 
