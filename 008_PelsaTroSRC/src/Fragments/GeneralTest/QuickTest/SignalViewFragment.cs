@@ -1066,7 +1066,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                 
                                     // TotalTime is divided by 10000 to match the plotted time
                                     // base. Example: TotalTime 25000 with PrefTime 0.5 gives 2.0.
-                                    start1sttime = CurrentResultList[j].TotalTime / 10000 - ((MasterController)SplashActivity.OwnerController).PrefTime;
+                                    start1sttime = CurrentResultList[j].TotalTime / 10000.0 - ((MasterController)SplashActivity.OwnerController).PrefTime;
                                     double PPL_datasignal = CurrentResultList[j].BinaryOutputtValues[i] * 0.25 + countersignalDigital;
 
                                     if (PPL_datasignal != dataPointDigitalList[i][dataPointDigitalList[i].Count - 1].GetY())
@@ -1097,7 +1097,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                             // channel test above.
                             dataPointDigitalList[i].Add(new DataPoint(TminAll, CurrentResultList[0].TripValues[i - 4] * 0.25 + countersignalDigital));
                         }
-                        else if ((CurrentResultList.Count > 1) && (TminAll >= CurrentResultList[0].TotalTime && TminAll <= CurrentResultList[1].TotalTime))
+                        else if ((CurrentResultList.Count > 1) && (TminAll >= CurrentResultList[0].TotalTime / 10000.0 - ((MasterController)SplashActivity.OwnerController).PrefTime && TminAll <= CurrentResultList[1].TotalTime / 10000.0 - ((MasterController)SplashActivity.OwnerController).PrefTime))
                         {
                             dataPointDigitalList[i].Add(new DataPoint(TminAll, CurrentResultList[0].TripValues[i - 4] * 0.25 + countersignalDigital));
                         }
@@ -1117,7 +1117,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                             for (int j = 1; j < CurrentResultList.Count; j++)
                             {
                                 
-                                    start1sttime = CurrentResultList[j].TotalTime / 10000 - ((MasterController)SplashActivity.OwnerController).PrefTime;
+                                    start1sttime = CurrentResultList[j].TotalTime / 10000.0 - ((MasterController)SplashActivity.OwnerController).PrefTime;
                                     double PPL_datasignal = CurrentResultList[j].TripValues[i - 4] * 0.25 + countersignalDigital;
 
 
@@ -1248,7 +1248,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             int number = 8;
             for (int i = 7; i >= 0; i--)
             {
-                if (((MasterController)OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Active == true)
+                if (((MasterController)OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Active == true && StateTypeIsCurrentState == false)
                     xAxisBinary.Add("B" + number.ToString());
                 number--;
             }
@@ -1450,9 +1450,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         {
             this.tminAll = p0;
             this.tmaxAll = p1;
-            // Throws if the fragment was created without NewInstance, because
-            // quickTestActivityData is only set there.
-            if (quickTestActivityData.isStartEndTest == false)
+            // quickTestActivityData is only set in NewInstance. Without it the bounds are still
+            // copied to all three graphs.
+            if (quickTestActivityData?.isStartEndTest != true)
             {
                 graph.Viewport.SetMinX(p0);
                 graph.Viewport.SetMaxX(p1);
