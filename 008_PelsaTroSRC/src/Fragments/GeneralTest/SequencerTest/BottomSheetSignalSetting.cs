@@ -207,10 +207,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 if (entry == edtNumberOfPoints)
                 {
                     // Clamps the point count to 50..1200, so 2000 becomes "1200" and 10 becomes
-                    // "50". Non-numeric text that is not "-" or "." still reaches Convert.ToInt32
-                    // and throws.
-                    if (Convert.ToInt32(edtNumberOfPoints.Text) > 1200) edtNumberOfPoints.Text = "1200";
-                    if (Convert.ToInt32(edtNumberOfPoints.Text) < 50) edtNumberOfPoints.Text = "50";
+                    // "50". Text that is not a valid int is reverted to the Tag.
+                    int points;
+                    if (!int.TryParse(edtNumberOfPoints.Text, out points)) edtNumberOfPoints.Text = entry.Tag.ToString();
+                    else if (points > 1200) edtNumberOfPoints.Text = "1200";
+                    else if (points < 50) edtNumberOfPoints.Text = "50";
                 }
             }
 
