@@ -12,10 +12,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
     {
         private void Update_Entries(EditText entry)
         {
-            // Empty text, a lone "." or a lone "-" cannot be parsed, so the text is put back from
+            // Empty text, a lone ".", a lone "-" or "-." cannot be parsed, so the text is put back from
             // the Tag. This path checks nothing else and goes straight to SaveData, so the
             // restored text is saved without a range check.
-            if (entry.Text.Trim().Length == 0 || entry.Text == "." || entry.Text=="-")
+            if (entry.Text.Trim().Length == 0 || entry.Text == "." || entry.Text=="-" || entry.Text == "-.")
             {
                 entry.Text = entry.Tag.ToString();
             }
