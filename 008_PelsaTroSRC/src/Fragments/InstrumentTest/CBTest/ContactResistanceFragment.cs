@@ -178,9 +178,9 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             // Each phase keeps six strings: voltage value, voltage unit, current value, current
             // unit, resistance value, resistance unit. Index pairs (0,1), (2,3) and (4,5) must
             // stay together, because each value is scaled for the unit next to it.
-            ResultDataDictionary.Add("Phase1", new string[] { "0.00", "V", "0.00", "A", "0.00", "Ω" });
-            ResultDataDictionary.Add("Phase2", new string[] { "0.00", "V", "0.00", "A", "0.00", "Ω" });
-            ResultDataDictionary.Add("Phase3", new string[] { "0.00", "V", "0.00", "A", "0.00", "Ω" });
+            ResultDataDictionary["Phase1"] = new string[] { "0.00", "V", "0.00", "A", "0.00", "Ω" };
+            ResultDataDictionary["Phase2"] = new string[] { "0.00", "V", "0.00", "A", "0.00", "Ω" };
+            ResultDataDictionary["Phase3"] = new string[] { "0.00", "V", "0.00", "A", "0.00", "Ω" };
             #endregion
 
             var adapter = ArrayAdapter.CreateFromResource(
