@@ -1055,13 +1055,13 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Check = chCheckDcGround.Checked;
             SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Assessment = txtDcGroundStatus.Text;
             SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Vnom = changeToNumber(edtDcGroundNominalVoltage.Text, spDcGroundNominalVoltageUnit.SelectedItem.ToString());
-            // Tolerance and negative deviation are stored as displayed, without dividing by their
-            // unit scale, unlike the neighbouring deviation fields.
-            SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Tol = Convert.ToDouble(edtDcGroundTolerance.Text);
+            // Tolerance and deviation fields are divided by their unit scale, like the other
+            // labelled fields.
+            SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Tol = Convert.ToDouble(edtDcGroundTolerance.Text) / DetectUnit(edtDcGroundToleranceUnit.Text);
             SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Vplus = Convert.ToDouble(edtDcGroundPlusVoltage.Text) / DetectUnit(edtDcGroundPlusVoltageUnit.Text);
             SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_VplusDev = Convert.ToDouble(edtDcGroundPlusVoltageDev.Text) / DetectUnit(edtDcGroundPlusVoltageDevUnit.Text);
             SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Vnegetive = Convert.ToDouble(edtDcGroundNegativeVoltage.Text) / DetectUnit(edtDcGroundNegativeVoltageUnit.Text);
-            SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_VnegetiveDev = Convert.ToDouble(edtDcGroundNegativeVoltageDev.Text);
+            SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_VnegetiveDev = Convert.ToDouble(edtDcGroundNegativeVoltageDev.Text) / DetectUnit(edtDcGroundNegativeVoltageDevUnit.Text);
 
             SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.Corresponding_Check = chCheckCorresponding.Checked;
             SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.Cross_Assessment = txtCorrespondingStatus.Text;
@@ -1097,8 +1097,8 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
         /// <summary>
         /// Loads the stored template into the views. Setting Checked raises the CheckedChange
-        /// handlers, and ChangeHeight in turn calls SaveChangesOfCBTest, so partly loaded screen
-        /// values are written back during loading.
+        /// handlers, and ChangeHeight in turn calls SaveChangesOfCBTest, so the stored check states
+        /// are read first and the checkboxes are set after all other values are loaded.
         /// </summary>
         public void LoadData()
         {
@@ -1155,21 +1155,24 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             load(edtShortCircuitRref, spShortCircuitRrefUnit, SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.SC_Rref, "Ω");
             load(edtShortCircuitRact, edtShortCircuitRactUnit, SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.SC_Ract, "Ω");
 
-            chCheckShortCircuit.Checked = SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.SC_Check;
+            bool scCheck = SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.SC_Check;
+            bool correspondingCheck = SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.Corresponding_Check;
+            bool dcgCheck = SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Check;
 
             txtDcGroundStatus.Text = SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Assessment;
-            edtDcGroundTolerance.Text = SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Tol.ToString();
+            load(edtDcGroundTolerance, edtDcGroundToleranceUnit, SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Tol, "%");
 
-            chCheckCorresponding.Checked = SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.Corresponding_Check;
             txtCorrespondingStatus.Text = SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.Cross_Assessment;
             load(edtCorrespondingVoltageDrop, spCorrespondingVoltageDropUnit, SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.Corresponding_Vdrop, "V");
             load(edtCorrespondingDev, edtCorrespondingDevUnit, SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.Corresponding_VdropDev, "V");
 
-            chCheckDcGround.Checked = SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Check;
+            txtShortCircuitStatus.Text = SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.SC_Assessment;
+
+            chCheckShortCircuit.Checked = scCheck;
+            chCheckCorresponding.Checked = correspondingCheck;
+            chCheckDcGround.Checked = dcgCheck;
             ChangeHeight();
             Change_pic_MinVoltage();
-
-            txtShortCircuitStatus.Text = SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.SC_Assessment;
         }
 
         /// <summary>
@@ -1901,12 +1904,12 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                     txtDcGroundStatus.Text = SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Assessment;
                 if (edtDcGroundPlusVoltage.Text != (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Vplus * DetectUnit(edtDcGroundPlusVoltageUnit.Text)).ToString("F3"))
                     edtDcGroundPlusVoltage.Text = (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Vplus * DetectUnit(edtDcGroundPlusVoltageUnit.Text)).ToString("F3");
-                if (edtDcGroundPlusVoltageDev.Text != SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_VplusDev.ToString("F3"))
-                    edtDcGroundPlusVoltageDev.Text = SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_VplusDev.ToString("F3");
+                if (edtDcGroundPlusVoltageDev.Text != (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_VplusDev * DetectUnit(edtDcGroundPlusVoltageDevUnit.Text)).ToString("F3"))
+                    edtDcGroundPlusVoltageDev.Text = (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_VplusDev * DetectUnit(edtDcGroundPlusVoltageDevUnit.Text)).ToString("F3");
                 if (edtDcGroundNegativeVoltage.Text != (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Vnegetive * DetectUnit(edtDcGroundNegativeVoltageUnit.Text)).ToString("F3"))
                     edtDcGroundNegativeVoltage.Text = (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_Vnegetive * DetectUnit(edtDcGroundNegativeVoltageUnit.Text)).ToString("F3");
-                if (edtDcGroundNegativeVoltageDev.Text != SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_VnegetiveDev.ToString("F3"))
-                    edtDcGroundNegativeVoltageDev.Text = SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_VnegetiveDev.ToString("F3");
+                if (edtDcGroundNegativeVoltageDev.Text != (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_VnegetiveDev * DetectUnit(edtDcGroundNegativeVoltageDevUnit.Text)).ToString("F3"))
+                    edtDcGroundNegativeVoltageDev.Text = (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.DCG_VnegetiveDev * DetectUnit(edtDcGroundNegativeVoltageDevUnit.Text)).ToString("F3");
             }
             if (SplashActivity.OwnerController.TestTemplate.CBtest.MinimumVoltage.Corresponding_Check)
             {
