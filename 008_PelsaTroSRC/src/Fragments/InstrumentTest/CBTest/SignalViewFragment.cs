@@ -489,11 +489,17 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                         graph.AddSeries(lineGraphVoltageSeries);
                         graph1.AddSeries(lineGraphCurrentSeries);
 
-                        Fg04__CalculateBinaryInputAndOutputPPL();
-                        // The guard is released only after the series are attached, so a second
-                        // call that arrives while this one is still drawing is dropped rather than
-                        // run alongside it.
-                        stayToWriteOnGraph = true;
+                        try
+                        {
+                            Fg04__CalculateBinaryInputAndOutputPPL();
+                        }
+                        finally
+                        {
+                            // The guard is released only after the series are attached, so a second
+                            // call that arrives while this one is still drawing is dropped rather than
+                            // run alongside it.
+                            stayToWriteOnGraph = true;
+                        }
                     });
                 }
             }
@@ -518,14 +524,14 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             }
             // Without a chosen repetition (CurrentRepNumber -1), the last repetition is used. A
             // RepetitionNumber of 10000 or more on the last entry falls back to the one before it,
-            // which throws when the list has a single entry.
+            // when the list has more than one entry.
             if (ListResultList.Count > 0)
             {
                 if ((SplashActivity.OwnerController == null) ||
                      SplashActivity.OwnerController.CurrentRepNumber == -1)
                 {
                     var maxRepNumber = ListResultList.Last().RepetitionNumber;
-                    if (maxRepNumber >= 10000)
+                    if (maxRepNumber >= 10000 && ListResultList.Count > 1)
                     {
                         maxRepNumber = ListResultList[ListResultList.Count - 2].RepetitionNumber;
                     }
