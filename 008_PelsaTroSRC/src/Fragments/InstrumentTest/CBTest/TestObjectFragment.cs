@@ -599,6 +599,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             edtTestedBy.Text = SplashActivity.OwnerController.TestTemplate.CBtest.TestObject.TestedBy;
             edtApprovedBy.Text = SplashActivity.OwnerController.TestTemplate.CBtest.TestObject.ApprovedBy;
             edtDateTimeCB.Text = SplashActivity.OwnerController.TestTemplate.CBtest.TestObject.TestDateTime.ToShortDateString();
+            testDateTime = SplashActivity.OwnerController.TestTemplate.CBtest.TestObject.TestDateTime;
 
             load(edtOpeningTimeTmin, spOpeningTimeTminUnit, SplashActivity.OwnerController.TestTemplate.CBtest.TestObject.CB_O_Tmin, "s");
             load(edtOpeningTimeTmax, spOpeningTimeTmaxUnit, SplashActivity.OwnerController.TestTemplate.CBtest.TestObject.CB_O_Tmax, "s");
@@ -914,8 +915,8 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             SplashActivity.OwnerController.TestTemplate.CBtest.TestObject.Manufacturer = edtManufacturer.Text;
             SplashActivity.OwnerController.TestTemplate.CBtest.TestObject.TestedBy = edtTestedBy.Text;
             SplashActivity.OwnerController.TestTemplate.CBtest.TestObject.ApprovedBy = edtApprovedBy.Text;
-            // The date is taken from testDateTime, which is set only by the date picker, not from
-            // the date text shown.
+            // The date is taken from testDateTime, which is set by LoadData and the date picker,
+            // not from the date text shown.
             SplashActivity.OwnerController.TestTemplate.CBtest.TestObject.TestDateTime = testDateTime;
 
             SplashActivity.OwnerController.TestTemplate.CBtest.TestObject.CB_O_Tmin = changeToNumber(edtOpeningTimeTmin.Text, spOpeningTimeTminUnit.SelectedItem.ToString());
