@@ -454,15 +454,14 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                 }
                 else if (spTimingTest.SelectedItem.Equals("OC") || spTimingTest.SelectedItem.Equals("CO"))
                 {
-                    // OC and CO share one branch, and the first row is always labelled "Open" with
-                    // the second "Close". For CO the labels do not follow the close-then-open
-                    // order.
-                    row2.Cells[0].Value = "Open";
+                    // OC and CO share one branch. The row labels follow the order of the
+                    // operations in the selected test type.
+                    row2.Cells[0].Value = spTimingTest.SelectedItem.Equals("CO") ? "Close" : "Open";
                     row2.Cells[1].Value = edtPeakCurrent_01.Text + " " + edtPeakCurrent_01_Ma.Text;
                     row2.Cells[2].Value = edtSteadyStateCurrent_01.Text + " " + edtSteadyStateCurrent_01_Ma.Text;
                     PdfGridRow row3 = grid.Rows.Add();
                     row3.Cells[0].Style.BackgroundBrush = solidBrush;
-                    row3.Cells[0].Value = "Close";
+                    row3.Cells[0].Value = spTimingTest.SelectedItem.Equals("CO") ? "Open" : "Close";
                     row3.Cells[1].Value = edtPeakCurrent_02.Text + " " + edtPeakCurrent_02_Ma.Text;
                     row3.Cells[2].Value = edtSteadyStateCurrent_02.Text + " " + edtSteadyStateCurrent_02_Ma.Text;
                     layoutResults = grid.Draw(layoutResults.Page, new PointF1(layoutResults.Bounds.X, layoutResults.Bounds.Bottom + 120));
@@ -931,11 +930,12 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             if (PelsaTro.SRC.Activities.InstrumentTest.CBTest.CBTestActivity.signalViewFragment.chGraph.Checked)
             {
                 moveY = 50;
-                // Charts are saved as PNG at quality 100. The stream is handed to PdfImage while
-                // it is still at its end position.
+                // Charts are saved as PNG at quality 100. The stream is rewound to its start
+                // before it is handed to PdfImage.
                 using (MemoryStream memStream = new MemoryStream())
                 {
                     PelsaTro.SRC.Activities.InstrumentTest.CBTest.CBTestActivity.signalViewFragment.GetBitmap().Compress(Android.Graphics.Bitmap.CompressFormat.Png, 100, memStream);
+                    memStream.Position = 0;
                     // Each chart is as wide as the page and starts at x = 0. The heading above it
                     // takes the first 50 points of height.
                     g.DrawImage(PdfImage.FromStream(memStream), 0, moveY, page1.GetClientSize().Width, page1.GetClientSize().Height / sumCheck);
@@ -952,6 +952,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                 using (MemoryStream memStream = new MemoryStream())
                 {
                     PelsaTro.SRC.Activities.InstrumentTest.CBTest.CBTestActivity.signalViewFragment.GetBitmap1().Compress(Android.Graphics.Bitmap.CompressFormat.Png, 100, memStream);
+                    memStream.Position = 0;
                     g.DrawImage(PdfImage.FromStream(memStream), 0, moveY, page1.GetClientSize().Width, page1.GetClientSize().Height / sumCheck);
                 }
             }
@@ -964,6 +965,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                 using (MemoryStream memStream = new MemoryStream())
                 {
                     PelsaTro.SRC.Activities.InstrumentTest.CBTest.CBTestActivity.signalViewFragment.GetBitmap2().Compress(Android.Graphics.Bitmap.CompressFormat.Png, 100, memStream);
+                    memStream.Position = 0;
                     g.DrawImage(PdfImage.FromStream(memStream), 0, moveY, page1.GetClientSize().Width, page1.GetClientSize().Height / sumCheck);
                 }
             }
