@@ -283,7 +283,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                         System.IO.Directory.CreateDirectory(reportPath);
                     }
                 }
-                catch (Java.Lang.Exception e)
+                catch (System.Exception e)
                 {
                     var msg = e.Message;
                 }
