@@ -620,9 +620,9 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             PdfGridLayoutFormat layoutFormat = new PdfGridLayoutFormat();
             layoutFormat.Layout = PdfLayoutType.Paginate;
             PdfGridLayoutResult gridResult = null;
-            // Grid positions come from the title layout result, but the later headings are placed
-            // with fixed offsets from the previous heading. These offsets assume the table heights
-            // that precede them.
+            // Each grid is placed just below its heading. The Test Setting heading is placed with a
+            // fixed offset from the previous heading, which assumes the Device table height, and
+            // the later headings follow the bottom of the table before them.
             gridResult = table.Draw(result.Page, new PointF(result.Bounds.X, result.Bounds.Bottom + 0), layoutFormat);
 
             element.Text = "Test Setting";
@@ -658,16 +658,13 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             row17.Cells[0].Value = "Applied Standard";
             row17.Cells[1].Value = spAppliedStandard.SelectedItem.ToString();
 
-            // The tables follow the previous table's bounds, while the headings follow the
-            // previous heading's bounds, so the two chains stay aligned only through the fixed
-            // offsets.
-            gridResult = table.Draw(gridResult.Page, new PointF(gridResult.Bounds.X, gridResult.Bounds.Bottom + 45));
+            // Each table follows its own heading, and the next heading follows that table.
+            gridResult = table.Draw(result.Page, new PointF(result.Bounds.X, result.Bounds.Bottom + 0));
 
             element.Text = "Resistance";
             element.Font = subTitleFont;
-            // A 180 point gap leaves room for the Test Setting table, which is four rows at 20
-            // points plus the 45 point gap above it.
-            result = element.Draw(result.Page, new PointF(result.Bounds.X, result.Bounds.Bottom + 180));
+            // The heading is placed below the Test Setting table.
+            result = element.Draw(gridResult.Page, new PointF(result.Bounds.X, gridResult.Bounds.Bottom + 10));
             table = new PdfGrid();
             table.Style.Font = fontGrid;
             table.Columns.Add(3);
@@ -690,11 +687,11 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             row19.Cells[0].Value = "Contact Resistance";
             row19.Cells[1].Value = "";
             row19.Cells[2].Value = "";
-            gridResult = table.Draw(gridResult.Page, new PointF(gridResult.Bounds.X, gridResult.Bounds.Bottom + 45));
+            gridResult = table.Draw(result.Page, new PointF(result.Bounds.X, result.Bounds.Bottom + 0));
 
             element.Text = "Tested By";
             element.Font = subTitleFont;
-            result = element.Draw(result.Page, new PointF(result.Bounds.X, result.Bounds.Bottom + 75));
+            result = element.Draw(gridResult.Page, new PointF(result.Bounds.X, gridResult.Bounds.Bottom + 10));
 
             table = new PdfGrid();
             table.Columns.Add(2);
@@ -721,7 +718,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             row24.Cells[0].Value = "Date";
             row24.Cells[0].Style.BackgroundBrush = greyBrush;
             row24.Cells[1].Value = "";
-            gridResult = table.Draw(gridResult.Page, new PointF(gridResult.Bounds.X, gridResult.Bounds.Bottom + 55));
+            gridResult = table.Draw(result.Page, new PointF(result.Bounds.X, result.Bounds.Bottom + 0));
 
 
             Alerter.Create(CTTestActivity.Instance)
