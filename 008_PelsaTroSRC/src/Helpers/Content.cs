@@ -1513,6 +1513,8 @@ namespace PelsaTro.SRC.Helpers
             VBCodeProvider oCodeProvider = new VBCodeProvider();
             CompilerParameters oCompilerParameters = new CompilerParameters();
             oCompilerParameters.GenerateInMemory = true;
+            // x1 to x30 are declared for the formula to use, so an unused one is no warning.
+            oCompilerParameters.CompilerOptions = "/nowarn:42024";
             // The formula text becomes the body of EvaluateIt, so it has to contain a return
             // statement. x1 to x30 are declared Double locals that the formula may assign.
             string VbCode =
