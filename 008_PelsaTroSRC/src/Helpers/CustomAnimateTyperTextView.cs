@@ -11,10 +11,9 @@ namespace PelsaTro.SRC.Helpers
     public class CustomAnimateTyperTextView : TextView
     {
         /// <summary>
-        /// Static, so every instance shares one text; starting an animation on one view replaces
-        /// the text that another view is typing.
+        /// The text this view is typing; each instance keeps its own.
         /// </summary>
-        private static ICharSequence mText;
+        private ICharSequence mText;
         private int mIndex;
 
         public CustomAnimateTyperTextView(Context context) : base(context)
@@ -37,16 +36,15 @@ namespace PelsaTro.SRC.Helpers
             {
                 while (true)
                 {
+                    int count = mIndex++;
                     Device.BeginInvokeOnMainThread(async () =>
                     {
-                        // The index is incremented on the main thread while the loop checks it on
-                        // a background thread, so the check may see a stale count and the loop can
-                        // repeat an update.
-                        base.SetText(mText.ToString().ToCharArray(), 0, mIndex++);
+                        // The count is taken on the background thread, so each update uses its own value.
+                        base.SetText(mText.ToString().ToCharArray(), 0, count);
                     });
-                    // Stops once the index reaches the text length; for empty text it stops after
+                    // Stops once the whole text has been posted; for empty text it stops after
                     // the first update.
-                    if (mIndex >= mText.ToString().Length)
+                    if (mIndex > mText.ToString().Length)
                         break;
                     await Task.Delay(150);
                 }
