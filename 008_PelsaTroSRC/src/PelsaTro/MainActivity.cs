@@ -181,10 +181,13 @@ namespace PelsaTro
 
                     Settings.IPSettings = edtIPConnect1Dialog.Text + "." + edtIPConnect2Dialog.Text + "." + edtIPConnect3Dialog.Text + "." + edtIPConnect4Dialog.Text;
 
-                    // Convert.ToInt32 throws on empty or non-numeric port text.
-                    SplashActivity.OwnerController.Server.AMTData.LanData.DevicePort = System.Convert.ToInt32(edtPortDialog.Text);
+                    // Empty or non-numeric port text keeps the saved port.
+                    int port;
+                    if (!int.TryParse(edtPortDialog.Text, out port))
+                        port = Settings.PortSettings;
+                    SplashActivity.OwnerController.Server.AMTData.LanData.DevicePort = port;
 
-                    Settings.PortSettings = System.Convert.ToInt32(edtPortDialog.Text);
+                    Settings.PortSettings = port;
 
 
                     // Disconnects first, so Connect always starts from a fresh connection even
@@ -249,8 +252,8 @@ namespace PelsaTro
             SplashActivity.OwnerController.Server.AMTData.Disable_Error_Overcurrent = (Settings.IsDisableAllErrorOvercurrent) ? (byte)0xFF : (byte)0;
 
 
-            // Started once per OnCreate. Recreating the activity without AbortThread would leave
-            // an older loop running.
+            // Started in OnCreate and started again in OnResume after an abort. Recreating the
+            // activity without AbortThread would leave an older loop running.
             checkConnection = new System.Threading.Thread(CheckConnectionStatus);
 
             checkConnection.Start();
@@ -306,6 +309,22 @@ namespace PelsaTro
         {
             checkConnection.Abort();
         }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            if (!checkConnection.IsAlive)
+            {
+                checkConnection = new System.Threading.Thread(CheckConnectionStatus);
+                checkConnection.Start();
+            }
+        }
+
+        protected override void OnDestroy()
+        {
+            AbortThread();
+            base.OnDestroy();
+        }
         private void CheckConnectionStatus()
         {
             // Endless polling loop. It only ends through AbortThread, so every path that leaves
@@ -327,7 +346,7 @@ namespace PelsaTro
                     {
                         isUpdateHardware = false;
                         // Stops the polling thread before leaving the screen. The thread is not
-                        // restarted here, so the status icon stops updating from this point on.
+                        // restarted here, so the status icon stops updating until the screen resumes.
                         AbortThread();
                         var i = new Intent(this, typeof(PreferencesActivity));
                         i.AddFlags(ActivityFlags.ClearTop);
