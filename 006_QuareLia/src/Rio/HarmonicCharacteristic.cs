@@ -2,6 +2,7 @@ using QuareLia.Arithmetic;
 using QuareLia.DataManager;
 using QuareLia.Rio.ObjectModel;
 using System;
+using System.Globalization;
 using System.Xml.Linq;
 using ZedGraph;
 
@@ -97,18 +98,18 @@ namespace QuareLia.Rio
             // The tag written here, ORDER-HARM, is the one LoadRio reads back, unlike the
             // parameter name ORDERHARM used by the XML loader.
             result += "\t\t\t\t\tORDER-HARM  " + Order + "\r\n";
-            result += "\t\t\t\t\tDELAYHARM  " + Delay + "\r\n";
+            result += "\t\t\t\t\tDELAYHARM  " + Delay.ToString(CultureInfo.InvariantCulture) + "\r\n";
             // The first point becomes START, the last STOP, and the rest LINE. A one-point table
             // writes both START and STOP for the same point, and an empty table writes only BEGIN
             // and END.
             for (var i = 0; i < CharacteristicTable.Count; i++)
             {
                 if (i == 0)
-                    result += "\t\t\t\t\tSTART  " + CharacteristicTable[i].X + ", " + CharacteristicTable[i].Y + "\r\n";
+                    result += "\t\t\t\t\tSTART  " + CharacteristicTable[i].X.ToString(CultureInfo.InvariantCulture) + ", " + CharacteristicTable[i].Y.ToString(CultureInfo.InvariantCulture) + "\r\n";
                 if (i == CharacteristicTable.Count - 1)
-                    result += "\t\t\t\t\tSTOP  " + CharacteristicTable[i].X + ", " + CharacteristicTable[i].Y + "\r\n";
+                    result += "\t\t\t\t\tSTOP  " + CharacteristicTable[i].X.ToString(CultureInfo.InvariantCulture) + ", " + CharacteristicTable[i].Y.ToString(CultureInfo.InvariantCulture) + "\r\n";
                 if (i != 0 && i != CharacteristicTable.Count - 1)
-                    result += "\t\t\t\t\tLINE  " + CharacteristicTable[i].X + ", " + CharacteristicTable[i].Y + "\r\n";
+                    result += "\t\t\t\t\tLINE  " + CharacteristicTable[i].X.ToString(CultureInfo.InvariantCulture) + ", " + CharacteristicTable[i].Y.ToString(CultureInfo.InvariantCulture) + "\r\n";
             }
 
             result += "\t\t\t\tEND CHARHARM\r\n";
