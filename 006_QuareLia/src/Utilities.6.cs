@@ -436,7 +436,7 @@ namespace QuareLia
         /// Parses loose numeric text. Quotes and '+' are trimmed, '/' is read as the decimal point,
         /// and ',' is dropped as a thousands separator. "INF" and "∞" map to ±1e+16. The boolean
         /// and enable words map to 1 or 0, as does empty text. Example: "1,234/5" parses as 1234.5,
-        /// with the current culture's rules applied by double.Parse.
+        /// whatever the current culture.
         /// </summary>
         public static double ParseDouble(this string s, string variableName, string tagName, string path, List<ErrorWarning> errorWarnings)
         {
@@ -497,7 +497,7 @@ namespace QuareLia
                 }
                 else
                 {
-                    return double.Parse(s);
+                    return double.Parse(s, CultureInfo.InvariantCulture);
                 }
             }
             catch
