@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Linq;
 using QuareLia.Rio.ObjectModel;
 using QuareLia.Arithmetic;
@@ -208,17 +209,17 @@ namespace QuareLia.Rio
         /// <summary>
         /// Writes the block as indented text, one setting per line, with CRLF endings. The keys
         /// here are IDIFF&gt;&gt; and IDIFF&gt; while LoadRio reads IDIFFGG and IDIFFG, so the text
-        /// is only read back after the parser has renamed the tags. Numbers use the current
+        /// is only read back after the parser has renamed the tags. Numbers use the invariant
         /// culture's format.
         /// </summary>
         public string GetRio()
         {
             string data = "";
             data = data + "\t\t\tBEGIN DIFF\r\n";
-            data = data + "\t\t\t\tIDIFF>> " + IDiffGG + "\r\n";
-            data = data + "\t\t\t\tTDIFF>> " + TDiffGG + "\r\n";
-            data = data + "\t\t\t\tIDIFF> " + IDiffG + "\r\n";
-            data = data + "\t\t\t\tTDIFF> " + TDiffG + "\r\n";
+            data = data + "\t\t\t\tIDIFF>> " + IDiffGG.ToString(CultureInfo.InvariantCulture) + "\r\n";
+            data = data + "\t\t\t\tTDIFF>> " + TDiffGG.ToString(CultureInfo.InvariantCulture) + "\r\n";
+            data = data + "\t\t\t\tIDIFF> " + IDiffG.ToString(CultureInfo.InvariantCulture) + "\r\n";
+            data = data + "\t\t\t\tTDIFF> " + TDiffG.ToString(CultureInfo.InvariantCulture) + "\r\n";
             data = data + "\t\t\tEND DIFF\r\n";
             return data;
         }
