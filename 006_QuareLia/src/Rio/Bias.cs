@@ -227,7 +227,7 @@ namespace QuareLia.Rio
             // The file counts the formula from 1 while the enum counts from 0, so enum value 0 is
             // written as 1; LoadRio subtracts the 1 again.
             data += "\t\t\t\tDEFBIAS" + "  " + ((int)IBiasFormula + 1) + "\r\n";
-            data += "\t\t\t\tBIASDIVISOR" + "  " + IBiasDivider + "\r\n";
+            data += "\t\t\t\tBIASDIVISOR" + "  " + IBiasDivider.ToString(CultureInfo.InvariantCulture) + "\r\n";
             // Both tolerances share one line, absolute first, then relative, separated by a comma;
             // LoadRio splits them in that order.
             data += "\t\t\t\tTOLHARM" + " " + TolHarmonicAbs.ToString(CultureInfo.InvariantCulture) + ", " + TolHarmonicRel.ToString(CultureInfo.InvariantCulture) + "\r\n";
