@@ -302,6 +302,10 @@ namespace PelsaTro.SRC.Activities.Navigation
 
             for (int i = 0; i <= Counter; i++)
             {
+                if (System.Convert.ToDouble(EntryNumber) == 0)
+                {
+                    break;
+                }
                 // Abs makes negative values scale the same way as positive ones. Each pass can
                 // scale once down and once up, and there are Counter + 1 passes.
                 if (System.Math.Abs(System.Convert.ToDouble(EntryNumber)) >= 1000)
