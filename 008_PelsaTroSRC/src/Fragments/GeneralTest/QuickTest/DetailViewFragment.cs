@@ -550,12 +550,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         /// <summary>
         /// Runs when a field loses focus, and again after any unit spinner changes. It checks the
         /// value against the limits of that channel on FrameList[0].FragList[0], normalizes the
-        /// number and unit, and then always calls SaveData. Blank, "." or "-" input brings back the
+        /// number and unit, and then always calls SaveData. Blank, ".", "-" or "-." input brings back the
         /// text saved in Tag when the field gained focus.
         /// </summary>
         void Update_Entries(EditText entry)
         {
-            if (entry.Text.Trim().Length == 0 || entry.Text == "." || entry.Text == "-")
+            if (entry.Text.Trim().Length == 0 || entry.Text == "." || entry.Text == "-" || entry.Text == "-.")
             {
                 entry.Text = entry.Tag.ToString();
             }
