@@ -30,11 +30,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         /// </summary>
         private void Update_Entries(EditText entry)
         {
-            // Empty, blank, a lone "-" or a lone "." cannot be parsed as a number, so the field
+            // Empty, blank, a lone "-", a lone "." or "-." cannot be parsed as a number, so the field
             // falls back to the text kept in its Tag. No limit or unit correction is then applied,
             // and this path goes straight to SaveData. The Tag must therefore always hold a valid
             // value.
-            if (entry.Text.Trim().Length == 0 || entry.Text == "-" || entry.Text == ".") { entry.Text = entry.Tag.ToString(); }
+            if (entry.Text.Trim().Length == 0 || entry.Text == "-" || entry.Text == "." || entry.Text == "-.") { entry.Text = entry.Tag.ToString(); }
             else if (entry == this.edtTimeOut)
             {
                 #region TimeOut ---------------------------------------------------
