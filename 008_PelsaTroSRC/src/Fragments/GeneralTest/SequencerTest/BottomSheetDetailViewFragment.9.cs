@@ -19,7 +19,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// </summary>
         void Update_Entries(EditText entry)
         {
-            if (entry.Text.Trim().Length == 0 || entry.Text=="-"|| entry.Text==".")
+            if (entry.Text.Trim().Length == 0 || entry.Text=="-"|| entry.Text=="."|| entry.Text=="-.")
             {
                 // The Tag holds the text the field falls back to. Only the text changes here and
                 // the unit spinner keeps its position. Because this branch ends the if chain,
