@@ -624,8 +624,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
                     // The binary graph is rebuilt on the UI thread after the analog series. It
                     // reads TmaxAll, which was updated by the calculation above.
-                    Fg04__CalculateBinaryInputAndOutputPPL();
-                    stayToWriteOnGraph = true;
+                    try
+                    {
+                        Fg04__CalculateBinaryInputAndOutputPPL();
+                    }
+                    finally
+                    {
+                        stayToWriteOnGraph = true;
+                    }
                 });
 
             }
@@ -653,13 +659,13 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             if (ListResultList.Count > 0)
             {
                 // A CurrentRepNumber of -1 means the latest repetition is shown. If the last
-                // entry's number is 10000 or more, the entry before it is used instead, which
-                // needs at least two results.
+                // entry's number is 10000 or more, the entry before it is used instead, when
+                // there is one.
                 if (SplashActivity.OwnerController == null || SplashActivity.OwnerController.CurrentRepNumber == -1)
                 {
                     int repNumber = ListResultList.Last().RepetitionNumber;
 
-                    if (repNumber >= 10000)
+                    if (repNumber >= 10000 && ListResultList.Count > 1)
                     {
                         repNumber = ListResultList[ListResultList.Count - 2].RepetitionNumber;
                     }
@@ -832,7 +838,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                         {
                             dataPointDigitalList[i].Add(new DataPoint(TminAll, (CurrentResultList[0].TripValues[i - 4] * 0.25 + countersignalDigital)));
                         }
-                        else if (CurrentResultList.Count > 1 && TminAll >= CurrentResultList[0].TotalTime && TminAll <= CurrentResultList[1].TotalTime)
+                        else if (CurrentResultList.Count > 1 && TminAll >= CurrentResultList[0].TotalTime / 10000.0 - OwnerController.PrefTime && TminAll <= CurrentResultList[1].TotalTime / 10000.0 - OwnerController.PrefTime)
                         {
                             dataPointDigitalList[i].Add(new DataPoint(TminAll, (CurrentResultList[0].TripValues[i - 4] * 0.25 + countersignalDigital)));
                         }
@@ -979,7 +985,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             int bi = 8;
             for (int i = 7; i >= 0; i--)
             {
-                if (OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Active)
+                if (OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Active && !OwnerController.StateTypeIsCurrentState)
                 {
                     labels.Add("B" + bi);
                 }
@@ -1354,7 +1360,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         {
             tminAll = p0;
             tmaxAll = p1;
-            if (sequencerTestActivityData.isStartEndTest == false)
+            if (sequencerTestActivityData?.isStartEndTest != true)
             {
 
                 graph.Viewport.SetMinX(p0);
