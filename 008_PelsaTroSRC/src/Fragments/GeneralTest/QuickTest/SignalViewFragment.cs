@@ -858,8 +858,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
                     // Binary traces are recalculated after the analog series are in place and
                     // before live redraws are allowed again.
-                    Fg04__CalculateBinaryInputAndOutputPPL();
-                    this.stayToWriteOnGraph = true;
+                    try
+                    {
+                        Fg04__CalculateBinaryInputAndOutputPPL();
+                    }
+                    finally
+                    {
+                        this.stayToWriteOnGraph = true;
+                    }
 
                 });
             }
@@ -915,7 +921,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 if (SplashActivity.OwnerController == null || SplashActivity.OwnerController.CurrentRepNumber == -1)
                 {
                     int cur = ListResultList.Last().RepetitionNumber;
-                    if (cur >= 10000)
+                    if (cur >= 10000 && ListResultList.Count > 1)
                     {
                         cur = ListResultList[ListResultList.Count - 2].RepetitionNumber;
                     }
