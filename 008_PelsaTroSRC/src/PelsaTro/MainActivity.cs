@@ -295,9 +295,9 @@ namespace PelsaTro
             else
             {
                 // Reverts an octet field to the value it held on focus when it is left empty or
-                // outside 1..255, so a 0 octet is rejected too. Non-numeric text makes
-                // Convert.ToInt32 throw, and so does a number too large for Int32.
-                if (edt.Text.Trim().Length == 0 || System.Convert.ToInt32(edt.Text) > 255 || System.Convert.ToInt32(edt.Text) < 1)
+                // outside 0..255. Non-numeric text makes Convert.ToInt32 throw, and so does a
+                // number too large for Int32.
+                if (edt.Text.Trim().Length == 0 || System.Convert.ToInt32(edt.Text) > 255 || System.Convert.ToInt32(edt.Text) < 0)
                 {
 
                     edt.Text = edt.Tag.ToString();
