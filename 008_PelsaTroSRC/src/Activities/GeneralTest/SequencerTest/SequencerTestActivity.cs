@@ -447,9 +447,9 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
             }
             else
             {
-                // Each address part must be 1 to 255 when focus leaves. Otherwise the value saved
-                // in Tag on focus gain comes back, so "0" or "300" reverts.
-                if (current.Text.Trim().Length == 0 || Convert.ToInt32(current.Text) > 255 || Convert.ToInt32(current.Text) < 1)
+                // Each address part must be 0 to 255 when focus leaves. Otherwise the value saved
+                // in Tag on focus gain comes back, so "300" reverts.
+                if (current.Text.Trim().Length == 0 || Convert.ToInt32(current.Text) > 255 || Convert.ToInt32(current.Text) < 0)
                 {
                     current.Text = current.Tag.ToString();
                 }
@@ -688,6 +688,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
         protected override void OnDestroy()
         {
             IsPageOnTop = false;
+            SplashActivity.OwnerController.Change -= OwnerController_Change;
             base.OnDestroy();
         }
 
