@@ -191,9 +191,9 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
         {
             get
             {
-                // Every read of this property checks for the folder and creates it if needed. A
-                // Java exception here is swallowed, so the path is returned even if the folder
-                // could not be made.
+                // Every read of this property checks for the folder and creates it if needed. An
+                // exception here is swallowed, so the path is returned even if the folder could
+                // not be made.
                 var result = Path.Combine(Root, "Elvotec Reports");
                 try
                 {
@@ -202,7 +202,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                         Directory.CreateDirectory(result);
                     }
                 }
-                catch (Java.Lang.Exception ex)
+                catch (Exception ex)
                 {
 
                 }
@@ -223,7 +223,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                         Directory.CreateDirectory(result);
                     }
                 }
-                catch (Java.Lang.Exception ex)
+                catch (Exception ex)
                 {
 
                 }
@@ -521,7 +521,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                     SplashActivity.OwnerController.Server.AMTData.LanData.DevicePort = PelsaTro.SRC.Helpers.Settings.PortSettings;
                 }
 
-                // All four octet boxes share one focus handler. It keeps each octet between 1 and
+                // All four octet boxes share one focus handler. It keeps each octet between 0 and
                 // 255.
                 edtIPConnect1Dialog.FocusChange += EdtIPConnect1Dialog_FocusChange;
                 edtIPConnect2Dialog.FocusChange += EdtIPConnect1Dialog_FocusChange;
@@ -618,8 +618,8 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
 
         /// <summary>
         /// On focus, the current octet is saved in the view's Tag. On losing focus, an empty value
-        /// or one outside 1–255 is reverted to that saved text. For example, 0 or 300 falls back to
-        /// the earlier value.
+        /// or one outside 0–255 is reverted to that saved text. For example, 300 falls back to the
+        /// earlier value.
         /// </summary>
         private void EdtIPConnect1Dialog_FocusChange(object sender, Android.Views.View.FocusChangeEventArgs e)
         {
@@ -630,7 +630,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
             }
             else
             {
-                if (editTextView.Text.Trim().Length == 0 || Convert.ToInt32(editTextView.Text) > 255 || Convert.ToInt32(editTextView.Text) < 1)
+                if (editTextView.Text.Trim().Length == 0 || Convert.ToInt32(editTextView.Text) > 255 || Convert.ToInt32(editTextView.Text) < 0)
                     editTextView.Text = editTextView.Tag.ToString();
             }
         }
@@ -1317,7 +1317,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                                 Directory.CreateDirectory(path);
                             }
                         }
-                        catch (Java.Lang.Exception ex)
+                        catch (Exception ex)
                         {
                             var en = ex.Message;
                         }
