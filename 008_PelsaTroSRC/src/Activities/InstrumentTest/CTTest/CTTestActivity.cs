@@ -142,7 +142,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
         }
 
         /// <summary>
-        /// Each read creates the folder if it is missing. Java exceptions from creating it are
+        /// Each read creates the folder if it is missing. Exceptions from creating it are
         /// ignored.
         /// </summary>
         public string ReportPath
@@ -152,7 +152,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
                 string temp = System.IO.Path.Combine(Root, "Elvotec Reports");
                 try
                 { if (!System.IO.Directory.Exists(temp)) System.IO.Directory.CreateDirectory(temp); }
-                catch (Java.Lang.Exception) { }
+                catch (Exception) { }
                 return temp;
             }
         }
@@ -164,7 +164,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
                 string temp = System.IO.Path.Combine(Root, "Elvotec Files");
                 try
                 { if (!System.IO.Directory.Exists(temp)) System.IO.Directory.CreateDirectory(temp); }
-                catch (Java.Lang.Exception) { }
+                catch (Exception) { }
                 return temp;
             }
         }
@@ -422,7 +422,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
 
         /// <summary>
         /// Shared by all four IP octet boxes. The text on gaining focus is kept in Tag. On losing
-        /// focus, an empty value or one outside 1 to 255 is replaced with that kept text. For
+        /// focus, an empty value or one outside 0 to 255 is replaced with that kept text. For
         /// example, typing 300 reverts to the earlier 192. Non-numeric text makes Convert.ToInt32
         /// throw.
         /// </summary>
@@ -436,7 +436,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
             }
             else
             {
-                if (edt.Text.Trim().Length == 0 || Convert.ToInt32(edt.Text) > 255 || Convert.ToInt32(edt.Text) < 1)
+                if (edt.Text.Trim().Length == 0 || Convert.ToInt32(edt.Text) > 255 || Convert.ToInt32(edt.Text) < 0)
                 {
                     edt.Text = edt.Tag.ToString();
                 }
@@ -864,6 +864,16 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
                         // Save sets reportFileNameWithExtension, which View then reads, so the two
                         // must stay in this order.
                         await Save(exportFileName, "application/pdf", stream);
+                        if (reportFileNameWithExtension == null || !reportFileNameWithExtension.Exists())
+                        {
+                            this.RunOnUiThread(() =>
+                            {
+                                popupExportDialog.Dismiss();
+                                popupExportDialog.Hide();
+                            });
+                            Com.Zenvafen.Alerter.Alerter.Create((Activity)CTTestActivity.Instance).SetTitle("Warning").SetText("The report could not be saved").SetBackgroundColorRes(Resource.Color.navigation_enabled_color).Show();
+                            return;
+                        }
                         cTTestActivityData.fileReportName = exportFileName;
 
                         this.RunOnUiThread(() =>
@@ -917,7 +927,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
                         String dirName = FilesPath;
                         string path = FilesPath + "/" + FileName;
                         try { if (!System.IO.Directory.Exists(dirName)) System.IO.Directory.CreateDirectory(dirName); }
-                        catch (Java.Lang.Exception e1) { var exDetails = e1.Message; }
+                        catch (Exception e1) { var exDetails = e1.Message; }
                         SplashActivity.OwnerController.Save(path);
                         break;
                     case SaveTypes.CVT:
@@ -962,8 +972,8 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
 
         /// <summary>
         /// Writes the stream's whole buffer to ReportPath/filename, deleting any existing file of
-        /// that name first. Java I/O errors and any other errors are swallowed, so the caller
-        /// cannot tell whether the write failed.
+        /// that name first. Errors are swallowed; a failed write leaves no file, which the caller
+        /// checks.
         /// </summary>
         public async Task Save(string filename, string contentType, MemoryStream stream)
         {
@@ -992,6 +1002,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
                     catch (Java.Lang.Exception e)
                     {
                         var exDetails = e.Message;
+                        reportFileNameWithExtension.Delete();
                     }
                 }
                 catch{}
