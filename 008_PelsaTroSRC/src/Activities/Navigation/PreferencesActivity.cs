@@ -361,10 +361,13 @@ namespace PelsaTro.SRC.Activities.Navigation
         private void UpdateIPAddress()
         {
 
+            int port;
+            if (!int.TryParse(edtPort.Text, out port))
+                port = Settings.PortSettings;
             SplashActivity.OwnerController.Server.AMTData.LanData.DeviceIP = edtIPConnect1.Text + "." + edtIPConnect2.Text + "." + edtIPConnect3.Text + "." + edtIPConnect4.Text;
-            SplashActivity.OwnerController.Server.AMTData.LanData.DevicePort = Convert.ToInt32(edtPort.Text);
+            SplashActivity.OwnerController.Server.AMTData.LanData.DevicePort = port;
             Settings.IPSettings = edtIPConnect1.Text + "." + edtIPConnect2.Text + "." + edtIPConnect3.Text + "." + edtIPConnect4.Text;
-            Settings.PortSettings = Convert.ToInt32(edtPort.Text);
+            Settings.PortSettings = port;
         }
 
         /// <summary>
