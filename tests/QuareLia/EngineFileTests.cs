@@ -1,15 +1,17 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
+using QuareLia.Rio;
 using Xunit;
 
 namespace PelsaTro.Tests
 {
     // Tests are saved as password-protected zips of XML; recorded transients leave and come
-    // back as COMTRADE files.
+    // back as COMTRADE files and test objects as Rio text.
     [Collection("Constants.Path_Rooming")] // the zip helpers work under Constants.Path_Rooming
     public class EngineFileTests : IDisposable
     {
@@ -126,6 +128,49 @@ namespace PelsaTro.Tests
                 Assert.Equal(110, (comtrade.DTBLAnalogSignal.Rows[row]["colSecondary"] as Content).Value);
             }
             Assert.Equal(1000, (comtrade.DTBLAnalogSignal.Rows[6]["colPrimary"] as Content).Value);
+        }
+
+        // A test object written as Rio text where the decimal separator is a comma reads back the
+        // same: the differential bias block (thresholds, harmonic and trip tables) and a mho zone.
+        [Fact]
+        public void RioTextComesBackWhereTheDecimalSeparatorIsAComma()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                var rio = new _Rio(false);
+                rio.AddChild(new _Differential(false), false);
+                rio.AddChild(new _Distance(false), false);
+                rio.OrderBlocks();
+                var table = rio.Differential.DiffBias.TripCharacteristicTable;
+                table.DisposeClearChildren();
+                table.Add(new ZedGraph.PointPair(0.5, 0.25));
+                table.Add(new ZedGraph.PointPair(8.5, 2.5));
+                rio.Differential.DiffBias.Diff.IDiffG = 0.3;
+                var mho = new _MhoShape(false);
+                var zone = new _Zone(false);
+                zone.Shape = mho;
+                mho.Reach = 2.5;
+                mho.Angle = 75.5;
+                rio.Distance.ProtectionDevice.Zones.Add(zone);
+
+                var loaded = new _Rio(false);
+                loaded.LoadRio(rio.GetRio().Split(new[] { "\r\n" }, StringSplitOptions.None).ToList());
+
+                var bias = loaded.Differential.DiffBias;
+                var trip = bias.TripCharacteristicTable;
+                Assert.Equal(new[] { 0.5, 0.25, 8.5, 2.5 }, new[] { trip[0].X, trip[0].Y, trip[1].X, trip[1].Y });
+                Assert.Equal(0.3, bias.Diff.IDiffG);
+                Assert.Equal(0.3, bias.Bias.HarmChars[0].CharacteristicTable[0].Y);
+                var shape = (_MhoShape)loaded.Distance.ProtectionDevice.Zones[0].Shape;
+                Assert.Equal(2.5, shape.Reach);
+                Assert.Equal(75.5, shape.Angle);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         private static Comtrade NewComtrade()
