@@ -2,16 +2,18 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
 using QuareLia.Rio;
+using QuareLia.Rio.ObjectModel;
 using Xunit;
 
 namespace PelsaTro.Tests
 {
     // Tests are saved as password-protected zips of XML; recorded transients leave and come
-    // back as COMTRADE files and test objects as Rio text.
+    // back as COMTRADE files, test objects as Rio text and XRio parameters as XML.
     [Collection("Constants.Path_Rooming")] // the zip helpers work under Constants.Path_Rooming
     public class EngineFileTests : IDisposable
     {
@@ -171,6 +173,24 @@ namespace PelsaTro.Tests
             {
                 CultureInfo.CurrentCulture = culture;
             }
+        }
+
+        // A custom XRio parameter is read past a comment between its elements, and is saved again
+        // after its formula was overridden by hand and then cleared.
+        [Fact]
+        public void CustomParameterReadsPastACommentAndSavesAfterItsFormulaIsCleared()
+        {
+            var parameter = new ParameterBlock(false);
+            parameter.LoadXml(XElement.Parse("<Parameter Id=\"P1\"><Name>Reach</Name><DataType>Real</DataType><!-- set by hand --><Value>2.5</Value></Parameter>"));
+            Assert.Equal(2.5, parameter.Data.ValueContent.Value);
+
+            parameter.Data.ValueFormula = "2 * 1.25";
+            parameter.Data.ValueContent.Value = 3.5;
+            parameter.Data.ValueFormula = "";
+            var loaded = new ParameterBlock(false);
+            loaded.LoadXml(parameter.GetXml(true, XRioVersions.Universal));
+
+            Assert.Equal(3.5, loaded.Data.ValueContent.Value);
         }
 
         private static Comtrade NewComtrade()
