@@ -74,6 +74,31 @@ namespace PelsaTro.Tests
             Assert.Equal(2.5, ((SaveAndLoadOperationByDry)loaded.DtblOperationByDryValue.Rows[0]["colObject"]).C3_Coe.Value);
         }
 
+        // An overcurrent block written as RIO text and read back stays switched off, and a stage
+        // on a user formula keeps all six coefficients A to F.
+        [Fact]
+        public void OvercurrentRioTextComesBackSwitchedOffWithEveryFormulaCoefficient()
+        {
+            var overcurrent = new QuareLia.Rio._Overcurrent(false);
+            overcurrent.EnabledType = QuareLia.Rio.ObjectModel.EnabledTypes.No;
+            var stage = new QuareLia.Rio._OvcTimedElement(false);
+            stage.OperatingCurves.DisposeClearChildren();
+            var curve = new QuareLia.Rio._OvcCustomCurveFormula(false, "A*B");
+            curve.CurveName = "User";
+            curve.A = 1; curve.B = 2; curve.C = 3; curve.D = 4; curve.E = 5; curve.F = 6;
+            stage.OperatingCurves.AddChild(curve, false);
+            // the block writes no GROUP of its own, so the stage's UNIT is put in one here
+            string text = "BEGIN TESTOBJECT\r\n" + overcurrent.GetRio().Replace("\tEND OVERCURRENT",
+                "\t\tBEGIN GROUP\r\n" + stage.GetRio(0) + "\t\tEND GROUP\r\n\tEND OVERCURRENT") + "END TESTOBJECT";
+
+            var rio = new QuareLia.Rio._Rio(false);
+            rio.LoadRio(text.Split(new[] { "\r\n" }, StringSplitOptions.None).ToList());
+
+            Assert.Equal(QuareLia.Rio.ObjectModel.EnabledTypes.No, rio.Overcurrent.EnabledType);
+            var loaded = (QuareLia.Rio._OvcFormulaCurve)rio.Overcurrent.OvercurrentElements[0, CollectionIndexerOption.AllItems].OperatingCurves[0, CollectionIndexerOption.AllItems];
+            Assert.Equal(new double[] { 1, 2, 3, 4, 5, 6 }, new[] { loaded.A, loaded.B, loaded.C, loaded.D, loaded.E, loaded.F });
+        }
+
         [Fact]
         public void ComtradeExportReadsBackTheSameSignals()
         {
