@@ -99,6 +99,24 @@ namespace PelsaTro.Tests
             Assert.Equal(new double[] { 1, 2, 3, 4, 5, 6 }, new[] { loaded.A, loaded.B, loaded.C, loaded.D, loaded.E, loaded.F });
         }
 
+        // The mutual coupling of a protected line (as a RIO import sets it) is saved in the XRio
+        // XML and read back.
+        [Fact]
+        public void ProtectedLineMutualCouplingIsSavedAndLoaded()
+        {
+            var line = new QuareLia.Rio._ProtectedObject(false);
+            line.MCFMode = QuareLia.Rio.MutalCurrnetFactorMode.Z0MZ1;
+            line.Z0MZ1_Magnitude = 0.7;
+            line.Z0MZ1_Angle = -12;
+
+            var loaded = new QuareLia.Rio._ProtectedObject(false);
+            loaded.LoadXml(line.GetXml(false, QuareLia.Rio.ObjectModel.XRioVersions.Universal));
+
+            Assert.Equal(QuareLia.Rio.MutalCurrnetFactorMode.Z0MZ1, loaded.MCFMode);
+            Assert.Equal(0.7, loaded.Z0MZ1_Magnitude);
+            Assert.Equal(-12, loaded.Z0MZ1_Angle);
+        }
+
         [Fact]
         public void ComtradeExportReadsBackTheSameSignals()
         {
