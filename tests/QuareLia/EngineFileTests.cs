@@ -236,6 +236,71 @@ namespace PelsaTro.Tests
             Assert.Equal(3.5, loaded.Data.ValueContent.Value);
         }
 
+        // A protection-device RIO file names its substation "North & South" and its feeder "Bay <1>".
+        [Fact]
+        public void ProtectionDeviceRioKeepsNamesWithMarkupCharacters()
+        {
+            string rio = Path.Combine(dir, "device.rio");
+            File.WriteAllText(rio, "BEGIN PROTECTIONDEVICE\nSUBSTATION North & South\nFEEDER Bay <1>\nEND PROTECTIONDEVICE\n");
+            var xRio = new XRioDataContainer(false);
+
+            xRio.LoadRio(rio, false);
+
+            Assert.Equal("North & South", xRio.XRio.Rio.Device.Location.Substation);
+            Assert.Equal("Bay <1>", xRio.XRio.Rio.Device.Location.Bay);
+        }
+
+        // A test-object zone labelled "Far end" keeps that label when loaded and written back.
+        [Fact]
+        public void TestObjectZoneLabelComesBackFromTheRio()
+        {
+            string rio = Path.Combine(dir, "zone.rio");
+            File.WriteAllText(rio, "BEGIN TESTOBJECT\nBEGIN DISTANCE\nBEGIN ZONE\nLABEL \"Far end\"\nINDEX 2\nTRIPTIME 0.3\nEND ZONE\nEND DISTANCE\nEND TESTOBJECT\n");
+            var xRio = new XRioDataContainer(false);
+
+            xRio.LoadRio(rio, false);
+            string copy = Path.Combine(dir, "copy.rio");
+            xRio.SaveRio(copy);
+            var reread = new XRioDataContainer(false);
+            reread.LoadRio(copy, false);
+
+            Assert.Equal("Far end", xRio.XRio.Rio.Distance.ProtectionDevice.Zones[0, CollectionIndexerOption.AllItems].Label.SText);
+            Assert.Equal("Far end", reread.XRio.Rio.Distance.ProtectionDevice.Zones[0, CollectionIndexerOption.AllItems].Label.SText);
+        }
+
+        // The script block's import filter "SEL-421" is written back to the XML it came from.
+        [Fact]
+        public void RioConverterImportFilterComesBackFromTheXml()
+        {
+            var converter = new _RioConverter(false);
+            converter.LoadXml(System.Xml.Linq.XElement.Parse("<RioConverter><ImportFilter><DefaultFilter>SEL-421</DefaultFilter></ImportFilter></RioConverter>"));
+
+            var loaded = new _RioConverter(false);
+            loaded.LoadXml(converter.GetXml(true, XRioVersions.Universal));
+
+            Assert.Equal("SEL-421", loaded.ImportFilter);
+        }
+
+        // A Schneider CSV settings file with a blank line between its two reach settings.
+        [Fact]
+        public void SchneiderCsvSettingsAfterABlankLineAreImported()
+        {
+            string csv = Path.Combine(dir, "relay.csv");
+            File.WriteAllLines(csv, new[] { "\"0A.01\", \"Zone 1 reach\", \"20\", \"12.5\"", "", "\"0A.02\", \"Zone 2 reach\", \"20\", \"20\"" });
+            var xRio = new XRioDataContainer(false);
+            var group = new _Custom(false);
+            xRio.XRio.Custom.AddChild(group);
+            var zone1 = new RioParameterBlock(false, "Z1", "Zone 1 reach", "", RioDataTypes.Real) { ForeignId = "0A01" };
+            var zone2 = new RioParameterBlock(false, "Z2", "Zone 2 reach", "", RioDataTypes.Real) { ForeignId = "0A02" };
+            group.AddChild(zone1);
+            group.AddChild(zone2);
+
+            xRio.XRio.LoadConfig(csv, RelayConfigTypes.SchneiderCSV);
+
+            Assert.Equal(12.5, zone1.Data.ValueContent.Value);
+            Assert.Equal(20, zone2.Data.ValueContent.Value);
+        }
+
         private static Comtrade NewComtrade()
         {
             var settings = new GlobalSetting(ReportAndSettingTypes.Sequencer);
