@@ -2,6 +2,7 @@ using System.Xml.Linq;
 using QuareLia;
 using QuareLia.Arithmetic;
 using QuareLia.DataManager;
+using QuareLia.Rio;
 using Xunit;
 
 namespace PelsaTro.Tests
@@ -78,6 +79,52 @@ namespace PelsaTro.Tests
             Assert.True(fromText == new Complex(-2, 0.5));
             Assert.Single(fromText.LoadXml(new XElement("StartPoint", "x")));
             Assert.True(fromText == new Complex(-2, 0.5));
+        }
+
+        // A through current of a 115.5 kV / 30 kV transformer (CTs 200/1 and 800/1): 1 A on the
+        // winding 1 CT is 0.9625 A on the winding 2 CT. Each CT gives it the sign of its own star
+        // point (towards the transformer turns it round), so no differential current is left,
+        // whichever winding is the reference.
+        [Fact]
+        public void ThroughCurrentLeavesNoDifferentialCurrent()
+        {
+            var xRio = new XRioDataContainer(false);
+            xRio.XRio.Rio.RoomRioType = RioTypes.Differential;
+            xRio.XRio.Rio.OrderBlocks();
+            _Differential diff = xRio.XRio.Rio.Differential;
+            diff.Winding1.VectorGroup = DifferentialVectorGroup.NONE;
+            diff.Winding2.VectorGroup = DifferentialVectorGroup.NONE;
+            foreach (var reference in new[] { DifferentialRefrenceWindings_PRIMARY.PRIMARY, DifferentialRefrenceWindings_PRIMARY.SECONDARY })
+                foreach (var starPoint1 in new[] { DifferentialStarPointTypes.TRANSFORMER, DifferentialStarPointTypes.BUS })
+                    foreach (var starPoint2 in new[] { DifferentialStarPointTypes.TRANSFORMER, DifferentialStarPointTypes.BUS })
+                    {
+                        diff.RefWinding = reference;
+                        diff.Winding1.PHCTStarPointType = starPoint1;
+                        diff.Winding2.PHCTStarPointType = starPoint2;
+                        double sign1 = starPoint1 == DifferentialStarPointTypes.TRANSFORMER ? -1 : 1;
+                        double sign2 = starPoint2 == DifferentialStarPointTypes.TRANSFORMER ? 1 : -1;
+                        Assert.Equal(new[] { 0d, 0d }, DifferentialCurrentA(xRio, sign1, sign2 * 0.9625));
+                    }
+
+            // Winding 2 delta, winding 1 with delta-connected CTs, which carry √3 times the current.
+            diff.RefWinding = DifferentialRefrenceWindings_PRIMARY.PRIMARY;
+            diff.Winding2.VectorGroup = DifferentialVectorGroup.D;
+            diff.Winding1.DeltaConnectedCT = true;
+            diff.Winding1.PHCTStarPointType = DifferentialStarPointTypes.TRANSFORMER;
+            diff.Winding2.PHCTStarPointType = DifferentialStarPointTypes.TRANSFORMER;
+            Assert.Equal(new[] { 0d, 0d }, DifferentialCurrentA(xRio, System.Math.Sqrt(3), -0.9625));
+        }
+
+        // Phase A differential current with and without zero sequence, for balanced currents of
+        // the given size on each winding.
+        private static double[] DifferentialCurrentA(XRioDataContainer xRio, double ia, double ib)
+        {
+            double r = 0, x = 0, iDiffLN = 0, iDiffLL = 0, i = 0;
+            Utilities.CalculateZDiffBiasFromCurrentsAndVolrages(xRio, new Complex(57.7, 0, 0), new Complex(57.7, -120, 0), new Complex(57.7, 120, 0),
+                new Complex(ia, 0, 0), new Complex(ia, -120, 0), new Complex(ia, 120, 0), new Complex(ib, 0, 0), new Complex(ib, -120, 0), new Complex(ib, 120, 0),
+                ref r, ref x, ref r, ref x, ref r, ref x, ref r, ref x, ref r, ref x, ref r, ref x,
+                ref iDiffLN, ref iDiffLL, ref i, ref i, ref i, ref i, ref i, ref i, ref i, ref i, ref i, ref i);
+            return new[] { System.Math.Round(iDiffLN, 9), System.Math.Round(iDiffLL, 9) };
         }
     }
 }
