@@ -112,5 +112,25 @@ namespace PelsaTro.Tests
             Assert.Equal(TestTypes.Search, loaded.TestType);
             Assert.True(loaded.ShowInReport);
         }
+
+        // The CT excitation curve is read between its points, the last stretch included.
+        [Fact]
+        public void CurveIsInterpolatedUpToItsLastPoint()
+        {
+            var curve = new LineItem("Lissajous");
+            curve.AddPoint(0, 0);
+            curve.AddPoint(1, 10);
+            curve.AddPoint(2, 30);
+            Assert.Equal(20, curve.Interpolation(1.5), 9);
+            Assert.Equal(1.5, curve.Interpolation(20, byX: false), 9);
+        }
+
+        // A trip time read back from its text, with and without an engineering prefix.
+        [Fact]
+        public void TimeTextGivesItsValueInSeconds()
+        {
+            Assert.Equal(1.25, "1.25s".ValueFromContentString(FormatTypes.Time, Settings, false), 9);
+            Assert.Equal(0.04, "40 ms".ValueFromContentString(FormatTypes.Time, Settings, false), 9);
+        }
     }
 }
