@@ -36,6 +36,25 @@ namespace PelsaTro.Tests
         }
 
         [Fact]
+        public void TheGeneralTestObjectOpensWithAZeroValueAndMirrorsAVoltageInItsOwnUnit()
+        {
+            AMProSequencerController controller = AppScreens.Start(SequencerTestTypes.Normal);
+            controller.XRioData.XRio.Rio.Device.Misc.DebounceTime = 0;
+            Host.Launch(typeof(GeneralTestObjectActivity));
+            MainLoop.RunPending();
+            Assert.Equal("0", ((EditText)Host.FindView("edtDebounceTime")).Text);
+
+            // VNomLN 63.5 V picked in mV: VNom is √3 times 63.5 mV, 110 mV.
+            Assert.True(Host.Pick((Spinner)Host.FindView("spVNomLNUnit"), 1));
+            MainLoop.RunPending();
+
+            Assert.Equal(0.11, controller.XRioData.XRio.Rio.Device.NominalValues.VNom, 6);
+            Assert.Equal(0, controller.XRioData.XRio.Rio.Device.Misc.DebounceTime);
+            Assert.True(Host.Tap(Host.FindView("btnBack")));
+            MainLoop.RunPending();
+        }
+
+        [Fact]
         public void AUnitPickedInTheCTTestObjectRescalesItsValueInTheTestObject()
         {
             AMProSequencerController controller = AppScreens.Start(SequencerTestTypes.CT);
