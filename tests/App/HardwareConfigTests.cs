@@ -93,5 +93,19 @@ namespace PelsaTro.Tests
             Assert.Equal(new[] { BinaryInputContactTargets.Input1, BinaryInputContactTargets.Not_Used },
                 hardware.BinaryInputConfig.ContactDataList.Where((c, i) => i != 2 && i < 8).Select(c => c.Target).Distinct().ToArray());
         }
+
+        [Fact]
+        public void AZeroThresholdTypedForAWetInputIsStoredInVolts()
+        {
+            HardwareConfiguration hardware = Open();
+
+            Tap("btnBinaryInput");
+            Tap("lnBinary1");
+            Pick("spBinaryInputType", 1);
+            TestSetSession.Type("edtBinaryThreshold", "0");
+
+            Assert.Equal("V", View<Spinner>("spBinaryThresholdUnit").SelectedItem.ToString());
+            Assert.Equal(0, hardware.BinaryInputConfig.ContactDataList[0].Threshold);
+        }
     }
 }
