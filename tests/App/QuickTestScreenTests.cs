@@ -148,6 +148,31 @@ namespace PelsaTro.Tests
             Assert.Equal(FrameType.Quick, controller.TestNear.FrameList[0].Type);
         }
 
+        // A phase step left empty while a unit beside another field is picked keeps its value (the
+        // settings are still saved) and comes back when the field is left; a point count ending in a
+        // dot is read as that count.
+        [Fact]
+        public void AnEntryLeftEmptyOrEndingInADotIsNotACrash()
+        {
+            AMProSequencerController controller = Open(false);
+            TestSetSession.Tab("Setting");
+            var phase = (EditText)Host.FindView("edtVa1PhaseStep");
+            Assert.True(Host.TypeText(phase, ""));
+            Assert.True(Host.Pick((Spinner)Host.FindView("spIa1AmpStepUnit"), 1));
+            MainLoop.RunPending();
+            Assert.Equal(0, controller.TestNear.FrameList[0].FragDelta.Va1PhaseDoub);
+            Assert.True(Host.PressImeAction(phase, Android.Views.InputMethods.ImeAction.Done));
+            MainLoop.RunPending();
+            Assert.Equal("0", phase.Text);
+
+            TestSetSession.Tab("Signal View");
+            Assert.True(Host.Tap(Host.FindView("imgSignalSetting")));
+            MainLoop.RunPending();
+            TestSetSession.Type("edtNumberOfPoints", "300.");
+            Assert.Equal("300", ((EditText)Host.FindView("edtNumberOfPoints")).Text);
+            Assert.Equal(300, controller.SignalViewData.NumberOfPointInGraph);
+        }
+
         public void Dispose()
         {
             session?.Dispose();
