@@ -206,6 +206,24 @@ namespace PelsaTro.Tests
             Assert.Equal(1, controller.FinalTestInfo.FrameInfoList[0].TimeOut);
         }
 
+        // A phase left as "-." in the table and a point count with decimals in the signal settings go
+        // back to the values they had.
+        [Fact]
+        public void AnEntryThatIsNotANumberGoesBackToItsValue()
+        {
+            AMProSequencerController controller = Open(false);
+            TestSetSession.Type("edtIa2Phase", "-.");
+            Assert.Equal("-120", ((EditText)Host.FindView("edtIa2Phase")).Text);
+            Assert.Equal(-120, controller.TestNear.FrameList[0].FragList[0].Ia2PhaseDoub);
+
+            TestSetSession.Tab("Signal View");
+            Assert.True(Host.Tap(Host.FindView("imgSignalSetting")));
+            MainLoop.RunPending();
+            TestSetSession.Type("edtNumberOfSamplesInGraph", "300.5");
+            Assert.Equal("1200", ((EditText)Host.FindView("edtNumberOfSamplesInGraph")).Text);
+            Assert.Equal(1200, controller.SignalViewData.NumberOfPointInGraph);
+        }
+
         public void Dispose()
         {
             session?.Dispose();
