@@ -61,6 +61,33 @@ namespace PelsaTro.Tests
             BackToMain();
         }
 
+        // The third octet mistyped as 5 is put right to 0, and the port is cleared: Connect is tapped while
+        // the port still has the focus.
+        [Fact]
+        public void AZeroOctetIsKeptAndAPortLeftEmptyConnectsOnTheSavedPort()
+        {
+            int port = (device = new DeviceProcess()).Port;
+            Settings.IPSettings = "127.0.0.1";
+            Settings.PortSettings = port;
+            AMTDeviceController server = AppScreens.Start(SequencerTestTypes.Normal).Server;
+            Host.Launch(typeof(PreferencesActivity));
+            MainLoop.RunPending();
+
+            Assert.True(Host.TypeText((EditText)Host.FindView("edtIPConnect3"), "5"));
+            Assert.True(Host.TypeText((EditText)Host.FindView("edtIPConnect4"), "1"));
+            Assert.True(Host.TypeText((EditText)Host.FindView("edtIPConnect3"), "0"));
+            Assert.True(Host.TypeText((EditText)Host.FindView("edtIPConnect4"), "1"));
+            Assert.True(Host.TypeText((EditText)Host.FindView("edtPort"), ""));
+            Assert.True(Host.Tap(Host.FindView("btnConnect")));
+            AppScreens.RunUntil(() => server.IsConnectedAndNotBusy);
+
+            Assert.True(server.IsConnectedAndNotBusy);
+            Assert.Equal("127.0.0.1", Settings.IPSettings);
+            Assert.Equal(port, Settings.PortSettings);
+            Host.Back(); // the keyboard
+            BackToMain();
+        }
+
         [Fact]
         public void AnOlderFirmwareIsFlashedWithTheBundledImageAndTheTestSetThenRunsTheProgramsVersion()
         {
