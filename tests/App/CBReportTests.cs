@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Android.StandIn;
 using Android.Widget;
 using QuareLia;
@@ -35,5 +37,42 @@ namespace PelsaTro.Tests
                 Assert.Contains("/Type/Pages/Count 1", file); // the test object's page
             }
         }
+
+        // A file named as the reports folder stands where the folder should be: the report cannot be written.
+        [Fact]
+        public void AReportThatCannotBeWrittenIsToldAndNotOpened()
+        {
+            using (new TestSetSession(false, SequencerTestTypes.CB))
+            {
+                Directory.CreateDirectory(Host.ExternalStorageDirectory);
+                File.WriteAllText(Path.Combine(Host.ExternalStorageDirectory, "Elvotec Reports"), "");
+                var opened = new List<Android.Content.Intent>();
+                Host.ExternalIntentStarted += opened.Add;
+                try
+                {
+                    TestSetSession.Open("btnCBTest", "btnAddToReport");
+
+                    Assert.True(Host.Tap(Host.FindView("btnAddToReport")));
+                    MainLoop.RunPending();
+                    Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "saveReport")));
+                    MainLoop.RunPending();
+                    Assert.True(Host.TypeText((EditText)Host.FindView("edtPopExportFileName"), "breaker"));
+                    Assert.True(Host.Tap(Host.FindView("btnOkPopExport")));
+                    AppScreens.RunUntil(() => Alerts().Any(t => t.Contains("saved")));
+
+                    Assert.Contains("The report could not be saved", Alerts());
+                    Assert.Empty(opened);
+                }
+                finally
+                {
+                    Host.ExternalIntentStarted -= opened.Add;
+                }
+            }
+        }
+
+        /// <summary>The texts of the alert banners shown on the screen.</summary>
+        private static List<string> Alerts()
+            => Host.VisibleViews(Host.TopView).Where(v => v.GetType().Name == "Alert")
+                .SelectMany(a => Host.VisibleViews(a).OfType<TextView>().Select(t => t.Text)).ToList();
     }
 }
