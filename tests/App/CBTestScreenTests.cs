@@ -159,6 +159,53 @@ namespace PelsaTro.Tests
             Assert.Equal(0.045, controller.TestTemplate.CBtest.TestObject.CB_O_Tmax, 9);
         }
 
+        // Editing the test object keeps its test date (set only by the date picker otherwise).
+        [Fact]
+        public void TheTestDateIsKeptWhenTheTestObjectIsEdited()
+        {
+            AMProSequencerController controller = OpenCBTest(false);
+            DateTime date = controller.TestTemplate.CBtest.TestObject.TestDateTime;
+            var serial = (EditText)Host.FindView("edtSerialNumber");
+            Assert.True(Host.TypeText(serial, "SN7"));
+            MainLoop.RunPending();
+            Assert.True(Host.PressImeAction(serial, ImeAction.Done));
+            MainLoop.RunPending();
+            Assert.Equal("SN7", controller.TestTemplate.CBtest.TestObject.SerialNumber);
+            Assert.Equal(date, controller.TestTemplate.CBtest.TestObject.TestDateTime);
+        }
+
+        // A DC-ground tolerance below 1 % is shown in m% and kept in %; the short-circuit and DC-ground
+        // checks saved as a file are both loaded back.
+        [Fact]
+        public void TheMinimumVoltageChecksAndToleranceSavedAsAFileAreLoadedBack()
+        {
+            AMProSequencerController controller = OpenCBTest(false);
+            TestSetSession.Tab("Min Voltage");
+            var shortCircuit = Shown<CheckBox>("chCheckShortCircuit");
+            var dcGround = Shown<CheckBox>("chCheckDcGround");
+            Assert.True(Host.Tap(shortCircuit));
+            Assert.True(Host.Tap(dcGround));
+            MainLoop.RunPending();
+            TestSetSession.Type("edtDcGroundTolerance", "0.5");
+            Assert.Equal(new[] { "500.00", "m%" }, new[] { "edtDcGroundTolerance", "edtDcGroundToleranceUnit" }.Select(id => ((EditText)Host.FindView(id)).Text));
+            Assert.Equal(0.5, controller.TestTemplate.CBtest.MinimumVoltage.DCG_Tol, 9);
+
+            Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "saveAs")));
+            MainLoop.RunPending();
+            Assert.True(Host.TypeText((EditText)Host.FindView("edtPopSaveFileName"), "checks"));
+            Assert.True(Host.Tap(Host.FindView("btnOkPopSave")));
+            string file = Path.Combine(Host.ExternalStorageDirectory, "Elvotec Files", "checks" + Constants.CBFileExtention);
+            Assert.True(File.Exists(file));
+
+            Assert.True(Host.Tap(shortCircuit));
+            Assert.True(Host.Tap(dcGround));
+            MainLoop.RunPending();
+            TestSetSession.LoadFile("openReport", file, () => shortCircuit.Checked && CBTestActivity.signalViewFragment.graph.Viewport.GetMaxX(true) > 0);
+            Assert.Equal(new[] { true, true }, new[] { shortCircuit.Checked, dcGround.Checked });
+            Assert.Equal(new[] { true, true }, new[] { controller.TestTemplate.CBtest.MinimumVoltage.SC_Check, controller.TestTemplate.CBtest.MinimumVoltage.DCG_Check });
+            Assert.Equal(0.5, controller.TestTemplate.CBtest.MinimumVoltage.DCG_Tol, 9);
+        }
+
         public void Dispose()
         {
             session?.Dispose();
