@@ -147,10 +147,15 @@ namespace QuareLia.Rio
 
         /// <summary>
         /// Placement in the block tree uses the element at index, or the last one when index equals
-        /// Count. For an empty list this index is -1 and throws.
+        /// Count. An empty list gets the element added.
         /// </summary>
         public void InsertElement(Int32 index, _RIOShapeElement element)
         {
+            if (this.RioShapeElements.Count == 0)
+            {
+                this.AddElement(element);
+                return;
+            }
             this.RioShapeElements[index - (index == this.RioShapeElements.Count ? 1 : 0)].InsertBeforeSelf(element, true);
             this.RioShapeElements.Insert(index, element);
         }
