@@ -20,14 +20,7 @@ namespace PelsaTro.Tests
         {
             using (new TestSetSession(false, SequencerTestTypes.CB))
             {
-                TestSetSession.Open("btnCBTest", "btnAddToReport");
-
-                Assert.True(Host.Tap(Host.FindView("btnAddToReport")));
-                MainLoop.RunPending();
-                Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "saveReport")));
-                MainLoop.RunPending();
-                Assert.True(Host.TypeText((EditText)Host.FindView("edtPopExportFileName"), "breaker"));
-                Assert.True(Host.Tap(Host.FindView("btnOkPopExport")));
+                AddToTheReportAndExportIt("breaker");
                 string pdf = Path.Combine(Host.ExternalStorageDirectory, "Elvotec Reports", "breaker.pdf");
                 AppScreens.RunUntil(() => File.Exists(pdf) && Host.ShowingDialogs.Count == 0);
 
@@ -50,14 +43,7 @@ namespace PelsaTro.Tests
                 Host.ExternalIntentStarted += opened.Add;
                 try
                 {
-                    TestSetSession.Open("btnCBTest", "btnAddToReport");
-
-                    Assert.True(Host.Tap(Host.FindView("btnAddToReport")));
-                    MainLoop.RunPending();
-                    Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "saveReport")));
-                    MainLoop.RunPending();
-                    Assert.True(Host.TypeText((EditText)Host.FindView("edtPopExportFileName"), "breaker"));
-                    Assert.True(Host.Tap(Host.FindView("btnOkPopExport")));
+                    AddToTheReportAndExportIt("breaker");
                     AppScreens.RunUntil(() => Alerts().Any(t => t.Contains("saved")));
 
                     Assert.Contains("The report could not be saved", Alerts());
@@ -68,6 +54,18 @@ namespace PelsaTro.Tests
                     Host.ExternalIntentStarted -= opened.Add;
                 }
             }
+        }
+
+        /// <summary>Opens the CB test, adds the test object to the report and exports it from the menu under the name.</summary>
+        private static void AddToTheReportAndExportIt(string name)
+        {
+            TestSetSession.Open("btnCBTest", "btnAddToReport");
+            Assert.True(Host.Tap(Host.FindView("btnAddToReport")));
+            MainLoop.RunPending();
+            Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "saveReport")));
+            MainLoop.RunPending();
+            Assert.True(Host.TypeText((EditText)Host.FindView("edtPopExportFileName"), name));
+            Assert.True(Host.Tap(Host.FindView("btnOkPopExport")));
         }
 
         /// <summary>The texts of the alert banners shown on the screen.</summary>

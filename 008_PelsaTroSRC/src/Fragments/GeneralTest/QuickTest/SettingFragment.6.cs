@@ -153,24 +153,22 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     // their unchecked branch would run its enable and disable logic for a change
                     // the user did not make.
                     // The views are changed on the main thread, and this tick waits until that is
-                    // done so the checks below see the cleared boxes.
-                    Action clearBoxes = () =>
-                    {
-                        chUp.CheckedChange -= ChUp_CheckedChange;
-                        chUp.Checked = false;
-                        chUp.CheckedChange += ChUp_CheckedChange;
-
-                        chDown.CheckedChange -= ChDown_CheckedChange;
-                        chDown.Checked = false;
-                        chDown.CheckedChange += ChDown_CheckedChange;
-                    };
-
-                    // RunOnUiThread runs the action at once when this is already the main thread.
+                    // done so the checks below see the cleared boxes. RunOnUiThread runs the
+                    // action at once when this is already the main thread.
                     using (var done = new ManualResetEventSlim(false))
                     {
                         Activity.RunOnUiThread(() =>
                         {
-                            try { clearBoxes(); }
+                            try
+                            {
+                                chUp.CheckedChange -= ChUp_CheckedChange;
+                                chUp.Checked = false;
+                                chUp.CheckedChange += ChUp_CheckedChange;
+
+                                chDown.CheckedChange -= ChDown_CheckedChange;
+                                chDown.Checked = false;
+                                chDown.CheckedChange += ChDown_CheckedChange;
+                            }
                             finally { done.Set(); }
                         });
                         done.Wait();
