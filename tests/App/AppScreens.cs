@@ -42,13 +42,13 @@ namespace PelsaTro.Tests
             return SplashActivity.OwnerController = new AMProSequencerController(testType, null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
         }
 
-        /// <summary>The app's project folder (008_PelsaTroSRC) of the repository the tests were built in.</summary>
+        /// <summary>The app's project folder (PelsaTro) of the repository the tests were built in.</summary>
         public static string AppFolder()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (dir != null && !File.Exists(Path.Combine(dir, "PelsaTro.sln")))
                 dir = Path.GetDirectoryName(dir);
-            return Path.Combine(dir, "008_PelsaTroSRC");
+            return Path.Combine(dir, "PelsaTro");
         }
 
         /// <summary>Runs the main loop until <paramref name="done"/> (at most <paramref name="limit"/> ms).</summary>
