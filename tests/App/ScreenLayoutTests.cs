@@ -32,10 +32,11 @@ namespace PelsaTro.Tests
             GC.KeepAlive(new[] { typeof(Com.Jjoe64.Graphview.GraphView), typeof(com.refractored.PagerSlidingTabStrip), typeof(ImageViews.Photo.PhotoView),
                 typeof(Com.Github.Talravan.Android.Spinkit.SpinKitView), typeof(Soldania.Fab.FloatingActionMenu) });
             ResourceTable.ResourceClass = typeof(global::PelsaTro.Resource);
-            string src = Path.Combine(AppScreens.AppFolder(), "src");
-            ResourceTable.ResourceDirectory = Path.Combine(Path.GetDirectoryName(src), "Resources");
+            string app = AppScreens.AppFolder();
+            ResourceTable.ResourceDirectory = Path.Combine(app, "Resources");
             string[] copies = { "Content.cs", "Multipliers.cs", "ContentChangedEventArgs.cs" };
-            var screens = Directory.GetFiles(src, "*.cs", SearchOption.AllDirectories)
+            var screens = Directory.GetFiles(app, "*.cs", SearchOption.AllDirectories)
+                .Where(f => !f.StartsWith(Path.Combine(app, "bin")) && !f.StartsWith(Path.Combine(app, "obj")))
                 .Where(f => !(Path.GetFileName(Path.GetDirectoryName(f)) == "Helpers" && copies.Contains(Path.GetFileName(f))))
                 .Select(f => File.ReadAllText(f))
                 .Where(text => ClassName.IsMatch(text))
