@@ -80,7 +80,7 @@ namespace LorroVan.AMProSequencer
                                 // example, Vsec = 100 gives 100 × 1.732 × 1.4 ≈ 242.5, which falls
                                 // in the 300 V band. Vsec = 1.5 gives about 3.64, which falls in
                                 // the 5 V band.
-                                double do_show = winding.Vsec.Value * Math.Sqrt(3) * 1.4;
+                                double expectedVoltage = winding.Vsec.Value * Math.Sqrt(3) * 1.4;
 
                                 // Each contact choice uses the same bands. At most 4.5 selects the
                                 // 5 V contact with threshold 4.5. Up to 30 selects the 30 V
@@ -93,13 +93,13 @@ namespace LorroVan.AMProSequencer
                                     this.HardwareData.BinaryInputConfig.ContactDataList[0].IsReverse = false;
                                     this.HardwareData.BinaryInputConfig.ContactDataList[0].ShowActualBinaryType = BinaryInputActualType.NoLimit;
 
-                                    if (do_show <= 4.5)
+                                    if (expectedVoltage <= 4.5)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[0].Type = BinaryInputContactTypes.Contact_5v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[0].ShowResult = false;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[0].Threshold = 4.5;
                                     }
-                                    else if (do_show > 4.5 && do_show <= 30)
+                                    else if (expectedVoltage > 4.5 && expectedVoltage <= 30)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[0].Type = BinaryInputContactTypes.Contact_30v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[0].ShowResult = false;
@@ -120,13 +120,13 @@ namespace LorroVan.AMProSequencer
                                     this.HardwareData.BinaryInputConfig.ContactDataList[1].IsReverse = false;
                                     this.HardwareData.BinaryInputConfig.ContactDataList[1].ShowActualBinaryType = BinaryInputActualType.NoLimit;
 
-                                    if (do_show <= 4.5)
+                                    if (expectedVoltage <= 4.5)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[1].Type = BinaryInputContactTypes.Contact_5v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[1].ShowResult = false;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[1].Threshold = 4.5;
                                     }
-                                    else if (do_show > 4.5 && do_show <= 30)
+                                    else if (expectedVoltage > 4.5 && expectedVoltage <= 30)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[1].Type = BinaryInputContactTypes.Contact_30v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[1].ShowResult = false;
@@ -155,7 +155,7 @@ namespace LorroVan.AMProSequencer
                                     this.HardwareData.BinaryInputConfig.ContactDataList[2].IsReverse = false;
                                     this.HardwareData.BinaryInputConfig.ContactDataList[2].ShowActualBinaryType = BinaryInputActualType.NoLimit;
 
-                                    if (do_show <= 4.5)
+                                    if (expectedVoltage <= 4.5)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[2].Type = BinaryInputContactTypes.Contact_5v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[2].ShowResult = false;
@@ -165,7 +165,7 @@ namespace LorroVan.AMProSequencer
                                         this.HardwareData.BinaryInputConfig.ContactDataList[3].ShowResult = false;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[3].Threshold = 4.5;
                                     }
-                                    else if (do_show > 4.5 && do_show <= 30)
+                                    else if (expectedVoltage > 4.5 && expectedVoltage <= 30)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[2].Type = BinaryInputContactTypes.Contact_30v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[2].ShowResult = false;
@@ -199,7 +199,7 @@ namespace LorroVan.AMProSequencer
                                     this.HardwareData.BinaryInputConfig.ContactDataList[3].IsReverse = false;
                                     this.HardwareData.BinaryInputConfig.ContactDataList[3].ShowActualBinaryType = BinaryInputActualType.NoLimit;
 
-                                    if (do_show <= 4.5)
+                                    if (expectedVoltage <= 4.5)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[2].Type = BinaryInputContactTypes.Contact_5v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[2].ShowResult = false;
@@ -209,7 +209,7 @@ namespace LorroVan.AMProSequencer
                                         this.HardwareData.BinaryInputConfig.ContactDataList[3].ShowResult = false;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[3].Threshold = 4.5;
                                     }
-                                    else if (do_show > 4.5 && do_show <= 30)
+                                    else if (expectedVoltage > 4.5 && expectedVoltage <= 30)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[2].Type = BinaryInputContactTypes.Contact_30v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[2].ShowResult = false;
@@ -243,7 +243,7 @@ namespace LorroVan.AMProSequencer
                                     this.HardwareData.BinaryInputConfig.ContactDataList[4].IsReverse = false;
                                     this.HardwareData.BinaryInputConfig.ContactDataList[4].ShowActualBinaryType = BinaryInputActualType.NoLimit;
 
-                                    if (do_show <= 4.5)
+                                    if (expectedVoltage <= 4.5)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[4].Type = BinaryInputContactTypes.Contact_5v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[4].ShowResult = false;
@@ -253,7 +253,7 @@ namespace LorroVan.AMProSequencer
                                         this.HardwareData.BinaryInputConfig.ContactDataList[5].ShowResult = false;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[5].Threshold = 4.5;
                                     }
-                                    else if (do_show > 4.5 && do_show <= 30)
+                                    else if (expectedVoltage > 4.5 && expectedVoltage <= 30)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[4].Type = BinaryInputContactTypes.Contact_30v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[4].ShowResult = false;
@@ -285,7 +285,7 @@ namespace LorroVan.AMProSequencer
                                     this.HardwareData.BinaryInputConfig.ContactDataList[5].IsReverse = false;
                                     this.HardwareData.BinaryInputConfig.ContactDataList[5].ShowActualBinaryType = BinaryInputActualType.NoLimit;
 
-                                    if (do_show <= 4.5)
+                                    if (expectedVoltage <= 4.5)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[4].Type = BinaryInputContactTypes.Contact_5v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[4].ShowResult = false;
@@ -295,7 +295,7 @@ namespace LorroVan.AMProSequencer
                                         this.HardwareData.BinaryInputConfig.ContactDataList[5].ShowResult = false;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[5].Threshold = 4.5;
                                     }
-                                    else if (do_show > 4.5 && do_show <= 30)
+                                    else if (expectedVoltage > 4.5 && expectedVoltage <= 30)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[4].Type = BinaryInputContactTypes.Contact_30v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[4].ShowResult = false;
@@ -327,7 +327,7 @@ namespace LorroVan.AMProSequencer
                                     this.HardwareData.BinaryInputConfig.ContactDataList[6].IsReverse = false;
                                     this.HardwareData.BinaryInputConfig.ContactDataList[6].ShowActualBinaryType = BinaryInputActualType.NoLimit;
 
-                                    if (do_show <= 4.5)
+                                    if (expectedVoltage <= 4.5)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[6].Type = BinaryInputContactTypes.Contact_5v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[6].ShowResult = false;
@@ -337,7 +337,7 @@ namespace LorroVan.AMProSequencer
                                         this.HardwareData.BinaryInputConfig.ContactDataList[7].ShowResult = false;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[7].Threshold = 4.5;
                                     }
-                                    else if (do_show > 4.5 && do_show <= 30)
+                                    else if (expectedVoltage > 4.5 && expectedVoltage <= 30)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[6].Type = BinaryInputContactTypes.Contact_30v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[6].ShowResult = false;
@@ -369,7 +369,7 @@ namespace LorroVan.AMProSequencer
                                     this.HardwareData.BinaryInputConfig.ContactDataList[7].IsReverse = false;
                                     this.HardwareData.BinaryInputConfig.ContactDataList[7].ShowActualBinaryType = BinaryInputActualType.NoLimit;
 
-                                    if (do_show <= 4.5)
+                                    if (expectedVoltage <= 4.5)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[6].Type = BinaryInputContactTypes.Contact_5v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[6].ShowResult = false;
@@ -379,7 +379,7 @@ namespace LorroVan.AMProSequencer
                                         this.HardwareData.BinaryInputConfig.ContactDataList[7].ShowResult = false;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[7].Threshold = 4.5;
                                     }
-                                    else if (do_show > 4.5 && do_show <= 30)
+                                    else if (expectedVoltage > 4.5 && expectedVoltage <= 30)
                                     {
                                         this.HardwareData.BinaryInputConfig.ContactDataList[6].Type = BinaryInputContactTypes.Contact_30v;
                                         this.HardwareData.BinaryInputConfig.ContactDataList[6].ShowResult = false;
@@ -636,14 +636,14 @@ namespace LorroVan.AMProSequencer
                         // Expected voltage is Rnom × Itest. For example, 2 Ω × 10 A = 20 V, which
                         // selects the 30 V band with threshold 30. The bands are the same as in
                         // the ratio test.
-                        var test_calcilate = resistance.Rnom.Value * TestTemplate.CVTtest.Resistance.Itest.Value;
-                        if (test_calcilate <= 4.5)
+                        var expectedVoltage = resistance.Rnom.Value * TestTemplate.CVTtest.Resistance.Itest.Value;
+                        if (expectedVoltage <= 4.5)
                         {
                             this.HardwareData.BinaryInputConfig.ContactDataList[0].Type = BinaryInputContactTypes.Contact_5v;
                             this.HardwareData.BinaryInputConfig.ContactDataList[0].ShowResult = false;
                             this.HardwareData.BinaryInputConfig.ContactDataList[0].Threshold = 4.5;
                         }
-                        else if (test_calcilate > 4.5 && test_calcilate <= 30)
+                        else if (expectedVoltage > 4.5 && expectedVoltage <= 30)
                         {
                             this.HardwareData.BinaryInputConfig.ContactDataList[0].Type = BinaryInputContactTypes.Contact_30v;
                             this.HardwareData.BinaryInputConfig.ContactDataList[0].ShowResult = false;
@@ -899,14 +899,14 @@ namespace LorroVan.AMProSequencer
                         // give 200 Ω, and with Itest 0.1 A that is 20 V, which selects the 30 V
                         // band. A VA of 0 gives an infinite or NaN value. Both fail the first two
                         // tests and land in the 300 V band.
-                        var do_show = Math.Pow(Testobject.Vsec.Value, 2) / Testobject.VA.Value * TestTemplate.CVTtest.SecondaryBurden.Itest.Value;
-                        if (do_show <= 4.5)
+                        var expectedVoltage = Math.Pow(Testobject.Vsec.Value, 2) / Testobject.VA.Value * TestTemplate.CVTtest.SecondaryBurden.Itest.Value;
+                        if (expectedVoltage <= 4.5)
                         {
                             this.HardwareData.BinaryInputConfig.ContactDataList[0].Type = BinaryInputContactTypes.Contact_5v;
                             this.HardwareData.BinaryInputConfig.ContactDataList[0].ShowResult = false;
                             this.HardwareData.BinaryInputConfig.ContactDataList[0].Threshold = 4.5;
                         }
-                        else if (do_show > 4.5 && do_show <= 30)
+                        else if (expectedVoltage > 4.5 && expectedVoltage <= 30)
                         {
                             this.HardwareData.BinaryInputConfig.ContactDataList[0].Type = BinaryInputContactTypes.Contact_30v;
                             this.HardwareData.BinaryInputConfig.ContactDataList[0].ShowResult = false;

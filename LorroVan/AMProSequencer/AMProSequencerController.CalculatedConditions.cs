@@ -92,10 +92,10 @@ namespace LorroVan.AMProSequencer
                                 // The reference sample step defaults to 0.001 when only one sample
                                 // exists. Otherwise it is the spacing of the first two samples
                                 // scaled by 1/1e6, so T[0]=0 and T[1]=1000 give 0.001.
-                                double srf = 0.001;
+                                double sampleStep = 0.001;
                                 if (ds.Value.Count > 1)
                                 {
-                                    srf = (ds.T[1] - ds.T[0]) / (1000.0 * 1000.0);
+                                    sampleStep = (ds.T[1] - ds.T[0]) / (1000.0 * 1000.0);
                                 }
 
                                 // Each change of the reference value is an edge. Around it, the
@@ -116,21 +116,21 @@ namespace LorroVan.AMProSequencer
                                         criticalTimes.Add(Mathematics.GetInBoundValue(t + tad.DevPlus.Value, 0, stateDuration));
                                         criticalTimes.Add(Mathematics.GetInBoundValue(t - tad.DevMinus.Value, 0, stateDuration));
                                         //Add the end of step
-                                        criticalTimes.Add(Mathematics.GetInBoundValue(t + srf, 0, stateDuration));
-                                        criticalTimes.Add(Mathematics.GetInBoundValue(t + srf + tad.DevPlus.Value, 0, stateDuration));
-                                        criticalTimes.Add(Mathematics.GetInBoundValue(t + srf - tad.DevMinus.Value, 0, stateDuration));
+                                        criticalTimes.Add(Mathematics.GetInBoundValue(t + sampleStep, 0, stateDuration));
+                                        criticalTimes.Add(Mathematics.GetInBoundValue(t + sampleStep + tad.DevPlus.Value, 0, stateDuration));
+                                        criticalTimes.Add(Mathematics.GetInBoundValue(t + sampleStep - tad.DevMinus.Value, 0, stateDuration));
                                         //Add the current time of step
-                                        criticalTimes.Add(Mathematics.GetInBoundValue(t - srf, 0, stateDuration));
-                                        criticalTimes.Add(Mathematics.GetInBoundValue(t - srf + tad.DevPlus.Value, 0, stateDuration));
-                                        criticalTimes.Add(Mathematics.GetInBoundValue(t - srf - tad.DevMinus.Value, 0, stateDuration));
+                                        criticalTimes.Add(Mathematics.GetInBoundValue(t - sampleStep, 0, stateDuration));
+                                        criticalTimes.Add(Mathematics.GetInBoundValue(t - sampleStep + tad.DevPlus.Value, 0, stateDuration));
+                                        criticalTimes.Add(Mathematics.GetInBoundValue(t - sampleStep - tad.DevMinus.Value, 0, stateDuration));
                                         //Add the next time of step
-                                        criticalTimes.Add(Mathematics.GetInBoundValue(t + 2 * srf, 0, stateDuration));
-                                        criticalTimes.Add(Mathematics.GetInBoundValue(t + 2 * srf + tad.DevPlus.Value, 0, stateDuration));
-                                        criticalTimes.Add(Mathematics.GetInBoundValue(t + 2 * srf - tad.DevMinus.Value, 0, stateDuration));
+                                        criticalTimes.Add(Mathematics.GetInBoundValue(t + 2 * sampleStep, 0, stateDuration));
+                                        criticalTimes.Add(Mathematics.GetInBoundValue(t + 2 * sampleStep + tad.DevPlus.Value, 0, stateDuration));
+                                        criticalTimes.Add(Mathematics.GetInBoundValue(t + 2 * sampleStep - tad.DevMinus.Value, 0, stateDuration));
                                         //Add the previous time of step
-                                        criticalTimes.Add(Mathematics.GetInBoundValue(t - 2 * srf, 0, stateDuration));
-                                        criticalTimes.Add(Mathematics.GetInBoundValue(t - 2 * srf + tad.DevPlus.Value, 0, stateDuration));
-                                        criticalTimes.Add(Mathematics.GetInBoundValue(t - 2 * srf - tad.DevMinus.Value, 0, stateDuration));
+                                        criticalTimes.Add(Mathematics.GetInBoundValue(t - 2 * sampleStep, 0, stateDuration));
+                                        criticalTimes.Add(Mathematics.GetInBoundValue(t - 2 * sampleStep + tad.DevPlus.Value, 0, stateDuration));
+                                        criticalTimes.Add(Mathematics.GetInBoundValue(t - 2 * sampleStep - tad.DevMinus.Value, 0, stateDuration));
 
                                         // Edge times are kept separately. The list was seeded with
                                         // 0, so the start of the state always counts as an edge.

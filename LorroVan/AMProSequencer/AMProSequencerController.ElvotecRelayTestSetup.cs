@@ -18,8 +18,8 @@ namespace LorroVan.AMProSequencer
             double TMS = 0;
             int n = 1;
 
-            int ZZ;
-            int UU;
+            int pickupPoint;
+            int settingPoint;
             int K;
             int nIsetting;
             double InjectI = 0;
@@ -30,11 +30,11 @@ namespace LorroVan.AMProSequencer
             double Main = 0;
             double Fault = 0;
             double R1 = 0;
-            int rs;
+            int repetition;
             int parallel = 0;
             int r;
-            int ZZZ;
-            int ZZZ1;
+            int voltagePoint;
+            int injectionPoint;
             int nTimeSetting;
 
 
@@ -374,7 +374,7 @@ namespace LorroVan.AMProSequencer
                     {
                         // Each phase is measured five times, which gives the repeated readings per
                         // test point.
-                        for (rs = 0; rs < 5; rs++)
+                        for (repetition = 0; repetition < 5; repetition++)
                         {
                             InsertResponseToTimeVaryingValue("Time varying value", CurveResponseToTimeVaryingValue, Isetting, n, G1ResponseToTimeVaryingValue, G2ResponseToTimeVaryingValue, InjectI, InjectV, relation);
                         }
@@ -549,7 +549,7 @@ namespace LorroVan.AMProSequencer
                         }
                         for (n = 1; n < MiscorSchneiderStartAndOperateTime; n++)
                         {
-                            for (rs = 0; rs < 5; rs++)
+                            for (repetition = 0; repetition < 5; repetition++)
                             {
                                 // Same 64 A limit as the prompt above, checked again for each
                                 // phase and repetition.
@@ -733,7 +733,7 @@ namespace LorroVan.AMProSequencer
                         }
                         for (n = 1; n < MiscorSchneiderStartAndOperateTime; n++)
                         {
-                            for (rs = 0; rs < 5; rs++)
+                            for (repetition = 0; repetition < 5; repetition++)
                             {
 
                                 InsertResetRatioDetermination("Reset Ratio Deter.", "Reset Ratio Deter. , phase" + n.ToString() + "," + TestTemplate.elvotecRelay.IsettingResetRatioDetermination.ToString() + "A", PickupRangeStartResetRatioDetermination, PickupRangeEndResetRatioDetermination, n, r);
@@ -1594,7 +1594,7 @@ namespace LorroVan.AMProSequencer
                         for (n = 1; n < MiscOvershootTime; n++)
                         {
 
-                            for (rs = 0; rs < 5; rs++)
+                            for (repetition = 0; repetition < 5; repetition++)
                             {
 
                                 InsertOvershootTimeStep1("", "OvershootStep1", TriggerConditions._10, NominalCurrentStep1OvershootTime, CurveStep1OvershootTime, n, InjectI, InjectV, relation);
@@ -1629,7 +1629,7 @@ namespace LorroVan.AMProSequencer
                         for (n = 1; n < MiscOvershootTime; n++)
                         {
 
-                            for (rs = 0; rs < 5; rs++)
+                            for (repetition = 0; repetition < 5; repetition++)
                             {
 
                                 // Step 2 injects at the configured injection-current time instead
@@ -1785,7 +1785,7 @@ namespace LorroVan.AMProSequencer
                     {
 
 
-                        for (ZZ = 0; ZZ < 10; ZZ++)
+                        for (pickupPoint = 0; pickupPoint < 10; pickupPoint++)
                         {
 
                             if (TestTemplate.elvotecRelay.OperationQuantityAccuracyOfSettingValue_59 == 1)
@@ -1793,7 +1793,7 @@ namespace LorroVan.AMProSequencer
                                 // Ceiling of the interpolated voltage. For quantity 1, values
                                 // above 259 become 255. For example, a range of 200–300 at 70 %
                                 // gives 270, which becomes 255.
-                                TestTemplate.elvotecRelay.Vsetting_59_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127 + (TestTemplate.elvotecRelay.EndPickupAccuracyOfsettingValue_127 - TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127) * TestTemplate.elvotecRelay.TestPoints[ZZ] / 100) > 259) ? 255 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127 + (TestTemplate.elvotecRelay.EndPickupAccuracyOfsettingValue_127 - TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127) * TestTemplate.elvotecRelay.TestPoints[ZZ] / 100));
+                                TestTemplate.elvotecRelay.Vsetting_59_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127 + (TestTemplate.elvotecRelay.EndPickupAccuracyOfsettingValue_127 - TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127) * TestTemplate.elvotecRelay.TestPoints[pickupPoint] / 100) > 259) ? 255 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127 + (TestTemplate.elvotecRelay.EndPickupAccuracyOfsettingValue_127 - TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127) * TestTemplate.elvotecRelay.TestPoints[pickupPoint] / 100));
 
                             }
                             else
@@ -1802,7 +1802,7 @@ namespace LorroVan.AMProSequencer
                                 // 145. For example, a range of 100–200 at 50 % gives 150, which
                                 // becomes 145. Because of this, the ≤ 150 gates below always pass
                                 // for these quantities.
-                                TestTemplate.elvotecRelay.Vsetting_59_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127 + (TestTemplate.elvotecRelay.EndPickupAccuracyOfsettingValue_127 - TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127) * TestTemplate.elvotecRelay.TestPoints[ZZ] / 100) >= 150) ? 145 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127 + (TestTemplate.elvotecRelay.EndPickupAccuracyOfsettingValue_127 - TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127) * TestTemplate.elvotecRelay.TestPoints[ZZ] / 100));
+                                TestTemplate.elvotecRelay.Vsetting_59_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127 + (TestTemplate.elvotecRelay.EndPickupAccuracyOfsettingValue_127 - TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127) * TestTemplate.elvotecRelay.TestPoints[pickupPoint] / 100) >= 150) ? 145 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127 + (TestTemplate.elvotecRelay.EndPickupAccuracyOfsettingValue_127 - TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127) * TestTemplate.elvotecRelay.TestPoints[pickupPoint] / 100));
 
                             }
 
@@ -1844,7 +1844,7 @@ namespace LorroVan.AMProSequencer
                                     (TestTemplate.elvotecRelay.Vsetting_59_127 <= 260 && TestTemplate.elvotecRelay.OperationQuantityAccuracyOfSettingValue_59 == 1) ||
                                     (TestTemplate.elvotecRelay.Vsetting_59_127 <= 150 && TestTemplate.elvotecRelay.OperationQuantityAccuracyOfSettingValue_59 == 0))
                                 {
-                                    InsertAccuracyOfSettingValue_59_127(n, ZZ);
+                                    InsertAccuracyOfSettingValue_59_127(n, pickupPoint);
                                 }
 
                             }
@@ -1854,12 +1854,12 @@ namespace LorroVan.AMProSequencer
                     else
                     {
 
-                        for (UU = 0; UU < 10; UU++)
+                        for (settingPoint = 0; settingPoint < 10; settingPoint++)
                         {
 
                             // The undervoltage setting is rounded up but not clamped. The 150/260
                             // limits below alone decide whether the point is used.
-                            TestTemplate.elvotecRelay.Vsetting_27_127 = Math.Ceiling(TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127 + (TestTemplate.elvotecRelay.EndPickupAccuracyOfsettingValue_127 - TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127) * TestTemplate.elvotecRelay.TestPoints[UU] / 100);
+                            TestTemplate.elvotecRelay.Vsetting_27_127 = Math.Ceiling(TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127 + (TestTemplate.elvotecRelay.EndPickupAccuracyOfsettingValue_127 - TestTemplate.elvotecRelay.StartPickupAccuracyOfsettingValue_127) * TestTemplate.elvotecRelay.TestPoints[settingPoint] / 100);
 
                             if ((TestTemplate.elvotecRelay.Vsetting_27_127 <= 150 && TestTemplate.elvotecRelay.OperationQuantityAccuracyOfSettingValue_27 == 2) ||
                                 (TestTemplate.elvotecRelay.Vsetting_27_127 <= 260 && TestTemplate.elvotecRelay.OperationQuantityAccuracyOfSettingValue_27 == 1) ||
@@ -1891,7 +1891,7 @@ namespace LorroVan.AMProSequencer
                                     (TestTemplate.elvotecRelay.Vsetting_27_127 <= 150 && TestTemplate.elvotecRelay.OperationQuantityAccuracyOfSettingValue_27 == 0))
                                 {
 
-                                    InsertAccuracyOfSettingValue_27_127(n, UU);
+                                    InsertAccuracyOfSettingValue_27_127(n, settingPoint);
                                 }
 
                             }
@@ -1957,28 +1957,28 @@ namespace LorroVan.AMProSequencer
                     // selects undervoltage.
                     if (TestTemplate.elvotecRelay.VoltageProtectionResetTime_127 == 1)
                     {
-                        for (UU = 0; UU < 3; UU++)
+                        for (settingPoint = 0; settingPoint < 3; settingPoint++)
                         {
                             // The reset ratio is interpolated over three test points and rounded
                             // to 2 decimals. For example, a range of 0.9–0.99 at 50 % gives 0.945,
                             // which rounds to 0.95 (Math.Round uses banker's rounding at exact
                             // midpoints). Each ratio then runs all ten voltage points, so up to 30
                             // operator prompts can be queued.
-                            TestTemplate.elvotecRelay.ResetRatioSetting_127 = Math.Round(TestTemplate.elvotecRelay.StartResetRangeResetRatio_127 + (TestTemplate.elvotecRelay.EndResetRangeResetRatio_127 - TestTemplate.elvotecRelay.StartResetRangeResetRatio_127) * TestTemplate.elvotecRelay.ResetRatioTestPoints_127[UU] / 100, 2);
+                            TestTemplate.elvotecRelay.ResetRatioSetting_127 = Math.Round(TestTemplate.elvotecRelay.StartResetRangeResetRatio_127 + (TestTemplate.elvotecRelay.EndResetRangeResetRatio_127 - TestTemplate.elvotecRelay.StartResetRangeResetRatio_127) * TestTemplate.elvotecRelay.ResetRatioTestPoints_127[settingPoint] / 100, 2);
 
-                            for (ZZ = 0; ZZ < 10; ZZ++)
+                            for (pickupPoint = 0; pickupPoint < 10; pickupPoint++)
                             {
 
                                 if (TestTemplate.elvotecRelay.OperationQuantityResetTime_59_127 == 1)
                                 {
                                     // Same 259 → 255 clamp as in the accuracy test, applied to the
                                     // reset-ratio pickup range.
-                                    TestTemplate.elvotecRelay.Vsetting_59_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127 + (TestTemplate.elvotecRelay.EndPickupRangeResetRatio_127 - TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127) * TestTemplate.elvotecRelay.TestPoints[ZZ] / 100) > 259) ? 255 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127 + (TestTemplate.elvotecRelay.EndPickupRangeResetRatio_127 - TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127) * TestTemplate.elvotecRelay.TestPoints[ZZ] / 100));
+                                    TestTemplate.elvotecRelay.Vsetting_59_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127 + (TestTemplate.elvotecRelay.EndPickupRangeResetRatio_127 - TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127) * TestTemplate.elvotecRelay.TestPoints[pickupPoint] / 100) > 259) ? 255 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127 + (TestTemplate.elvotecRelay.EndPickupRangeResetRatio_127 - TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127) * TestTemplate.elvotecRelay.TestPoints[pickupPoint] / 100));
 
                                 }
                                 else
                                 {
-                                    TestTemplate.elvotecRelay.Vsetting_59_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127 + (TestTemplate.elvotecRelay.EndPickupRangeResetRatio_127 - TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127) * TestTemplate.elvotecRelay.TestPoints[ZZ] / 100) >= 150) ? 145 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127 + (TestTemplate.elvotecRelay.EndPickupRangeResetRatio_127 - TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127) * TestTemplate.elvotecRelay.TestPoints[ZZ] / 100));
+                                    TestTemplate.elvotecRelay.Vsetting_59_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127 + (TestTemplate.elvotecRelay.EndPickupRangeResetRatio_127 - TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127) * TestTemplate.elvotecRelay.TestPoints[pickupPoint] / 100) >= 150) ? 145 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127 + (TestTemplate.elvotecRelay.EndPickupRangeResetRatio_127 - TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127) * TestTemplate.elvotecRelay.TestPoints[pickupPoint] / 100));
 
                                 }
 
@@ -2007,7 +2007,7 @@ namespace LorroVan.AMProSequencer
                                       (TestTemplate.elvotecRelay.Vsetting_59_127 <= 260 && TestTemplate.elvotecRelay.OperationQuantityResetTime_59_127 == 1) ||
                                       (TestTemplate.elvotecRelay.Vsetting_59_127 <= 150 && TestTemplate.elvotecRelay.OperationQuantityResetTime_59_127 == 0))
                                     {
-                                        InsertResetRatio_59_127(n, ZZ);
+                                        InsertResetRatio_59_127(n, pickupPoint);
 
                                     }
 
@@ -2019,14 +2019,14 @@ namespace LorroVan.AMProSequencer
                     }
                     else
                     {
-                        for (UU = 0; UU < 3; UU++)
+                        for (settingPoint = 0; settingPoint < 3; settingPoint++)
                         {
-                            TestTemplate.elvotecRelay.ResetRatioSetting_127 = Math.Round(TestTemplate.elvotecRelay.StartResetRangeResetRatio_127 + (TestTemplate.elvotecRelay.EndResetRangeResetRatio_127 - TestTemplate.elvotecRelay.StartResetRangeResetRatio_127) * TestTemplate.elvotecRelay.ResetRatioTestPoints_127[UU] / 100, 2);
+                            TestTemplate.elvotecRelay.ResetRatioSetting_127 = Math.Round(TestTemplate.elvotecRelay.StartResetRangeResetRatio_127 + (TestTemplate.elvotecRelay.EndResetRangeResetRatio_127 - TestTemplate.elvotecRelay.StartResetRangeResetRatio_127) * TestTemplate.elvotecRelay.ResetRatioTestPoints_127[settingPoint] / 100, 2);
 
-                            for (ZZ = 0; ZZ < 10; ZZ++)
+                            for (pickupPoint = 0; pickupPoint < 10; pickupPoint++)
                             {
 
-                                TestTemplate.elvotecRelay.Vsetting_27_127 = Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127 + (TestTemplate.elvotecRelay.EndPickupRangeResetRatio_127 - TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127) * TestTemplate.elvotecRelay.TestPoints[ZZ] / 100);
+                                TestTemplate.elvotecRelay.Vsetting_27_127 = Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127 + (TestTemplate.elvotecRelay.EndPickupRangeResetRatio_127 - TestTemplate.elvotecRelay.StartPickupRangeResetRatio_127) * TestTemplate.elvotecRelay.TestPoints[pickupPoint] / 100);
 
                                 // For undervoltage, the limit is checked on the setting times the
                                 // drop ratio, not on the setting alone. For example, 200 V × 0.7 =
@@ -2057,7 +2057,7 @@ namespace LorroVan.AMProSequencer
                                         (TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 <= 260 && TestTemplate.elvotecRelay.OperationQuantityResetTime_27_127 == 1) ||
                                         (TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 <= 150 && TestTemplate.elvotecRelay.OperationQuantityResetTime_27_127 == 0))
                                     {
-                                        InsertResetRatio_27_127(n, ZZ);
+                                        InsertResetRatio_27_127(n, pickupPoint);
 
                                     }
 
@@ -2135,15 +2135,15 @@ namespace LorroVan.AMProSequencer
                     {
 
 
-                        for (UU = 0; UU < 3; UU++)
+                        for (settingPoint = 0; settingPoint < 3; settingPoint++)
                         {
                             // The time setting is interpolated over three points and rounded to 2
                             // decimals, then combined with three voltage settings and three
                             // injection multiples.
-                            TestTemplate.elvotecRelay.TimeSetting_127 = Math.Round(TestTemplate.elvotecRelay.StartstartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartstartAndOperateTime_127) * TestTemplate.elvotecRelay.TimeSettingOverUnderVoltageTestPoints_127[UU] / 100, 2);
+                            TestTemplate.elvotecRelay.TimeSetting_127 = Math.Round(TestTemplate.elvotecRelay.StartstartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartstartAndOperateTime_127) * TestTemplate.elvotecRelay.TimeSettingOverUnderVoltageTestPoints_127[settingPoint] / 100, 2);
 
 
-                            for (ZZZ = 0; ZZZ < 3; ZZZ++)
+                            for (voltagePoint = 0; voltagePoint < 3; voltagePoint++)
                             {
 
                                 if (TestTemplate.elvotecRelay.OperationQuantityStartAndOperateTime_59_127 == 1)
@@ -2151,12 +2151,12 @@ namespace LorroVan.AMProSequencer
                                     // The limit here is ≥ 259, not the > 259 used in the accuracy
                                     // and reset-ratio paths, so a value of exactly 259 is also
                                     // clamped to 255.
-                                    TestTemplate.elvotecRelay.Vsetting_59_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[ZZZ] / 100) >= 259) ? 255 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[ZZZ] / 100));
+                                    TestTemplate.elvotecRelay.Vsetting_59_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[voltagePoint] / 100) >= 259) ? 255 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[voltagePoint] / 100));
 
                                 }
                                 else
                                 {
-                                    TestTemplate.elvotecRelay.Vsetting_59_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[ZZZ] / 100) >= 150) ? 145 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[ZZZ] / 100));
+                                    TestTemplate.elvotecRelay.Vsetting_59_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[voltagePoint] / 100) >= 150) ? 145 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[voltagePoint] / 100));
 
                                 }
 
@@ -2177,13 +2177,13 @@ namespace LorroVan.AMProSequencer
 
                                 }
 
-                                for (ZZZ1 = 0; ZZZ1 < 3; ZZZ1++)
+                                for (injectionPoint = 0; injectionPoint < 3; injectionPoint++)
                                 {
 
                                     // Injected voltage = setting × multiple. For example, 100 V ×
                                     // 1.2 = 120 V. The result is kept in the template for
                                     // InsertStartAndOpetateTime_59_127.
-                                    TestTemplate.elvotecRelay.InjectVoltage_59_127 = TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.InjectVoltageOverVoltageTestPoints_59[ZZZ1];
+                                    TestTemplate.elvotecRelay.InjectVoltage_59_127 = TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.InjectVoltageOverVoltageTestPoints_59[injectionPoint];
 
                                     if (TestTemplate.elvotecRelay.OperationQuantityStartAndOperateTime_59_127 == 2 || TestTemplate.elvotecRelay.OperationQuantityStartAndOperateTime_59_127 == 3)
                                     {
@@ -2214,12 +2214,12 @@ namespace LorroVan.AMProSequencer
                     {
 
 
-                        for (UU = 0; UU < 3; UU++)
+                        for (settingPoint = 0; settingPoint < 3; settingPoint++)
                         {
-                            TestTemplate.elvotecRelay.TimeSetting_127 = Math.Round(TestTemplate.elvotecRelay.StartstartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartstartAndOperateTime_127) * TestTemplate.elvotecRelay.TimeSettingOverUnderVoltageTestPoints_127[UU] / 100, 2);
+                            TestTemplate.elvotecRelay.TimeSetting_127 = Math.Round(TestTemplate.elvotecRelay.StartstartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartstartAndOperateTime_127) * TestTemplate.elvotecRelay.TimeSettingOverUnderVoltageTestPoints_127[settingPoint] / 100, 2);
 
 
-                            for (ZZZ = 0; ZZZ < 3; ZZZ++)
+                            for (voltagePoint = 0; voltagePoint < 3; voltagePoint++)
                             {
 
                                 if (TestTemplate.elvotecRelay.OperationQuantityStartAndOperateTime_27_127 == 1)
@@ -2227,12 +2227,12 @@ namespace LorroVan.AMProSequencer
                                     // For quantity 1, an undervoltage setting of 259 or more is
                                     // clamped to 255. For every other quantity, 150 or more
                                     // becomes 145, the same clamps the overvoltage branch uses.
-                                    TestTemplate.elvotecRelay.Vsetting_27_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[ZZZ] / 100) >= 259) ? 255 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[ZZZ] / 100));
+                                    TestTemplate.elvotecRelay.Vsetting_27_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[voltagePoint] / 100) >= 259) ? 255 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[voltagePoint] / 100));
 
                                 }
                                 else
                                 {
-                                    TestTemplate.elvotecRelay.Vsetting_27_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[ZZZ] / 100) >= 150) ? 145 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[ZZZ] / 100));
+                                    TestTemplate.elvotecRelay.Vsetting_27_127 = (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[voltagePoint] / 100) >= 150) ? 145 : (Math.Ceiling(TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127 + (TestTemplate.elvotecRelay.EndPickupRangeStartAndOperateTime_127 - TestTemplate.elvotecRelay.StartPickupRangeStartAndOperateTime_127) * TestTemplate.elvotecRelay.VoltageSettingOverUnderVoltageTestPoints_127[voltagePoint] / 100));
 
                                 }
 
@@ -2247,10 +2247,10 @@ namespace LorroVan.AMProSequencer
 
                                 }
 
-                                for (ZZZ1 = 0; ZZZ1 < 3; ZZZ1++)
+                                for (injectionPoint = 0; injectionPoint < 3; injectionPoint++)
                                 {
 
-                                    TestTemplate.elvotecRelay.InjectVoltage_27_127 = TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.InjectVoltageUnderVoltageTestPoints_27[ZZZ1];
+                                    TestTemplate.elvotecRelay.InjectVoltage_27_127 = TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.InjectVoltageUnderVoltageTestPoints_27[injectionPoint];
 
 
                                     // Any nonzero quantity limits the test to phase 1. The other

@@ -31,7 +31,7 @@ namespace LorroVan.AMProSequencer
 			Isetting = TestTemplate.elvotecRelay.Isetting; //current setting
 			Imin = Isetting * TestTemplate.elvotecRelay.InjectedCurrentTestPointsResetTime[InjectedCurrentTestPoint];
 			TimeSetting = TestTemplate.elvotecRelay.TimeSettingResetTime;
-			var tempCurrentTols = Math.Max(RelCurrentTolResetTime * Imin / 100, AbsCurrentTolResetTime);
+			var currentTolerance = Math.Max(RelCurrentTolResetTime * Imin / 100, AbsCurrentTolResetTime);
 
 			// Reset-curve form A * TimeSetting / (1 - (Imin/Isetting)^B). Imin has to stay below
 			// Isetting, or the divisor reaches zero or goes negative. Example: A=13.5, B=2,
@@ -39,17 +39,17 @@ namespace LorroVan.AMProSequencer
 			Tnom = Math.Round(A * TimeSetting * 1.0 / (1 - Math.Pow((Imin) / Isetting, B)), 3);
 			// Evaluates the reset curve at the upper current tolerance edge. Math.Abs keeps the
 			// result positive if Imin + tolerance goes above Isetting.
-			var TPlus = Math.Abs(Math.Round(A / (1 - Math.Pow((Imin + tempCurrentTols) / Isetting, B)) * TimeSetting, 3));
+			var TPlus = Math.Abs(Math.Round(A / (1 - Math.Pow((Imin + currentTolerance) / Isetting, B)) * TimeSetting, 3));
 			// The lower current edge is clamped at zero, so the ratio never goes negative. At zero
 			// current the curve reduces to A * TimeSetting.
-			var TMinus = Math.Abs(Math.Round(A / (1 - Math.Pow((Imin - tempCurrentTols > 0 ? Imin - tempCurrentTols : 0) / Isetting, B)) * TimeSetting, 3));
+			var TMinus = Math.Abs(Math.Round(A / (1 - Math.Pow((Imin - currentTolerance > 0 ? Imin - currentTolerance : 0) / Isetting, B)) * TimeSetting, 3));
 
 			// The minus deviation is the distance from Tnom to TMinus, widened by the larger of
 			// the relative and absolute time tolerance.
 			TMinusDev = Math.Abs(Math.Max(RelTimeTolResetTime * TMinus / 100, AbsTimeTolResetTime) - TMinus + Tnom);
 			// Within 90% of Isetting the upper edge stays on the reset curve. Past that point the
 			// time runs toward infinity, so the plus deviation is left unbounded.
-			if (Imin + tempCurrentTols <= 0.9 * Isetting)
+			if (Imin + currentTolerance <= 0.9 * Isetting)
 				TPlusDev = Math.Abs(Math.Max(RelTimeTolResetTime * TPlus / 100, AbsTimeTolResetTime) + TPlus - Tnom);
 			else
 				TPlusDev = double.MaxValue;
@@ -290,12 +290,12 @@ namespace LorroVan.AMProSequencer
 			else
 			{
 				TimeSetting = TestTemplate.elvotecRelay.TimeSettingStartAndOperateTime;
-				var tempCurrentTols = Math.Max(RelativeCurrentTolStartAndOperate * Imin / 100, AbsoluteCurrentTolStartAndOperate);
+				var currentTolerance = Math.Max(RelativeCurrentTolStartAndOperate * Imin / 100, AbsoluteCurrentTolStartAndOperate);
 
 				//round off to three decimals
 				Tnom = Math.Round((A / (Math.Pow((Imin) / Isetting, B) - 1) + C) * TimeSetting, 3);
-				var TPlus = Math.Round((A / (Math.Pow((Imin + tempCurrentTols) / Isetting, B) - 1) + C) * TimeSetting, 3);
-				var TMinus = Math.Abs(Math.Round((A / (Math.Pow((Imin - tempCurrentTols) / Isetting, B) - 1) + C) * TimeSetting, 3));
+				var TPlus = Math.Round((A / (Math.Pow((Imin + currentTolerance) / Isetting, B) - 1) + C) * TimeSetting, 3);
+				var TMinus = Math.Abs(Math.Round((A / (Math.Pow((Imin - currentTolerance) / Isetting, B) - 1) + C) * TimeSetting, 3));
 
 
 				// A higher current gives a shorter time. So the minus deviation is built from
@@ -305,7 +305,7 @@ namespace LorroVan.AMProSequencer
 				// The plus deviation comes from the slower lower edge only while that edge stays
 				// above 1.1 * Isetting. Closer to pickup the time grows without bound, so the plus
 				// deviation is left unbounded.
-				if (Imin - tempCurrentTols > 1.1 * Isetting)
+				if (Imin - currentTolerance > 1.1 * Isetting)
 				{
 					TPlusDev = Math.Max(RelativeTimeTolStartAndOperate * TMinus / 100, AbsoluteTimeTolStartAndOperate) + TMinus - Tnom;
 				}

@@ -151,15 +151,15 @@ namespace LorroVan.AMProSequencer
                     // by key and checked only for null, not created.
                     ValidationSignalViewData();
 
-                    var Temp22 = SignalViewData.ZedgraphData[SignalViewDiagrams.TRWCurrent];
-                    if (Temp22 != null)
+                    var currentGraph = SignalViewData.ZedgraphData[SignalViewDiagrams.TRWCurrent];
+                    if (currentGraph != null)
                     {
-                        Temp22.Visibility = true;
+                        currentGraph.Visibility = true;
 
-                        Temp22.CurveList[0].symbolType = SymbolType.Circle;
-                        Temp22.CurveList[0].dashStyle = DashStyle.Solid;
-                        Temp22.CurveList[0].LineWidth = 3;
-                        Temp22.CurveList[0].color = Color.Red;
+                        currentGraph.CurveList[0].symbolType = SymbolType.Circle;
+                        currentGraph.CurveList[0].dashStyle = DashStyle.Solid;
+                        currentGraph.CurveList[0].LineWidth = 3;
+                        currentGraph.CurveList[0].color = Color.Red;
                     }
                     // Index 6 of LineItemAnalogActualValue is styled without a null check. The
                     // list is assumed to hold at least seven items after ValidationSignalViewData.
@@ -171,15 +171,15 @@ namespace LorroVan.AMProSequencer
 
                     if (TestTemplate.TransTest.WindingResistance.CurrentMeasurmentMode == TransWindingCurrentMeasurmentModes.InternalShunt)
                     {
-                        var Temp33 = SignalViewData.ZedgraphData[SignalViewDiagrams.TRWCurrentADC];
-                        if (Temp33 != null)
+                        var adcCurrentGraph = SignalViewData.ZedgraphData[SignalViewDiagrams.TRWCurrentADC];
+                        if (adcCurrentGraph != null)
                         {
-                            Temp33.Visibility = true;
+                            adcCurrentGraph.Visibility = true;
 
-                            Temp33.CurveList[0].symbolType = SymbolType.Circle;
-                            Temp33.CurveList[0].dashStyle = DashStyle.Solid;
-                            Temp33.CurveList[0].LineWidth = 2;
-                            Temp33.CurveList[0].color = Color.Green;
+                            adcCurrentGraph.CurveList[0].symbolType = SymbolType.Circle;
+                            adcCurrentGraph.CurveList[0].dashStyle = DashStyle.Solid;
+                            adcCurrentGraph.CurveList[0].LineWidth = 2;
+                            adcCurrentGraph.CurveList[0].color = Color.Green;
                         }
                     }
                     // The voltage graph follows the same mode test as the contact setup above.
@@ -187,23 +187,23 @@ namespace LorroVan.AMProSequencer
                     // TRWVoltage.
                     if (TestTemplate.TransTest.WindingResistance.VoltageMeasurmentMode == TransWindingVMM.DC || TestTemplate.TransTest.WindingResistance.VoltageMeasurmentMode == TransWindingVMM.DCPowerSupply || TestTemplate.TransTest.WindingResistance.VoltageMeasurmentMode == TransWindingVMM.DCPowerSupplyExternalSensor)
                     {
-                        var Temp44 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU1];
-                        if (Temp44 != null)
+                        var voltageGraph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU1];
+                        if (voltageGraph != null)
                         {
-                            Temp44.Visibility = true;
+                            voltageGraph.Visibility = true;
                         }
                     }
                     else
                     {
-                        var Temp44 = SignalViewData.ZedgraphData[SignalViewDiagrams.TRWVoltage];
-                        if (Temp44 != null)
+                        var voltageGraph = SignalViewData.ZedgraphData[SignalViewDiagrams.TRWVoltage];
+                        if (voltageGraph != null)
                         {
-                            Temp44.Visibility = true;
+                            voltageGraph.Visibility = true;
 
-                            Temp44.CurveList[0].symbolType = SymbolType.Circle;
-                            Temp44.CurveList[0].dashStyle = DashStyle.Solid;
-                            Temp44.CurveList[0].LineWidth = 2;
-                            Temp44.CurveList[0].color = Color.Green;
+                            voltageGraph.CurveList[0].symbolType = SymbolType.Circle;
+                            voltageGraph.CurveList[0].dashStyle = DashStyle.Solid;
+                            voltageGraph.CurveList[0].LineWidth = 2;
+                            voltageGraph.CurveList[0].color = Color.Green;
                         }
                     }
                     // Sets up resistance as signal 0 divided by signal 1, that is volts over amps,
@@ -302,12 +302,12 @@ namespace LorroVan.AMProSequencer
 
 
 
-                        // Temp holds the expected peak input voltage with a 20 % margin, V·√2·1.2.
+                        // peakVoltage holds the expected peak input voltage with a 20 % margin, V·√2·1.2.
                         // That value decides the input range. Below 5 it gets the 75–225 V type
                         // with threshold 4.5. Strictly between 5 and 30 it gets 15–30 V with 30.
                         // Anything else, including exactly 5 or 30, gets CurrentWithOnePointer
                         // with 188.
-                        double Temp = 0;
+                        double peakVoltage = 0;
                         {
                             // The primary-side inputs 1 to 3 are configured only when the input
                             // voltage is read through the analog inputs. Otherwise those contacts
@@ -319,19 +319,19 @@ namespace LorroVan.AMProSequencer
                                     HardwareData.BinaryInputConfig.ContactDataList[0].Target = BinaryInputContactTargets.Input1;
                                     HardwareData.BinaryInputConfig.ContactDataList[0].Label = BinaryInputContactTargets.Input1.GetDescription();
 
-                                    Temp = TestTemplate.TransTest.TTR.VTestLL.Value;
+                                    peakVoltage = TestTemplate.TransTest.TTR.VTestLL.Value;
 
                                     // Single phase uses the line-to-line test voltage directly.
                                     // For example, 10 V gives 10·1.414·1.2 ≈ 16.97, which selects
                                     // the 15–30 V range.
-                                    Temp = Temp * Math.Sqrt(2) * 1.2;
-                                    if (Temp < 5)
+                                    peakVoltage = peakVoltage * Math.Sqrt(2) * 1.2;
+                                    if (peakVoltage < 5)
                                     {
                                         HardwareData.BinaryInputConfig.ContactDataList[0].Type = BinaryInputContactTypes.Voltage_75_225V;
                                         HardwareData.BinaryInputConfig.ContactDataList[0].ShowResult = false;
                                         HardwareData.BinaryInputConfig.ContactDataList[0].Threshold = 4.5;
                                     }
-                                    else if (Temp > 5 && Temp < 30)
+                                    else if (peakVoltage > 5 && peakVoltage < 30)
                                     {
                                         HardwareData.BinaryInputConfig.ContactDataList[0].Type = BinaryInputContactTypes.Voltage_15_30V;
                                         HardwareData.BinaryInputConfig.ContactDataList[0].ShowResult = false;
@@ -356,15 +356,15 @@ namespace LorroVan.AMProSequencer
                                     // example, 10 V gives 10/√3 ≈ 5.77, and 5.77·1.414·1.2 ≈ 9.80,
                                     // which selects the 15–30 V range. The same value is
                                     // recomputed for contacts 1 and 2.
-                                    Temp = TestTemplate.TransTest.TTR.VTestLL.Value / Math.Sqrt(3);
-                                    Temp = Temp * Math.Sqrt(2) * 1.2;
-                                    if (Temp < 5)
+                                    peakVoltage = TestTemplate.TransTest.TTR.VTestLL.Value / Math.Sqrt(3);
+                                    peakVoltage = peakVoltage * Math.Sqrt(2) * 1.2;
+                                    if (peakVoltage < 5)
                                     {
                                         HardwareData.BinaryInputConfig.ContactDataList[0].Type = BinaryInputContactTypes.Voltage_75_225V;
                                         HardwareData.BinaryInputConfig.ContactDataList[0].ShowResult = false;
                                         HardwareData.BinaryInputConfig.ContactDataList[0].Threshold = 4.5;
                                     }
-                                    else if (Temp > 5 && Temp < 30)
+                                    else if (peakVoltage > 5 && peakVoltage < 30)
                                     {
                                         HardwareData.BinaryInputConfig.ContactDataList[0].Type = BinaryInputContactTypes.Voltage_15_30V;
                                         HardwareData.BinaryInputConfig.ContactDataList[0].ShowResult = false;
@@ -382,15 +382,15 @@ namespace LorroVan.AMProSequencer
                                     HardwareData.BinaryInputConfig.ContactDataList[1].Target = BinaryInputContactTargets.Input2;
                                     HardwareData.BinaryInputConfig.ContactDataList[1].Label = BinaryInputContactTargets.Input2.GetDescription();
 
-                                    Temp = TestTemplate.TransTest.TTR.VTestLL.Value / Math.Sqrt(3);
-                                    Temp = Temp * Math.Sqrt(2) * 1.2;
-                                    if (Temp < 5)
+                                    peakVoltage = TestTemplate.TransTest.TTR.VTestLL.Value / Math.Sqrt(3);
+                                    peakVoltage = peakVoltage * Math.Sqrt(2) * 1.2;
+                                    if (peakVoltage < 5)
                                     {
                                         HardwareData.BinaryInputConfig.ContactDataList[1].Type = BinaryInputContactTypes.Voltage_75_225V;
                                         HardwareData.BinaryInputConfig.ContactDataList[1].ShowResult = false;
                                         HardwareData.BinaryInputConfig.ContactDataList[1].Threshold = 4.5;
                                     }
-                                    else if (Temp > 5 && Temp < 30)
+                                    else if (peakVoltage > 5 && peakVoltage < 30)
                                     {
                                         HardwareData.BinaryInputConfig.ContactDataList[1].Type = BinaryInputContactTypes.Voltage_15_30V;
                                         HardwareData.BinaryInputConfig.ContactDataList[1].ShowResult = false;
@@ -407,16 +407,16 @@ namespace LorroVan.AMProSequencer
 
                                     HardwareData.BinaryInputConfig.ContactDataList[2].Target = BinaryInputContactTargets.Input3;
                                     HardwareData.BinaryInputConfig.ContactDataList[2].Label = BinaryInputContactTargets.Input3.GetDescription();
-                                    Temp = TestTemplate.TransTest.TTR.VTestLL.Value / Math.Sqrt(3);
-                                    Temp = Temp * Math.Sqrt(2) * 1.2;
+                                    peakVoltage = TestTemplate.TransTest.TTR.VTestLL.Value / Math.Sqrt(3);
+                                    peakVoltage = peakVoltage * Math.Sqrt(2) * 1.2;
 
-                                    if (Temp < 5)
+                                    if (peakVoltage < 5)
                                     {
                                         HardwareData.BinaryInputConfig.ContactDataList[2].Type = BinaryInputContactTypes.Voltage_75_225V;
                                         HardwareData.BinaryInputConfig.ContactDataList[2].ShowResult = false;
                                         HardwareData.BinaryInputConfig.ContactDataList[2].Threshold = 4.5;
                                     }
-                                    else if (Temp > 5 && Temp < 30)
+                                    else if (peakVoltage > 5 && peakVoltage < 30)
                                     {
                                         HardwareData.BinaryInputConfig.ContactDataList[2].Type = BinaryInputContactTypes.Voltage_15_30V;
                                         HardwareData.BinaryInputConfig.ContactDataList[2].ShowResult = false;
@@ -443,18 +443,18 @@ namespace LorroVan.AMProSequencer
                             // scaled by √6·1.2 instead, which is √3 times larger. For example, 4 V
                             // gives 6.79 normally and 11.76 with √6, and the second value moves
                             // the contact into the 15–30 V range.
-                            Temp = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(2) * 1.2;
+                            peakVoltage = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(2) * 1.2;
                             if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Yyd || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.D)
                             {
-                                Temp = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(6) * 1.2;
+                                peakVoltage = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(6) * 1.2;
                             }
-                            if (Temp < 5)
+                            if (peakVoltage < 5)
                             {
                                 HardwareData.BinaryInputConfig.ContactDataList[4].Type = BinaryInputContactTypes.Voltage_75_225V;
                                 HardwareData.BinaryInputConfig.ContactDataList[4].ShowResult = false;
                                 HardwareData.BinaryInputConfig.ContactDataList[4].Threshold = 4.5;
                             }
-                            else if (Temp > 5 && Temp < 30)
+                            else if (peakVoltage > 5 && peakVoltage < 30)
                             {
                                 HardwareData.BinaryInputConfig.ContactDataList[4].Type = BinaryInputContactTypes.Voltage_15_30V;
                                 HardwareData.BinaryInputConfig.ContactDataList[4].ShowResult = false;
@@ -474,18 +474,18 @@ namespace LorroVan.AMProSequencer
                         {
                             HardwareData.BinaryInputConfig.ContactDataList[4].Target = BinaryInputContactTargets.Input5;
                             HardwareData.BinaryInputConfig.ContactDataList[4].Label = BinaryInputContactTargets.Input5.GetDescription();
-                            Temp = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(2) * 1.2;
+                            peakVoltage = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(2) * 1.2;
                             if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Yyd || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.D)
                             {
-                                Temp = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(6) * 1.2;
+                                peakVoltage = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(6) * 1.2;
                             }
-                            if (Temp < 5)
+                            if (peakVoltage < 5)
                             {
                                 HardwareData.BinaryInputConfig.ContactDataList[4].Type = BinaryInputContactTypes.Voltage_75_225V;
                                 HardwareData.BinaryInputConfig.ContactDataList[4].ShowResult = false;
                                 HardwareData.BinaryInputConfig.ContactDataList[4].Threshold = 4.5;
                             }
-                            else if (Temp > 5 && Temp < 30)
+                            else if (peakVoltage > 5 && peakVoltage < 30)
                             {
                                 HardwareData.BinaryInputConfig.ContactDataList[4].Type = BinaryInputContactTypes.Voltage_15_30V;
                                 HardwareData.BinaryInputConfig.ContactDataList[4].ShowResult = false;
@@ -503,18 +503,18 @@ namespace LorroVan.AMProSequencer
 
                             HardwareData.BinaryInputConfig.ContactDataList[5].Target = BinaryInputContactTargets.Input6;
                             HardwareData.BinaryInputConfig.ContactDataList[5].Label = BinaryInputContactTargets.Input6.GetDescription();
-                            Temp = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(2) * 1.2;
+                            peakVoltage = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(2) * 1.2;
                             if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Yyd || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.D)
                             {
-                                Temp = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(6) * 1.2;
+                                peakVoltage = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(6) * 1.2;
                             }
-                            if (Temp < 5)
+                            if (peakVoltage < 5)
                             {
                                 HardwareData.BinaryInputConfig.ContactDataList[5].Type = BinaryInputContactTypes.Voltage_75_225V;
                                 HardwareData.BinaryInputConfig.ContactDataList[5].ShowResult = false;
                                 HardwareData.BinaryInputConfig.ContactDataList[5].Threshold = 4.5;
                             }
-                            else if (Temp > 5 && Temp < 30)
+                            else if (peakVoltage > 5 && peakVoltage < 30)
                             {
                                 HardwareData.BinaryInputConfig.ContactDataList[5].Type = BinaryInputContactTypes.Voltage_15_30V;
                                 HardwareData.BinaryInputConfig.ContactDataList[5].ShowResult = false;
@@ -531,18 +531,18 @@ namespace LorroVan.AMProSequencer
 
                             HardwareData.BinaryInputConfig.ContactDataList[6].Target = BinaryInputContactTargets.Input7;
                             HardwareData.BinaryInputConfig.ContactDataList[6].Label = BinaryInputContactTargets.Input7.GetDescription();
-                            Temp = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(2) * 1.2;
+                            peakVoltage = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(2) * 1.2;
                             if (TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.Yyd || TestTemplate.TransTest.TestObject.VecGS2 == VectorGroupS2.D)
                             {
-                                Temp = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(6) * 1.2;
+                                peakVoltage = TestTemplate.TransTest.TTR.VoltageCalc.Value * Math.Sqrt(6) * 1.2;
                             }
-                            if (Temp < 5)
+                            if (peakVoltage < 5)
                             {
                                 HardwareData.BinaryInputConfig.ContactDataList[6].Type = BinaryInputContactTypes.Voltage_75_225V;
                                 HardwareData.BinaryInputConfig.ContactDataList[6].ShowResult = false;
                                 HardwareData.BinaryInputConfig.ContactDataList[6].Threshold = 4.5;
                             }
-                            else if (Temp > 5 && Temp < 30)
+                            else if (peakVoltage > 5 && peakVoltage < 30)
                             {
                                 HardwareData.BinaryInputConfig.ContactDataList[6].Type = BinaryInputContactTypes.Voltage_15_30V;
                                 HardwareData.BinaryInputConfig.ContactDataList[6].ShowResult = false;
@@ -564,17 +564,17 @@ namespace LorroVan.AMProSequencer
                         if (TestTemplate.TransTest.TestObject.NoOfTaps.Value > 1 && TestTemplate.TransTest.TestObject.TapOperation == TapOperationType.TapChanger && TestTemplate.TransTest.TestObject.TapOperationAuto == TapOperationAutomatic.Manual)
                         {
 
-                            int Temp22 = (int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary;
+                            int inProgressBinaryIndex = (int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary;
                             // The in-progress contact may not be one of the three TTR measuring
                             // binaries. On a clash the user is warned with the contact shown
                             // one-based (index + 1), and a single empty frame "state 1" is added.
-                            if (Temp22 == (int)TestTemplate.TransTest.TTR._1st_Binary || Temp22 == (int)TestTemplate.TransTest.TTR._2nd_Binary || Temp22 == (int)TestTemplate.TransTest.TTR._3rd_Binary)
+                            if (inProgressBinaryIndex == (int)TestTemplate.TransTest.TTR._1st_Binary || inProgressBinaryIndex == (int)TestTemplate.TransTest.TTR._2nd_Binary || inProgressBinaryIndex == (int)TestTemplate.TransTest.TTR._3rd_Binary)
                             {
-                                MessageBox.Show("باینری شماره " + (Temp22 + 1) + " \n در تنظیمات\nTapchanger\n انتخاب شده است!");
+                                MessageBox.Show("باینری شماره " + (inProgressBinaryIndex + 1) + " \n در تنظیمات\nTapchanger\n انتخاب شده است!");
 
-                                var Temp333 = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
-                                TestNear.AddFrame(Temp333);
-                                InitialFrame(Temp333, "state 1");
+                                var emptyFrame = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
+                                TestNear.AddFrame(emptyFrame);
+                                InitialFrame(emptyFrame, "state 1");
                                 // This break leaves the whole switch case. Everything after it for
                                 // TTR is skipped: the Raise/Lower outputs, the channel update, the
                                 // graphs and InsertTRVG. Only the shared steps after the switch
@@ -583,21 +583,21 @@ namespace LorroVan.AMProSequencer
                             }
                             else
                             {
-                                HardwareData.BinaryInputConfig.ContactDataList[Temp22].Target = BinaryInputContactTargets.Input19;
-                                HardwareData.BinaryInputConfig.ContactDataList[Temp22].Label = "Inprogress";
+                                HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Target = BinaryInputContactTargets.Input19;
+                                HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Label = "Inprogress";
                                 if (TestTemplate.TransTest.TestObject.BinaryType == InprogressBinaryType.Breaker)
                                 {
-                                    HardwareData.BinaryInputConfig.ContactDataList[Temp22].Type = BinaryInputContactTypes.BreakerContact;
+                                    HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Type = BinaryInputContactTypes.BreakerContact;
                                 }
                                 else
                                 {
-                                    HardwareData.BinaryInputConfig.ContactDataList[Temp22].Type = BinaryInputContactTypes.CurrentWithOnePointer;
-                                    HardwareData.BinaryInputConfig.ContactDataList[Temp22].ShowResult = false;
+                                    HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Type = BinaryInputContactTypes.CurrentWithOnePointer;
+                                    HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].ShowResult = false;
                                     // For a voltage-type in-progress contact the threshold is half
                                     // of TapOpertion_Threshold. For example, 110 gives 55.
                                     // ApplyVDC is fixed at 100.
-                                    HardwareData.BinaryInputConfig.ContactDataList[Temp22].Threshold = TestTemplate.TransTest.TestObject.TapOpertion_Threshold.Value / 2;
-                                    HardwareData.BinaryInputConfig.ContactDataList[Temp22].ApplyVDC = 100;
+                                    HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Threshold = TestTemplate.TransTest.TestObject.TapOpertion_Threshold.Value / 2;
+                                    HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].ApplyVDC = 100;
 
                                 }
                             }
@@ -628,20 +628,20 @@ namespace LorroVan.AMProSequencer
                     // Graph setup below runs whether or not the hardware block ran.
                     ValidationSignalViewData();
 
-                    var Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTR];
-                    if (Temp11 != null)
+                    var graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTR];
+                    if (graph != null)
                     {
-                        Temp11.Visibility = true;
+                        graph.Visibility = true;
 
-                        Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                        Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                        Temp11.CurveList[0].LineWidth = 3;
-                        Temp11.CurveList[0].color = Color.Red;
+                        graph.CurveList[0].symbolType = SymbolType.Circle;
+                        graph.CurveList[0].dashStyle = DashStyle.Solid;
+                        graph.CurveList[0].LineWidth = 3;
+                        graph.CurveList[0].color = Color.Red;
                     }
-                    var Temp2 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRVR];
-                    if (Temp2 != null)
+                    var ttrVrGraph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRVR];
+                    if (ttrVrGraph != null)
                     {
-                        Temp2.Visibility = true;
+                        ttrVrGraph.Visibility = true;
                     }
                     SignalViewData.LineItemAnalogActualValue[0].symbolType = SymbolType.Circle;
                     SignalViewData.LineItemAnalogActualValue[0].dashStyle = DashStyle.Solid;
@@ -654,63 +654,63 @@ namespace LorroVan.AMProSequencer
                     // TTRU6 are always shown.
                     if (TestTemplate.TransTest.TTR.ReadInputVoltage == ReadInputVolage.Analog)
                     {
-                        Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU1];
-                        if (Temp11 != null)
+                        graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU1];
+                        if (graph != null)
                         {
-                            Temp11.Visibility = true;
+                            graph.Visibility = true;
 
-                            Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                            Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                            Temp11.CurveList[0].LineWidth = 2;
-                            Temp11.CurveList[0].color = Color.Red;
+                            graph.CurveList[0].symbolType = SymbolType.Circle;
+                            graph.CurveList[0].dashStyle = DashStyle.Solid;
+                            graph.CurveList[0].LineWidth = 2;
+                            graph.CurveList[0].color = Color.Red;
                         }
-                        Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU2];
-                        if (Temp11 != null)
+                        graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU2];
+                        if (graph != null)
                         {
-                            Temp11.Visibility = true;
+                            graph.Visibility = true;
 
-                            Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                            Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                            Temp11.CurveList[0].LineWidth = 2;
-                            Temp11.CurveList[0].color = Color.Green;
+                            graph.CurveList[0].symbolType = SymbolType.Circle;
+                            graph.CurveList[0].dashStyle = DashStyle.Solid;
+                            graph.CurveList[0].LineWidth = 2;
+                            graph.CurveList[0].color = Color.Green;
                         }
-                        Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU3];
-                        if (Temp11 != null)
+                        graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU3];
+                        if (graph != null)
                         {
-                            Temp11.Visibility = true;
+                            graph.Visibility = true;
 
-                            Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                            Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                            Temp11.CurveList[0].LineWidth = 2;
-                            Temp11.CurveList[0].color = Color.Blue;
+                            graph.CurveList[0].symbolType = SymbolType.Circle;
+                            graph.CurveList[0].dashStyle = DashStyle.Solid;
+                            graph.CurveList[0].LineWidth = 2;
+                            graph.CurveList[0].color = Color.Blue;
                         }
                     }
-                    Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU4];
-                    if (Temp11 != null)
+                    graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU4];
+                    if (graph != null)
                     {
-                        Temp11.Visibility = true;
-                        Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                        Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                        Temp11.CurveList[0].LineWidth = 2;
-                        Temp11.CurveList[0].color = Color.Red;
+                        graph.Visibility = true;
+                        graph.CurveList[0].symbolType = SymbolType.Circle;
+                        graph.CurveList[0].dashStyle = DashStyle.Solid;
+                        graph.CurveList[0].LineWidth = 2;
+                        graph.CurveList[0].color = Color.Red;
                     }
-                    Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU5];
-                    if (Temp11 != null)
+                    graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU5];
+                    if (graph != null)
                     {
-                        Temp11.Visibility = true;
-                        Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                        Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                        Temp11.CurveList[0].LineWidth = 2;
-                        Temp11.CurveList[0].color = Color.Green;
+                        graph.Visibility = true;
+                        graph.CurveList[0].symbolType = SymbolType.Circle;
+                        graph.CurveList[0].dashStyle = DashStyle.Solid;
+                        graph.CurveList[0].LineWidth = 2;
+                        graph.CurveList[0].color = Color.Green;
                     }
-                    Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU6];
-                    if (Temp11 != null)
+                    graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU6];
+                    if (graph != null)
                     {
-                        Temp11.Visibility = true;
-                        Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                        Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                        Temp11.CurveList[0].LineWidth = 2;
-                        Temp11.CurveList[0].color = Color.Blue;
+                        graph.Visibility = true;
+                        graph.CurveList[0].symbolType = SymbolType.Circle;
+                        graph.CurveList[0].dashStyle = DashStyle.Solid;
+                        graph.CurveList[0].LineWidth = 2;
+                        graph.CurveList[0].color = Color.Blue;
                     }
                     SignalViewData.RMS = false;
                     // No calculated operation for TTR. Setting NumberOfOperation to 0 stops any
@@ -770,11 +770,11 @@ namespace LorroVan.AMProSequencer
 
 
                         // The row's U2 cell is read with `as Content`, so any other cell type
-                        // makes this line fail on `.Value`. Temp is the secondary peak with margin
-                        // and Temp2 is the primary peak with margin, both V·√2·1.2. For example,
-                        // Vtest 10 gives Temp2 ≈ 16.97.
-                        double Temp = (TestTemplate.TransTest.MagneticBalance.dt_Trans_MB.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransMBDataTable.U2.ToString()] as Content).Value * Math.Sqrt(2) * 1.2;
-                        double Temp2 = TestTemplate.TransTest.MagneticBalance.Vtest.Value * Math.Sqrt(2) * 1.2;
+                        // makes this line fail on `.Value`. secondaryPeak is the secondary peak with margin
+                        // and primaryPeak is the primary peak with margin, both V·√2·1.2. For example,
+                        // Vtest 10 gives primaryPeak ≈ 16.97.
+                        double secondaryPeak = (TestTemplate.TransTest.MagneticBalance.dt_Trans_MB.Rows[SelectedInstrumentRows[CurrentRowIndexOfSelectedInstrumentRows]][colTransMBDataTable.U2.ToString()] as Content).Value * Math.Sqrt(2) * 1.2;
+                        double primaryPeak = TestTemplate.TransTest.MagneticBalance.Vtest.Value * Math.Sqrt(2) * 1.2;
                         for (int i = 0; i < HardwareData.BinaryInputConfig.ContactDataList.Count; i++)
                         {
                             if (HardwareData.BinaryInputConfig.ContactDataList[i].Target != BinaryInputContactTargets.None)
@@ -783,13 +783,13 @@ namespace LorroVan.AMProSequencer
                                 // secondary value. A targeted index 3 matches neither test and
                                 // always falls to the 188 branch. The cut-off here is ≤ 4.5, so a
                                 // value in (4.5, 5] also falls to 188.
-                                if (((i < 3) && Temp2 <= 4.5) || ((i > 3) && Temp <= 4.5))
+                                if (((i < 3) && primaryPeak <= 4.5) || ((i > 3) && secondaryPeak <= 4.5))
                                 {
                                     HardwareData.BinaryInputConfig.ContactDataList[i].Type = BinaryInputContactTypes.Voltage_75_225V;
                                     HardwareData.BinaryInputConfig.ContactDataList[i].ShowResult = false;
                                     HardwareData.BinaryInputConfig.ContactDataList[i].Threshold = 4.5;
                                 }
-                                else if (((i < 3) && Temp2 > 5 && Temp2 < 30) || ((i > 3) && Temp > 5 && Temp < 30))
+                                else if (((i < 3) && primaryPeak > 5 && primaryPeak < 30) || ((i > 3) && secondaryPeak > 5 && secondaryPeak < 30))
                                 {
                                     HardwareData.BinaryInputConfig.ContactDataList[i].Type = BinaryInputContactTypes.Voltage_15_30V;
                                     HardwareData.BinaryInputConfig.ContactDataList[i].ShowResult = false;
@@ -821,19 +821,19 @@ namespace LorroVan.AMProSequencer
                         if (TestTemplate.TransTest.TestObject.TapOperation == TapOperationType.TapChanger && TestTemplate.TransTest.TestObject.TapOperationAuto == TapOperationAutomatic.Manual)
                         {
 
-                            int Temp22 = (int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary;
-                            HardwareData.BinaryInputConfig.ContactDataList[Temp22].Target = BinaryInputContactTargets.Input19;
-                            HardwareData.BinaryInputConfig.ContactDataList[Temp22].Label = "Inprogress";
+                            int inProgressBinaryIndex = (int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary;
+                            HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Target = BinaryInputContactTargets.Input19;
+                            HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Label = "Inprogress";
                             if (TestTemplate.TransTest.TestObject.BinaryType == InprogressBinaryType.Breaker)
                             {
-                                HardwareData.BinaryInputConfig.ContactDataList[Temp22].Type = BinaryInputContactTypes.BreakerContact;
+                                HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Type = BinaryInputContactTypes.BreakerContact;
                             }
                             else
                             {
-                                HardwareData.BinaryInputConfig.ContactDataList[Temp22].Type = BinaryInputContactTypes.CurrentWithOnePointer;
-                                HardwareData.BinaryInputConfig.ContactDataList[Temp22].ShowResult = false;
-                                HardwareData.BinaryInputConfig.ContactDataList[Temp22].Threshold = TestTemplate.TransTest.TestObject.TapOpertion_Threshold.Value / 2;
-                                HardwareData.BinaryInputConfig.ContactDataList[Temp22].ApplyVDC = 100;
+                                HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Type = BinaryInputContactTypes.CurrentWithOnePointer;
+                                HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].ShowResult = false;
+                                HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Threshold = TestTemplate.TransTest.TestObject.TapOpertion_Threshold.Value / 2;
+                                HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].ApplyVDC = 100;
 
                             }
 
@@ -863,20 +863,20 @@ namespace LorroVan.AMProSequencer
                     UpdateShowActualSignalsInDiagrams();
                     ValidationSignalViewData();
 
-                    var Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTR];
-                    if (Temp11 != null)
+                    var graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTR];
+                    if (graph != null)
                     {
-                        Temp11.Visibility = true;
+                        graph.Visibility = true;
 
-                        Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                        Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                        Temp11.CurveList[0].LineWidth = 3;
-                        Temp11.CurveList[0].color = Color.Red;
+                        graph.CurveList[0].symbolType = SymbolType.Circle;
+                        graph.CurveList[0].dashStyle = DashStyle.Solid;
+                        graph.CurveList[0].LineWidth = 3;
+                        graph.CurveList[0].color = Color.Red;
                     }
-                    Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRVR];
-                    if (Temp11 != null)
+                    graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRVR];
+                    if (graph != null)
                     {
-                        Temp11.Visibility = true;
+                        graph.Visibility = true;
                     }
                     SignalViewData.LineItemAnalogActualValue[0].symbolType = SymbolType.Circle;
                     SignalViewData.LineItemAnalogActualValue[0].dashStyle = DashStyle.Solid;
@@ -884,65 +884,65 @@ namespace LorroVan.AMProSequencer
                     SignalViewData.LineItemAnalogActualValue[0].color = Color.Green;
                     SignalViewData.LineItemAnalogActualValue[0].LineVisibility = true;
 
-                    Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU1];
-                    if (Temp11 != null)
+                    graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU1];
+                    if (graph != null)
                     {
-                        Temp11.Visibility = true;
+                        graph.Visibility = true;
 
-                        Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                        Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                        Temp11.CurveList[0].LineWidth = 2;
-                        Temp11.CurveList[0].color = Color.Red;
+                        graph.CurveList[0].symbolType = SymbolType.Circle;
+                        graph.CurveList[0].dashStyle = DashStyle.Solid;
+                        graph.CurveList[0].LineWidth = 2;
+                        graph.CurveList[0].color = Color.Red;
                     }
-                    Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU2];
-                    if (Temp11 != null)
+                    graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU2];
+                    if (graph != null)
                     {
-                        Temp11.Visibility = true;
+                        graph.Visibility = true;
 
-                        Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                        Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                        Temp11.CurveList[0].LineWidth = 2;
-                        Temp11.CurveList[0].color = Color.Green;
+                        graph.CurveList[0].symbolType = SymbolType.Circle;
+                        graph.CurveList[0].dashStyle = DashStyle.Solid;
+                        graph.CurveList[0].LineWidth = 2;
+                        graph.CurveList[0].color = Color.Green;
                     }
-                    Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU3];
-                    if (Temp11 != null)
+                    graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU3];
+                    if (graph != null)
                     {
-                        Temp11.Visibility = true;
+                        graph.Visibility = true;
 
-                        Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                        Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                        Temp11.CurveList[0].LineWidth = 2;
-                        Temp11.CurveList[0].color = Color.Blue;
+                        graph.CurveList[0].symbolType = SymbolType.Circle;
+                        graph.CurveList[0].dashStyle = DashStyle.Solid;
+                        graph.CurveList[0].LineWidth = 2;
+                        graph.CurveList[0].color = Color.Blue;
                     }
 
                     if (TestTemplate.TransTest.MagneticBalance.W2_visible)
                     {
-                        var Temp = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU4];
-                        if (Temp != null)
+                        var secondaryGraph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU4];
+                        if (secondaryGraph != null)
                         {
-                            Temp.Visibility = true;
-                            Temp.CurveList[0].symbolType = SymbolType.Circle;
-                            Temp.CurveList[0].dashStyle = DashStyle.Solid;
-                            Temp.CurveList[0].LineWidth = 2;
-                            Temp.CurveList[0].color = Color.Red;
+                            secondaryGraph.Visibility = true;
+                            secondaryGraph.CurveList[0].symbolType = SymbolType.Circle;
+                            secondaryGraph.CurveList[0].dashStyle = DashStyle.Solid;
+                            secondaryGraph.CurveList[0].LineWidth = 2;
+                            secondaryGraph.CurveList[0].color = Color.Red;
                         }
-                        Temp = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU5];
-                        if (Temp != null)
+                        secondaryGraph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU5];
+                        if (secondaryGraph != null)
                         {
-                            Temp.Visibility = true;
-                            Temp.CurveList[0].symbolType = SymbolType.Circle;
-                            Temp.CurveList[0].dashStyle = DashStyle.Solid;
-                            Temp.CurveList[0].LineWidth = 2;
-                            Temp.CurveList[0].color = Color.Green;
+                            secondaryGraph.Visibility = true;
+                            secondaryGraph.CurveList[0].symbolType = SymbolType.Circle;
+                            secondaryGraph.CurveList[0].dashStyle = DashStyle.Solid;
+                            secondaryGraph.CurveList[0].LineWidth = 2;
+                            secondaryGraph.CurveList[0].color = Color.Green;
                         }
-                        Temp = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU6];
-                        if (Temp != null)
+                        secondaryGraph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU6];
+                        if (secondaryGraph != null)
                         {
-                            Temp.Visibility = true;
-                            Temp.CurveList[0].symbolType = SymbolType.Circle;
-                            Temp.CurveList[0].dashStyle = DashStyle.Solid;
-                            Temp.CurveList[0].LineWidth = 2;
-                            Temp.CurveList[0].color = Color.Blue;
+                            secondaryGraph.Visibility = true;
+                            secondaryGraph.CurveList[0].symbolType = SymbolType.Circle;
+                            secondaryGraph.CurveList[0].dashStyle = DashStyle.Solid;
+                            secondaryGraph.CurveList[0].LineWidth = 2;
+                            secondaryGraph.CurveList[0].color = Color.Blue;
                         }
                     }
                     SignalViewData.RMS = false;
@@ -1005,34 +1005,34 @@ namespace LorroVan.AMProSequencer
                         if (TestTemplate.TransTest.TestObject.TapOperation == TapOperationType.TapChanger && TestTemplate.TransTest.TestObject.TapOperationAuto == TapOperationAutomatic.Manual)
                         {
 
-                            int Temp22 = (int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary;
+                            int inProgressBinaryIndex = (int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary;
                             // The clash check compares against the TTR binaries even though this
                             // is the UkPercent test.
-                            if (Temp22 == (int)TestTemplate.TransTest.TTR._1st_Binary || Temp22 == (int)TestTemplate.TransTest.TTR._2nd_Binary || Temp22 == (int)TestTemplate.TransTest.TTR._3rd_Binary)
+                            if (inProgressBinaryIndex == (int)TestTemplate.TransTest.TTR._1st_Binary || inProgressBinaryIndex == (int)TestTemplate.TransTest.TTR._2nd_Binary || inProgressBinaryIndex == (int)TestTemplate.TransTest.TTR._3rd_Binary)
                             {
-                                MessageBox.Show("باینری شماره " + (Temp22 + 1) + " \n در تنظیمات\nTapchanger\n انتخاب شده است!");
+                                MessageBox.Show("باینری شماره " + (inProgressBinaryIndex + 1) + " \n در تنظیمات\nTapchanger\n انتخاب شده است!");
 
-                                var Temp333 = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
-                                TestNear.AddFrame(Temp333);
-                                InitialFrame(Temp333, "state 1");
+                                var emptyFrame = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
+                                TestNear.AddFrame(emptyFrame);
+                                InitialFrame(emptyFrame, "state 1");
                                 // Leaves the UkPercent case at once. The direction outputs, graphs
                                 // and InsertUkPercent are skipped.
                                 break;
                             }
                             else
                             {
-                                HardwareData.BinaryInputConfig.ContactDataList[Temp22].Target = BinaryInputContactTargets.Input19;
-                                HardwareData.BinaryInputConfig.ContactDataList[Temp22].Label = "Inprogress";
+                                HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Target = BinaryInputContactTargets.Input19;
+                                HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Label = "Inprogress";
                                 if (TestTemplate.TransTest.TestObject.BinaryType == InprogressBinaryType.Breaker)
                                 {
-                                    HardwareData.BinaryInputConfig.ContactDataList[Temp22].Type = BinaryInputContactTypes.BreakerContact;
+                                    HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Type = BinaryInputContactTypes.BreakerContact;
                                 }
                                 else
                                 {
-                                    HardwareData.BinaryInputConfig.ContactDataList[Temp22].Type = BinaryInputContactTypes.CurrentWithOnePointer;
-                                    HardwareData.BinaryInputConfig.ContactDataList[Temp22].ShowResult = false;
-                                    HardwareData.BinaryInputConfig.ContactDataList[Temp22].Threshold = TestTemplate.TransTest.TestObject.TapOpertion_Threshold.Value / 2;
-                                    HardwareData.BinaryInputConfig.ContactDataList[Temp22].ApplyVDC = 100;
+                                    HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Type = BinaryInputContactTypes.CurrentWithOnePointer;
+                                    HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].ShowResult = false;
+                                    HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Threshold = TestTemplate.TransTest.TestObject.TapOpertion_Threshold.Value / 2;
+                                    HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].ApplyVDC = 100;
                                 }
                             }
                         }
@@ -1059,20 +1059,20 @@ namespace LorroVan.AMProSequencer
                     UpdateShowActualSignalsInDiagrams();
                     ValidationSignalViewData();
 
-                    var Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTR];
-                    if (Temp11 != null)
+                    var graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTR];
+                    if (graph != null)
                     {
-                        Temp11.Visibility = true;
+                        graph.Visibility = true;
 
-                        Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                        Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                        Temp11.CurveList[0].LineWidth = 1;
-                        Temp11.CurveList[0].color = Color.Red;
+                        graph.CurveList[0].symbolType = SymbolType.Circle;
+                        graph.CurveList[0].dashStyle = DashStyle.Solid;
+                        graph.CurveList[0].LineWidth = 1;
+                        graph.CurveList[0].color = Color.Red;
                     }
-                    var Temp2 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRVR];
-                    if (Temp2 != null)
+                    var ttrVrGraph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRVR];
+                    if (ttrVrGraph != null)
                     {
-                        Temp2.Visibility = true;
+                        ttrVrGraph.Visibility = true;
                     }
                     SignalViewData.LineItemAnalogActualValue[0].symbolType = SymbolType.Circle;
                     SignalViewData.LineItemAnalogActualValue[0].dashStyle = DashStyle.Solid;
@@ -1139,14 +1139,14 @@ namespace LorroVan.AMProSequencer
                     }
                     UpdateShowActualSignalsInDiagrams();
                     ValidationSignalViewData();
-                    var Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TRWCurrent];
-                    if (Temp11 != null)
+                    var currentGraph = SignalViewData.ZedgraphData[SignalViewDiagrams.TRWCurrent];
+                    if (currentGraph != null)
                     {
-                        Temp11.Visibility = true;
-                        Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                        Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                        Temp11.CurveList[0].LineWidth = 3;
-                        Temp11.CurveList[0].color = Color.Red;
+                        currentGraph.Visibility = true;
+                        currentGraph.CurveList[0].symbolType = SymbolType.Circle;
+                        currentGraph.CurveList[0].dashStyle = DashStyle.Solid;
+                        currentGraph.CurveList[0].LineWidth = 3;
+                        currentGraph.CurveList[0].color = Color.Red;
                     }
                     // Only this case sets Visibility on actual-value line 6 directly, besides
                     // setting LineVisibility.
@@ -1239,10 +1239,10 @@ namespace LorroVan.AMProSequencer
                             // The test voltage is divided by the turns ratio UHV/ULV to estimate
                             // the secondary voltage, then scaled by √2·1.2. For example, VTest 100
                             // with a ratio of 20 gives 5, and 5·1.414·1.2 ≈ 8.49, which selects
-                            // the 15–30 V range. With a ULV of 0 the ratio is infinite and Temp
+                            // the 15–30 V range. With a ULV of 0 the ratio is infinite and peakVoltage
                             // becomes 0, which selects the lowest range.
-                            double Temp = TestTemplate.TransTest.ContinuityTapChanger.VTest.Value / (TestTemplate.TransTest.TestObject.UHV.Value / TestTemplate.TransTest.TestObject.ULV.Value) * Math.Sqrt(2) * 1.2;
-                            if (Temp < 5)
+                            double peakVoltage = TestTemplate.TransTest.ContinuityTapChanger.VTest.Value / (TestTemplate.TransTest.TestObject.UHV.Value / TestTemplate.TransTest.TestObject.ULV.Value) * Math.Sqrt(2) * 1.2;
+                            if (peakVoltage < 5)
                             {
                                 if (TestTemplate.TransTest.TestObject.SinglePhase)
                                 {
@@ -1267,7 +1267,7 @@ namespace LorroVan.AMProSequencer
                                 }
 
                             }
-                            else if (Temp > 5 && Temp < 30)
+                            else if (peakVoltage > 5 && peakVoltage < 30)
                             {
                                 if (TestTemplate.TransTest.TestObject.SinglePhase)
                                 {
@@ -1321,30 +1321,30 @@ namespace LorroVan.AMProSequencer
                         // InsertContinuityTapChanger.
                         if (TestTemplate.TransTest.TestObject.TapOperation == TapOperationType.TapChanger && TestTemplate.TransTest.TestObject.TapOperationAuto == TapOperationAutomatic.Manual)
                         {
-                            int Temp22 = (int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary;
-                            if (Temp22 == (int)TestTemplate.TransTest.TTR._1st_Binary || Temp22 == (int)TestTemplate.TransTest.TTR._2nd_Binary || Temp22 == (int)TestTemplate.TransTest.TTR._3rd_Binary)
+                            int inProgressBinaryIndex = (int)TestTemplate.TransTest.TestObject.Tap_Inprogress_Binary;
+                            if (inProgressBinaryIndex == (int)TestTemplate.TransTest.TTR._1st_Binary || inProgressBinaryIndex == (int)TestTemplate.TransTest.TTR._2nd_Binary || inProgressBinaryIndex == (int)TestTemplate.TransTest.TTR._3rd_Binary)
                             {
-                                MessageBox.Show("باینری شماره " + (Temp22 + 1) + " \n در تنظیمات\nTapchanger\n انتخاب شده است!");
+                                MessageBox.Show("باینری شماره " + (inProgressBinaryIndex + 1) + " \n در تنظیمات\nTapchanger\n انتخاب شده است!");
 
-                                var Temp333 = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
-                                TestNear.AddFrame(Temp333);
-                                InitialFrame(Temp333, "state 1");
+                                var emptyFrame = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
+                                TestNear.AddFrame(emptyFrame);
+                                InitialFrame(emptyFrame, "state 1");
                                 break;
                             }
                             else
                             {
-                                HardwareData.BinaryInputConfig.ContactDataList[Temp22].Target = BinaryInputContactTargets.Input19;
-                                HardwareData.BinaryInputConfig.ContactDataList[Temp22].Label = "Inprogress";
+                                HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Target = BinaryInputContactTargets.Input19;
+                                HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Label = "Inprogress";
                                 if (TestTemplate.TransTest.TestObject.BinaryType == InprogressBinaryType.Breaker)
                                 {
-                                    HardwareData.BinaryInputConfig.ContactDataList[Temp22].Type = BinaryInputContactTypes.BreakerContact;
+                                    HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Type = BinaryInputContactTypes.BreakerContact;
                                 }
                                 else
                                 {
-                                    HardwareData.BinaryInputConfig.ContactDataList[Temp22].Type = BinaryInputContactTypes.CurrentWithOnePointer;
-                                    HardwareData.BinaryInputConfig.ContactDataList[Temp22].ShowResult = false;
-                                    HardwareData.BinaryInputConfig.ContactDataList[Temp22].Threshold = TestTemplate.TransTest.TestObject.TapOpertion_Threshold.Value / 2;
-                                    HardwareData.BinaryInputConfig.ContactDataList[Temp22].ApplyVDC = 100;
+                                    HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Type = BinaryInputContactTypes.CurrentWithOnePointer;
+                                    HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].ShowResult = false;
+                                    HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].Threshold = TestTemplate.TransTest.TestObject.TapOpertion_Threshold.Value / 2;
+                                    HardwareData.BinaryInputConfig.ContactDataList[inProgressBinaryIndex].ApplyVDC = 100;
                                 }
                             }
 
@@ -1373,33 +1373,33 @@ namespace LorroVan.AMProSequencer
 
                     if (TestTemplate.TransTest.ContinuityTapChanger.Continuity_Signal == Trans_Continuity_Signal.HighVoltage)
                     {
-                        var Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTR];
-                        if (Temp11 != null)
+                        var graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTR];
+                        if (graph != null)
                         {
-                            Temp11.Visibility = true;
+                            graph.Visibility = true;
                         }
-                        Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU4];
-                        if (Temp11 != null)
+                        graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU4];
+                        if (graph != null)
                         {
-                            Temp11.Visibility = true;
+                            graph.Visibility = true;
                         }
-                        Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU5];
-                        if (Temp11 != null)
+                        graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU5];
+                        if (graph != null)
                         {
-                            Temp11.Visibility = true;
+                            graph.Visibility = true;
                         }
-                        Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU6];
-                        if (Temp11 != null)
+                        graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU6];
+                        if (graph != null)
                         {
-                            Temp11.Visibility = true;
+                            graph.Visibility = true;
                         }
                     }
                     else
                     {
-                        var Temp111 = SignalViewData.ZedgraphData[SignalViewDiagrams.TRWCurrent];
-                        if (Temp111 != null)
+                        var currentGraph = SignalViewData.ZedgraphData[SignalViewDiagrams.TRWCurrent];
+                        if (currentGraph != null)
                         {
-                            Temp111.Visibility = true;
+                            currentGraph.Visibility = true;
                         }
                     }
                     SignalViewData.LineItemAnalogActualValue[6].symbolType = SymbolType.Circle;
@@ -1459,19 +1459,19 @@ namespace LorroVan.AMProSequencer
                     HardwareData.AnalogOutputConfig.UpdateSoftwareHardwawreChannel();
                
                     ValidationSignalViewData();
-                    var Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTR];
-                    if (Temp11 != null)
+                    var graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTR];
+                    if (graph != null)
                     {
-                        Temp11.Visibility = true;
-                        Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                        Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                        Temp11.CurveList[0].LineWidth = 3;
-                        Temp11.CurveList[0].color = Color.Red;
+                        graph.Visibility = true;
+                        graph.CurveList[0].symbolType = SymbolType.Circle;
+                        graph.CurveList[0].dashStyle = DashStyle.Solid;
+                        graph.CurveList[0].LineWidth = 3;
+                        graph.CurveList[0].color = Color.Red;
                     }
-                    var Temp2 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRVR];
-                    if (Temp2 != null)
+                    var ttrVrGraph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRVR];
+                    if (ttrVrGraph != null)
                     {
-                        Temp2.Visibility = true;
+                        ttrVrGraph.Visibility = true;
                     }
                     SignalViewData.LineItemAnalogActualValue[0].symbolType = SymbolType.Circle;
                     SignalViewData.LineItemAnalogActualValue[0].dashStyle = DashStyle.Solid;
@@ -1479,32 +1479,32 @@ namespace LorroVan.AMProSequencer
                     SignalViewData.LineItemAnalogActualValue[0].color = Color.Green;
                     SignalViewData.LineItemAnalogActualValue[0].LineVisibility = true;
 
-                    Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU1];
-                    if (Temp11 != null)
+                    graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU1];
+                    if (graph != null)
                     {
-                        Temp11.Visibility = true;
-                        Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                        Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                        Temp11.CurveList[0].LineWidth = 2;
-                        Temp11.CurveList[0].color = Color.Red;
+                        graph.Visibility = true;
+                        graph.CurveList[0].symbolType = SymbolType.Circle;
+                        graph.CurveList[0].dashStyle = DashStyle.Solid;
+                        graph.CurveList[0].LineWidth = 2;
+                        graph.CurveList[0].color = Color.Red;
                     }
-                    Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU2];
-                    if (Temp11 != null)
+                    graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU2];
+                    if (graph != null)
                     {
-                        Temp11.Visibility = true;
-                        Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                        Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                        Temp11.CurveList[0].LineWidth = 2;
-                        Temp11.CurveList[0].color = Color.Green;
+                        graph.Visibility = true;
+                        graph.CurveList[0].symbolType = SymbolType.Circle;
+                        graph.CurveList[0].dashStyle = DashStyle.Solid;
+                        graph.CurveList[0].LineWidth = 2;
+                        graph.CurveList[0].color = Color.Green;
                     }
-                    Temp11 = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU3];
-                    if (Temp11 != null)
+                    graph = SignalViewData.ZedgraphData[SignalViewDiagrams.TTRU3];
+                    if (graph != null)
                     {
-                        Temp11.Visibility = true;
-                        Temp11.CurveList[0].symbolType = SymbolType.Circle;
-                        Temp11.CurveList[0].dashStyle = DashStyle.Solid;
-                        Temp11.CurveList[0].LineWidth = 2;
-                        Temp11.CurveList[0].color = Color.Blue;
+                        graph.Visibility = true;
+                        graph.CurveList[0].symbolType = SymbolType.Circle;
+                        graph.CurveList[0].dashStyle = DashStyle.Solid;
+                        graph.CurveList[0].LineWidth = 2;
+                        graph.CurveList[0].color = Color.Blue;
                     }
                     SignalViewData.RMS = false;
                     SignalViewData.LiveScroll = true;

@@ -80,10 +80,10 @@ namespace LorroVan.AMProSequencer
                                 // Takes the number between "S" and the first colon, so "S12:
                                 // Fault" gives 12. This number is 1-based, while frameIndex is
                                 // 0-based.
-                                int temp = System.Convert.ToInt32(DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString().Split(':')[0].Substring(1));
+                                int stateIndex = System.Convert.ToInt32(DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString().Split(':')[0].Substring(1));
                                 // The row pointed at the deleted state. Its reference is cleared
                                 // instead of being moved to a neighbour.
-                                if (temp == frameIndex + 1)
+                                if (stateIndex == frameIndex + 1)
                                 {
                                     if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString() != "")
                                     {
@@ -94,16 +94,16 @@ namespace LorroVan.AMProSequencer
                                         Update_ValueAssessmentData_ObjectPrimitives(i);
                                     }
                                 }
-                                else if (temp > frameIndex + 1)
+                                else if (stateIndex > frameIndex + 1)
                                 {
                                     // Any state after the deleted one moves down by one.
-                                    // AllStateNames[temp - 1] holds the name for the new number
-                                    // temp - 1 only if AllStateNames has already been rebuilt and
+                                    // AllStateNames[stateIndex - 1] holds the name for the new number
+                                    // stateIndex - 1 only if AllStateNames has already been rebuilt and
                                     // has a placeholder at index 0. For example, "S5: ..." becomes
                                     // the entry at index 4.
-                                    if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString() != AllStateNames[temp - 1])
+                                    if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString() != AllStateNames[stateIndex - 1])
                                     {
-                                        DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()] = AllStateNames[temp - 1];
+                                        DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()] = AllStateNames[stateIndex - 1];
                                         Update_ValueAssessmentData_ObjectPrimitives(i);
                                     }
                                 }
@@ -116,15 +116,15 @@ namespace LorroVan.AMProSequencer
                         if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString() != "")
                             if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString().Substring(0, 1) == "S")
                             {
-                                int temp = System.Convert.ToInt32(DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString().Split(':')[0].Substring(1));
+                                int stateIndex = System.Convert.ToInt32(DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString().Split(':')[0].Substring(1));
                                 // When a state is appended, references at or after the new
-                                // position move up by one. The new name is read from index temp +
+                                // position move up by one. The new name is read from index stateIndex +
                                 // 1 of the already updated AllStateNames.
-                                if (temp >= frameIndex + 1)
+                                if (stateIndex >= frameIndex + 1)
                                 {
-                                    if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString() != AllStateNames[temp + 1])
+                                    if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString() != AllStateNames[stateIndex + 1])
                                     {
-                                        DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()] = AllStateNames[temp + 1];
+                                        DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()] = AllStateNames[stateIndex + 1];
                                         Update_ValueAssessmentData_ObjectPrimitives(i);
                                     }
                                 }
@@ -137,14 +137,14 @@ namespace LorroVan.AMProSequencer
                         if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString() != "")
                             if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString().Substring(0, 1) == "S")
                             {
-                                int temp = System.Convert.ToInt32(DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString().Split(':')[0].Substring(1));
+                                int stateIndex = System.Convert.ToInt32(DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString().Split(':')[0].Substring(1));
                                 // Here the test compares against frameIndex itself, not frameIndex
                                 // + 1, so the state at the insert position also moves up.
-                                if (temp >= frameIndex)
+                                if (stateIndex >= frameIndex)
                                 {
-                                    if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString() != AllStateNames[temp + 1])
+                                    if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString() != AllStateNames[stateIndex + 1])
                                     {
-                                        DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()] = AllStateNames[temp + 1];
+                                        DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()] = AllStateNames[stateIndex + 1];
                                         Update_ValueAssessmentData_ObjectPrimitives(i);
                                     }
                                 }
@@ -161,12 +161,12 @@ namespace LorroVan.AMProSequencer
                         if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString() != "")
                             if (DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString().Substring(0, 1) == "S")
                             {
-                                int temp = System.Convert.ToInt32(DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString().Split(':')[0].Substring(1));
+                                int stateIndex = System.Convert.ToInt32(DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()].ToString().Split(':')[0].Substring(1));
                                 // With frameIndex 7, any reference to S5 or later is moved: S5
                                 // becomes the name at index 8.
-                                if (temp >= frameIndex + 1 - 3)
+                                if (stateIndex >= frameIndex + 1 - 3)
                                 {
-                                    DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()] = AllStateNames[temp + 3];
+                                    DtblValueAssessment.Rows[i][DtblValueAssessmentColumnNames.colReferenceState.ToString()] = AllStateNames[stateIndex + 3];
                                     Update_ValueAssessmentData_ObjectPrimitives(i);
                                 }
                             }
@@ -201,17 +201,17 @@ namespace LorroVan.AMProSequencer
                             {
                                 // The signal list is rebuilt for each row that has a signal. It
                                 // reflects the current binary input setup.
-                                var sss = UpdateListOfSignalForValueAssessment();
+                                var updatedSignalLst = UpdateListOfSignalForValueAssessment();
                                 // Signals are matched by their text before the first colon, so a
                                 // row stays linked even if the label after the colon changed. If
                                 // no match is found, the signal is set to empty.
-                                var sTemp = newName.Split(':');
+                                var signalParts = newName.Split(':');
                                 newName = "";
-                                for (int j = 0; j < sss.Count; j++)
+                                for (int j = 0; j < updatedSignalLst.Count; j++)
                                 {
-                                    if (sTemp[0] == sss[j].Split(':')[0])
+                                    if (signalParts[0] == updatedSignalLst[j].Split(':')[0])
                                     {
-                                        newName = sss[j];
+                                        newName = updatedSignalLst[j];
                                         break;
                                     }
                                 }
@@ -596,14 +596,14 @@ namespace LorroVan.AMProSequencer
                         {
                             if (DtblTransientAssessment.Rows[i][DtblTransientAssessmentColumnNames.colSignal.ToString()].ToString() != "")
                             {
-                                string temp = DtblTransientAssessment.Rows[i][DtblTransientAssessmentColumnNames.colSignal.ToString()].ToString();
+                                string signal = DtblTransientAssessment.Rows[i][DtblTransientAssessmentColumnNames.colSignal.ToString()].ToString();
                                 // The transient signal is read as a fixed-width string: the last
                                 // three characters are the binary input part, and everything after
                                 // the first three characters, up to those last three, is the
                                 // target. The string must be at least six characters long, or
                                 // Substring throws.
-                                string bi = temp.Substring(temp.Length - 3, 3).Trim();
-                                string target = temp.Substring(3, temp.Length - 6).Trim();
+                                string bi = signal.Substring(signal.Length - 3, 3).Trim();
+                                string target = signal.Substring(3, signal.Length - 6).Trim();
 
                                 int index = -1;
                                 // Only the first Constants.BinaryInputCount contacts are searched.

@@ -41,7 +41,7 @@ namespace LorroVan.AMProSequencer
                     Ia3_Ph = 1; VTC = 1;
                     break;
             }
-            double IN, VN, trip2;
+            double IN, VN, pickupFactor;
             string preheader;
             // Opening state: everything at zero for 0.5 s so the relay starts from rest before the
             // ramp.
@@ -64,18 +64,18 @@ namespace LorroVan.AMProSequencer
                 // gives 0.25, 0.6 gives 0.6, 1.3 gives 1.
                 if (TestTemplate.elvotecRelay.VoltageResraintTestPoints[TestPoint] <= 0.25)
                 {
-                    trip2 = 0.25;
+                    pickupFactor = 0.25;
                 }
                 else if (TestTemplate.elvotecRelay.VoltageResraintTestPoints[TestPoint] >= 1)
                 {
-                    trip2 = 1;
+                    pickupFactor = 1;
                 }
                 else
                 {
-                    trip2 = TestTemplate.elvotecRelay.VoltageResraintTestPoints[TestPoint];
+                    pickupFactor = TestTemplate.elvotecRelay.VoltageResraintTestPoints[TestPoint];
                 }
                 // Expected pickup current, e.g. setting 2 and factor 0.6 give IN = 1.2.
-                IN = trip2 * CurrentSettingVoltageInfluence;
+                IN = pickupFactor * CurrentSettingVoltageInfluence;
                 preheader = "Ph" + PhCounter + ", I set. = " + CurrentSettingVoltageInfluence + ", V/Vnom = " + VN / NominalVoltageVoltageInfluence;
 
                 Frame = new _Frame("", XRioData, HardwareData, GlobalSetting);
@@ -143,17 +143,17 @@ namespace LorroVan.AMProSequencer
                 // Control mode: the injected voltage is the test point times the voltage
                 // threshold, so test points up to 1 lie at or below the threshold.
                 VN = TestTemplate.elvotecRelay.VoltageControlTestPoints[TestPoint] * TestTemplate.elvotecRelay.VoltThreshVoltageInfluence;
-                // At or below the threshold the full setting is expected. Above it, trip2 becomes
+                // At or below the threshold the full setting is expected. Above it, pickupFactor becomes
                 // double.MaxValue, which pushes the nominal far beyond any ramp end.
                 if (VN <= TestTemplate.elvotecRelay.VoltThreshVoltageInfluence)
                 {
-                    trip2 = 1;
+                    pickupFactor = 1;
                 }
                 else
                 {
-                    trip2 = double.MaxValue;
+                    pickupFactor = double.MaxValue;
                 }
-                // The ramp is built around the unscaled setting here. trip2 only enters the
+                // The ramp is built around the unscaled setting here. pickupFactor only enters the
                 // nominal.
                 IN = CurrentSettingVoltageInfluence;
                 preheader = "Ph" + PhCounter + ", V Thresh = " + TestTemplate.elvotecRelay.VoltThreshVoltageInfluence + ", V injected= " + VN;
@@ -190,10 +190,10 @@ namespace LorroVan.AMProSequencer
                 RampAssessmentDataItem.RampState = "S" + TestNear.FrameList.Count + ": Ph" + PhCounter + ", V Thresh = " + TestTemplate.elvotecRelay.VoltThreshVoltageInfluence + ", V injected= " + VN;
                 RampAssessmentDataItem.Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 0>1";
                 RampAssessmentDataItem.Signal = "I L" + PhCounter + ": I L" + PhCounter + "->Amplitude";
-                // The nominal scales with trip2, unlike the restraint branch. The deviations still
+                // The nominal scales with pickupFactor, unlike the restraint branch. The deviations still
                 // use IN alone.
                 RampAssessmentDataItem.Nom = new Content(GlobalSetting, FormatTypes.Hotkey, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 1.1 * IN * trip2, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+                    TypeOfTextNumbers.NumberWithoutEmpty, 1.1 * IN * pickupFactor, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
                 RampAssessmentDataItem.DevMinus = new Content(GlobalSetting, FormatTypes.Hotkey, XRioData,
                     TypeOfTextNumbers.NumberWithoutEmpty, AccuracyOfPickupVoltageInfluence * IN / 100, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
                 RampAssessmentDataItem.DevPlus = new Content(GlobalSetting, FormatTypes.Hotkey, XRioData,
@@ -210,7 +210,7 @@ namespace LorroVan.AMProSequencer
         private void InsertOvershootTimeStep2(string header, string header1, Trigger.TriggerConditions TriggerConditions, double InjectionCurrentTimeOvershootTime, int CurveStep1OvershootTime, int NominalCurrentStep1OvershootTime, int PhCounter)
         {
             int Ia1_Ph = 0; int Ia2_Ph = 0; int Ia3_Ph = 0;
-            double trip2, I;
+            double nominalCurrent, I;
             // As in the ramp test, a PhCounter outside 1 to 3 injects no current.
             switch (PhCounter)
             {
@@ -244,11 +244,11 @@ namespace LorroVan.AMProSequencer
             // instead of 2 as the multiple, e.g. both set give 5 × 5 = 25, both zero give 2.
             if (NominalCurrentStep1OvershootTime == 0)
             {
-                trip2 = 1;
+                nominalCurrent = 1;
             }
             else
             {
-                trip2 = 5;
+                nominalCurrent = 5;
             }
             if (CurveStep1OvershootTime == 0)
             {
@@ -258,7 +258,7 @@ namespace LorroVan.AMProSequencer
             {
                 CurveNr2Start = 5;
             }
-            I = CurveNr2Start * trip2;
+            I = CurveNr2Start * nominalCurrent;
             Frame.FragMain.Ia1_Amplitude.Value = Ia1_Ph * I;
             Frame.FragMain.Ia2_Amplitude.Value = Ia2_Ph * I;
             Frame.FragMain.Ia3_Amplitude.Value = Ia3_Ph * I;
@@ -297,7 +297,7 @@ namespace LorroVan.AMProSequencer
         {
             int Ia1_Ph = 0; int Ia2_Ph = 0; int Ia3_Ph = 0;
             double Tnom, Ih1, DevPlus = 0, DevMinus = 0;
-            double trip2, I, Wh1Max, Wh1Min, Wh1Tol;
+            double nominalCurrent, I, Wh1Max, Wh1Min, Wh1Tol;
 
 
             _Frame Frame = new _Frame("", XRioData, HardwareData, GlobalSetting);
@@ -339,11 +339,11 @@ namespace LorroVan.AMProSequencer
             Frame.TriggerSetting.Conditions[0] = TriggerConditions;
             if (NominalCurrentStep1OvershootTime == 0)
             {
-                trip2 = 1;
+                nominalCurrent = 1;
             }
             else
             {
-                trip2 = 5;
+                nominalCurrent = 5;
             }
             // Curve 0 is treated as definite time: the nominal is the setting itself, with a fixed
             // ±0.04.
@@ -353,23 +353,23 @@ namespace LorroVan.AMProSequencer
                 Tnom = TestTemplate.elvotecRelay.TimeSetting_OvershootTime_151;
                 DevPlus = 0.04;
                 DevMinus = 0.04;
-                I = CurveNr2Start * trip2;
+                I = CurveNr2Start * nominalCurrent;
             }
             else if (CurveStep1OvershootTime == 1 || CurveStep1OvershootTime == 2 || CurveStep1OvershootTime == 3 || CurveStep1OvershootTime == 4)
             {
                 int CurveNr2Start = 5;
                 Ih1 = TestTemplate.elvotecRelay.TimeSetting_OvershootTime_151;
-                // The current is always five times trip2, so I / trip2 is 5 and the nominal is (A
+                // The current is always five times nominalCurrent, so I / nominalCurrent is 5 and the nominal is (A
                 // / (5^B − 1) + C) × Ih1. For example, A = 0.14, B = 0.02, C = 0 give about 4.28 ×
                 // Ih1.
-                I = CurveNr2Start * trip2;
-                Tnom = Math.Round((A / (Math.Pow(I / trip2, B) - 1) + C) * Ih1, 3);
+                I = CurveNr2Start * nominalCurrent;
+                Tnom = Math.Round((A / (Math.Pow(I / nominalCurrent, B) - 1) + C) * Ih1, 3);
                 Wh1Tol = Math.Max(5.0 * I / 100.0, 0.05);
                 // Wh1Max is the time at the higher current, which is normally the shorter time for
                 // an inverse curve. Wh1Min is the time at the lower current. Abs keeps it
                 // non-negative.
-                Wh1Max = Math.Round((A / (Math.Pow((I + Wh1Tol) / trip2, B) - 1) + C) * Ih1, 3);
-                Wh1Min = Math.Abs(Math.Round((A / (Math.Pow((I - Wh1Tol) / trip2, B) - 1) + C) * Ih1, 3));
+                Wh1Max = Math.Round((A / (Math.Pow((I + Wh1Tol) / nominalCurrent, B) - 1) + C) * Ih1, 3);
+                Wh1Min = Math.Abs(Math.Round((A / (Math.Pow((I - Wh1Tol) / nominalCurrent, B) - 1) + C) * Ih1, 3));
                 // Each deviation adds a time margin of 5 % but at least 0.04 to the gap between
                 // Tnom and the curve time at the shifted current. DevMinus is taken as an absolute
                 // value, DevPlus is not.
@@ -380,11 +380,11 @@ namespace LorroVan.AMProSequencer
             {
                 int CurveNr2Start = 5;
                 Ih1 = TestTemplate.elvotecRelay.TimeSetting_OvershootTime_151;
-                I = CurveNr2Start * trip2;
-                Tnom = Math.Round((A / (Math.Pow(I / trip2, B) - 1) + C) * Ih1, 3);
+                I = CurveNr2Start * nominalCurrent;
+                Tnom = Math.Round((A / (Math.Pow(I / nominalCurrent, B) - 1) + C) * Ih1, 3);
                 Wh1Tol = Math.Max(5.0 * I / 100.0, 0.05);
-                Wh1Max = Math.Round((A / (Math.Pow((I + Wh1Tol) / trip2, B) - 1) + C) * Ih1, 3);
-                Wh1Min = Math.Abs(Math.Round((A / (Math.Pow((I - Wh1Tol) / trip2, B) - 1) + C) * Ih1, 3));
+                Wh1Max = Math.Round((A / (Math.Pow((I + Wh1Tol) / nominalCurrent, B) - 1) + C) * Ih1, 3);
+                Wh1Min = Math.Abs(Math.Round((A / (Math.Pow((I - Wh1Tol) / nominalCurrent, B) - 1) + C) * Ih1, 3));
                 DevMinus = Math.Abs(Math.Max((5.0 * Wh1Max) / 100.0, 0.04) - Wh1Max + Tnom);
                 DevPlus = Math.Max(5.0 * Wh1Min / 100.0, 0.04) + Wh1Min - Tnom;
             }      
