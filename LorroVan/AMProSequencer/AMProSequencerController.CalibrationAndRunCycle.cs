@@ -327,9 +327,9 @@ namespace LorroVan.AMProSequencer
                                     // frag holds AnalogOtherChannelCount channels, so i walks
                                     // frag, then channel, then value. For example, with 12
                                     // channels, i = 40 gives frag 1, channel 1, value 1.
-                                    int indexFrag = i / ((int)Constants.AnalogOtherChannelCount * 3);
+                                    int indexFrag = i / (Constants.AnalogOtherChannelCount * 3);
                                     int indexValue = i % 3;
-                                    int indexChannel = (i / 3) % (int)Constants.AnalogOtherChannelCount;
+                                    int indexChannel = (i / 3) % Constants.AnalogOtherChannelCount;
                                     // Phase is compared through GetMiliP and every other value
                                     // through GetMili, so each quantity is scaled the way the
                                     // hardware echoes it before the exact integer compare.
@@ -403,7 +403,7 @@ namespace LorroVan.AMProSequencer
                 // inputs.
                 TriggerConditions[] BinaryTriggerInContacts = new BitArray(new byte[] { ChangeFrame_TripStatus }).Cast<bool>().Select(bit => (bit) ? TriggerConditions._1 : TriggerConditions._0).ToArray();
 
-                for (int index = 0; index < (int)Constants.BinaryInputCount; index++)
+                for (int index = 0; index < Constants.BinaryInputCount; index++)
                 {
                     if (frame.TriggerSettingForQuick.Conditions[index] != TriggerConditions.Disable)
                     {
