@@ -315,7 +315,7 @@ namespace LorroVan.AMProSequencer
                             frame.ChangeFrameInfoes.Last().TimeOut = changeTime;
                             FrameInfo frameInfo = frame.ChangeFrameInfoes.Last();
                             // Only frag infos whose first Bin is below 16 are checked against the
-                            // echo; the same test at line 322 decides whether the data is held.
+                            // echo; the same test further down decides whether the data is held.
                             if (frame.ChangeFrameInfoes.Last().FragInfoList[0].Bin < 16)
                             {
                                 // The loop stops at the first mismatch, and every echoed value
@@ -358,7 +358,7 @@ namespace LorroVan.AMProSequencer
                             return;
                         }
 
-                        // A zero change time drops the latest change-frame info. Line 322 then
+                        // A zero change time drops the latest change-frame info. The Bin test below then
                         // reads Last() again, which throws if that removal left the list empty.
                         if (changeTime == 0)
                         {

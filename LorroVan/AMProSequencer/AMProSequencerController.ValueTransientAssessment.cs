@@ -626,7 +626,7 @@ namespace LorroVan.AMProSequencer
                                 {
                                     // The label is rebuilt with the new 1-based contact number,
                                     // for example "C4: <target> <bi>". The three-character prefix
-                                    // is what line 515 skips.
+                                    // is what the Substring(3, ...) above skips.
                                     DtblTransientAssessment.Rows[i][DtblTransientAssessmentColumnNames.colSignal.ToString()] = "C" + (index + 1).ToString() + ": " + target + " " + bi;
                                 }
                                 Update_TransientAssessmentData_ObjectPrimitives(i);
