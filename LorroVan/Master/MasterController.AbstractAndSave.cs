@@ -135,19 +135,19 @@ namespace LorroVan.Master
 
                 Add_Data_To_Array(Utilities.ReportAddHeader("Tested By", LevelIncludeNumber.Hidden, reportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 RA_inputData.Clear();
-                List<string> inputData11 = new List<string>();
+                List<string> testerRow = new List<string>();
                 if (showTesterMan)
                 {
-                    inputData11.Add("Tested By:");
-                    inputData11.Add(testerMan);
+                    testerRow.Add("Tested By:");
+                    testerRow.Add(testerMan);
                 }
                 if (showTestApprovedBy)
                 {
-                    inputData11.Add("Approved By:");
-                    inputData11.Add(testApprovedBy);
+                    testerRow.Add("Approved By:");
+                    testerRow.Add(testApprovedBy);
                 }
                 // This row is added even when both flags are off, in which case it is empty.
-                RA_inputData.Add(inputData11);
+                RA_inputData.Add(testerRow);
                 if (showTesterCompany)
                 {
                     RA_inputData.Add(new List<string> { "Company:", testerCompany });

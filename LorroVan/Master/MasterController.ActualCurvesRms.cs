@@ -20,9 +20,9 @@ namespace LorroVan.Master
         /// </summary>
         public void UpdateSelectedOperationForCalculate(SaveAndLoadOperationParameters operation, int operationIndex)
         {
-            SignalViewCalculateType temp = SignalViewCalculateType.MeasuredValue;
+            SignalViewCalculateType calcType = SignalViewCalculateType.MeasuredValue;
 
-            int temp2 = -1, temp3 = -1;
+            int signalAnalog = -1, signalDigital = -1;
             if (SignalViewData.OperationList[operationIndex].HaveOperationSignal())
             {
                 for (int i = 0; i < (int)operation.NumberOfSignal; i++)
@@ -30,10 +30,10 @@ namespace LorroVan.Master
                     int Operation_Line_Item_Index = operationIndex;
                     if (SignalViewData.OperationList[operationIndex].OperationMode == SignalViewOperationMode.BySignal)
                     {
-                        CalculateCalcTypeAndSignalAnalogDigital(operation.Signals[i].Operation_Signal, out temp, out temp2, out temp3, out Operation_Line_Item_Index);
-                        operation.Signals[i].Operation_CalcType = temp;
-                        operation.Signals[i].Operation_Signal_Analog = temp2;
-                        operation.Signals[i].Operation_Signal_Digital = temp3;
+                        CalculateCalcTypeAndSignalAnalogDigital(operation.Signals[i].Operation_Signal, out calcType, out signalAnalog, out signalDigital, out Operation_Line_Item_Index);
+                        operation.Signals[i].Operation_CalcType = calcType;
+                        operation.Signals[i].Operation_Signal_Analog = signalAnalog;
+                        operation.Signals[i].Operation_Signal_Digital = signalDigital;
                     }
                     else
                     {
@@ -130,11 +130,11 @@ namespace LorroVan.Master
                                         // binary display type.
                                         if (isAc)
                                         {
-                                            value = CalculateValueFromLineItemMainInNonEqualDistanceOfTime2(lineItems[LineItemNumber], time, delta_FirstState, ordind);
+                                            value = CalculateValueFromLineItemMainByThreePoints(lineItems[LineItemNumber], time, delta_FirstState, ordind);
                                         }
                                         else
                                         {
-                                            value = CalculateValueFromLineItemMainInNonEqualDistanceOfTime1(lineItems[LineItemNumber], time, delta_FirstState, ordind, false);
+                                            value = CalculateValueFromLineItemMainByTwoPoints(lineItems[LineItemNumber], time, delta_FirstState, ordind, false);
                                         }
                                         counter++;
                                     }
@@ -260,22 +260,22 @@ namespace LorroVan.Master
                     Counterdc[k] = 0;
                 }
             }
-            double val = 0, val_DC = 0, val_Angle = 0, timeDiff = 0;
+            double outputRms = 0, outputFrequency = 0, outputPhase = 0, timeDiff = 0;
 
 
-            int temp_count = startIndex;
+            int firstReadingIndex = startIndex;
             // Readings before StartOfActualAfterCalibration (the calibration values) are skipped, so
             // processing starts at that index or later; files of the older layout have none.
             if (skipCalibrationValues && startIndex <= Constants.StartOfActualAfterCalibration)
             {
-                temp_count = Constants.StartOfActualAfterCalibration;
+                firstReadingIndex = Constants.StartOfActualAfterCalibration;
             }
             int state = 0;
-            int k_ = 0;
+            int channelIndex = 0;
             double xGain = 0, yValue = 0, xValue = 0, formulaForOutput = 0;
             // Readings come in pairs of time word and value, so the start must be even. An odd
             // start would misalign every pair.
-            if (temp_count % 2 != 0)
+            if (firstReadingIndex % 2 != 0)
             {
                 throw new InvalidOperationException();
             }
@@ -283,7 +283,7 @@ namespace LorroVan.Master
             CalculateTimeArray(true);//for get time difference
             // Each step consumes indices i and i + 1. The bound of Count - 2 keeps i + 1 inside
             // the data.
-            for (i = temp_count; i <= TestNear.AnalogActualCount() - 2; i += 2)
+            for (i = firstReadingIndex; i <= TestNear.AnalogActualCount() - 2; i += 2)
             {
                 int fixedI = 0; double timeAnalog = 0;
                 Utilities.GetTimeOfAnalogActualValueByIndex(TestNear.AnalogActualRead(i), out fixedI, out timeAnalog, NumberOf100u);
@@ -362,87 +362,87 @@ namespace LorroVan.Master
 
                     if (state >= Constants.NumberOFSignalsBeforActualInMainLineItem)
                     {
-                        k_ = state - Constants.NumberOFSignalsBeforActualInMainLineItem;
+                        channelIndex = state - Constants.NumberOFSignalsBeforActualInMainLineItem;
 
                         // Sensor samples taken before time zero are averaged into a per-channel DC
                         // offset. Later samples subtract the mean collected so far, and the offset
                         // is 0 if none were collected.
                         if (timeDiff < 0)
                         {
-                            dc[k_] = dc[k_] + formulaForOutput;
-                            Counterdc[k_]++;
+                            dc[channelIndex] = dc[channelIndex] + formulaForOutput;
+                            Counterdc[channelIndex]++;
                         }
                         else
                         {
-                            xGain = (Counterdc[k_] == 0 ? 0 : dc[k_] / Counterdc[k_]);
+                            xGain = (Counterdc[channelIndex] == 0 ? 0 : dc[channelIndex] / Counterdc[channelIndex]);
 
                             if (VersionOfHardware != 1)
                             {
-                                CreatePhaseAddedForContinuseFrequency(k_);
-                                SignalResult result_cal = CalculatePointByTimeAnySignal(SignalViewCalculateType.AnalogOutputSignal,
-                                    k_ == 5 ? (HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes.Short ? 0 : 3) : k_,
+                                CreatePhaseAddedForContinuseFrequency(channelIndex);
+                                SignalResult outputResult = CalculatePointByTimeAnySignal(SignalViewCalculateType.AnalogOutputSignal,
+                                    channelIndex == 5 ? (HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes.Short ? 0 : 3) : channelIndex,
                                     -1, BothRMSINS.all, false, timeDiff, 0, -1, true);
-                                Complex res_calc = new Complex(0, 0);
+                                Complex couplingCorrection = new Complex(0, 0);
                                 switch (HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType)
                                 {
                                     case AnalogVoltageOutputTypes.ThirthyOneSeconds://31_Sec, 
-                                        val = result_cal.RMS;
-                                        val_Angle = result_cal.Phase;
-                                        val_DC = result_cal.Frequency;
+                                        outputRms = outputResult.RMS;
+                                        outputPhase = outputResult.Phase;
+                                        outputFrequency = outputResult.Frequency;
                                         break;
                                     case AnalogVoltageOutputTypes.Normal://Normal, 
                                         // In Normal mode, channel 0 takes +RMS/2 and the other
                                         // channels -RMS/2. In NormalThird mode, channels 0 and 5
                                         // take +RMS/3 and the others -RMS/3.
-                                        if (k_ == 0)
+                                        if (channelIndex == 0)
                                         {
-                                            val = result_cal.RMS / 2;
+                                            outputRms = outputResult.RMS / 2;
                                         }
                                         else
                                         {
-                                            val = -1 * result_cal.RMS / 2;
+                                            outputRms = -1 * outputResult.RMS / 2;
                                         }
-                                        val_Angle = result_cal.Phase;
-                                        val_DC = result_cal.Frequency;
+                                        outputPhase = outputResult.Phase;
+                                        outputFrequency = outputResult.Frequency;
                                         break;
                                     case AnalogVoltageOutputTypes.NormalThird://Normal_Third, 
-                                        if (k_ == 0 || k_ == 5)
+                                        if (channelIndex == 0 || channelIndex == 5)
                                         {
-                                            val = result_cal.RMS / 3;
+                                            outputRms = outputResult.RMS / 3;
                                         }
                                         else
                                         {
-                                            val = -1 * result_cal.RMS / 3;
+                                            outputRms = -1 * outputResult.RMS / 3;
                                         }
-                                        val_Angle = result_cal.Phase;
-                                        val_DC = result_cal.Frequency;
+                                        outputPhase = outputResult.Phase;
+                                        outputFrequency = outputResult.Frequency;
                                         break;
                                     case AnalogVoltageOutputTypes.Short://short
-                                        val = result_cal.RMS;
-                                        val_Angle = result_cal.Phase;
-                                        val_DC = result_cal.Frequency;
+                                        outputRms = outputResult.RMS;
+                                        outputPhase = outputResult.Phase;
+                                        outputFrequency = outputResult.Frequency;
                                         break;
                                 }
 
                                 // A frequency of 0 or 1E+16 means there is no AC component, so no
                                 // coupling correction is applied.
-                                if (val_DC != 0 && val_DC != 1E+16)
+                                if (outputFrequency != 0 && outputFrequency != 1E+16)
                                 {
-                                    Complex num = new Complex(val, val_Angle, 0);
-                                    Complex eq = new Complex(10d, -1 / (2 * Math.PI * val_DC * 2.2e-7));
+                                    Complex outputPhasor = new Complex(outputRms, outputPhase, 0);
+                                    Complex couplingImpedance = new Complex(10d, -1 / (2 * Math.PI * outputFrequency * 2.2e-7));
                                     // The first term is multiplied by zero and contributes
-                                    // nothing. Only num / eq affects the result.
-                                    res_calc = 0d * num / 540000d + num / eq;
+                                    // nothing. Only outputPhasor / couplingImpedance affects the result.
+                                    couplingCorrection = 0d * outputPhasor / 540000d + outputPhasor / couplingImpedance;
                                 }
                                 else
                                 {
-                                    res_calc = new Complex(0, 0);
+                                    couplingCorrection = new Complex(0, 0);
                                 }
 
                                 // The corrected phasor is turned into an instantaneous value at
                                 // timeDiff, with a peak of √2 times its magnitude, and is removed
                                 // from the sample together with the DC offset.
-                                xGain += Constants.Sqrt2 * res_calc.Magnitude * Math.Sin(2.0 * Math.PI * val_DC * timeDiff + res_calc.Angle * Math.PI / 180);
+                                xGain += Constants.Sqrt2 * couplingCorrection.Magnitude * Math.Sin(2.0 * Math.PI * outputFrequency * timeDiff + couplingCorrection.Angle * Math.PI / 180);
                             }
                         }
                     }
@@ -453,14 +453,14 @@ namespace LorroVan.Master
                     if (startIndex > 0)
                     {
                         SignalResult rms = null;
-                        k_ = state;
+                        channelIndex = state;
                         if (state >= Constants.NumberOFSignalsBeforActualInMainLineItem)
                         {
-                            k_ = state - Constants.NumberOFSignalsBeforActualInMainLineItem;
+                            channelIndex = state - Constants.NumberOFSignalsBeforActualInMainLineItem;
                         }
-                        CreatePhaseAddedForContinuseFrequency(k_);
+                        CreatePhaseAddedForContinuseFrequency(channelIndex);
                         // Unlike the correction above, channel 5 always maps to output 3 here.
-                        rms = CalculatePointByTimeAnySignal(SignalViewCalculateType.AnalogOutputSignal, k_ == 5 ? 3 : k_, -1, BothRMSINS.all, false, timeDiff, 0, -1, true);
+                        rms = CalculatePointByTimeAnySignal(SignalViewCalculateType.AnalogOutputSignal, channelIndex == 5 ? 3 : channelIndex, -1, BothRMSINS.all, false, timeDiff, 0, -1, true);
 
                         // The point is treated as AC when its output frequency is neither 0 nor
                         // 1E+16.
@@ -521,26 +521,26 @@ namespace LorroVan.Master
                             xValue = 0.0016;
                             if (TestNear.AnalogActualCount() > Constants.StartOfActualAfterCalibration && CalibrationTypeForCalibration != CalibrationType.CalibOTHERS && CalibrationTypeForCalibration != CalibrationType.CalibNORMAL)
                             {
-                                double temp = 0;
+                                double addedDegreeTime = 0;
                                 if (state <= 7)
                                 {
-                                    temp = 0.0002 / 3600d
+                                    addedDegreeTime = 0.0002 / 3600d
                                         * (state % 2 == 0 ? Constants.CalibrationBinaryInputAddDegreeForBinary0246 : Constants.CalibrationBinaryInputAddDegreeForBinary1357);
                                 }
                                 else if (state == 8)
                                 {
-                                    temp = 0.0002 / 3600d * Constants.CalibrationBinaryInputAddDegreeForBinary9;
+                                    addedDegreeTime = 0.0002 / 3600d * Constants.CalibrationBinaryInputAddDegreeForBinary9;
                                 }
                                 else if (state == 9)
                                 {
-                                    temp = 0.0002 / 3600d * Constants.CalibrationBinaryInputAddDegreeForBinary10;
+                                    addedDegreeTime = 0.0002 / 3600d * Constants.CalibrationBinaryInputAddDegreeForBinary10;
                                 }
                                 // Calibration words are converted to time at 20 / 360 µs per unit.
                                 // For example, 3600 units give 3600 × 20 / 360 / 1e6 = 0.0002 s.
                                 // Input 8 on AD version 2 applies this term with the opposite
                                 // sign, and the user angle is added at 20 / 360 ms per unit.
                                 xValue += ((state == 8 && ADVersion == 2 ? -1 : 1)
-                                    * (((TestNear.AnalogActualRead(2 * state + 4)) % 10000d) * 20d / 360d / 1000000 - temp)
+                                    * (((TestNear.AnalogActualRead(2 * state + 4)) % 10000d) * 20d / 360d / 1000000 - addedDegreeTime)
                                     + SignalViewData.ShowActualSignalsInDiagrams[state].Angle * 20d / 360 / 1000);
                             }
                         }

@@ -493,13 +493,13 @@ namespace LorroVan.Master
                 // times.
                 for (int i = 0; i < recievePacket.Sync_NumberOfResult; i++)
                 {
-                    TestResultData t = recievePacket.Sync_ResultData;
+                    TestResultData resultData = recievePacket.Sync_ResultData;
                     // During static output, every result is tagged with the static frame index
                     // instead of the frame number the device reported.
                     if (StaticOutput)
-                        t.FrameNumber = StaticOutputFrameIndex;
-                    TestNear.ResultDataList.Add(t);
-                    CheckBinaryForAutoUpAutoDownInSequencer(t);
+                        resultData.FrameNumber = StaticOutputFrameIndex;
+                    TestNear.ResultDataList.Add(resultData);
+                    CheckBinaryForAutoUpAutoDownInSequencer(resultData);
 
                     recievePacket.offset_Sync_TestResultData_Or_Actual += Constants.Byte_Of_TestResultData;
                 }

@@ -349,7 +349,7 @@ namespace LorroVan.Master
         /// Linear interpolation between point ord and its next point, or its previous point at the
         /// end of the curve; it returns 0 when the neighbour is not exactly delta_time away.
         /// </summary>
-        private double CalculateValueFromLineItemMainInNonEqualDistanceOfTime1(LineItem lineItem, double time, double delta_time, int ord, bool isPhase)
+        private double CalculateValueFromLineItemMainByTwoPoints(LineItem lineItem, double time, double delta_time, int ord, bool isPhase)
         {
             double point1_X = 0;
             double point2_X = 0;
@@ -418,7 +418,7 @@ namespace LorroVan.Master
         /// Three-point interpolation around ord; it returns 0 when a neighbour is missing at the
         /// expected spacing. The end branch needs ord &gt;= 2.
         /// </summary>
-        private double CalculateValueFromLineItemMainInNonEqualDistanceOfTime2(LineItem lineItem, double time, double delta_time, int ord)
+        private double CalculateValueFromLineItemMainByThreePoints(LineItem lineItem, double time, double delta_time, int ord)
         {
             double point1_X = 0;
             double point2_X = 0;

@@ -150,14 +150,14 @@ signalResult, phaseReferenceSignal);
                     #region BinaryCalculation
                     // 1 keeps the measured value positive; it becomes -1 only for a two-sided
                     // binary whose value is negative.
-                    double product = 1;
+                    double sign = 1;
 
                     // For two-sided binaries, a negative instantaneous value gives a negative sign
                     // to both RMS and Harmonic1. Example: RMS 3.0 with Value -1.2 is stored as
                     // -3.0. One-sided binaries always keep the positive value.
                     if (HardwareData.BinaryInputConfig.ContactDataList[i].ShowActualBinaryType == QuareLia.BinaryInputActualType.TwoSide)
                     {
-                        if (signalResult.Value < 0) product = -1;
+                        if (signalResult.Value < 0) sign = -1;
                     }
 
                     switch (i)
@@ -165,8 +165,8 @@ signalResult, phaseReferenceSignal);
                         case 0:
                             // The Harmonic1 value gets the same sign as the amplitude, so both
                             // flip together for two-sided binaries.
-                            frag.Temp_Bin1_Amplitude.Value = product * signalResult.RMS;
-                            frag.Temp_Bin1_Harmonic1.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Bin1_Amplitude.Value = sign * signalResult.RMS;
+                            frag.Temp_Bin1_Harmonic1.Value = sign * signalResult.Har1_amp;
                             // The phase is always given relative to phaseReferenceSignal, whatever
                             // the sign applied above.
                             frag.Temp_Bin1_Phase.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
@@ -176,64 +176,64 @@ signalResult, phaseReferenceSignal);
                             frag.Temp_Bin1_Amplitude.FormatType = frag.Temp_Bin1_Harmonic1.FormatType = frag.Temp_Bin1_Real.FormatType = frag.Temp_Bin1_Imaginary.FormatType = signalResult.FormatType;
                             break;
                         case 1:
-                            frag.Temp_Bin2_Amplitude.Value = product * signalResult.RMS;
-                            frag.Temp_Bin2_Harmonic1.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Bin2_Amplitude.Value = sign * signalResult.RMS;
+                            frag.Temp_Bin2_Harmonic1.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Bin2_Phase.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             frag.Temp_Bin2_Amplitude.FormatType = frag.Temp_Bin2_Harmonic1.FormatType = frag.Temp_Bin2_Real.FormatType = frag.Temp_Bin2_Imaginary.FormatType = signalResult.FormatType;
 
                             break;
                         case 2:
-                            frag.Temp_Bin3_Amplitude.Value = product * signalResult.RMS;
-                            frag.Temp_Bin3_Harmonic1.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Bin3_Amplitude.Value = sign * signalResult.RMS;
+                            frag.Temp_Bin3_Harmonic1.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Bin3_Phase.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             frag.Temp_Bin3_Amplitude.FormatType = frag.Temp_Bin3_Harmonic1.FormatType = frag.Temp_Bin3_Real.FormatType = frag.Temp_Bin3_Imaginary.FormatType = signalResult.FormatType;
 
                             break;
                         case 3:
-                            frag.Temp_Bin4_Amplitude.Value = product * signalResult.RMS;
-                            frag.Temp_Bin4_Harmonic1.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Bin4_Amplitude.Value = sign * signalResult.RMS;
+                            frag.Temp_Bin4_Harmonic1.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Bin4_Phase.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             frag.Temp_Bin4_Amplitude.FormatType = frag.Temp_Bin4_Harmonic1.FormatType = frag.Temp_Bin4_Real.FormatType = frag.Temp_Bin4_Imaginary.FormatType = signalResult.FormatType;
 
                             break;
                         case 4:
-                            frag.Temp_Bin5_Amplitude.Value = product * signalResult.RMS;
-                            frag.Temp_Bin5_Harmonic1.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Bin5_Amplitude.Value = sign * signalResult.RMS;
+                            frag.Temp_Bin5_Harmonic1.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Bin5_Phase.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             frag.Temp_Bin5_Amplitude.FormatType = frag.Temp_Bin5_Harmonic1.FormatType = frag.Temp_Bin5_Real.FormatType = frag.Temp_Bin5_Imaginary.FormatType = signalResult.FormatType;
 
                             break;
                         case 5:
-                            frag.Temp_Bin6_Amplitude.Value = product * signalResult.RMS;
-                            frag.Temp_Bin6_Harmonic1.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Bin6_Amplitude.Value = sign * signalResult.RMS;
+                            frag.Temp_Bin6_Harmonic1.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Bin6_Phase.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             frag.Temp_Bin6_Amplitude.FormatType = frag.Temp_Bin6_Harmonic1.FormatType = frag.Temp_Bin6_Real.FormatType = frag.Temp_Bin6_Imaginary.FormatType = signalResult.FormatType;
 
                             break;
                         case 6:
-                            frag.Temp_Bin7_Amplitude.Value = product * signalResult.RMS;
-                            frag.Temp_Bin7_Harmonic1.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Bin7_Amplitude.Value = sign * signalResult.RMS;
+                            frag.Temp_Bin7_Harmonic1.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Bin7_Phase.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             frag.Temp_Bin7_Amplitude.FormatType = frag.Temp_Bin7_Harmonic1.FormatType = frag.Temp_Bin7_Real.FormatType = frag.Temp_Bin7_Imaginary.FormatType = signalResult.FormatType;
 
                             break;
                         case 7:
-                            frag.Temp_Bin8_Amplitude.Value = product * signalResult.RMS;
-                            frag.Temp_Bin8_Harmonic1.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Bin8_Amplitude.Value = sign * signalResult.RMS;
+                            frag.Temp_Bin8_Harmonic1.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Bin8_Phase.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             frag.Temp_Bin8_Amplitude.FormatType = frag.Temp_Bin8_Harmonic1.FormatType = frag.Temp_Bin8_Real.FormatType = frag.Temp_Bin8_Imaginary.FormatType = signalResult.FormatType;
 
                             break;
                         case 8:
-                            frag.Temp_Bin9_Amplitude.Value = product * signalResult.RMS;
-                            frag.Temp_Bin9_Harmonic1.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Bin9_Amplitude.Value = sign * signalResult.RMS;
+                            frag.Temp_Bin9_Harmonic1.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Bin9_Phase.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             frag.Temp_Bin9_Amplitude.FormatType = frag.Temp_Bin9_Harmonic1.FormatType = frag.Temp_Bin9_Real.FormatType = frag.Temp_Bin9_Imaginary.FormatType = signalResult.FormatType;
 
                             break;
                         case 9:
-                            frag.Temp_Bin10_Amplitude.Value = product * signalResult.RMS;
-                            frag.Temp_Bin10_Harmonic1.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Bin10_Amplitude.Value = sign * signalResult.RMS;
+                            frag.Temp_Bin10_Harmonic1.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Bin10_Phase.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             frag.Temp_Bin10_Amplitude.FormatType = frag.Temp_Bin10_Harmonic1.FormatType = frag.Temp_Bin10_Real.FormatType = frag.Temp_Bin10_Imaginary.FormatType = signalResult.FormatType;
 
@@ -349,7 +349,7 @@ signalResult, phaseReferenceSignal);
 
                     // The sign is reset to 1 on every pass, so a negative sign never carries over
                     // to the next channel.
-                    double product = 1;
+                    double sign = 1;
 
                     switch (i)
                     {
@@ -359,110 +359,110 @@ signalResult, phaseReferenceSignal);
                         case 0:
                             if (frag.Va1FrequencyDoub == 0 || frag.Va1FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
 
-                            frag.Temp_Va1_Amplitude_Actual.Value = product * signalResult.RMS;
-                            frag.Temp_Va1_Harmonic1_Actual.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Va1_Amplitude_Actual.Value = sign * signalResult.RMS;
+                            frag.Temp_Va1_Harmonic1_Actual.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Va1_Phase_Actual.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 1:
                             if (frag.Va2FrequencyDoub == 0 || frag.Va2FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Va2_Amplitude_Actual.Value = product * signalResult.RMS;
-                            frag.Temp_Va2_Harmonic1_Actual.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Va2_Amplitude_Actual.Value = sign * signalResult.RMS;
+                            frag.Temp_Va2_Harmonic1_Actual.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Va2_Phase_Actual.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 2:
                             if (frag.Va3FrequencyDoub == 0 || frag.Va3FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Va3_Amplitude_Actual.Value = product * signalResult.RMS;
-                            frag.Temp_Va3_Harmonic1_Actual.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Va3_Amplitude_Actual.Value = sign * signalResult.RMS;
+                            frag.Temp_Va3_Harmonic1_Actual.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Va3_Phase_Actual.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 3:
                             if (frag.Vb1FrequencyDoub == 0 || frag.Vb1FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Vb1_Amplitude_Actual.Value = product * signalResult.RMS;
-                            frag.Temp_Vb1_Harmonic1_Actual.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Vb1_Amplitude_Actual.Value = sign * signalResult.RMS;
+                            frag.Temp_Vb1_Harmonic1_Actual.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Vb1_Phase_Actual.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 4:
                             if (frag.Vb2FrequencyDoub == 0 || frag.Vb2FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Vb2_Amplitude_Actual.Value = product * signalResult.RMS;
-                            frag.Temp_Vb2_Harmonic1_Actual.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Vb2_Amplitude_Actual.Value = sign * signalResult.RMS;
+                            frag.Temp_Vb2_Harmonic1_Actual.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Vb2_Phase_Actual.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 5:
                             if (frag.Vb3FrequencyDoub == 0 || frag.Vb3FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Vb3_Amplitude_Actual.Value = product * signalResult.RMS;
-                            frag.Temp_Vb3_Harmonic1_Actual.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Vb3_Amplitude_Actual.Value = sign * signalResult.RMS;
+                            frag.Temp_Vb3_Harmonic1_Actual.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Vb3_Phase_Actual.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 6:
                             if (frag.Ia1FrequencyDoub == 0 || frag.Ia1FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Ia1_Amplitude_Actual.Value = product * signalResult.RMS;
-                            frag.Temp_Ia1_Harmonic1_Actual.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Ia1_Amplitude_Actual.Value = sign * signalResult.RMS;
+                            frag.Temp_Ia1_Harmonic1_Actual.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Ia1_Phase_Actual.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 7:
                             if (frag.Ia2FrequencyDoub == 0 || frag.Ia2FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Ia2_Amplitude_Actual.Value = product * signalResult.RMS;
-                            frag.Temp_Ia2_Harmonic1_Actual.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Ia2_Amplitude_Actual.Value = sign * signalResult.RMS;
+                            frag.Temp_Ia2_Harmonic1_Actual.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Ia2_Phase_Actual.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 8:
                             if (frag.Ia3FrequencyDoub == 0 || frag.Ia3FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Ia3_Amplitude_Actual.Value = product * signalResult.RMS;
-                            frag.Temp_Ia3_Harmonic1_Actual.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Ia3_Amplitude_Actual.Value = sign * signalResult.RMS;
+                            frag.Temp_Ia3_Harmonic1_Actual.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Ia3_Phase_Actual.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 9:
                             if (frag.Ib1FrequencyDoub == 0 || frag.Ib1FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Ib1_Amplitude_Actual.Value = product * signalResult.RMS;
-                            frag.Temp_Ib1_Harmonic1_Actual.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Ib1_Amplitude_Actual.Value = sign * signalResult.RMS;
+                            frag.Temp_Ib1_Harmonic1_Actual.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Ib1_Phase_Actual.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 10:
                             if (frag.Ib2FrequencyDoub == 0 || frag.Ib2FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Ib2_Amplitude_Actual.Value = product * signalResult.RMS;
-                            frag.Temp_Ib2_Harmonic1_Actual.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Ib2_Amplitude_Actual.Value = sign * signalResult.RMS;
+                            frag.Temp_Ib2_Harmonic1_Actual.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Ib2_Phase_Actual.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 11:
                             if (frag.Ib3FrequencyDoub == 0 || frag.Ib3FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Ib3_Amplitude_Actual.Value = product * signalResult.RMS;
-                            frag.Temp_Ib3_Harmonic1_Actual.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Ib3_Amplitude_Actual.Value = sign * signalResult.RMS;
+                            frag.Temp_Ib3_Harmonic1_Actual.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Ib3_Phase_Actual.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         // Cases 12 to 17 read the same voltage frequencies as cases 0 to 5, but
@@ -470,55 +470,55 @@ signalResult, phaseReferenceSignal);
                         case 12:
                             if (frag.Va1FrequencyDoub == 0 || frag.Va1FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Va1_Amplitude_Current.Value = product * signalResult.RMS;
-                            frag.Temp_Va1_Harmonic1_Current.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Va1_Amplitude_Current.Value = sign * signalResult.RMS;
+                            frag.Temp_Va1_Harmonic1_Current.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Va1_Phase_Current.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 13:
                             if (frag.Va2FrequencyDoub == 0 || frag.Va2FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Va2_Amplitude_Current.Value = product * signalResult.RMS;
-                            frag.Temp_Va2_Harmonic1_Current.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Va2_Amplitude_Current.Value = sign * signalResult.RMS;
+                            frag.Temp_Va2_Harmonic1_Current.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Va2_Phase_Current.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 14:
                             if (frag.Va3FrequencyDoub == 0 || frag.Va3FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Va3_Amplitude_Current.Value = product * signalResult.RMS;
-                            frag.Temp_Va3_Harmonic1_Current.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Va3_Amplitude_Current.Value = sign * signalResult.RMS;
+                            frag.Temp_Va3_Harmonic1_Current.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Va3_Phase_Current.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 15:
                             if (frag.Vb1FrequencyDoub == 0 || frag.Vb1FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Vb1_Amplitude_Current.Value = product * signalResult.RMS;
-                            frag.Temp_Vb1_Harmonic1_Current.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Vb1_Amplitude_Current.Value = sign * signalResult.RMS;
+                            frag.Temp_Vb1_Harmonic1_Current.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Vb1_Phase_Current.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 16:
                             if (frag.Vb2FrequencyDoub == 0 || frag.Vb2FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Vb2_Amplitude_Current.Value = product * signalResult.RMS;
-                            frag.Temp_Vb2_Harmonic1_Current.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Vb2_Amplitude_Current.Value = sign * signalResult.RMS;
+                            frag.Temp_Vb2_Harmonic1_Current.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Vb2_Phase_Current.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                         case 17:
                             if (frag.Vb3FrequencyDoub == 0 || frag.Vb3FrequencyDoub == 1e+16)
                             {
-                                if (signalResult.Value < 0) product = -1;
+                                if (signalResult.Value < 0) sign = -1;
                             }
-                            frag.Temp_Vb3_Amplitude_Current.Value = product * signalResult.RMS;
-                            frag.Temp_Vb3_Harmonic1_Current.Value = product * signalResult.Har1_amp;
+                            frag.Temp_Vb3_Amplitude_Current.Value = sign * signalResult.RMS;
+                            frag.Temp_Vb3_Harmonic1_Current.Value = sign * signalResult.Har1_amp;
                             frag.Temp_Vb3_Phase_Current.Value = CalcAngle(signalResult.Phase, phaseReferenceSignal);
                             break;
                     }

@@ -151,22 +151,22 @@ namespace LorroVan.Master
 
                     // The room XML is required; a package without it fails here, after XRio,
                     // hardware and report settings have already been loaded.
-                    var itemXml1 = nameItems.FindAll(aa => aa.Key.EndsWith("Room" + Constants.XmlFileExtention))
+                    var itemRoomXml = nameItems.FindAll(aa => aa.Key.EndsWith("Room" + Constants.XmlFileExtention))
                                .OrderBy(aa => aa.Key)
                                .Last();
 
-                    LoadXml(itemXml1.Value);
+                    LoadXml(itemRoomXml.Value);
 
-                    OldRoomFile.Set(null, null, null, itemXml1.Value, null, null);
+                    OldRoomFile.Set(null, null, null, itemRoomXml.Value, null, null);
                     // Analog values are optional in the package and are skipped unless the caller
                     // asked for them, leaving that snapshot slot untouched.
                     if (nameItems.Any(aa => aa.Key.EndsWith("AnalogActualValue" + Constants.XmlFileExtention)) && loadAnalogActualValue)
                     {
-                        var itemXml2 = nameItems.FindAll(aa => aa.Key.EndsWith("AnalogActualValue" + Constants.XmlFileExtention))
+                        var itemAnalogActualValueXml = nameItems.FindAll(aa => aa.Key.EndsWith("AnalogActualValue" + Constants.XmlFileExtention))
                             .OrderBy(aa => aa.Key)
                             .Last();
-                        LoadXmlAnalogActualValue(itemXml2.Value);
-                        OldRoomFile.Set(null, null, null, null, itemXml2.Value, null);
+                        LoadXmlAnalogActualValue(itemAnalogActualValueXml.Value);
+                        OldRoomFile.Set(null, null, null, null, itemAnalogActualValueXml.Value, null);
                     }
 
                     var itemsXRioBlockReportItemsXml = nameItems

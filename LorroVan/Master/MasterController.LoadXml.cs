@@ -391,9 +391,9 @@ namespace LorroVan.Master
             foreach (XElement XelementRootObject in xElement.Elements())
             {
 
-                XRio_Block_Report tr = new XRio_Block_Report();
-                tr.LoadXml(XelementRootObject);
-                XRioBlockReportItems.Add(tr);
+                XRio_Block_Report blockReport = new XRio_Block_Report();
+                blockReport.LoadXml(XelementRootObject);
+                XRioBlockReportItems.Add(blockReport);
             }
         }
 

@@ -182,9 +182,9 @@ namespace LorroVan.Master
                                 // variant with suffix 2 is used for harmonic outputs, and the
                                 // variant with suffix 1 for non-harmonic outputs.
                                 if (nonHarmonicFout)
-                                    signalResultCal.Value = CalculateValueFromLineItemMainInNonEqualDistanceOfTime2(LineItemAnalogActualValueMain[signalIndex], time, period, ord);
+                                    signalResultCal.Value = CalculateValueFromLineItemMainByThreePoints(LineItemAnalogActualValueMain[signalIndex], time, period, ord);
                                 else
-                                    signalResultCal.Value = CalculateValueFromLineItemMainInNonEqualDistanceOfTime1(LineItemAnalogActualValueMain[signalIndex], time, period, ord, false);
+                                    signalResultCal.Value = CalculateValueFromLineItemMainByTwoPoints(LineItemAnalogActualValueMain[signalIndex], time, period, ord, false);
                             }
                             else if (bothRMSINS != BothRMSINS.INS)
                                 signalResultCal.Value = 10000000000000000;//مقدار خروجی ایندیکاتور
@@ -208,7 +208,7 @@ namespace LorroVan.Master
                             // Past the end of the curve, the last stored point is used. This only
                             // holds while ord overshoots the point count by less than 6.
                             if (ord >= 0 && liSignal.Points.Count > ord + 1)
-                                signalResultCal.RMS = CalculateValueFromLineItemMainInNonEqualDistanceOfTime1(liSignal, time,
+                                signalResultCal.RMS = CalculateValueFromLineItemMainByTwoPoints(liSignal, time,
                                               period * Constants.Number_Of_Point_Omit_ForRMS, ord, false);
                             else if (ord >= 1 && (ord - 6) < liSignal.Points.Count)
                                 signalResultCal.RMS = liSignal.Points[liSignal.Points.Count - 1].Y;
@@ -227,7 +227,7 @@ namespace LorroVan.Master
                             if (ord >= 0 && liSignal.Points.Count > ord + 1)
                             {
                                 if (nonHarmonicFout)
-                                    signalResultCal.Phase = Mathematics.Angle180(CalculateValueFromLineItemMainInNonEqualDistanceOfTime1(liSignal, time,
+                                    signalResultCal.Phase = Mathematics.Angle180(CalculateValueFromLineItemMainByTwoPoints(liSignal, time,
                                          period * Constants.Number_Of_Point_Omit_ForRMS, ord, true));//تبدیل زاویه فاز از منفی بینهایت به بیشنه بینهایت و همچنین گرد کردن به یک دهم درجه
                                 else
                                     signalResultCal.Phase = 10000000000000000;
@@ -245,7 +245,7 @@ namespace LorroVan.Master
                             ord = CalculateOrd(liSignal, time, period * Constants.Number_Of_Point_Omit_ForRMS);
 
                             if (ord >= 0 && liSignal.Points.Count > ord + 1)
-                                signalResultCal.Har1_amp = CalculateValueFromLineItemMainInNonEqualDistanceOfTime1(liSignal, time,
+                                signalResultCal.Har1_amp = CalculateValueFromLineItemMainByTwoPoints(liSignal, time,
                                           period * Constants.Number_Of_Point_Omit_ForRMS, ord, false);
                             else if (ord >= 1 && (ord - 6) < liSignal.Points.Count)//6 نوع نمودار می باشد
                                 signalResultCal.Har1_amp = liSignal.Points[liSignal.Points.Count - 1].Y;
@@ -504,10 +504,10 @@ namespace LorroVan.Master
                         // This bound is one point looser than the analog check.
                         if (ord >= 1 && LineItemDigitalActualValueMain[signalNumberDigital].Points.Count > ord)
                             if (HardwareData.BinaryInputConfig.ContactDataList[signalNumberDigital].ShowActualBinaryType == BinaryInputActualType.AC)
-                                signalResultCal.Value = CalculateValueFromLineItemMainInNonEqualDistanceOfTime2(LineItemDigitalActualValueMain[signalNumberDigital], time,
+                                signalResultCal.Value = CalculateValueFromLineItemMainByThreePoints(LineItemDigitalActualValueMain[signalNumberDigital], time,
                                              period2, ord);
                             else
-                                signalResultCal.Value = CalculateValueFromLineItemMainInNonEqualDistanceOfTime1(LineItemDigitalActualValueMain[signalNumberDigital], time,
+                                signalResultCal.Value = CalculateValueFromLineItemMainByTwoPoints(LineItemDigitalActualValueMain[signalNumberDigital], time,
                                             period2, ord, false);
                         else if (bothRMSINS != BothRMSINS.INS)
                             signalResultCal.Value = 10000000000000000;//مقدار خروجی ایندیکاتور
@@ -522,7 +522,7 @@ namespace LorroVan.Master
                         int ord = CalculateOrd(LineItemDigitalActualValueMain[signalNumberDigital + (LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time, period2 * Constants.Number_Of_Point_Omit_ForRMS);
 
                         if (ord >= 0 && LineItemDigitalActualValueMain[signalNumberDigital + (LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)].Points.Count > ord)
-                            signalResultCal.RMS = CalculateValueFromLineItemMainInNonEqualDistanceOfTime1(LineItemDigitalActualValueMain[signalNumberDigital + (LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time,
+                            signalResultCal.RMS = CalculateValueFromLineItemMainByTwoPoints(LineItemDigitalActualValueMain[signalNumberDigital + (LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time,
                                           period2 * Constants.Number_Of_Point_Omit_ForRMS, ord, false);
                         else if (bothRMSINS != BothRMSINS.INS)
                             signalResultCal.RMS = 10000000000000000;//مقدار خروجی ایندیکاتور
@@ -536,7 +536,7 @@ namespace LorroVan.Master
 
                         if (ord >= 0 && LineItemDigitalActualValueMain[signalNumberDigital + (2 * LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)].Points.Count > ord)
                             if (HardwareData.BinaryInputConfig.ContactDataList[signalNumberDigital].ShowActualBinaryType == BinaryInputActualType.AC)
-                                signalResultCal.Phase = CalculateValueFromLineItemMainInNonEqualDistanceOfTime1(LineItemDigitalActualValueMain[signalNumberDigital + (2 * LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time,
+                                signalResultCal.Phase = CalculateValueFromLineItemMainByTwoPoints(LineItemDigitalActualValueMain[signalNumberDigital + (2 * LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time,
                                            period2 * Constants.Number_Of_Point_Omit_ForRMS, ord, true);
                             else
                                 signalResultCal.Phase = 10000000000000000;//فاز برای باینری برابر صفر می باشد و عدد درستی از سمت نرم افزار چاپ می شود
@@ -550,7 +550,7 @@ namespace LorroVan.Master
 
                         if (ord >= 0 && LineItemDigitalActualValueMain[signalNumberDigital + (3 * LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)].Points.Count > ord)
                             if (HardwareData.BinaryInputConfig.ContactDataList[signalNumberDigital].ShowActualBinaryType == BinaryInputActualType.AC)
-                                signalResultCal.Har1_amp = CalculateValueFromLineItemMainInNonEqualDistanceOfTime1(LineItemDigitalActualValueMain[signalNumberDigital + (3 * LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time,
+                                signalResultCal.Har1_amp = CalculateValueFromLineItemMainByTwoPoints(LineItemDigitalActualValueMain[signalNumberDigital + (3 * LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time,
                                           period2 * Constants.Number_Of_Point_Omit_ForRMS, ord, false);
                             else
                                 signalResultCal.Har1_amp = 10000000000000000;
@@ -590,7 +590,7 @@ namespace LorroVan.Master
                         List<SignalResult> signalResult = new List<SignalResult>();
                         for (int signalIndex = 0; signalIndex < (int)SignalViewData.OperationList[operationIndex].NumberOfSignal; signalIndex++)
                         {
-                            SignalResult signalResultTemp = new SignalResult();
+                            SignalResult operandResult = new SignalResult();
                             // An operand can itself be an operation, found by title. Only the
                             // first title match is used. If nothing matches, the operand stays a
                             // default SignalResult. A title that refers back to its own operation
@@ -603,27 +603,27 @@ namespace LorroVan.Master
                                         // Nested calls always ask for BothRMSINS.all, so every
                                         // field of the operand is filled in whatever the caller
                                         // requested.
-                                        signalResultTemp = CalculatePointByTimeAnySignal(SignalViewCalculateType.Operation, -1, -1,
+                                        operandResult = CalculatePointByTimeAnySignal(SignalViewCalculateType.Operation, -1, -1,
                                                           BothRMSINS.all, false, time, tafazolForSignalView, i, false, false, false, false);
                                         break;
                                     }
                             }
                             else//سیگنالهای غیر از عملگر
-                                signalResultTemp = CalculatePointByTimeAnySignal(SignalViewData.OperationList[operationIndex].Signals[signalIndex].Operation_CalcType, SignalViewData.OperationList[operationIndex].Signals[signalIndex].Operation_Signal_Analog,
+                                operandResult = CalculatePointByTimeAnySignal(SignalViewData.OperationList[operationIndex].Signals[signalIndex].Operation_CalcType, SignalViewData.OperationList[operationIndex].Signals[signalIndex].Operation_Signal_Analog,
                                                   SignalViewData.OperationList[operationIndex].Signals[signalIndex].Operation_Signal_Digital, BothRMSINS.all, false, time, tafazolForSignalView, operationIndex, false, false, false, false);
                             // Coef scales value and RMS only. Phase keeps its own value.
-                            signalResultTemp.RMS *= SignalViewData.OperationList[operationIndex].Signals[signalIndex].Coef;
-                            signalResultTemp.Value *= SignalViewData.OperationList[operationIndex].Signals[signalIndex].Coef;
+                            operandResult.RMS *= SignalViewData.OperationList[operationIndex].Signals[signalIndex].Coef;
+                            operandResult.Value *= SignalViewData.OperationList[operationIndex].Signals[signalIndex].Coef;
 
                             // An explicit unit on the operand takes priority: "V" gives volts,
                             // "wb" gives Wb, and any other non-empty text gives amperes. With no
                             // unit set, the operand falls back to signalResultCal.FormatType,
                             // which is still its default at this point.
-                            signalResultTemp.FormatType = !string.IsNullOrEmpty(SignalViewData.OperationList[operationIndex].Signals[signalIndex].UnitCoef) ?
+                            operandResult.FormatType = !string.IsNullOrEmpty(SignalViewData.OperationList[operationIndex].Signals[signalIndex].UnitCoef) ?
                                 SignalViewData.OperationList[operationIndex].Signals[signalIndex].UnitCoef == "V" ? FormatTypes.Voltage : SignalViewData.OperationList[operationIndex].Signals[signalIndex].UnitCoef == "wb" ?
                                 FormatTypes.Wb : FormatTypes.Current : signalResultCal.FormatType;
 
-                            signalResult.Add(signalResultTemp);
+                            signalResult.Add(operandResult);
                         }
 
                         double valueResultOperation = 0;

@@ -90,62 +90,62 @@ namespace LorroVan.Master
                 // In the non-current-state view, time is shifted by the recording's StartTime so
                 // that the RMS tables are indexed from the recording's own time origin. In
                 // current-state mode, frameTime is already on that origin.
-                int absoluteFramesortime1 = (int)((frameTime + (stateTypeIsCurrentState ? 0 : TestNear.FrameList[frameNumber].OriginalComtrade.StartTime.Value)) * TesterSampleRate);
+                int absoluteSampleIndex = (int)((frameTime + (stateTypeIsCurrentState ? 0 : TestNear.FrameList[frameNumber].OriginalComtrade.StartTime.Value)) * TesterSampleRate);
 
                 // A negative absolute sample is rejected here, because integer division and %
                 // would otherwise give a negative fragment or row index.
-                if (FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForRMSTransient.Count > absoluteFramesortime1 / 3 && absoluteFramesortime1 >= 0)
+                if (FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForRMSTransient.Count > absoluteSampleIndex / 3 && absoluteSampleIndex >= 0)
                 {
-                    SignalProperty.RMSFinal = FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForRMSTransient[absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j];
+                    SignalProperty.RMSFinal = FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForRMSTransient[absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j];
                     // Harmonic tables are indexed by harmonic order, with [1] being the
                     // fundamental. Its phase and magnitude become PhaseFinal and AmplitudeHar1.
-                    SignalProperty.PhaseFinal = FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[1][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j];
-                    SignalProperty.AmplitudeHar1 = FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[1][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j];
+                    SignalProperty.PhaseFinal = FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[1][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j];
+                    SignalProperty.AmplitudeHar1 = FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[1][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j];
                     SignalProperty.FrequencyFinal = TestNear.FrameList[frameNumber].OriginalComtrade.MainFrequency.Value;
                     // The data-table vector is filled only for the current state of a transient
                     // frame, with a valid signal index and an existing list. It is cleared first
                     // so that it never mixes values from two samples.
-                    if (CurrentFrameIsTransientAndStateTypeIsCurrentState && stateTypeIsCurrentState && index != -1 && FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForRMSTransient.Count > absoluteFramesortime1 / 3 && ValueForTransientForDatatable != null)
+                    if (CurrentFrameIsTransientAndStateTypeIsCurrentState && stateTypeIsCurrentState && index != -1 && FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForRMSTransient.Count > absoluteSampleIndex / 3 && ValueForTransientForDatatable != null)
                     {
                         ValueForTransientForDatatable.Clear();
 
                         // Layout: the DC magnitude (order 0) first, then a magnitude and phase
                         // pair for each order from 1 to 10. That gives 21 entries in total.
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[0][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[0][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
 
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[1][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[1][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[1][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[1][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
 
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[2][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[2][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[2][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[2][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
 
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[3][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[3][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[3][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[3][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
 
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[4][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[4][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[4][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[4][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
 
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[5][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[5][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[5][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[5][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
 
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[6][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[6][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[6][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[6][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
 
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[7][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[7][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[7][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[7][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
 
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[8][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[8][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[8][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[8][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
 
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[9][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[9][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[9][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[9][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
 
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[10][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
-                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[10][absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientMagnitude[10][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
+                        ValueForTransientForDatatable.Add(FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForHTransientPhase[10][absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j]);
 
                         // This returns the RMS at the sample only on the data-table path. Every
                         // other path returns 0, and callers read SignalProperty instead.
-                        return FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForRMSTransient[absoluteFramesortime1 / 3].Table[absoluteFramesortime1 % 3][j];
+                        return FinalTestInfo.FrameInfoList[frameNumber].FragInfoListForRMSTransient[absoluteSampleIndex / 3].Table[absoluteSampleIndex % 3][j];
                     }
                 }
             }

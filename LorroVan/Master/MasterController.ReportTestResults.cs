@@ -179,88 +179,88 @@ namespace LorroVan.Master
             // The header order set here must match the order in which each row appends its cells
             // and the order of ColWid further down. All three lists use the same flag checks in
             // the same sequence.
-            List<string> tmpL = new List<string>() { "Name" };
-            if (SVTime) tmpL.Add("Time");
-            if (SVSignal) tmpL.Add("Signal");
-            if (SVValue) tmpL.Add("Value");
-            if (SVRMS) tmpL.Add("RMS");
-            if (SVPhase) tmpL.Add("Phase");
-            if (SVFrequency) tmpL.Add("Frequency");
-            RA_inputData.Add(tmpL);
+            List<string> row = new List<string>() { "Name" };
+            if (SVTime) row.Add("Time");
+            if (SVSignal) row.Add("Signal");
+            if (SVValue) row.Add("Value");
+            if (SVRMS) row.Add("RMS");
+            if (SVPhase) row.Add("Phase");
+            if (SVFrequency) row.Add("Frequency");
+            RA_inputData.Add(row);
 
             // Each enabled cursor adds one row. A row has exactly as many cells as the header,
             // because the same flags gate each cell.
             if (SignalViewData.ShowTable_C1)
             {
-                tmpL = new List<string>() { "Cursor 1" };
-                if (SVTime) tmpL.Add(Utilities.ToContentString(SignalViewData.C1Time, FormatTypes.Double6_14, GlobalSetting, "n\u0007"));
+                row = new List<string>() { "Cursor 1" };
+                if (SVTime) row.Add(Utilities.ToContentString(SignalViewData.C1Time, FormatTypes.Double6_14, GlobalSetting, "n\u0007"));
                 // The placeholder "<No Signal>" replaces the internal no-signal marker, so that
                 // marker never appears in the report.
-                if (SVSignal) tmpL.Add(SignalViewData.signalnumber1 == Constants.NoneSignal ? "<No Signal>" : SignalViewData.signalnumber1);
+                if (SVSignal) row.Add(SignalViewData.signalnumber1 == Constants.NoneSignal ? "<No Signal>" : SignalViewData.signalnumber1);
                 // Value and RMS take their number format from the selected signal, through
                 // GetFormatTypeOfSignal. Phase and frequency use fixed formats.
-                if (SVValue) tmpL.Add(Utilities.ToContentString(SignalViewData.C1Value, GetFormatTypeOfSignal(SignalViewData.signalnumber1), GlobalSetting, "n/a"));
-                if (SVRMS) tmpL.Add(Utilities.ToContentString(SignalViewData.C1RMS, GetFormatTypeOfSignal(SignalViewData.signalnumber1), GlobalSetting, "n/a"));
-                if (SVPhase) tmpL.Add(Utilities.ToContentString(SignalViewData.C1Phase, FormatTypes.Double4_10, GlobalSetting, "n/a"));
-                if (SVFrequency) tmpL.Add(Utilities.ToContentString(SignalViewData.C1Frequency, FormatTypes.Double4_18, GlobalSetting, "n/a"));
-                RA_inputData.Add(tmpL);
+                if (SVValue) row.Add(Utilities.ToContentString(SignalViewData.C1Value, GetFormatTypeOfSignal(SignalViewData.signalnumber1), GlobalSetting, "n/a"));
+                if (SVRMS) row.Add(Utilities.ToContentString(SignalViewData.C1RMS, GetFormatTypeOfSignal(SignalViewData.signalnumber1), GlobalSetting, "n/a"));
+                if (SVPhase) row.Add(Utilities.ToContentString(SignalViewData.C1Phase, FormatTypes.Double4_10, GlobalSetting, "n/a"));
+                if (SVFrequency) row.Add(Utilities.ToContentString(SignalViewData.C1Frequency, FormatTypes.Double4_18, GlobalSetting, "n/a"));
+                RA_inputData.Add(row);
             }
             if (SignalViewData.ShowTable_C2)
             {
-                tmpL = new List<string>() { "Cursor 2" };
-                if (SVTime) tmpL.Add(Utilities.ToContentString(SignalViewData.C2Time, FormatTypes.Double6_14, GlobalSetting, "n\u0007"));
-                if (SVSignal) tmpL.Add(SignalViewData.signalnumber2 == Constants.NoneSignal ? "<No Signal>" : SignalViewData.signalnumber2);
-                if (SVValue) tmpL.Add(Utilities.ToContentString(SignalViewData.C2Value, GetFormatTypeOfSignal(SignalViewData.signalnumber2), GlobalSetting, "n/a"));
-                if (SVRMS) tmpL.Add(Utilities.ToContentString(SignalViewData.C2RMS, GetFormatTypeOfSignal(SignalViewData.signalnumber2), GlobalSetting, "n/a"));
-                if (SVPhase) tmpL.Add(Utilities.ToContentString(SignalViewData.C2Phase, FormatTypes.Double4_10, GlobalSetting, "n/a"));
-                if (SVFrequency) tmpL.Add(Utilities.ToContentString(SignalViewData.C2Frequency, FormatTypes.Double4_18, GlobalSetting, "n/a"));
-                RA_inputData.Add(tmpL);
+                row = new List<string>() { "Cursor 2" };
+                if (SVTime) row.Add(Utilities.ToContentString(SignalViewData.C2Time, FormatTypes.Double6_14, GlobalSetting, "n\u0007"));
+                if (SVSignal) row.Add(SignalViewData.signalnumber2 == Constants.NoneSignal ? "<No Signal>" : SignalViewData.signalnumber2);
+                if (SVValue) row.Add(Utilities.ToContentString(SignalViewData.C2Value, GetFormatTypeOfSignal(SignalViewData.signalnumber2), GlobalSetting, "n/a"));
+                if (SVRMS) row.Add(Utilities.ToContentString(SignalViewData.C2RMS, GetFormatTypeOfSignal(SignalViewData.signalnumber2), GlobalSetting, "n/a"));
+                if (SVPhase) row.Add(Utilities.ToContentString(SignalViewData.C2Phase, FormatTypes.Double4_10, GlobalSetting, "n/a"));
+                if (SVFrequency) row.Add(Utilities.ToContentString(SignalViewData.C2Frequency, FormatTypes.Double4_18, GlobalSetting, "n/a"));
+                RA_inputData.Add(row);
             }
             if (SignalViewData.ShowTable_C3)
             {
-                tmpL = new List<string>() { "Cursor 3" };
-                if (SVTime) tmpL.Add(Utilities.ToContentString(SignalViewData.C3Time, FormatTypes.Double6_14, GlobalSetting, "n\u0007"));
-                if (SVSignal) tmpL.Add(SignalViewData.signalnumber3 == "" ? "<No Signal>" : SignalViewData.signalnumber3);
-                if (SVValue) tmpL.Add(Utilities.ToContentString(SignalViewData.C3Value, GetFormatTypeOfSignal(SignalViewData.signalnumber3), GlobalSetting, "n/a"));
-                if (SVRMS) tmpL.Add(Utilities.ToContentString(SignalViewData.C3RMS, GetFormatTypeOfSignal(SignalViewData.signalnumber3), GlobalSetting, "n/a"));
-                if (SVPhase) tmpL.Add(Utilities.ToContentString(SignalViewData.C3Phase, FormatTypes.Double4_10, GlobalSetting, "n/a"));
-                if (SVFrequency) tmpL.Add(Utilities.ToContentString(SignalViewData.C3Frequency, FormatTypes.Double4_18, GlobalSetting, "n/a"));
-                RA_inputData.Add(tmpL);
+                row = new List<string>() { "Cursor 3" };
+                if (SVTime) row.Add(Utilities.ToContentString(SignalViewData.C3Time, FormatTypes.Double6_14, GlobalSetting, "n\u0007"));
+                if (SVSignal) row.Add(SignalViewData.signalnumber3 == "" ? "<No Signal>" : SignalViewData.signalnumber3);
+                if (SVValue) row.Add(Utilities.ToContentString(SignalViewData.C3Value, GetFormatTypeOfSignal(SignalViewData.signalnumber3), GlobalSetting, "n/a"));
+                if (SVRMS) row.Add(Utilities.ToContentString(SignalViewData.C3RMS, GetFormatTypeOfSignal(SignalViewData.signalnumber3), GlobalSetting, "n/a"));
+                if (SVPhase) row.Add(Utilities.ToContentString(SignalViewData.C3Phase, FormatTypes.Double4_10, GlobalSetting, "n/a"));
+                if (SVFrequency) row.Add(Utilities.ToContentString(SignalViewData.C3Frequency, FormatTypes.Double4_18, GlobalSetting, "n/a"));
+                RA_inputData.Add(row);
             }
             // The difference rows use the C4, C5 and C6 fields of SignalViewData, in the order
             // C2-C1, C3-C2, C1-C3.
             if (SignalViewData.ShowTable_C2C1)
             {
-                tmpL = new List<string>() { "C2 - C1 " };
-                if (SVTime) tmpL.Add(Utilities.ToContentString(SignalViewData.C4Time, FormatTypes.Double6_14, GlobalSetting, "n\u0007"));
-                if (SVSignal) tmpL.Add(SignalViewData.signalnumber4 == "" ? "<No Signal>" : SignalViewData.signalnumber4);
-                if (SVValue) tmpL.Add(Utilities.ToContentString(SignalViewData.C4Value, GetFormatTypeOfSignal(SignalViewData.signalnumber4), GlobalSetting, "n/a"));
-                if (SVRMS) tmpL.Add(Utilities.ToContentString(SignalViewData.C4RMS, GetFormatTypeOfSignal(SignalViewData.signalnumber4), GlobalSetting, "n/a"));
-                if (SVPhase) tmpL.Add(Utilities.ToContentString(SignalViewData.C4Phase, FormatTypes.Double4_10, GlobalSetting, "n/a"));
-                if (SVFrequency) tmpL.Add(Utilities.ToContentString(SignalViewData.C4Frequency, FormatTypes.Double4_18, GlobalSetting, "n/a"));
-                RA_inputData.Add(tmpL);
+                row = new List<string>() { "C2 - C1 " };
+                if (SVTime) row.Add(Utilities.ToContentString(SignalViewData.C4Time, FormatTypes.Double6_14, GlobalSetting, "n\u0007"));
+                if (SVSignal) row.Add(SignalViewData.signalnumber4 == "" ? "<No Signal>" : SignalViewData.signalnumber4);
+                if (SVValue) row.Add(Utilities.ToContentString(SignalViewData.C4Value, GetFormatTypeOfSignal(SignalViewData.signalnumber4), GlobalSetting, "n/a"));
+                if (SVRMS) row.Add(Utilities.ToContentString(SignalViewData.C4RMS, GetFormatTypeOfSignal(SignalViewData.signalnumber4), GlobalSetting, "n/a"));
+                if (SVPhase) row.Add(Utilities.ToContentString(SignalViewData.C4Phase, FormatTypes.Double4_10, GlobalSetting, "n/a"));
+                if (SVFrequency) row.Add(Utilities.ToContentString(SignalViewData.C4Frequency, FormatTypes.Double4_18, GlobalSetting, "n/a"));
+                RA_inputData.Add(row);
             }
             if (SignalViewData.ShowTable_C3C2)
             {
-                tmpL = new List<string>() { "C3 - C2 " };
-                if (SVTime) tmpL.Add(Utilities.ToContentString(SignalViewData.C5Time, FormatTypes.Double6_14, GlobalSetting, "n\u0007"));
-                if (SVSignal) tmpL.Add(SignalViewData.signalnumber5 == "" ? "<No Signal>" : SignalViewData.signalnumber5);
-                if (SVValue) tmpL.Add(Utilities.ToContentString(SignalViewData.C5Value, GetFormatTypeOfSignal(SignalViewData.signalnumber5), GlobalSetting, "n/a"));
-                if (SVRMS) tmpL.Add(Utilities.ToContentString(SignalViewData.C5RMS, GetFormatTypeOfSignal(SignalViewData.signalnumber5), GlobalSetting, "n/a"));
-                if (SVPhase) tmpL.Add(Utilities.ToContentString(SignalViewData.C5Phase, FormatTypes.Double4_10, GlobalSetting, "n/a"));
-                if (SVFrequency) tmpL.Add(Utilities.ToContentString(SignalViewData.C5Frequency, FormatTypes.Double4_18, GlobalSetting, "n/a"));
-                RA_inputData.Add(tmpL);
+                row = new List<string>() { "C3 - C2 " };
+                if (SVTime) row.Add(Utilities.ToContentString(SignalViewData.C5Time, FormatTypes.Double6_14, GlobalSetting, "n\u0007"));
+                if (SVSignal) row.Add(SignalViewData.signalnumber5 == "" ? "<No Signal>" : SignalViewData.signalnumber5);
+                if (SVValue) row.Add(Utilities.ToContentString(SignalViewData.C5Value, GetFormatTypeOfSignal(SignalViewData.signalnumber5), GlobalSetting, "n/a"));
+                if (SVRMS) row.Add(Utilities.ToContentString(SignalViewData.C5RMS, GetFormatTypeOfSignal(SignalViewData.signalnumber5), GlobalSetting, "n/a"));
+                if (SVPhase) row.Add(Utilities.ToContentString(SignalViewData.C5Phase, FormatTypes.Double4_10, GlobalSetting, "n/a"));
+                if (SVFrequency) row.Add(Utilities.ToContentString(SignalViewData.C5Frequency, FormatTypes.Double4_18, GlobalSetting, "n/a"));
+                RA_inputData.Add(row);
             }
             if (SignalViewData.ShowTable_C1C3)
             {
-                tmpL = new List<string>() { "C1 - C3 " };
-                if (SVTime) tmpL.Add(Utilities.ToContentString(SignalViewData.C6Time, FormatTypes.Double6_14, GlobalSetting, "n\u0007"));
-                if (SVSignal) tmpL.Add(SignalViewData.signalnumber6 == Constants.NoneSignal ? "<No Signal>" : SignalViewData.signalnumber6);
-                if (SVValue) tmpL.Add(Utilities.ToContentString(SignalViewData.C6Value, GetFormatTypeOfSignal(SignalViewData.signalnumber6), GlobalSetting, "n/a"));
-                if (SVRMS) tmpL.Add(Utilities.ToContentString(SignalViewData.C6RMS, GetFormatTypeOfSignal(SignalViewData.signalnumber6), GlobalSetting, "n/a"));
-                if (SVPhase) tmpL.Add(Utilities.ToContentString(SignalViewData.C6Phase, FormatTypes.Double4_10, GlobalSetting, "n/a"));
-                if (SVFrequency) tmpL.Add(Utilities.ToContentString(SignalViewData.C6Frequency, FormatTypes.Double4_18, GlobalSetting, "n/a"));
-                RA_inputData.Add(tmpL);
+                row = new List<string>() { "C1 - C3 " };
+                if (SVTime) row.Add(Utilities.ToContentString(SignalViewData.C6Time, FormatTypes.Double6_14, GlobalSetting, "n\u0007"));
+                if (SVSignal) row.Add(SignalViewData.signalnumber6 == Constants.NoneSignal ? "<No Signal>" : SignalViewData.signalnumber6);
+                if (SVValue) row.Add(Utilities.ToContentString(SignalViewData.C6Value, GetFormatTypeOfSignal(SignalViewData.signalnumber6), GlobalSetting, "n/a"));
+                if (SVRMS) row.Add(Utilities.ToContentString(SignalViewData.C6RMS, GetFormatTypeOfSignal(SignalViewData.signalnumber6), GlobalSetting, "n/a"));
+                if (SVPhase) row.Add(Utilities.ToContentString(SignalViewData.C6Phase, FormatTypes.Double4_10, GlobalSetting, "n/a"));
+                if (SVFrequency) row.Add(Utilities.ToContentString(SignalViewData.C6Frequency, FormatTypes.Double4_18, GlobalSetting, "n/a"));
+                RA_inputData.Add(row);
             }
             // One width per header column, starting with the Name column. With every flag on, this
             // gives seven entries: 80, -80, 250, -80, -80, -80, -80. The signs are passed through
@@ -287,56 +287,56 @@ namespace LorroVan.Master
         {
             // When a calculated signal matches none of the operand cases below, this initial value
             // is returned.
-            FormatTypes retFt = FormatTypes.Undefined_52;
+            FormatTypes formatType = FormatTypes.Undefined_52;
             if (signalName.Contains("Calculated"))
             {
                 // The operation index is 4 for Z, 3 for P, 2 for Q and 1 for Power. A name that
                 // matches none of these stays at index 0. OperationList must therefore hold at
                 // least five entries, and each operation must have at least two Signals.
-                int calCulatedNumber = 0;
+                int operationIndex = 0;
                 if (signalName.Contains(CalculatedTypes.Z.GetDescription()))
-                    calCulatedNumber = 4;
+                    operationIndex = 4;
                 else if (signalName.Contains(CalculatedTypes.P.GetDescription()))
-                    calCulatedNumber = 3;
+                    operationIndex = 3;
                 else if (signalName.Contains(CalculatedTypes.Q.GetDescription()))
-                    calCulatedNumber = 2;
+                    operationIndex = 2;
                 else if (signalName.Contains(CalculatedTypes.Power.GetDescription()))
-                    calCulatedNumber = 1;
+                    operationIndex = 1;
                 else if (signalName.Contains(CalculatedTypes.Power.GetDescription()))
-                    calCulatedNumber = 0;
+                    operationIndex = 0;
                 // An operand index of -1 means the operand is not set. This branch handles
                 // operations with at least one digital operand. With two digital operands, or one
                 // analog operand below AnalogVoltageOutputCount, the result is Double9. One analog
                 // operand at or above that count gives Undefined_0.
-                if (SignalViewData.OperationList[calCulatedNumber].Signals[0].Operation_Signal_Digital != -1 || SignalViewData.OperationList[calCulatedNumber].Signals[1].Operation_Signal_Digital != -1)
+                if (SignalViewData.OperationList[operationIndex].Signals[0].Operation_Signal_Digital != -1 || SignalViewData.OperationList[operationIndex].Signals[1].Operation_Signal_Digital != -1)
                 {
-                    if (SignalViewData.OperationList[calCulatedNumber].Signals[0].Operation_Signal_Digital != -1 && SignalViewData.OperationList[calCulatedNumber].Signals[1].Operation_Signal_Digital != -1)
-                        retFt = FormatTypes.Double9;
-                    else if ((SignalViewData.OperationList[calCulatedNumber].Signals[0].Operation_Signal_Analog != -1 && SignalViewData.OperationList[calCulatedNumber].Signals[0].Operation_Signal_Analog < Constants.AnalogVoltageOutputCount) ||
-                             (SignalViewData.OperationList[calCulatedNumber].Signals[1].Operation_Signal_Analog != -1 && SignalViewData.OperationList[calCulatedNumber].Signals[1].Operation_Signal_Analog < Constants.AnalogVoltageOutputCount))
-                        retFt = FormatTypes.Double9;
-                    else if ((SignalViewData.OperationList[calCulatedNumber].Signals[0].Operation_Signal_Analog != -1 && SignalViewData.OperationList[calCulatedNumber].Signals[0].Operation_Signal_Analog >= Constants.AnalogVoltageOutputCount) ||
-                             (SignalViewData.OperationList[calCulatedNumber].Signals[1].Operation_Signal_Analog != -1 && SignalViewData.OperationList[calCulatedNumber].Signals[1].Operation_Signal_Analog >= Constants.AnalogVoltageOutputCount))
-                        retFt = FormatTypes.Undefined_0;
+                    if (SignalViewData.OperationList[operationIndex].Signals[0].Operation_Signal_Digital != -1 && SignalViewData.OperationList[operationIndex].Signals[1].Operation_Signal_Digital != -1)
+                        formatType = FormatTypes.Double9;
+                    else if ((SignalViewData.OperationList[operationIndex].Signals[0].Operation_Signal_Analog != -1 && SignalViewData.OperationList[operationIndex].Signals[0].Operation_Signal_Analog < Constants.AnalogVoltageOutputCount) ||
+                             (SignalViewData.OperationList[operationIndex].Signals[1].Operation_Signal_Analog != -1 && SignalViewData.OperationList[operationIndex].Signals[1].Operation_Signal_Analog < Constants.AnalogVoltageOutputCount))
+                        formatType = FormatTypes.Double9;
+                    else if ((SignalViewData.OperationList[operationIndex].Signals[0].Operation_Signal_Analog != -1 && SignalViewData.OperationList[operationIndex].Signals[0].Operation_Signal_Analog >= Constants.AnalogVoltageOutputCount) ||
+                             (SignalViewData.OperationList[operationIndex].Signals[1].Operation_Signal_Analog != -1 && SignalViewData.OperationList[operationIndex].Signals[1].Operation_Signal_Analog >= Constants.AnalogVoltageOutputCount))
+                        formatType = FormatTypes.Undefined_0;
                 }
-                else if (SignalViewData.OperationList[calCulatedNumber].Signals[0].Operation_Signal_Analog != -1 && SignalViewData.OperationList[calCulatedNumber].Signals[0].Operation_Signal_Analog < Constants.AnalogVoltageOutputCount &&
-                         SignalViewData.OperationList[calCulatedNumber].Signals[1].Operation_Signal_Analog != -1 && SignalViewData.OperationList[calCulatedNumber].Signals[1].Operation_Signal_Analog < Constants.AnalogVoltageOutputCount)
-                    retFt = FormatTypes.Double9;
-                else if (SignalViewData.OperationList[calCulatedNumber].Signals[0].Operation_Signal_Analog != -1 && SignalViewData.OperationList[calCulatedNumber].Signals[0].Operation_Signal_Analog < Constants.AnalogVoltageOutputCount &&
-                         SignalViewData.OperationList[calCulatedNumber].Signals[1].Operation_Signal_Analog != -1 && SignalViewData.OperationList[calCulatedNumber].Signals[1].Operation_Signal_Analog >= Constants.AnalogVoltageOutputCount)
-                    retFt = FormatTypes.Undefined_0;
-                else if (SignalViewData.OperationList[calCulatedNumber].Signals[0].Operation_Signal_Analog != -1 && SignalViewData.OperationList[calCulatedNumber].Signals[0].Operation_Signal_Analog >= Constants.AnalogVoltageOutputCount &&
-                         SignalViewData.OperationList[calCulatedNumber].Signals[1].Operation_Signal_Analog != -1 && SignalViewData.OperationList[calCulatedNumber].Signals[1].Operation_Signal_Analog >= Constants.AnalogVoltageOutputCount)
-                    retFt = FormatTypes.Double
+                else if (SignalViewData.OperationList[operationIndex].Signals[0].Operation_Signal_Analog != -1 && SignalViewData.OperationList[operationIndex].Signals[0].Operation_Signal_Analog < Constants.AnalogVoltageOutputCount &&
+                         SignalViewData.OperationList[operationIndex].Signals[1].Operation_Signal_Analog != -1 && SignalViewData.OperationList[operationIndex].Signals[1].Operation_Signal_Analog < Constants.AnalogVoltageOutputCount)
+                    formatType = FormatTypes.Double9;
+                else if (SignalViewData.OperationList[operationIndex].Signals[0].Operation_Signal_Analog != -1 && SignalViewData.OperationList[operationIndex].Signals[0].Operation_Signal_Analog < Constants.AnalogVoltageOutputCount &&
+                         SignalViewData.OperationList[operationIndex].Signals[1].Operation_Signal_Analog != -1 && SignalViewData.OperationList[operationIndex].Signals[1].Operation_Signal_Analog >= Constants.AnalogVoltageOutputCount)
+                    formatType = FormatTypes.Undefined_0;
+                else if (SignalViewData.OperationList[operationIndex].Signals[0].Operation_Signal_Analog != -1 && SignalViewData.OperationList[operationIndex].Signals[0].Operation_Signal_Analog >= Constants.AnalogVoltageOutputCount &&
+                         SignalViewData.OperationList[operationIndex].Signals[1].Operation_Signal_Analog != -1 && SignalViewData.OperationList[operationIndex].Signals[1].Operation_Signal_Analog >= Constants.AnalogVoltageOutputCount)
+                    formatType = FormatTypes.Double
                         ;
             }
             else if (signalName.StartsWith("V") || signalName.Contains("mV"))
-                retFt = FormatTypes.Double9;
+                formatType = FormatTypes.Double9;
             else
-                retFt = FormatTypes.Double;
+                formatType = FormatTypes.Double;
             // A name that is not calculated always returns one of the two name-based formats.
             // Undefined_52 can come back only from the calculated path.
-            return retFt;
+            return formatType;
         }
         #endregion
     }

@@ -485,17 +485,17 @@ namespace LorroVan.Master
 			// as they are.
 			if (CurrentFrameIsTransientAndStateTypeIsCurrentState && CurrentFrame.OriginalComtrade != null && !string.IsNullOrEmpty(CurrentFrame.OriginalComtrade.FileName))
 			{
-				bool flag = false;
+				bool found = false;
 				// The flag stops the loop at the first channel whose name is equal, so when names
 				// repeat, the lowest index wins. If no channel matches, the outputs stay at their
 				// defaults.
-				for (int i = 0; i < CurrentFrame.OriginalComtrade.AnalogSignals.Count && !flag; i++)
+				for (int i = 0; i < CurrentFrame.OriginalComtrade.AnalogSignals.Count && !found; i++)
 				{
 					if (CurrentFrame.OriginalComtrade.AnalogSignals[i].Channel == signal_Name)
 					{
 						signalAnalog = i;
 						calcType = SignalViewCalculateType.Transient;
-						flag = true;
+						found = true;
 					}
 				}
 			}

@@ -188,10 +188,10 @@ namespace LorroVan.Master
                     SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcTransient_01 + i, "Group " + UnitInComtradeFileList[i].Unit, true, UnitInComtradeFileList[i].Count);
                 }
                 int CurrentFrameOriginalComtradeAnalogSignalsCount = CurrentFrame.OriginalComtrade.AnalogSignals.Count;
-                string str = "";
+                string signalTitle = "";
                 for (int i = 0; i < CurrentFrameOriginalComtradeAnalogSignalsCount; i++)
                 {
-                    str = ((Signal)CurrentFrame.OriginalComtrade.AnalogSignals[i]).Channel;
+                    signalTitle = ((Signal)CurrentFrame.OriginalComtrade.AnalogSignals[i]).Channel;
                     for (int j = 0; j < CurrentFrame.OriginalComtrade.DTBLAnalogSignal.Rows.Count; j++)
                     {
                         // This is a reference comparison. A row's Signal cell must be the same
@@ -199,13 +199,13 @@ namespace LorroVan.Master
                         // Otherwise only the channel is shown.
                         if (CurrentFrame.OriginalComtrade.DTBLAnalogSignal.Rows[j][ComtradeDTBLAnalogColumnName.colReferenceSignal.ToString()] == (object)CurrentFrame.OriginalComtrade.AnalogSignals[i])
                         {
-                            str = CurrentFrame.OriginalComtrade.DTBLAnalogSignal.Rows[j][ComtradeDTBLAnalogColumnName.colSignal.ToString()] + ": " + ((Signal)CurrentFrame.OriginalComtrade.AnalogSignals[i]).Channel;
+                            signalTitle = CurrentFrame.OriginalComtrade.DTBLAnalogSignal.Rows[j][ComtradeDTBLAnalogColumnName.colSignal.ToString()] + ": " + ((Signal)CurrentFrame.OriginalComtrade.AnalogSignals[i]).Channel;
                             break;
                         }
                     }
                     // Signal rows follow directly after the group rows, so their index is offset
                     // by the group count.
-                    SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcTransient_01 + UnitInComtradeFileListCount + i, str + "(" + CurrentFrame.OriginalComtrade.AnalogSignals[i].MainUnit + ")", true, 1);
+                    SignalViewData.ZedgraphData.Verify(SignalViewDiagrams.ZgcTransient_01 + UnitInComtradeFileListCount + i, signalTitle + "(" + CurrentFrame.OriginalComtrade.AnalogSignals[i].MainUnit + ")", true, 1);
                 }
                 // The remaining transient slots, up to but not including COMTRADETAB9_1, are
                 // hidden. The else branch below hides that entry too.
@@ -374,10 +374,10 @@ namespace LorroVan.Master
             {
                 // In Normal mode, ramp index 1 starts from the Range value. Each later index adds
                 // one Step: with Range 10 and Step 2, index 3 gives 14.
-                double temp = frameinfoForCalcNonTransient.FragInfoList[(int)FrameInfoRowsIndex.Range].Table[(int)frameInfoColumn][signalNumber];
+                double rampStart = frameinfoForCalcNonTransient.FragInfoList[(int)FrameInfoRowsIndex.Range].Table[(int)frameInfoColumn][signalNumber];
                 if (frameinfoForCalcNonTransient.ContinueLastStateAmplitudeStatus && frameInfoColumn == FrameInfoColumns.Amplitude)
-                    temp = GetAmplitudeOfLastFrame(signalNumber, framenumber, false);
-                double result = temp + (currentFragActualForRampIndex - 1) * frameinfoForCalcNonTransient.FragInfoList[(int)FrameInfoRowsIndex.Step].Table[(int)frameInfoColumn][signalNumber];
+                    rampStart = GetAmplitudeOfLastFrame(signalNumber, framenumber, false);
+                double result = rampStart + (currentFragActualForRampIndex - 1) * frameinfoForCalcNonTransient.FragInfoList[(int)FrameInfoRowsIndex.Step].Table[(int)frameInfoColumn][signalNumber];
                 // The ramp is clamped at Final in the direction of the step, so 10 + 5*2 = 20 with
                 // Final 18 returns 18. A zero step is never clamped.
                 if (result > frameinfoForCalcNonTransient.FragInfoList[(int)FrameInfoRowsIndex.Final].Table[(int)frameInfoColumn][signalNumber] && frameinfoForCalcNonTransient.FragInfoList[(int)FrameInfoRowsIndex.Step].Table[(int)frameInfoColumn][signalNumber] > 0)

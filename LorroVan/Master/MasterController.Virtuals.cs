@@ -175,18 +175,18 @@ namespace LorroVan.Master
             bool[] busy = new bool[analogCount + digitalCount];
             for (int state = 0; state < analogCount; state++)
             {
-                int k_ = state < Constants.NumberOFSignalsBeforActualInMainLineItem ? state : state - Constants.NumberOFSignalsBeforActualInMainLineItem;
+                int channelIndex = state < Constants.NumberOFSignalsBeforActualInMainLineItem ? state : state - Constants.NumberOFSignalsBeforActualInMainLineItem;
                 var points = LineItemAnalogActualValueMain[state].Points;
                 double lastTime = points.Count > 0 ? points[points.Count - 1].X : 0;
                 // The output frequency at the last sample tells whether the signal is AC, as in
                 // the incremental calculation.
-                CreatePhaseAddedForContinuseFrequency(k_);
-                SignalResult rms = CalculatePointByTimeAnySignal(SignalViewCalculateType.AnalogOutputSignal, k_ == 5 ? 3 : k_, -1, BothRMSINS.all, false, lastTime, 0, -1, true);
+                CreatePhaseAddedForContinuseFrequency(channelIndex);
+                SignalResult rms = CalculatePointByTimeAnySignal(SignalViewCalculateType.AnalogOutputSignal, channelIndex == 5 ? 3 : channelIndex, -1, BothRMSINS.all, false, lastTime, 0, -1, true);
                 busy[state] = true;
                 if (state < Constants.NumberOFSignalsBeforActualInMainLineItem)
                     CalculateValueAndFrequency(busy, rms, state);
                 else
-                    CalculateActualMainValueAndFrequency(busy, rms, k_);
+                    CalculateActualMainValueAndFrequency(busy, rms, channelIndex);
             }
             for (int i = 0; i < digitalCount; i++)
             {

@@ -353,32 +353,32 @@ namespace LorroVan.Master
         {
             // An empty string is returned for room types not listed here, and for a hub whose
             // characteristic view holds static elements.
-            string str = "";
+            string description = "";
             switch (Type)
             {
                 case ControllerRoomTypes.Distance:
-                    str = ((DistanceFaultTypes)faultTypeIndex).GetDescription();
+                    description = ((DistanceFaultTypes)faultTypeIndex).GetDescription();
                     break;
                 case ControllerRoomTypes.VIStarting:
-                    str = ((VIStartingFaultTypes)faultTypeIndex).GetDescription();
+                    description = ((VIStartingFaultTypes)faultTypeIndex).GetDescription();
                     break;
                 case ControllerRoomTypes.DifferentialNormal:
-                    str = ((DifferentialFaultTypes)faultTypeIndex).GetDescription();
+                    description = ((DifferentialFaultTypes)faultTypeIndex).GetDescription();
                     break;
                 case ControllerRoomTypes.DifferentialHarmonic:
-                    str = ((DifferentialHarmonicsFaultTypes)faultTypeIndex).GetDescription();
+                    description = ((DifferentialHarmonicsFaultTypes)faultTypeIndex).GetDescription();
                     break;
                 case ControllerRoomTypes.Overcurrent:
-                    str = ((OvercurrentFaultTypes)faultTypeIndex).GetDescription();
+                    description = ((OvercurrentFaultTypes)faultTypeIndex).GetDescription();
                     break;
                 case ControllerRoomTypes.Meter:
-                    str = ((MeterMeasuredQuandity)faultTypeIndex).GetDescription();
+                    description = ((MeterMeasuredQuandity)faultTypeIndex).GetDescription();
                     break;
                 case ControllerRoomTypes.Transducer:
-                    str = ((TransducerFaultTypes)faultTypeIndex).GetDescription();
+                    description = ((TransducerFaultTypes)faultTypeIndex).GetDescription();
                     break;
                 case ControllerRoomTypes.Synchronizer:
-                    str = ((SynchronizerFaultTypes)faultTypeIndex).GetDescription();
+                    description = ((SynchronizerFaultTypes)faultTypeIndex).GetDescription();
                     break;
                 case ControllerRoomTypes.Hub:
                     // A hub room has no fault enum of its own, so it names fault types by the kind
@@ -388,18 +388,18 @@ namespace LorroVan.Master
                         case CharacteristicViewTypes.StaticElements:
                             break;
                         case CharacteristicViewTypes.Distance:
-                            str = ((DistanceFaultTypes)faultTypeIndex).GetDescription();
+                            description = ((DistanceFaultTypes)faultTypeIndex).GetDescription();
                             break;
                         case CharacteristicViewTypes.Differential:
-                            str = ((DifferentialFaultTypes)faultTypeIndex).GetDescription();
+                            description = ((DifferentialFaultTypes)faultTypeIndex).GetDescription();
                             break;
                         case CharacteristicViewTypes.Overcurrent:
-                            str = ((OvercurrentFaultTypes)faultTypeIndex).GetDescription();
+                            description = ((OvercurrentFaultTypes)faultTypeIndex).GetDescription();
                             break;
                     }
                     break;
             }
-            return str;
+            return description;
         }
         #endregion
 

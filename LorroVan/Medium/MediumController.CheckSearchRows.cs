@@ -286,11 +286,11 @@ namespace LorroVan.Medium
         /// </summary>
         public void SweepOnNextCheckPoints()
         {
-            BaseTestLineElement cLiIT =
+            BaseTestLineElement checkLine =
                 CheckTable.Rows[CheckSelectedIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestLineElement;
             // The check sweep only walks the first folk; it wraps from the last point back to 0.
             Pointnumber++;
-            if ((Pointnumber) >= cLiIT.TestFolks[0].TestPointElements.Count)
+            if ((Pointnumber) >= checkLine.TestFolks[0].TestPointElements.Count)
             {
                 Pointnumber = 0;
             }
@@ -298,8 +298,8 @@ namespace LorroVan.Medium
             // This covers a Pointnumber left below -1 by another mode; -1 itself becomes 0 after
             // the increment.
             if (Pointnumber < 0)
-                Pointnumber = cLiIT.TestFolks[0].TestPointElements.Count - 1;
-            BaseTestPointElement btpe = cLiIT.TestFolks[0].TestPointElements[Pointnumber];
+                Pointnumber = checkLine.TestFolks[0].TestPointElements.Count - 1;
+            BaseTestPointElement btpe = checkLine.TestFolks[0].TestPointElements[Pointnumber];
 
             SetMagneticCursor_SelectCheckSearchPoints(btpe);
             SetMagneticCursorExtraData(btpe);
@@ -310,25 +310,25 @@ namespace LorroVan.Medium
         /// </summary>
         public void SweepOnPreviousCheckPoints()
         {
-            BaseTestLineElement cLiIT =
+            BaseTestLineElement checkLine =
                 CheckTable.Rows[CheckSelectedIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestLineElement;
             Pointnumber--;
 
             // Stepping below the first point wraps to the last point of the first folk.
             if (Pointnumber < 0)
             {
-                Pointnumber = cLiIT.TestFolks[0].TestPointElements.Count - 1;
+                Pointnumber = checkLine.TestFolks[0].TestPointElements.Count - 1;
             }
 
             // This guards against a Pointnumber left over from a longer line or from the search
             // sweep.
             if ((
-                    cLiIT.TestFolks[0].TestPointElements.Count
+                    checkLine.TestFolks[0].TestPointElements.Count
                     -
                     1) < Pointnumber)
                 Pointnumber = 0;
 
-            BaseTestPointElement btpe = cLiIT.TestFolks[0].TestPointElements[Pointnumber];
+            BaseTestPointElement btpe = checkLine.TestFolks[0].TestPointElements[Pointnumber];
 
             SetMagneticCursor_SelectCheckSearchPoints(btpe);
             SetMagneticCursorExtraData(btpe);
@@ -731,29 +731,29 @@ namespace LorroVan.Medium
         public void SweepOnNextSearchPoints()
         {
             bool toNextPoints = false;
-            BaseTestLineElement sLiIT =
+            BaseTestLineElement searchLine =
                 SearchTable.Rows[SearchSelectedIndex][
                     MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestLineElement;
             // FolkNumber may still point past the end after folks were removed; it is reset first
             // so the index below stays in range.
-            if (FolkNumber >= sLiIT.TestFolks.Count)
+            if (FolkNumber >= searchLine.TestFolks.Count)
             {
                 FolkNumber = 0;
             }
             if (
-                sLiIT.TestFolks.Count >= 1 &&
-                sLiIT.TestFolks[FolkNumber].TestPointElements.Count >= 1)
+                searchLine.TestFolks.Count >= 1 &&
+                searchLine.TestFolks[FolkNumber].TestPointElements.Count >= 1)
             {
                 Pointnumber++;
                 // Pointnumber -1 is the "before first point" marker; stepping past the last point
                 // of a folk moves to the next folk, wrapping to the first folk after the last.
-                if (Pointnumber >= sLiIT.TestFolks[FolkNumber].TestPointElements.Count)
+                if (Pointnumber >= searchLine.TestFolks[FolkNumber].TestPointElements.Count)
                 {
                     Pointnumber = -1;
                     FolkNumber++;
                     toNextPoints = true;
                 }
-                if (FolkNumber >= sLiIT.TestFolks.Count)
+                if (FolkNumber >= searchLine.TestFolks.Count)
                 {
                     Pointnumber = -1;
                     FolkNumber = 0;
@@ -763,7 +763,7 @@ namespace LorroVan.Medium
                 // of the new folk. If that folk has no points, the guard above stops the recursion
                 // without moving the cursor.
                 if (toNextPoints) { SweepOnNextSearchPoints(); return; }
-                BaseTestPointElement btpe = sLiIT.TestFolks[FolkNumber].TestPointElements[Pointnumber];
+                BaseTestPointElement btpe = searchLine.TestFolks[FolkNumber].TestPointElements[Pointnumber];
 
                 SetMagneticCursor_SelectCheckSearchPoints(btpe);
                 SetMagneticCursorExtraData(btpe);
@@ -776,19 +776,19 @@ namespace LorroVan.Medium
         public void SweepOnPreviousSearchPoints()
         {
             bool toPreviouseSearch = false;
-            BaseTestLineElement sLiIT =
+            BaseTestLineElement searchLine =
                 SearchTable.Rows[SearchSelectedIndex][
                     MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestLineElement;
             // FolkNumber may still point past the end after another line was selected; it is
             // reset first so the index below stays in range.
-            if (FolkNumber >= sLiIT.TestFolks.Count)
+            if (FolkNumber >= searchLine.TestFolks.Count)
             {
                 FolkNumber = 0;
                 Pointnumber = 0;
             }
             if (
-                sLiIT.TestFolks.Count >= 1 &&
-                sLiIT.TestFolks[FolkNumber].TestPointElements.Count >= 1)
+                searchLine.TestFolks.Count >= 1 &&
+                searchLine.TestFolks[FolkNumber].TestPointElements.Count >= 1)
             {
                 Pointnumber--;
                 if (Pointnumber < 0)
@@ -796,16 +796,16 @@ namespace LorroVan.Medium
                     FolkNumber--;
                     if (FolkNumber < 0)
                     {
-                        FolkNumber = sLiIT.TestFolks.Count - 1;
+                        FolkNumber = searchLine.TestFolks.Count - 1;
                     }
                     // Pointnumber is set to the point count, one past the last point, so the
                     // recursive call's decrement lands on the last point of the previous folk.
-                    Pointnumber = sLiIT.TestFolks[FolkNumber].TestPointElements.Count;
+                    Pointnumber = searchLine.TestFolks[FolkNumber].TestPointElements.Count;
                     toPreviouseSearch = true;
                 }
 
                 if (toPreviouseSearch) { SweepOnPreviousSearchPoints(); return; }
-                BaseTestPointElement btpe = sLiIT.TestFolks[FolkNumber].TestPointElements[Pointnumber];
+                BaseTestPointElement btpe = searchLine.TestFolks[FolkNumber].TestPointElements[Pointnumber];
 
                 SetMagneticCursor_SelectCheckSearchPoints(btpe);
                 SetMagneticCursorExtraData(btpe);

@@ -259,12 +259,12 @@ namespace LorroVan.Medium
 			OvercurrentPickupDropoff opd = bpd as OvercurrentPickupDropoff;
 			List<TestResultData> resultList = opd.TestInfo.ResultDataList;
 
-			double Freq1 = 0;
-			double Freq2 = 0;
+			double pickupTime = 0;
+			double dropoffTime = 0;
 			
 			if(!this.SpacekeyIsActive)
 				{				
-				int transitionCount1 = 0;				
+				int pickupTransitionCount = 0;				
 				// Scans adjacent sample pairs for a 0 to 1 trip change that lands in frame 1. The
 				// bound Count - 1 checks every pair up to the final sample, and a list with fewer
 				// than two samples gives zero transitions.
@@ -272,12 +272,12 @@ namespace LorroVan.Medium
 				{
 					if ((resultList[k].TripValues[triggerOnIndexOfPickupTrip] == 0) && (resultList[k + 1].TripValues[triggerOnIndexOfPickupTrip] == 1) && (resultList[k + 1].FrameNumber == 1))
 					{
-						transitionCount1++;
+						pickupTransitionCount++;
 					}
 				}
 				// With no pickup trip there is no pickup value to compute, so the method stops
 				// here. A later trip count or error figure never overwrites this state.
-				if (transitionCount1 == 0)
+				if (pickupTransitionCount == 0)
 				{
 					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.TimedoutDuringFrame1;
 					opd.CorrectLineItem();
@@ -285,29 +285,29 @@ namespace LorroVan.Medium
 				}
 				// Two or more pickup trips in frame 1 make the pickup ambiguous, so evaluation
 				// stops the same way as for no trip.
-				if (transitionCount1 >= 2)
+				if (pickupTransitionCount >= 2)
 				{
 					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.DualTripsDuringFrame1;
 					opd.CorrectLineItem();
 					return;
 				}				
-				int transitionCount2 = 0;
+				int dropoffTransitionCount = 0;
 				for (int k = 0; k < resultList.Count - 1; k++)
 				{
 					if ((resultList[k].TripValues[triggerOnIndexOfPickupTrip] == 1) && (resultList[k + 1].TripValues[triggerOnIndexOfPickupTrip] == 0) && (resultList[k + 1].FrameNumber == 2))
 					{
-						transitionCount2++;
+						dropoffTransitionCount++;
 					}
 				}
 				// A missing or doubled dropoff does not stop evaluation; the pickup value is still
 				// worked out. The dropoff branches below check this state to skip the dropoff
 				// value.
-				if (transitionCount2 == 0)
+				if (dropoffTransitionCount == 0)
 				{
 					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.TimedoutDuringFrame2;
 					opd.LineItem.Color = System.Drawing.Color.Red;
 				}
-				if (transitionCount2 >= 2)
+				if (dropoffTransitionCount >= 2)
 				{
 					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.DualTripsDuringFrame2;
 					opd.LineItem.Color = System.Drawing.Color.Red;
@@ -319,42 +319,42 @@ namespace LorroVan.Medium
 						// FrameTime is divided by 10000 to give the elapsed time in frame units.
 						// If several transitions fit, the last one wins. With exactly one pickup
 						// transition there is only one match.
-						Freq1 = resultList[k + 1].FrameTime / 10000d;
+						pickupTime = resultList[k + 1].FrameTime / 10000d;
 					}
 
-					// Freq2 is taken only when exactly one dropoff transition was seen; otherwise
+					// dropoffTime is taken only when exactly one dropoff transition was seen; otherwise
 					// it stays 0.
-					if ((transitionCount2 == 1) && (resultList[k].TripValues[triggerOnIndexOfPickupTrip] == 1) && (resultList[k + 1].TripValues[triggerOnIndexOfPickupTrip] == 0) && (resultList[k + 1].FrameNumber == 2))
+					if ((dropoffTransitionCount == 1) && (resultList[k].TripValues[triggerOnIndexOfPickupTrip] == 1) && (resultList[k + 1].TripValues[triggerOnIndexOfPickupTrip] == 0) && (resultList[k + 1].FrameNumber == 2))
 					{
-						Freq2 = resultList[k + 1].FrameTime / 10000d;
+						dropoffTime = resultList[k + 1].FrameTime / 10000d;
 					}
 				}
 			}
 			else
 			{
-				// In this mode no trip contacts are read. Freq1 is the last frame-1 sample before
-				// frame 2 starts, and Freq2 is the second-to-last sample when the last one is in
+				// In this mode no trip contacts are read. pickupTime is the last frame-1 sample before
+				// frame 2 starts, and dropoffTime is the second-to-last sample when the last one is in
 				// frame 2.
 				for (int k = 0; k < resultList.Count - 1; k++)
 				{
 					if ((resultList[k].FrameNumber == 1) && (resultList[k + 1].FrameNumber == 2))
 					{
-						Freq1 = (resultList[k].FrameTime / 10000d);
+						pickupTime = (resultList[k].FrameTime / 10000d);
 					}
 					if ((k == resultList.Count - 2) && (resultList[k + 1].FrameNumber == 2))
 					{
-						Freq2 = resultList[k].FrameTime / 10000d;
+						dropoffTime = resultList[k].FrameTime / 10000d;
 					}
 				}
 				// A frame time exactly equal to the frame's TimeOut means the frame ran to its
 				// limit with no trip. This is an exact double comparison.
-				if (Freq1 == opd.TestInfo.FrameInfoList[1].TimeOut)
+				if (pickupTime == opd.TestInfo.FrameInfoList[1].TimeOut)
 				{
 					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.TimedoutDuringFrame1;
 					opd.CorrectLineItem();
 					return;
 				}
-				if (Freq2 == opd.TestInfo.FrameInfoList[2].TimeOut)
+				if (dropoffTime == opd.TestInfo.FrameInfoList[2].TimeOut)
 				{
 					opd.State = isOnlineTestResult ? TestState.DuringTest : TestState.TimedoutDuringFrame2;
 					opd.LineItem.Color = System.Drawing.Color.Red;
@@ -363,12 +363,12 @@ namespace LorroVan.Medium
 			}
 			// A rising ramp (start below end) steps the value up per elapsed step; a falling ramp
 			// mirrors it. The cast truncates to whole steps. For example, Start 1.0, Delta 0.05,
-			// Freq1 0.37, DeltaT 0.1 gives 3 steps, so pickup is 1.15.
+			// pickupTime 0.37, DeltaT 0.1 gives 3 steps, so pickup is 1.15.
 			if (opd.StartVar.Value < opd.EndPickup.Value)
 			{
 				opd.PickupAct.Value
 					= opd.StartVar.Value
-					+ (opd.DeltaVar.Value) * (int)(Freq1 / opd.DeltaTPickup.Value);
+					+ (opd.DeltaVar.Value) * (int)(pickupTime / opd.DeltaTPickup.Value);
 				if ((opd.State != TestState.TimedoutDuringFrame2) && (opd.State != TestState.DualTripsDuringFrame2))
 				{
 					if (!this.TestNear.FrameList[2].ContinueLastStateAmplitudeStatus)
@@ -376,7 +376,7 @@ namespace LorroVan.Medium
 						// Without continue-last-state, the dropoff ramp restarts from EndPickup.
 						opd.DropoffAct.Value
 							= opd.EndPickup.Value
-								- (opd.DeltaVar.Value) * (int)(Freq2 / opd.DeltaTDropOff.Value);
+								- (opd.DeltaVar.Value) * (int)(dropoffTime / opd.DeltaTDropOff.Value);
 					}
 					else
 					{
@@ -384,7 +384,7 @@ namespace LorroVan.Medium
 						// pickup and is clamped so it never goes past EndDropOff.
 						opd.DropoffAct.Value
 							= opd.PickupAct.Value
-								- (opd.DeltaVar.Value) * (int)(Freq2 / opd.DeltaTDropOff.Value);
+								- (opd.DeltaVar.Value) * (int)(dropoffTime / opd.DeltaTDropOff.Value);
 						if (opd.DropoffAct.Value <
 							opd.EndDropOff.Value)
 							opd.DropoffAct.Value = opd.EndDropOff.Value;
@@ -395,20 +395,20 @@ namespace LorroVan.Medium
 			{
 				opd.PickupAct.Value
 					= opd.StartVar.Value
-					- (opd.DeltaVar.Value) * (int)(Freq1 / opd.DeltaTPickup.Value);
+					- (opd.DeltaVar.Value) * (int)(pickupTime / opd.DeltaTPickup.Value);
 				if ((opd.State != TestState.TimedoutDuringFrame2) && (opd.State != TestState.DualTripsDuringFrame2))
 				{
 					if (!this.TestNear.FrameList[2].ContinueLastStateAmplitudeStatus)
 					{
 						opd.DropoffAct.Value
 							= opd.EndPickup.Value
-								+ (opd.DeltaVar.Value) * (int)(Freq2 / opd.DeltaTDropOff.Value);
+								+ (opd.DeltaVar.Value) * (int)(dropoffTime / opd.DeltaTDropOff.Value);
 					}
 					else
 					{
 						opd.DropoffAct.Value
 							= opd.PickupAct.Value
-								+ (opd.DeltaVar.Value) * (int)(Freq2 / opd.DeltaTDropOff.Value);
+								+ (opd.DeltaVar.Value) * (int)(dropoffTime / opd.DeltaTDropOff.Value);
 						if (opd.DropoffAct.Value >
 							opd.EndDropOff.Value)
 							opd.DropoffAct.Value = opd.EndDropOff.Value;

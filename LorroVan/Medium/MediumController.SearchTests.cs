@@ -306,17 +306,17 @@ namespace LorroVan.Medium
 
 					// With two passed search points, the next point is their midpoint, and it gets
 					// the next free test index in the folk.
-					BaseTestPointElement sPTestPoint = GenerateSearchTestPoints(currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchPoints, currentTestLine.TestFolks[CurrentSetTestFolkIndex].TestPointElements.Count, testNearCloneForRunningTest, currentTestLine);
-					sPTestPoint.TestIndex = currentTestLine.TestFolks[CurrentSetTestFolkIndex].TestPointElements.Count;
-					currentTestLine.TestFolks[CurrentSetTestFolkIndex].TestPointElements.Add(sPTestPoint);
+					BaseTestPointElement searchTestPoint = GenerateSearchTestPoints(currentTestLine.TestFolks[CurrentSetTestFolkIndex].SearchPoints, currentTestLine.TestFolks[CurrentSetTestFolkIndex].TestPointElements.Count, testNearCloneForRunningTest, currentTestLine);
+					searchTestPoint.TestIndex = currentTestLine.TestFolks[CurrentSetTestFolkIndex].TestPointElements.Count;
+					currentTestLine.TestFolks[CurrentSetTestFolkIndex].TestPointElements.Add(searchTestPoint);
 					if (IsSingleTest)
 					{
-						CharacteristicViewCurveListAddAndAntiAlias(sPTestPoint.LineItem, -1);
+						CharacteristicViewCurveListAddAndAntiAlias(searchTestPoint.LineItem, -1);
 					}
-					CalcShotPointValues(testNearCloneForRunningTest, sPTestPoint);
-					sPTestPoint.TestInfo.Fill(testNearCloneForRunningTest, Type, Communication.AMTData, TesterSampleRate,
+					CalcShotPointValues(testNearCloneForRunningTest, searchTestPoint);
+					searchTestPoint.TestInfo.Fill(testNearCloneForRunningTest, Type, Communication.AMTData, TesterSampleRate,
 						TurnOffRelayForWinding);
-					sPTestPoint.TestInfo.TestPointIndex = sPTestPoint.TestIndex;
+					searchTestPoint.TestInfo.TestPointIndex = searchTestPoint.TestIndex;
 					// Start conditions of 31 and above are mapped for added points. Later points
 					// get the condition minus 20, for example 35 becomes 15, and the first point
 					// is fixed at 21.
@@ -324,17 +324,17 @@ namespace LorroVan.Medium
 					{
 						if (!IsFirstPoint)
 						{
-							sPTestPoint.TestInfo.HardwareConfigInfo.StartCondition = (int)TestNear.StartCondition - 20;
+							searchTestPoint.TestInfo.HardwareConfigInfo.StartCondition = (int)TestNear.StartCondition - 20;
 						}
 						else
 						{
-							sPTestPoint.TestInfo.HardwareConfigInfo.StartCondition = 21;
+							searchTestPoint.TestInfo.HardwareConfigInfo.StartCondition = 21;
 						}
 					}
 					// Only points still NotTested are queued, so a generated point that already
 					// has a state is not sent to the tester.
-					if (sPTestPoint.State==TestState.Not_Tested)
-						TestPackages[CurrentPackageNumberForPackage].TestSets[CurrentSetNumberForPackage].TestInfoList.Add(sPTestPoint.TestInfo);
+					if (searchTestPoint.State==TestState.Not_Tested)
+						TestPackages[CurrentPackageNumberForPackage].TestSets[CurrentSetNumberForPackage].TestInfoList.Add(searchTestPoint.TestInfo);
 
 				}
 				else

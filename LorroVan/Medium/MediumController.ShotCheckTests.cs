@@ -827,8 +827,8 @@ using LorroVan.Properties;
                     dr[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Resources.notTested;
                 }
             }
-            Content ctnt = (dr[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] as Content);
-            ctnt.SText = btle.State.GetDescription(0);
+            Content assessment = (dr[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] as Content);
+            assessment.SText = btle.State.GetDescription(0);
         }
 
         #endregion

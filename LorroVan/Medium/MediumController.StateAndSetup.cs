@@ -125,7 +125,7 @@ namespace LorroVan.Medium
             // The set and point numbers are zero-based in code and shown one-based in the heading,
             // so set 0 prints as 1. ReportAddHeader advances the shared RA counters through ref,
             // so headings are numbered in the order these calls run.
-            var contin = Utilities.ReportAddHeader("Vector view of Set number: <b>" + (folkIndex + 1).ToString() + "</b> Point number: <b>" + (pointnumber + 1).ToString() + "</b>", LevelIncludeNumber.H6, ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            var reportHtml = Utilities.ReportAddHeader("Vector view of Set number: <b>" + (folkIndex + 1).ToString() + "</b> Point number: <b>" + (pointnumber + 1).ToString() + "</b>", LevelIncludeNumber.H6, ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
 
             for (int x = 0; x < VectorViewTableForReport.Count; x++)
             {
@@ -135,21 +135,21 @@ namespace LorroVan.Medium
                 // digit, such as row 2, set 0, point 31, belongs to another point and is skipped.
                 if (Regex.IsMatch(VectorViewTableForReport[x], "Vectorview" +"Search"+ FaultTypeIndex.ToString() +"_"+ rowIndex.ToString()+"_" + folkIndex.ToString()+"_" + pointnumber.ToString() + @"(?!\d)"))
                 {
-                    contin = contin + VectorViewTableForReport[x];
+                    reportHtml = reportHtml + VectorViewTableForReport[x];
                 }
             }
-            return contin;
+            return reportHtml;
         }
 
         public string ___ReportForm_TestResults_SearchTest_SearchShots_Signalview(int FaultTypeIndex, int rowIndex, int folkIndex, int pointnumber)
         {
-            var contin = Utilities.ReportAddHeader("Signal view of Set number: <b>" + (folkIndex + 1).ToString() + "</b> Point number: <b>" + (pointnumber + 1).ToString() + "</b>", LevelIncludeNumber.H6, ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            var reportHtml = Utilities.ReportAddHeader("Signal view of Set number: <b>" + (folkIndex + 1).ToString() + "</b> Point number: <b>" + (pointnumber + 1).ToString() + "</b>", LevelIncludeNumber.H6, ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
 
             // The key has the same "Search{fault}_{row}_{set}_{point}" form as the vector view. It
             // must stay in step with the key the signal views were stored under.
-            contin = contin + ___ReportForm_Test_Results_Time_Signal("", "Search" + FaultTypeIndex.ToString() + "_" + rowIndex.ToString() + "_" + folkIndex.ToString() + "_" + pointnumber.ToString(), true);
+            reportHtml = reportHtml + ___ReportForm_Test_Results_Time_Signal("", "Search" + FaultTypeIndex.ToString() + "_" + rowIndex.ToString() + "_" + folkIndex.ToString() + "_" + pointnumber.ToString(), true);
 
-            return contin;
+            return reportHtml;
         }
 
         public override void EndTestPackage()

@@ -333,74 +333,74 @@ namespace LorroVan.Medium
             int testedCount = 0;
             int passedCount = 0;
             int faildCount = 0;
-            int temp = 0;
+            int totalCount = 0;
             int outOfRangeCount = 0;
             int notTestedCount = 0;
             if (DtblShot != null)
             {
-                // temp and the state counters are reused for every kind and only added to by the
+                // totalCount and the state counters are reused for every kind and only added to by the
                 // summary methods, so all of them are reset before each call.
-                temp = 0;
+                totalCount = 0;
                 passedCount = 0;
                 faildCount = 0;
                 outOfRangeCount = 0;
                 notTestedCount = 0;
-                GetShotSummery(ref temp, ref notTestedCount, ref passedCount, ref faildCount, ref outOfRangeCount);
+                GetShotSummery(ref totalCount, ref notTestedCount, ref passedCount, ref faildCount, ref outOfRangeCount);
                 // Out-of-range points are subtracted here, so they count neither as tested nor as
                 // still to test.
-                totalOfAllCounted = totalOfAllCounted + temp - outOfRangeCount;
+                totalOfAllCounted = totalOfAllCounted + totalCount - outOfRangeCount;
                 testedCount = testedCount + passedCount + faildCount;
                 // The text shows tested over all rows, including out-of-range ones. The figures in
                 // the text therefore need not match the returned percentage.
-                description += (string.IsNullOrEmpty(description) ? "" : ", ") + "Shot: " + (passedCount + faildCount).ToString() + "\\" + temp.ToString();
+                description += (string.IsNullOrEmpty(description) ? "" : ", ") + "Shot: " + (passedCount + faildCount).ToString() + "\\" + totalCount.ToString();
             }
             if (DtblCheck != null)
             {
-                temp = 0;
+                totalCount = 0;
                 passedCount = 0;
                 faildCount = 0;
                 outOfRangeCount = 0;
                 notTestedCount = 0;
-                GetCheckSummery(ref temp, ref notTestedCount, ref passedCount, ref faildCount, ref outOfRangeCount);
-                totalOfAllCounted = totalOfAllCounted + temp - outOfRangeCount;
+                GetCheckSummery(ref totalCount, ref notTestedCount, ref passedCount, ref faildCount, ref outOfRangeCount);
+                totalOfAllCounted = totalOfAllCounted + totalCount - outOfRangeCount;
                 testedCount = testedCount + passedCount + faildCount;
-                description += (string.IsNullOrEmpty(description) ? "" : ", ") + "Check: " + (passedCount + faildCount).ToString() + "\\" + temp.ToString();
+                description += (string.IsNullOrEmpty(description) ? "" : ", ") + "Check: " + (passedCount + faildCount).ToString() + "\\" + totalCount.ToString();
             }
             if (DtblSearch != null)
             {
-                temp = 0;
+                totalCount = 0;
                 passedCount = 0;
                 faildCount = 0;
                 outOfRangeCount = 0;
                 notTestedCount = 0;
-                GetSearchSummery(ref temp, ref notTestedCount, ref passedCount, ref faildCount, ref outOfRangeCount);
-                totalOfAllCounted = totalOfAllCounted + temp - outOfRangeCount;
+                GetSearchSummery(ref totalCount, ref notTestedCount, ref passedCount, ref faildCount, ref outOfRangeCount);
+                totalOfAllCounted = totalOfAllCounted + totalCount - outOfRangeCount;
                 testedCount = testedCount + passedCount + faildCount;
-                description += (string.IsNullOrEmpty(description) ? "" : ", ") + "Search: " + (passedCount + faildCount).ToString() + "\\" + temp.ToString();
+                description += (string.IsNullOrEmpty(description) ? "" : ", ") + "Search: " + (passedCount + faildCount).ToString() + "\\" + totalCount.ToString();
             }
             if (DtblPD != null)
             {
-                temp = 0;
+                totalCount = 0;
                 passedCount = 0;
                 faildCount = 0;
                 outOfRangeCount = 0;
                 notTestedCount = 0;
-                GetPDSummery(ref temp, ref notTestedCount, ref passedCount, ref faildCount, ref outOfRangeCount);
-                totalOfAllCounted = totalOfAllCounted + temp - outOfRangeCount;
+                GetPDSummery(ref totalCount, ref notTestedCount, ref passedCount, ref faildCount, ref outOfRangeCount);
+                totalOfAllCounted = totalOfAllCounted + totalCount - outOfRangeCount;
                 testedCount = testedCount + passedCount + faildCount;
-                description += (string.IsNullOrEmpty(description) ? "" : ", ") + "PD: " + (passedCount + faildCount).ToString() + "\\" + temp.ToString();
+                description += (string.IsNullOrEmpty(description) ? "" : ", ") + "PD: " + (passedCount + faildCount).ToString() + "\\" + totalCount.ToString();
             }
             if (DtblStability != null)
             {
-                temp = 0;
+                totalCount = 0;
                 passedCount = 0;
                 faildCount = 0;
                 outOfRangeCount = 0;
                 notTestedCount = 0;
-                GetStabilitySummery(ref temp, ref notTestedCount, ref passedCount, ref faildCount, ref outOfRangeCount);
-                totalOfAllCounted = totalOfAllCounted + temp - outOfRangeCount;
+                GetStabilitySummery(ref totalCount, ref notTestedCount, ref passedCount, ref faildCount, ref outOfRangeCount);
+                totalOfAllCounted = totalOfAllCounted + totalCount - outOfRangeCount;
                 testedCount = testedCount + passedCount + faildCount;
-                description += (string.IsNullOrEmpty(description) ? "" : ", ") + "Stability: " + (passedCount + faildCount).ToString() + "\\" + temp.ToString();
+                description += (string.IsNullOrEmpty(description) ? "" : ", ") + "Stability: " + (passedCount + faildCount).ToString() + "\\" + totalCount.ToString();
             }
 
 

@@ -138,10 +138,10 @@ namespace LorroVan.Medium
                 if (testMode == TestTypes.Shot)
                 {
                     ShotSelectedIndex = rowInPackage;
-                    var temp = DtblShot[type].Rows[ShotSelectedIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
+                    var rowObject = DtblShot[type].Rows[ShotSelectedIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
                     // The "as" cast gives null if the row holds another type, and the next lines
                     // would then throw.
-                    BaseTestPointElement bPoint = temp as BaseTestPointElement;
+                    BaseTestPointElement bPoint = rowObject as BaseTestPointElement;
                     if (isTypeChange)
                     {
                         UpdateCurve_IfOverCurrent();
@@ -167,8 +167,8 @@ namespace LorroVan.Medium
                         this.FillExternalEventList(PauseEventArgs);
                     }
                     PDSelectedIndex = rowInPackage;
-                    var temp = DtblPD[type].Rows[PDSelectedIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
-                    BasePickUpDropOff bPoint = temp as BasePickUpDropOff;
+                    var rowObject = DtblPD[type].Rows[PDSelectedIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
+                    BasePickUpDropOff bPoint = rowObject as BasePickUpDropOff;
 
                     if (isTypeChange)
                         this.UpdateGraphVisibility();
@@ -183,8 +183,8 @@ namespace LorroVan.Medium
                 else if (testMode == TestTypes.Stability)
                 {
                     StabilitySelectedIndex = rowInPackage;
-                    var temp = DtblStability[type].Rows[StabilitySelectedIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
-                    BaseStability bPoint = temp as BaseStability;
+                    var rowObject = DtblStability[type].Rows[StabilitySelectedIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
+                    BaseStability bPoint = rowObject as BaseStability;
 
                     if (isTypeChange)
                     {
@@ -202,8 +202,8 @@ namespace LorroVan.Medium
                 else if (testMode == TestTypes.Function)
                 {
                     FunctionSelectedIndex = rowInPackage;
-                    var temp = DtblFunction[type].Rows[FunctionSelectedIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
-                    SynchronizerTestFunctionElement bPoint = temp as SynchronizerTestFunctionElement;
+                    var rowObject = DtblFunction[type].Rows[FunctionSelectedIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
+                    SynchronizerTestFunctionElement bPoint = rowObject as SynchronizerTestFunctionElement;
 
                     if (isTypeChange)
                     {
@@ -226,8 +226,8 @@ namespace LorroVan.Medium
                         this.UpdateGraphVisibility();
                     }
                     CalculateMagneticCheckLine();
-                    var temp = DtblCheck[type].Rows[CheckSelectedIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
-                    BaseTestLineElement btle = temp as BaseTestLineElement;
+                    var rowObject = DtblCheck[type].Rows[CheckSelectedIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
+                    BaseTestLineElement btle = rowObject as BaseTestLineElement;
                     // Check lines always use folk 0. Search lines use the folk index from the
                     // package.
                     BaseTestPointElement bPoint = btle.TestFolks[0].TestPointElements[testInfoIndex];
@@ -242,8 +242,8 @@ namespace LorroVan.Medium
                 else if (testMode == TestTypes.Search)
                 {
                     SearchSelectedIndex = rowInPackage;
-                    var temp = DtblSearch[type].Rows[SearchSelectedIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
-                    BaseTestLineElement btle = temp as BaseTestLineElement;
+                    var rowObject = DtblSearch[type].Rows[SearchSelectedIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
+                    BaseTestLineElement btle = rowObject as BaseTestLineElement;
                     BaseTestPointElement bPoint = btle.TestFolks[testFolk].TestPointElements[testInfoIndex];
                     // Test-info indices 0 and 1 are not added to the characteristic view. Every
                     // later point's line item is added.
@@ -418,10 +418,10 @@ namespace LorroVan.Medium
                     {
                         for (int i = 0; i < DtblCheck[j].Rows.Count && Ans; i++)
                         {
-                            BaseTestLineElement temp = (BaseTestLineElement)DtblCheck[j].Rows[i][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
-                            for (int p = 0; p < temp.TestFolks.Count && Ans; p++)
-                                for (int m = 0; m < temp.TestFolks[p].TestPointElements.Count && Ans; m++)
-                                    if (temp.TestFolks[p].TestPointElements[m].State != TestState.None && temp.TestFolks[p].TestPointElements[m].State != TestState.Failed)
+                            BaseTestLineElement testLine = (BaseTestLineElement)DtblCheck[j].Rows[i][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
+                            for (int p = 0; p < testLine.TestFolks.Count && Ans; p++)
+                                for (int m = 0; m < testLine.TestFolks[p].TestPointElements.Count && Ans; m++)
+                                    if (testLine.TestFolks[p].TestPointElements[m].State != TestState.None && testLine.TestFolks[p].TestPointElements[m].State != TestState.Failed)
                                     {
                                         Ans = false;
                                         break;
@@ -435,10 +435,10 @@ namespace LorroVan.Medium
                         {
                             for (int i = 0; i < DtblSearch[j].Rows.Count && Ans; i++)
                             {
-                                BaseTestLineElement temp = (BaseTestLineElement)DtblSearch[j].Rows[i][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
-                                for (int p = 0; p < temp.TestFolks.Count && Ans; p++)
-                                    for (int m = 0; m < temp.TestFolks[p].TestPointElements.Count && Ans; m++)
-                                        if (temp.TestFolks[p].TestPointElements[m].State != TestState.None && temp.TestFolks[p].TestPointElements[m].State != TestState.Failed)
+                                BaseTestLineElement testLine = (BaseTestLineElement)DtblSearch[j].Rows[i][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
+                                for (int p = 0; p < testLine.TestFolks.Count && Ans; p++)
+                                    for (int m = 0; m < testLine.TestFolks[p].TestPointElements.Count && Ans; m++)
+                                        if (testLine.TestFolks[p].TestPointElements[m].State != TestState.None && testLine.TestFolks[p].TestPointElements[m].State != TestState.Failed)
                                         {
                                             Ans = false;
                                             break;

@@ -256,12 +256,12 @@ namespace LorroVan.Room
         public virtual void UpdateHistoryList()
         {
             if (HistoryList == null) HistoryList = new List<string>(); else HistoryList.Clear();
-            var temps = QuareLia.Utilities.ZipFileEntries(AutoSaveFile);
-            for (int i = 0; i < temps.Count; i++)
+            var entries = QuareLia.Utilities.ZipFileEntries(AutoSaveFile);
+            for (int i = 0; i < entries.Count; i++)
             {
-                if (temps[i].EndsWith("Room" + Constants.XmlFileExtention))
+                if (entries[i].EndsWith("Room" + Constants.XmlFileExtention))
                 {
-                    HistoryList.Add(temps[i]);
+                    HistoryList.Add(entries[i]);
                 }
             }
         }
