@@ -17,7 +17,7 @@ namespace LorroVan.Master
             List<string> signalList = new List<string>();
             for (int i = 0; i < TestNear.FrameList.Count; i++)
             {
-                for (int j = 0; j < (int)TestNear.FrameList[i].FragMain.RowVisibility.Count; j++)
+                for (int j = 0; j < TestNear.FrameList[i].FragMain.RowVisibility.Count; j++)
                 {
                     if (TestNear.FrameList[i].FragMain.RowVisibility[j])
                     {
@@ -56,7 +56,7 @@ namespace LorroVan.Master
             List<string> signalList = new List<string>();
             for (int i = 0; i < TestNear.FrameList.Count; i++)
             {
-                for (int j = 0; j < (int)TestNear.FrameList[i].FragMain.RowVisibility.Count; j++)
+                for (int j = 0; j < TestNear.FrameList[i].FragMain.RowVisibility.Count; j++)
                 {
                     if (TestNear.FrameList[i].FragMain.RowVisibility[j])
                     {

@@ -247,9 +247,9 @@ namespace LorroVan.Master
         {
             // -1 or any position past the end appends, so a stale insert position cannot throw.
             if (insertAt == -1 || insertAt > GraphCurveList.Count)
-                GraphCurveList.Add((CurveItem)lineItem);
+                GraphCurveList.Add(lineItem);
             else
-                GraphCurveList.Insert(insertAt, (CurveItem)lineItem);
+                GraphCurveList.Insert(insertAt, lineItem);
             //  Antialias
             lineItem.Line.IsAntiAlias = true;
             lineItem.Symbol.IsAntiAlias = true;
@@ -330,14 +330,12 @@ namespace LorroVan.Master
         {
             if (NominalValue != 0)
             {
-                double temp = ((ActValue - NominalValue) / NominalValue) * 100;
-                Dev.Value = temp;
+                Dev.Value = ((ActValue - NominalValue) / NominalValue) * 100;
                 Dev.FormatType = FormatTypes.FixedPoint1AddSpace;
             }
             else
             {
-                double temp = ActValue - NominalValue;
-                Dev.Value = temp;
+                Dev.Value = ActValue - NominalValue;
                 Dev.FormatType = FormatTypes.FixedPoint3AddSpace;
             }
         }

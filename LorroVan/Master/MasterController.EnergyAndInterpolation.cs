@@ -72,9 +72,9 @@ namespace LorroVan.Master
                         // the test time; result times are divided by 10000 to get seconds.
                         if (CurrentResultList[i].TripValues[this.TestNear.Watt_BinaryContactForPulseMeter] == 0
                             && CurrentResultList[i + 1].TripValues[this.TestNear.Watt_BinaryContactForPulseMeter] == 1
-                            && CurrentResultList[i + 1].TotalTime / 10000d <= finalTestTime)
+                            && CurrentResultList[i + 1].TotalTime / MathConst.Pow_10_4 <= finalTestTime)
                         {
-                            this.WattFinalTime = CurrentResultList[i + 1].TotalTime / 10000d;
+                            this.WattFinalTime = CurrentResultList[i + 1].TotalTime / MathConst.Pow_10_4;
 
                             WattCounterPuls = 0;
                             // The first sample after the start edge must not count as a pulse,
@@ -94,8 +94,8 @@ namespace LorroVan.Master
                         // A pulse is a 0-to-1 change between this millisecond and the previous
                         // one; each pulse moves the power summed since the last pulse into the
                         // stored total.
-                        if (!WattisfirstTime && this.CalculateDryContactByTime(timeTemp, (int)this.TestNear.Watt_BinaryContactForPulseMeter) == 1
-                           && this.CalculateDryContactByTime(timeTemp - 0.001, (int)this.TestNear.Watt_BinaryContactForPulseMeter) == 0)
+                        if (!WattisfirstTime && this.CalculateDryContactByTime(timeTemp, this.TestNear.Watt_BinaryContactForPulseMeter) == 1
+                           && this.CalculateDryContactByTime(timeTemp - 0.001, this.TestNear.Watt_BinaryContactForPulseMeter) == 0)
                         {
                             WattCounterPuls++;
                             this.WattStoreEValueintegral += WattDeltaStoreEValueintegral;
@@ -190,9 +190,9 @@ namespace LorroVan.Master
                     {
                         if (CurrentResultList[i].TripValues[this.TestNear.Var_BinaryContactForPulseMeter] == 0
                             && CurrentResultList[i + 1].TripValues[this.TestNear.Var_BinaryContactForPulseMeter] == 1
-                            && CurrentResultList[i + 1].TotalTime / 10000d <= finalTestTime)
+                            && CurrentResultList[i + 1].TotalTime / MathConst.Pow_10_4 <= finalTestTime)
                         {
-                            this.VarFinalTime = CurrentResultList[i + 1].TotalTime / 10000d;
+                            this.VarFinalTime = CurrentResultList[i + 1].TotalTime / MathConst.Pow_10_4;
 
                             VarCounterPuls = 0;
                             VarisfirstTime = true;
@@ -205,8 +205,8 @@ namespace LorroVan.Master
                 {
                     for (double timeTemp = this.VarFinalTime; timeTemp <= finalTestTime; timeTemp += 0.001)//این عدد دقت می باشد
                     {
-                        if (!VarisfirstTime && this.CalculateDryContactByTime(timeTemp, (int)this.TestNear.Var_BinaryContactForPulseMeter) == 1
-                           && this.CalculateDryContactByTime(timeTemp - 0.001, (int)this.TestNear.Var_BinaryContactForPulseMeter) == 0)
+                        if (!VarisfirstTime && this.CalculateDryContactByTime(timeTemp, this.TestNear.Var_BinaryContactForPulseMeter) == 1
+                           && this.CalculateDryContactByTime(timeTemp - 0.001, this.TestNear.Var_BinaryContactForPulseMeter) == 0)
                         {
                             VarCounterPuls++;
                             this.VarStoreEValueintegral += VarDeltaStoreEValueintegral;
@@ -319,7 +319,7 @@ namespace LorroVan.Master
             }
 
             // Times past the last recorded result, less PrefTime, read as open (0).
-            double totalTime = this.CurrentResultList[this.CurrentResultList.Count - 1].TotalTime / 10000d - this.PrefTime;
+            double totalTime = this.CurrentResultList[this.CurrentResultList.Count - 1].TotalTime / MathConst.Pow_10_4 - this.PrefTime;
             if (time > totalTime)
             {
                 return 0;
@@ -330,7 +330,7 @@ namespace LorroVan.Master
             // state is the one held since its latest change.
             for (int i = this.CurrentResultList.Count - 1; i >= 0 && indexResults == -1; i--)
             {
-                if (Mathematics.IsLessOrEqual(this.CurrentResultList[i].TotalTime / 10000d, time, 5))
+                if (Mathematics.IsLessOrEqual(this.CurrentResultList[i].TotalTime / MathConst.Pow_10_4, time, 5))
                 {
                     indexResults = i;
                 }

@@ -306,7 +306,7 @@ namespace LorroVan.Master
                     // of the time array. Each state's time is the difference between the
                     // cumulative totals of the next result and its own: results at 50000 and 80000
                     // give 3.
-                    TestNear.TimeArray[i] = (FrameResultCurrentFrame.TotalTime - FrameResultLastFrame.TotalTime) / 10000.0;
+                    TestNear.TimeArray[i] = (FrameResultCurrentFrame.TotalTime - FrameResultLastFrame.TotalTime) / MathConst.Pow_10_4;
                 }
 
                 //حماسبه زمان حالت آخر
@@ -320,17 +320,17 @@ namespace LorroVan.Master
                     // from ticks: a FrameTime of 123456 gives 12.3456, truncated to 1 ten, then
                     // plus one gives 20. An exact multiple such as 100000 (10) still becomes 20,
                     // so this always adds a full step.
-                    TestNear.TimeArray[lastFrameNumber] = ((int)((double)lastFrameTime / 10000.0 / 10) + 1) * 10;
+                    TestNear.TimeArray[lastFrameNumber] = ((int)((double)lastFrameTime / MathConst.Pow_10_4 / 10) + 1) * 10;
                 }
                 else
                 {
                     // For other termination types, the last state keeps the larger of its planned
                     // time and the time measured so far. The displayed duration therefore never
                     // shrinks below the planned value while the state is running.
-                    TestNear.TimeArray[lastFrameNumber] = Math.Max((CurrentResultListForThisRepeation.Last().TotalTime - CurrentResultListForThisRepeation.Find(r => r.FrameNumber == lastFrameNumber).TotalTime) / 10000.0, TestNear.TimeArray[lastFrameNumber]);
+                    TestNear.TimeArray[lastFrameNumber] = Math.Max((CurrentResultListForThisRepeation.Last().TotalTime - CurrentResultListForThisRepeation.Find(r => r.FrameNumber == lastFrameNumber).TotalTime) / MathConst.Pow_10_4, TestNear.TimeArray[lastFrameNumber]);
                 }
                 //مجموع زمان تست با توجه به مقدار زمان های به روزرسانی شده
-                TotalTimeResult = CurrentResultListForThisRepeation.Last().TotalTime / 10000.0 - PrefTime;
+                TotalTimeResult = CurrentResultListForThisRepeation.Last().TotalTime / MathConst.Pow_10_4 - PrefTime;
             }
             StartTimeForCurrentState = CalculateStartTimeForCurrentState(stateTypeIsCurrentState);
             // The actual-signal time is the earliest last X across all measured analog and digital

@@ -51,18 +51,18 @@ namespace LorroVan.Master
                 // point at or after firstTime.
                 for (int i = 0; i < LineItemAnalogActualValueMain.Count; i++)
                 {
-                    while (((PointPairBase)((CurveItem)(object)LineItemAnalogActualValueMain[i]).Points[0]).X < firstTime)
+                    while (LineItemAnalogActualValueMain[i].Points[0].X < firstTime)
                     {
-                        ((CurveItem)(object)LineItemAnalogActualValueMain[i]).RemovePoint(0);
+                        LineItemAnalogActualValueMain[i].RemovePoint(0);
                     }
                 }
                 // The digital curves are trimmed to the same cut-off so both charts start at the
                 // same time.
                 for (int j = 0; j < LineItemDigitalActualValueMain.Count; j++)
                 {
-                    while (((PointPairBase)((CurveItem)(object)LineItemDigitalActualValueMain[j]).Points[0]).X < firstTime)
+                    while (LineItemDigitalActualValueMain[j].Points[0].X < firstTime)
                     {
-                        ((CurveItem)(object)LineItemDigitalActualValueMain[j]).RemovePoint(0);
+                        LineItemDigitalActualValueMain[j].RemovePoint(0);
                     }
                 }
                 // Counts the leading results whose TotalTime is at or before firstTime. TotalTime
@@ -70,7 +70,7 @@ namespace LorroVan.Master
                 // first later result, so the list is assumed to be ordered by time.
                 int removedResultCount = 0;
                 int resultIndex = 0;
-                while (resultIndex < TestNear.ResultDataList.Count && (double)TestNear.ResultDataList[resultIndex].TotalTime / 10000.0 <= firstTime)
+                while (resultIndex < TestNear.ResultDataList.Count && (double)TestNear.ResultDataList[resultIndex].TotalTime / MathConst.Pow_10_4 <= firstTime)
                 {
                     resultIndex++;
                     removedResultCount = resultIndex;

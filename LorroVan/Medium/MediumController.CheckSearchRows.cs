@@ -480,8 +480,8 @@ namespace LorroVan.Medium
             // The start point is cloned so that moving the magnetic line does not move the stored
             // row's line.
             MagneticCheckLine.LineElement.StartPoint = btle.LineElement.StartPoint.Clone();
-            MagneticCheckLine.LineElement.Angle = (double)btle.Angle.Value;
-            MagneticCheckLine.LineElement.Length = (double)btle.Length.Value;
+            MagneticCheckLine.LineElement.Angle = btle.Angle.Value;
+            MagneticCheckLine.LineElement.Length = btle.Length.Value;
             SetMagneticCheckLineExtraData(btle);
             MagneticCheckLine.OnValueChange();
         }

@@ -319,14 +319,14 @@ namespace LorroVan.Medium
 						// FrameTime is divided by 10000 to give the elapsed time in frame units.
 						// If several transitions fit, the last one wins. With exactly one pickup
 						// transition there is only one match.
-						pickupTime = resultList[k + 1].FrameTime / 10000d;
+						pickupTime = resultList[k + 1].FrameTime / MathConst.Pow_10_4;
 					}
 
 					// dropoffTime is taken only when exactly one dropoff transition was seen; otherwise
 					// it stays 0.
 					if ((dropoffTransitionCount == 1) && (resultList[k].TripValues[triggerOnIndexOfPickupTrip] == 1) && (resultList[k + 1].TripValues[triggerOnIndexOfPickupTrip] == 0) && (resultList[k + 1].FrameNumber == 2))
 					{
-						dropoffTime = resultList[k + 1].FrameTime / 10000d;
+						dropoffTime = resultList[k + 1].FrameTime / MathConst.Pow_10_4;
 					}
 				}
 			}
@@ -339,11 +339,11 @@ namespace LorroVan.Medium
 				{
 					if ((resultList[k].FrameNumber == 1) && (resultList[k + 1].FrameNumber == 2))
 					{
-						pickupTime = (resultList[k].FrameTime / 10000d);
+						pickupTime = (resultList[k].FrameTime / MathConst.Pow_10_4);
 					}
 					if ((k == resultList.Count - 2) && (resultList[k + 1].FrameNumber == 2))
 					{
-						dropoffTime = resultList[k].FrameTime / 10000d;
+						dropoffTime = resultList[k].FrameTime / MathConst.Pow_10_4;
 					}
 				}
 				// A frame time exactly equal to the frame's TimeOut means the frame ran to its

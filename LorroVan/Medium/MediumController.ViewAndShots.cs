@@ -700,11 +700,11 @@ namespace LorroVan.Medium
             // The image and assessment are written to the table selected by the element's own
             // FaultType, at the same row number. This relies on the element sitting in the table
             // of its own fault type.
-            this.DtblShot[(int)tpe.FaultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] =
+            this.DtblShot[tpe.FaultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] =
                 tpe.State == TestState.Average
                 ? Properties.Resources.notTested
                 : Properties.Resources.outOfRange;
-            this.DtblShot[(int)tpe.FaultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] =
+            this.DtblShot[tpe.FaultType].Rows[rowNumber][MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] =
                  new Content(tpe.State.GetDescription(), XRioData, true);
         }
         private void RefreshOneRowShotLineItem(int faultTypes, int rowNumber)
