@@ -489,26 +489,26 @@ namespace LorroVan.Master
 
                 case SignalViewCalculateType.Digital:
                     // Binary inputs are sampled at one time step. When the first two points are 2
-                    // × period2 apart (compared to 5 digits), the curve uses the doubled step, so
-                    // period2 is doubled to match.
-                    double period2 = NumberOf100u * 0.0001;
+                    // × digitalPeriod apart (compared to 5 digits), the curve uses the doubled step, so
+                    // digitalPeriod is doubled to match.
+                    double digitalPeriod = NumberOf100u * 0.0001;
                     if (LineItemDigitalActualValueMain[signalNumberDigital].Points.Count >= 2)
-                        if (Mathematics.IsEqual(LineItemDigitalActualValueMain[signalNumberDigital].Points[1].X - LineItemDigitalActualValueMain[signalNumberDigital].Points[0].X, period2 * 2, 5))
-                            period2 *= 2;
+                        if (Mathematics.IsEqual(LineItemDigitalActualValueMain[signalNumberDigital].Points[1].X - LineItemDigitalActualValueMain[signalNumberDigital].Points[0].X, digitalPeriod * 2, 5))
+                            digitalPeriod *= 2;
 
 
                     if (!isRMS || bothRMSINS != BothRMSINS.INS)
                     {
-                        int ord = CalculateOrd(LineItemDigitalActualValueMain[signalNumberDigital], time, period2);
+                        int ord = CalculateOrd(LineItemDigitalActualValueMain[signalNumberDigital], time, digitalPeriod);
 
                         // This bound is one point looser than the analog check.
                         if (ord >= 1 && LineItemDigitalActualValueMain[signalNumberDigital].Points.Count > ord)
                             if (HardwareData.BinaryInputConfig.ContactDataList[signalNumberDigital].ShowActualBinaryType == BinaryInputActualType.AC)
                                 signalResultCal.Value = CalculateValueFromLineItemMainByThreePoints(LineItemDigitalActualValueMain[signalNumberDigital], time,
-                                             period2, ord);
+                                             digitalPeriod, ord);
                             else
                                 signalResultCal.Value = CalculateValueFromLineItemMainByTwoPoints(LineItemDigitalActualValueMain[signalNumberDigital], time,
-                                            period2, ord, false);
+                                            digitalPeriod, ord, false);
                         else if (bothRMSINS != BothRMSINS.INS)
                             signalResultCal.Value = 10000000000000000;//مقدار خروجی ایندیکاتور
                         else
@@ -519,11 +519,11 @@ namespace LorroVan.Master
                     {
                         // The same block layout applies as for analog signals: block 1 is RMS,
                         // block 2 phase, block 3 first harmonic.
-                        int ord = CalculateOrd(LineItemDigitalActualValueMain[signalNumberDigital + (LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time, period2 * Constants.Number_Of_Point_Omit_ForRMS);
+                        int ord = CalculateOrd(LineItemDigitalActualValueMain[signalNumberDigital + (LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time, digitalPeriod * Constants.Number_Of_Point_Omit_ForRMS);
 
                         if (ord >= 0 && LineItemDigitalActualValueMain[signalNumberDigital + (LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)].Points.Count > ord)
                             signalResultCal.RMS = CalculateValueFromLineItemMainByTwoPoints(LineItemDigitalActualValueMain[signalNumberDigital + (LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time,
-                                          period2 * Constants.Number_Of_Point_Omit_ForRMS, ord, false);
+                                          digitalPeriod * Constants.Number_Of_Point_Omit_ForRMS, ord, false);
                         else if (bothRMSINS != BothRMSINS.INS)
                             signalResultCal.RMS = 10000000000000000;//مقدار خروجی ایندیکاتور
                         else
@@ -532,12 +532,12 @@ namespace LorroVan.Master
 
                     if (bothRMSINS != BothRMSINS.INS)
                     {
-                        int ord = CalculateOrd(LineItemDigitalActualValueMain[signalNumberDigital + (2 * LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time, period2 * Constants.Number_Of_Point_Omit_ForRMS);
+                        int ord = CalculateOrd(LineItemDigitalActualValueMain[signalNumberDigital + (2 * LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time, digitalPeriod * Constants.Number_Of_Point_Omit_ForRMS);
 
                         if (ord >= 0 && LineItemDigitalActualValueMain[signalNumberDigital + (2 * LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)].Points.Count > ord)
                             if (HardwareData.BinaryInputConfig.ContactDataList[signalNumberDigital].ShowActualBinaryType == BinaryInputActualType.AC)
                                 signalResultCal.Phase = CalculateValueFromLineItemMainByTwoPoints(LineItemDigitalActualValueMain[signalNumberDigital + (2 * LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time,
-                                           period2 * Constants.Number_Of_Point_Omit_ForRMS, ord, true);
+                                           digitalPeriod * Constants.Number_Of_Point_Omit_ForRMS, ord, true);
                             else
                                 signalResultCal.Phase = 10000000000000000;//فاز برای باینری برابر صفر می باشد و عدد درستی از سمت نرم افزار چاپ می شود
                         else
@@ -546,12 +546,12 @@ namespace LorroVan.Master
 
                     if (bothRMSINS != BothRMSINS.INS)
                     {
-                        int ord = CalculateOrd(LineItemDigitalActualValueMain[signalNumberDigital + (3 * LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time, period2 * Constants.Number_Of_Point_Omit_ForRMS);
+                        int ord = CalculateOrd(LineItemDigitalActualValueMain[signalNumberDigital + (3 * LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time, digitalPeriod * Constants.Number_Of_Point_Omit_ForRMS);
 
                         if (ord >= 0 && LineItemDigitalActualValueMain[signalNumberDigital + (3 * LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)].Points.Count > ord)
                             if (HardwareData.BinaryInputConfig.ContactDataList[signalNumberDigital].ShowActualBinaryType == BinaryInputActualType.AC)
                                 signalResultCal.Har1_amp = CalculateValueFromLineItemMainByTwoPoints(LineItemDigitalActualValueMain[signalNumberDigital + (3 * LineItemDigitalActualValueMain.Count / Constants.NumberOfLineItemPart)], time,
-                                          period2 * Constants.Number_Of_Point_Omit_ForRMS, ord, false);
+                                          digitalPeriod * Constants.Number_Of_Point_Omit_ForRMS, ord, false);
                             else
                                 signalResultCal.Har1_amp = 10000000000000000;
                         else
