@@ -205,17 +205,17 @@ namespace LorroVan.AMProDifferential.Harmonic
                                     }
                                 }
                                 #endregion
-                                DifferentialHarmonicTestLineElement _brow = dr_SL[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as DifferentialHarmonicTestLineElement;
+                                DifferentialHarmonicTestLineElement searchLine = dr_SL[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as DifferentialHarmonicTestLineElement;
                                 #region shots
 
                                 // Each entry of TestFolks is reported as a "Set", numbered from 1.
-                                for (int k = 0; k < _brow.TestFolks.Count; k++)
+                                for (int k = 0; k < searchLine.TestFolks.Count; k++)
                                 {
                                     #region  shots test details and vectors and signals 
                                     // A set's shot block appears if shots are enabled for the
                                     // whole report or if this line is marked ShowInReport. Vector
                                     // and signal views below additionally need ShowInReport.
-                                    if (ReportForm.Test_Results.Search_Test.Search_Shots._checked || _brow.ShowInReport)
+                                    if (ReportForm.Test_Results.Search_Test.Search_Shots._checked || searchLine.ShowInReport)
                                     {
                                         // add header for each shots all shots
                                         RA_inputData.Clear();
@@ -227,17 +227,17 @@ namespace LorroVan.AMProDifferential.Harmonic
                                         // Vector and signal views are emitted once per shot,
                                         // inside this loop, so they appear before the set heading
                                         // and its details table.
-                                        for (int ShotNumber = 0; ShotNumber < _brow.TestFolks[k].TestPointElements.Count; ShotNumber++)
+                                        for (int ShotNumber = 0; ShotNumber < searchLine.TestFolks[k].TestPointElements.Count; ShotNumber++)
                                         {
                                             if ( ReportForm.Test_Results.Search_Test.Search_Shots.Details)
                                             {
-                                                var row_SS = (_brow.TestFolks[k].TestPointElements[ShotNumber]) as DifferentialHarmonicTestPointElement;
+                                                var row_SS = (searchLine.TestFolks[k].TestPointElements[ShotNumber]) as DifferentialHarmonicTestPointElement;
                                                 RA_inputData.Add(new List<string> { (ShotNumber + 1).ToString("00"), row_SS.Idiff.ToString(false, false, true), row_SS.IxfIdiff.ToString(false, false, true), row_SS.IxfIdiffPercent.ToString(false, false, true), row_SS.IxfIdiffAngle.ToString(false, false, true), row_SS.OutputNom.ToString(false, false, true), row_SS.OutputAct.ToString(false, false, true), row_SS.Dev.ToString(false, false, true), row_SS.Dev_Sec.ToString(false, false, true), row_SS.State.GetDescription() });
                                             }
-                                            if (ReportForm.Test_Results.Search_Test.Search_Shots.Vector_view && _brow.ShowInReport)
+                                            if (ReportForm.Test_Results.Search_Test.Search_Shots.Vector_view && searchLine.ShowInReport)
                                                 ___ReportForm_TestResults_SearchTest_SearchShots_Vectorview(i, j, k, ShotNumber);
 
-                                            if (ReportForm.Test_Results.Search_Test.Search_Shots.Signal_view && _brow.ShowInReport)
+                                            if (ReportForm.Test_Results.Search_Test.Search_Shots.Signal_view && searchLine.ShowInReport)
                                                 ___ReportForm_TestResults_SearchTest_SearchShots_Signalview(i, j, k, ShotNumber);
                                         }
 
@@ -271,59 +271,59 @@ namespace LorroVan.AMProDifferential.Harmonic
                                         // areas, and the last one gives the actual final point.
                                         // Indexing point 1 assumes each set has at least two test
                                         // points.
-                                        var combine = (_brow.TestFolks[k].TestPointElements[0]) as DifferentialHarmonicTestPointElement;
-                                        var combine1 = (_brow.TestFolks[k].TestPointElements[1]) as DifferentialHarmonicTestPointElement;
-                                        var combine1_ = (_brow.TestFolks[k].TestPointElements[_brow.TestFolks[k].TestPointElements.Count - 1]) as DifferentialHarmonicTestPointElement;
+                                        var fromPoint = (searchLine.TestFolks[k].TestPointElements[0]) as DifferentialHarmonicTestPointElement;
+                                        var toPoint = (searchLine.TestFolks[k].TestPointElements[1]) as DifferentialHarmonicTestPointElement;
+                                        var finalPoint = (searchLine.TestFolks[k].TestPointElements[searchLine.TestFolks[k].TestPointElements.Count - 1]) as DifferentialHarmonicTestPointElement;
                                         // This element exists only to carry the nominal position,
                                         // so its Idiff and Ixf/Idiff% can be read in the same
                                         // format as the measured point.
-                                        var combine2 = new DifferentialHarmonicTestPointElement(this.XRioData, this.HardwareData, this.GlobalSetting);
+                                        var nominalPoint = new DifferentialHarmonicTestPointElement(this.XRioData, this.HardwareData, this.GlobalSetting);
                                         // A set with no nominal position is reported with the
                                         // origin as its nominal point.
-                                        combine2.Position = _brow.TestFolks[k].NominalPosition ?? new ZedGraph.PointPair(0, 0);
+                                        nominalPoint.Position = searchLine.TestFolks[k].NominalPosition ?? new ZedGraph.PointPair(0, 0);
                                         // Actual values and deviations are filled only for a
                                         // passing search. Other states leave those cells blank.
-                                        if (_brow.TestFolks[k].SearchState == TestState.Passed)
+                                        if (searchLine.TestFolks[k].SearchState == TestState.Passed)
                                         {
                                             // Any deviation still marked with the Error format is
                                             // reset before the format is chosen below.
-                                            if (_brow.TestFolks[k].DevReal.FormatType == FormatTypes.Percent_Dev)
-                                                _brow.TestFolks[k].DevReal.FormatType = FormatTypes.Current_Differential;
-                                            if (_brow.TestFolks[k].DevImaginary.FormatType == FormatTypes.Percent_Dev)
-                                                _brow.TestFolks[k].DevImaginary.FormatType = FormatTypes.Current_Differential;
-                                            if (_brow.TestFolks[k].DevMagnitude.FormatType == FormatTypes.Percent_Dev)
-                                                _brow.TestFolks[k].DevMagnitude.FormatType = FormatTypes.Current_Differential;
+                                            if (searchLine.TestFolks[k].DevReal.FormatType == FormatTypes.Percent_Dev)
+                                                searchLine.TestFolks[k].DevReal.FormatType = FormatTypes.Current_Differential;
+                                            if (searchLine.TestFolks[k].DevImaginary.FormatType == FormatTypes.Percent_Dev)
+                                                searchLine.TestFolks[k].DevImaginary.FormatType = FormatTypes.Current_Differential;
+                                            if (searchLine.TestFolks[k].DevMagnitude.FormatType == FormatTypes.Percent_Dev)
+                                                searchLine.TestFolks[k].DevMagnitude.FormatType = FormatTypes.Current_Differential;
 
                                             // A deviation is shown as a percentage only when the
                                             // nominal point is away from the origin. At zero
                                             // magnitude a relative figure has no base, so absolute
                                             // values are used.
-                                            if (((QuareLia.Arithmetic.Complex)_brow.TestFolks[k].NominalPosition).Magnitude != 0)
+                                            if (((QuareLia.Arithmetic.Complex)searchLine.TestFolks[k].NominalPosition).Magnitude != 0)
                                             {
-                                                _brow.TestFolks[k].DevReal.FormatType = FormatTypes.Percent_Dev;
-                                                _brow.TestFolks[k].DevImaginary.FormatType = FormatTypes.Percent_Dev;
-                                                _brow.TestFolks[k].DevMagnitude.FormatType = FormatTypes.Percent_Dev;
+                                                searchLine.TestFolks[k].DevReal.FormatType = FormatTypes.Percent_Dev;
+                                                searchLine.TestFolks[k].DevImaginary.FormatType = FormatTypes.Percent_Dev;
+                                                searchLine.TestFolks[k].DevMagnitude.FormatType = FormatTypes.Percent_Dev;
                                             }
                                             else
                                             {
-                                                _brow.TestFolks[k].DevReal.FormatType = FormatTypes.Current_Differential;
-                                                _brow.TestFolks[k].DevImaginary.FormatType = FormatTypes.Current_Differential;
-                                                _brow.TestFolks[k].DevMagnitude.FormatType = FormatTypes.Current_Differential;
+                                                searchLine.TestFolks[k].DevReal.FormatType = FormatTypes.Current_Differential;
+                                                searchLine.TestFolks[k].DevImaginary.FormatType = FormatTypes.Current_Differential;
+                                                searchLine.TestFolks[k].DevMagnitude.FormatType = FormatTypes.Current_Differential;
                                             }
                                             // Zone index -1 means the no-trip area, 0 means "G",
                                             // and any other value means "GG".
-                                            RA_inputData.Add(new List<string> { (combine.ZoneIndex == -1) ? "NoTrip Area" : (combine.ZoneIndex == 0) ? "Trip Area (G)" : "Trip Area (GG)",
-                                                                                           (combine1.ZoneIndex == -1) ? "NoTrip Area" : (combine1.ZoneIndex == 0) ? "Trip Area (G)" : "Trip Area (GG)",
-                                                                                           combine1_.Idiff.ToString(false, false, true), combine1_.IxfIdiffPercent.ToString(false, false, true), combine2.Idiff.ToString(false, false, true), combine2.IxfIdiffPercent.ToString(false, false, true), _brow.TestFolks[k].DevImaginary.ToString(false, false, true), _brow.TestFolks[k].DevReal.ToString(false, false, true), _brow.TestFolks[k].SearchState.GetDescription()});
+                                            RA_inputData.Add(new List<string> { (fromPoint.ZoneIndex == -1) ? "NoTrip Area" : (fromPoint.ZoneIndex == 0) ? "Trip Area (G)" : "Trip Area (GG)",
+                                                                                           (toPoint.ZoneIndex == -1) ? "NoTrip Area" : (toPoint.ZoneIndex == 0) ? "Trip Area (G)" : "Trip Area (GG)",
+                                                                                           finalPoint.Idiff.ToString(false, false, true), finalPoint.IxfIdiffPercent.ToString(false, false, true), nominalPoint.Idiff.ToString(false, false, true), nominalPoint.IxfIdiffPercent.ToString(false, false, true), searchLine.TestFolks[k].DevImaginary.ToString(false, false, true), searchLine.TestFolks[k].DevReal.ToString(false, false, true), searchLine.TestFolks[k].SearchState.GetDescription()});
                                         }
                                         else
                                         {
                                             // The row keeps all nine cells, with empty strings, so
                                             // that it still lines up with the header and the nine
                                             // width entries.
-                                            RA_inputData.Add(new List<string> { (combine.ZoneIndex == -1) ? "NoTrip Area" : (combine.ZoneIndex == 0) ? "Trip Area (G)" : "Trip Area (GG)",
-                                                                                           (combine1.ZoneIndex == -1) ? "NoTrip Area" : (combine1.ZoneIndex == 0) ? "Trip Area (G)" : "Trip Area (GG)",
-                                                                                           "", "", combine2.Idiff.ToString(false, false, true), combine2.IxfIdiffPercent.ToString(false, false, true),"" ,"" , _brow.TestFolks[k].SearchState.GetDescription()});
+                                            RA_inputData.Add(new List<string> { (fromPoint.ZoneIndex == -1) ? "NoTrip Area" : (fromPoint.ZoneIndex == 0) ? "Trip Area (G)" : "Trip Area (GG)",
+                                                                                           (toPoint.ZoneIndex == -1) ? "NoTrip Area" : (toPoint.ZoneIndex == 0) ? "Trip Area (G)" : "Trip Area (GG)",
+                                                                                           "", "", nominalPoint.Idiff.ToString(false, false, true), nominalPoint.IxfIdiffPercent.ToString(false, false, true),"" ,"" , searchLine.TestFolks[k].SearchState.GetDescription()});
                                         }
 
                                         Add_Data_To_Array(ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, true, RA_inputData, -80, -80, -80, -80, -80, -80, -80, -80, -80));

@@ -244,15 +244,15 @@ namespace LorroVan.AMProDifferential.Harmonic
                 {
                     var upperCurve = RioData.Differential.GetHarmonicUperBandPoints(HarmonicIndex + 2, ref maxX);
                     var lowerCurve = RioData.Differential.GetHarmonicLowerBandPoints(HarmonicIndex + 2, ref maxX);
-                    var psitinEge = Mathematics.CalcCrossCurveWithPoint(tpe.Position, new PointPair(-Constants.IdiffbiasMax, Constants.IdiffbiasMax), upperCurve);
-                    var psitinEgeLower = Mathematics.CalcCrossCurveWithPoint(tpe.Position, new PointPair(-Constants.IdiffbiasMax, Constants.IdiffbiasMax), lowerCurve);
+                    var upperCross = Mathematics.CalcCrossCurveWithPoint(tpe.Position, new PointPair(-Constants.IdiffbiasMax, Constants.IdiffbiasMax), upperCurve);
+                    var lowerCross = Mathematics.CalcCrossCurveWithPoint(tpe.Position, new PointPair(-Constants.IdiffbiasMax, Constants.IdiffbiasMax), lowerCurve);
                     // Zero marks a shot point outside the band; 1 and 2 are set below for band
                     // points under the idiff> and idiff>> stages, following the field name.
                     tpedh.InTolerance_0_NoInTol_1_InNotripAndG_2_InNotripAndGG = 0;
                     // Crossing the upper band but not the lower one means the point lies inside
                     // the tolerance band, so the trip time is left open-ended above and only a
                     // minimum is kept.
-                    if (psitinEge != null && psitinEgeLower == null)
+                    if (upperCross != null && lowerCross == null)
                     {
                         tpe.OutputMaxDouble = 1e16;
                         // The curve is cut by a vertical line at the point's X; if it meets the

@@ -50,68 +50,68 @@ namespace LorroVan.AMProDifferential.Normal
             // Timing table columns: nominal, actual, deviation and min/max trip times together
             // with the Idiff/Ibias point. The colObject column holds the test point element that
             // the characteristic view casts and draws later.
-            foreach (System.Data.DataTable dataTable in base.DtblShot)
+            foreach (System.Data.DataTable shotTable in base.DtblShot)
             {
                 // Only the image column has a concrete type; the value columns are typed object,
                 // so they can hold any cell content.
-                dataTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
-                dataTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
-                dataTable.Columns.Add(ShotTableColumnNames.colIdiff.ToString(), typeof(object));
-                dataTable.Columns.Add(ShotTableColumnNames.colIbias.ToString(), typeof(object));
-                dataTable.Columns.Add(MutualShotTableColumns.colTNom.ToString(), typeof(object));
-                dataTable.Columns.Add(MutualShotTableColumns.colTAct.ToString(), typeof(object));
-                dataTable.Columns.Add(MutualShotTableColumns.colDev.ToString(), typeof(object));
-                dataTable.Columns.Add(MutualShotTableColumns.colDev_Sec.ToString(), typeof(object));
-                dataTable.Columns.Add(MutualShotTableColumns.colTMin.ToString(), typeof(object));
-                dataTable.Columns.Add(MutualShotTableColumns.colTMax.ToString(), typeof(object));
-                dataTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
-                dataTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
+                shotTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
+                shotTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
+                shotTable.Columns.Add(ShotTableColumnNames.colIdiff.ToString(), typeof(object));
+                shotTable.Columns.Add(ShotTableColumnNames.colIbias.ToString(), typeof(object));
+                shotTable.Columns.Add(MutualShotTableColumns.colTNom.ToString(), typeof(object));
+                shotTable.Columns.Add(MutualShotTableColumns.colTAct.ToString(), typeof(object));
+                shotTable.Columns.Add(MutualShotTableColumns.colDev.ToString(), typeof(object));
+                shotTable.Columns.Add(MutualShotTableColumns.colDev_Sec.ToString(), typeof(object));
+                shotTable.Columns.Add(MutualShotTableColumns.colTMin.ToString(), typeof(object));
+                shotTable.Columns.Add(MutualShotTableColumns.colTMax.ToString(), typeof(object));
+                shotTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
+                shotTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
             }
             // Check-line tables describe a line by angle and length rather than by a single point.
-            foreach (System.Data.DataTable dataTable2 in base.DtblCheck)
+            foreach (System.Data.DataTable checkTable in base.DtblCheck)
             {
-                dataTable2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
-                dataTable2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
-                dataTable2.Columns.Add(CheckSearchStabilityTableColumnNames.colIdiff.ToString(), typeof(object));
-                dataTable2.Columns.Add(CheckSearchStabilityTableColumnNames.colIbias.ToString(), typeof(object));
-                dataTable2.Columns.Add(MutualCheckSearchTableColumns.colAngle.ToString(), typeof(object));
-                dataTable2.Columns.Add(MutualCheckSearchTableColumns.colLength.ToString(), typeof(object));
-                dataTable2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
-                dataTable2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
+                checkTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
+                checkTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
+                checkTable.Columns.Add(CheckSearchStabilityTableColumnNames.colIdiff.ToString(), typeof(object));
+                checkTable.Columns.Add(CheckSearchStabilityTableColumnNames.colIbias.ToString(), typeof(object));
+                checkTable.Columns.Add(MutualCheckSearchTableColumns.colAngle.ToString(), typeof(object));
+                checkTable.Columns.Add(MutualCheckSearchTableColumns.colLength.ToString(), typeof(object));
+                checkTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
+                checkTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
             }
             // Search tables take the check-line columns and add reach and ignore columns.
-            foreach (System.Data.DataTable dataTable3 in base.DtblSearch)
+            foreach (System.Data.DataTable searchTable in base.DtblSearch)
             {
-                dataTable3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
-                dataTable3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
-                dataTable3.Columns.Add(CheckSearchStabilityTableColumnNames.colIdiff.ToString(), typeof(object));
-                dataTable3.Columns.Add(CheckSearchStabilityTableColumnNames.colIbias.ToString(), typeof(object));
-                dataTable3.Columns.Add(MutualCheckSearchTableColumns.colAngle.ToString(), typeof(object));
-                dataTable3.Columns.Add(MutualCheckSearchTableColumns.colLength.ToString(), typeof(object));
-                dataTable3.Columns.Add(MutualCheckSearchTableColumns.colReach.ToString(), typeof(object));
-                dataTable3.Columns.Add(MutualCheckSearchTableColumns.colIgnore.ToString(), typeof(object));
-                dataTable3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
-                dataTable3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
+                searchTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
+                searchTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
+                searchTable.Columns.Add(CheckSearchStabilityTableColumnNames.colIdiff.ToString(), typeof(object));
+                searchTable.Columns.Add(CheckSearchStabilityTableColumnNames.colIbias.ToString(), typeof(object));
+                searchTable.Columns.Add(MutualCheckSearchTableColumns.colAngle.ToString(), typeof(object));
+                searchTable.Columns.Add(MutualCheckSearchTableColumns.colLength.ToString(), typeof(object));
+                searchTable.Columns.Add(MutualCheckSearchTableColumns.colReach.ToString(), typeof(object));
+                searchTable.Columns.Add(MutualCheckSearchTableColumns.colIgnore.ToString(), typeof(object));
+                searchTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
+                searchTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
             }
             // Stability tables record the test current, the trip time and six phase currents, Ia1
             // to Ia3 and Ib1 to Ib3, besides Idiff and Ibias.
-            foreach (System.Data.DataTable dataTable4 in base.DtblStability)
+            foreach (System.Data.DataTable stabilityTable in base.DtblStability)
             {
-                dataTable4.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
+                stabilityTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
                 // Unlike the other tables, the stability assessment column is typed string.
-                dataTable4.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(string));
-                dataTable4.Columns.Add(StabilityTableColumnNames.colITest.ToString(), typeof(object));
-                dataTable4.Columns.Add(StabilityTableColumnNames.colTact.ToString(), typeof(object));
-                dataTable4.Columns.Add(StabilityTableColumnNames.colIa1.ToString(), typeof(object));
-                dataTable4.Columns.Add(StabilityTableColumnNames.colIa2.ToString(), typeof(object));
-                dataTable4.Columns.Add(StabilityTableColumnNames.colIa3.ToString(), typeof(object));
-                dataTable4.Columns.Add(StabilityTableColumnNames.colIb1.ToString(), typeof(object));
-                dataTable4.Columns.Add(StabilityTableColumnNames.colIb2.ToString(), typeof(object));
-                dataTable4.Columns.Add(StabilityTableColumnNames.colIb3.ToString(), typeof(object));
-                dataTable4.Columns.Add(CheckSearchStabilityTableColumnNames.colIdiff.ToString(), typeof(object));
-                dataTable4.Columns.Add(CheckSearchStabilityTableColumnNames.colIbias.ToString(), typeof(object));
-                dataTable4.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
-                dataTable4.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
+                stabilityTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(string));
+                stabilityTable.Columns.Add(StabilityTableColumnNames.colITest.ToString(), typeof(object));
+                stabilityTable.Columns.Add(StabilityTableColumnNames.colTact.ToString(), typeof(object));
+                stabilityTable.Columns.Add(StabilityTableColumnNames.colIa1.ToString(), typeof(object));
+                stabilityTable.Columns.Add(StabilityTableColumnNames.colIa2.ToString(), typeof(object));
+                stabilityTable.Columns.Add(StabilityTableColumnNames.colIa3.ToString(), typeof(object));
+                stabilityTable.Columns.Add(StabilityTableColumnNames.colIb1.ToString(), typeof(object));
+                stabilityTable.Columns.Add(StabilityTableColumnNames.colIb2.ToString(), typeof(object));
+                stabilityTable.Columns.Add(StabilityTableColumnNames.colIb3.ToString(), typeof(object));
+                stabilityTable.Columns.Add(CheckSearchStabilityTableColumnNames.colIdiff.ToString(), typeof(object));
+                stabilityTable.Columns.Add(CheckSearchStabilityTableColumnNames.colIbias.ToString(), typeof(object));
+                stabilityTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
+                stabilityTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
             }
             // Every fault type starts out not manually selected, with one flag per fault type,
             // matching the table lists.

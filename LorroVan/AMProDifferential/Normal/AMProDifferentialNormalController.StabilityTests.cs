@@ -130,17 +130,17 @@ namespace LorroVan.AMProDifferential.Normal
                {
                   for (int i = 0; i < DtblSearch[ft].Rows.Count; i++)
                   {
-                     var bmb = DtblSearch[ft].Rows[i][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestLineElement;
-                     for (int tf = 0; tf < bmb.TestFolks.Count; tf++)
+                     var searchLine = DtblSearch[ft].Rows[i][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as BaseTestLineElement;
+                     for (int tf = 0; tf < searchLine.TestFolks.Count; tf++)
                      {
-                        for (int j = 0; j < bmb.TestFolks[tf].TestPointElements.Count; j++)
+                        for (int j = 0; j < searchLine.TestFolks[tf].TestPointElements.Count; j++)
                         {
-                           var tbmb = bmb.TestFolks[tf].TestPointElements[j];
+                           var testPoint = searchLine.TestFolks[tf].TestPointElements[j];
                            // Only test points drawn with the five-point star symbol are taken as
                            // search results. The first plotted point gives the coordinates.
-                           if (tbmb.LineItem.Symbol.Type == SymbolType.Star)
+                           if (testPoint.LineItem.Symbol.Type == SymbolType.Star)
                            {
-                              XRioData.XRio.Rio.Differential.SearchResultPoints.Add(new PointPair(tbmb.LineItem.Points[0].X, tbmb.LineItem.Points[0].Y));
+                              XRioData.XRio.Rio.Differential.SearchResultPoints.Add(new PointPair(testPoint.LineItem.Points[0].X, testPoint.LineItem.Points[0].Y));
                            }
                         }
                      }

@@ -116,31 +116,31 @@ namespace LorroVan.AMProDifferential.Normal
 			// The pre-fault load currents come from a scratch clone of the fault fragment with
 			// Idiff set to 0, so it carries only a bias (through) current. The clone is disposed
 			// once its values have been copied.
-			var t_ftb1 = (_BaseFrag)frame_Fault.Clone();
-			t_ftb1.Idiff.Value = 0;
+			var loadFrag = (_BaseFrag)frame_Fault.Clone();
+			loadFrag.Idiff.Value = 0;
 			// With a fixed current, ILoadAmplitude is used as the bias current directly. Otherwise
 			// it scales the fault bias: for example, a factor of 0.5 with a fault bias of 2.0
 			// gives a pre-fault bias of 1.0.
 			if (PreFaultCurrentAmplitudeIsFixedCurrent)
-				t_ftb1.IBias.Value = ILoadAmplitude.Value;
+				loadFrag.IBias.Value = ILoadAmplitude.Value;
 			else
-				t_ftb1.IBias.Value = ILoadAmplitude.Value * frame_Fault.IBias.Value;
-			t_ftb1.UpdateValue();
-			frame_PreFault.Ia1AmplitudeDoub = t_ftb1.Ia1AmplitudeDoub;
+				loadFrag.IBias.Value = ILoadAmplitude.Value * frame_Fault.IBias.Value;
+			loadFrag.UpdateValue();
+			frame_PreFault.Ia1AmplitudeDoub = loadFrag.Ia1AmplitudeDoub;
 			// The load angle is added on top of each phase angle taken from the clone. The
 			// inception-angle shift is then applied to all three frames below.
-			frame_PreFault.Ia1PhaseDoub = t_ftb1.Ia1PhaseDoub + ILoadAngle.Value;
-			frame_PreFault.Ia2AmplitudeDoub = t_ftb1.Ia2AmplitudeDoub;
-			frame_PreFault.Ia2PhaseDoub = t_ftb1.Ia2PhaseDoub + ILoadAngle.Value;
-			frame_PreFault.Ia3AmplitudeDoub = t_ftb1.Ia3AmplitudeDoub;
-			frame_PreFault.Ia3PhaseDoub = t_ftb1.Ia3PhaseDoub + ILoadAngle.Value;
-			frame_PreFault.Ib1AmplitudeDoub = t_ftb1.Ib1AmplitudeDoub;
-			frame_PreFault.Ib1PhaseDoub = t_ftb1.Ib1PhaseDoub + ILoadAngle.Value;
-			frame_PreFault.Ib2AmplitudeDoub = t_ftb1.Ib2AmplitudeDoub;
-			frame_PreFault.Ib2PhaseDoub = t_ftb1.Ib2PhaseDoub + ILoadAngle.Value;
-			frame_PreFault.Ib3AmplitudeDoub = t_ftb1.Ib3AmplitudeDoub;
-			frame_PreFault.Ib3PhaseDoub = t_ftb1.Ib3PhaseDoub + ILoadAngle.Value;
-			t_ftb1.Dispose();
+			frame_PreFault.Ia1PhaseDoub = loadFrag.Ia1PhaseDoub + ILoadAngle.Value;
+			frame_PreFault.Ia2AmplitudeDoub = loadFrag.Ia2AmplitudeDoub;
+			frame_PreFault.Ia2PhaseDoub = loadFrag.Ia2PhaseDoub + ILoadAngle.Value;
+			frame_PreFault.Ia3AmplitudeDoub = loadFrag.Ia3AmplitudeDoub;
+			frame_PreFault.Ia3PhaseDoub = loadFrag.Ia3PhaseDoub + ILoadAngle.Value;
+			frame_PreFault.Ib1AmplitudeDoub = loadFrag.Ib1AmplitudeDoub;
+			frame_PreFault.Ib1PhaseDoub = loadFrag.Ib1PhaseDoub + ILoadAngle.Value;
+			frame_PreFault.Ib2AmplitudeDoub = loadFrag.Ib2AmplitudeDoub;
+			frame_PreFault.Ib2PhaseDoub = loadFrag.Ib2PhaseDoub + ILoadAngle.Value;
+			frame_PreFault.Ib3AmplitudeDoub = loadFrag.Ib3AmplitudeDoub;
+			frame_PreFault.Ib3PhaseDoub = loadFrag.Ib3PhaseDoub + ILoadAngle.Value;
+			loadFrag.Dispose();
 			// All post-fault currents are set to zero amplitude and zero phase. Only its voltages
 			// stay at their nominal values.
 			frame_PostFault.Ia1AmplitudeDoub = 0;
@@ -210,10 +210,10 @@ namespace LorroVan.AMProDifferential.Normal
 			else
 				CalcStabilityPointValues(TestNear, MagneticStability);
 			FinalTestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, Type, this.Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
-			var sText = MagneticCursor.StateContent;
+			var stateContent = MagneticCursor.StateContent;
 			// Both error strings are appended to the state text when either the test or the test
 			// info reports an error.
-			sText.SText += (TestNear.HaveError || FinalTestInfo.HaveError ? " : " + TestNear.ErrorString + FinalTestInfo.ErrorString : "");
+			stateContent.SText += (TestNear.HaveError || FinalTestInfo.HaveError ? " : " + TestNear.ErrorString + FinalTestInfo.ErrorString : "");
 
 
 			var fB_PostFault_Line = TestNear.FrameList[1].FragMain;
