@@ -22,9 +22,9 @@ namespace LorroVan.AMProDistance
             // in DtblCheck. When every table is empty, nothing is added, not even the heading.
             bool IsAnyTableCheck = false;
 
-            for (int iii = 0; iii < this.FaultTypeCount; iii++)
+            for (int faultTypeIndex = 0; faultTypeIndex < this.FaultTypeCount; faultTypeIndex++)
             {
-                if (this.DtblCheck[iii].Rows.Count > 0)
+                if (this.DtblCheck[faultTypeIndex].Rows.Count > 0)
                 {
                     IsAnyTableCheck = true;
                 }
@@ -79,15 +79,15 @@ namespace LorroVan.AMProDistance
                         // stop as soon as it is true, so the remaining lines are not examined. If
                         // the option was off, the flag stays false.
                         this._userComment = false;
-                        for (int i11 = 0; i11 < this.FaultTypeCount && !this._userComment; i11++)
+                        for (int faultTypeIndex = 0; faultTypeIndex < this.FaultTypeCount && !this._userComment; faultTypeIndex++)
                         {
-                            for (int i22 = 0; i22 < this.DtblCheck[i11].Rows.Count && !this._userComment; i22++)
+                            for (int rowIndex = 0; rowIndex < this.DtblCheck[faultTypeIndex].Rows.Count && !this._userComment; rowIndex++)
                             {
                                 // The colObject cell is cast with "as" and then dereferenced, so
                                 // every row is expected to hold a DistanceTestLineElement whose
                                 // UserComment is set.
                                 this._userComment |= !string.IsNullOrWhiteSpace(
-                                    (this.DtblCheck[i11].Rows[i22][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as DistanceTestLineElement)
+                                    (this.DtblCheck[faultTypeIndex].Rows[rowIndex][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as DistanceTestLineElement)
                                         .UserComment.ToString());
                             }
                         }
@@ -464,27 +464,27 @@ namespace LorroVan.AMProDistance
                                         this.RA_inputData.Add(onestring);
 
                                         // Add Data
-                                        for (int iii = 0;
-                                             iii < tmpLineElement.TestFolks[0].TestPointElements.Count;
-                                             ++iii)
+                                        for (int pointIndex = 0;
+                                             pointIndex < tmpLineElement.TestFolks[0].TestPointElements.Count;
+                                             ++pointIndex)
                                         {
                                             // Each point is cast with "as" and then dereferenced,
                                             // so every entry is expected to be a
                                             // DistanceTestPointElement.
-                                            var bb =
-                                                tmpLineElement.TestFolks[0].TestPointElements[iii] as
+                                            var testPoint =
+                                                tmpLineElement.TestFolks[0].TestPointElements[pointIndex] as
                                                     DistanceTestPointElement;
                                             onestring = new List<string>
                                                             {
-                                                                bb.Z.ToString(false, false, true),
-                                                                bb.Phi.ToString(false, false, true),
-                                                                bb.OutputNom.ToString(false, false, true),
-                                                                bb.OutputAct.ToString(false, false, true),
-                                                                bb.Dev.ToString(false, false, true),
-                                                                bb.Dev_Sec.ToString(false, false, true),
-                                                                bb.ITest.ToString(false, false, true),
-                                                                bb.VTest.ToString(false, false, true),
-                                                                bb.State.ToString()
+                                                                testPoint.Z.ToString(false, false, true),
+                                                                testPoint.Phi.ToString(false, false, true),
+                                                                testPoint.OutputNom.ToString(false, false, true),
+                                                                testPoint.OutputAct.ToString(false, false, true),
+                                                                testPoint.Dev.ToString(false, false, true),
+                                                                testPoint.Dev_Sec.ToString(false, false, true),
+                                                                testPoint.ITest.ToString(false, false, true),
+                                                                testPoint.VTest.ToString(false, false, true),
+                                                                testPoint.State.ToString()
                                                             };
                                             this.RA_inputData.Add(onestring);
                                         }

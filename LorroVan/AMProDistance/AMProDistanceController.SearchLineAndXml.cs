@@ -23,26 +23,26 @@ namespace LorroVan.AMProDistance
         /// </summary>
         protected override void CalcSearchFolkNominalPosition(TestFolkElement tfe)
         {
-            DistanceTestPointElement ts1 = tfe.TestPointElements[0] as DistanceTestPointElement;
-            DistanceTestPointElement ts2 = tfe.TestPointElements[1] as DistanceTestPointElement;
+            DistanceTestPointElement firstPoint = tfe.TestPointElements[0] as DistanceTestPointElement;
+            DistanceTestPointElement secondPoint = tfe.TestPointElements[1] as DistanceTestPointElement;
 
-            var ts1tt = 0.0;
-            var ts2tt = 0.0;
+            var firstTripTime = 0.0;
+            var secondTripTime = 0.0;
             PointPairList crossPointS1 = new PointPairList();
             PointPairList crossPointS2 = new PointPairList();
             // Only the second point is outside a zone: the line is crossed with the first point's
             // zone. If that finds nothing, the starting and non-tripping zones are tried in index order.
-            if (ts2.ZoneIndex == -1)
+            if (secondPoint.ZoneIndex == -1)
             {
-                ts1tt = RioData.Distance.ProtectionDevice.Zones[ts1.ZoneIndex, CollectionIndexerOption.AllItems].TripTime;
-                // Sentinel trip time, far above any real zone trip time, so ts1tt < ts2tt holds
+                firstTripTime = RioData.Distance.ProtectionDevice.Zones[firstPoint.ZoneIndex, CollectionIndexerOption.AllItems].TripTime;
+                // Sentinel trip time, far above any real zone trip time, so firstTripTime < secondTripTime holds
                 // whenever the first zone has a trip time.
-                ts2tt = 10000000000000000;
+                secondTripTime = 10000000000000000;
                 
-                var ll = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(ts1.R.Value, ts1.X.Value), new QuareLia.Arithmetic.Complex(ts2.R.Value, ts2.X.Value),
-                    ts1.FaultType, TestTypes.Distance);
+                var ll = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(firstPoint.R.Value, firstPoint.X.Value), new QuareLia.Arithmetic.Complex(secondPoint.R.Value, secondPoint.X.Value),
+                    firstPoint.FaultType, TestTypes.Distance);
 
-                crossPointS1 = RioData.Distance.ProtectionDevice.Zones[ts1.ZoneIndex, CollectionIndexerOption.AllItems].Cross(ll);
+                crossPointS1 = RioData.Distance.ProtectionDevice.Zones[firstPoint.ZoneIndex, CollectionIndexerOption.AllItems].Cross(ll);
                 // اگر خارج ناحیه بود
                 if (crossPointS1.Count == 0)
                 {
@@ -55,8 +55,8 @@ namespace LorroVan.AMProDistance
                         if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.NONTRIPPING || 
                         RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.STARTING)
                         {
-                            var llr = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(ts1.R.Value, ts1.X.Value), new QuareLia.Arithmetic.Complex(ts2.R.Value, ts2.X.Value),
-                    ts1.FaultType, TestTypes.Distance);
+                            var llr = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(firstPoint.R.Value, firstPoint.X.Value), new QuareLia.Arithmetic.Complex(secondPoint.R.Value, secondPoint.X.Value),
+                    firstPoint.FaultType, TestTypes.Distance);
                             crossPointS1 = RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].Cross(llr);
                             if (crossPointS1.Count != 0) break;
                             else llr.Dispose();
@@ -65,13 +65,13 @@ namespace LorroVan.AMProDistance
                 }
                 ll.Dispose();
             }
-            else if (ts1.ZoneIndex == -1)
+            else if (firstPoint.ZoneIndex == -1)
             {
-                ts1tt = 10000000000000000;
-                ts2tt = RioData.Distance.ProtectionDevice.Zones[ts2.ZoneIndex, CollectionIndexerOption.AllItems].TripTime;
-                var ll = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(ts1.R.Value, ts1.X.Value), new QuareLia.Arithmetic.Complex(ts2.R.Value, ts2.X.Value),
-                    ts1.FaultType, TestTypes.Distance);
-                crossPointS2 = RioData.Distance.ProtectionDevice.Zones[ts2.ZoneIndex, CollectionIndexerOption.AllItems].Cross(ll);
+                firstTripTime = 10000000000000000;
+                secondTripTime = RioData.Distance.ProtectionDevice.Zones[secondPoint.ZoneIndex, CollectionIndexerOption.AllItems].TripTime;
+                var ll = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(firstPoint.R.Value, firstPoint.X.Value), new QuareLia.Arithmetic.Complex(secondPoint.R.Value, secondPoint.X.Value),
+                    firstPoint.FaultType, TestTypes.Distance);
+                crossPointS2 = RioData.Distance.ProtectionDevice.Zones[secondPoint.ZoneIndex, CollectionIndexerOption.AllItems].Cross(ll);
 
                 // اگر خارج ناحیه بود
                 if (crossPointS2.Count == 0)
@@ -81,8 +81,8 @@ namespace LorroVan.AMProDistance
                         if (RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.NONTRIPPING ||
                         RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].ZoneType == DistanceZoneTypes.STARTING)
                         {
-                            var llr = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(ts1.R.Value, ts1.X.Value), new QuareLia.Arithmetic.Complex(ts2.R.Value, ts2.X.Value),
-                    ts1.FaultType, TestTypes.Distance);
+                            var llr = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(firstPoint.R.Value, firstPoint.X.Value), new QuareLia.Arithmetic.Complex(secondPoint.R.Value, secondPoint.X.Value),
+                    firstPoint.FaultType, TestTypes.Distance);
                             crossPointS2 = RioData.Distance.ProtectionDevice.Zones[i, CollectionIndexerOption.AllItems].Cross(llr);
                             if (crossPointS2.Count != 0) break;
                         }
@@ -94,14 +94,14 @@ namespace LorroVan.AMProDistance
             {
                 // Both points are inside zones. Each zone is crossed with its own line instance,
                 // and both crossings are kept so the faster-tripping zone can be chosen below.
-                ts1tt = RioData.Distance.ProtectionDevice.Zones[ts1.ZoneIndex, CollectionIndexerOption.AllItems].TripTime;
-                ts2tt = RioData.Distance.ProtectionDevice.Zones[ts2.ZoneIndex, CollectionIndexerOption.AllItems].TripTime;
-                var ll = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(ts1.R.Value, ts1.X.Value), new QuareLia.Arithmetic.Complex(ts2.R.Value, ts2.X.Value),
-                    ts1.FaultType, TestTypes.Distance);
-                var ll2 = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(ts1.R.Value, ts1.X.Value), new QuareLia.Arithmetic.Complex(ts2.R.Value, ts2.X.Value),
-                    ts1.FaultType, TestTypes.Distance);
-                crossPointS1 = RioData.Distance.ProtectionDevice.Zones[ts1.ZoneIndex, CollectionIndexerOption.AllItems].Cross(ll);
-                crossPointS2 = RioData.Distance.ProtectionDevice.Zones[ts2.ZoneIndex, CollectionIndexerOption.AllItems].Cross(ll2);
+                firstTripTime = RioData.Distance.ProtectionDevice.Zones[firstPoint.ZoneIndex, CollectionIndexerOption.AllItems].TripTime;
+                secondTripTime = RioData.Distance.ProtectionDevice.Zones[secondPoint.ZoneIndex, CollectionIndexerOption.AllItems].TripTime;
+                var ll = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(firstPoint.R.Value, firstPoint.X.Value), new QuareLia.Arithmetic.Complex(secondPoint.R.Value, secondPoint.X.Value),
+                    firstPoint.FaultType, TestTypes.Distance);
+                var ll2 = new DistanceTestLineElement(XRioData, HardwareData, GlobalSetting, new QuareLia.Arithmetic.Complex(firstPoint.R.Value, firstPoint.X.Value), new QuareLia.Arithmetic.Complex(secondPoint.R.Value, secondPoint.X.Value),
+                    firstPoint.FaultType, TestTypes.Distance);
+                crossPointS1 = RioData.Distance.ProtectionDevice.Zones[firstPoint.ZoneIndex, CollectionIndexerOption.AllItems].Cross(ll);
+                crossPointS2 = RioData.Distance.ProtectionDevice.Zones[secondPoint.ZoneIndex, CollectionIndexerOption.AllItems].Cross(ll2);
                 ll.Dispose();
                 ll2.Dispose();
             }
@@ -109,15 +109,15 @@ namespace LorroVan.AMProDistance
             // A nominal result is written only when the faster zone's characteristic is crossed at
             // exactly one point. With zero or several crossings, or with equal trip times,
             // NominalPosition and NominalZone keep their previous values.
-            if (ts1tt < ts2tt && crossPointS1.Count == 1)
+            if (firstTripTime < secondTripTime && crossPointS1.Count == 1)
             {
                 tfe.NominalPosition = crossPointS1[0];
-                tfe.NominalZone = ts1.ZoneIndex;
+                tfe.NominalZone = firstPoint.ZoneIndex;
             }
-            if (ts1tt > ts2tt && crossPointS2.Count == 1)
+            if (firstTripTime > secondTripTime && crossPointS2.Count == 1)
             {
                 tfe.NominalPosition = crossPointS2[0];
-                tfe.NominalZone = ts2.ZoneIndex;
+                tfe.NominalZone = secondPoint.ZoneIndex;
             }
 
         }

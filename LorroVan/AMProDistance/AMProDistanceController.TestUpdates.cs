@@ -41,7 +41,7 @@ namespace LorroVan.AMProDistance
             _BaseFrag faultValuesMain = test.FrameList[1].FragList[1];
             _BaseFrag diffCompMain = test.FrameList[1].FragMain;
             _BaseFrag faultValuesDynamic = test.FrameList[1].FragList[2];
-            FaultTypesx lAOpType = (FaultTypesx)bPoint.FaultType;
+            FaultTypesx faultType = (FaultTypesx)bPoint.FaultType;
 
             switch ((AnalogOutputModes)diffCompMain.AnalogeOutputMode)
             {
@@ -54,7 +54,7 @@ namespace LorroVan.AMProDistance
                     }
                     else
                     {
-                        if (lAOpType == FaultTypesx.L1L2 || lAOpType == FaultTypesx.L2L3 || lAOpType == FaultTypesx.L3L1 || lAOpType == FaultTypesx.L1L2L3)
+                        if (faultType == FaultTypesx.L1L2 || faultType == FaultTypesx.L2L3 || faultType == FaultTypesx.L3L1 || faultType == FaultTypesx.L1L2L3)
                         {
                             diffCompMain.ITest.Value = ITestLL.Value;
                         }
@@ -181,7 +181,7 @@ namespace LorroVan.AMProDistance
 
 
             double preFaultAngle = 0; // in degree, angle of Va1
-            switch (lAOpType)
+            switch (faultType)
             {
                 case FaultTypesx.L1E:
                     // The DC offset amplitude is I * sin(phi - fic), so it vanishes when the fault
@@ -330,7 +330,7 @@ namespace LorroVan.AMProDistance
 
             double ILModule = 0;
             double ILAngle = 0;
-            switch (lAOpType)
+            switch (faultType)
             {
                 case FaultTypesx.L1E:
                     ILModule = diffCompMain.Ia1_Amplitude.Value;
