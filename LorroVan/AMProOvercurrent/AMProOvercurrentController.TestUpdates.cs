@@ -403,10 +403,10 @@ namespace LorroVan.AMProOvercurrent
             {
                 FinalTestInfo.Load(TestNear, FragNew, FragDelta, FragFinal, Type, Communication.AMTData, TesterSampleRate, TurnOffRelayForWinding);
             }
-            Content pvolta = MagneticCursor.StateContent;
+            Content stateContent = MagneticCursor.StateContent;
             // Error text from the nearby test and from the final results is added to the cursor
             // label only when either one reports an error.
-            pvolta.SText += (TestNear.HaveError || FinalTestInfo.HaveError ? " : " + TestNear.ErrorString + FinalTestInfo.ErrorString : "");
+            stateContent.SText += (TestNear.HaveError || FinalTestInfo.HaveError ? " : " + TestNear.ErrorString + FinalTestInfo.ErrorString : "");
 
         }
 

@@ -206,28 +206,28 @@ namespace LorroVan.AMProOvercurrent
 
         public override void CalcTestPointTimes(BaseTestPointElement tpe)
         {
-            var event1 = (tpe as OvercurrentTestPointElement);
+            var overcurrentPoint = (tpe as OvercurrentTestPointElement);
             // Angle and fault type are written into the shared GraphicData.Essential before the
             // lookup, because the trip time depends on them; calling this for another point
             // overwrites what the chart last used.
-            GraphicData.Essential.Angle = event1.DirectionalAngle.Value;
+            GraphicData.Essential.Angle = overcurrentPoint.DirectionalAngle.Value;
             GraphicData.Essential.FaultType = (OvercurrentFaultTypes)tpe.FaultType;
             double tMax, tMin, tnom;
 
             // The out arguments are passed as tnom, tMax, tMin, so the callee's second out fills
             // the maximum and the third the minimum; swapping the locals here would swap the
             // tolerance band.
-            RioData.Overcurrent.Get_T_TMin_TMax_ElementIndex(RioData.Overcurrent.AllActiveElements, GraphicData.Essential, event1.ITest.Value, out tnom, out tMax, out tMin);
+            RioData.Overcurrent.Get_T_TMin_TMax_ElementIndex(RioData.Overcurrent.AllActiveElements, GraphicData.Essential, overcurrentPoint.ITest.Value, out tnom, out tMax, out tMin);
 
             // A nominal time equal to Constants.TMaxOvercurrent is stored as 1e16 in the output
             // double, so a no-trip shot reads as an effectively infinite time rather than the
             // characteristic's cap value; Time.Value below still receives the raw tnom.
-            event1.OutputNomDouble = tnom == Constants.TMaxOvercurrent ? 1e16 : tnom;
-            event1.OutputMaxDouble = tMax == Constants.TMaxOvercurrent ? 1e16 : tMax;
-            event1.OutputMinDouble = tMin == Constants.TMaxOvercurrent ? 1e16 : tMin;
+            overcurrentPoint.OutputNomDouble = tnom == Constants.TMaxOvercurrent ? 1e16 : tnom;
+            overcurrentPoint.OutputMaxDouble = tMax == Constants.TMaxOvercurrent ? 1e16 : tMax;
+            overcurrentPoint.OutputMinDouble = tMin == Constants.TMaxOvercurrent ? 1e16 : tMin;
 
-            event1.Time.Value = tnom;
-            event1.UpdateLineItemBecauseInImpedanceViewIChangeTheMaximumOfLineItemForOvercurrent();
+            overcurrentPoint.Time.Value = tnom;
+            overcurrentPoint.UpdateLineItemBecauseInImpedanceViewIChangeTheMaximumOfLineItemForOvercurrent();
             // The base call runs last so it sees Time and the output doubles already set for this
             // point.
             base.CalcTestPointTimes(tpe);
