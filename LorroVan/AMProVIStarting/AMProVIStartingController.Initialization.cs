@@ -178,27 +178,27 @@ namespace LorroVan.AMProVIStarting
 		protected override void InitTestNear()
 		{
 			this.TestNear.HavePreFault = true;
-			_Frame frame = new _Frame("Prefault", this.XRioData, this.HardwareData, this.GlobalSetting, this.CharacteristicViewData);
-			this.TestNear.AddFrame(frame);
-			_BaseFrag item = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, true);
-			frame.AddFrag(item);
+			_Frame prefaultFrame = new _Frame("Prefault", this.XRioData, this.HardwareData, this.GlobalSetting, this.CharacteristicViewData);
+			this.TestNear.AddFrame(prefaultFrame);
+			_BaseFrag prefaultFrag = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, true);
+			prefaultFrame.AddFrag(prefaultFrag);
 			// The prefault and post-fault states end on time alone, after 0.1 s.
-			frame.TriggerSetting.TimeOut.Value = 0.1;
-			frame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
-			frame.TriggerSetting.Logic = TriggerLogics.Or;
-			_Frame frame2 = new _Frame("Fault", this.XRioData, this.HardwareData, this.GlobalSetting, this.CharacteristicViewData);
-			this.TestNear.AddFrame(frame2);
+			prefaultFrame.TriggerSetting.TimeOut.Value = 0.1;
+			prefaultFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+			prefaultFrame.TriggerSetting.Logic = TriggerLogics.Or;
+			_Frame faultFrame = new _Frame("Fault", this.XRioData, this.HardwareData, this.GlobalSetting, this.CharacteristicViewData);
+			this.TestNear.AddFrame(faultFrame);
 			_BaseFrag baseFrag = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, true);
 			baseFrag.AnalogeOutputMode = AnalogOutputModes.VIStarting;
-			frame2.AddFrag(baseFrag);
+			faultFrame.AddFrag(baseFrag);
 			// The fault state ends at the first trip, or at 1.5 s if no trip comes.
-			frame2.TriggerSetting.TimeOut.Value = 1.5;
-			frame2.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
-			frame2.TriggerSetting.Conditions[0] = TriggerConditions._01;
-			frame2.TriggerSetting.Logic = TriggerLogics.Or;
+			faultFrame.TriggerSetting.TimeOut.Value = 1.5;
+			faultFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
+			faultFrame.TriggerSetting.Conditions[0] = TriggerConditions._01;
+			faultFrame.TriggerSetting.Logic = TriggerLogics.Or;
 			// After the trigger, the fault state is held for a delay linked to the XRIO trip-time
 			// parameter.
-			frame2.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME", 1.0, 0.0);
+			faultFrame.TriggerSetting.DelayAfterTrigger.LinkToXrio("XRIO/RIO/CBCONFIGURATION/TRIPTIME", 1.0, 0.0);
 			// Every vector view entry gets the same differential flag and values. The loop runs
 			// before baseFrag.UpdateValue below, so that update follows these settings.
 			for (int i = 0; i < this.VectorViewData.Count; i++)
@@ -213,17 +213,17 @@ namespace LorroVan.AMProVIStarting
 			baseFrag.UpdateValue(null, false, TransducerMeterChangedRefrences.FragmentValueChange);
 			// The fault frame holds three frags. Only the first uses the VIStarting output mode
 			// and the true flag; the other two are built with false.
-			_BaseFrag item2 = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, false);
-			frame2.AddFrag(item2);
-			_BaseFrag item3 = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, false);
-			frame2.AddFrag(item3);
-			_Frame frame3 = new _Frame("Post Fault", this.XRioData, this.HardwareData, this.GlobalSetting, this.CharacteristicViewData);
-			this.TestNear.AddFrame(frame3);
-			_BaseFrag item4 = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, true);
-			frame3.AddFrag(item4);
-			frame3.TriggerSetting.TimeOut.Value = 0.1;
-			frame3.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
-			frame3.TriggerSetting.Logic = TriggerLogics.Or;
+			_BaseFrag faultFrag2 = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, false);
+			faultFrame.AddFrag(faultFrag2);
+			_BaseFrag faultFrag3 = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, false);
+			faultFrame.AddFrag(faultFrag3);
+			_Frame postFaultFrame = new _Frame("Post Fault", this.XRioData, this.HardwareData, this.GlobalSetting, this.CharacteristicViewData);
+			this.TestNear.AddFrame(postFaultFrame);
+			_BaseFrag postFaultFrag = new _BaseFrag(this.XRioData, this.HardwareData, this.GlobalSetting, true);
+			postFaultFrame.AddFrag(postFaultFrag);
+			postFaultFrame.TriggerSetting.TimeOut.Value = 0.1;
+			postFaultFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+			postFaultFrame.TriggerSetting.Logic = TriggerLogics.Or;
 			// MagneticCursor is null if the base cursor is not a VIStartingTestPointElement, so
 			// this call needs one set by now. Both test-info loads come after all three frames are
 			// added, so they see the full prefault, fault and post-fault sequence.
@@ -301,45 +301,45 @@ namespace LorroVan.AMProVIStarting
 			// The column order differs per table kind. Check adds angle and length after phi.
 			// Search adds those plus pickup, deviation, drop-off, reset ratio, ignore and reach.
 			// Code that reads columns by position depends on this order.
-			foreach (DataTable current in this.DtblShot)
+			foreach (DataTable shotTable in this.DtblShot)
 			{
-				current.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
-				current.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
-				current.Columns.Add(MutualShotCheckSearchTableColumnNames.colVoltage.ToString(), typeof(object));
-				current.Columns.Add(MutualShotCheckSearchTableColumnNames.colCurrent.ToString(), typeof(object));
-				current.Columns.Add(MutualShotCheckSearchTableColumnNames.colPhi.ToString(), typeof(object));
-				current.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
-				current.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
+				shotTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
+				shotTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
+				shotTable.Columns.Add(MutualShotCheckSearchTableColumnNames.colVoltage.ToString(), typeof(object));
+				shotTable.Columns.Add(MutualShotCheckSearchTableColumnNames.colCurrent.ToString(), typeof(object));
+				shotTable.Columns.Add(MutualShotCheckSearchTableColumnNames.colPhi.ToString(), typeof(object));
+				shotTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
+				shotTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
 			}
-			foreach (DataTable current2 in this.DtblCheck)
+			foreach (DataTable checkTable in this.DtblCheck)
 			{
-				current2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
-				current2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
-				current2.Columns.Add(MutualShotCheckSearchTableColumnNames.colVoltage.ToString(), typeof(object));
-				current2.Columns.Add(MutualShotCheckSearchTableColumnNames.colCurrent.ToString(), typeof(object));
-				current2.Columns.Add(MutualShotCheckSearchTableColumnNames.colPhi.ToString(), typeof(object));
-				current2.Columns.Add(MutualCheckSearchTableColumns.colAngle.ToString(), typeof(object));
-				current2.Columns.Add(MutualCheckSearchTableColumns.colLength.ToString(), typeof(object));
-				current2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
-				current2.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
+				checkTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
+				checkTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
+				checkTable.Columns.Add(MutualShotCheckSearchTableColumnNames.colVoltage.ToString(), typeof(object));
+				checkTable.Columns.Add(MutualShotCheckSearchTableColumnNames.colCurrent.ToString(), typeof(object));
+				checkTable.Columns.Add(MutualShotCheckSearchTableColumnNames.colPhi.ToString(), typeof(object));
+				checkTable.Columns.Add(MutualCheckSearchTableColumns.colAngle.ToString(), typeof(object));
+				checkTable.Columns.Add(MutualCheckSearchTableColumns.colLength.ToString(), typeof(object));
+				checkTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
+				checkTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
 			}
-			foreach (DataTable current3 in this.DtblSearch)
+			foreach (DataTable searchTable in this.DtblSearch)
 			{
-				current3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
-				current3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
-				current3.Columns.Add(MutualShotCheckSearchTableColumnNames.colVoltage.ToString(), typeof(object));
-				current3.Columns.Add(MutualShotCheckSearchTableColumnNames.colCurrent.ToString(), typeof(object));
-				current3.Columns.Add(MutualShotCheckSearchTableColumnNames.colPhi.ToString(), typeof(object));
-				current3.Columns.Add(MutualCheckSearchTableColumns.colAngle.ToString(), typeof(object));
-				current3.Columns.Add(MutualCheckSearchTableColumns.colLength.ToString(), typeof(object));
-				current3.Columns.Add(SearchTableColumnNames.colPickup.ToString(), typeof(object));
-				current3.Columns.Add(SearchTableColumnNames.colDeviation.ToString(), typeof(object));
-				current3.Columns.Add(SearchTableColumnNames.colDropOff.ToString(), typeof(object));
-				current3.Columns.Add(SearchTableColumnNames.colResetRatio.ToString(), typeof(object));
-				current3.Columns.Add(MutualCheckSearchTableColumns.colIgnore.ToString(), typeof(object));
-				current3.Columns.Add(MutualCheckSearchTableColumns.colReach.ToString(), typeof(object));
-				current3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
-				current3.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
+				searchTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString(), typeof(System.Drawing.Image));
+				searchTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString(), typeof(object));
+				searchTable.Columns.Add(MutualShotCheckSearchTableColumnNames.colVoltage.ToString(), typeof(object));
+				searchTable.Columns.Add(MutualShotCheckSearchTableColumnNames.colCurrent.ToString(), typeof(object));
+				searchTable.Columns.Add(MutualShotCheckSearchTableColumnNames.colPhi.ToString(), typeof(object));
+				searchTable.Columns.Add(MutualCheckSearchTableColumns.colAngle.ToString(), typeof(object));
+				searchTable.Columns.Add(MutualCheckSearchTableColumns.colLength.ToString(), typeof(object));
+				searchTable.Columns.Add(SearchTableColumnNames.colPickup.ToString(), typeof(object));
+				searchTable.Columns.Add(SearchTableColumnNames.colDeviation.ToString(), typeof(object));
+				searchTable.Columns.Add(SearchTableColumnNames.colDropOff.ToString(), typeof(object));
+				searchTable.Columns.Add(SearchTableColumnNames.colResetRatio.ToString(), typeof(object));
+				searchTable.Columns.Add(MutualCheckSearchTableColumns.colIgnore.ToString(), typeof(object));
+				searchTable.Columns.Add(MutualCheckSearchTableColumns.colReach.ToString(), typeof(object));
+				searchTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString(), typeof(object));
+				searchTable.Columns.Add(MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString(), typeof(object));
 			}
 			this.SequenceFaultTypeManualSelection = new List<bool>();
 			// One manual-selection flag per fault type, all off at start.

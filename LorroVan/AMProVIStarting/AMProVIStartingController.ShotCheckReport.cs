@@ -86,17 +86,17 @@ namespace LorroVan.AMProVIStarting
                         {
                             shotNumber++;
                             list = new List<string>();
-                            var tstpntofthisrw = DtblShot[Fault_Type].Rows[Row][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as VIStartingTestPointElement;
+                            var rowTestPoint = DtblShot[Fault_Type].Rows[Row][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as VIStartingTestPointElement;
                             list.Add(shotNumber.ToString());
                             // The loop index is cast to VIStartingFaultTypes here but to
                             // FaultTypesx in the detailed headings; both casts rely on the table
                             // index matching the enum value.
                             list.Add(((VIStartingFaultTypes)Fault_Type).GetDescription());
-                            if (_voltage) list.Add(tstpntofthisrw.Voltage.ToString(false));
-                            if (_current) list.Add(tstpntofthisrw.Current.ToString(false));
-                            if (_phi) list.Add(tstpntofthisrw.Phi.ToString(false));
-                            list.Add(tstpntofthisrw.State.GetDescription());
-                            if (_userComment) list.Add(tstpntofthisrw.UserComment.ToString(false));
+                            if (_voltage) list.Add(rowTestPoint.Voltage.ToString(false));
+                            if (_current) list.Add(rowTestPoint.Current.ToString(false));
+                            if (_phi) list.Add(rowTestPoint.Phi.ToString(false));
+                            list.Add(rowTestPoint.State.GetDescription());
+                            if (_userComment) list.Add(rowTestPoint.UserComment.ToString(false));
                             RA_inputData.Add(list);
                         }
                         #endregion
@@ -152,15 +152,15 @@ namespace LorroVan.AMProVIStarting
                                 for (int Row = 0; Row < DtblShot[Fault_Type].Rows.Count; Row++)
                                 {
                                     list = new List<string>();
-                                    var tstpntofthisrw = DtblShot[Fault_Type].Rows[Row][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as VIStartingTestPointElement;
+                                    var rowTestPoint = DtblShot[Fault_Type].Rows[Row][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as VIStartingTestPointElement;
                                     // Unlike the short table, row numbers restart at 1 for each
                                     // fault type.
                                     list.Add((Row + 1).ToString());
-                                    if (_voltage) list.Add(tstpntofthisrw.Voltage.ToString(false));
-                                    if (_current) list.Add(tstpntofthisrw.Current.ToString(false));
-                                    if (_phi) list.Add(tstpntofthisrw.Phi.ToString(false));
-                                    list.Add(tstpntofthisrw.State.GetDescription());
-                                    if (checkIfThereAreUserComments) list.Add(tstpntofthisrw.UserComment.ToString(false));
+                                    if (_voltage) list.Add(rowTestPoint.Voltage.ToString(false));
+                                    if (_current) list.Add(rowTestPoint.Current.ToString(false));
+                                    if (_phi) list.Add(rowTestPoint.Phi.ToString(false));
+                                    list.Add(rowTestPoint.State.GetDescription());
+                                    if (checkIfThereAreUserComments) list.Add(rowTestPoint.UserComment.ToString(false));
                                     RA_inputData.Add(list);
                                 }
 
@@ -311,17 +311,17 @@ namespace LorroVan.AMProVIStarting
                         {
                             lineNumber++;
                             list = new List<string>();
-                            var tstlntofthisrw = DtblCheck[Fault_Type].Rows[Row][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as VIStartingTestLineElement;
+                            var rowTestLine = DtblCheck[Fault_Type].Rows[Row][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as VIStartingTestLineElement;
 
                             list.Add(lineNumber.ToString());
                             list.Add(((VIStartingFaultTypes)Fault_Type).GetDescription());
-                            if (_voltage) list.Add(tstlntofthisrw.Voltage.ToString(false));
-                            if (_current) list.Add(tstlntofthisrw.Current.ToString(false));
-                            if (_phi) list.Add(tstlntofthisrw.Phi.ToString(false));
-                            if (_angle) list.Add(tstlntofthisrw.Angle.ToString(false));
-                            if (_length) list.Add(tstlntofthisrw.Length.ToString(false));
-                            list.Add(tstlntofthisrw.State.GetDescription());
-                            if (_userComment) list.Add(tstlntofthisrw.UserComment.ToString(false));
+                            if (_voltage) list.Add(rowTestLine.Voltage.ToString(false));
+                            if (_current) list.Add(rowTestLine.Current.ToString(false));
+                            if (_phi) list.Add(rowTestLine.Phi.ToString(false));
+                            if (_angle) list.Add(rowTestLine.Angle.ToString(false));
+                            if (_length) list.Add(rowTestLine.Length.ToString(false));
+                            list.Add(rowTestLine.State.GetDescription());
+                            if (_userComment) list.Add(rowTestLine.UserComment.ToString(false));
                             RA_inputData.Add(list);
                         }
                         #endregion
@@ -369,17 +369,17 @@ namespace LorroVan.AMProVIStarting
                                     Add_Data_To_Array(Utilities.ReportAddHeader("Data of Line Number " + (l + 1).ToString() + " of Fault Type " + ((FaultTypesx)Fault_Type).GetDescription(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     #region new method
                                     RA_inputData.Clear();
-                                    var tstlntofthisrw = DtblCheck[Fault_Type].Rows[l][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as VIStartingTestLineElement;
+                                    var rowTestLine = DtblCheck[Fault_Type].Rows[l][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as VIStartingTestLineElement;
                                     // This per-line table always shows all seven columns, whatever
                                     // the active-column flags say.
                                     RA_inputData.Add(new List<string> { "Voltage", "Current", "Phi", "Angle", "Length", "Result", "User Comment" });
-                                    RA_inputData.Add(new List<string> { tstlntofthisrw.Voltage.ToString(false),
-                                                                        tstlntofthisrw.Current.ToString(false),
-                                                                        tstlntofthisrw.Phi.ToString(false),
-                                                                        tstlntofthisrw.Angle.ToString(false),
-                                                                        tstlntofthisrw.Length.ToString(false),
-                                                                        tstlntofthisrw.State.ToString(),
-                                                                        tstlntofthisrw.UserComment.ToString(false)});
+                                    RA_inputData.Add(new List<string> { rowTestLine.Voltage.ToString(false),
+                                                                        rowTestLine.Current.ToString(false),
+                                                                        rowTestLine.Phi.ToString(false),
+                                                                        rowTestLine.Angle.ToString(false),
+                                                                        rowTestLine.Length.ToString(false),
+                                                                        rowTestLine.State.ToString(),
+                                                                        rowTestLine.UserComment.ToString(false)});
                                     // Seven widths, one per column above.
                                     Add_Data_To_Array(Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, true, RA_inputData, -80, -80, -80, -80, -80, 80, 160));
                                     #endregion
@@ -389,19 +389,19 @@ namespace LorroVan.AMProVIStarting
                                 {
                                     Add_Data_To_Array(Utilities.ReportAddHeader("Points of Line Number " + (l + 1).ToString() + " of Fault Type " + ((FaultTypesx)Fault_Type).GetDescription(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     #region new method
-                                    var tstlntofthisrw = currentrow[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as VIStartingTestLineElement;
+                                    var rowTestLine = currentrow[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] as VIStartingTestLineElement;
                                     RA_inputData.Clear();
                                     RA_inputData.Add(new List<string> { "Voltage", "Current", "Phi", "Result" });
                                     // Lists only the points of TestFolks[0]; a line is expected to
                                     // have at least one folk, and points in other folks are not
                                     // reported.
-                                    for (int point = 0; point < tstlntofthisrw.TestFolks[0].TestPointElements.Count; point++)
+                                    for (int point = 0; point < rowTestLine.TestFolks[0].TestPointElements.Count; point++)
                                     {
-                                        var tstpntofthisrw = tstlntofthisrw.TestFolks[0].TestPointElements[point] as VIStartingTestPointElement;
-                                        RA_inputData.Add(new List<string> { tstpntofthisrw.Voltage.ToString(false),
-                                                                        tstpntofthisrw.Current.ToString(false),
-                                                                        tstpntofthisrw.Phi.ToString(false),
-                                                                        tstpntofthisrw.State.GetDescription()});
+                                        var linePoint = rowTestLine.TestFolks[0].TestPointElements[point] as VIStartingTestPointElement;
+                                        RA_inputData.Add(new List<string> { linePoint.Voltage.ToString(false),
+                                                                        linePoint.Current.ToString(false),
+                                                                        linePoint.Phi.ToString(false),
+                                                                        linePoint.State.GetDescription()});
                                     }
 
 
