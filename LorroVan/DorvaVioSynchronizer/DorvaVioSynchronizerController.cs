@@ -47,19 +47,19 @@ namespace LorroVan.DorvaVioSynchronizer
         protected override void CalculateFunctionStateAndDrawLine(BaseTestPointElement btpe)
         {
             var trd = btpe.TestInfo.ResultDataList;
-            double tempP = GetTripTime(btpe);
+            double tripTime = GetTripTime(btpe);
             var BTPE = (((SynchronizerTestFunctionElement)btpe));
             // This is the peak measured signal at the trip time. Its frequency and RMS give the
             // point where the breaker closed.
-            var SignalMax = CalculatePointByTimeAnySignal(SignalViewCalculateType.MaxAbs, 1, -1, BothRMSINS.RMS, false, tempP);
+            var SignalMax = CalculatePointByTimeAnySignal(SignalViewCalculateType.MaxAbs, 1, -1, BothRMSINS.RMS, false, tripTime);
 
             // The pass rule is taken at the trip instant. The point is (measured frequency minus
             // System 1 frequency, measured RMS minus System 1 voltage), on the same axes as the
             // trip region. Only a closing inside the region (TRIPPING) counts as Passed; the
             // tolerance band (ANY) and outside (NONTRIPPING) count as Failed.
-            var stts = XRioData.XRio.Rio.Synchronizer.GetTripType(new PointPair(SignalMax.Frequency - BTPE.System1.F.Value, SignalMax.RMS - BTPE.System1.V.Value));
+            var tripType = XRioData.XRio.Rio.Synchronizer.GetTripType(new PointPair(SignalMax.Frequency - BTPE.System1.F.Value, SignalMax.RMS - BTPE.System1.V.Value));
 
-            BTPE.State = stts == SynchronizerTripTypes.TRIPPING ? TestState.Passed : TestState.Failed;
+            BTPE.State = tripType == SynchronizerTripTypes.TRIPPING ? TestState.Passed : TestState.Failed;
 
             // Frame 1 is the fault frame built in InitTestNear. If it has no result samples, no
             // track can be drawn, so the line is cleared and hidden.
