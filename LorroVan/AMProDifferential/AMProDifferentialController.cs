@@ -236,10 +236,10 @@ namespace LorroVan.AMProDifferential
         {
             tle.CriticalPoints.Clear();
 
-            double x1 = ((ShapeElement)(tle.LineElement)).StartPoint.X;
-            double x2 = ((ShapeElement)(tle.LineElement)).EndPoint.X;
-            double y1 = ((ShapeElement)(tle.LineElement)).StartPoint.Y;
-            double y2 = ((ShapeElement)(tle.LineElement)).EndPoint.Y;
+            double x1 = tle.LineElement.StartPoint.X;
+            double x2 = tle.LineElement.EndPoint.X;
+            double y1 = tle.LineElement.StartPoint.Y;
+            double y2 = tle.LineElement.EndPoint.Y;
 
             if (pplUpper != null && pplLower != null)
             {

@@ -219,7 +219,7 @@ namespace LorroVan.AMProDistance
             List<LinkToXRioReport> result = new List<LinkToXRioReport>();
 
             // Links of this controller come first, then those of TestNear.
-            result.AddRange((List<LinkToXRioReport>)Utilities.LinkToXRioReport(this, "Room setting / ", null));
+            result.AddRange(Utilities.LinkToXRioReport(this, "Room setting / ", null));
             result.AddRange(TestNear.GetLinkRefrences());
 
             return result;

@@ -43,7 +43,7 @@ namespace LorroVan.AMProDistance
             _BaseFrag faultValuesDynamic = test.FrameList[1].FragList[2];
             FaultTypesx faultType = (FaultTypesx)bPoint.FaultType;
 
-            switch ((AnalogOutputModes)diffCompMain.AnalogeOutputMode)
+            switch (diffCompMain.AnalogeOutputMode)
             {
                 case AnalogOutputModes.Z_Iconstant:
                     // When the LL setting mirrors LE, the LE test current is used for every loop;

@@ -300,11 +300,11 @@ namespace LorroVan.AMProDistance
                                             // trip area shows the failed image.
                                             row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = _Line.State != TestState.Passed
                                                 ? (_Line.State == TestState.Not_Tested
-                                                    ? (object) Resources.notTested
+                                                    ? Resources.notTested
                                                     : (_Line.State == TestState.Out_Of_Range
-                                                        ? (object) Resources.outOfRange
-                                                        : (object) Resources.failed))
-                                                : (object) Resources.passed;
+                                                        ? Resources.outOfRange
+                                                        : Resources.failed))
+                                                : Resources.passed;
                                             row[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(_Line.State.GetDescription(), XRioData);
                                             row[DistanceCheckSearchTableColumns.colZ.ToString()] = _Line.Z;
                                             row[DistanceCheckSearchTableColumns.colPhi.ToString()] = _Line.Phi;
@@ -428,11 +428,11 @@ namespace LorroVan.AMProDistance
                                             var row = DtblSearch[_Line.FaultType].NewRow();
                                             row[MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = _Line.State != TestState.Passed
                                                 ? (_Line.State == TestState.Not_Tested
-                                                    ? (object) Resources.notTested
+                                                    ? Resources.notTested
                                                     : (_Line.State == TestState.Out_Of_Range
-                                                        ? (object) Resources.outOfRange
-                                                        : (object) Resources.failed))
-                                                : (object) Resources.passed;
+                                                        ? Resources.outOfRange
+                                                        : Resources.failed))
+                                                : Resources.passed;
                                             row[MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = new Content(_Line.State.GetDescription(), XRioData);
                                             row[DistanceCheckSearchTableColumns.colZ.ToString()] = _Line.Z;
                                             row[DistanceCheckSearchTableColumns.colPhi.ToString()] = _Line.Phi;

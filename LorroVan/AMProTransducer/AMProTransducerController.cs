@@ -189,13 +189,13 @@ namespace LorroVan.AMProTransducer
             // With a template, both the visible and the internal settings are separate clones of
             // the global transducer report settings, so editing one does not change the other or
             // the template.
-            ReportSettings = byTemplate ? ((ReportSettings)Global.SWS.Settings.ReportSettingsPackage.TransducerReportSettings).Clone() as ReportSettings : new TransducerReportSettings(ReportAndSettingTypes.Transducer);
-            InternalReportSettings = byTemplate ? ((ReportSettings)Global.SWS.Settings.ReportSettingsPackage.TransducerReportSettings).Clone() as ReportSettings : new TransducerReportSettings(ReportAndSettingTypes.Transducer);
+            ReportSettings = byTemplate ? Global.SWS.Settings.ReportSettingsPackage.TransducerReportSettings.Clone() as ReportSettings : new TransducerReportSettings(ReportAndSettingTypes.Transducer);
+            InternalReportSettings = byTemplate ? Global.SWS.Settings.ReportSettingsPackage.TransducerReportSettings.Clone() as ReportSettings : new TransducerReportSettings(ReportAndSettingTypes.Transducer);
         }
 
         private void AddTransducerReportHeader(string title, LevelIncludeNumber level)
         {
-            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(title, level, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+            Add_Data_To_Array(QuareLia.Utilities.ReportAddHeader(title, level, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
         }
 
         /// <summary>
@@ -217,7 +217,7 @@ namespace LorroVan.AMProTransducer
             // HtmlData is returned.
             if (ReportForm._checked)
             {
-                var docSettings = ((ReportDefenitionData)ReportForm).ReportDocumentSettings;
+                var docSettings = ReportForm.ReportDocumentSettings;
 
                 AddTransducerReportHeader("AMPro Transducer: " + FileName, LevelIncludeNumber.H1);
 
@@ -408,7 +408,7 @@ namespace LorroVan.AMProTransducer
             RA_inputData.Add(new List<string> { "", "Load current magnitude:", prefault.FragMain.Ia1_Amplitude.ToString(), "Load current angle:", prefault.FragMain.Ia1_Phase.ToString() });
             RA_inputData.Add(new List<string> { "", "Shot passed only act in zone:", ShotPassedOnlyActInZone.ToString(), "", "" });
             RA_inputData.Add(new List<string> { "", "Test passed only act in zones:", TestPassedOnlyActInZones.ToString(), "", "" });
-            Add_Data_To_Array(QuareLia.Utilities.ReportAddTable_NoBorder(((ReportDefenitionData)ReportForm).ReportDocumentSettings.ShowBorder, RA_inputData, new int[] { 10, 150, 150, 150, 150 }));
+            Add_Data_To_Array(QuareLia.Utilities.ReportAddTable_NoBorder(ReportForm.ReportDocumentSettings.ShowBorder, RA_inputData, new int[] { 10, 150, 150, 150, 150 }));
         }
 
         /// <summary>
@@ -498,7 +498,7 @@ namespace LorroVan.AMProTransducer
             if (!haveShot) return;
 
             var shotTest = ReportForm.Test_Results.Shot_Test;
-            var docSettings = ((ReportDefenitionData)ReportForm).ReportDocumentSettings;
+            var docSettings = ReportForm.ReportDocumentSettings;
 
             // The saved column visibility is loaded only when the table itself is requested.
             if (shotTest.Table) GetActiveColumnsOfDtblShot();

@@ -109,15 +109,15 @@ namespace LorroVan.DorvaVioSynchronizer
                 for (int i = 0; i < tempPoints.Count; i++)
                 {
                     SignalMax = CalculatePointByTimeAnySignal(SignalViewCalculateType.MaxAbs, 1, -1, BothRMSINS.RMS, false, tempPoints[i]);
-                    ((CurveItem)BTPE.LineItem).AddPoint((SignalMax.Frequency - BTPE.System1.F.Value), (SignalMax.RMS - BTPE.System1.V.Value));
+                    BTPE.LineItem.AddPoint((SignalMax.Frequency - BTPE.System1.F.Value), (SignalMax.RMS - BTPE.System1.V.Value));
                 }
 
-                ((CurveItem)BTPE.LineItem).IsVisible = true;
+                BTPE.LineItem.IsVisible = true;
             }
             else
             {
-                ((CurveItem)BTPE.LineItem).Clear();
-                ((CurveItem)BTPE.LineItem).IsVisible = false;
+                BTPE.LineItem.Clear();
+                BTPE.LineItem.IsVisible = false;
             }
         }
 
@@ -520,7 +520,7 @@ namespace LorroVan.DorvaVioSynchronizer
 
             SaveAndLoadZedGraphs View;
 
-            View = (SaveAndLoadZedGraphs)SignalViewData.ZedgraphData[SignalViewDiagrams.Amp];
+            View = SignalViewData.ZedgraphData[SignalViewDiagrams.Amp];
             if (View != null)
             {
                 View.Ymin = -98.79609;
@@ -528,7 +528,7 @@ namespace LorroVan.DorvaVioSynchronizer
                 View.Visibility = true;
             }
 
-            View = (SaveAndLoadZedGraphs)SignalViewData.ZedgraphData[SignalViewDiagrams.AmpInput];
+            View = SignalViewData.ZedgraphData[SignalViewDiagrams.AmpInput];
             if (View != null)
             {
                 View.Ymin = -98.79609;
@@ -536,7 +536,7 @@ namespace LorroVan.DorvaVioSynchronizer
                 View.Visibility = true;
             }
 
-            View = (SaveAndLoadZedGraphs)SignalViewData.ZedgraphData[SignalViewDiagrams.Misc];
+            View = SignalViewData.ZedgraphData[SignalViewDiagrams.Misc];
             if (View != null)
             {
                 View.Visibility = true;
@@ -1441,7 +1441,7 @@ namespace LorroVan.DorvaVioSynchronizer
         #region LoadMagneticCursorToFaultFrag
         public override void LoadMagneticCursorToFaultFrag()
         {
-            var frag = TestNear.FrameList[1].FragMain as _BaseFrag;
+            var frag = TestNear.FrameList[1].FragMain;
 
             base.LoadMagneticCursorToFaultFrag();
         }

@@ -907,7 +907,7 @@ namespace LorroVan.AMProDifferential.Normal
         /// Number of fault types this controller handles; it bounds every per-fault-type loop and
         /// DtblStability index.
         /// </summary>
-        public override int FaultTypeCount { get { return (int)7; } }
+        public override int FaultTypeCount { get { return 7; } }
         /// <summary>
         /// Type must be set before base initialization and before building report and settings file
         /// names, since those are derived from Type.

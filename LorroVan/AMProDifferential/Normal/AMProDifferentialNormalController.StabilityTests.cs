@@ -121,7 +121,7 @@ namespace LorroVan.AMProDifferential.Normal
 
       protected override bool RoomClearResults()
       {
-         ((List<PointPair>)XRioData.XRio.Rio.Differential.SearchResultPoints).Clear();
+         XRioData.XRio.Rio.Differential.SearchResultPoints.Clear();
          if (DtblSearch != null && DtblSearch.Count() > 0)
          {
             for (int ft = 0; ft < DtblSearch.Count(); ft++)

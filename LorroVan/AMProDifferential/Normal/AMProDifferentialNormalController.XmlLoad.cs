@@ -427,7 +427,7 @@ namespace LorroVan.AMProDifferential.Normal
                                             UpdateTest(test, tpe);
                                             ErrorWarnings.AddRange(tpe.ErrorWarnings);
                                             tpe.LineItem = new LineItem("", new double[] { tpe.Position.X }, new double[] { tpe.Position.Y }, Color.Gray, SymbolType.Diamond, 10);
-                                            (tpe as DifferentialNormalStability).CorrectLineItem();
+                                            tpe.CorrectLineItem();
                                             // As with shots, the row comes from and is added to
                                             // the FaultType table.
                                             DataRow dr = DtblStability[tpe.FaultType].NewRow();
@@ -460,23 +460,23 @@ namespace LorroVan.AMProDifferential.Normal
                                                     dr[Medium.MutualShotCheckSearchPDStabilityTableColumns.colImage.ToString()] = Properties.Resources.outOfRange;
                                                     break;
                                             }
-                                            (tpe as DifferentialNormalStability).CorrectLineItem();
+                                            tpe.CorrectLineItem();
                                             // The assessment here is the stored state text, not a
                                             // Content built from the state description as in the
                                             // other tables.
                                             dr[Medium.MutualShotCheckSearchPDStabilityTableColumns.colAssessment.ToString()] = tpe.StateContent.SText;
-                                            dr[StabilityTableColumnNames.colITest.ToString()] = (tpe as DifferentialNormalStability).ITest;
+                                            dr[StabilityTableColumnNames.colITest.ToString()] = tpe.ITest;
                                             dr[StabilityTableColumnNames.colTact.ToString()] = tpe.OutputAct;
-                                            dr[StabilityTableColumnNames.colIa1.ToString()] = (tpe as DifferentialNormalStability).Ia1;
-                                            dr[StabilityTableColumnNames.colIa2.ToString()] = (tpe as DifferentialNormalStability).Ia2;
-                                            dr[StabilityTableColumnNames.colIa3.ToString()] = (tpe as DifferentialNormalStability).Ia3;
-                                            dr[StabilityTableColumnNames.colIb1.ToString()] = (tpe as DifferentialNormalStability).Ib1;
-                                            dr[StabilityTableColumnNames.colIb2.ToString()] = (tpe as DifferentialNormalStability).Ib2;
-                                            dr[StabilityTableColumnNames.colIb3.ToString()] = (tpe as DifferentialNormalStability).Ib3;
+                                            dr[StabilityTableColumnNames.colIa1.ToString()] = tpe.Ia1;
+                                            dr[StabilityTableColumnNames.colIa2.ToString()] = tpe.Ia2;
+                                            dr[StabilityTableColumnNames.colIa3.ToString()] = tpe.Ia3;
+                                            dr[StabilityTableColumnNames.colIb1.ToString()] = tpe.Ib1;
+                                            dr[StabilityTableColumnNames.colIb2.ToString()] = tpe.Ib2;
+                                            dr[StabilityTableColumnNames.colIb3.ToString()] = tpe.Ib3;
                                             // The Idiff and Ibias columns hold the measured
                                             // values, not the nominal point values.
-                                            dr[CheckSearchStabilityTableColumnNames.colIdiff.ToString()] = (tpe as DifferentialNormalStability).IdiffMeasur;
-                                            dr[CheckSearchStabilityTableColumnNames.colIbias.ToString()] = (tpe as DifferentialNormalStability).IbiasMesure;
+                                            dr[CheckSearchStabilityTableColumnNames.colIdiff.ToString()] = tpe.IdiffMeasur;
+                                            dr[CheckSearchStabilityTableColumnNames.colIbias.ToString()] = tpe.IbiasMesure;
 
                                             dr[Medium.MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString()] = tpe.UserComment;
                                             dr[Medium.MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] = tpe;
