@@ -768,7 +768,7 @@ namespace LorroVan.AMProTransducer
 
             // ITest is limited to between -1e16 and 1e16 and can be linked to an XRIO parameter
             // through the context menu.
-            ITest = new Content(GlobalSetting, FormatTypes.D, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16) { CanLinkToXRIO = true, DefaultSelectionBackColor = Color.White, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ITest" };
+            ITest = new Content(GlobalSetting, FormatTypes.D, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin) { CanLinkToXRIO = true, DefaultSelectionBackColor = Color.White, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ITest" };
 
             MaxFaultTimeType = MaxFaultTimeTypes.Absolute;
 

@@ -348,7 +348,7 @@ namespace LorroVan.AMProVIStarting
 				this.SequenceFaultTypeManualSelection.Add(false);
 			}
 			// Accepts signed values from -1E16 to 1E16 and can be linked to XRIO.
-			this.ITest = new Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1E+16, -1E+16, false, "na", "na", "", false)
+			this.ITest = new Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false)
 			{
 				CanLinkToXRIO = true,
 				DefaultSelectionBackColor = System.Drawing.Color.White,

@@ -433,10 +433,10 @@ namespace LorroVan.DorvaVioMeter
             IsVoltageVBEnable = false;
             // These four values start at 0 and accept values within ±1e16, each in its own unit
             // format.
-            WarmUpTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, false, "na", "na", "", false);
-            StartUpTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, false, "na", "na", "", false);
-            AmbientTemp = new Content(GlobalSetting, FormatTypes.Temperature, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, false, "na", "na", "", false);
-            RelHumidity = new Content(GlobalSetting, FormatTypes.Percent, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, false, "na", "na", "", false);
+            WarmUpTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            StartUpTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            AmbientTemp = new Content(GlobalSetting, FormatTypes.Temperature, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            RelHumidity = new Content(GlobalSetting, FormatTypes.Percent, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             AcceptOnePulseInTheNoLoadTest = false;
             RequireOneAdditionalPulseInTheCreepTest = false;
         }

@@ -72,7 +72,7 @@ namespace LorroVan.DorvaVioSynchronizer
                 // TotalTime is scaled by 1/10000 onto the time axis that
                 // CalculatePointByTimeAnySignal takes. For example, 25000 becomes 2.5. The track
                 // always starts at 0 and ends at the last fault-frame sample.
-                tempPoints.Add(trdFrames.Last().TotalTime / 10000d);
+                tempPoints.Add(trdFrames.Last().TotalTime / MathConst.Pow_10_4);
 
                 for (int i = 0; i < trdFrames.Count - 1; i++)
                 {
@@ -90,9 +90,9 @@ namespace LorroVan.DorvaVioSynchronizer
                         // This makes the plotted track bend sharply at the change instead of
                         // cutting the corner. For example, a change at 0.5 adds 0.499, 0.5 and
                         // 0.501.
-                        tempPoints.Add(trdFrames[i].TotalTime / 10000d);
-                        tempPoints.Add(trdFrames[i].TotalTime / 10000d - 0.001);
-                        tempPoints.Add(trdFrames[i].TotalTime / 10000d + 0.001);
+                        tempPoints.Add(trdFrames[i].TotalTime / MathConst.Pow_10_4);
+                        tempPoints.Add(trdFrames[i].TotalTime / MathConst.Pow_10_4 - 0.001);
+                        tempPoints.Add(trdFrames[i].TotalTime / MathConst.Pow_10_4 + 0.001);
                     }
                 }
 
@@ -305,8 +305,8 @@ namespace LorroVan.DorvaVioSynchronizer
 
             // Both are time contents with two decimals and limits of ±1e16. They are tagged so
             // that links and XML can find them by name.
-            MaxFaultTimeCheck = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 2, 1e16, -1e16, false, "na", "na", "") { Tag = "MaxFaultTimeCheck" };
-            MaxFaultTimeSynchronizer = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 2, 1e16, -1e16, false, "na", "na", "") { Tag = "MaxFaultTimeSynchronizer" };
+            MaxFaultTimeCheck = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 2, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { Tag = "MaxFaultTimeCheck" };
+            MaxFaultTimeSynchronizer = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 2, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { Tag = "MaxFaultTimeSynchronizer" };
 
             base.InitialData(newArgument);
 

@@ -180,9 +180,9 @@ namespace LorroVan.AMProDifferential.Harmonic
             this.PreFaultCurrentAmplitudeIsFixedCurrent = true;
             this.PreFaultCurrentAngleIsFixedAngle = true;
 
-            this.CoeficientForSinglePhaseFactor = new Content(this.GlobalSetting, FormatTypes.NoUnit_Coeficient_FormDiffHarmonic, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 1e+16, -1e+16, false, "na", "na");
+            this.CoeficientForSinglePhaseFactor = new Content(this.GlobalSetting, FormatTypes.NoUnit_Coeficient_FormDiffHarmonic, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na");
 
-            this.CoeficientForThirdPhaseFactor = new Content(this.GlobalSetting, FormatTypes.NoUnit_Coeficient_FormDiffHarmonic, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 1e+16, -1e+16, false, "na", "na");
+            this.CoeficientForThirdPhaseFactor = new Content(this.GlobalSetting, FormatTypes.NoUnit_Coeficient_FormDiffHarmonic, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na");
             this.MaxFaultTimeType = MaxFaultTimeTypes.Absolute;
             // Minimum and maximum limits are set before the links refresh, so values pulled in by
             // UpdateLinks are checked against the new bounds.

@@ -122,7 +122,7 @@ namespace LorroVan.AMProDifferential.Normal
             }
             // The ITest content is a real amplitude bounded to ±1E+16 and can be linked to XRIO
             // data through the context menu. Its tag "ITest" identifies it.
-            Content content = new Content(base.GlobalSetting, FormatTypes.Current, base.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1E+16, -1E+16, false, "na", "na", "", false)
+            Content content = new Content(base.GlobalSetting, FormatTypes.Current, base.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false)
             {
                 CanLinkToXRIO = true,
                 MenuItemNames = Constants.LinkToXrioContexMenuItems,
