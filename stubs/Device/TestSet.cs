@@ -1,7 +1,7 @@
 // Stands in for the firmware of the test set (the AMT device): the state behind the replies of the
 // loopback device (Program.cs). It keeps what the program sent (DC value, hardware configuration,
 // the states of a test, calibration, IP settings) and builds each reply from it. Request layouts
-// follow 006 DataManager/DorvaVioDataImplementor.cs, reply layouts and lengths follow
+// follow 006 DataManager/AMProDataImplementor.cs, reply layouts and lengths follow
 // 006 DataManager/AMProRecievePacket.cs (InitVariable, NumberOFBYteAcordingToType,
 // Sync_NumberOfToltalByteSync) and RecivePacketData.AnalyzeIpConfig. All integers little-endian.
 // While a test plays it measures the outputs each state drives (the states' output tables) and
