@@ -576,12 +576,12 @@ namespace QuareLia.DataManager
                 /// </summary>
                 public List<ErrorWarning> GetErrors()
                 {
-                    var temp = new List<ErrorWarning>(this.ErrorWarnings);
-                    temp.AddRange(this.Name.GetErrors());
-                    temp.AddRange(this.Voltage.GetErrors());
-                    temp.AddRange(this.Current.GetErrors());
-                    temp.AddRange(this.Dev.GetErrors());
-                    return temp;
+                    var errors = new List<ErrorWarning>(this.ErrorWarnings);
+                    errors.AddRange(this.Name.GetErrors());
+                    errors.AddRange(this.Voltage.GetErrors());
+                    errors.AddRange(this.Current.GetErrors());
+                    errors.AddRange(this.Dev.GetErrors());
+                    return errors;
                 }
 
                 public void Dispose()

@@ -17,14 +17,14 @@ namespace QuareLia.DataManager
                 if (xElement.Name == testType)
                 {
                     XElement firstNode = (XElement)xElement.FirstNode;
-                    int num = 0;
+                    int rowNumber = 0;
                     for (; firstNode != null; firstNode = (XElement)firstNode.NextNode)
                     {
                         string localName = firstNode.Name.LocalName;
                         if (localName != null)
                         {
-                            XElement xElement2;
-                            string text2;
+                            XElement cell;
+                            string cellName;
                             Transformer_TestObject.Transformer_TestObject_VoltageValue transformer_TestObject_VoltageValue;
                             switch (localName)
                             {
@@ -195,20 +195,20 @@ namespace QuareLia.DataManager
                                 case "dt_Trans_Testobject":
                                     {
                                         Utilities.DisposeClear(TestObject.dt_Trans_TestObject.Rows);
-                                        var list = firstNode.Elements(XName.Get("row")).ToList<XElement>();
-                                        num = 1;
-                                        foreach (XElement xelement in list)
+                                        var tapRows = firstNode.Elements(XName.Get("row")).ToList<XElement>();
+                                        rowNumber = 1;
+                                        foreach (XElement tapRow in tapRows)
                                         {
-                                            xElement2 = (xelement.FirstNode as XElement);
+                                            cell = (tapRow.FirstNode as XElement);
                                             transformer_TestObject_VoltageValue = new Transformer_TestObject.Transformer_TestObject_VoltageValue(XRioData, HardwareData, GlobalSetting);
-                                            transformer_TestObject_VoltageValue.TapNo.SText = num.ToString();
-                                            num++;
-                                            for (; xElement2 != null; xElement2 = (XElement)xElement2.NextNode)
+                                            transformer_TestObject_VoltageValue.TapNo.SText = rowNumber.ToString();
+                                            rowNumber++;
+                                            for (; cell != null; cell = (XElement)cell.NextNode)
                                             {
-                                                text2 = xElement2.Name.ToString();
-                                                if (text2 != null && text2 == "colValue")
+                                                cellName = cell.Name.ToString();
+                                                if (cellName != null && cellName == "colValue")
                                                 {
-                                                    transformer_TestObject_VoltageValue.Value.LoadXml(xElement2.FirstNode as XElement);
+                                                    transformer_TestObject_VoltageValue.Value.LoadXml(cell.FirstNode as XElement);
                                                 }
                                                 else
                                                 {
@@ -252,20 +252,20 @@ namespace QuareLia.DataManager
                                 case "dt_Trans_Winding":
                                     {
                                         Utilities.DisposeClear(WindingResistance.dt_Trans_Winding.Rows);
-                                        var list2 = firstNode.Elements(XName.Get("row")).ToList<XElement>();
-                                        num = 0;
-                                        foreach (XElement xelement2 in list2)
+                                        var windingRows = firstNode.Elements(XName.Get("row")).ToList<XElement>();
+                                        rowNumber = 0;
+                                        foreach (XElement windingRow in windingRows)
                                         {
-                                            xElement2 = (xelement2.FirstNode as XElement);
+                                            cell = (windingRow.FirstNode as XElement);
                                             Transformer_WindingResistance_Result transformer_WindingResistance_Result = new Transformer_WindingResistance_Result(XRioData, HardwareData, GlobalSetting, TestObject, "1", TransPhase.PhaseA, "");
-                                            for (; xElement2 != null; xElement2 = (XElement)xElement2.NextNode)
+                                            for (; cell != null; cell = (XElement)cell.NextNode)
                                             {
                                                 XRioDataContainer xRioData = XRioData;
                                                 new Content(GlobalSetting, FormatTypes.Voltage, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 10000000000000000.0, -10000000000000000.0, false, "na", "na", "", false);
-                                                text2 = xElement2.Name.ToString();
-                                                if (text2 != null)
+                                                cellName = cell.Name.ToString();
+                                                if (cellName != null)
                                                 {
-                                                    switch (text2)
+                                                    switch (cellName)
                                                     {
                                                         case "colTapVoltagew":
                                                         case "colTestingw":
@@ -275,35 +275,35 @@ namespace QuareLia.DataManager
                                                         case "colTempCorrention":
                                                             continue;
                                                         case "colTapNow":
-                                                            transformer_WindingResistance_Result.TapNo = xElement2.Value;
+                                                            transformer_WindingResistance_Result.TapNo = cell.Value;
                                                             continue;
                                                         case "Time":
-                                                            transformer_WindingResistance_Result.Time.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_WindingResistance_Result.Time.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "VDC":
-                                                            transformer_WindingResistance_Result.VDC.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_WindingResistance_Result.VDC.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "IDC":
-                                                            transformer_WindingResistance_Result.IDC.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_WindingResistance_Result.IDC.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "Ract":
-                                                            transformer_WindingResistance_Result.Ract.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_WindingResistance_Result.Ract.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "Error":
-                                                            transformer_WindingResistance_Result.Error.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_WindingResistance_Result.Error.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "Rcorr":
-                                                            transformer_WindingResistance_Result.Rcorr.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_WindingResistance_Result.Rcorr.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "Rdev":
-                                                            transformer_WindingResistance_Result.Rdev.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_WindingResistance_Result.Rdev.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                     }
                                                 }
                                                 ErrorWarnings.Add(new ErrorWarning("Unknown element", testType, firstNode.Name.LocalName, Utilities.GetPath(firstNode, "/", false), ErrorWarningTypes.Warning));
                                             }
-                                            WindingResistance.Trans_Winding_Add(transformer_WindingResistance_Result, num);
-                                            num++;
+                                            WindingResistance.Trans_Winding_Add(transformer_WindingResistance_Result, rowNumber);
+                                            rowNumber++;
                                         }
                                         continue;
                                     }
@@ -352,74 +352,74 @@ namespace QuareLia.DataManager
                                 case "dt_Trans_TTR":
                                     {
                                         Utilities.DisposeClear(TTR.dt_TTR.Rows);
-                                        var list3 = firstNode.Elements(XName.Get("row")).ToList<XElement>();
-                                        num = 0;
-                                        foreach (XElement xelement3 in list3)
+                                        var turnRatioRows = firstNode.Elements(XName.Get("row")).ToList<XElement>();
+                                        rowNumber = 0;
+                                        foreach (XElement turnRatioRow in turnRatioRows)
                                         {
-                                            xElement2 = (xelement3.FirstNode as XElement);
+                                            cell = (turnRatioRow.FirstNode as XElement);
                                             Transformer_VectorGroup_TurnRatio_NoLoadTest_Result transformer_VectorGroup_TurnRatio_NoLoadTest_Result = new Transformer_VectorGroup_TurnRatio_NoLoadTest_Result(XRioData, HardwareData, GlobalSetting, TestObject, "", TTRDirection.PriSec, TransPhase.PhaseA);
-                                            for (; xElement2 != null; xElement2 = (XElement)xElement2.NextNode)
+                                            for (; cell != null; cell = (XElement)cell.NextNode)
                                             {
-                                                text2 = xElement2.Name.ToString();
-                                                if (text2 != null)
+                                                cellName = cell.Name.ToString();
+                                                if (cellName != null)
                                                 {
-                                                    switch (text2)
+                                                    switch (cellName)
                                                     {
                                                         case "colTesting":
                                                             continue;
                                                         case "colTapNo":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.TapNo = xElement2.Value;
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.TapNo = cell.Value;
                                                             continue;
                                                         case "colTapVoltage":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.TapVoltage = xElement2.Value;
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.TapVoltage = cell.Value;
                                                             continue;
                                                         case "colTTRDirection":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.Direction = xElement2.Value;
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.Direction = cell.Value;
                                                             continue;
                                                         case "colVin":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.Vin.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.Vin.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "colVcalc_1":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.Vcalc.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.Vcalc.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "colTTRNom_1":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.RatioNom.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.RatioNom.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "colMeaVoltage_1":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.MeaVoltage_A.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.MeaVoltage_A.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "colMeaVoltage_2":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.MeaVoltage_B.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.MeaVoltage_B.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "colMeaVoltage_3":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.MeaVoltage_C.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.MeaVoltage_C.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "colActValueTTR_1":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.RatioAct_A.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.RatioAct_A.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "colActValueTTR_2":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.RatioAct_B.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.RatioAct_B.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "colActValueTTR_3":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.RatioAct_C.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.RatioAct_C.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "colDispalcement_1":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.PhaseAct_A.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.PhaseAct_A.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "colDispalcement_2":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.PhaseAct_B.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.PhaseAct_B.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "colDispalcement_3":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.PhaseAct_C.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.PhaseAct_C.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "colNoLoad_1":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.NoLoad_A.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.NoLoad_A.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "colNoLoad_2":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.NoLoad_B.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.NoLoad_B.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                         case "colNoLoad_3":
-                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.NoLoad_C.LoadXml(xElement2.FirstNode as XElement);
+                                                            transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.NoLoad_C.LoadXml(cell.FirstNode as XElement);
                                                             continue;
                                                     }
                                                 }
@@ -429,20 +429,20 @@ namespace QuareLia.DataManager
                                             transformer_VectorGroup_TurnRatio_NoLoadTest_Result.RatioAct = transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.RatioAct_A.Clone();
                                             transformer_VectorGroup_TurnRatio_NoLoadTest_Result.PhaseAct = transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.PhaseAct_A.Clone();
                                             transformer_VectorGroup_TurnRatio_NoLoadTest_Result.NoLoad = transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.NoLoad_A.Clone();
-                                            TTR.Trans_TTR_Add(transformer_VectorGroup_TurnRatio_NoLoadTest_Result, num);
-                                            num++;
+                                            TTR.Trans_TTR_Add(transformer_VectorGroup_TurnRatio_NoLoadTest_Result, rowNumber);
+                                            rowNumber++;
                                             transformer_VectorGroup_TurnRatio_NoLoadTest_Result.MeaVoltage = transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.MeaVoltage_B.Clone();
                                             transformer_VectorGroup_TurnRatio_NoLoadTest_Result.RatioAct = transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.RatioAct_B.Clone();
                                             transformer_VectorGroup_TurnRatio_NoLoadTest_Result.PhaseAct = transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.PhaseAct_B.Clone();
                                             transformer_VectorGroup_TurnRatio_NoLoadTest_Result.NoLoad = transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.NoLoad_B.Clone();
-                                            TTR.Trans_TTR_Add(transformer_VectorGroup_TurnRatio_NoLoadTest_Result, num);
-                                            num++;
+                                            TTR.Trans_TTR_Add(transformer_VectorGroup_TurnRatio_NoLoadTest_Result, rowNumber);
+                                            rowNumber++;
                                             transformer_VectorGroup_TurnRatio_NoLoadTest_Result.MeaVoltage = transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.MeaVoltage_C.Clone();
                                             transformer_VectorGroup_TurnRatio_NoLoadTest_Result.RatioAct = transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.RatioAct_C.Clone();
                                             transformer_VectorGroup_TurnRatio_NoLoadTest_Result.PhaseAct = transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.PhaseAct_C.Clone();
                                             transformer_VectorGroup_TurnRatio_NoLoadTest_Result.NoLoad = transformer_VectorGroup_TurnRatio_NoLoadTest_Result.OldParameter.NoLoad_C.Clone();
-                                            TTR.Trans_TTR_Add(transformer_VectorGroup_TurnRatio_NoLoadTest_Result, num);
-                                            num++;
+                                            TTR.Trans_TTR_Add(transformer_VectorGroup_TurnRatio_NoLoadTest_Result, rowNumber);
+                                            rowNumber++;
                                         }
                                         continue;
                                     }

@@ -173,14 +173,14 @@ namespace QuareLia.DataManager
                 }
 
                 // The result object stored in the row is updated in place so it matches the edited
-                // cells. If the cell holds no Transformer_MB_Result, temp is null and the next
+                // cells. If the cell holds no Transformer_MB_Result, result is null and the next
                 // line throws.
-                Transformer_MB_Result temp = gRow[colTransMBDataTable.colObject.ToString()] as Transformer_MB_Result;
-                temp.TapNo = gRow[colTransMBDataTable.colTapNo.ToString()].ToString();
-                temp.TapVoltage = gRow[colTransMBDataTable.colTapVoltage.ToString()].ToString();
+                Transformer_MB_Result result = gRow[colTransMBDataTable.colObject.ToString()] as Transformer_MB_Result;
+                result.TapNo = gRow[colTransMBDataTable.colTapNo.ToString()].ToString();
+                result.TapVoltage = gRow[colTransMBDataTable.colTapVoltage.ToString()].ToString();
                 // Enum.Parse throws when the next-tap cell holds text that is not a TransNextTap
                 // name.
-                temp.NextTap = (TransNextTap)Enum.Parse(typeof(TransNextTap), gRow[colTransMBDataTable.colNextTap.ToString()].ToString());
+                result.NextTap = (TransNextTap)Enum.Parse(typeof(TransNextTap), gRow[colTransMBDataTable.colNextTap.ToString()].ToString());
             }
             /// <summary>
             /// Recomputes the expected voltage for every row from its tap voltage, the nominal

@@ -702,14 +702,14 @@ namespace QuareLia.DataManager
                 }
                 else
                 {
-                    double tap1 = UHV.Value;
+                    double tapVoltage = UHV.Value;
 
                     if (UHVFactor)
                     {
-                        tap1 = (UHV.Value / Math.Sqrt(3));
+                        tapVoltage = (UHV.Value / Math.Sqrt(3));
                     }
 
-                    TapVoltagList.Add(tap1.ToString());
+                    TapVoltagList.Add(tapVoltage.ToString());
                     // This uses StartTapsNo.ToString(), not SText as the table branch does, so the
                     // text depends on how Content formats itself.
                     TapNoList.Add(StartTapsNo.ToString().Trim());

@@ -276,25 +276,25 @@ namespace QuareLia.DataManager
                         }
                     }
 
-                    int num = indexs.Count;
+                    int tapCount = indexs.Count;
                     // With the tap changer on S2 and the PriTert direction, only the first chosen
                     // tap is added.
                     if (TestObject.TapChngerSide == SideOfTransformer.S2 && Direction == TTRDirection.PriTert)
                     {
-                        num = 1;
+                        tapCount = 1;
                     }
-                    for (int j = 0; j < (num * 3); j++)
+                    for (int j = 0; j < (tapCount * 3); j++)
                     {
                         Transformer_UK_Result uk = new Transformer_UK_Result(XRioData, HardwareData, GlobalSetting, TestObject);
                         uk.NextTap = InsertTapMode.SortDirection == SortDirection.Up ? TransNextTap.Up : TransNextTap.Down;
 
-                        // Sorting by phase adds rows in phase groups. The first num rows take the
+                        // Sorting by phase adds rows in phase groups. The first tapCount rows take the
                         // taps in order, the middle group takes them in reverse order, and the
-                        // last group takes them in order again. With num = 2 the taps are t0 t1,
+                        // last group takes them in order again. With tapCount = 2 the taps are t0 t1,
                         // t1 t0, t0 t1.
                         if (InsertTapMode.SortBy == SortBy.Phase)
                         {
-                            if (j < num)
+                            if (j < tapCount)
                             {
                                 uk.TapNo = indexs[j].Value.ToString();
                                 // The tap voltage text is parsed with the current culture, and
@@ -307,10 +307,10 @@ namespace QuareLia.DataManager
                                 uk.UkNom.Value = TestObject.Uk.Value;
                                 uk.BasePower.Value = TestObject.Power.Value;
                             }
-                            else if (j < num * 2)
+                            else if (j < tapCount * 2)
                             {
-                                uk.TapNo = indexs[(2 * num) - (j + 1)].Value.ToString();
-                                uk.BaseVoltage.Value = double.Parse(TestObject.TapVoltagList[indexs[(2 * num) - (j + 1)].Key]);
+                                uk.TapNo = indexs[(2 * tapCount) - (j + 1)].Value.ToString();
+                                uk.BaseVoltage.Value = double.Parse(TestObject.TapVoltagList[indexs[(2 * tapCount) - (j + 1)].Key]);
                                 uk.Phase.SText = TransPhase.PhaseB.GetDescription();
                                 uk.Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
                                 uk.UkNom.Value = TestObject.Uk.Value;
@@ -318,8 +318,8 @@ namespace QuareLia.DataManager
                             }
                             else
                             {
-                                uk.TapNo = indexs[j - (2 * num)].Value.ToString();
-                                uk.BaseVoltage.Value = double.Parse(TestObject.TapVoltagList[indexs[j - (2 * num)].Key]);
+                                uk.TapNo = indexs[j - (2 * tapCount)].Value.ToString();
+                                uk.BaseVoltage.Value = double.Parse(TestObject.TapVoltagList[indexs[j - (2 * tapCount)].Key]);
                                 uk.Phase.SText = (InsertTapMode.InsertMode == InsertModes.Specific && InsertTapMode.SortDirection == SortDirection.Down) ? TransPhase.PhaseA.GetDescription() : TransPhase.PhaseC.GetDescription();
                                 uk.Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
                                 uk.UkNom.Value = TestObject.Uk.Value;

@@ -346,84 +346,84 @@ namespace QuareLia.DataManager
 
         private void SetDefaultTypeOfTextNumber()
         {
-            // A transducer function whose Phases value is 0 counts as single-phase (num = 1). In
-            // that case only the phase chosen by testPhaseActive stays active. With no transducer,
-            // or any other Phases value, all three phases are active.
-            int num = ((XRioData.XRio.Rio.Transducer != null && (int)XRioData.XRio.Rio.Transducer.Function((QuareLia.Rio.TransducerFunctionTypes)FaultType).Phases == 0) ? 1 : 3);
-            bool flag4 = FaultType == 3;
-            bool flag5 = FaultType == 4;
-            bool flag6 = FaultType == 5;
-            bool flag9 = FaultType == 8;
-            bool flag11 = FaultType == 10;
-            bool flag13 = FaultType == 12;
-            bool flag14 = FaultType == 13;
-            bool flag15 = FaultType == 14;
-            bool flag16 = FaultType == 15;
-            bool flag17 = num == 3 || testPhaseActive == TestPhaseActives.L1;
-            bool flag18 = num == 3 || testPhaseActive == TestPhaseActives.L2;
-            bool flag19 = num == 3 || testPhaseActive == TestPhaseActives.L3;
+            // A transducer function whose Phases value is 0 counts as single-phase (phaseCount =
+            // 1). In that case only the phase chosen by testPhaseActive stays active. With no
+            // transducer, or any other Phases value, all three phases are active.
+            int phaseCount = ((XRioData.XRio.Rio.Transducer != null && (int)XRioData.XRio.Rio.Transducer.Function((QuareLia.Rio.TransducerFunctionTypes)FaultType).Phases == 0) ? 1 : 3);
+            bool isFrequency = FaultType == 3;
+            bool isAcCurrent = FaultType == 4;
+            bool isAcVoltage = FaultType == 5;
+            bool isVVPhase = FaultType == 8;
+            bool isIIPhase = FaultType == 10;
+            bool isDcCurrent = FaultType == 12;
+            bool isDcVoltage = FaultType == 13;
+            bool isDcPower = FaultType == 14;
+            bool isLLVoltage = FaultType == 15;
+            bool isL1Active = phaseCount == 3 || testPhaseActive == TestPhaseActives.L1;
+            bool isL2Active = phaseCount == 3 || testPhaseActive == TestPhaseActives.L2;
+            bool isL3Active = phaseCount == 3 || testPhaseActive == TestPhaseActives.L3;
             // For fault types 8 and 10, a second phase is switched on next to the active one: L3
             // adds L1, L1 adds L2, and L2 adds L3. When all three are active, this changes
             // nothing.
-            if (flag9 || flag11)
+            if (isVVPhase || isIIPhase)
             {
-                if (flag19)
+                if (isL3Active)
                 {
-                    flag17 = true;
+                    isL1Active = true;
                 }
-                else if (flag17)
+                else if (isL1Active)
                 {
-                    flag18 = true;
+                    isL2Active = true;
                 }
-                else if (flag18)
+                else if (isL2Active)
                 {
-                    flag19 = true;
+                    isL3Active = true;
                 }
             }
 
-            // flag20 marks the fault types whose voltage amplitudes are locked, flag21 voltage
-            // phases, flag22 current amplitudes, and flag23 current phases. flag24 marks types
-            // 12-14, whose frequencies are forced through the first argument.
-            bool flag20 = flag5 || flag11 || flag13;
-            bool flag21 = flag4 || flag5 || flag11 || flag13 || flag14 || flag15;
-            bool flag22 = flag4 || flag6 || flag9 || flag14 || flag16;
-            bool flag23 = flag4 || flag6 || flag9 || flag13 || flag14 || flag15 || flag16;
-            bool flag24 = flag13 || flag14 || flag15;
-            // An inactive phase (flag17 false) always gets every attribute set true for that
-            // phase's fields. Fault type 15 (flag16) additionally sets only the second attribute
-            // of voltage amplitude and phase.
-            Va1_Amplitude.SetValueAttribute(!flag17 || flag20, !flag17 || flag20 || flag16, !flag17 || flag20);
-            Va1_Phase.SetValueAttribute(!flag17 || flag21, !flag17 || flag21 || flag16, !flag17 || flag21);
-            Va1_Frequency.SetValueAttribute(flag24, (!flag17 || flag20 || flag16) || flag24, (!flag17 || flag20) || flag24);
-            Ia1_Amplitude.SetValueAttribute(!flag17 || flag22, !flag17 || flag22, !flag17 || flag22);
-            Ia1_Phase.SetValueAttribute(!flag17 || flag23, !flag17 || flag23, !flag17 || flag23);
-            Ia1_Frequency.SetValueAttribute(flag24, (!flag17 || flag22) || flag24, (!flag17 || flag22) || flag24);
-            Va2_Amplitude.SetValueAttribute(!flag18 || flag20, !flag18 || flag20 || flag16, !flag18 || flag20);
-            Va2_Phase.SetValueAttribute(!flag18 || flag21, !flag18 || flag21 || flag16, !flag18 || flag21);
-            Va2_Frequency.SetValueAttribute(flag24, (!flag18 || flag20 || flag16) || flag24, (!flag18 || flag20) || flag24);
-            Ia2_Amplitude.SetValueAttribute(!flag18 || flag22, !flag18 || flag22, !flag18 || flag22);
-            Ia2_Phase.SetValueAttribute(!flag18 || flag23, !flag18 || flag23, !flag18 || flag23);
-            Ia2_Frequency.SetValueAttribute(flag24, (!flag18 || flag22) || flag24, (!flag18 || flag22) || flag24);
-            Va3_Amplitude.SetValueAttribute(!flag19 || flag20, !flag19 || flag20 || flag16, !flag19 || flag20);
-            Va3_Phase.SetValueAttribute(!flag19 || flag21, !flag19 || flag21 || flag16, !flag19 || flag21);
-            Va3_Frequency.SetValueAttribute(flag24, (!flag19 || flag20 || flag16) || flag24, (!flag19 || flag20) || flag24);
-            Ia3_Amplitude.SetValueAttribute(!flag19 || flag22, !flag19 || flag22, !flag19 || flag22);
-            Ia3_Phase.SetValueAttribute(!flag19 || flag23, !flag19 || flag23, !flag19 || flag23);
-            Ia3_Frequency.SetValueAttribute(flag24, (!flag19 || flag22) || flag24, (!flag19 || flag22) || flag24);
+            // Each ...Locked flag marks the fault types whose voltage or current amplitudes or
+            // phases are locked. frequencyLocked marks types 12-14, whose frequencies are forced
+            // through the first argument.
+            bool voltageAmplitudeLocked = isAcCurrent || isIIPhase || isDcCurrent;
+            bool voltagePhaseLocked = isFrequency || isAcCurrent || isIIPhase || isDcCurrent || isDcVoltage || isDcPower;
+            bool currentAmplitudeLocked = isFrequency || isAcVoltage || isVVPhase || isDcVoltage || isLLVoltage;
+            bool currentPhaseLocked = isFrequency || isAcVoltage || isVVPhase || isDcCurrent || isDcVoltage || isDcPower || isLLVoltage;
+            bool frequencyLocked = isDcCurrent || isDcVoltage || isDcPower;
+            // An inactive phase (isL1Active false) always gets every attribute set true for that
+            // phase's fields. Fault type 15 (isLLVoltage) additionally sets only the second
+            // attribute of voltage amplitude and phase.
+            Va1_Amplitude.SetValueAttribute(!isL1Active || voltageAmplitudeLocked, !isL1Active || voltageAmplitudeLocked || isLLVoltage, !isL1Active || voltageAmplitudeLocked);
+            Va1_Phase.SetValueAttribute(!isL1Active || voltagePhaseLocked, !isL1Active || voltagePhaseLocked || isLLVoltage, !isL1Active || voltagePhaseLocked);
+            Va1_Frequency.SetValueAttribute(frequencyLocked, (!isL1Active || voltageAmplitudeLocked || isLLVoltage) || frequencyLocked, (!isL1Active || voltageAmplitudeLocked) || frequencyLocked);
+            Ia1_Amplitude.SetValueAttribute(!isL1Active || currentAmplitudeLocked, !isL1Active || currentAmplitudeLocked, !isL1Active || currentAmplitudeLocked);
+            Ia1_Phase.SetValueAttribute(!isL1Active || currentPhaseLocked, !isL1Active || currentPhaseLocked, !isL1Active || currentPhaseLocked);
+            Ia1_Frequency.SetValueAttribute(frequencyLocked, (!isL1Active || currentAmplitudeLocked) || frequencyLocked, (!isL1Active || currentAmplitudeLocked) || frequencyLocked);
+            Va2_Amplitude.SetValueAttribute(!isL2Active || voltageAmplitudeLocked, !isL2Active || voltageAmplitudeLocked || isLLVoltage, !isL2Active || voltageAmplitudeLocked);
+            Va2_Phase.SetValueAttribute(!isL2Active || voltagePhaseLocked, !isL2Active || voltagePhaseLocked || isLLVoltage, !isL2Active || voltagePhaseLocked);
+            Va2_Frequency.SetValueAttribute(frequencyLocked, (!isL2Active || voltageAmplitudeLocked || isLLVoltage) || frequencyLocked, (!isL2Active || voltageAmplitudeLocked) || frequencyLocked);
+            Ia2_Amplitude.SetValueAttribute(!isL2Active || currentAmplitudeLocked, !isL2Active || currentAmplitudeLocked, !isL2Active || currentAmplitudeLocked);
+            Ia2_Phase.SetValueAttribute(!isL2Active || currentPhaseLocked, !isL2Active || currentPhaseLocked, !isL2Active || currentPhaseLocked);
+            Ia2_Frequency.SetValueAttribute(frequencyLocked, (!isL2Active || currentAmplitudeLocked) || frequencyLocked, (!isL2Active || currentAmplitudeLocked) || frequencyLocked);
+            Va3_Amplitude.SetValueAttribute(!isL3Active || voltageAmplitudeLocked, !isL3Active || voltageAmplitudeLocked || isLLVoltage, !isL3Active || voltageAmplitudeLocked);
+            Va3_Phase.SetValueAttribute(!isL3Active || voltagePhaseLocked, !isL3Active || voltagePhaseLocked || isLLVoltage, !isL3Active || voltagePhaseLocked);
+            Va3_Frequency.SetValueAttribute(frequencyLocked, (!isL3Active || voltageAmplitudeLocked || isLLVoltage) || frequencyLocked, (!isL3Active || voltageAmplitudeLocked) || frequencyLocked);
+            Ia3_Amplitude.SetValueAttribute(!isL3Active || currentAmplitudeLocked, !isL3Active || currentAmplitudeLocked, !isL3Active || currentAmplitudeLocked);
+            Ia3_Phase.SetValueAttribute(!isL3Active || currentPhaseLocked, !isL3Active || currentPhaseLocked, !isL3Active || currentPhaseLocked);
+            Ia3_Frequency.SetValueAttribute(frequencyLocked, (!isL3Active || currentAmplitudeLocked) || frequencyLocked, (!isL3Active || currentAmplitudeLocked) || frequencyLocked);
             // The complex helper fields accept an empty entry only for an active phase whose
             // amplitude is not locked. All others require a number.
-            Temp_Va1_Real.SetTypeOfTextNumber((flag17 && !flag20) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Va1_Imaginary.SetTypeOfTextNumber((flag17 && !flag20) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Ia1_Real.SetTypeOfTextNumber((flag17 && !flag22) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Ia1_Imaginary.SetTypeOfTextNumber((flag17 && !flag22) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Va2_Real.SetTypeOfTextNumber((flag18 && !flag20) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Va2_Imaginary.SetTypeOfTextNumber((flag18 && !flag20) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Ia2_Real.SetTypeOfTextNumber((flag18 && !flag22) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Ia2_Imaginary.SetTypeOfTextNumber((flag18 && !flag22) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Va3_Real.SetTypeOfTextNumber((flag19 && !flag20) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Va3_Imaginary.SetTypeOfTextNumber((flag19 && !flag20) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Ia3_Real.SetTypeOfTextNumber((flag19 && !flag22) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
-            Temp_Ia3_Imaginary.SetTypeOfTextNumber((flag19 && !flag22) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Va1_Real.SetTypeOfTextNumber((isL1Active && !voltageAmplitudeLocked) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Va1_Imaginary.SetTypeOfTextNumber((isL1Active && !voltageAmplitudeLocked) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Ia1_Real.SetTypeOfTextNumber((isL1Active && !currentAmplitudeLocked) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Ia1_Imaginary.SetTypeOfTextNumber((isL1Active && !currentAmplitudeLocked) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Va2_Real.SetTypeOfTextNumber((isL2Active && !voltageAmplitudeLocked) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Va2_Imaginary.SetTypeOfTextNumber((isL2Active && !voltageAmplitudeLocked) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Ia2_Real.SetTypeOfTextNumber((isL2Active && !currentAmplitudeLocked) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Ia2_Imaginary.SetTypeOfTextNumber((isL2Active && !currentAmplitudeLocked) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Va3_Real.SetTypeOfTextNumber((isL3Active && !voltageAmplitudeLocked) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Va3_Imaginary.SetTypeOfTextNumber((isL3Active && !voltageAmplitudeLocked) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Ia3_Real.SetTypeOfTextNumber((isL3Active && !currentAmplitudeLocked) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
+            Temp_Ia3_Imaginary.SetTypeOfTextNumber((isL3Active && !currentAmplitudeLocked) ? TypeOfTextNumbers.NumberWithEmptyandNowIsNumber : TypeOfTextNumbers.NumberWithoutEmpty);
         }
 
         #endregion
@@ -656,44 +656,44 @@ namespace QuareLia.DataManager
                     {
                         continue;
                     }
-                    double num = 0.0;
+                    double frequency = 0.0;
                     switch (i)
                     {
                         case 0:
-                            num = Va1_Frequency.Value;
+                            frequency = Va1_Frequency.Value;
                             break;
                         case 1:
-                            num = Va2_Frequency.Value;
+                            frequency = Va2_Frequency.Value;
                             break;
                         case 2:
-                            num = Va3_Frequency.Value;
+                            frequency = Va3_Frequency.Value;
                             break;
                         case 3:
-                            num = Vb1_Frequency.Value;
+                            frequency = Vb1_Frequency.Value;
                             break;
                         case 4:
-                            num = Vb2_Frequency.Value;
+                            frequency = Vb2_Frequency.Value;
                             break;
                         case 5:
-                            num = Vb3_Frequency.Value;
+                            frequency = Vb3_Frequency.Value;
                             break;
                         case 6:
-                            num = Ia1_Frequency.Value;
+                            frequency = Ia1_Frequency.Value;
                             break;
                         case 7:
-                            num = Ia2_Frequency.Value;
+                            frequency = Ia2_Frequency.Value;
                             break;
                         case 8:
-                            num = Ia3_Frequency.Value;
+                            frequency = Ia3_Frequency.Value;
                             break;
                         case 9:
-                            num = Ib1_Frequency.Value;
+                            frequency = Ib1_Frequency.Value;
                             break;
                         case 10:
-                            num = Ib2_Frequency.Value;
+                            frequency = Ib2_Frequency.Value;
                             break;
                         case 11:
-                            num = Ib3_Frequency.Value;
+                            frequency = Ib3_Frequency.Value;
                             break;
                     }
 
@@ -702,51 +702,51 @@ namespace QuareLia.DataManager
                     // entries here.
                     if (HardwareData.AnalogeRowVisibility[0])
                     {
-                        Va1_Frequency.Value = num;
+                        Va1_Frequency.Value = frequency;
                     }
                     if (HardwareData.AnalogeRowVisibility[1])
                     {
-                        Va2_Frequency.Value = num;
+                        Va2_Frequency.Value = frequency;
                     }
                     if (HardwareData.AnalogeRowVisibility[2])
                     {
-                        Va3_Frequency.Value = num;
+                        Va3_Frequency.Value = frequency;
                     }
                     if (HardwareData.AnalogeRowVisibility[3])
                     {
-                        Vb1_Frequency.Value = num;
+                        Vb1_Frequency.Value = frequency;
                     }
                     if (HardwareData.AnalogeRowVisibility[4])
                     {
-                        Vb2_Frequency.Value = num;
+                        Vb2_Frequency.Value = frequency;
                     }
                     if (HardwareData.AnalogeRowVisibility[5])
                     {
-                        Vb3_Frequency.Value = num;
+                        Vb3_Frequency.Value = frequency;
                     }
                     if (HardwareData.AnalogeRowVisibility[6])
                     {
-                        Ia1_Frequency.Value = num;
+                        Ia1_Frequency.Value = frequency;
                     }
                     if (HardwareData.AnalogeRowVisibility[7])
                     {
-                        Ia2_Frequency.Value = num;
+                        Ia2_Frequency.Value = frequency;
                     }
                     if (HardwareData.AnalogeRowVisibility[8])
                     {
-                        Ia3_Frequency.Value = num;
+                        Ia3_Frequency.Value = frequency;
                     }
                     if (HardwareData.AnalogeRowVisibility[9])
                     {
-                        Ib1_Frequency.Value = num;
+                        Ib1_Frequency.Value = frequency;
                     }
                     if (HardwareData.AnalogeRowVisibility[10])
                     {
-                        Ib2_Frequency.Value = num;
+                        Ib2_Frequency.Value = frequency;
                     }
                     if (HardwareData.AnalogeRowVisibility[11])
                     {
-                        Ib3_Frequency.Value = num;
+                        Ib3_Frequency.Value = frequency;
                     }
                     // Only the first row that was visible in the previous snapshot supplies the
                     // frequency. Every channel visible now takes that value, and the loop stops.

@@ -6,15 +6,15 @@ namespace QuareLia.DataManager
 	{
 		private void CalculateTransducer(TransducerMeterChangedRefrences changedRefrences)
 		{
-			// num is the phase count used to share the requested total: 1 only when a transducer
-			// is configured and its function reports Phases 0, otherwise 3, including when no
+			// phaseCount shares the requested total between the phases: 1 only when a transducer is
+			// configured and its function reports Phases 0, otherwise 3, including when no
 			// transducer is configured.
-			int num = (XRioData.XRio.Rio.Transducer == null || (int)XRioData.XRio.Rio.Transducer.Function((QuareLia.Rio.TransducerFunctionTypes)FaultType).Phases != 0) ? 3 : 1;
+			int phaseCount = (XRioData.XRio.Rio.Transducer == null || (int)XRioData.XRio.Rio.Transducer.Function((QuareLia.Rio.TransducerFunctionTypes)FaultType).Phases != 0) ? 3 : 1;
 			// With three phases all three flags are true. With one phase only the flag matching
 			// testPhaseActive is set, so every per-phase block below touches just that phase.
-			bool TransducerL = num == 3 || testPhaseActive == TestPhaseActives.L1;
-			bool TransducerL2 = num == 3 || testPhaseActive == TestPhaseActives.L2;
-			bool TransducerL3 = num == 3 || testPhaseActive == TestPhaseActives.L3;
+			bool TransducerL1 = phaseCount == 3 || testPhaseActive == TestPhaseActives.L1;
+			bool TransducerL2 = phaseCount == 3 || testPhaseActive == TestPhaseActives.L2;
+			bool TransducerL3 = phaseCount == 3 || testPhaseActive == TestPhaseActives.L3;
 			switch ((TransducerFaultTypes)FaultType)
 			{
 			case TransducerFaultTypes.ACT_PWR:
@@ -24,17 +24,17 @@ namespace QuareLia.DataManager
 					switch (referencesVariable)
 					{
 					case TransducerReferencesVariable.Current:
-						if (TransducerL)
+						if (TransducerL1)
 						{
 							Va1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
 							Va1PhaseDoub = 0.0;
 							Ia1PhaseDoub = 0.0;
-							// The requested total is shared equally: per-phase P = input / num,
+							// The requested total is shared equally: per-phase P = input / phaseCount,
 							// and I = P / (V·cos φ). Voltage and current angles are equal here, so
 							// cos 0 = 1. Example: 300 W over 3 phases at 57.74 V gives 100 / 57.74
 							// = 1.732 A. A zero voltage amplitude gives an infinite or NaN double;
 							// it does not throw.
-							Ia1_Amplitude.Value = InputValue_Transducer.Value / (double)num / Va1_Amplitude.Value / Math.Cos((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
+							Ia1_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va1_Amplitude.Value / Math.Cos((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL2)
 						{
@@ -43,45 +43,45 @@ namespace QuareLia.DataManager
 							// phase with voltage, so each phase carries pure active power.
 							Va2PhaseDoub = -120.0;
 							Ia2PhaseDoub = -120.0;
-							Ia2_Amplitude.Value = InputValue_Transducer.Value / (double)num / Va2_Amplitude.Value / Math.Cos((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
+							Ia2_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va2_Amplitude.Value / Math.Cos((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL3)
 						{
 							Va3AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
 							Va3PhaseDoub = 120.0;
 							Ia3PhaseDoub = 120.0;
-							Ia3_Amplitude.Value = InputValue_Transducer.Value / (double)num / Va3_Amplitude.Value / Math.Cos((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
+							Ia3_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va3_Amplitude.Value / Math.Cos((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
 						}
 						break;
 					case TransducerReferencesVariable.Voltage:
-						if (TransducerL)
+						if (TransducerL1)
 						{
 							Ia1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Ia1PhaseDoub = 0.0;
 							Va1PhaseDoub = 0.0;
 							// This is the mirror case: the current is held at nominal and the
 							// voltage is solved from P / (I·cos φ), again with cos 0 = 1.
-							Va1_Amplitude.Value = InputValue_Transducer.Value / (double)num / Ia1_Amplitude.Value / Math.Cos((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
+							Va1_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia1_Amplitude.Value / Math.Cos((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL2)
 						{
 							Ia2AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Ia2PhaseDoub = -120.0;
 							Va2PhaseDoub = -120.0;
-							Va2_Amplitude.Value = InputValue_Transducer.Value / (double)num / Ia2_Amplitude.Value / Math.Cos((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
+							Va2_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia2_Amplitude.Value / Math.Cos((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL3)
 						{
 							Ia3AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Ia3PhaseDoub = 120.0;
 							Va3PhaseDoub = 120.0;
-							Va3_Amplitude.Value = InputValue_Transducer.Value / (double)num / Ia3_Amplitude.Value / Math.Cos((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
+							Va3_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia3_Amplitude.Value / Math.Cos((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
 						}
 						break;
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						// A negative amplitude is folded to its magnitude before the power values
 						// are read back. Any sign is expected to be carried by the angle, not the
@@ -101,7 +101,7 @@ namespace QuareLia.DataManager
 					}
 					// Angles are wrapped with Angle180 so that later angle differences are taken
 					// on one consistent range.
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1_Phase.Value = Arithmetic.Mathematics.Angle180(Ia1_Phase.Value);
 					}
@@ -113,7 +113,7 @@ namespace QuareLia.DataManager
 					{
 						Ia3_Phase.Value = Arithmetic.Mathematics.Angle180(Ia3_Phase.Value);
 					}
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Va1_Phase.Value = Arithmetic.Mathematics.Angle180(Va1_Phase.Value);
 					}
@@ -127,7 +127,7 @@ namespace QuareLia.DataManager
 					}
 					// In single-phase mode the first active phase, in L1, L2, L3 order, supplies
 					// the per-phase real power. In three-phase mode the total Sv_Real is used.
-					InputValue_Transducer.Value = ((num != 3) ? (TransducerL ? S1_Real.Value : (TransducerL2 ? S2_Real.Value : S3_Real.Value)) : Sv_Real.Value);
+					InputValue_Transducer.Value = ((phaseCount != 3) ? (TransducerL1 ? S1_Real.Value : (TransducerL2 ? S2_Real.Value : S3_Real.Value)) : Sv_Real.Value);
 					break;
 				}
 				// This second switch handles edits to the power fields. TestValues and
@@ -147,7 +147,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Apparent("L1");
 					}
@@ -163,7 +163,7 @@ namespace QuareLia.DataManager
 				// A per-phase edit only recalculates that phase, and only if it is active. The
 				// other phases and the total keep their values.
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Apperant:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Apparent("L1");
 					}
@@ -187,7 +187,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Active("L1");
 					}
@@ -201,7 +201,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Active:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Active("L1");
 					}
@@ -225,7 +225,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Reactive("L1");
 					}
@@ -239,7 +239,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Reactive:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Reactive("L1");
 					}
@@ -265,14 +265,14 @@ namespace QuareLia.DataManager
 					switch (referencesVariable)
 					{
 					case TransducerReferencesVariable.Current:
-						if (TransducerL)
+						if (TransducerL1)
 						{
 							Va1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
 							Va1PhaseDoub = 0.0;
 							// For reactive power the current lags the voltage by 90°, so sin(0 -
 							// (-90)) = 1 and the full per-phase share becomes Q.
 							Ia1PhaseDoub = -90.0;
-							Ia1_Amplitude.Value = InputValue_Transducer.Value / (double)num / Va1_Amplitude.Value / Math.Sin((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
+							Ia1_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va1_Amplitude.Value / Math.Sin((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL2)
 						{
@@ -282,45 +282,45 @@ namespace QuareLia.DataManager
 							// All three phases therefore divide by +1, and the sign of the
 							// requested value is kept.
 							Ia2PhaseDoub = 150.0;
-							Ia2_Amplitude.Value = InputValue_Transducer.Value / (double)num / Va2_Amplitude.Value / Math.Sin((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
+							Ia2_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va2_Amplitude.Value / Math.Sin((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL3)
 						{
 							Va3AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
 							Va3PhaseDoub = 120.0;
 							Ia3PhaseDoub = 30.0;
-							Ia3_Amplitude.Value = InputValue_Transducer.Value / (double)num / Va3_Amplitude.Value / Math.Sin((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
+							Ia3_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va3_Amplitude.Value / Math.Sin((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
 						}
 						break;
 					case TransducerReferencesVariable.Voltage:
-						if (TransducerL)
+						if (TransducerL1)
 						{
 							Ia1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Ia1PhaseDoub = -90.0;
 							Va1PhaseDoub = 0.0;
 							// The voltage is solved from Q / (I·sin φ) with the same 90° lag, so
 							// the divisor is 1.
-							Va1_Amplitude.Value = InputValue_Transducer.Value / (double)num / Ia1_Amplitude.Value / Math.Sin((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
+							Va1_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia1_Amplitude.Value / Math.Sin((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL2)
 						{
 							Ia2AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Ia2PhaseDoub = 150.0;
 							Va2PhaseDoub = -120.0;
-							Va2_Amplitude.Value = InputValue_Transducer.Value / (double)num / Ia2_Amplitude.Value / Math.Sin((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
+							Va2_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia2_Amplitude.Value / Math.Sin((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL3)
 						{
 							Ia3AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Ia3PhaseDoub = 30.0;
 							Va3PhaseDoub = 120.0;
-							Va3_Amplitude.Value = InputValue_Transducer.Value / (double)num / Ia3_Amplitude.Value / Math.Sin((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
+							Va3_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia3_Amplitude.Value / Math.Sin((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
 						}
 						break;
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1_Amplitude.Value = ((Ia1_Amplitude.Value < 0.0) ? (Ia1_Amplitude.Value * -1.0) : Ia1_Amplitude.Value);
 						Va1AmplitudeDoub = ((Va1AmplitudeDoub < 0.0) ? (Va1AmplitudeDoub * -1.0) : Va1AmplitudeDoub);
@@ -335,7 +335,7 @@ namespace QuareLia.DataManager
 						Ia3_Amplitude.Value = ((Ia3_Amplitude.Value < 0.0) ? (Ia3_Amplitude.Value * -1.0) : Ia3_Amplitude.Value);
 						Va3AmplitudeDoub = ((Va3AmplitudeDoub < 0.0) ? (Va3AmplitudeDoub * -1.0) : Va3AmplitudeDoub);
 					}
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1_Phase.Value = Arithmetic.Mathematics.Angle180(Ia1_Phase.Value);
 					}
@@ -347,7 +347,7 @@ namespace QuareLia.DataManager
 					{
 						Ia3_Phase.Value = Arithmetic.Mathematics.Angle180(Ia3_Phase.Value);
 					}
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Va1_Phase.Value = Arithmetic.Mathematics.Angle180(Va1_Phase.Value);
 					}
@@ -359,7 +359,7 @@ namespace QuareLia.DataManager
 					{
 						Va3_Phase.Value = Arithmetic.Mathematics.Angle180(Va3_Phase.Value);
 					}
-					InputValue_Transducer.Value = ((num != 3) ? (TransducerL ? S1_Image.Value : (TransducerL2 ? S2_Image.Value : S3_Image.Value)) : Sv_Image.Value);
+					InputValue_Transducer.Value = ((phaseCount != 3) ? (TransducerL1 ? S1_Image.Value : (TransducerL2 ? S2_Image.Value : S3_Image.Value)) : Sv_Image.Value);
 					break;
 				}
 				switch (changedRefrences)
@@ -371,7 +371,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Apparent("L1");
 					}
@@ -385,7 +385,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Apperant:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Apparent("L1");
 					}
@@ -409,7 +409,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Active("L1");
 					}
@@ -423,7 +423,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Active:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Active("L1");
 					}
@@ -447,7 +447,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Reactive("L1");
 					}
@@ -461,7 +461,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Reactive:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Reactive("L1");
 					}
@@ -487,7 +487,7 @@ namespace QuareLia.DataManager
 					switch (referencesVariable)
 					{
 					case TransducerReferencesVariable.Current:
-						if (TransducerL)
+						if (TransducerL1)
 						{
 							Va1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
 							Va1PhaseDoub = 0.0;
@@ -496,50 +496,50 @@ namespace QuareLia.DataManager
 							// nonzero. L2 (-120 to -165) and L3 (120 to 75) keep the same 45°
 							// difference.
 							Ia1PhaseDoub = -45.0;
-							Ia1_Amplitude.Value = InputValue_Transducer.Value / (double)num / Va1_Amplitude.Value;
+							Ia1_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va1_Amplitude.Value;
 						}
 						if (TransducerL2)
 						{
 							Va2AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
 							Va2PhaseDoub = -120.0;
 							Ia2PhaseDoub = -165.0;
-							Ia2_Amplitude.Value = InputValue_Transducer.Value / (double)num / Va2_Amplitude.Value;
+							Ia2_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va2_Amplitude.Value;
 						}
 						if (TransducerL3)
 						{
 							Va3AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
 							Va3PhaseDoub = 120.0;
 							Ia3PhaseDoub = 75.0;
-							Ia3_Amplitude.Value = InputValue_Transducer.Value / (double)num / Va3_Amplitude.Value;
+							Ia3_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va3_Amplitude.Value;
 						}
 						break;
 					case TransducerReferencesVariable.Voltage:
-						if (TransducerL)
+						if (TransducerL1)
 						{
 							Ia1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Va1PhaseDoub = 0.0;
 							Ia1PhaseDoub = -45.0;
-							Va1_Amplitude.Value = InputValue_Transducer.Value / (double)num / Ia1_Amplitude.Value;
+							Va1_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia1_Amplitude.Value;
 						}
 						if (TransducerL2)
 						{
 							Ia2AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Va2PhaseDoub = -120.0;
 							Ia2PhaseDoub = -165.0;
-							Va2_Amplitude.Value = InputValue_Transducer.Value / (double)num / Ia2_Amplitude.Value;
+							Va2_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia2_Amplitude.Value;
 						}
 						if (TransducerL3)
 						{
 							Ia3AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Va3PhaseDoub = 120.0;
 							Ia3PhaseDoub = 75.0;
-							Va3_Amplitude.Value = InputValue_Transducer.Value / (double)num / Ia3_Amplitude.Value;
+							Va3_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia3_Amplitude.Value;
 						}
 						break;
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1_Amplitude.Value = ((Ia1_Amplitude.Value < 0.0) ? (Ia1_Amplitude.Value * -1.0) : Ia1_Amplitude.Value);
 						Va1AmplitudeDoub = ((Va1AmplitudeDoub < 0.0) ? (Va1AmplitudeDoub * -1.0) : Va1AmplitudeDoub);
@@ -554,7 +554,7 @@ namespace QuareLia.DataManager
 						Ia3_Amplitude.Value = ((Ia3_Amplitude.Value < 0.0) ? (Ia3_Amplitude.Value * -1.0) : Ia3_Amplitude.Value);
 						Va3AmplitudeDoub = ((Va3AmplitudeDoub < 0.0) ? (Va3AmplitudeDoub * -1.0) : Va3AmplitudeDoub);
 					}
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1_Phase.Value = Arithmetic.Mathematics.Angle180(Ia1_Phase.Value);
 					}
@@ -566,7 +566,7 @@ namespace QuareLia.DataManager
 					{
 						Ia3_Phase.Value = Arithmetic.Mathematics.Angle180(Ia3_Phase.Value);
 					}
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Va1_Phase.Value = Arithmetic.Mathematics.Angle180(Va1_Phase.Value);
 					}
@@ -580,7 +580,7 @@ namespace QuareLia.DataManager
 					}
 					// The measured quantity is read back as apparent power: per phase in
 					// single-phase mode, as the total Sv in three-phase mode.
-					InputValue_Transducer.Value = ((num != 3) ? (TransducerL ? S1_Amplitude.Value : (TransducerL2 ? S2_Amplitude.Value : S3_Amplitude.Value)) : Sv_Amplitude.Value);
+					InputValue_Transducer.Value = ((phaseCount != 3) ? (TransducerL1 ? S1_Amplitude.Value : (TransducerL2 ? S2_Amplitude.Value : S3_Amplitude.Value)) : Sv_Amplitude.Value);
 					break;
 				}
 				switch (changedRefrences)
@@ -592,7 +592,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Apparent("L1");
 					}
@@ -606,7 +606,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Apperant:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Apparent("L1");
 					}
@@ -630,7 +630,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Active("L1");
 					}
@@ -644,7 +644,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Active:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Active("L1");
 					}
@@ -668,7 +668,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Reactive("L1");
 					}
@@ -682,7 +682,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Reactive:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Reactive("L1");
 					}
@@ -706,7 +706,7 @@ namespace QuareLia.DataManager
 			case TransducerFaultTypes.FREQUENCY:
 				if (changedRefrences == TransducerMeterChangedRefrences.TestValues)
 				{
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Va1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
 					}
@@ -724,10 +724,10 @@ namespace QuareLia.DataManager
 				switch (changedRefrences)
 				{
 				case TransducerMeterChangedRefrences.TestValues:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						// The requested value is applied unchanged to each active phase. It is not
-						// divided by num, because a current is not shared between phases.
+						// divided by phaseCount, because a current is not shared between phases.
 						Ia1_Amplitude.Value = InputValue_Transducer.Value;
 					}
 					if (TransducerL2)
@@ -740,7 +740,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						// In three-phase mode each active phase overwrites the input in turn, so
 						// L3's amplitude wins.
@@ -766,7 +766,7 @@ namespace QuareLia.DataManager
 				switch (changedRefrences)
 				{
 				case TransducerMeterChangedRefrences.TestValues:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Va1_Amplitude.Value = InputValue_Transducer.Value;
 					}
@@ -780,7 +780,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						InputValue_Transducer.Value = Va1_Amplitude.Value;
 						Va1_Phase.Value = ((InputValue_Transducer.Value < 0.0) ? 180 : 0);
@@ -802,7 +802,7 @@ namespace QuareLia.DataManager
 				switch (changedRefrences)
 				{
 				case TransducerMeterChangedRefrences.TestValues:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 						Va1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
@@ -823,7 +823,7 @@ namespace QuareLia.DataManager
 					// Capacitive: the current leads the voltage by acos(pf). Inductive (below): it
 					// lags. Example: pf 0.5 gives 60°. Inductive then yields L1 -60°, L2 -180°, L3
 					// 60° after wrapping. A value outside -1..1 makes Math.Acos return NaN.
-					if (TransducerL && SignPowerFactory == TransducerPowerFactorSigns.Cap)
+					if (TransducerL1 && SignPowerFactory == TransducerPowerFactorSigns.Cap)
 					{
 						Ia1PhaseDoub = Arithmetic.Mathematics.Angle180(Math.Acos(InputValue_Transducer.Value) * 180.0 / Math.PI);
 					}
@@ -836,7 +836,7 @@ namespace QuareLia.DataManager
 					{
 						Ia3PhaseDoub = Arithmetic.Mathematics.Angle180(Va3PhaseDoub + Math.Acos(InputValue_Transducer.Value) * 180.0 / Math.PI);
 					}
-					if (TransducerL && SignPowerFactory == TransducerPowerFactorSigns.Ind)
+					if (TransducerL1 && SignPowerFactory == TransducerPowerFactorSigns.Ind)
 					{
 						// The inductive case subtracts from Va1PhaseDoub, which was set to 0
 						// above.
@@ -852,7 +852,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1_Amplitude.Value = ((Ia1_Amplitude.Value < 0.0) ? (Ia1_Amplitude.Value * -1.0) : Ia1_Amplitude.Value);
 						Va1AmplitudeDoub = ((Va1AmplitudeDoub < 0.0) ? (Va1AmplitudeDoub * -1.0) : Va1AmplitudeDoub);
@@ -867,7 +867,7 @@ namespace QuareLia.DataManager
 						Ia3_Amplitude.Value = ((Ia3_Amplitude.Value < 0.0) ? (Ia3_Amplitude.Value * -1.0) : Ia3_Amplitude.Value);
 						Va3AmplitudeDoub = ((Va3AmplitudeDoub < 0.0) ? (Va3AmplitudeDoub * -1.0) : Va3AmplitudeDoub);
 					}
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1_Phase.Value = Arithmetic.Mathematics.Angle180(Ia1_Phase.Value);
 					}
@@ -879,7 +879,7 @@ namespace QuareLia.DataManager
 					{
 						Ia3_Phase.Value = Arithmetic.Mathematics.Angle180(Ia3_Phase.Value);
 					}
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Va1_Phase.Value = Arithmetic.Mathematics.Angle180(Va1_Phase.Value);
 					}
@@ -905,7 +905,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Apparent("L1");
 					}
@@ -919,7 +919,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Apperant:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Apparent("L1");
 					}
@@ -943,7 +943,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Active("L1");
 					}
@@ -957,7 +957,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Active:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Active("L1");
 					}
@@ -981,7 +981,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Reactive("L1");
 					}
@@ -995,7 +995,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Reactive:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Reactive("L1");
 					}
@@ -1018,7 +1018,7 @@ namespace QuareLia.DataManager
 				switch (changedRefrences)
 				{
 				case TransducerMeterChangedRefrences.TestValues:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 						Va1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
@@ -1047,13 +1047,13 @@ namespace QuareLia.DataManager
 					// after the per-phase blocks and overwrites their current angles.
 					if (InputValue_Transducer.Value < 0.0)
 					{
-						Ia1PhaseDoub = TransducerL ? (2.0 * Va1PhaseDoub - Ia1PhaseDoub) : Ia1PhaseDoub;
+						Ia1PhaseDoub = TransducerL1 ? (2.0 * Va1PhaseDoub - Ia1PhaseDoub) : Ia1PhaseDoub;
 						Ia2PhaseDoub = TransducerL2 ? (2.0 * Va2PhaseDoub - Ia2PhaseDoub) : Ia2PhaseDoub;
 						Ia3PhaseDoub = TransducerL3 ? (2.0 * Va3PhaseDoub - Ia3PhaseDoub) : Ia3PhaseDoub;
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1_Amplitude.Value = ((Ia1_Amplitude.Value < 0.0) ? (Ia1_Amplitude.Value * -1.0) : Ia1_Amplitude.Value);
 						Va1AmplitudeDoub = ((Va1AmplitudeDoub < 0.0) ? (Va1AmplitudeDoub * -1.0) : Va1AmplitudeDoub);
@@ -1068,7 +1068,7 @@ namespace QuareLia.DataManager
 						Ia3_Amplitude.Value = ((Ia3_Amplitude.Value < 0.0) ? (Ia3_Amplitude.Value * -1.0) : Ia3_Amplitude.Value);
 						Va3AmplitudeDoub = ((Va3AmplitudeDoub < 0.0) ? (Va3AmplitudeDoub * -1.0) : Va3AmplitudeDoub);
 					}
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1_Phase.Value = Arithmetic.Mathematics.Angle180(Ia1_Phase.Value);
 					}
@@ -1080,7 +1080,7 @@ namespace QuareLia.DataManager
 					{
 						Ia3_Phase.Value = Arithmetic.Mathematics.Angle180(Ia3_Phase.Value);
 					}
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Va1_Phase.Value = Arithmetic.Mathematics.Angle180(Va1_Phase.Value);
 					}
@@ -1103,7 +1103,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Apparent("L1");
 					}
@@ -1117,7 +1117,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Apperant:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Apparent("L1");
 					}
@@ -1141,7 +1141,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Active("L1");
 					}
@@ -1155,7 +1155,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Active:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Active("L1");
 					}
@@ -1179,7 +1179,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Reactive("L1");
 					}
@@ -1193,7 +1193,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Reactive:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Reactive("L1");
 					}
@@ -1220,7 +1220,7 @@ namespace QuareLia.DataManager
 					// L1→L2, L2→L3, L3→L1. The next phase's flag is forced on so that its
 					// amplitude is set to nominal below. In three-phase mode only the first branch
 					// runs.
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Va2PhaseDoub = InputValue_Transducer.Value;
 						// These local flags stay changed for the remaining statements of this
@@ -1235,9 +1235,9 @@ namespace QuareLia.DataManager
 					else if (TransducerL3)
 					{
 						Va1PhaseDoub = InputValue_Transducer.Value;
-						TransducerL = true;
+						TransducerL1 = true;
 					}
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Va1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
 					}
@@ -1251,7 +1251,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						// The read-back is the next phase's voltage angle minus the current one.
 						// Example: Va1 0°, Va2 -120° gives -120.
@@ -1266,7 +1266,7 @@ namespace QuareLia.DataManager
 					else if (TransducerL3)
 					{
 						InputValue_Transducer.Value = Va1_Phase.Value - Va3_Phase.Value;
-						TransducerL = true;
+						TransducerL1 = true;
 					}
 					break;
 				}
@@ -1275,7 +1275,7 @@ namespace QuareLia.DataManager
 				switch (changedRefrences)
 				{
 				case TransducerMeterChangedRefrences.TestValues:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 						Va1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
@@ -1300,7 +1300,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1_Amplitude.Value = ((Ia1_Amplitude.Value < 0.0) ? (Ia1_Amplitude.Value * -1.0) : Ia1_Amplitude.Value);
 						Va1AmplitudeDoub = ((Va1AmplitudeDoub < 0.0) ? (Va1AmplitudeDoub * -1.0) : Va1AmplitudeDoub);
@@ -1315,7 +1315,7 @@ namespace QuareLia.DataManager
 						Ia3_Amplitude.Value = ((Ia3_Amplitude.Value < 0.0) ? (Ia3_Amplitude.Value * -1.0) : Ia3_Amplitude.Value);
 						Va3AmplitudeDoub = ((Va3AmplitudeDoub < 0.0) ? (Va3AmplitudeDoub * -1.0) : Va3AmplitudeDoub);
 					}
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1_Phase.Value = Arithmetic.Mathematics.Angle180(Ia1_Phase.Value);
 					}
@@ -1327,7 +1327,7 @@ namespace QuareLia.DataManager
 					{
 						Ia3_Phase.Value = Arithmetic.Mathematics.Angle180(Ia3_Phase.Value);
 					}
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Va1_Phase.Value = Arithmetic.Mathematics.Angle180(Va1_Phase.Value);
 					}
@@ -1350,7 +1350,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Apparent("L1");
 					}
@@ -1364,7 +1364,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Apperant:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Apparent("L1");
 					}
@@ -1388,7 +1388,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Active("L1");
 					}
@@ -1402,7 +1402,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Active:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Active("L1");
 					}
@@ -1426,7 +1426,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Reactive("L1");
 					}
@@ -1440,7 +1440,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Reactive:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Reactive("L1");
 					}
@@ -1468,7 +1468,7 @@ namespace QuareLia.DataManager
 					Ia1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 					Ia2AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 					Ia3AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						// This follows the same next-phase rule as VV_PHASE, but for current
 						// angles.
@@ -1483,11 +1483,11 @@ namespace QuareLia.DataManager
 					else if (TransducerL3)
 					{
 						Ia1PhaseDoub = InputValue_Transducer.Value;
-						TransducerL = true;
+						TransducerL1 = true;
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						// The read-back is the next phase's current angle minus the current one.
 						InputValue_Transducer.Value = Ia2_Phase.Value - Ia1_Phase.Value;
@@ -1501,7 +1501,7 @@ namespace QuareLia.DataManager
 					else if (TransducerL3)
 					{
 						InputValue_Transducer.Value = Ia1_Phase.Value - Ia3_Phase.Value;
-						TransducerL = true;
+						TransducerL1 = true;
 					}
 					break;
 				}
@@ -1510,7 +1510,7 @@ namespace QuareLia.DataManager
 				switch (changedRefrences)
 				{
 				case TransducerMeterChangedRefrences.TestValues:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						// The signed value goes straight into each active amplitude. Current and
 						// voltage angles are equal, so a positive value means power flows forward.
@@ -1535,7 +1535,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1_Amplitude.Value = ((Ia1_Amplitude.Value < 0.0) ? (Ia1_Amplitude.Value * -1.0) : Ia1_Amplitude.Value);
 						Va1AmplitudeDoub = ((Va1AmplitudeDoub < 0.0) ? (Va1AmplitudeDoub * -1.0) : Va1AmplitudeDoub);
@@ -1550,7 +1550,7 @@ namespace QuareLia.DataManager
 						Ia3_Amplitude.Value = ((Ia3_Amplitude.Value < 0.0) ? (Ia3_Amplitude.Value * -1.0) : Ia3_Amplitude.Value);
 						Va3AmplitudeDoub = ((Va3AmplitudeDoub < 0.0) ? (Va3AmplitudeDoub * -1.0) : Va3AmplitudeDoub);
 					}
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1_Phase.Value = Arithmetic.Mathematics.Angle180(Ia1_Phase.Value);
 					}
@@ -1562,7 +1562,7 @@ namespace QuareLia.DataManager
 					{
 						Ia3_Phase.Value = Arithmetic.Mathematics.Angle180(Ia3_Phase.Value);
 					}
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Va1_Phase.Value = Arithmetic.Mathematics.Angle180(Va1_Phase.Value);
 					}
@@ -1589,7 +1589,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Apparent("L1");
 					}
@@ -1606,7 +1606,7 @@ namespace QuareLia.DataManager
 					Calculate_InputValue_Signed_Average_Current();
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Apperant:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Apparent("L1");
 					}
@@ -1630,7 +1630,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Active("L1");
 					}
@@ -1645,7 +1645,7 @@ namespace QuareLia.DataManager
 					Calculate_InputValue_Signed_Average_Current();
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Active:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Active("L1");
 					}
@@ -1669,7 +1669,7 @@ namespace QuareLia.DataManager
 					Va3PhaseDoub = Va1PhaseDoub + 120.0;
 					Ia2PhaseDoub = Ia1PhaseDoub - 120.0;
 					Ia3PhaseDoub = Ia1PhaseDoub + 120.0;
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Reactive("L1");
 					}
@@ -1684,7 +1684,7 @@ namespace QuareLia.DataManager
 					Calculate_InputValue_Signed_Average_Current();
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Reactive:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Changed_Reactive("L1");
 					}
@@ -1707,7 +1707,7 @@ namespace QuareLia.DataManager
 				switch (changedRefrences)
 				{
 				case TransducerMeterChangedRefrences.TestValues:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1_Amplitude.Value = InputValue_Transducer.Value;
 					}
@@ -1721,7 +1721,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						InputValue_Transducer.Value = Ia1_Amplitude.Value;
 					}
@@ -1740,7 +1740,7 @@ namespace QuareLia.DataManager
 				switch (changedRefrences)
 				{
 				case TransducerMeterChangedRefrences.TestValues:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Va1_Amplitude.Value = InputValue_Transducer.Value;
 					}
@@ -1754,7 +1754,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						InputValue_Transducer.Value = Va1_Amplitude.Value;
 					}
@@ -1773,10 +1773,10 @@ namespace QuareLia.DataManager
 				switch (changedRefrences)
 				{
 				case TransducerMeterChangedRefrences.TestValues:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Va1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
-						// DC power is not split by num. Each active phase gets the full requested
+						// DC power is not split by phaseCount. Each active phase gets the full requested
 						// power, so I = P / V.
 						Ia1_Amplitude.Value = InputValue_Transducer.Value / Va1_Amplitude.Value;
 					}
@@ -1792,7 +1792,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.GeneratorSetting_VI:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						InputValue_Transducer.Value = Va1_Amplitude.Value * Ia1_Amplitude.Value;
 					}
@@ -1806,7 +1806,7 @@ namespace QuareLia.DataManager
 					}
 					break;
 				case TransducerMeterChangedRefrences.Powers_PhaseL1_Active:
-					if (TransducerL)
+					if (TransducerL1)
 					{
 						Ia1_Amplitude.Value = S1_Real.Value / Va1_Amplitude.Value;
 					}
@@ -1837,7 +1837,7 @@ namespace QuareLia.DataManager
 				{
 					break;
 				}
-				if (TransducerL)
+				if (TransducerL1)
 				{
 					Va1PhaseDoub = 0.0;
 				}
