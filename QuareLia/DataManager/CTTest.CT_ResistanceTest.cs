@@ -235,8 +235,7 @@ namespace QuareLia.DataManager
             {
                 // Returns a new list so callers can change it without touching this object's own
                 // list.
-                List<ErrorWarning> temp = new List<ErrorWarning>(this.ErrorWarnings);
-                return temp;
+                return new List<ErrorWarning>(this.ErrorWarnings);
             }
             #endregion _GetErrors
 
@@ -655,8 +654,7 @@ return TestState.Failed;
             {
                 // Returns a new list so callers can change it without touching this object's own
                 // list. This throws if ErrorWarnings is null, for example after Dispose.
-                List<ErrorWarning> temp = new List<ErrorWarning>(this.ErrorWarnings);
-                return temp;
+                return new List<ErrorWarning>(this.ErrorWarnings);
             }
             #endregion _GetErrors
 

@@ -320,8 +320,7 @@ namespace QuareLia.DataManager
             /// </summary>
             public List<ErrorWarning> GetErrors()
             {
-                List<ErrorWarning> newErrorWarnings = new List<ErrorWarning>(ErrorWarnings);
-                return newErrorWarnings;
+                return new List<ErrorWarning>(ErrorWarnings);
             }
             /// <summary>
             /// The element names written here must match the case labels in LoadXml, since a name
@@ -1107,8 +1106,7 @@ namespace QuareLia.DataManager
             }
             public List<ErrorWarning> GetErrors()
             {
-                List<ErrorWarning> newErrorWarnings = new List<ErrorWarning>(ErrorWarnings);
-                return newErrorWarnings;
+                return new List<ErrorWarning>(ErrorWarnings);
             }
             public XElement GetXml(bool forReport = false)
             {

@@ -2751,8 +2751,7 @@ namespace QuareLia.DataManager
         {
             get
             {
-                List<String> list = new List<string>() { "Link to XRio", "Remove Link", "Go to Linked Value" };
-                return list;
+                return new List<string>() { "Link to XRio", "Remove Link", "Go to Linked Value" };
             }
         }
         #endregion "Signal View"

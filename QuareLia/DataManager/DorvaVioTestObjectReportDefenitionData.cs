@@ -615,8 +615,7 @@ namespace QuareLia.DataManager
 
         public List<ErrorWarning> GetErrors( )
         {
-            List<ErrorWarning>  retval = new List<ErrorWarning>(ErrorWarnings);
-            return retval;
+            return new List<ErrorWarning>(ErrorWarnings);
         }
 
         public void Dispose( )
@@ -719,8 +718,7 @@ namespace QuareLia.DataManager
 
         public List<ErrorWarning> GetErrors( )
         {
-            List<ErrorWarning>  retval = new List<ErrorWarning>(ErrorWarnings);
-            return retval;
+            return new List<ErrorWarning>(ErrorWarnings);
         }
 
         public void Dispose( )

@@ -217,8 +217,7 @@ namespace QuareLia.DataManager
         /// </summary>
         public XElement GetXml(bool forReport = false)
         {
-            XElement xe = new XElement(XName.Get("NumberOfDecimalPlaces"));
-            return xe;
+            return new XElement(XName.Get("NumberOfDecimalPlaces"));
         }
         public void LoadXml(XElement xElement)
         {

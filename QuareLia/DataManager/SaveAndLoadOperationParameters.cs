@@ -222,8 +222,7 @@ namespace QuareLia.DataManager
         {
             // Returns a copy, so callers cannot change this instance's warning list through the
             // result.
-            var errors = new List<ErrorWarning>(ErrorWarnings);
-            return errors;
+            return new List<ErrorWarning>(ErrorWarnings);
         }
 
         public void ClearErrors()

@@ -96,8 +96,7 @@ namespace QuareLia.DataManager
 
         public List<ErrorWarning> GetErrors()
         {
-            var errors = new List<ErrorWarning>(ErrorWarnings);
-            return errors;
+            return new List<ErrorWarning>(ErrorWarnings);
         }
 
         public void ClearErrors()

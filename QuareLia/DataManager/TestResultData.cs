@@ -186,8 +186,7 @@ namespace QuareLia.DataManager
 
         public object Clone()
         {
-            TestResultData ret = new TestResultData(this);
-            return ret;
+            return new TestResultData(this);
         }
 
         public static bool operator ==(TestResultData T1, TestResultData T2)

@@ -138,8 +138,7 @@ namespace QuareLia.DataManager
         /// </summary>
         public object Clone()
         {
-            TransformerTest transTest = new TransformerTest(this);
-            return transTest;
+            return new TransformerTest(this);
         }
 
         /// <summary>

@@ -57,8 +57,7 @@ namespace QuareLia.DataManager
         public List<ErrorWarning> GetErrors()
         {
 
-            List<ErrorWarning> errors = new List<ErrorWarning>(this.ErrorWarnings);
-            return errors;
+            return new List<ErrorWarning>(this.ErrorWarnings);
         }
         
         #endregion

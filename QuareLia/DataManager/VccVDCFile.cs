@@ -97,8 +97,7 @@ namespace QuareLia.DataManager
 
         public List<ErrorWarning> GetErrors()
         {
-            List<ErrorWarning> errors = new List<ErrorWarning>(ErrorWarnings);
-            return errors;
+            return new List<ErrorWarning>(ErrorWarnings);
         }
         #endregion
 

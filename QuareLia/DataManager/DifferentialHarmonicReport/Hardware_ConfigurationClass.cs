@@ -146,8 +146,7 @@ namespace QuareLia.DataManager.DifferentialHarmonicReport
         /// </summary>
         public List<ErrorWarning> GetErrors()
         {
-            List<ErrorWarning> list = new List<ErrorWarning>(ErrorWarnings);
-            return list;
+            return new List<ErrorWarning>(ErrorWarnings);
         }
 
         /// <summary>

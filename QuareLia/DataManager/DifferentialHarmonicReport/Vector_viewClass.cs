@@ -116,8 +116,7 @@ namespace QuareLia.DataManager.DifferentialHarmonicReport
         }
         public List<ErrorWarning> GetErrors()
         {
-            List<ErrorWarning> list = new List<ErrorWarning>(ErrorWarnings);
-            return list;
+            return new List<ErrorWarning>(ErrorWarnings);
         }
 
         /// <summary>

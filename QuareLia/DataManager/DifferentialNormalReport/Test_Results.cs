@@ -491,8 +491,7 @@ namespace QuareLia.DataManager.DifferentialNormalReport
         }
         public List<ErrorWarning> GetErrors()
         {
-            var errors = new List<ErrorWarning>(ErrorWarnings);
-            return errors;
+            return new List<ErrorWarning>(ErrorWarnings);
         }
 
         public void Dispose()
@@ -630,8 +629,7 @@ namespace QuareLia.DataManager.DifferentialNormalReport
         }
         public List<ErrorWarning> GetErrors()
         {
-            var errors = new List<ErrorWarning>(ErrorWarnings);
-            return errors;
+            return new List<ErrorWarning>(ErrorWarnings);
         }
 
         public void Dispose()
@@ -862,8 +860,7 @@ namespace QuareLia.DataManager.DifferentialNormalReport
         }
         public List<ErrorWarning> GetErrors()
         {
-            var errors = new List<ErrorWarning>(ErrorWarnings);
-            return errors;
+            return new List<ErrorWarning>(ErrorWarnings);
         }
 
         public void Dispose()

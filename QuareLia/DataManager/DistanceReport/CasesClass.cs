@@ -108,8 +108,7 @@ namespace QuareLia.DataManager.DistanceReport {
 
     public List<ErrorWarning> GetErrors() {
       // A copy is returned, so adding to the result does not touch ErrorWarnings.
-      List<ErrorWarning> errors = new List<ErrorWarning>(ErrorWarnings);
-      return errors;
+      return new List<ErrorWarning>(ErrorWarnings);
     }
 
     public void Dispose() {

@@ -136,8 +136,7 @@ namespace QuareLia.DataManager.DistanceReport {
 
     public List<ErrorWarning> GetErrors() {
       // The copy isolates the caller from the internal warning list.
-      List<ErrorWarning> errors = new List<ErrorWarning>(ErrorWarnings);
-      return errors;
+      return new List<ErrorWarning>(ErrorWarnings);
     }
 
     public void Dispose() {

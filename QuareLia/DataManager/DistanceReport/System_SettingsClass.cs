@@ -96,8 +96,7 @@ namespace QuareLia.DataManager.DistanceReport {
     }
 
     public List<ErrorWarning> GetErrors() {
-      List<ErrorWarning> errors = new List<ErrorWarning>(ErrorWarnings);
-      return errors;
+      return new List<ErrorWarning>(ErrorWarnings);
     }
 
     public void Dispose() {

@@ -95,8 +95,7 @@ namespace QuareLia.DataManager.DistanceReport {
 
     public List<ErrorWarning> GetErrors() {
       // Returns a new list so callers cannot alter the stored warnings.
-      List<ErrorWarning> errors = new List<ErrorWarning>(ErrorWarnings);
-      return errors;
+      return new List<ErrorWarning>(ErrorWarnings);
     }
 
     public void Dispose() {

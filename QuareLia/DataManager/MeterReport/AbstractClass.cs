@@ -63,8 +63,7 @@ namespace QuareLia.DataManager.MeterReport
             {
                 // True when any flag here or in either child group is set. With everything false
                 // the section counts as unselected.
-                bool retVal = (Test_State._checked || Date_and_Time._checked || Location || Test_Module || Comment || Tested_By);
-                return retVal;
+                return (Test_State._checked || Date_and_Time._checked || Location || Test_Module || Comment || Tested_By);
             }
 
         }

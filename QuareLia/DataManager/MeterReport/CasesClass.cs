@@ -53,8 +53,7 @@ namespace QuareLia.DataManager.MeterReport
             get
             {
                 // Selected when any of the four flags is set.
-                bool retVal = (Start_Date_and_Time || End_Date_and_Time || Time_Elapsed || Report_Date_and_Time);
-                return retVal;
+                return (Start_Date_and_Time || End_Date_and_Time || Time_Elapsed || Report_Date_and_Time);
             }
 
         }

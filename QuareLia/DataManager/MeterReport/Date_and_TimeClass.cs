@@ -52,8 +52,7 @@ namespace QuareLia.DataManager.MeterReport
             get
             {
                 // Selected when any option in either child is set.
-                bool retVal = (Format_Type._checked || Cases._checked);
-                return retVal;
+                return (Format_Type._checked || Cases._checked);
             }
 
         }

@@ -59,8 +59,7 @@ namespace QuareLia.DataManager.MeterReport
             get
             {
                 // Selected when any of the seven flags is set.
-                bool retVal = (Substation_Bay || Device || Nominal_Value || Residual_Voltage_Current_Factors || Limits || Debounce_Deglitch_Filters || Overload_Detection);
-                return retVal;
+                return (Substation_Bay || Device || Nominal_Value || Residual_Voltage_Current_Factors || Limits || Debounce_Deglitch_Filters || Overload_Detection);
             }
 
         }

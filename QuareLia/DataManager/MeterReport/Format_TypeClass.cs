@@ -49,8 +49,7 @@ namespace QuareLia.DataManager.MeterReport
             get
             {
                 // Selected when at least one calendar is chosen.
-                bool retVal = (Persian || Christian);
-                return retVal;
+                return (Persian || Christian);
             }
 
         }

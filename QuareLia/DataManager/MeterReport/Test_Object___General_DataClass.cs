@@ -51,8 +51,7 @@ namespace QuareLia.DataManager.MeterReport
             get
             {
                 // Selected when any device setting or Other_RIO_Functions is set.
-                bool retVal = (Device_Settings._checked || Other_RIO_Functions);
-                return retVal;
+                return (Device_Settings._checked || Other_RIO_Functions);
             }
 
         }

@@ -50,8 +50,7 @@ namespace QuareLia.DataManager.MeterReport
             get
             {
                 // Selected when either flag is set.
-                bool retVal = (Summary || Detail);
-                return retVal;
+                return (Summary || Detail);
             }
 
         }

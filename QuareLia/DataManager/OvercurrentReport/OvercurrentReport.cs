@@ -160,8 +160,7 @@ namespace QuareLia.DataManager.OvercurrentReport
         /// </summary>
         public List<ErrorWarning> GetErrors()
         {
-            var errorWarnings = new List<ErrorWarning>(ErrorWarnings);
-            return errorWarnings;
+            return new List<ErrorWarning>(ErrorWarnings);
         }
 
         /// <summary>

@@ -120,8 +120,7 @@ namespace QuareLia.DataManager.SequencerReport
         public List<ErrorWarning> GetErrors()
         {
             // Returns a copy of the stored warnings.
-            List<ErrorWarning> ErrorWarnings = new List<ErrorWarning>(this.ErrorWarnings);
-            return ErrorWarnings;
+            return new List<ErrorWarning>(this.ErrorWarnings);
         }
         /// <summary>
         /// After Dispose, ErrorWarnings is null, and later calls throw.

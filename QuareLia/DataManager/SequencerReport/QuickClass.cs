@@ -217,8 +217,7 @@ namespace QuareLia.DataManager.SequencerReport
         public List<ErrorWarning> GetErrors()
         {
             // Returns a copy of the warnings rather than the stored list.
-            List<ErrorWarning> ErrorWarnings = new List<ErrorWarning>(this.ErrorWarnings);
-            return ErrorWarnings;
+            return new List<ErrorWarning>(this.ErrorWarnings);
         }
         /// <summary>
         /// Leaves ErrorWarnings null, so later calls to ClearErrors, GetErrors or LoadXml throw.

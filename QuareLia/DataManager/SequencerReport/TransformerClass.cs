@@ -392,8 +392,7 @@ namespace QuareLia.DataManager.SequencerReport
 		/// </summary>
 		public List<ErrorWarning> GetErrors()
 		{
-			List<ErrorWarning> errorWarnings = new List<ErrorWarning>(ErrorWarnings);
-			return errorWarnings;
+			return new List<ErrorWarning>(ErrorWarnings);
 		}
 
 		#endregion
@@ -556,8 +555,7 @@ namespace QuareLia.DataManager.SequencerReport
 
 		public List<ErrorWarning> GetErrors()
 		{
-			List<ErrorWarning> errorWarnings = new List<ErrorWarning>(ErrorWarnings);
-			return errorWarnings;
+			return new List<ErrorWarning>(ErrorWarnings);
 		}
 
 		#endregion
@@ -719,8 +717,7 @@ namespace QuareLia.DataManager.SequencerReport
 
 		public List<ErrorWarning> GetErrors()
 		{
-			List<ErrorWarning> errorWarnings = new List<ErrorWarning>(ErrorWarnings);
-			return errorWarnings;
+			return new List<ErrorWarning>(ErrorWarnings);
 		}
 
 		#endregion
@@ -881,8 +878,7 @@ namespace QuareLia.DataManager.SequencerReport
 
 		public List<ErrorWarning> GetErrors()
 		{
-			List<ErrorWarning> errorWarnings = new List<ErrorWarning>(ErrorWarnings);
-			return errorWarnings;
+			return new List<ErrorWarning>(ErrorWarnings);
 		}
 
 		#endregion

@@ -169,8 +169,7 @@ namespace QuareLia.DataManager.SequencerReport
         public List<ErrorWarning> GetErrors()
         {
             // Returns a copy, so callers cannot change the stored list through it.
-            List<ErrorWarning> ErrorWarnings = new List<ErrorWarning>(this.ErrorWarnings);
-            return ErrorWarnings;
+            return new List<ErrorWarning>(this.ErrorWarnings);
         }
         /// <summary>
         /// After Dispose, ErrorWarnings is null, and ClearErrors, GetErrors or LoadXml would throw.

@@ -136,8 +136,7 @@ namespace QuareLia.DataManager.SynchronizerReport
         public List<ErrorWarning> GetErrors()
         {
             // Returns a copy, so callers can change the list without touching the stored warnings.
-            var list = new List<ErrorWarning>(ErrorWarnings);
-            return list;
+            return new List<ErrorWarning>(ErrorWarnings);
         }
 
         /// <summary>

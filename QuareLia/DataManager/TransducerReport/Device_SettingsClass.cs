@@ -206,8 +206,7 @@ namespace QuareLia.DataManager.TransducerReport
         {
             // A copy is returned, so callers can merge it into a parent list without changing this
             // one.
-            List<ErrorWarning> result = new List<ErrorWarning>(ErrorWarnings);
-            return result;
+            return new List<ErrorWarning>(ErrorWarnings);
         }
 
         public void Dispose()
