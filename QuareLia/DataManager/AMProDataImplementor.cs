@@ -26,7 +26,7 @@ namespace QuareLia.DataManager
         public static AMProSendPacket GetStartCommand()
         {
             List<byte> data = new List<byte>();
-            data.AddRange(Utilities.GetBytes((int)1));
+            data.AddRange(Utilities.GetBytes(1));
             return new AMProSendPacket(data.ToArray());
         }
 
@@ -283,17 +283,17 @@ namespace QuareLia.DataManager
                     data.AddRange(Utilities.GetUInt16ToByte((int)System.Math.Pow(2, calibrationSignalForCalibration / Constants.CountCalibrationVoltageCurrentColumns / 2)));
                     break;
                 case CalibrationType.BinaryInputDC:
-                    data.AddRange(Utilities.GetUInt16ToByte((int)1));
+                    data.AddRange(Utilities.GetUInt16ToByte(1));
                     break;
                 case CalibrationType.AnalogInputDC:
                     // Voltage/current index 0 or 1 sends mask 64. Every other index sends mask 1.
                     if (calibrationVoltageCurrentIndex == 0 || calibrationVoltageCurrentIndex == 1)
                     {
-                        data.AddRange(Utilities.GetUInt16ToByte((int)64));
+                        data.AddRange(Utilities.GetUInt16ToByte(64));
                     }
                     else
                     {
-                        data.AddRange(Utilities.GetUInt16ToByte((int)1));
+                        data.AddRange(Utilities.GetUInt16ToByte(1));
                     }
                     break;
             }
@@ -644,7 +644,7 @@ namespace QuareLia.DataManager
                 //2 1
                 data.Add(Utilities.ToByte(1));
                 //3 4
-                data.AddRange(Utilities.GetUInt32ToByte((int)fragCount));
+                data.AddRange(Utilities.GetUInt32ToByte(fragCount));
                 //4 4
                 // with real frame number
                 data.AddRange(Utilities.GetUInt32ToByte(frameNumber));
@@ -843,7 +843,7 @@ namespace QuareLia.DataManager
         {
             // The offset follows the type code as a 32-bit field.
             List<byte> data = new List<byte>(Utilities.GetUInt32ToByte(65537));
-            data.AddRange(Utilities.GetUInt32ToByte((int)offset));
+            data.AddRange(Utilities.GetUInt32ToByte(offset));
 
             return new AMProSendPacket(data.ToArray());
         }

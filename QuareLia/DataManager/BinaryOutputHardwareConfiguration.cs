@@ -99,7 +99,7 @@ namespace QuareLia.DataManager
                 this.ContactDataList[i].Target = BinaryOutputContactTargets.Not_Used;
                 // The label is set to the Not_Used description, so a reset contact shows as unused
                 // rather than keeping its position label.
-                this.ContactDataList[i].Label = ((BinaryOutputContactTargets)BinaryOutputContactTargets.Not_Used).GetDescription();
+                this.ContactDataList[i].Label = BinaryOutputContactTargets.Not_Used.GetDescription();
             }
         }
 

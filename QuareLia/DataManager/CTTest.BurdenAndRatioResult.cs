@@ -382,27 +382,27 @@ namespace QuareLia.DataManager
                 // On a new instance these properties are still null, so each Dispose call here
                 // does nothing.
                 Description?.Dispose();
-                Description = (Content) other.Description.Clone();
+                Description = other.Description.Clone();
                 Burden?.Dispose();
-                Burden = (Content)other.Burden.Clone();
+                Burden = other.Burden.Clone();
                 PowerFactor?.Dispose();
-                PowerFactor=(Content)other.PowerFactor.Clone();
+                PowerFactor=other.PowerFactor.Clone();
                 _1Per?.Dispose();
-                _1Per = (Content)other._1Per.Clone();
+                _1Per = other._1Per.Clone();
                 _5Per?.Dispose();
-                _5Per = (Content)other._5Per.Clone();
+                _5Per = other._5Per.Clone();
                 _10Per?.Dispose();
-                _10Per = (Content)other._10Per.Clone();
+                _10Per = other._10Per.Clone();
                 _20Per?.Dispose();
-                _20Per = (Content)other._20Per.Clone();
+                _20Per = other._20Per.Clone();
                 _50Per?.Dispose();
-                _50Per = (Content)other._50Per.Clone();
+                _50Per = other._50Per.Clone();
                 _100Per?.Dispose();
-                _100Per = (Content)other._100Per.Clone();
+                _100Per = other._100Per.Clone();
                 _120Per?.Dispose();
-                _120Per = (Content)other._120Per.Clone();
+                _120Per = other._120Per.Clone();
                 _200Per?.Dispose();
-                _200Per = (Content)other._200Per.Clone();
+                _200Per = other._200Per.Clone();
 
                 IsRatioDev = other.IsRatioDev;
                 IsPhaseDev = other.IsPhaseDev;

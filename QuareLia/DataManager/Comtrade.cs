@@ -62,11 +62,11 @@ namespace QuareLia.DataManager
             this.DigitalSignals.Clear();
             foreach (string str in other.CfgRecords)
             {
-                this.CfgRecords.Add(((ICloneable)str).Clone().ToString());
+                this.CfgRecords.Add(str.Clone().ToString());
             }
             foreach (string str in other.DatRecords)
             {
-                this.DatRecords.Add(((ICloneable)str).Clone().ToString());
+                this.DatRecords.Add(str.Clone().ToString());
             }
             foreach (AnalogSignal analogSignal in other.AnalogSignals)
             {
@@ -1251,13 +1251,13 @@ namespace QuareLia.DataManager
             foreach (var signal in sparsComtrade.AnalogSignals)
             {
                 signal.Value.Clear();
-                (signal.PPL as List<PointPair>).Clear();
+                signal.PPL.Clear();
                 signal.T.Clear();
             }
             foreach (var signal in sparsComtrade.DigitalSignals)
             {
                 signal.Value.Clear();
-                (signal.PPL as List<PointPair>).Clear();
+                signal.PPL.Clear();
                 signal.T.Clear();
             }
             if (this.T.Count > 0)

@@ -45,7 +45,7 @@ namespace QuareLia.DataManager
             XElement xElement = new XElement(XName.Get("Base_InstrumentReports"));
             xElement.Add(new XElement(XName.Get("TestObjectList"), this.TestObjects.GetXml(false)));
             xElement.Add(new XElement(XName.Get("TestTemplateType"), this.TestTemplateType));
-            return (XElement)xElement;
+            return xElement;
         }
 
         public void LoadXml(XElement xElement)
@@ -182,7 +182,7 @@ namespace QuareLia.DataManager
             xElement.Add(new XElement(XName.Get("ContactResistance"), this.ContactResistance.GetXml(false)));
             xElement.Add(new XElement(XName.Get("MinimumVoltage"), this.MinimumVoltage.GetXml(false)));
             xElement.Add(new XElement(XName.Get("Megger"), this.Megger.GetXml(false)));
-            return (XElement)xElement;
+            return xElement;
         }
         /// <summary>
         /// This method also hides the base LoadXml. A call through a base reference expects a root
@@ -338,7 +338,7 @@ namespace QuareLia.DataManager
             xElement.Add(new XElement(XName.Get("SecondaryBurden_WithVoltage"), SecondaryBurden_WithVoltage.GetXml(false)));
             xElement.Add(new XElement(XName.Get("SecondaryBurden_WithCurrent"), SecondaryBurden_WithCurrent.GetXml(false)));
             xElement.Add(new XElement(XName.Get("Megger"), this.Megger.GetXml(false)));
-            return (XElement)xElement;
+            return xElement;
         }
         /// <summary>
         /// Hides the base LoadXml. The root must be named CTTestReport. An empty section passes

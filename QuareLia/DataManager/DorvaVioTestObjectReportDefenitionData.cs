@@ -37,7 +37,7 @@ namespace QuareLia.DataManager
         /// Each section is copied through its own Clone, so changing a flag on the copy leaves the
         /// source unchanged.
         /// </summary>
-        public DorvaVioTestObjectReportDefenitionData( DorvaVioTestObjectReportDefenitionData other ) : base((ReportDefenitionData)other)
+        public DorvaVioTestObjectReportDefenitionData( DorvaVioTestObjectReportDefenitionData other ) : base(other)
         {
             // The warnings are copied too, so load warnings from the source carry over into the
             // copy.

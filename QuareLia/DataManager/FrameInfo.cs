@@ -489,7 +489,7 @@ namespace QuareLia.DataManager
 			    for( int i = 0 ; i < Constants.BinaryOutputCount ; i++ )
 			    {
 				    if( frame.BinOutConfig.BinaryOutputContacts[ i ].InputTriger == "" )
-					    BinOutTrigger[ i ] = (int)Constants.No_Input_Assigned;
+					    BinOutTrigger[ i ] = Constants.No_Input_Assigned;
 				    else
 				    {
 					    // The digit at position 1 of the trigger text, minus one, is the
@@ -503,7 +503,7 @@ namespace QuareLia.DataManager
 			    // Every output starts untoggled. The next loop then marks partners, which needs
 			    // this reset first.
 			    for( int i = 0 ; i < Constants.BinaryOutputCount ; i++ )
-				    BinOutToggle[ i ] = (int)Constants.Not_Toggle;
+				    BinOutToggle[ i ] = Constants.Not_Toggle;
 
 			    for( int i = 0 ; i < Constants.BinaryOutputCount ; i++ )
 			    {
@@ -515,7 +515,7 @@ namespace QuareLia.DataManager
 					    // zero-based. The partner is then marked as toggled. An output later in
 					    // this loop that has its own toggle text overwrites its mark.
 					    BinOutToggle[ i ]--;
-					    BinOutToggle[ BinOutToggle[ i ] ] = (int)Constants.Binnary_Toggled;
+					    BinOutToggle[ BinOutToggle[ i ] ] = Constants.Binnary_Toggled;
 				    }
 			    }
 
@@ -1263,7 +1263,7 @@ namespace QuareLia.DataManager
 										    // The error kind is offset from Va or Ia by the
 										    // channel number, which relies on the channels being
 										    // consecutive in SignalAnalogsError.
-										    SignalError = (SignalAnalogsError)( SignalAnalogsError.VA1_Value + j );
+										    SignalError = SignalAnalogsError.VA1_Value + j;
 									    }
 								    }
 							    }
@@ -1279,7 +1279,7 @@ namespace QuareLia.DataManager
 									    if( FrameError == -1 )
 									    {
 										    FrameError = j;
-										    SignalError = (SignalAnalogsError)( SignalAnalogsError.IA1_Value + j );
+										    SignalError = SignalAnalogsError.IA1_Value + j;
 									    }
 								    }
 							    }

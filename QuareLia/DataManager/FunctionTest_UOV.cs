@@ -815,7 +815,7 @@ namespace QuareLia.DataManager
                                             // stay on the result object and are not copied into
                                             // this ErrorWarnings.
                                             var TestObject_Result = new Function_TestObject_Result(XRioData, HardwareData,GlobalSetting);
-                                            TestObject_Result.LoadXml(xEleDetail as XElement);
+                                            TestObject_Result.LoadXml(xEleDetail);
 
                                             AddNewRowInDataTable(TestObject_Result);
                                         }
@@ -1416,7 +1416,7 @@ namespace QuareLia.DataManager
                                             var xEleDetail = (XElement)((XElement)lstElementOfColumn[intC].FirstNode).FirstNode;
 
                                             var FunctionTest_UnderOver_Voltage_result = new Function_UnderOver_Voltage_result(XRioData, HardwareData, GlobalSetting);
-                                            FunctionTest_UnderOver_Voltage_result.LoadXml(xEleDetail as XElement);
+                                            FunctionTest_UnderOver_Voltage_result.LoadXml(xEleDetail);
 
                                             AddNewRowInDataTable(FunctionTest_UnderOver_Voltage_result);
                                         }

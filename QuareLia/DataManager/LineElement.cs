@@ -26,8 +26,8 @@ namespace QuareLia.DataManager
         /// <param name="other"></param>
         public LineElement(LineElement other) : base(other)
         {
-            this.StartPoint = (PointPair)other.StartPoint.Clone();
-            this.EndPoint = (PointPair)other.EndPoint.Clone();
+            this.StartPoint = other.StartPoint.Clone();
+            this.EndPoint = other.EndPoint.Clone();
             this.Angle = other.Angle;
             this.Length = other.Length;
             this.Inside = other.Inside;

@@ -76,7 +76,7 @@ namespace QuareLia.DataManager
 
             // The enum is boxed to Object so that XElement writes it through ToString, which gives
             // the member name that LoadXml parses back.
-            myXelement.Add(new XElement(XName.Get("ResistanceTestType"), (Object)ResistanceTestType));
+            myXelement.Add(new XElement(XName.Get("ResistanceTestType"), ResistanceTestType));
             myXelement.Add(new XElement(XName.Get("TestObject"), TestObject.GetXml(forReport: forReport)));
             myXelement.Add(new XElement(XName.Get("Resistance"), Resistance.GetXml(forReport: forReport)));
             myXelement.Add(new XElement(XName.Get("Megger"), Megger.GetXml(forReport: forReport)));

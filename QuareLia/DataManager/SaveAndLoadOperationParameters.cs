@@ -264,7 +264,7 @@ namespace QuareLia.DataManager
             AdvancedOperation = other.AdvancedOperation;
             OperationGraph_Title = other.OperationGraph_Title;
             RCT = other.RCT;
-            CalculatedSignal = other.CalculatedSignal.Clone() as LineItem;
+            CalculatedSignal = other.CalculatedSignal.Clone();
             NumberOfSignal = other.NumberOfSignal;
             Signals = new List<SaveAndLoadOperationSignals>(Utilities.Clone(other.Signals));
             InitialDtblOperationByDryValue();

@@ -27,14 +27,14 @@ namespace QuareLia.DataManager
         /// </summary>
         public TestTemplatesReport(TestTemplatesReport other) : this()
         {
-            CBtest = other.CBtest.Clone() as CBTestReport;
-            CTtest = other.CTtest.Clone() as CTTestReport;
-            TransTest = other.TransTest.Clone() as TransformerReport;
-            ResistanceTest = other.ResistanceTest.Clone() as InstrumentReport;
-            RTDTest = other.RTDTest.Clone() as InstrumentReport;
-            OC_QuickTest = other.OC_QuickTest.Clone() as InstrumentReport;
-            CVTTest = other.CVTTest.Clone() as CVTReport;
-            UO_Test = other.UO_Test.Clone() as UV_VoltageReport;
+            CBtest = other.CBtest.Clone();
+            CTtest = other.CTtest.Clone();
+            TransTest = other.TransTest.Clone();
+            ResistanceTest = other.ResistanceTest.Clone();
+            RTDTest = other.RTDTest.Clone();
+            OC_QuickTest = other.OC_QuickTest.Clone();
+            CVTTest = other.CVTTest.Clone();
+            UO_Test = other.UO_Test.Clone();
             SetPriorityOfReport();
         }
 

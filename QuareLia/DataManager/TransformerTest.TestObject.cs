@@ -465,7 +465,7 @@ namespace QuareLia.DataManager
                 InitialDataTableTestobject();
                 for (int i = 0; i < other.dt_Trans_TestObject.Rows.Count; i++)
                 {
-                    Trans_Tap_Add(((Transformer_TestObject_VoltageValue)(other.dt_Trans_TestObject.Rows[i][colTransTestObjectDataTable.colObject.ToString()] as Transformer_TestObject_VoltageValue)).Clone() as TransformerTest.Transformer_TestObject.Transformer_TestObject_VoltageValue);
+                    Trans_Tap_Add((other.dt_Trans_TestObject.Rows[i][colTransTestObjectDataTable.colObject.ToString()] as Transformer_TestObject_VoltageValue).Clone() as TransformerTest.Transformer_TestObject.Transformer_TestObject_VoltageValue);
                 }
             }
 

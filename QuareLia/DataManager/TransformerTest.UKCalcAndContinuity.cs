@@ -398,9 +398,9 @@ namespace QuareLia.DataManager
 
                 // On a freshly built object these properties are still null, so the Dispose calls
                 // do nothing.
-                VTest?.Dispose(); VTest = (Content)other.VTest.Clone();
-                ITest?.Dispose(); ITest = (Content)other.ITest.Clone();
-                StateTime?.Dispose(); StateTime = (Content)other.StateTime.Clone();
+                VTest?.Dispose(); VTest = other.VTest.Clone();
+                ITest?.Dispose(); ITest = other.ITest.Clone();
+                StateTime?.Dispose(); StateTime = other.StateTime.Clone();
                 DontChangeHardwareSettings = other.DontChangeHardwareSettings;
             }
             public void ClearErrors()

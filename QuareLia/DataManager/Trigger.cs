@@ -86,28 +86,28 @@ namespace QuareLia.DataManager
 		public XElement GetXml(bool forReport = false)
 		{
 			XElement xElement = new XElement(XName.Get("Trigger"));
-			xElement.Add(new XElement(XName.Get("ActiveItems"), (object)this.ActiveItems));
-			xElement.Add(new XElement(XName.Get("Conditions"), (object)from condition in this.Conditions
-			select new XElement(XName.Get("Condition"), (object)condition)));
-			xElement.Add(new XElement(XName.Get("TriggerLogicMinimumTime"), (object)this.TriggerLogicMinimumTime.GetXml(false)));
-			xElement.Add(new XElement(XName.Get("DelayAfterTrigger"), (object)this.DelayAfterTrigger.GetXml(false)));
-			xElement.Add(new XElement(XName.Get("CommentForSpaceKey"), (object)this.CommentForSpaceKey.Text));
-			xElement.Add(new XElement(XName.Get("Logic"), (object)this.Logic));
-			xElement.Add(new XElement(XName.Get("StateTerminationType"), (object)this.StateTerminationType));
-			xElement.Add(new XElement(XName.Get("Names"), (object)from name in this.Names
-			select new XElement(XName.Get("Name"), (object)name)));
+			xElement.Add(new XElement(XName.Get("ActiveItems"), this.ActiveItems));
+			xElement.Add(new XElement(XName.Get("Conditions"), from condition in this.Conditions
+			select new XElement(XName.Get("Condition"), condition)));
+			xElement.Add(new XElement(XName.Get("TriggerLogicMinimumTime"), this.TriggerLogicMinimumTime.GetXml(false)));
+			xElement.Add(new XElement(XName.Get("DelayAfterTrigger"), this.DelayAfterTrigger.GetXml(false)));
+			xElement.Add(new XElement(XName.Get("CommentForSpaceKey"), this.CommentForSpaceKey.Text));
+			xElement.Add(new XElement(XName.Get("Logic"), this.Logic));
+			xElement.Add(new XElement(XName.Get("StateTerminationType"), this.StateTerminationType));
+			xElement.Add(new XElement(XName.Get("Names"), from name in this.Names
+			select new XElement(XName.Get("Name"), name)));
 			// The element names "Lables"/"Lable" must match the names LoadXml looks for, or the
 			// labels are not read back.
-			xElement.Add(new XElement(XName.Get("Lables"), (object)from lable in this.Lables
-			select new XElement(XName.Get("Lable"), (object)lable)));
-			xElement.Add(new XElement(XName.Get("TimeOut"), (object)this.TimeOut.GetXml(false)));
-			xElement.Add(new XElement(XName.Get("TimeOutRel"), (object)this.TimeOutRel.GetXml(false)));
-			xElement.Add(new XElement(XName.Get("IsTimeOutRelEnable"), (object)this.IsTimeOutRelEnable));
-			xElement.Add(new XElement(XName.Get("ReceiveContactWhenCurrentIsOpen"), (object)this.ReceiveContactWhenCurrentIsOpen));
-			xElement.Add(new XElement(XName.Get("BinaryInputOfFuseOption"), (object)this.BinaryInputOfFuseOption));
-			xElement.Add(new XElement(XName.Get("EnableOvercurrentError"), (object)this.EnableOvercurrentError));
-			xElement.Add(new XElement(XName.Get("OvercurrentError"), (object)this.OvercurrentError.GetXml(false)));
-			xElement.Add(new XElement(XName.Get("OvercurrentThersholdError"), (object)this.OvercurrentThersholdError.GetXml(false)));
+			xElement.Add(new XElement(XName.Get("Lables"), from lable in this.Lables
+			select new XElement(XName.Get("Lable"), lable)));
+			xElement.Add(new XElement(XName.Get("TimeOut"), this.TimeOut.GetXml(false)));
+			xElement.Add(new XElement(XName.Get("TimeOutRel"), this.TimeOutRel.GetXml(false)));
+			xElement.Add(new XElement(XName.Get("IsTimeOutRelEnable"), this.IsTimeOutRelEnable));
+			xElement.Add(new XElement(XName.Get("ReceiveContactWhenCurrentIsOpen"), this.ReceiveContactWhenCurrentIsOpen));
+			xElement.Add(new XElement(XName.Get("BinaryInputOfFuseOption"), this.BinaryInputOfFuseOption));
+			xElement.Add(new XElement(XName.Get("EnableOvercurrentError"), this.EnableOvercurrentError));
+			xElement.Add(new XElement(XName.Get("OvercurrentError"), this.OvercurrentError.GetXml(false)));
+			xElement.Add(new XElement(XName.Get("OvercurrentThersholdError"), this.OvercurrentThersholdError.GetXml(false)));
 			return xElement;
 		}
 		public void LoadXml(XElement xElement)

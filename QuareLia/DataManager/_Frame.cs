@@ -28,7 +28,7 @@ namespace QuareLia.DataManager
             // For a Quick frame the last fragment, the hold fragment at index 4, is left out of
             // the saved list. A Quick frame loaded from this XML therefore comes back with four
             // fragments, not five.
-            xElement.Add(new XElement(XName.Get("FragList"), FragList.Where(frag => Type != FrameType.Quick || frag != FragList.Last()).Select(frag => ((_BaseFrag)frag).GetXml())));
+            xElement.Add(new XElement(XName.Get("FragList"), FragList.Where(frag => Type != FrameType.Quick || frag != FragList.Last()).Select(frag => frag.GetXml())));
 
             xElement.Add(new XElement(XName.Get("HaveUserHeader"), HaveUserHeader));
             xElement.Add(new XElement(XName.Get("ContinuesFrequency"), ContinuesFrequency));

@@ -134,7 +134,7 @@ namespace QuareLia.DataManager.SequencerReport {
         public List<ErrorWarning> GetErrors() {
             // Starts with a copy of this object's own warnings, then appends each sub-test's in
             // declaration order. The caller gets a new flat list.
-            List<ErrorWarning> errorWarnings = new List<ErrorWarning>(this.ErrorWarnings as IEnumerable<ErrorWarning>);
+            List<ErrorWarning> errorWarnings = new List<ErrorWarning>(this.ErrorWarnings);
 
             errorWarnings.AddRange(this.Secondary_Burden.GetErrors());
             errorWarnings.AddRange(this.UK_Test.GetErrors());
@@ -276,7 +276,7 @@ namespace QuareLia.DataManager.SequencerReport {
         /// Returns a copy, so the parent can append to it without changing this instance.
         /// </summary>
         public List<ErrorWarning> GetErrors() {
-            return new List<ErrorWarning>(this.ErrorWarnings as IEnumerable<ErrorWarning>);
+            return new List<ErrorWarning>(this.ErrorWarnings);
         }
 
         /// <summary>
@@ -402,7 +402,7 @@ namespace QuareLia.DataManager.SequencerReport {
         /// Returns a copy, so the parent can append to it without changing this instance.
         /// </summary>
         public List<ErrorWarning> GetErrors() {
-            return new List<ErrorWarning>(this.ErrorWarnings as IEnumerable<ErrorWarning>);
+            return new List<ErrorWarning>(this.ErrorWarnings);
         }
 
         /// <summary>

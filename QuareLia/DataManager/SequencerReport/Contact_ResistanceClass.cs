@@ -109,7 +109,7 @@ namespace QuareLia.DataManager.SequencerReport {
         }
         public List<ErrorWarning> GetErrors() {
             // Returns a copy, so callers can change the list without affecting this instance.
-            return new List<ErrorWarning>(this.ErrorWarnings as IEnumerable<ErrorWarning>);
+            return new List<ErrorWarning>(this.ErrorWarnings);
         }
 
         /// <summary>

@@ -126,25 +126,25 @@ namespace QuareLia.DataManager.SequencerReport
                         switch (item.Name.LocalName)
                         {
                             case "Trip_Time":
-                                this.Trip_Time = bool.Parse((item as XElement).Value);
+                                this.Trip_Time = bool.Parse(item.Value);
                                 break;
                             case "Detail_View":
-                                this.Detail_View = bool.Parse((item as XElement).Value);
+                                this.Detail_View = bool.Parse(item.Value);
                                 break;
                             case "Vector_View":
                                 // Passes the wrapped first child. If it is missing or has the
                                 // wrong name, the warning is added to Vector_View's own list, not
                                 // to this one.
-                                this.Vector_View.LoadXml((item as XElement).FirstNode as XElement);
+                                this.Vector_View.LoadXml(item.FirstNode as XElement);
                                 break;
                             case "Impedance_View":
-                                this.Impedance_View = bool.Parse((item as XElement).Value);
+                                this.Impedance_View = bool.Parse(item.Value);
                                 break;
                             case "Measurement":
-                                this.Measurement = bool.Parse((item as XElement).Value);
+                                this.Measurement = bool.Parse(item.Value);
                                 break;
                             case "Signal_View":
-                                this.Signal_View = bool.Parse((item as XElement).Value);
+                                this.Signal_View = bool.Parse(item.Value);
                                 break;
                             default:
                                 // An unknown child is recorded as a warning and skipped. Loading

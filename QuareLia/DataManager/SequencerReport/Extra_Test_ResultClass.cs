@@ -103,13 +103,13 @@ namespace QuareLia.DataManager.SequencerReport
                             case "Show_Calculated":
                                 // A missing or misnamed wrapped child produces a warning inside
                                 // that group, not on this object.
-                                this.Show_Calculated.LoadXml((item as XElement).FirstNode as XElement);
+                                this.Show_Calculated.LoadXml(item.FirstNode as XElement);
                                 break;
                             case "Knee_Point":
-                                this.Knee_Point.LoadXml((item as XElement).FirstNode as XElement);
+                                this.Knee_Point.LoadXml(item.FirstNode as XElement);
                                 break;
                             case "Lissajous":
-                                this.Lissajous.LoadXml((item as XElement).FirstNode as XElement);
+                                this.Lissajous.LoadXml(item.FirstNode as XElement);
                                 break;
                             default:
                                 // An unknown child is recorded as a warning, and the loop moves on

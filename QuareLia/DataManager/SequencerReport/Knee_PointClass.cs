@@ -90,10 +90,10 @@ namespace QuareLia.DataManager.SequencerReport
                         {
                             case "Final_Knee_point":
                                 // A flag keeps its previous value when its child is absent.
-                                this.Final_Knee_point = bool.Parse((item as XElement).Value);
+                                this.Final_Knee_point = bool.Parse(item.Value);
                                 break;
                             case "Table_of_value":
-                                this.Table_of_value = bool.Parse((item as XElement).Value);
+                                this.Table_of_value = bool.Parse(item.Value);
                                 break;
                             default:
                                 // An unknown child is recorded with its path and skipped.

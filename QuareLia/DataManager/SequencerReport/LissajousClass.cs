@@ -90,10 +90,10 @@ namespace QuareLia.DataManager.SequencerReport
                             case "Selected_Signals":
                                 // bool.Parse accepts only true or false, in any letter case.
                                 // Anything else throws.
-                                this.Selected_Signals = bool.Parse((item as XElement).Value);
+                                this.Selected_Signals = bool.Parse(item.Value);
                                 break;
                             case "Main_Graph":
-                                this.Main_Graph = bool.Parse((item as XElement).Value);
+                                this.Main_Graph = bool.Parse(item.Value);
                                 break;
                             default:
                                 // An unknown child is recorded with its path and skipped.

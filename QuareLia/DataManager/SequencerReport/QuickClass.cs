@@ -164,31 +164,31 @@ namespace QuareLia.DataManager.SequencerReport
                             case "Trip_Time":
                                 // bool.Parse throws on text other than true or false, ignoring
                                 // letter case. Empty text also throws.
-                                this.Trip_Time = bool.Parse((item as XElement).Value);
+                                this.Trip_Time = bool.Parse(item.Value);
                                 break;
                             case "Detail_view":
-                                this.Detail_view = bool.Parse((item as XElement).Value);
+                                this.Detail_view = bool.Parse(item.Value);
                                 break;
                             case "Vector_view":
-                                this.Vector_view = bool.Parse((item as XElement).Value);
+                                this.Vector_view = bool.Parse(item.Value);
                                 break;
                             case "Impedance_View":
-                                this.Impedance_View = bool.Parse((item as XElement).Value);
+                                this.Impedance_View = bool.Parse(item.Value);
                                 break;
                             case "State_view":
-                                this.State_view = bool.Parse((item as XElement).Value);
+                                this.State_view = bool.Parse(item.Value);
                                 break;
                             case "Assessment":
-                                this.Assessment = bool.Parse((item as XElement).Value);
+                                this.Assessment = bool.Parse(item.Value);
                                 break;
                             case "Comment":
-                                this.Comment = bool.Parse((item as XElement).Value);
+                                this.Comment = bool.Parse(item.Value);
                                 break;
                             case "Summery":
-                                this.Summery = bool.Parse((item as XElement).Value);
+                                this.Summery = bool.Parse(item.Value);
                                 break;
                             case "Custom_Image":
-                                this.Custom_Image = bool.Parse((item as XElement).Value);
+                                this.Custom_Image = bool.Parse(item.Value);
                                 break;
                             default:
                                 // The warning records the path of the unknown child, while the

@@ -108,16 +108,16 @@ namespace QuareLia.DataManager.SequencerReport
                             case "Signals":
                                 // Text other than true or false, in any letter case, throws and
                                 // becomes one "Invalid element" warning.
-                                this.Signals = bool.Parse((item as XElement).Value);
+                                this.Signals = bool.Parse(item.Value);
                                 break;
                             case "Value_Table":
-                                this.Value_Table = bool.Parse((item as XElement).Value);
+                                this.Value_Table = bool.Parse(item.Value);
                                 break;
                             case "Calculated_Graph":
-                                this.Calculated_Graph = bool.Parse((item as XElement).Value);
+                                this.Calculated_Graph = bool.Parse(item.Value);
                                 break;
                             case "Selected_Signals":
-                                this.Selected_Signals = bool.Parse((item as XElement).Value);
+                                this.Selected_Signals = bool.Parse(item.Value);
                                 break;
                             default:
                                 // An unknown child is recorded with its path and skipped.

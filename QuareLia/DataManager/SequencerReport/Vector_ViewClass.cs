@@ -128,19 +128,19 @@ namespace QuareLia.DataManager.SequencerReport
                             case "First":
                                 // bool.Parse accepts "true" or "false" in any letter case. Any
                                 // other text throws and is reported by the catch.
-                                this.First = bool.Parse((item as XElement).Value);
+                                this.First = bool.Parse(item.Value);
                                 break;
                             case "Second":
-                                this.Second = bool.Parse((item as XElement).Value);
+                                this.Second = bool.Parse(item.Value);
                                 break;
                             case "Third":
-                                this.Third = bool.Parse((item as XElement).Value);
+                                this.Third = bool.Parse(item.Value);
                                 break;
                             case "Fourth":
-                                this.Fourth = bool.Parse((item as XElement).Value);
+                                this.Fourth = bool.Parse(item.Value);
                                 break;
                             case "Fifth":
-                                this.Fifth = bool.Parse((item as XElement).Value);
+                                this.Fifth = bool.Parse(item.Value);
                                 break;
                             default:
                                 // An unknown child is recorded as a warning with its own path, and
