@@ -128,9 +128,8 @@ namespace QuareLia.DataManager
             HardwareConfiguration hardwareData, GlobalSetting globalSetting, int faultType = 0)
             : base(xRioData, hardwareData, globalSetting)
         {
-            XRioDataContainer xrio = XRioData;
             InputValue = new Content(GlobalSetting, FormatTypes.NoUnit_Double,
-                xrio,
+                XRioData,
                 TypeOfTextNumbers.NumberWithoutEmpty,
                 0,
                 1e+16, -1e+16, false,
@@ -141,9 +140,8 @@ namespace QuareLia.DataManager
                 Tag = "InputValue"
             };
 
-            xrio = XRioData;
             DeviceError = new Content(GlobalSetting, FormatTypes.Percent_Dev,
-                xrio,
+                XRioData,
                 TypeOfTextNumbers.NumberWithoutEmpty,
                 0,
                 1e+16, -1e+16, false,

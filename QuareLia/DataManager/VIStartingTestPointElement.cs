@@ -109,12 +109,9 @@ namespace QuareLia.DataManager
 
         public VIStartingTestPointElement(XRioDataContainer xRioData, HardwareConfiguration hardwareData, GlobalSetting globalSetting) : base(xRioData, hardwareData, globalSetting)
         {
-            XRioDataContainer dataContainer = XRioData;
-            Voltage = new Content(this.GlobalSetting, FormatTypes.Voltage, dataContainer, TypeOfTextNumbers.NumberWithoutEmpty);
-            dataContainer = XRioData;
-            Current = new Content(this.GlobalSetting, FormatTypes.Current, dataContainer, TypeOfTextNumbers.NumberWithoutEmpty);
-            dataContainer = XRioData;
-            Phi = new Content(this.GlobalSetting, FormatTypes.Angle, dataContainer, TypeOfTextNumbers.NumberWithoutEmpty);
+            Voltage = new Content(this.GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty);
+            Current = new Content(this.GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty);
+            Phi = new Content(this.GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty);
             Voltage.ValueChanged += VoltageCurrent_ValueChanged;
             Current.ValueChanged += VoltageCurrent_ValueChanged;
             // When the position moves, Voltage and Current are copied from it. When either of them
