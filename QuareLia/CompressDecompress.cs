@@ -184,9 +184,9 @@ namespace QuareLia
 
                 using (Aes myAes = Aes.Create())
                 {
-                    var apass = new Rfc2898DeriveBytes(password, new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 });
-                    myAes.Key = apass.GetBytes(32);
-                    myAes.IV = apass.GetBytes(16);
+                    var keyDerivation = new Rfc2898DeriveBytes(password, new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 });
+                    myAes.Key = keyDerivation.GetBytes(32);
+                    myAes.IV = keyDerivation.GetBytes(16);
 
                     using (FileStream fsOutput = new FileStream(outputfilePath, FileMode.Create))
                     {
@@ -222,9 +222,9 @@ namespace QuareLia
                 using (Aes myAes = Aes.Create())
                 {
 
-                    var apass = new Rfc2898DeriveBytes(password, new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 });
-                    myAes.Key = apass.GetBytes(32);
-                    myAes.IV = apass.GetBytes(16);
+                    var keyDerivation = new Rfc2898DeriveBytes(password, new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 });
+                    myAes.Key = keyDerivation.GetBytes(32);
+                    myAes.IV = keyDerivation.GetBytes(16);
 
                     using (FileStream fsInput = new FileStream(inputFilePath, FileMode.Open))
                     {
@@ -260,14 +260,14 @@ namespace QuareLia
 
             if (File.Exists(inputFilePath) )
             {
-                string texto;
-                texto = File.ReadAllText(inputFilePath).ToString();
-                if (texto.Contains("<?xml version=\"1.0\" encoding=\"utf-8\"?>") 
-                    || (texto.Contains("<StateSequencer>") && texto.Contains("</StateSequencer>"))
-                       || (texto.Contains("<AMTDifferential>") && texto.Contains("</AMTDifferential>"))
-                       || (texto.Contains("<AMTDifferentialNormal>") && texto.Contains("</AMTDifferentialNormal>"))
-                       || (texto.Contains("<StateSequencer>") && texto.Contains("</StateSequencer>"))
-                       || (texto.Contains("<AMTOvercurrent>") && texto.Contains("</AMTOvercurrent>"))) // si el fichero tiene un header de tipo xml, verbose descriptor
+                string text;
+                text = File.ReadAllText(inputFilePath).ToString();
+                if (text.Contains("<?xml version=\"1.0\" encoding=\"utf-8\"?>") 
+                    || (text.Contains("<StateSequencer>") && text.Contains("</StateSequencer>"))
+                       || (text.Contains("<AMTDifferential>") && text.Contains("</AMTDifferential>"))
+                       || (text.Contains("<AMTDifferentialNormal>") && text.Contains("</AMTDifferentialNormal>"))
+                       || (text.Contains("<StateSequencer>") && text.Contains("</StateSequencer>"))
+                       || (text.Contains("<AMTOvercurrent>") && text.Contains("</AMTOvercurrent>"))) // si el fichero tiene un header de tipo xml, verbose descriptor
                 {
                     File.Copy(inputFilePath, tempPath+tempName, true);
                     return true;

@@ -128,8 +128,8 @@ namespace QuareLia
                     // The loop runs exactly twice. Pass 1 may keep the zero-sequence current,
                     // depending on the grounding and elimination settings, and writes the _LN
                     // outputs. Pass 2 always uses the zero-sequence-free forms, because every
-                    // keep-I0 test also requires haha == 1, and it writes the _LL outputs.
-                    for (int haha = 1; haha <= 2; haha++)
+                    // keep-I0 test also requires pass == 1, and it writes the _LL outputs.
+                    for (int pass = 1; pass <= 2; pass++)
                     {
                         // This branch is taken when winding 1 is the reference. Winding 1 currents
                         // (Ia) are scaled directly, and winding 2 currents (Ib) are rotated by
@@ -163,7 +163,7 @@ namespace QuareLia
                             // on pass 1 when winding 1 is grounded and its elimination setting is
                             // NONE or YD, or is YDY with either vector group D.
                             if (((NULLELIM_A == DifferentialZeroSequenceElimination.NONE && GrounddABC_A == true) ||
-                                ((NULLELIM_A == DifferentialZeroSequenceElimination.YD && (GrounddABC_A == true)) || ((VectorA == DifferentialVectorGroup.D || (VectorB == DifferentialVectorGroup.D)) && NULLELIM_A == DifferentialZeroSequenceElimination.YDY && (GrounddABC_A == true)))) && haha == 1)
+                                ((NULLELIM_A == DifferentialZeroSequenceElimination.YD && (GrounddABC_A == true)) || ((VectorA == DifferentialVectorGroup.D || (VectorB == DifferentialVectorGroup.D)) && NULLELIM_A == DifferentialZeroSequenceElimination.YDY && (GrounddABC_A == true)))) && pass == 1)
                             {
                                 IResult_A = Ia1;
                                 IResult_B = Ia2;
@@ -230,7 +230,7 @@ namespace QuareLia
                             // without the 2/3 factor.
                             if (((NULLELIM_A == DifferentialZeroSequenceElimination.NONE && GrounddABC_A == true) ||
                                 ((NULLELIM_A == DifferentialZeroSequenceElimination.YD && (GrounddABC_A == true)) ||
-                                ((VectorA == DifferentialVectorGroup.D || (VectorB == DifferentialVectorGroup.D)) && NULLELIM_A == DifferentialZeroSequenceElimination.YDY && (GrounddABC_A == true)))) && haha == 1)
+                                ((VectorA == DifferentialVectorGroup.D || (VectorB == DifferentialVectorGroup.D)) && NULLELIM_A == DifferentialZeroSequenceElimination.YDY && (GrounddABC_A == true)))) && pass == 1)
                             {
                                 // Each phase is a real-weighted sum of the three phases, with
                                 // weights cos(30°·(k-4)), cos(30°·k) and cos(30°·(k+4)), where k =
@@ -320,7 +320,7 @@ namespace QuareLia
 
                             // Zero sequence is kept here only on pass 1, when winding 2 is star or
                             // zigzag, grounded, and its elimination setting is not IL_I0.
-                            if (((VectorB == DifferentialVectorGroup.NONE) || (VectorB == DifferentialVectorGroup.Z)) && NULLELIM_B != DifferentialZeroSequenceElimination.IL_I0 && GrounddABC_B == true && haha == 1)
+                            if (((VectorB == DifferentialVectorGroup.NONE) || (VectorB == DifferentialVectorGroup.Z)) && NULLELIM_B != DifferentialZeroSequenceElimination.IL_I0 && GrounddABC_B == true && pass == 1)
                             {
                                 IResult_A_HV0 = Ia3 * IRatio * Math.Cos((30.0 / 180.0 * Math.PI) * (NewVector - 4)) + Ia1 * IRatio * Math.Cos((30.0 / 180.0 * Math.PI) * NewVector) + Ia2 * IRatio * Math.Cos((30.0 / 180.0 * Math.PI) * (NewVector + 4));
                                 IResult_B_HV0 = Ia1 * IRatio * Math.Cos((30.0 / 180.0 * Math.PI) * (NewVector - 4)) + Ia2 * IRatio * Math.Cos((30.0 / 180.0 * Math.PI) * NewVector) + Ia3 * IRatio * Math.Cos((30.0 / 180.0 * Math.PI) * (NewVector + 4));
@@ -380,7 +380,7 @@ namespace QuareLia
                             // This is the same keep-I0 test as for winding 1 above. Winding 2 is
                             // not rotated, so it only chooses between raw currents and
                             // zero-sequence removal.
-                            if (((VectorB == DifferentialVectorGroup.NONE) || (VectorB == DifferentialVectorGroup.Z)) && NULLELIM_B != DifferentialZeroSequenceElimination.IL_I0 && GrounddABC_B == true && haha == 1)
+                            if (((VectorB == DifferentialVectorGroup.NONE) || (VectorB == DifferentialVectorGroup.Z)) && NULLELIM_B != DifferentialZeroSequenceElimination.IL_I0 && GrounddABC_B == true && pass == 1)
                             {
                                 IResult_A_LV0 = Ib1;
                                 IResult_B_LV0 = Ib2;
@@ -466,7 +466,7 @@ namespace QuareLia
 
                             // The keep-I0 test here reads the winding 3 vector group, elimination
                             // setting and grounding.
-                            if (((VectorC == DifferentialVectorGroup.NONE) || (VectorC == DifferentialVectorGroup.Z)) && NULLELIM_C != DifferentialZeroSequenceElimination.IL_I0 && GrounddABC_C == true && haha == 1)
+                            if (((VectorC == DifferentialVectorGroup.NONE) || (VectorC == DifferentialVectorGroup.Z)) && NULLELIM_C != DifferentialZeroSequenceElimination.IL_I0 && GrounddABC_C == true && pass == 1)
                             {
                                 IResult_A_HV0 = Ia3 * IRatio * Math.Cos((30.0 / 180.0 * Math.PI) * (NewVector - 4)) + Ia1 * IRatio * Math.Cos((30.0 / 180.0 * Math.PI) * NewVector) + Ia2 * IRatio * Math.Cos((30.0 / 180.0 * Math.PI) * (NewVector + 4));
                                 IResult_B_HV0 = Ia1 * IRatio * Math.Cos((30.0 / 180.0 * Math.PI) * (NewVector - 4)) + Ia2 * IRatio * Math.Cos((30.0 / 180.0 * Math.PI) * NewVector) + Ia3 * IRatio * Math.Cos((30.0 / 180.0 * Math.PI) * (NewVector + 4));
@@ -521,7 +521,7 @@ namespace QuareLia
                                 IResult_C_HVX = -IResult_C_HV;
                             }
 
-                            if (((VectorC == DifferentialVectorGroup.NONE) || (VectorC == DifferentialVectorGroup.Z)) && NULLELIM_C != DifferentialZeroSequenceElimination.IL_I0 && GrounddABC_C == true && haha == 1)
+                            if (((VectorC == DifferentialVectorGroup.NONE) || (VectorC == DifferentialVectorGroup.Z)) && NULLELIM_C != DifferentialZeroSequenceElimination.IL_I0 && GrounddABC_C == true && pass == 1)
                             {
                                 IResult_A_LV0 = Ib1;
                                 IResult_B_LV0 = Ib2;
@@ -578,7 +578,7 @@ namespace QuareLia
 
                         // Pass 1 results go to the _LN outputs. A formula not listed in this
                         // switch leaves those outputs unchanged.
-                        if (haha == 1)
+                        if (pass == 1)
                         {
                             switch (devInfo.DiffBias.Bias.IBiasFormula)
                             {
@@ -667,7 +667,7 @@ namespace QuareLia
 
                         // Pass 2 uses the zero-sequence-free currents. Its results go to the _LL
                         // outputs, using the same formulas as pass 1.
-                        if (haha == 2)
+                        if (pass == 2)
                         {
                             switch (devInfo.DiffBias.Bias.IBiasFormula)
                             {

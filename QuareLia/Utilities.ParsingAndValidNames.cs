@@ -614,9 +614,9 @@ namespace QuareLia
             string BaseName = Path.GetFileNameWithoutExtension(name);
             string NewName = BaseName;
             string extention = Path.GetExtension(name);
-            List<FileInfo> fis = di.GetFiles("*" + extention, option).ToList();
+            List<FileInfo> files = di.GetFiles("*" + extention, option).ToList();
             int i = 1;
-            while (fis.Exists(f => f.Name == NewName + extention))
+            while (files.Exists(f => f.Name == NewName + extention))
             {
                 NewName = string.Format("{0} ({1})", BaseName, i);
                 i++;
@@ -703,8 +703,8 @@ namespace QuareLia
             // Draws a div×div checker of tiles, cycling through the colors in row-major order.
             // Integer division can leave a strip at the right or bottom edge unpainted, such as 1
             // pixel of a 101-pixel image with div 10.
-            int wid = img.Width / div;
-            int hei = img.Height / div;
+            int tileWidth = img.Width / div;
+            int tileHeight = img.Height / div;
             List<SolidBrush> brushes = new List<SolidBrush>();
             foreach (ColorDrawing col in colors)
             {
@@ -716,7 +716,7 @@ namespace QuareLia
                 {
                     for (int j = 0; j < div; j++)
                     {
-                        gr.FillRectangle(brushes[(j * div + i) % colors.Length], new Draw.Rectangle(i * wid, j * hei, wid, hei));
+                        gr.FillRectangle(brushes[(j * div + i) % colors.Length], new Draw.Rectangle(i * tileWidth, j * tileHeight, tileWidth, tileHeight));
                     }
                 }
                 return img;
@@ -841,10 +841,10 @@ namespace QuareLia
                 dtpe.Of = dis.OfList[dtpe.FaultType][index];
                 // ZRelative is switched off while OfValue is assigned and restored afterwards, so
                 // the stored value is taken as an absolute length.
-                bool shouldBeAbsoluteTemp = dtpe.ZRelative;
+                bool wasRelative = dtpe.ZRelative;
                 dtpe.ZRelative = false;
                 ofValue = dtpe.OfValue = dis.ProtectedObject.LineLength;
-                dtpe.ZRelative = shouldBeAbsoluteTemp;
+                dtpe.ZRelative = wasRelative;
             }
             else if (index == 0)
             {
@@ -907,10 +907,10 @@ namespace QuareLia
                 {
                     index = 0;
                     dtle.Of = dis.OfList[dtle.FaultType][index];
-                    bool shouldBeAbsoluteTemp = dtle.LengthRelative;
+                    bool wasRelative = dtle.LengthRelative;
                     dtle.LengthRelative = false;
                     ofValue = dtle.OfValue = dis.ProtectedObject.LineLength;
-                    dtle.LengthRelative = shouldBeAbsoluteTemp;
+                    dtle.LengthRelative = wasRelative;
                 }
                 else if (index == 0)
                 {

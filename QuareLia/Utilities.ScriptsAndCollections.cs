@@ -148,21 +148,21 @@ namespace QuareLia
             }
 
             exp = " " + exp + " ";
-            var strss = exp.Split('"');
-            var temmm = "";
-            if (strss.Length > 1)
+            var parts = exp.Split('"');
+            var spacedExp = "";
+            if (parts.Length > 1)
             {
-                for (int y = 0; y < strss.Length; y++)
+                for (int y = 0; y < parts.Length; y++)
                 {
                     if (y % 2 != 1)
                     {
-                        strss[y] = strss[y].Replace("=", " = ").Replace("(", " ( ").Replace(")", " ) ").Replace("<", " < ").Replace(">", " > ").Replace(",", " , ").Replace("+", " + ").Replace("*", " * ").Replace("-", " - ").Replace("/", " / ").Replace("^", " ^ ").Replace(".contains", " .contains");
-                        temmm = temmm + strss[y];
+                        parts[y] = parts[y].Replace("=", " = ").Replace("(", " ( ").Replace(")", " ) ").Replace("<", " < ").Replace(">", " > ").Replace(",", " , ").Replace("+", " + ").Replace("*", " * ").Replace("-", " - ").Replace("/", " / ").Replace("^", " ^ ").Replace(".contains", " .contains");
+                        spacedExp = spacedExp + parts[y];
                     }
                     else
-                        temmm = temmm + "\"" + strss[y] + "\"";
+                        spacedExp = spacedExp + "\"" + parts[y] + "\"";
                 }
-                exp = temmm;
+                exp = spacedExp;
             }
             else
             {
@@ -219,20 +219,20 @@ namespace QuareLia
             for (int e = 0; e < eRef.Count; e++)
             {
                 var refe = eRef[e];
-                var idd = refe.Id;
+                var enumId = refe.Id;
                 var Paths = refe.Path.Split('.');
-                var idd2 = Paths.Count() > 0 ? Paths.Last().ToString() : idd;
-                exp = new Regex(@"(?<p1>[ ])(?<p2>(?i:" + idd + "))(?<p3>[ ])").Replace(exp, @"${p1}" + "\"" + idd2 + "\"" + "${p3}");
+                var enumName = Paths.Count() > 0 ? Paths.Last().ToString() : enumId;
+                exp = new Regex(@"(?<p1>[ ])(?<p2>(?i:" + enumId + "))(?<p3>[ ])").Replace(exp, @"${p1}" + "\"" + enumName + "\"" + "${p3}");
             }
             return exp;
         }
 
         public static List<string> Evaluate(_XRio xRio, string RequestFunction, out bool successfull)
         {
-            string XrioScriptss = xRio?.RioConverter.Scripts;
-            var refrencesss = xRio?.RioConverter.References ?? new List<string>();
-            List<String> testt = new List<string>();
-            var cr = CompileCode(RequestFunction, XrioScriptss, refrencesss);
+            string scripts = xRio?.RioConverter.Scripts;
+            var references = xRio?.RioConverter.References ?? new List<string>();
+            List<String> results = new List<string>();
+            var cr = CompileCode(RequestFunction, scripts, references);
             string err = "";
             if (cr.Errors.HasWarnings || cr.Errors.HasErrors)
             {
@@ -242,12 +242,12 @@ namespace QuareLia
                 }
                 MySystem.Windows.Forms.MessageBox.Show(err, "Error Compile Code", MySystem.Windows.Forms.MessageBoxButtons.OK, MySystem.Windows.Forms.MessageBoxIcon.Error);
                 successfull = false;
-                return testt;
+                return results;
             }
             try
             {
                 object evaluatorObj = cr.CompiledAssembly.CreateInstance("dValuate.EvalRunTime");
-                testt = (List<String>)evaluatorObj.GetType().GetMethod("EvaluateIt").Invoke(evaluatorObj, null);
+                results = (List<String>)evaluatorObj.GetType().GetMethod("EvaluateIt").Invoke(evaluatorObj, null);
 
 
                 successfull = true;
@@ -256,13 +256,13 @@ namespace QuareLia
             {
                 MySystem.Windows.Forms.MessageBox.Show(ex.ToString());
                 successfull = false;
-                return testt;
+                return results;
             }
-            for (int i = 0; i < testt.Count; i++)
-                if (testt[i] == "Infinity")
-                    testt[i] = "INF";
+            for (int i = 0; i < results.Count; i++)
+                if (results[i] == "Infinity")
+                    results[i] = "INF";
 
-            return testt;
+            return results;
         }
 
         public static CompilerResults CompileCode(string RequestFunction, string XrioScripts, List<string> References)

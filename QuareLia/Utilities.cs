@@ -124,31 +124,31 @@ namespace QuareLia
             // A hidden div may be prepended to the heading. It is added only for repeated
             // headings: an H2 other than the first, an H3 whose counter2 is not 1, or an H4 whose
             // counter3 is not 1, when the text matches the listed test titles.
-            string h4Hider = "";
+            string hiddenMarker = "";
             //this condition is just in case of seeing "Operation: Fault Type" with <H4> tag
             if (level == LevelIncludeNumber.H4 && counter3 != 1)
             {
                 // Only the "Shot Test" check ignores "<b>" tags. The "Check" and "Search" variants
                 // must match the raw text.
                 if (input.Replace("<b>", "").Contains("Shot Test: Fault Type ") || input.Contains("Check Test: Fault Type ") || input.Contains("Search Test: Fault Type "))
-                    h4Hider = "<div style='display:none'>abcdefgh</div>";
+                    hiddenMarker = "<div style='display:none'>abcdefgh</div>";
             }
             else if (level == LevelIncludeNumber.H3 && counter2 != 1)
             {
                 // H3 titles must match one of these strings exactly, including the trailing colon
                 // and space.
                 if (input == "Shot Test: " || input == "Check Test: " || input == "Search Test: " || input == "Stability Test: " || input == "Pickup-DropOff Test: " || input == "Final Shots: ")
-                    h4Hider = " <div style='display:none'>abcdefgh</div>";
+                    hiddenMarker = " <div style='display:none'>abcdefgh</div>";
             }
             else if (level == LevelIncludeNumber.H2 && counter1 != 1)
             {
                 // Every H2 after the first gets the marker, whatever its text.
-                h4Hider = "<div style='display:none'>abcdefgh</div>";
+                hiddenMarker = "<div style='display:none'>abcdefgh</div>";
             }
 
             // The number is wrapped in an IncludeNumber element, separate from the heading text,
             // so the two can be told apart in the output.
-            return h4Hider + "<div style=\"width:500px; margin-top:10px; padding: 1px 2px; font-size:" + sizeOfFont.ToString() + "pt; font-family:Arial\"><strong><IncludeNumber>" + includedNumberStr + "</IncludeNumber>" + "  " + input + "</strong></div>";
+            return hiddenMarker + "<div style=\"width:500px; margin-top:10px; padding: 1px 2px; font-size:" + sizeOfFont.ToString() + "pt; font-family:Arial\"><strong><IncludeNumber>" + includedNumberStr + "</IncludeNumber>" + "  " + input + "</strong></div>";
         }
 
         /// <summary>
@@ -259,15 +259,15 @@ namespace QuareLia
         /// </summary>
         public static string ReportAddTable_NoBorder(bool ShowBorder, List<List<string>> inputdata, params int[] ColumnWidth)
         {
-            bool hasNotErorr1 = true;
+            bool sizesMatch = true;
             // An empty inputdata reaches inputdata[0] below and throws instead of failing the size
             // check.
             for (int i = 0; i < inputdata.Count; i++)
             {
-                hasNotErorr1 = hasNotErorr1 && (inputdata[0].Count == inputdata[i].Count);
+                sizesMatch = sizesMatch && (inputdata[0].Count == inputdata[i].Count);
             }
-            hasNotErorr1 = hasNotErorr1 && (inputdata[0].Count == ColumnWidth.Count());
-            if (!hasNotErorr1)
+            sizesMatch = sizesMatch && (inputdata[0].Count == ColumnWidth.Count());
+            if (!sizesMatch)
             {
                 MessageBox.Show("Size Of array and report are not equal. Please tell this problem to Elvotec Co. ");
                 return "";
@@ -289,7 +289,7 @@ namespace QuareLia
                 response = response + "<tr style=\"page-break-inside: avoid\">";
                 // Font size alternates 12 and 11 only across non-blank cells. This reads like a
                 // label then a value per pair, and blank cells do not advance the toggle.
-                bool laberator = true;
+                bool isLabel = true;
                 for (int i = 0; i < mainItem.Count; i++)
                 {
                     int sizeOfFont = 11;
@@ -299,8 +299,8 @@ namespace QuareLia
                     if (!String.IsNullOrWhiteSpace(mainItem[i]))
                     {
                         item = (mainItem[i] ?? " ").Replace("\n", "<br/>");
-                        sizeOfFont = laberator ? 12 : 11;
-                        laberator = !laberator;
+                        sizeOfFont = isLabel ? 12 : 11;
+                        isLabel = !isLabel;
                     }
                     response = response
                         + "<td style=\"width:"
@@ -347,20 +347,20 @@ namespace QuareLia
         {
             if (inputdata.Count > 0)
             {
-                bool hasNotErorr1 = true;
+                bool sizesMatch = true;
                 List<int> rowSpan = new List<int>();
                 // rowSpan carries pending rowspans from row to row, so rows must be counted in
                 // order starting at 0.
                 int countOfColumn = GetCountColumnsOfRow(inputdata, 0, ref rowSpan);
                 // The remaining rows are counted in order after row 0, with the same rowSpan
                 // list, so row 0's rowspans are pending for the rows below it.
-                for (int i = 1; i < inputdata.Count && hasNotErorr1; i++)
+                for (int i = 1; i < inputdata.Count && sizesMatch; i++)
                 {
-                    hasNotErorr1 = hasNotErorr1 && countOfColumn == GetCountColumnsOfRow(inputdata, i, ref rowSpan);
+                    sizesMatch = sizesMatch && countOfColumn == GetCountColumnsOfRow(inputdata, i, ref rowSpan);
                 }
-                hasNotErorr1 = hasNotErorr1 && countOfColumn == ColumnWidth.Count();
+                sizesMatch = sizesMatch && countOfColumn == ColumnWidth.Count();
 
-                if (hasNotErorr1)
+                if (sizesMatch)
                 {
                     string Content = "";
                     string BorderedStyle = "";
@@ -470,13 +470,13 @@ namespace QuareLia
                             }
 
 
-                            string str2 = str ?? "";
-                            str2 = !string.IsNullOrWhiteSpace(str) && str.Contains("@@@") ? " " : str2;
+                            string cellText = str ?? "";
+                            cellText = !string.IsNullOrWhiteSpace(str) && str.Contains("@@@") ? " " : cellText;
                             // Empty text becomes a non-breaking space so the cell keeps its height
                             // in HTML.
-                            if (str2 == "" || Content == " ")
-                                str2 = "\u00A0";
-                            Content += str2.Replace("\n", "<br/>");
+                            if (cellText == "" || Content == " ")
+                                cellText = "\u00A0";
+                            Content += cellText.Replace("\n", "<br/>");
                             Content += "</td>";
 
                         }
@@ -558,13 +558,13 @@ namespace QuareLia
         /// </summary>
         public static string ReportAddTable_ColumnHeader1(List<List<string>> inputdata, params int[] ColumnWidth)
         {
-            bool hasNotErorr1 = true;
+            bool sizesMatch = true;
             for (int i = 0; i < inputdata.Count; i++)
             {
-                hasNotErorr1 = hasNotErorr1 && (inputdata[0].Count == inputdata[i].Count);
+                sizesMatch = sizesMatch && (inputdata[0].Count == inputdata[i].Count);
             }
-            hasNotErorr1 = hasNotErorr1 && (inputdata[0].Count == ColumnWidth.Count());
-            if (!hasNotErorr1)
+            sizesMatch = sizesMatch && (inputdata[0].Count == ColumnWidth.Count());
+            if (!sizesMatch)
             {
                 MessageBox.Show("Size Of array and report are not equal. Please tell this problem to Elvotec Co. ");
                 return "";
@@ -611,13 +611,13 @@ namespace QuareLia
         /// </summary>
         public static string ReportAddTable_RowHeaderColumnHeader1(List<List<string>> inputdata, params int[] ColumnWidth)
         {
-            bool hasNotErorr1 = true;
+            bool sizesMatch = true;
             for (int i = 0; i < inputdata.Count; i++)
             {
-                hasNotErorr1 = hasNotErorr1 && (inputdata[0].Count == inputdata[i].Count);
+                sizesMatch = sizesMatch && (inputdata[0].Count == inputdata[i].Count);
             }
-            hasNotErorr1 = hasNotErorr1 && (inputdata[0].Count == ColumnWidth.Count());
-            if (!hasNotErorr1)
+            sizesMatch = sizesMatch && (inputdata[0].Count == ColumnWidth.Count());
+            if (!sizesMatch)
             {
                 MessageBox.Show("Size Of array and report are not equal. Please tell this problem to Elvotec Co. ");
                 return "";
@@ -677,13 +677,13 @@ namespace QuareLia
         /// </summary>
         public static string ReportAddTable_RowHeaderColumnHeaderGridStyle(List<List<string>> inputdata, System.Drawing.Color RowHeaderColor, System.Drawing.Color ColumnHeaderColor, System.Drawing.Color Part1Color, int Part1Count, params int[] ColumnWidth)
         {
-            bool hasNotErorr1 = true;
+            bool sizesMatch = true;
             for (int i = 0; i < inputdata.Count; i++)
             {
-                hasNotErorr1 = hasNotErorr1 && (inputdata[0].Count == inputdata[i].Count);
+                sizesMatch = sizesMatch && (inputdata[0].Count == inputdata[i].Count);
             }
-            hasNotErorr1 = hasNotErorr1 && (inputdata[0].Count == ColumnWidth.Count());
-            if (!hasNotErorr1)
+            sizesMatch = sizesMatch && (inputdata[0].Count == ColumnWidth.Count());
+            if (!sizesMatch)
             {
                 MessageBox.Show("Size Of array and report are not equal. Please tell this problem to Elvotec Co. ");
                 return "";
@@ -744,13 +744,13 @@ namespace QuareLia
             int Part1Count,
             params int[] ColumnWidth)
         {
-            bool hasNotError1 = true;
+            bool sizesMatch = true;
             for (int i = 0; i < inputdata.Count; i++)
             {
-                hasNotError1 = hasNotError1 && (inputdata[0].Count == inputdata[i].Count);
+                sizesMatch = sizesMatch && (inputdata[0].Count == inputdata[i].Count);
             }
-            hasNotError1 = hasNotError1 && (inputdata[0].Count == ColumnWidth.Count() && inputdata[0].Count == columnName.Count);
-            if (!hasNotError1)
+            sizesMatch = sizesMatch && (inputdata[0].Count == ColumnWidth.Count() && inputdata[0].Count == columnName.Count);
+            if (!sizesMatch)
             {
                 MessageBox.Show("Size Of array and report are not equal. Please tell this problem to Elvotec Co. ");
                 return "";

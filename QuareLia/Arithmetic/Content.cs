@@ -1721,21 +1721,21 @@ namespace QuareLia.Arithmetic
                             else
                             {
                                 //else try to evaluate like 13/12
-                                string decleare = "";
+                                string declarations = "";
                                 // Colon-separated parts before the last one are turned into
                                 // separate statement lines ahead of the formula. Only the text
                                 // after the last colon becomes the Formula expression.
                                 if (t.Contains(":"))
                                 {
-                                    decleare = t.Replace(":", "\r\n");
-                                    decleare = decleare.Substring(0, decleare.LastIndexOf("\r\n")) + "\r\n";
+                                    declarations = t.Replace(":", "\r\n");
+                                    declarations = declarations.Substring(0, declarations.LastIndexOf("\r\n")) + "\r\n";
                                     t = t.Substring(t.LastIndexOf(":") + 1);
                                 }
 
                                 // A formula result is then multiplied by ConversionFactors for
                                 // m.Groups["multiplier"]. Because m failed here, that group is an
                                 // empty string, so the table must hold an entry for "".
-                                Valuex = Evaluate(decleare + "Dim Formula=( ( " + t + " ) )\n\nreturn Formula");
+                                Valuex = Evaluate(declarations + "Dim Formula=( ( " + t + " ) )\n\nreturn Formula");
                             }
                         }
 

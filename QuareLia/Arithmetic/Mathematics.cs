@@ -241,8 +241,8 @@ namespace QuareLia.Arithmetic
 
             // Removes whole turns by truncation toward zero, leaving a remainder in (-360, 360)
             // with the sign of the input, so 725 gives 5.
-            var muln360 = (int)(Angle / 360);
-            Angle -= muln360 * 360.0;
+            var fullTurns = (int)(Angle / 360);
+            Angle -= fullTurns * 360.0;
 
             // Quick polnoe uproshenie
             if(Angle > 180)

@@ -958,8 +958,8 @@ namespace QuareLia.Rio
 							// The stored reference winding name is put into the first enum entry
 							// before loading, so a leg name outside the default list still loads
 							// as a valid key.
-							string value1 = element.Element("Value").Value;
-							((_Enumeration)RefWindingParameter.Data).EnumList[0] = new KeyValuePair<string, string>(value1, value1);
+							string windingName = element.Element("Value").Value;
+							((_Enumeration)RefWindingParameter.Data).EnumList[0] = new KeyValuePair<string, string>(windingName, windingName);
 						}
 						RefWindingParameter.LoadXml(element);
 						return;

@@ -298,19 +298,19 @@ namespace QuareLia.Rio
             // are derived, and writing them must not feed back into kL.
             if (Mode == GroundingFactorModes.Z0Z1)
             {
-                Complex temp = new Complex(0, 0);
+                Complex newKL = new Complex(0, 0);
                 // kL is the pivot form: Z0/Z1 is first turned into kL, and RE/RL and XE/XL are
                 // then derived from the new kL rather than straight from Z0/Z1.
-                Z0Z12KL(Z0Z1, out temp);
-                KL_MagnitudeParameter.Data.ValueContent.Value = temp.Magnitude;
-                KL_AngleParameter.Data.ValueContent.Value = temp.Angle;
+                Z0Z12KL(Z0Z1, out newKL);
+                KL_MagnitudeParameter.Data.ValueContent.Value = newKL.Magnitude;
+                KL_AngleParameter.Data.ValueContent.Value = newKL.Angle;
                 //updates others
-                Complex temp2 = new Complex(0, 0);
+                Complex newREXE = new Complex(0, 0);
                 // KL is read back here after the magnitude and angle writes above, so these writes
                 // must come first.
-                KL2REXE(SystemLineAngle, KL, out temp2);
-                ReRlParameter.Data.ValueContent.Value = temp2.Real;
-                XeXlParameter.Data.ValueContent.Value = temp2.Imaginary;
+                KL2REXE(SystemLineAngle, KL, out newREXE);
+                ReRlParameter.Data.ValueContent.Value = newREXE.Real;
+                XeXlParameter.Data.ValueContent.Value = newREXE.Imaginary;
             }
 
             KL_MagnitudeParameter.ValueChanged += KL_MagnitudeParameter_ValueChanged;
@@ -334,15 +334,15 @@ namespace QuareLia.Rio
 
             if (Mode == GroundingFactorModes.Z0Z1)
             {
-                Complex temp = new Complex(0, 0);
-                Z0Z12KL(Z0Z1, out temp);
-                KL_MagnitudeParameter.Data.ValueContent.Value = temp.Magnitude;
-                KL_AngleParameter.Data.ValueContent.Value = temp.Angle;
+                Complex newKL = new Complex(0, 0);
+                Z0Z12KL(Z0Z1, out newKL);
+                KL_MagnitudeParameter.Data.ValueContent.Value = newKL.Magnitude;
+                KL_AngleParameter.Data.ValueContent.Value = newKL.Angle;
                 //updates others
-                Complex temp2 = new Complex(0, 0);
-                KL2REXE(SystemLineAngle, KL, out temp2);
-                ReRlParameter.Data.ValueContent.Value = temp2.Real;
-                XeXlParameter.Data.ValueContent.Value = temp2.Imaginary;
+                Complex newREXE = new Complex(0, 0);
+                KL2REXE(SystemLineAngle, KL, out newREXE);
+                ReRlParameter.Data.ValueContent.Value = newREXE.Real;
+                XeXlParameter.Data.ValueContent.Value = newREXE.Imaginary;
             }
 
             KL_MagnitudeParameter.ValueChanged += KL_MagnitudeParameter_ValueChanged;
@@ -368,20 +368,20 @@ namespace QuareLia.Rio
             // are the source values.
             if (Mode == GroundingFactorModes.ZNR_ZNX)
             {
-                Complex temp = new Complex(0, 0);
+                Complex newKL = new Complex(0, 0);
                 // This uses the current line angle. A change of line angle afterwards goes through
                 // SystemLineAngleContent_ValueChanged, which keeps kL and recomputes RE/RL and
                 // XE/XL.
-                REXE2KL(SystemLineAngle, REXE, out temp);
-                KL_MagnitudeParameter.Data.ValueContent.Value = temp.Magnitude;
-                KL_AngleParameter.Data.ValueContent.Value = temp.Angle;
+                REXE2KL(SystemLineAngle, REXE, out newKL);
+                KL_MagnitudeParameter.Data.ValueContent.Value = newKL.Magnitude;
+                KL_AngleParameter.Data.ValueContent.Value = newKL.Angle;
                 //updates others
-                Complex temp2 = new Complex(0, 0);
+                Complex newZ0Z1 = new Complex(0, 0);
                 // Z0/Z1 is derived from the new kL, not from RE/RL directly, so all three forms
                 // stay consistent through kL.
-                KL2Z0Z1(KL, out temp2);
-                Z0Z1_MagnitudeParameter.Data.ValueContent.Value = temp2.Magnitude;
-                Z0Z1_AngleParameter.Data.ValueContent.Value = temp2.Angle;
+                KL2Z0Z1(KL, out newZ0Z1);
+                Z0Z1_MagnitudeParameter.Data.ValueContent.Value = newZ0Z1.Magnitude;
+                Z0Z1_AngleParameter.Data.ValueContent.Value = newZ0Z1.Angle;
             }
 
             KL_MagnitudeParameter.ValueChanged += KL_MagnitudeParameter_ValueChanged;
@@ -405,15 +405,15 @@ namespace QuareLia.Rio
 
             if (Mode == GroundingFactorModes.ZNR_ZNX)
             {
-                Complex temp = new Complex(0, 0);
-                REXE2KL(SystemLineAngle, REXE, out temp);
-                KL_MagnitudeParameter.Data.ValueContent.Value = temp.Magnitude;
-                KL_AngleParameter.Data.ValueContent.Value = temp.Angle;
+                Complex newKL = new Complex(0, 0);
+                REXE2KL(SystemLineAngle, REXE, out newKL);
+                KL_MagnitudeParameter.Data.ValueContent.Value = newKL.Magnitude;
+                KL_AngleParameter.Data.ValueContent.Value = newKL.Angle;
                 //updates others
-                Complex temp2 = new Complex(0, 0);
-                KL2Z0Z1(KL, out temp2);
-                Z0Z1_MagnitudeParameter.Data.ValueContent.Value = temp2.Magnitude;
-                Z0Z1_AngleParameter.Data.ValueContent.Value = temp2.Angle;
+                Complex newZ0Z1 = new Complex(0, 0);
+                KL2Z0Z1(KL, out newZ0Z1);
+                Z0Z1_MagnitudeParameter.Data.ValueContent.Value = newZ0Z1.Magnitude;
+                Z0Z1_AngleParameter.Data.ValueContent.Value = newZ0Z1.Angle;
             }
 
             KL_MagnitudeParameter.ValueChanged += KL_MagnitudeParameter_ValueChanged;
@@ -437,16 +437,16 @@ namespace QuareLia.Rio
 
             // The kL handlers do not check the mode, because every mode keeps kL up to date. An
             // edit to kL always rewrites both of the other forms.
-            Complex temp = new Complex(0, 0);
-            KL2REXE(SystemLineAngle, KL, out temp);
-            ReRlParameter.Data.ValueContent.Value = temp.Real;
-            XeXlParameter.Data.ValueContent.Value = temp.Imaginary;
+            Complex newREXE = new Complex(0, 0);
+            KL2REXE(SystemLineAngle, KL, out newREXE);
+            ReRlParameter.Data.ValueContent.Value = newREXE.Real;
+            XeXlParameter.Data.ValueContent.Value = newREXE.Imaginary;
 
             //updates others
-            Complex temp2 = new Complex(0, 0);
-            KL2Z0Z1(KL, out temp2);
-            Z0Z1_MagnitudeParameter.Data.ValueContent.Value = temp2.Magnitude;
-            Z0Z1_AngleParameter.Data.ValueContent.Value = temp2.Angle;
+            Complex newZ0Z1 = new Complex(0, 0);
+            KL2Z0Z1(KL, out newZ0Z1);
+            Z0Z1_MagnitudeParameter.Data.ValueContent.Value = newZ0Z1.Magnitude;
+            Z0Z1_AngleParameter.Data.ValueContent.Value = newZ0Z1.Angle;
 
             KL_MagnitudeParameter.ValueChanged += KL_MagnitudeParameter_ValueChanged;
             KL_AngleParameter.ValueChanged += KL_AngleParameter_ValueChanged;
@@ -467,15 +467,15 @@ namespace QuareLia.Rio
             Z0Z1_MagnitudeParameter.ValueChanged -= Z0Z1_MagnitudeParameter_ValueChanged;
             Z0Z1_AngleParameter.ValueChanged -= Z0Z1_AngleParameter_ValueChanged;
 
-            Complex temp = new Complex(0, 0);
-            KL2REXE(SystemLineAngle, KL, out temp);
-            ReRlParameter.Data.ValueContent.Value = temp.Real;
-            XeXlParameter.Data.ValueContent.Value = temp.Imaginary;
+            Complex newREXE = new Complex(0, 0);
+            KL2REXE(SystemLineAngle, KL, out newREXE);
+            ReRlParameter.Data.ValueContent.Value = newREXE.Real;
+            XeXlParameter.Data.ValueContent.Value = newREXE.Imaginary;
             //updates others
-            Complex temp2 = new Complex(0, 0);
-            KL2Z0Z1(KL, out temp2);
-            Z0Z1_MagnitudeParameter.Data.ValueContent.Value = temp2.Magnitude;
-            Z0Z1_AngleParameter.Data.ValueContent.Value = temp2.Angle;
+            Complex newZ0Z1 = new Complex(0, 0);
+            KL2Z0Z1(KL, out newZ0Z1);
+            Z0Z1_MagnitudeParameter.Data.ValueContent.Value = newZ0Z1.Magnitude;
+            Z0Z1_AngleParameter.Data.ValueContent.Value = newZ0Z1.Angle;
 
 
             KL_MagnitudeParameter.ValueChanged += KL_MagnitudeParameter_ValueChanged;
@@ -499,15 +499,15 @@ namespace QuareLia.Rio
 
             // kL is held fixed when the line angle changes. Only RE/RL and XE/XL depend on the
             // angle, and Z0/Z1 is recomputed with them.
-            Complex temp = new Complex(0, 0);
-            KL2REXE(SystemLineAngle, KL, out temp);
-            ReRlParameter.Data.ValueContent.Value = temp.Real;
-            XeXlParameter.Data.ValueContent.Value = temp.Imaginary;
+            Complex newREXE = new Complex(0, 0);
+            KL2REXE(SystemLineAngle, KL, out newREXE);
+            ReRlParameter.Data.ValueContent.Value = newREXE.Real;
+            XeXlParameter.Data.ValueContent.Value = newREXE.Imaginary;
             //updates others
-            Complex temp2 = new Complex(0, 0);
-            KL2Z0Z1(KL, out temp2);
-            Z0Z1_MagnitudeParameter.Data.ValueContent.Value = temp2.Magnitude;
-            Z0Z1_AngleParameter.Data.ValueContent.Value = temp2.Angle;
+            Complex newZ0Z1 = new Complex(0, 0);
+            KL2Z0Z1(KL, out newZ0Z1);
+            Z0Z1_MagnitudeParameter.Data.ValueContent.Value = newZ0Z1.Magnitude;
+            Z0Z1_AngleParameter.Data.ValueContent.Value = newZ0Z1.Angle;
 
 
             KL_MagnitudeParameter.ValueChanged += KL_MagnitudeParameter_ValueChanged;

@@ -966,13 +966,13 @@ namespace QuareLia.Rio
 
                 // The characteristic angle is taken as the mid-angle of the sector. For example,
                 // 300 to 420 gives 360.
-                double tmta = (minAngle + maxAngle) / 2.0;
-                if ((tmta >= minAngle && tmta <= maxAngle) || (tmta + 360 >= minAngle && tmta + 360 <= maxAngle))
+                double mta = (minAngle + maxAngle) / 2.0;
+                if ((mta >= minAngle && mta <= maxAngle) || (mta + 360 >= minAngle && mta + 360 <= maxAngle))
                 {
                     // Complex(radius, angle) here is converted to a PointPair that gives the MTA
                     // line from the pick-up radius out to 1000.
-                    MTAStart = new Arithmetic.Complex(radius, tmta);
-                    MTAEnd = new Arithmetic.Complex(radius2, tmta);
+                    MTAStart = new Arithmetic.Complex(radius, mta);
+                    MTAEnd = new Arithmetic.Complex(radius2, mta);
                 }
 
                 double radius_;

@@ -988,17 +988,17 @@ namespace QuareLia.Rio
 			switch (tagName)
 			{
 				case "PTCONN":
-					PTConnectionTypes value1;
-					OvercurrentVTConnection value2;
+					PTConnectionTypes ptConnection;
+					OvercurrentVTConnection vtConnection;
 
 					// The stored text may name either a distance or an overcurrent connection. The
 					// matching name list is installed before LoadXml so that the text can be
 					// resolved against it. If neither enum parses, the current list is kept.
-					if (Enum.TryParse<PTConnectionTypes>(element.Value, out value1))
+					if (Enum.TryParse<PTConnectionTypes>(element.Value, out ptConnection))
 					{
 						((_Enumeration)PTConnectionParameter.Data).EnumList = typeof(PTConnectionTypes).ToStringList();
 					}
-					else if (Enum.TryParse<OvercurrentVTConnection>(element.Value, out value2))
+					else if (Enum.TryParse<OvercurrentVTConnection>(element.Value, out vtConnection))
 					{
 						((_Enumeration)PTConnectionParameter.Data).EnumList = typeof(OvercurrentVTConnection).ToStringList();
 					}
@@ -1006,16 +1006,16 @@ namespace QuareLia.Rio
 					PTConnectionParameter.LoadXml(element);
 					break;
 				case "CTSTARPOINT":
-					CTStarPointTypes_Dir value3;
-					OvercurrentCTGroundings value4;
+					CTStarPointTypes_Dir ctStarPoint;
+					OvercurrentCTGroundings ctGrounding;
 
 					// The same rule applies as for PTCONN: the list is chosen from the text before
 					// loading, and is left unchanged when neither CT enum matches.
-					if (Enum.TryParse<CTStarPointTypes_Dir>(element.Value, out value3))
+					if (Enum.TryParse<CTStarPointTypes_Dir>(element.Value, out ctStarPoint))
 					{
 						((_Enumeration)CTStarPointParameter.Data).EnumList = typeof(CTStarPointTypes_Dir).ToStringList();
 					}
-					else if (Enum.TryParse<OvercurrentCTGroundings>(element.Value, out value4))
+					else if (Enum.TryParse<OvercurrentCTGroundings>(element.Value, out ctGrounding))
 					{
 						((_Enumeration)CTStarPointParameter.Data).EnumList = typeof(OvercurrentCTGroundings).ToStringList();
 					}

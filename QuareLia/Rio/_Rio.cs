@@ -704,32 +704,32 @@ namespace QuareLia.Rio
                     case "RATING":
                         // The value is split on commas and spaces. For example, "100, 1, 50" gives
                         // VNom 100, INom 1 and FNom 50. Fewer than three values throws.
-                        var temp1 = xE.Value.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                        var rating = xE.Value.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
                         // double.Parse uses the current culture, so a decimal point can be read
                         // differently on machines with other number formats.
-                        Device.NominalValues.VNom = double.Parse(temp1[0]);
-                        Device.NominalValues.INom = double.Parse(temp1[1]);
-                        Device.NominalValues.FNom = double.Parse(temp1[2]);
+                        Device.NominalValues.VNom = double.Parse(rating[0]);
+                        Device.NominalValues.INom = double.Parse(rating[1]);
+                        Device.NominalValues.FNom = double.Parse(rating[2]);
                         break;
                     case "MAX":
-                        var temp2 = xE.Value.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
-                        Device.Limits.VMax = double.Parse(temp2[0]);
-                        Device.Limits.IMax = double.Parse(temp2[1]);
+                        var maxValues = xE.Value.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                        Device.Limits.VMax = double.Parse(maxValues[0]);
+                        Device.Limits.IMax = double.Parse(maxValues[1]);
                         break;
                     #endregion
                     #region Distance Block
                     case "TOL-T":
-                        var temp3 = xE.Value.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
-                        Distance.ProtectionDevice.Tolerances.TolTRelative = double.Parse(temp3[0]);
-                        Distance.ProtectionDevice.Tolerances.TolTAbsolutePlus = double.Parse(temp3[1]);
+                        var timeTolerances = xE.Value.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                        Distance.ProtectionDevice.Tolerances.TolTRelative = double.Parse(timeTolerances[0]);
+                        Distance.ProtectionDevice.Tolerances.TolTAbsolutePlus = double.Parse(timeTolerances[1]);
                         // One absolute value is used for both the plus and the minus time
                         // tolerance.
-                        Distance.ProtectionDevice.Tolerances.TolTAbsoluteMinus = double.Parse(temp3[1]);
+                        Distance.ProtectionDevice.Tolerances.TolTAbsoluteMinus = double.Parse(timeTolerances[1]);
                         break;
                     case "TOL-Z":
-                        var temp4 = xE.Value.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
-                        Distance.ProtectionDevice.Tolerances.TolZRelative = double.Parse(temp4[0]);
-                        Distance.ProtectionDevice.Tolerances.TolZAbsolute = double.Parse(temp4[1]);
+                        var impedanceTolerances = xE.Value.Split(new[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                        Distance.ProtectionDevice.Tolerances.TolZRelative = double.Parse(impedanceTolerances[0]);
+                        Distance.ProtectionDevice.Tolerances.TolZAbsolute = double.Parse(impedanceTolerances[1]);
                         break;
                     case "CURRGROUND":
                         Distance.ProtectedObject.CTStarPoint = (CTStarPointTypes_Dir)Enum.Parse(typeof(CTStarPointTypes_Dir), xE.Value);

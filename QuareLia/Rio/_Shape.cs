@@ -303,18 +303,18 @@ namespace QuareLia.Rio
                         // straight away, so points on the border are inside.
                         if (Mathematics.IsEqual((Complex)pl[i], (Complex)point, 5))
                             return true;
-                        bool insideSh = false;
+                        bool alreadyCounted = false;
                         for (int j = 0; j < intersections.Count; j++)
                         {
                             // Crossings that coincide at 3-digit precision, such as a shared
                             // vertex of two elements, are counted only once.
                             if (Mathematics.IsEqual((Complex)intersections[j], (Complex)pl[i], 3))
                             {
-                                insideSh = true;
+                                alreadyCounted = true;
                                 break;
                             }
                         }
-                        if (!insideSh)
+                        if (!alreadyCounted)
                         {
                             numberOfIntersection++;
                             intersections.Add(pl[i]);

@@ -448,7 +448,7 @@ namespace QuareLia.Rio
         }
         /// <summary>
         /// Imports from another XRio file's CUSTOM block. Each setting keeps its source
-        /// ParameterBlock in obj, which allows the full-path tie-break when there are several
+        /// ParameterBlock in sourceParameter, which allows the full-path tie-break when there are several
         /// matches. Called directly, the default algorithm 0 enables no matching rule.
         /// </summary>
         public void LoadSchneiderXRioConfig(string path, int algorithm = (int)0)
@@ -484,7 +484,7 @@ namespace QuareLia.Rio
                     ParameterBlock pb = parameterBlocks[i] as ParameterBlock;
                     // The value is trimmed and the dots are removed from the ForeignId. Id is
                     // copied so the Id-based rules can match.
-                    var data = new ConfigData() { ForeignId = pb.ForeignId.Replace(".", ""), Name = pb.Name, Value = pb.Data.GetStringValue(true).Trim(), SearchKey = pb.ForeignId, obj = pb }; data.Id = pb.Id;
+                    var data = new ConfigData() { ForeignId = pb.ForeignId.Replace(".", ""), Name = pb.Name, Value = pb.Data.GetStringValue(true).Trim(), SearchKey = pb.ForeignId, sourceParameter = pb }; data.Id = pb.Id;
                     parameters.Add(data);
                 }
                 result.AddRange(ImportConfigParameters_Custom(parameters, algorithm));
@@ -541,8 +541,8 @@ namespace QuareLia.Rio
             {
                 var id = settings[i].Attribute("visibleUniqueId")?.Value;
                 var name = settings[i].Attribute("displayName")?.Value;
-                var vits = settings[i].Elements().ToList();
-                var value = vits.Count > 0 ? vits[0].Attribute("value")?.Value : "";
+                var children = settings[i].Elements().ToList();
+                var value = children.Count > 0 ? children[0].Attribute("value")?.Value : "";
                 if (!(string.IsNullOrWhiteSpace(id) || string.IsNullOrWhiteSpace(name) || string.IsNullOrWhiteSpace(value)))
                 {
                     ConfigData param = new ConfigData() { ForeignId = id, Name = name, Value = value.Trim(), SearchKey = id };
@@ -558,7 +558,7 @@ namespace QuareLia.Rio
         /// </summary>
         class ConfigData
         {
-            internal ParameterBlock obj;
+            internal ParameterBlock sourceParameter;
             public string SearchKey { get; set; } = "";
             public string ForeignId { get; set; } = "";
             public string Id { get; set; } = "";
@@ -677,7 +677,7 @@ namespace QuareLia.Rio
                 // is kept if it has the same path, ignoring the root and the zone letters B to F,
                 // which are rewritten the same way on both sides. The tie-break applies only when
                 // exactly one path agrees.
-                if (coincides.Count > 1 && data.obj != null)
+                if (coincides.Count > 1 && data.sourceParameter != null)
                 {
                     int countSameFullPath = 0;
                     int counntSameFullPathIndex = -1;
@@ -685,7 +685,7 @@ namespace QuareLia.Rio
                     {
                         //Ignore Zone,Fault Loc. and Fault Curve for full path compare
                         var coinc = coincides[i];
-                        var dblock = data.obj;
+                        var dblock = data.sourceParameter;
                         if (coinc.GetFullPath("/").Replace("XRIO/", "").Replace("_B_", "_A")
                             .Replace("_C_", "_A").Replace("_D_", "_A").Replace("_E_", "_A")
                             .Replace("_F_", "_A") == dblock.GetFullPath("/").Replace("XRIO/", "").Replace("_B_", "_A")
@@ -725,14 +725,14 @@ namespace QuareLia.Rio
                         else countTotalWarnings++;
                     }
 
-                    var result2 = CompareNames(data.Name, coincides[0].Name);
+                    var compareNames = CompareNames(data.Name, coincides[0].Name);
 
-                    if (result2 != 0)
+                    if (compareNames != 0)
                     {
-                        if (result2 == -1) countTotalNamesDifferent++;
+                        if (compareNames == -1) countTotalNamesDifferent++;
                         else countTotalNamesCorrected++;
                     }
-                    AddRowToConfigLog(data.Name, data.Value, cln.Name, cln.Data.GetStringValue(false), coincides[0], ew, result2, data.SearchKey);
+                    AddRowToConfigLog(data.Name, data.Value, cln.Name, cln.Data.GetStringValue(false), coincides[0], ew, compareNames, data.SearchKey);
                 }
                 else
                 {
@@ -745,13 +745,13 @@ namespace QuareLia.Rio
                     }
                     for (int i = 0; i < coincides.Count; i++)
                     {
-                        int result3 = CompareNames(data.Name, coincides[i].Name);
-                        if (result3 != 0)
+                        int compareNames = CompareNames(data.Name, coincides[i].Name);
+                        if (compareNames != 0)
                         {
-                            if (result3 == -1) countTotalNamesDifferent++;
+                            if (compareNames == -1) countTotalNamesDifferent++;
                         }
 
-                        AddRowToConfigLog(data.Name, data.Value, coincides[i].Name, coincides[i].Data.GetStringValue(false), coincides[i], new ErrorWarning("Duplicate parameter Identification.", coincides[i].TagName, coincides[i].Name, coincides[i].GetFullNamePath("/"), ErrorWarningTypes.Error), result3, data.SearchKey);
+                        AddRowToConfigLog(data.Name, data.Value, coincides[i].Name, coincides[i].Data.GetStringValue(false), coincides[i], new ErrorWarning("Duplicate parameter Identification.", coincides[i].TagName, coincides[i].Name, coincides[i].GetFullNamePath("/"), ErrorWarningTypes.Error), compareNames, data.SearchKey);
                     }
                 }
             }

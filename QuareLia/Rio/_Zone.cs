@@ -226,8 +226,8 @@ namespace QuareLia.Rio
         {
             get
             {
-                string bttl = ZoneType == DistanceZoneTypes.TRIPPING ? "Z" : (ZoneType == DistanceZoneTypes.STARTING ? "ZS" : (ZoneType == DistanceZoneTypes.EXTENDED ? "ZE" : "ZN"));
-                return bttl+Index.ToString();
+                string prefix = ZoneType == DistanceZoneTypes.TRIPPING ? "Z" : (ZoneType == DistanceZoneTypes.STARTING ? "ZS" : (ZoneType == DistanceZoneTypes.EXTENDED ? "ZE" : "ZN"));
+                return prefix+Index.ToString();
             }
         }
 
@@ -1217,15 +1217,15 @@ namespace QuareLia.Rio
                                     // The index wraps, so the last point joins the first.
                                     for (int i = 0; i < ppl.Count; i++)
                                     {
-                                        _RIOLineElement obj2 = null;
+                                        _RIOLineElement edge = null;
                                         // Vertical edges are given as x on the real axis at 90
                                         // degrees. Other edges use their y-intercept and their
                                         // direction angle. For example, (1,1) to (3,5) gives slope
                                         // 2, reference point (0, -1) and about 63.43 degrees.
                                         if (ppl[i].X == ppl[(i + 1) % ppl.Count].X)
-                                            obj2 = new _RIOLineElement(ForReport, new Complex(ppl[i].X, 0), 90);
+                                            edge = new _RIOLineElement(ForReport, new Complex(ppl[i].X, 0), 90);
                                         else
-                                            obj2 = new _RIOLineElement(ForReport,
+                                            edge = new _RIOLineElement(ForReport,
                                                 new Complex(0, ppl[i].Y - ppl[i].X * ((ppl[(i + 1) % ppl.Count].Y - ppl[i].Y) /
                                                                                                 (ppl[(i + 1) % ppl.Count].X - ppl[i].X))),
                                                 180 / System.Math.PI * System.Math.Atan2(ppl[(i + 1) % ppl.Count].Y - ppl[i].Y,
@@ -1235,18 +1235,18 @@ namespace QuareLia.Rio
                                         // reference point must be equal, and the angle equal or
                                         // differing by 180 degrees. This merges collinear edges.
                                         if (i == 0 || (i <= ppl.Count - 2 &&
-                                                        (!Mathematics.IsEqual(obj2.RefPoint.Real, Shape.RioShapeElements[Shape.RioShapeElements.Count - 1].RefPoint.Real, 3) ||
-                                                         !Mathematics.IsEqual(obj2.RefPoint.Imaginary, Shape.RioShapeElements[Shape.RioShapeElements.Count - 1].RefPoint.Imaginary, 3) ||
-                                                         (!Mathematics.IsEqual(obj2.Angle, (Shape.RioShapeElements[Shape.RioShapeElements.Count - 1] as _RIOLineElement).Angle, 3) &&
-                                                          !Mathematics.IsEqual(obj2.Angle, 180 + (Shape.RioShapeElements[Shape.RioShapeElements.Count - 1] as _RIOLineElement).Angle, 3) &&
-                                                          !Mathematics.IsEqual(obj2.Angle, -180 + (Shape.RioShapeElements[Shape.RioShapeElements.Count - 1] as _RIOLineElement).Angle, 3)))) ||
+                                                        (!Mathematics.IsEqual(edge.RefPoint.Real, Shape.RioShapeElements[Shape.RioShapeElements.Count - 1].RefPoint.Real, 3) ||
+                                                         !Mathematics.IsEqual(edge.RefPoint.Imaginary, Shape.RioShapeElements[Shape.RioShapeElements.Count - 1].RefPoint.Imaginary, 3) ||
+                                                         (!Mathematics.IsEqual(edge.Angle, (Shape.RioShapeElements[Shape.RioShapeElements.Count - 1] as _RIOLineElement).Angle, 3) &&
+                                                          !Mathematics.IsEqual(edge.Angle, 180 + (Shape.RioShapeElements[Shape.RioShapeElements.Count - 1] as _RIOLineElement).Angle, 3) &&
+                                                          !Mathematics.IsEqual(edge.Angle, -180 + (Shape.RioShapeElements[Shape.RioShapeElements.Count - 1] as _RIOLineElement).Angle, 3)))) ||
                                             (i == ppl.Count - 1 &&
-                                                       (!Mathematics.IsEqual(obj2.RefPoint.Real, Shape.RioShapeElements[0].RefPoint.Real, 3) ||
-                                                        !Mathematics.IsEqual(obj2.RefPoint.Imaginary, Shape.RioShapeElements[0].RefPoint.Imaginary, 3) ||
-                                                        (!Mathematics.IsEqual(obj2.Angle, (Shape.RioShapeElements[0] as _RIOLineElement).Angle, 3) &&
-                                                         !Mathematics.IsEqual(obj2.Angle, 180 + (Shape.RioShapeElements[0] as _RIOLineElement).Angle, 3) &&
-                                                         !Mathematics.IsEqual(obj2.Angle, -180 + (Shape.RioShapeElements[0] as _RIOLineElement).Angle, 3)))))
-                                            shape.AddElement(obj2);
+                                                       (!Mathematics.IsEqual(edge.RefPoint.Real, Shape.RioShapeElements[0].RefPoint.Real, 3) ||
+                                                        !Mathematics.IsEqual(edge.RefPoint.Imaginary, Shape.RioShapeElements[0].RefPoint.Imaginary, 3) ||
+                                                        (!Mathematics.IsEqual(edge.Angle, (Shape.RioShapeElements[0] as _RIOLineElement).Angle, 3) &&
+                                                         !Mathematics.IsEqual(edge.Angle, 180 + (Shape.RioShapeElements[0] as _RIOLineElement).Angle, 3) &&
+                                                         !Mathematics.IsEqual(edge.Angle, -180 + (Shape.RioShapeElements[0] as _RIOLineElement).Angle, 3)))))
+                                            shape.AddElement(edge);
                                     }
                                 }
                                 break;
@@ -1323,28 +1323,28 @@ namespace QuareLia.Rio
                                 {
                                     for (int i = 0; i < pplg.Count; i++)
                                     {
-                                        _RIOLineElement obj2g = null;
+                                        _RIOLineElement earthEdge = null;
                                         if (pplg[i].X == pplg[(i + 1) % pplg.Count].X)
-                                            obj2g = new _RIOLineElement(ForReport, new Complex(pplg[i].X, 0), 90);
+                                            earthEdge = new _RIOLineElement(ForReport, new Complex(pplg[i].X, 0), 90);
                                         else
-                                            obj2g = new _RIOLineElement(ForReport,
+                                            earthEdge = new _RIOLineElement(ForReport,
                                                 new Complex(0, pplg[i].Y - pplg[i].X * ((pplg[(i + 1) % pplg.Count].Y - pplg[i].Y) /
                                                                                                 (pplg[(i + 1) % pplg.Count].X - pplg[i].X))),
                                                 180 / System.Math.PI * System.Math.Atan2(pplg[(i + 1) % pplg.Count].Y - pplg[i].Y,
                                                                                 pplg[(i + 1) % pplg.Count].X - pplg[i].X));
                                         if (i == 0 || (i <= pplg.Count - 2 &&
-                                                        (!Mathematics.IsEqual(obj2g.RefPoint.Real, Shape.RioShapeElements[Shape.RioShapeElements.Count - 1].RefPoint.Real, 3) ||
-                                                         !Mathematics.IsEqual(obj2g.RefPoint.Imaginary, Shape.RioShapeElements[Shape.RioShapeElements.Count - 1].RefPoint.Imaginary, 3) ||
-                                                         (!Mathematics.IsEqual(obj2g.Angle, (Shape.RioShapeElements[Shape.RioShapeElements.Count - 1] as _RIOLineElement).Angle, 3) &&
-                                                          !Mathematics.IsEqual(obj2g.Angle, 180 + (Shape.RioShapeElements[Shape.RioShapeElements.Count - 1] as _RIOLineElement).Angle, 3) &&
-                                                          !Mathematics.IsEqual(obj2g.Angle, -180 + (Shape.RioShapeElements[Shape.RioShapeElements.Count - 1] as _RIOLineElement).Angle, 3)))) ||
+                                                        (!Mathematics.IsEqual(earthEdge.RefPoint.Real, Shape.RioShapeElements[Shape.RioShapeElements.Count - 1].RefPoint.Real, 3) ||
+                                                         !Mathematics.IsEqual(earthEdge.RefPoint.Imaginary, Shape.RioShapeElements[Shape.RioShapeElements.Count - 1].RefPoint.Imaginary, 3) ||
+                                                         (!Mathematics.IsEqual(earthEdge.Angle, (Shape.RioShapeElements[Shape.RioShapeElements.Count - 1] as _RIOLineElement).Angle, 3) &&
+                                                          !Mathematics.IsEqual(earthEdge.Angle, 180 + (Shape.RioShapeElements[Shape.RioShapeElements.Count - 1] as _RIOLineElement).Angle, 3) &&
+                                                          !Mathematics.IsEqual(earthEdge.Angle, -180 + (Shape.RioShapeElements[Shape.RioShapeElements.Count - 1] as _RIOLineElement).Angle, 3)))) ||
                                             (i == pplg.Count - 1 &&
-                                                       (!Mathematics.IsEqual(obj2g.RefPoint.Real, Shape.RioShapeElements[0].RefPoint.Real, 3) ||
-                                                        !Mathematics.IsEqual(obj2g.RefPoint.Imaginary, Shape.RioShapeElements[0].RefPoint.Imaginary, 3) ||
-                                                        (!Mathematics.IsEqual(obj2g.Angle, (Shape.RioShapeElements[0] as _RIOLineElement).Angle, 3) &&
-                                                         !Mathematics.IsEqual(obj2g.Angle, 180 + (Shape.RioShapeElements[0] as _RIOLineElement).Angle, 3) &&
-                                                         !Mathematics.IsEqual(obj2g.Angle, -180 + (Shape.RioShapeElements[0] as _RIOLineElement).Angle, 3)))))
-                                            shape.AddElement(obj2g);
+                                                       (!Mathematics.IsEqual(earthEdge.RefPoint.Real, Shape.RioShapeElements[0].RefPoint.Real, 3) ||
+                                                        !Mathematics.IsEqual(earthEdge.RefPoint.Imaginary, Shape.RioShapeElements[0].RefPoint.Imaginary, 3) ||
+                                                        (!Mathematics.IsEqual(earthEdge.Angle, (Shape.RioShapeElements[0] as _RIOLineElement).Angle, 3) &&
+                                                         !Mathematics.IsEqual(earthEdge.Angle, 180 + (Shape.RioShapeElements[0] as _RIOLineElement).Angle, 3) &&
+                                                         !Mathematics.IsEqual(earthEdge.Angle, -180 + (Shape.RioShapeElements[0] as _RIOLineElement).Angle, 3)))))
+                                            shape.AddElement(earthEdge);
                                     }
                                 }
                                 (Shape as _GenericShape).AutoClose = closedg;

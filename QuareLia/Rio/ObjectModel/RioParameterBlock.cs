@@ -130,7 +130,7 @@ namespace QuareLia.Rio.ObjectModel
                         case "Type": break;
                         // bool.Parse throws on anything other than true or false, ignoring case;
                         // an Enabled attribute always replaces any formula-based enabled state.
-                        case "Enabled": var temp = bool.Parse(xAttribute.Value); EnabledType = temp ? EnabledTypes.Yes : EnabledTypes.No; break;
+                        case "Enabled": var isEnabled = bool.Parse(xAttribute.Value); EnabledType = isEnabled ? EnabledTypes.Yes : EnabledTypes.No; break;
                         default: ErrorWarnings.Add(new ErrorWarning("Unknown attribute", TagName, xElement.Name.LocalName, Utilities.GetPath(xElement, "/", false), ErrorWarningTypes.Warning)); break;
                     }
                 }
@@ -146,10 +146,10 @@ namespace QuareLia.Rio.ObjectModel
                                 case RioDataTypes.String: { ((_String)Data).ValueContent.SText = item.Value; break; }
                                 // The enum value is stored as the key; a key that cannot be found
                                 // falls back to the first entry (index 0) without a warning.
-                                case RioDataTypes.Enumeration: { var tTemp = (_Enumeration)Data; var indexTemp = tTemp.EnumList.FindIndex(kv => kv.Key == item.Value); if (indexTemp == -1) indexTemp = 0; tTemp.Value = indexTemp; break; }
+                                case RioDataTypes.Enumeration: { var enumeration = (_Enumeration)Data; var index = enumeration.EnumList.FindIndex(kv => kv.Key == item.Value); if (index == -1) index = 0; enumeration.Value = index; break; }
                                 // 0 and 1 are mapped to false and true before parsing; any other
                                 // text besides true or false makes bool.Parse throw.
-                                case RioDataTypes.Boolean: { var tTemp = (_Boolean)Data; var value = item.Value; value = value.Replace("0", "false").Replace("1", "true"); tTemp.Value = bool.Parse(value); break; }
+                                case RioDataTypes.Boolean: { var boolean = (_Boolean)Data; var value = item.Value; value = value.Replace("0", "false").Replace("1", "true"); boolean.Value = bool.Parse(value); break; }
                                 // The parsed number goes straight into the Content value; any
                                 // parse problems are added to ErrorWarnings by the parser.
                                 case RioDataTypes.Integer: { ((_Integer)Data).ValueContent.Value = Utilities.ParseDouble(item, TagName, ErrorWarnings); break; }

@@ -182,28 +182,28 @@ namespace QuareLia.Rio.ObjectModel
         /// </summary>
         public override XElement GetXml_Unit()
         {
-            XElement etemp = new XElement(XName.Get("Unit"));
+            XElement unitElement = new XElement(XName.Get("Unit"));
             var haveOption = false;
             if (ValueContent.UseManualMultiplier)
             {
                 // "µ" is written as "u", so for example µ becomes u in the attribute text.
-                etemp.Add(new XAttribute(XName.Get("Multiplier"), ValueContent.ManualMultiplier.GetDescription().Replace("µ", "u")));
+                unitElement.Add(new XAttribute(XName.Get("Multiplier"), ValueContent.ManualMultiplier.GetDescription().Replace("µ", "u")));
                 haveOption = true;
             }
             if (ValueContent.Accuracy != 2)
             {
-                etemp.Add(new XAttribute(XName.Get("DecimalPlaces"), ValueContent.Accuracy));
+                unitElement.Add(new XAttribute(XName.Get("DecimalPlaces"), ValueContent.Accuracy));
                 haveOption = true;
             }
             if (ValueContent.Unit != "")
             {
-                etemp.Value = ValueContent.Unit;
+                unitElement.Value = ValueContent.Unit;
                 haveOption = true;
             }
             if (!haveOption)
                 return null;
             else
-                return etemp;
+                return unitElement;
         }
 
         public override void DiagnosisErrors(string name, string location)
