@@ -693,17 +693,17 @@ namespace QuareLia
                     // AsnList is indexed in parallel with blocksToTrace. The evaluator has to
                     // return one answer per traced block, in order, or the indexing goes out of
                     // step.
-                    for (int iRetutnValue = 0; iRetutnValue < blocksToTrace.Count; iRetutnValue++)
+                    for (int blockIndex = 0; blockIndex < blocksToTrace.Count; blockIndex++)
                     {
                         // Indices from paramCount upward are enabled-state formulas. Only blocks
                         // whose EnabledType is Formula take the parsed boolean; the others are
                         // skipped.
-                        if (iRetutnValue >= paramCount)
+                        if (blockIndex >= paramCount)
                         {
-                            Block bTemp = blocksToTrace[iRetutnValue];
+                            Block bTemp = blocksToTrace[blockIndex];
                             if (bTemp.EnabledType == EnabledTypes.Formula)
                             {
-                                bool retBool = Utilities.ParseBool(AsnList[iRetutnValue], bTemp.Name, "RunFormula", bTemp.GetFullPath("/"), errorWarnings);
+                                bool retBool = Utilities.ParseBool(AsnList[blockIndex], bTemp.Name, "RunFormula", bTemp.GetFullPath("/"), errorWarnings);
                                 bTemp.Enabled = retBool;
                             }
                             continue;
@@ -713,8 +713,8 @@ namespace QuareLia
                             // Indices below paramCount are assumed to be ParameterBlocks. The `as`
                             // cast gives null for any other block type, and the next dereference
                             // would then fail.
-                            ParameterBlock pTemp = blocksToTrace[iRetutnValue] as ParameterBlock;
-                            string Answer = AsnList[iRetutnValue];
+                            ParameterBlock pTemp = blocksToTrace[blockIndex] as ParameterBlock;
+                            string Answer = AsnList[blockIndex];
                             if (pTemp.Data.HasFormula && !pTemp.Data.TemporaryDisableFormula)
                             {
                                 // Saves the flag so it can be written back after the assignment,

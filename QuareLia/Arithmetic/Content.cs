@@ -1878,8 +1878,8 @@ namespace QuareLia.Arithmetic
                                     "End Class\r\n" +
                                 "End Namespace";
 
-            var cpd = new Microsoft.VisualBasic.VBCodeProvider();
-            MySystem.CodeDom.Compiler.CompilerResults cr = ((MySystem.CodeDom.Compiler.CodeDomProvider)cpd).CompileAssemblyFromSource(Compilerparams, source);
+            var provider = new Microsoft.VisualBasic.VBCodeProvider();
+            MySystem.CodeDom.Compiler.CompilerResults cr = ((MySystem.CodeDom.Compiler.CodeDomProvider)provider).CompileAssemblyFromSource(Compilerparams, source);
             // Warnings count as failure too, so a formula VB accepts only with a warning is
             // rejected.
             if (cr.Errors.HasWarnings || cr.Errors.HasErrors)

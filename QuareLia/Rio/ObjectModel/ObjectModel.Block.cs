@@ -46,11 +46,11 @@ namespace QuareLia.Rio.ObjectModel
         public void SelectForExport()
         {
             UserSelectedForExport = true;
-            var tb = this.ParentBlock;
-            while (tb != null)
+            var ancestor = this.ParentBlock;
+            while (ancestor != null)
             {
-                tb.UserSelectedForExport = true;
-                tb = tb.ParentBlock;
+                ancestor.UserSelectedForExport = true;
+                ancestor = ancestor.ParentBlock;
             }
         }
 

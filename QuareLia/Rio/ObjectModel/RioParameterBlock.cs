@@ -94,10 +94,10 @@ namespace QuareLia.Rio.ObjectModel
             node.Add(Data.GetXml_Value());
             // The reference value element is optional and is left out when the data object returns
             // null.
-            var xRidnode = Data.GetXml_ReferenceValue();
-            if (xRidnode != null)
+            var referenceValueElement = Data.GetXml_ReferenceValue();
+            if (referenceValueElement != null)
             {
-                node.Add(xRidnode);
+                node.Add(referenceValueElement);
             }
 
             // The value formula is written after the value, so the value stays in the file even
