@@ -1879,7 +1879,7 @@ namespace QuareLia.Arithmetic
                                 "End Namespace";
 
             var provider = new Microsoft.VisualBasic.VBCodeProvider();
-            MySystem.CodeDom.Compiler.CompilerResults cr = ((MySystem.CodeDom.Compiler.CodeDomProvider)provider).CompileAssemblyFromSource(Compilerparams, source);
+            MySystem.CodeDom.Compiler.CompilerResults cr = provider.CompileAssemblyFromSource(Compilerparams, source);
             // Warnings count as failure too, so a formula VB accepts only with a warning is
             // rejected.
             if (cr.Errors.HasWarnings || cr.Errors.HasErrors)

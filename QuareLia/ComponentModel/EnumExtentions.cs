@@ -82,7 +82,7 @@ namespace QuareLia.ComponentModel
             EnumDescriptionAttribute[] attributes = (EnumDescriptionAttribute[])value.GetType().GetField(returnAttribute.Description).GetCustomAttributes(typeof(EnumDescriptionAttribute), false);
             if ((attributes != null) && (attributes.Length > 0))
             {
-                EnumDescriptionAttribute attribute = attributes.FirstOrDefault(item => item.Index == index) as EnumDescriptionAttribute;
+                EnumDescriptionAttribute attribute = attributes.FirstOrDefault(item => item.Index == index);
                 if (attribute != null)
                     returnAttribute = attribute;
             }

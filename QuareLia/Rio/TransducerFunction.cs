@@ -1557,8 +1557,8 @@ namespace QuareLia.Rio
         {
             Characteristic.ValueChanged -= Characteristic_ValueChanged;
             // The block's name follows the type's description, so a type change renames it.
-            BaseName = ((TransducerFunctionTypes)FunctionType).GetDescription();
-            Name = ((TransducerFunctionTypes)FunctionType).GetDescription();
+            BaseName = FunctionType.GetDescription();
+            Name = FunctionType.GetDescription();
             switch (FunctionType)
             {
                 #region Total Active Power

@@ -234,9 +234,9 @@ namespace QuareLia.Rio
 			NoCombinedCharacteristic = false;
 
 			Windings = new List<Winding>();
-			Winding1 = new Winding(forReport) { LegName = "Primary", PHCTPrimaryCurrent = 200, NCTPrimaryCurrent = 200, Voltage = (int)115500, Power = 40000000.0 };
-			Winding2 = new Winding(forReport) { LegName = "Secondary", PHCTPrimaryCurrent = 800, NCTPrimaryCurrent = 800, Voltage = (int)30000, Power = 40000000.0 };
-			Winding3 = new Winding(forReport) { LegName = "Tertiary", PHCTPrimaryCurrent = 800, NCTPrimaryCurrent = 800, Voltage = (int)30000, Power = 40000000.0 };
+			Winding1 = new Winding(forReport) { LegName = "Primary", PHCTPrimaryCurrent = 200, NCTPrimaryCurrent = 200, Voltage = 115500, Power = 40000000.0 };
+			Winding2 = new Winding(forReport) { LegName = "Secondary", PHCTPrimaryCurrent = 800, NCTPrimaryCurrent = 800, Voltage = 30000, Power = 40000000.0 };
+			Winding3 = new Winding(forReport) { LegName = "Tertiary", PHCTPrimaryCurrent = 800, NCTPrimaryCurrent = 800, Voltage = 30000, Power = 40000000.0 };
 			Windings.Add(Winding1);
 			Windings.Add(Winding2);
 			Windings.Add(Winding3);

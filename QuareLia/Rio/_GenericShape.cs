@@ -190,7 +190,7 @@ namespace QuareLia.Rio
                                 // StartPoint-----crosspoint------EndPoint
                                 if (firstLine.Type == ShapeElementTypes.Line)
                                 {
-                                    LineElement refLine = (LineElement)firstLine;
+                                    LineElement refLine = firstLine;
 
                                     double cp = ShapeElement.ALineEquation(refLine, cross[i]);
                                     double ep = ShapeElement.ALineEquation(refLine, refLine.EndPoint);
@@ -221,7 +221,7 @@ namespace QuareLia.Rio
                                 // StartPoint-----crosspoint------EndPoint
                                 if (lastLine.Type == ShapeElementTypes.Line)
                                 {
-                                    LineElement refLine = (LineElement)lastLine;
+                                    LineElement refLine = lastLine;
 
                                     double cp = ShapeElement.ALineEquation(refLine, cross[i]);
                                     double sp = ShapeElement.ALineEquation(refLine, refLine.StartPoint);

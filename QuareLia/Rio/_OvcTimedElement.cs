@@ -148,7 +148,7 @@ namespace QuareLia.Rio
         /// typed properties to those copies by index. The indexes must match the AddChild order in
         /// the main constructor.
         /// </summary>
-        public _OvcTimedElement(_OvcTimedElement other) : base((RioBlock)other)
+        public _OvcTimedElement(_OvcTimedElement other) : base(other)
         {
             ElementNameParameter = (RioParameterBlock)(ChildParameters[0]);
             ElementActiveParameter = (RioParameterBlock)(ChildParameters[1]);

@@ -188,7 +188,7 @@ namespace QuareLia.Rio
                                 // arc is needed.
                                 if (E1.Type == ShapeElementTypes.Line)
                                 {
-                                    LineElement line1 = (LineElement)E1;
+                                    LineElement line1 = E1;
                                     Double firstLineV = ShapeElement.ALineEquation(line1, crossPoints[i]);
                                     Double seclineV = ShapeElement.ALineEquation(line1, line1.EndPoint);
                                     if (line1.Inside == ShapeElementInsideType.RIGHT)
@@ -204,7 +204,7 @@ namespace QuareLia.Rio
                               
                                 if (E2.Type == ShapeElementTypes.Line)
                                 {
-                                    LineElement line2 = (LineElement)E2;
+                                    LineElement line2 = E2;
                                     Double firstLineV = ShapeElement.ALineEquation(line2, line2.StartPoint);
                                     Double seclineV = ShapeElement.ALineEquation(line2, crossPoints[i]);
 

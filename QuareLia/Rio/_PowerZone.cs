@@ -336,7 +336,7 @@ namespace QuareLia.Rio
         {
             get
             {
-                return ((ZedGraph.CurveItem)this.Shape.LineItem).IsVisible;
+                return this.Shape.LineItem.IsVisible;
             }
 
             set
@@ -345,12 +345,12 @@ namespace QuareLia.Rio
                 // well.
                 if (this.Shape.LineItem != null)
                 {
-                    ((ZedGraph.CurveItem)this.Shape.LineItem).IsVisible = value;
+                    this.Shape.LineItem.IsVisible = value;
                     foreach (ShapeElement se in this.TolElementList)
                     {
                         if (se.LineItem != null)
                         {
-                            ((ZedGraph.CurveItem)se.LineItem).IsVisible = value;
+                            se.LineItem.IsVisible = value;
                         }
                     }
                 }

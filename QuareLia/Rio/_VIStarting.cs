@@ -172,7 +172,7 @@ namespace QuareLia.Rio
         }
 
         public _VIStarting(_VIStarting other)
-            : base((RioBlock)other)
+            : base(other)
         {
             // These indexes assume the order in which the main constructor adds children: ITOL
             // first, VTOL second, then the characteristic as the only child block. Reordering

@@ -322,7 +322,7 @@ namespace QuareLia.Rio
         /// fields: id, skipped field, name, value. For "1.2.3" the ForeignId is "123" and the
         /// search key stays "1.2.3".
         /// </summary>
-        private void LoadSchneiderTextConfig(string path, int algorithm = (int)9)
+        private void LoadSchneiderTextConfig(string path, int algorithm = 9)
         {
             List<string> result = new List<string>();
             List<string> lines = File.ReadAllLines(path).ToList();
@@ -355,7 +355,7 @@ namespace QuareLia.Rio
         /// Quoted CSV with fields separated by ", ". The field at index 2 is a type code that
         /// chooses which column holds the value.
         /// </summary>
-        private void LoadSchneiderCSVConfig(string path, int algorithm = (int)9)
+        private void LoadSchneiderCSVConfig(string path, int algorithm = 9)
         {
             List<string> result = new List<string>();
             List<string> lines = File.ReadAllLines(path).ToList();
@@ -451,7 +451,7 @@ namespace QuareLia.Rio
         /// ParameterBlock in sourceParameter, which allows the full-path tie-break when there are several
         /// matches. Called directly, the default algorithm 0 enables no matching rule.
         /// </summary>
-        public void LoadSchneiderXRioConfig(string path, int algorithm = (int)0)
+        public void LoadSchneiderXRioConfig(string path, int algorithm = 0)
         {
             CreateTable();
             List<string> result = new List<string>();
@@ -495,7 +495,7 @@ namespace QuareLia.Rio
         /// follow are keyed under it. For a header "S1" and a line ",Group:Pickup,5", ForeignId is
         /// "S1 Group:Pickup", Name is ":Pickup" and Value is "5".
         /// </summary>
-        private void LoadGE_CSV_V600_Config(string path, int algorithm = (int)9)
+        private void LoadGE_CSV_V600_Config(string path, int algorithm = 9)
         {
             List<string> result = new List<string>();
             List<string> lines = File.ReadAllLines(path).ToList();
@@ -532,7 +532,7 @@ namespace QuareLia.Rio
         /// Siemens XML. Each Setting element supplies an id, a display name and the value attribute
         /// of its first child. A setting is skipped if any of these is missing or blank.
         /// </summary>
-        private void LoadSiprotecConfig(string path, int algorithm = (int)9)
+        private void LoadSiprotecConfig(string path, int algorithm = 9)
         {
             List<string> result = new List<string>();
             List<XElement> settings = XElement.Load(path).Descendants().Where(e => e.Name.LocalName == "Setting").ToList();

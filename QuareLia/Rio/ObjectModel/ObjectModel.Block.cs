@@ -478,7 +478,7 @@ namespace QuareLia.Rio.ObjectModel
             this.ForReport = forReport;
             if (!this.ForReport)
             {
-                this.TN = new System.Windows.Forms.TreeNode() { Tag = (object)this };
+                this.TN = new System.Windows.Forms.TreeNode() { Tag = this };
                 this.TN.ImageIndex = (int)BlockImageTypes.BlockEnabled;
                 this.TN.SelectedImageIndex = (int)BlockImageTypes.BlockEnabledSelected;
             }
@@ -519,7 +519,7 @@ namespace QuareLia.Rio.ObjectModel
             this.RootBlock = this;
             // Always creates a tree node, even for report blocks. The icon indices below are read
             // from other.TN.
-            this.TN = new System.Windows.Forms.TreeNode(other.Name) { Tag = (object)this };
+            this.TN = new System.Windows.Forms.TreeNode(other.Name) { Tag = this };
             NameContent = other.NameContent.Clone();
             NameContent.ValueChanged += new EventHandler<ContentChangedEventArgs>(NameContent_ValueChanged);
             // Fires the name handler once so the new tree node shows the copied name.
