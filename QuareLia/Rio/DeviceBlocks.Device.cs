@@ -17,29 +17,29 @@ namespace QuareLia.Rio
                 RioDataTypes.Integer, 2, 3, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
             FNomParameter = new RioParameterBlock(forReport, "FNOM", "f nom", "Nominal frequency",
-                RioDataTypes.Real, 0, 1e16, true, Multipliers.NoMultiplier, "Hz", 2, 4, XRioVersions.Universal);
+                RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "Hz", 2, 4, XRioVersions.Universal);
 
             VNomParameter = new RioParameterBlock(forReport, "VNOM", "V nom", "Nominal secondary L-L voltage",
-                RioDataTypes.Real, 0, 1e16, true, Multipliers.NoMultiplier, "V(L-L)", 2, 4, XRioVersions.Universal);
+                RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "V(L-L)", 2, 4, XRioVersions.Universal);
 
             VPrimParameter = new RioParameterBlock(forReport, "VPRIM_LL", "V prim L-L", "Nominal primary voltage L-L",
-                RioDataTypes.Real, 0, 1e16, true, Multipliers.NoMultiplier, "V(L-L)", 2, 4, XRioVersions.Universal);
+                RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "V(L-L)", 2, 4, XRioVersions.Universal);
 
             INomParameter = new RioParameterBlock(forReport, "INOM", "In", "Nominal current",
-                RioDataTypes.Real, 0, 1e16, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
+                RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
 
             IPrimParameter = new RioParameterBlock(forReport, "IPRIM", "I prim", "Nominal primary current",
-                RioDataTypes.Real, 0, 1e16, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
+                RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
 
 
             // The L-N parameters have empty tag names and are never added as children. That means
             // they are not part of ChildParameters, the copy constructor's index order, or
             // LoadParameters. They are only kept in step through the event handlers.
             VNomLNParameter = new RioParameterBlock(forReport, "", "", "",
-                RioDataTypes.Real, 0, 1e16, true, Multipliers.NoMultiplier, "V(L-N)", 2, 4, XRioVersions.Universal);
+                RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "V(L-N)", 2, 4, XRioVersions.Universal);
 
             VPrimLNParameter = new RioParameterBlock(forReport, "", "", "",
-                RioDataTypes.Real, 0, 1e16, true, Multipliers.NoMultiplier, "V(L-N)", 2, 4, XRioVersions.Universal);
+                RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "V(L-N)", 2, 4, XRioVersions.Universal);
 
             // The handlers are wired before the defaults below are assigned, so setting VNom and
             // VPrim also fills VNomLN and VPrimLN. If this order is swapped, the L-N values stay
@@ -384,10 +384,10 @@ namespace QuareLia.Rio
             : base(forReport, "RESIDUALFACTORS", "Residual Factors", "Residual Factors", RIOBlockTypes.DEVICE_RESIDUALFACTORS, XRioVersions.Universal)
         {
             VLNVNParameter = new RioParameterBlock(forReport, "VLNVN", "VLN/VN", "V LN / VN",
-                RioDataTypes.Real, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+                RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
             ININomParameter = new RioParameterBlock(forReport, "ININOM", "IN/I nom", "IN / I nom",
-                RioDataTypes.Real, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+                RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
             // 1.732 is sqrt(3) rounded to three decimals. Both factors accept negative values,
             // unlike the other parameters in these blocks.
@@ -496,10 +496,10 @@ namespace QuareLia.Rio
             : base(forReport, "LIMITS", "Limits", "Limits", RIOBlockTypes.DEVICE_LIMITS, XRioVersions.Universal)
         {
             VMaxParameter = new RioParameterBlock(forReport, "VMAX_LL", "V max", "Maximum L-L voltage",
-                RioDataTypes.Real, 0, 1e16, true, Multipliers.NoMultiplier, "V", 2, 4, XRioVersions.Universal);
+                RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "V", 2, 4, XRioVersions.Universal);
 
             IMaxParameter = new RioParameterBlock(forReport, "IMAX", "I max", "Maximum current",
-                RioDataTypes.Real, 0, 1e16, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
+                RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
 
             // VMax is an L-L value (tag VMAX_LL), so it is compared on the same basis as VNom
             // rather than VNomLN.
@@ -615,7 +615,7 @@ namespace QuareLia.Rio
                 RioDataTypes.Real, 0, 80000, true, Multipliers.Mili, "s", 2, 4, XRioVersions.Universal);
 
             DropOutTimeParameter = new RioParameterBlock(forReport, "DROP_OUT_TIME", "Drop-out time", "Drop-out time",
-                RioDataTypes.Real, 0, 1e16, true, Multipliers.Mili, "s", 2, 4, XRioVersions.Universal);
+                RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.Mili, "s", 2, 4, XRioVersions.Universal);
 
             // The defaults are 3 ms debounce, 0.4 ms deglitch, 50 ms overload sensitivity and 20
             // ms drop-out. All of them fall within the ranges declared above.

@@ -17,7 +17,7 @@ namespace QuareLia.Rio
         public DifferentialBias(bool forReport)
             : base(forReport, "DIFFBIAS", "Diff Bias", "Diff bias block", RIOBlockTypes.DIFF_DIFFBIAS, XRioVersions.Universal)
         {
-            ActiveFlagParameter = new RioParameterBlock(forReport, "ACTIVE", "Active", "Active flag", RioDataTypes.Boolean, -1e+16, 1e+16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+            ActiveFlagParameter = new RioParameterBlock(forReport, "ACTIVE", "Active", "Active flag", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
             ActiveFlag = false;
             Diff = new Differential(forReport);
             Bias = new Bias(forReport);

@@ -24,7 +24,7 @@ namespace QuareLia.Rio
         /// Values of magnitude 1e16 or more are written as "INF" or "-INF", e.g. 2e16 becomes
         /// "INF". Other values use the current culture's number format.
         /// </summary>
-        protected string GetDoubleString(double d) { string retVal = ""; if (d >= 1e+16) { retVal = "INF"; } else if (d <= -1e+16) { retVal = "-INF"; } else { retVal = d.ToString(); } return retVal; }
+        protected string GetDoubleString(double d) { string retVal = ""; if (d >= Constants.RioInfinity) { retVal = "INF"; } else if (d <= -Constants.RioInfinity) { retVal = "-INF"; } else { retVal = d.ToString(); } return retVal; }
         /// <summary>
         /// Same child-building logic as the root; a folder's ReadOnly attribute is read here and
         /// applied to the new folder.

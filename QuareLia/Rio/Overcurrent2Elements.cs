@@ -17,9 +17,9 @@ namespace QuareLia.Rio
         {
             // The constructor's AddChild order fixes the ChildParameters indexes used by the copy
             // constructor.
-            IPrimParameter = new RioParameterBlock(forReport, "IPRIM", "IPrim", "Primary rated CT current", RioDataTypes.Real, 0.0, 1E+16, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
-            ISecParameter = new RioParameterBlock(forReport, "ISEC", "ISec", "Secondary rated CT current", RioDataTypes.Real, 0.0, 1E+16, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
-            CTGroundingParameter = new RioParameterBlock(forReport, "CTGROUNDING", "CT Grounding", "CT grounding orientation", RioDataTypes.Enumeration, -1E+16, 1E+16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+            IPrimParameter = new RioParameterBlock(forReport, "IPRIM", "IPrim", "Primary rated CT current", RioDataTypes.Real, 0.0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
+            ISecParameter = new RioParameterBlock(forReport, "ISEC", "ISec", "Secondary rated CT current", RioDataTypes.Real, 0.0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
+            CTGroundingParameter = new RioParameterBlock(forReport, "CTGROUNDING", "CT Grounding", "CT grounding orientation", RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
             ((_Enumeration)CTGroundingParameter.Data).EnumList = typeof(OvercurrentCTGroundings).ToStringList();
 
             // Placeholder value used until the IPRIM formula pulls the device nominal primary
@@ -155,9 +155,9 @@ namespace QuareLia.Rio
         /// </summary>
         public _OvcVTSettings(bool forReport) : base(forReport, "VTSETTINGS", "VT", "VT Settings", RIOBlockTypes.OVERCURRENT_VTSETTINGS, XRioVersions.Universal)
         {
-            VLLPrimParameter = new RioParameterBlock(forReport, "VLLPRIM", "VLL Prim", "Rated primary VT line-line voltage", RioDataTypes.Real, 0.0, 1E+16, true, Multipliers.NoMultiplier, "V", 2, 4, XRioVersions.Universal);
-            VLLSecParameter = new RioParameterBlock(forReport, "VLLSEC", "VLL Sec", "Rated secondary VT line-line voltage", RioDataTypes.Real, 0.0, 1E+16, true, Multipliers.NoMultiplier, "V", 2, 4, XRioVersions.Universal);
-            VTConnectionParameter = new RioParameterBlock(forReport, "VTCONNECTION", "VT Connection", "Location of VT", RioDataTypes.Enumeration, -1E+16, 1E+16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+            VLLPrimParameter = new RioParameterBlock(forReport, "VLLPRIM", "VLL Prim", "Rated primary VT line-line voltage", RioDataTypes.Real, 0.0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "V", 2, 4, XRioVersions.Universal);
+            VLLSecParameter = new RioParameterBlock(forReport, "VLLSEC", "VLL Sec", "Rated secondary VT line-line voltage", RioDataTypes.Real, 0.0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "V", 2, 4, XRioVersions.Universal);
+            VTConnectionParameter = new RioParameterBlock(forReport, "VTCONNECTION", "VT Connection", "Location of VT", RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
             ((_Enumeration)VTConnectionParameter.Data).EnumList = typeof(OvercurrentVTConnection).ToStringList();
 
             // Placeholder value used until the VPRIM_LL formula supplies the device nominal value.

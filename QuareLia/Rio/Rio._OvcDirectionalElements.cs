@@ -134,8 +134,8 @@ namespace QuareLia.Rio
                                   @"Polarizing Voltage Ref.",
                                   @"Polarizing voltage reference",
                                   RioDataTypes.Enumeration,
-                                  -1e+16,
-                                  1e+16,
+                                  -Constants.RioInfinity,
+                                  Constants.RioInfinity,
                                   true,
                                   Multipliers.NoMultiplier,
                                   "",
@@ -145,7 +145,7 @@ namespace QuareLia.Rio
             // sector bounds rather than read from XML.
             MaxTorqueAngleContent = new Content(FormatTypes.Angle, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, 360, -360, false, "na", "na", "", false, Multipliers.NoMultiplier);
             SectorOpeningContent = new Content(FormatTypes.Angle, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 360.0, -360.0, false, "na", "na", "", false, Multipliers.NoMultiplier);
-            double min = -1e+16, max = 1e+16;
+            double min = -Constants.RioInfinity, max = Constants.RioInfinity;
             MinActiveAngle = new _OvcElementData(forReport,
                                                                                  @"MINFORWARDPHI",
                                                                                  @"Min Active Angle",

@@ -33,7 +33,7 @@ namespace QuareLia.Rio
             StartingSignalTypeParameter = new ObjectModel.RioParameterBlock
                 (
                     forReport, "STARTING", "Starting", "Type of starting signal", ObjectModel.RioDataTypes.Enumeration,
-                    -1e16, 1e16, true,
+                    -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true,
                     Arith.Multipliers.NoMultiplier, "", 2, 4, QuareLia.Rio.ObjectModel.XRioVersions.Universal
                 );
             (StartingSignalTypeParameter.Data as ObjectModel._Enumeration).EnumList =
@@ -42,8 +42,8 @@ namespace QuareLia.Rio
             S1PhaseSequenceParameter = new ObjectModel.RioParameterBlock
                 (
                     forReport, "PHASE_SEQUENCE1", "Rotation sense S1", "System 1 rotation sense",
-                    ObjectModel.RioDataTypes.Enumeration, -1e16,
-                    1e16, true, Arith.Multipliers.NoMultiplier, "", 2,
+                    ObjectModel.RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity,
+                    DataManager.Constants.RioInfinity, true, Arith.Multipliers.NoMultiplier, "", 2,
                     4, QuareLia.Rio.ObjectModel.XRioVersions.Universal
                 );
             (S1PhaseSequenceParameter.Data as ObjectModel._Enumeration).EnumList =
@@ -52,8 +52,8 @@ namespace QuareLia.Rio
             S2PhaseSequenceParameter = new ObjectModel.RioParameterBlock
                 (
                     forReport, "PHASE_SEQUENCE2", "Rotation sense S2", "System 2 rotation sense",
-                    ObjectModel.RioDataTypes.Enumeration, -1e16,
-                    1e16, true, Arith.Multipliers.NoMultiplier, "", 2,
+                    ObjectModel.RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity,
+                    DataManager.Constants.RioInfinity, true, Arith.Multipliers.NoMultiplier, "", 2,
                     4, QuareLia.Rio.ObjectModel.XRioVersions.Universal
                 );
             (S2PhaseSequenceParameter.Data as ObjectModel._Enumeration).EnumList =
@@ -62,8 +62,8 @@ namespace QuareLia.Rio
             S1VoltagePhaseParameter = new ObjectModel.RioParameterBlock
                 (
                     forReport, "PHASE_SYSTEM1", "Connected voltages S1", "System 1 voltages used for synchronization",
-                    ObjectModel.RioDataTypes.Enumeration, -1e16,
-                    1e16, true, Arith.Multipliers.NoMultiplier, "", 2,
+                    ObjectModel.RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity,
+                    DataManager.Constants.RioInfinity, true, Arith.Multipliers.NoMultiplier, "", 2,
                     4, QuareLia.Rio.ObjectModel.XRioVersions.Universal
                 );
             (S1VoltagePhaseParameter.Data as ObjectModel._Enumeration).EnumList =
@@ -72,8 +72,8 @@ namespace QuareLia.Rio
             S2VoltagePhaseParameter = new ObjectModel.RioParameterBlock
                 (
                     forReport, "PHASE_SYSTEM2", "Connected voltages S2", "System 2 voltages used for synchronization",
-                    ObjectModel.RioDataTypes.Enumeration, -1e16,
-                    1e16, true, Arith.Multipliers.NoMultiplier, "", 2,
+                    ObjectModel.RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity,
+                    DataManager.Constants.RioInfinity, true, Arith.Multipliers.NoMultiplier, "", 2,
                     4, QuareLia.Rio.ObjectModel.XRioVersions.Universal
                 );
             (S2VoltagePhaseParameter.Data as ObjectModel._Enumeration).EnumList =
@@ -83,7 +83,7 @@ namespace QuareLia.Rio
                 (
                     forReport, "USE_RATIO_SYS1", "Use ratio S1",
                     "Flag for separate ratio of nominal voltage for system 2", ObjectModel.RioDataTypes.Boolean,
-                    -1e16, 1e16,
+                    -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity,
                     true, Arith.Multipliers.NoMultiplier, "", 2, 4, QuareLia.Rio.ObjectModel.XRioVersions.Universal
                 );
 
@@ -92,7 +92,7 @@ namespace QuareLia.Rio
             S2VNomSecondaryParameter = new ObjectModel.RioParameterBlock
                 (
                     forReport, "VNOM_SEC_SYS2", "VNom secondary S2", "Nominal secondary L - L voltage system 2",
-                    ObjectModel.RioDataTypes.Real, 0, 1e16, true,
+                    ObjectModel.RioDataTypes.Real, 0, DataManager.Constants.RioInfinity, true,
                     Arith.Multipliers.NoMultiplier, "V", 2, 4, QuareLia.Rio.ObjectModel.XRioVersions.Universal
                 );
 
@@ -262,7 +262,7 @@ namespace QuareLia.Rio
             CBClosingTimeContent = new Arith.Content
                 (
                     FormatTypes.Time, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0,
-                    1e16, -1e16, true, "na", "na", "", false, Arith.Multipliers.NoMultiplier
+                    DataManager.Constants.RioInfinity, -DataManager.Constants.RioInfinity, true, "na", "na", "", false, Arith.Multipliers.NoMultiplier
                 );
 
             MainZoneLineItem = new ZGraph.LineItem("Sync Chart");

@@ -30,7 +30,7 @@ namespace QuareLia.Rio
         RIOBlockTypes.TRANSDUCER_CHAR, XRioVersions.Universal)
         {
             CharacteristicTypeParameter = new RioParameterBlock(forReport, "TYPE", "Type", "Characteristic type",
-            RioDataTypes.Enumeration, -1e16, 1e16, true,
+            RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true,
             Arithmetic.Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
             // The enumeration's allowed names come from TransducerCharacteristicTypes. The
             // CharacteristicType property casts the stored int back to that enum, so the two must
@@ -38,41 +38,41 @@ namespace QuareLia.Rio
             CharacteristicTypeParameter.Data.To<_Enumeration>().EnumList = typeof(TransducerCharacteristicTypes).ToStringList();
            
             SymmetricalParameter = new RioParameterBlock(forReport, "SYMMETRICAL", "symmetrical", "Symmetrical characteristic",
-                RioDataTypes.Boolean, -1e16, 1e16, true,
+                RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Arithmetic.Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
             MinInputParameter = new RioParameterBlock(forReport, "MIN_INP", "Min. input", "Transducers minimal input value",
-                RioDataTypes.Real, -1e16, 1e16, true,
+                RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Arithmetic.Multipliers.NoMultiplier, "", 5, 4, XRioVersions.Universal);
             // Each real-valued point is given the same text-number mode, used for min, knee, max
             // and saturation alike.
             MinInputParameter.Data.Value.To<Content>().TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsNumber;
 
             MinOutputParameter = new RioParameterBlock(forReport, "MIN_OUT", "Min. output", "Transducers minimal output value",
-                RioDataTypes.Real, -1e16, 1e16, true,
+                RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Arithmetic.Multipliers.NoMultiplier, "", 5, 4, XRioVersions.Universal);
             MinOutputParameter.Data.Value.To<Content>().TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsNumber;
             
             KneeInputParameter = new RioParameterBlock(forReport, "KNEE_INP", "Knee input", "Knee input point for compound characteristic",
-                RioDataTypes.Real, -1e16, 1e16, true,
+                RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Arithmetic.Multipliers.NoMultiplier, "", 5, 4, XRioVersions.Universal);
             KneeInputParameter.Data.Value.To<Content>().TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsNumber;
 
             KneeOutputParameter = new RioParameterBlock(forReport, "KNEE_OUT", "Knee output", "Knee output point for compound characteristic",
-                RioDataTypes.Real, -1e16, 1e16, true,
+                RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Arithmetic.Multipliers.NoMultiplier, "", 5, 4, XRioVersions.Universal);
             KneeOutputParameter.Data.Value.To<Content>().TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsNumber;
  
             MaxInputParameter = new RioParameterBlock(forReport, "MAX_INP", "Max. input", "Maximum input value",
-                RioDataTypes.Real, -1e16, 1e16, true,
+                RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Arithmetic.Multipliers.NoMultiplier, "", 5, 4, XRioVersions.Universal);
             MaxInputParameter.Data.Value.To<Content>().TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsNumber;
             MaxOutputParameter = new RioParameterBlock(forReport, "MAX_OUT", "Max. output", "Maximum output value",
-                RioDataTypes.Real, -1e16, 1e16, true,
+                RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Arithmetic.Multipliers.NoMultiplier, "", 5, 4, XRioVersions.Universal);
             MaxOutputParameter.Data.Value.To<Content>().TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsNumber;
             SaturationRangeParameter = new RioParameterBlock(forReport, "SAT_OUT", "Saturation range", "Limit of operation characteristic",
-                RioDataTypes.Real, -1e16, 1e16, true,
+                RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Arithmetic.Multipliers.NoMultiplier, "", 5, 4, XRioVersions.Universal);
            SaturationRangeParameter.Data.Value.To<Content>().TypeOfTextNumber = TypeOfTextNumbers.NumberWithEmptyandNowIsNumber;
             // Every child's change is forwarded through one handler, so subscribers see a single

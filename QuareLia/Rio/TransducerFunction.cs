@@ -26,7 +26,7 @@ namespace QuareLia.Rio
             #region Parameter Blocks
 
             FunctionTypeParameter = new RioParameterBlock(forReport, "TYPE", "Type", "Transducer function type",
-                                                                  RioDataTypes.Enumeration, -1.0E+16, 1.0E+16, true,
+                                                                  RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true,
                                                                   Multipliers.NoMultiplier, "", 2, 4,
                                                                   XRioVersions.Universal);
 
@@ -47,7 +47,7 @@ namespace QuareLia.Rio
             // ToleranceRel is a percentage; 0.5 means 0.5%, divided by 100 in CreateTolerance.
             ToleranceRel = 0.5;
             PhasesParameter = new RioParameterBlock(forReport, "PHASES", "Phases", "Number of phases",
-                                                    RioDataTypes.Enumeration, -1.0E+16, 1.0E+16, true,
+                                                    RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true,
                                                     Multipliers.NoMultiplier, "", 2, 4,
                                                     XRioVersions.Universal);
 

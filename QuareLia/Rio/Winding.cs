@@ -233,17 +233,17 @@ namespace QuareLia.Rio
         {
             // creating the leg name parameter
             LegNameParameter = new RioParameterBlock(forReport, "NAME", "Name", "Winding/Leg Name",
-                RioDataTypes.String, -1e16, 1e16, true,
+                RioDataTypes.String, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Multipliers.NoMultiplier, "", 2, 4);
             // creating the zero sequence elimination parameter
             INullEliminationParameter = new RioParameterBlock(forReport, "INULL_ELIMINATION", "Zero Seq. Elimination",
-                "Zero sequence eliminiation", RioDataTypes.Enumeration, -1e16,
-                1e16, true, Multipliers.NoMultiplier, "", 2, 4);
+                "Zero sequence eliminiation", RioDataTypes.Enumeration, -Constants.RioInfinity,
+                Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4);
             (INullEliminationParameter.Data as _Enumeration).EnumList = typeof(DifferentialZeroSequenceElimination).ToStringList();
             // creating the winding vector group parameter
             VectorGroupParameter = new RioParameterBlock(forReport, "CONNECTION", "Vector Group",
-                "Bay Connection (Y)", RioDataTypes.Enumeration, -1e16,
-                1e16, true, Multipliers.NoMultiplier, "", 2, 4);
+                "Bay Connection (Y)", RioDataTypes.Enumeration, -Constants.RioInfinity,
+                Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4);
             (VectorGroupParameter.Data as _Enumeration).EnumList = typeof(DifferentialVectorGroup).ToStringList();
             // creating the connection number parameter
             ConnectionNumberParameter = new RioParameterBlock(forReport, "CONNECTIONNUMBER", "Connection number",
@@ -255,52 +255,52 @@ namespace QuareLia.Rio
             // creating the current transformer nominal secondary current parameter
             PHCTSecondaryCurrentParameter = new RioParameterBlock(forReport, "NOM_PD_PH",
                 "CT I sec", "Current Transformer Nominal Current", RioDataTypes.Real,
-                0, 1e16, true, Multipliers.NoMultiplier, "A", 2, 4);
+                0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "A", 2, 4);
             // creating the current transformer nominal primary current parameter
             PHCTPrimaryCurrentParameter = new RioParameterBlock(forReport, "NOM_CT_PH",
                 "CT I prim", "Current transformer nominal primary current", RioDataTypes.Real,
-                0, 1e16, true, Multipliers.NoMultiplier, "A", 2, 4);
+                0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "A", 2, 4);
             // creating the CT satr point grounding parameter
             PHCTStarPointTypeParameter = new RioParameterBlock(forReport, "GROUNDING_CT_PH",
-                "Starpoint Grounding", "Star point grounding of the CT", RioDataTypes.Enumeration, -1e16,
-                1e16, true, Multipliers.NoMultiplier, "", 2, 4);
+                "Starpoint Grounding", "Star point grounding of the CT", RioDataTypes.Enumeration, -Constants.RioInfinity,
+                Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4);
             (PHCTStarPointTypeParameter.Data as _Enumeration).EnumList = typeof(DifferentialStarPointTypes).ToStringList();
             // creating the ground current transformer nominal secondary current parameter
             NCTSecondaryCurrentParameter = new RioParameterBlock(forReport, "NOM_PD_N",
                 "Ground CT I sec", "Ground CT nominal secondary current", RioDataTypes.Real,
-                0, 1e16, true, Multipliers.NoMultiplier, "A", 2, 4);
+                0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "A", 2, 4);
             // creating the ground current transformer nominal primary current parameter
             NCTPrimaryCurrentParameter = new RioParameterBlock(forReport, "NOM_CT_N",
                 "Ground CT I prim", "Ground CT nominal primary current", RioDataTypes.Real,
-                0, 1e16, true, Multipliers.NoMultiplier, "A", 2, 4);
+                0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "A", 2, 4);
             // creating the ground CT star point grounding parameter
             NCTStarPointTypeParameter = new RioParameterBlock(forReport, "GROUNDING_CT_N",
-                "Starpoint Grounding", "Star point grounding of the ground CT", RioDataTypes.Enumeration, -1e16,
-                1e16, true, Multipliers.NoMultiplier, "", 2, 4);
+                "Starpoint Grounding", "Star point grounding of the ground CT", RioDataTypes.Enumeration, -Constants.RioInfinity,
+                Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4);
             (NCTStarPointTypeParameter.Data as _Enumeration).EnumList = typeof(DifferentialStarPointTypes).ToStringList();
             // creating the nominal voltage paramter
             VoltageParameter = new RioParameterBlock(forReport, "VN", "Voltage", "Nominal voltage of the winding", RioDataTypes.Real,
-                0, 1e16, true,
+                0, Constants.RioInfinity, true,
                 Multipliers.NoMultiplier, "V", 2, 4);
             // creating the rated power parameter
             PowerParameter = new RioParameterBlock(forReport, "SN", "Power", "Nominal power of the winding", RioDataTypes.Real,
-                0, 1e16, true,
+                0, Constants.RioInfinity, true,
                 Multipliers.NoMultiplier, "VA", 2, 4);
             // creating the star point grounding parameter
             StarPointGroundingParameter = new RioParameterBlock(forReport, "GROUNDING_TRF",
-                "SP grounding", "Star point grounding", RioDataTypes.Boolean, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4);
+                "SP grounding", "Star point grounding", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4);
             // creating the tap setting parameter
             TapSettingParameter = new RioParameterBlock(forReport, "TAP_SETTING",
-                "Tap setting", "Divider for the output currents", RioDataTypes.Real, -1e16, 1e16, true,
+                "Tap setting", "Divider for the output currents", RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Multipliers.NoMultiplier, "", 2, 4);
             // creating the delta connected CT compensation parameter
             DeltaConnectedCTParameter = new RioParameterBlock(forReport, "DELTA_CONN_CT",
-                "Delta-connected CT", "Activates compensation for delta-connected CTs", RioDataTypes.Boolean, -1e16, 1e16, true,
+                "Delta-connected CT", "Activates compensation for delta-connected CTs", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Multipliers.NoMultiplier, "", 2, 4);
 
             // creating the current content
             CurrentContent = new Content(FormatTypes.Current, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 1,
-                1e16, -1e16, true, "na", "na", "", false, Multipliers.NoMultiplier);
+                Constants.RioInfinity, -Constants.RioInfinity, true, "na", "na", "", false, Multipliers.NoMultiplier);
             // setting the default values
             LegName = "";
             // Defaults are assigned before the handlers below are attached. That way, setting them

@@ -194,26 +194,26 @@ namespace QuareLia.Rio
 		public _Differential(bool forReport) : base(forReport, "DIFFERENTIAL", "Differential", "Differential function block", RIOBlockTypes.DIFFERENTIAL, XRioVersions.Universal)
 		{
 			WindingCountParameter = new RioParameterBlock(forReport, "WINDING_COUNT", "Windinig count", "Number of Windings", RioDataTypes.Integer, 2, 3, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
-			RefWindingParameter = new RioParameterBlock(forReport, "REF_WINDING", "Ref winding", "The reference winding", RioDataTypes.Enumeration, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+			RefWindingParameter = new RioParameterBlock(forReport, "REF_WINDING", "Ref winding", "The reference winding", RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 			((_Enumeration)RefWindingParameter.Data).EnumList = typeof(DifferentialRefrenceWindings_PRIMARY).ToStringList();
-			ObjectTypeParameter = new RioParameterBlock(forReport, "OBJECT_TYPE", "Protected Object", "Protected Object", RioDataTypes.Enumeration, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+			ObjectTypeParameter = new RioParameterBlock(forReport, "OBJECT_TYPE", "Protected Object", "Protected Object", RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 			((_Enumeration)ObjectTypeParameter.Data).EnumList = typeof(DifferentialObjectType).ToStringList();
 			ITolRelParameter = new RioParameterBlock(forReport, "ITOL_REL", "Tol. I rel.", "Relative current tolerance", RioDataTypes.Real, 0, 100, true, Multipliers.NoMultiplier, "%", 2, 0, XRioVersions.Universal);
-			ITolAbsParameter = new RioParameterBlock(forReport, "ITOL_ABS", "Tol. I. abs.", "Absolute current tolerance", RioDataTypes.Real, 0, 1e16, true, Multipliers.NoMultiplier, "In", 2, 4, XRioVersions.Universal);
+			ITolAbsParameter = new RioParameterBlock(forReport, "ITOL_ABS", "Tol. I. abs.", "Absolute current tolerance", RioDataTypes.Real, 0, DataManager.Constants.RioInfinity, true, Multipliers.NoMultiplier, "In", 2, 4, XRioVersions.Universal);
 			ITolAbsParameter.Data.ValueContent.SetCustom_Unit_EngineeringFactor_Accuracy(null, 0, -999);
 			TTolRelParameter = new RioParameterBlock(forReport, "TTOL_REL", "Tol. t rel.", "Relative time tolerance", RioDataTypes.Real, 0, 100, true, Multipliers.NoMultiplier, "%", 2, 0, XRioVersions.Universal);
-			TTolAbsParameter = new RioParameterBlock(forReport, "TTOL_ABS", "Tol. t abs.", "Absolute time tolerance", RioDataTypes.Real, 0, 1e16, true, Multipliers.NoMultiplier, "s", 2, 4, XRioVersions.Universal);
-			TRefParameter = new RioParameterBlock(forReport, "TREF", "Time ref.", "Time reference of fault inception", RioDataTypes.Enumeration, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+			TTolAbsParameter = new RioParameterBlock(forReport, "TTOL_ABS", "Tol. t abs.", "Absolute time tolerance", RioDataTypes.Real, 0, DataManager.Constants.RioInfinity, true, Multipliers.NoMultiplier, "s", 2, 4, XRioVersions.Universal);
+			TRefParameter = new RioParameterBlock(forReport, "TREF", "Time ref.", "Time reference of fault inception", RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 			((_Enumeration)TRefParameter.Data).EnumList = typeof(DifferentialTimeRefrence).ToStringList();
 			TResetParameter = new RioParameterBlock(forReport, "TRET", "Treset", "Reset delay time of device", RioDataTypes.Real, 0, 838, true, Multipliers.NoMultiplier, "s", 2, 4, XRioVersions.Universal);
-			TMaxParameter = new RioParameterBlock(forReport, "TMAX", "Max test time", "Maximal test time", RioDataTypes.Real, 0, 1e16, true, Multipliers.NoMultiplier, "s", 2, 4, XRioVersions.Universal);
-			CurrentRefParameter = new RioParameterBlock(forReport, "IREF", "Ref. current", "Norming currents to current of prot. object or CT", RioDataTypes.Enumeration, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+			TMaxParameter = new RioParameterBlock(forReport, "TMAX", "Max test time", "Maximal test time", RioDataTypes.Real, 0, DataManager.Constants.RioInfinity, true, Multipliers.NoMultiplier, "s", 2, 4, XRioVersions.Universal);
+			CurrentRefParameter = new RioParameterBlock(forReport, "IREF", "Ref. current", "Norming currents to current of prot. object or CT", RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 			((_Enumeration)CurrentRefParameter.Data).EnumList = typeof(DifferentialRefrenceCurrent).ToStringList();
-			UseGroundCTParameter = new RioParameterBlock(forReport, "USECT", "Use ground CT", "Use ground current measurements inputs (CT)", RioDataTypes.Boolean, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
-			TransformerModelDeactiveParameter = new RioParameterBlock(forReport, "CONVRELAY", "No transf. model", "Transformer model deactivated", RioDataTypes.Boolean, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+			UseGroundCTParameter = new RioParameterBlock(forReport, "USECT", "Use ground CT", "Use ground current measurements inputs (CT)", RioDataTypes.Boolean, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+			TransformerModelDeactiveParameter = new RioParameterBlock(forReport, "CONVRELAY", "No transf. model", "Transformer model deactivated", RioDataTypes.Boolean, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 			TransformerModelDeactiveParameter.Data.ReadOnly = true;
-			DeltaCompensationParameter = new RioParameterBlock(forReport, "DELTACT", "Delta compensation", "Activate compensation for delta connected CTs", RioDataTypes.Boolean, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
-			NoCombinedCharacteristicParameter = new RioParameterBlock(forReport, "NO_COMBINED", "No Combined Char", "The device does not require the combined characteristic", RioDataTypes.Boolean, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+			DeltaCompensationParameter = new RioParameterBlock(forReport, "DELTACT", "Delta compensation", "Activate compensation for delta connected CTs", RioDataTypes.Boolean, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+			NoCombinedCharacteristicParameter = new RioParameterBlock(forReport, "NO_COMBINED", "No Combined Char", "The device does not require the combined characteristic", RioDataTypes.Boolean, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
 			VectorGroup = new Content("", true) { DefaultSelectionBackColor = Color.White };
 

@@ -25,26 +25,26 @@ namespace QuareLia.Rio
             // The children are added below in a fixed order. The copy constructor reads them back
             // by index, 0 to 7, so that order must not change.
             GF_VALIDParameter = new RioParameterBlock(forReport,"GF_VALID", "GF. valid", "Flag for zone specific grounding factor",
-                RioDataTypes.Boolean, -1e+16, 1e+16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+                RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
             ModeParameter = new RioParameterBlock(forReport, "GRF_MODE", "Grounding factor mode", "Type of grounding factor",
-                RioDataTypes.Enumeration, -1e+16, 1e+16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+                RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
             ((_Enumeration)ModeParameter.Data).EnumList = typeof(GroundingFactorModes).ToStringList();
 
             KL_MagnitudeParameter = new RioParameterBlock(forReport, "KL_MAG", "kL mag.", "Magnitude of complex grounding factor", RioDataTypes.Real,
-                0, 1e+16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+                0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
             KL_AngleParameter = new RioParameterBlock(forReport, "KL_ANGLE", "kL angle", "Angle of complex grounding factor", RioDataTypes.Real,
                 -360, 360, true, Multipliers.NoMultiplier, "°", 2, 4, XRioVersions.Universal);
 
             ReRlParameter = new RioParameterBlock(forReport, "ZN_R", "RE/RL", "Grounding factor mode ZE/ZL", RioDataTypes.Real,
-                -1e+16, 1e+16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+                -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
             XeXlParameter = new RioParameterBlock(forReport, "ZN_X", "XE/XL", "Grounding factor mode ZE/ZL", RioDataTypes.Real,
-               -1e+16, 1e+16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+               -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
             Z0Z1_MagnitudeParameter = new RioParameterBlock(forReport, "Z0Z1_MAG", "Z0/Z1", "Grounding factor mode Z0/Z1", RioDataTypes.Real,
-                0, 1e+16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+                0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
             Z0Z1_AngleParameter = new RioParameterBlock(forReport, "Z0Z1_ANGLE", "Z0/Z1 Angle", "Grounding factor mode Z0/Z1", RioDataTypes.Real,
                -360, 360, true, Multipliers.NoMultiplier, "°", 2, 4, XRioVersions.Universal);

@@ -22,15 +22,15 @@ namespace QuareLia.Rio
          // are assigned, because those handlers read Reach, Offset, Width and RatioAB.
          AngleParameter = new RioParameterBlock(forReport, "ANGLE", "Angle", "Angle", RioDataTypes.Real, -360.0, 360.0, true,
                                                 QuareLia.Arithmetic.Multipliers.NoMultiplier, "°", 2, 4, XRioVersions.Universal);
-         ReachParameter = new RioParameterBlock(forReport, "REACH", "Forw. reach", "Reach in forward direction", RioDataTypes.Real, -1e16, 1e16, true,
+         ReachParameter = new RioParameterBlock(forReport, "REACH", "Forw. reach", "Reach in forward direction", RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                                                 QuareLia.Arithmetic.Multipliers.NoMultiplier, "Ω", 2, 4, XRioVersions.Universal);
-         OffsetParameter = new RioParameterBlock(forReport, "OFFSET", "Offset", "Offset in backward direction", RioDataTypes.Real, -1e16, 1e16, true,
+         OffsetParameter = new RioParameterBlock(forReport, "OFFSET", "Offset", "Offset in backward direction", RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                                                  QuareLia.Arithmetic.Multipliers.NoMultiplier, "Ω", 2, 4, XRioVersions.Universal);
-         ShapeModeParameter = new RioParameterBlock(forReport, "SHAPE_MODE", "Shape mode", "Mode of shape: Width or A/B", RioDataTypes.Enumeration, -1e16, 1e16, true,
+         ShapeModeParameter = new RioParameterBlock(forReport, "SHAPE_MODE", "Shape mode", "Mode of shape: Width or A/B", RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true,
                                                     QuareLia.Arithmetic.Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
-         WidthParameter = new RioParameterBlock(forReport, "WIDTH", "Width", "Width of tomato shape", RioDataTypes.Real, -1e16, 1e16, true,
+         WidthParameter = new RioParameterBlock(forReport, "WIDTH", "Width", "Width of tomato shape", RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                                                 QuareLia.Arithmetic.Multipliers.NoMultiplier, "Ω", 2, 4, XRioVersions.Universal);
-         RatioABParameter = new RioParameterBlock(forReport, "RATIO_AB", "A/B", "Ratio A/B of tomato shape", RioDataTypes.Real, -1e16, 1e16, true,
+         RatioABParameter = new RioParameterBlock(forReport, "RATIO_AB", "A/B", "Ratio A/B of tomato shape", RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                                                 QuareLia.Arithmetic.Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
          WidthParameter.ValueChanged += WidthParameter_ValueChanged;

@@ -16,24 +16,24 @@ namespace QuareLia.Rio
         /// </summary>
         public _Location(bool forReport) : base(forReport, "LOCATION", "Location", "Location data", RIOBlockTypes.DEVICE_LOCATION, XRioVersions.Universal)
         {
-            DeviceAddressParameter = new RioParameterBlock(forReport, "DEVICE_ADDRESS", "Device address", "Device address", RioDataTypes.String, -1e16, 1e16,
+            DeviceAddressParameter = new RioParameterBlock(forReport, "DEVICE_ADDRESS", "Device address", "Device address", RioDataTypes.String, -Constants.RioInfinity, Constants.RioInfinity,
                 true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
-            SubstationParameter = new RioParameterBlock(forReport, "SUBSTATION", "Substation name", "Substation name", RioDataTypes.String, -1e16, 1e16,
+            SubstationParameter = new RioParameterBlock(forReport, "SUBSTATION", "Substation name", "Substation name", RioDataTypes.String, -Constants.RioInfinity, Constants.RioInfinity,
                 true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
-            SubstationAddressParameter = new RioParameterBlock(forReport, "SUBSTATION_ADDRESS", "Substation address", "Substation address", RioDataTypes.String, -1e16, 1e16,
+            SubstationAddressParameter = new RioParameterBlock(forReport, "SUBSTATION_ADDRESS", "Substation address", "Substation address", RioDataTypes.String, -Constants.RioInfinity, Constants.RioInfinity,
                 true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
-            BayParameter = new RioParameterBlock(forReport, "BAY", "Bay", "Bay", RioDataTypes.String, -1e16, 1e16,
+            BayParameter = new RioParameterBlock(forReport, "BAY", "Bay", "Bay", RioDataTypes.String, -Constants.RioInfinity, Constants.RioInfinity,
                 true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
-            BayAddressParameter = new RioParameterBlock(forReport, "BAY_ADDRESS", "Bay address", "Bay address", RioDataTypes.String, -1e16, 1e16,
+            BayAddressParameter = new RioParameterBlock(forReport, "BAY_ADDRESS", "Bay address", "Bay address", RioDataTypes.String, -Constants.RioInfinity, Constants.RioInfinity,
                 true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
             // The tag is PROTECTED_OBJECT_NAME while the shown name is Add. info 1; files are
             // matched by the tag.
-            ProtectedObjectNameParameter = new RioParameterBlock(forReport, "PROTECTED_OBJECT_NAME", "Add. info 1", "Additional information 1", RioDataTypes.String, -1e16, 1e16,
+            ProtectedObjectNameParameter = new RioParameterBlock(forReport, "PROTECTED_OBJECT_NAME", "Add. info 1", "Additional information 1", RioDataTypes.String, -Constants.RioInfinity, Constants.RioInfinity,
                 true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
             // Child order here must match the indexes 0 to 5 used in the copy constructor.

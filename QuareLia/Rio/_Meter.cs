@@ -24,8 +24,8 @@ namespace QuareLia.Rio
                                                        "TYPE", "Meter-Type",
                                                        "Type of meter",
                                                        RioDataTypes.Enumeration,
-                                                       -1e+16,
-                                                       1e+16,
+                                                       -DataManager.Constants.RioInfinity,
+                                                       DataManager.Constants.RioInfinity,
                                                        true,
                                                        Arithmetic.Multipliers.NoMultiplier,
                                                        "",
@@ -35,8 +35,8 @@ namespace QuareLia.Rio
                                                          "SINGLEPHASE", "Single-phase test   ",
                                                          "Controls whether the test is single-phase",
                                                          RioDataTypes.Boolean,
-                                                         -1e+16,
-                                                         1e+16,
+                                                         -DataManager.Constants.RioInfinity,
+                                                         DataManager.Constants.RioInfinity,
                                                          true,
                                                          Arithmetic.Multipliers.NoMultiplier,
                                                          "",
@@ -45,8 +45,8 @@ namespace QuareLia.Rio
                                                          "GATED_MECHANISM", "Gated Mechanism test",
                                                          "Special mechanism test desired",
                                                          RioDataTypes.Boolean,
-                                                         -1e+16,
-                                                         1e+16,
+                                                         -DataManager.Constants.RioInfinity,
+                                                         DataManager.Constants.RioInfinity,
                                                          true,
                                                          Arithmetic.Multipliers.NoMultiplier,
                                                          "",
@@ -55,8 +55,8 @@ namespace QuareLia.Rio
                                                        "THREEWIRE", "3-wire",
                                                        "Meter is 3-wire",
                                                        RioDataTypes.Boolean,
-                                                       -1e+16,
-                                                       1e+16,
+                                                       -DataManager.Constants.RioInfinity,
+                                                       DataManager.Constants.RioInfinity,
                                                        true,
                                                        Arithmetic.Multipliers.NoMultiplier,
                                                        "",
@@ -65,8 +65,8 @@ namespace QuareLia.Rio
                                                        "DIRECTION", "Direction",
                                                        "Energy direction",
                                                        RioDataTypes.Enumeration,
-                                                       -1e+16,
-                                                       1e+16,
+                                                       -DataManager.Constants.RioInfinity,
+                                                       DataManager.Constants.RioInfinity,
                                                        true,
                                                        Arithmetic.Multipliers.NoMultiplier,
                                                        "",
@@ -76,8 +76,8 @@ namespace QuareLia.Rio
                                                        "EXPORTDIR", "Exp.Dir.System",
                                                        "Exporting direction system",
                                                        RioDataTypes.Enumeration,
-                                                       -1e+16,
-                                                       1e+16,
+                                                       -DataManager.Constants.RioInfinity,
+                                                       DataManager.Constants.RioInfinity,
                                                        true,
                                                        Arithmetic.Multipliers.NoMultiplier,
                                                        "",
@@ -87,8 +87,8 @@ namespace QuareLia.Rio
                                                        "QUADRANT", "Quadrant",
                                                        "Select the quadrant for your meter",
                                                        RioDataTypes.Enumeration,
-                                                       -1e+16,
-                                                       1e+16,
+                                                       -DataManager.Constants.RioInfinity,
+                                                       DataManager.Constants.RioInfinity,
                                                        true,
                                                        Arithmetic.Multipliers.NoMultiplier,
                                                        "",
@@ -98,8 +98,8 @@ namespace QuareLia.Rio
                                                        "PULSE_TYPE", "Pulse Type",
                                                        "Select the pulse type",
                                                        RioDataTypes.Enumeration,
-                                                       -1e+16,
-                                                       1e+16,
+                                                       -DataManager.Constants.RioInfinity,
+                                                       DataManager.Constants.RioInfinity,
                                                        true,
                                                        Arithmetic.Multipliers.NoMultiplier,
                                                        "",
@@ -109,8 +109,8 @@ namespace QuareLia.Rio
                                                        "CERTIFIED", "Certified",
                                                            "Certfication declaration",
                                                        RioDataTypes.String,
-                                                       -1e+16,
-                                                       1e+16,
+                                                       -DataManager.Constants.RioInfinity,
+                                                       DataManager.Constants.RioInfinity,
                                                        true,
                                                        Arithmetic.Multipliers.NoMultiplier,
                                                        "",
@@ -177,19 +177,19 @@ namespace QuareLia.Rio
             // These derived meter-constant contents and the PT/CT ratio values are not children,
             // so they are not reached through ChildParameters.
             MeterConstantParameterSecQP = new Arithmetic.Content(FormatTypes.Voltage, "kWh/Pul", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
-                                        0, 1e+16, -1e+16, false, "na", "na", "", false);
+                                        0, DataManager.Constants.RioInfinity, -DataManager.Constants.RioInfinity, false, "na", "na", "", false);
             MeterConstantParameterPrimPQ = new Arithmetic.Content(FormatTypes.Voltage, "Pul/MWh", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
-                                        0, 1e+16, -1e+16, false, "na", "na", "", false);
+                                        0, DataManager.Constants.RioInfinity, -DataManager.Constants.RioInfinity, false, "na", "na", "", false);
             MeterConstantParameterPrimQP = new Arithmetic.Content(FormatTypes.Voltage, "MWh/Pul", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
-                                        0, 1e+16, -1e+16, false, "na", "na", "", false);
+                                        0, DataManager.Constants.RioInfinity, -DataManager.Constants.RioInfinity, false, "na", "na", "", false);
             PTPrimary = new Arithmetic.Content(FormatTypes.Voltage, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
-                                        0, 1e+16, -1e+16, true, "na", "na", "", false);
+                                        0, DataManager.Constants.RioInfinity, -DataManager.Constants.RioInfinity, true, "na", "na", "", false);
             PTSecondary = new Arithmetic.Content(FormatTypes.Voltage, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
-                                        0, 1e+16, -1e+16, true, "na", "na", "", false);
+                                        0, DataManager.Constants.RioInfinity, -DataManager.Constants.RioInfinity, true, "na", "na", "", false);
             CTPrimary = new Arithmetic.Content(FormatTypes.Current, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
-                        0, 1e+16, -1e+16, true, "na", "na", "", false);
+                        0, DataManager.Constants.RioInfinity, -DataManager.Constants.RioInfinity, true, "na", "na", "", false);
             CTSecondary = new Arithmetic.Content(FormatTypes.Current, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
-                        0, 1e+16, -1e+16, true, "na", "na", "", false);
+                        0, DataManager.Constants.RioInfinity, -DataManager.Constants.RioInfinity, true, "na", "na", "", false);
 
             // The meter type is shown as read-only.
             MeterTypeParameter.Data.ReadOnly = true;
@@ -254,19 +254,19 @@ namespace QuareLia.Rio
             // The meter-constant and PT/CT contents are built new, and the values held by the
             // source object are then carried into the copy.
             MeterConstantParameterSecQP = new Arithmetic.Content(FormatTypes.Voltage, "kWh/Pul", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
-                                        0, 1e+16, -1e+16, false, "na", "na", "", false);
+                                        0, DataManager.Constants.RioInfinity, -DataManager.Constants.RioInfinity, false, "na", "na", "", false);
             MeterConstantParameterPrimPQ = new Arithmetic.Content(FormatTypes.Voltage, "Pul/MWh", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
-                                        0, 1e+16, -1e+16, false, "na", "na", "", false);
+                                        0, DataManager.Constants.RioInfinity, -DataManager.Constants.RioInfinity, false, "na", "na", "", false);
             MeterConstantParameterPrimQP = new Arithmetic.Content(FormatTypes.Voltage, "MWh/Pul", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
-                                        0, 1e+16, -1e+16, false, "na", "na", "", false);
+                                        0, DataManager.Constants.RioInfinity, -DataManager.Constants.RioInfinity, false, "na", "na", "", false);
             PTPrimary = new Arithmetic.Content(FormatTypes.Voltage, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
-                                        0, 1e+16, -1e+16, true, "na", "na", "", false);
+                                        0, DataManager.Constants.RioInfinity, -DataManager.Constants.RioInfinity, true, "na", "na", "", false);
             PTSecondary = new Arithmetic.Content(FormatTypes.Voltage, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
-                                        0, 1e+16, -1e+16, true, "na", "na", "", false);
+                                        0, DataManager.Constants.RioInfinity, -DataManager.Constants.RioInfinity, true, "na", "na", "", false);
             CTPrimary = new Arithmetic.Content(FormatTypes.Current, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
-                        0, 1e+16, -1e+16, true, "na", "na", "", false);
+                        0, DataManager.Constants.RioInfinity, -DataManager.Constants.RioInfinity, true, "na", "na", "", false);
             CTSecondary = new Arithmetic.Content(FormatTypes.Current, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty,
-                        0, 1e+16, -1e+16, true, "na", "na", "", false);
+                        0, DataManager.Constants.RioInfinity, -DataManager.Constants.RioInfinity, true, "na", "na", "", false);
 
             MeterConstantParameterSecQP.Value = other.MeterConstantParameterSecQP.Value;
             MeterConstantParameterPrimPQ.Value = other.MeterConstantParameterPrimPQ.Value;

@@ -13,18 +13,18 @@ namespace QuareLia.Rio
         /// </summary>
         public _NamePlate(bool forReport) : base(forReport, "NAMEPLATE", "Name Plate", "Device Data", RIOBlockTypes.DEVICE_NAMEPLATE, XRioVersions.Universal)
         {
-            DeviceModelParameter = new RioParameterBlock(forReport, "DEVICE_MODEL", "Device name", "Device model/name", RioDataTypes.String, -1e16, 1e16,
+            DeviceModelParameter = new RioParameterBlock(forReport, "DEVICE_MODEL", "Device name", "Device model/name", RioDataTypes.String, -Constants.RioInfinity, Constants.RioInfinity,
                 true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
-            ManufacturerParameter = new RioParameterBlock(forReport, "MANUFACTURER", "Manufacturer", "Manufacturer", RioDataTypes.String, -1e16, 1e16,
+            ManufacturerParameter = new RioParameterBlock(forReport, "MANUFACTURER", "Manufacturer", "Manufacturer", RioDataTypes.String, -Constants.RioInfinity, Constants.RioInfinity,
                 true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
-            DeviceTypeParameter = new RioParameterBlock(forReport, "DEVICE_TYPE", "Device type", "Device type", RioDataTypes.String, -1e16, 1e16,
+            DeviceTypeParameter = new RioParameterBlock(forReport, "DEVICE_TYPE", "Device type", "Device type", RioDataTypes.String, -Constants.RioInfinity, Constants.RioInfinity,
                 true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
-            SerialNumberParameter = new RioParameterBlock(forReport, "SERIALNR", "Serial Number", "Serial/model number", RioDataTypes.String, -1e16, 1e16,
+            SerialNumberParameter = new RioParameterBlock(forReport, "SERIALNR", "Serial Number", "Serial/model number", RioDataTypes.String, -Constants.RioInfinity, Constants.RioInfinity,
                 true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
-            AdditionalInfo2Parameter = new RioParameterBlock(forReport, "ADDITIONAL_INFO2", "Add. info 2", "Additional information 2", RioDataTypes.String, -1e16, 1e16,
+            AdditionalInfo2Parameter = new RioParameterBlock(forReport, "ADDITIONAL_INFO2", "Add. info 2", "Additional information 2", RioDataTypes.String, -Constants.RioInfinity, Constants.RioInfinity,
                 true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
             // The order of AddChild fixes the indexes the copy constructor relies on; adding or

@@ -13,12 +13,12 @@ namespace QuareLia.Rio
             : base(forReport, "NOMREFPOWER", "Nominal power", "Nominal power properties", RIOBlockTypes.POWER_NOMREFPOWER, XRioVersions.Universal)
         {
             // Takes its list of choices from the names in PowerNominalRefTypes.
-            NominalRefTypeParameter = new RioParameterBlock(forReport, "POWER_REL_UNITS_REFERENCE", "Reference", "Reference property", QuareLia.Rio.ObjectModel.RioDataTypes.Enumeration, -1E+16, 1E+16, true,
+            NominalRefTypeParameter = new RioParameterBlock(forReport, "POWER_REL_UNITS_REFERENCE", "Reference", "Reference property", QuareLia.Rio.ObjectModel.RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true,
                                                          QuareLia.Arithmetic.Multipliers.NoMultiplier, "", 2, 4);
             
             ((_Enumeration)NominalRefTypeParameter.Data).EnumList = typeof(PowerNominalRefTypes).ToStringList();
 
-            VLLSecParameter = new RioParameterBlock(forReport, "NOM_REF_POWER_VALUE", "Nominal reference power", "Nominal reference power value", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, 1E+16, true,
+            VLLSecParameter = new RioParameterBlock(forReport, "NOM_REF_POWER_VALUE", "Nominal reference power", "Nominal reference power value", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, Constants.RioInfinity, true,
                                                          QuareLia.Arithmetic.Multipliers.NoMultiplier, "VA", 2, 4);
 
 

@@ -14,8 +14,8 @@ namespace QuareLia.Rio
         {
             // The range bounds are required by the constructor but have no use for the boolean and
             // string types.
-            CurveActiveParameter = new RioParameterBlock(forReport, "ACTIVE", "Active", "Characteristic is operational", RioDataTypes.Boolean, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
-            CurveNameParameter = new RioParameterBlock(forReport, "NAME", "Name", "Characteristic Name", RioDataTypes.String, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+            CurveActiveParameter = new RioParameterBlock(forReport, "ACTIVE", "Active", "Characteristic is operational", RioDataTypes.Boolean, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+            CurveNameParameter = new RioParameterBlock(forReport, "NAME", "Name", "Characteristic Name", RioDataTypes.String, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
             // The table copy is created before CurveName is set; the handler is only attached
             // afterwards, so this first empty name is not mirrored through it.
             CurveName_Table = new Content("", true);

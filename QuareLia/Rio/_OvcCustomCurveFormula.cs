@@ -19,7 +19,7 @@ namespace QuareLia.Rio
             FormulaCurveType = FormulaCurveTypes.Custom;
 
             FormulaParameter = new RioParameterBlock(forReport, "formula", "formula", "formula Value",
-                RioDataTypes.String, -1e+16, 1e+16, true, Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
+                RioDataTypes.String, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
             Formula = formula;
             (AParameter.Data.Value as QuareLia.Arithmetic.Content).SetCustom_Unit_EngineeringFactor_Accuracy("", -999, -999);
             (BParameter.Data.Value as QuareLia.Arithmetic.Content).SetCustom_Unit_EngineeringFactor_Accuracy("", -999, -999);

@@ -18,33 +18,33 @@ namespace QuareLia.Rio
         {
             CurveType = OvcCurveTypes.Formula;
             AParameter = new RioParameterBlock(forReport, "PARAMETERA", "A", "Formula Parameter A",
-                RioDataTypes.Real, -1e+16, 1e+16, true,
+                RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Multipliers.NoMultiplier, "s", 2, 4, XRioVersions.Universal);
 
             BParameter = new RioParameterBlock(forReport, "PARAMETERB", "B", "Formula Parameter B",
-                RioDataTypes.Real, -1e+16, 1e+16, true,
+                RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Multipliers.NoMultiplier, "s", 2, 4, XRioVersions.Universal);
 
             CParameter = new RioParameterBlock(forReport, "PARAMETERC", "C", "Formula Parameter C",
-                RioDataTypes.Real, -1e+16, 1e+16, true,
+                RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
             CParameter.Data.ValueContent.SetCustom_Unit_EngineeringFactor_Accuracy(null,0,-999);
             CParameter.Data.Min.SetCustom_Unit_EngineeringFactor_Accuracy(null,0,-999);
             CParameter.Data.Max.SetCustom_Unit_EngineeringFactor_Accuracy(null,0,-999);
             DParameter = new RioParameterBlock(forReport, "PARAMETERD", "D", "Formula Parameter D",
-                RioDataTypes.Real, -1e+16, 1e+16, true,
+                RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
 
             DParameter.Data.ValueContent.SetCustom_Unit_EngineeringFactor_Accuracy(null,0,-999);
             DParameter.Data.Min.SetCustom_Unit_EngineeringFactor_Accuracy(null,0,-999);
             DParameter.Data.Max.SetCustom_Unit_EngineeringFactor_Accuracy(null,0,-999);
             EParameter = new RioParameterBlock(forReport, "PARAMETERE", "E", "Formula Parameter E",
-                RioDataTypes.Real, -1e+16, 1e+16, true,
+                RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Multipliers.NoMultiplier, "s", 2, 4, XRioVersions.Universal);
 
             FParameter = new RioParameterBlock(forReport, "PARAMETERF", "F", "Formula Parameter F",
-                RioDataTypes.Real, -1e+16, 1e+16, true,
+                RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Multipliers.NoMultiplier, "s", 2, 4, XRioVersions.Universal);
 
             CurveActive = true;

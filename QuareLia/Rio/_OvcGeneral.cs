@@ -31,13 +31,13 @@ namespace QuareLia.Rio
         /// </summary>
         public _OvcGeneral(bool forReport) : base(forReport, "GENERAL", "General", "General relay properties", RIOBlockTypes.OVERCURRENT_GENERAL, XRioVersions.Universal)
         {
-            IsDirectionalParameter = new RioParameterBlock(forReport, "ISDIRECTIONAL", "Is Directional", "Directional overcurrent relay(needs voltages)", RioDataTypes.Boolean, -1E+16, 1E+16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+            IsDirectionalParameter = new RioParameterBlock(forReport, "ISDIRECTIONAL", "Is Directional", "Directional overcurrent relay(needs voltages)", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
             TolCurrentAbsParameter = new RioParameterBlock(forReport, "CURRENTTOLABS", "Current Tolerance Minimum", "Minimum current tolerance", RioDataTypes.Real, 0.0, 1.0, true, Multipliers.NoMultiplier, "Iref", 2, 0, XRioVersions.Universal);
             TolCurrentRelParameter = new RioParameterBlock(forReport, "CURRENTTOLREL", "Current Tolerance Relative", "Current tolerance as percentage of test current", RioDataTypes.Real, 0.0, 95.0, true, Multipliers.NoMultiplier, "%", 2, 0, XRioVersions.Universal);
             TolTimeAbsParameter = new RioParameterBlock(forReport, "TIMETOLABS", "Time Tolerance Absolute", "Absolute time tolerance", RioDataTypes.Real, 0.0, 838.0, true, Multipliers.NoMultiplier, "s", 2, 4, XRioVersions.Universal);
-            TolTimeRelParameter = new RioParameterBlock(forReport, "TIMETOLREL", "Time Tolerance Relative", "Relative time tolerance", RioDataTypes.Real, 0.0, 1E+16, true, Multipliers.NoMultiplier, "%", 2, 0, XRioVersions.Universal);
-            IRefParameter = new RioParameterBlock(forReport, "IREF", "Reference Current", "Reference current(refer e.g.to Inom or a CT Isec)", RioDataTypes.Real, 0.0, 1E+16, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
-            CompatibilityParameter = new RioParameterBlock(forReport, "COMPATIBILITY", "Compatibility", "Can be used to emulate Overcurrent 2.30 behaviour(i.e. do not combine elements)", RioDataTypes.Enumeration, -1E+16, 1E+16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+            TolTimeRelParameter = new RioParameterBlock(forReport, "TIMETOLREL", "Time Tolerance Relative", "Relative time tolerance", RioDataTypes.Real, 0.0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "%", 2, 0, XRioVersions.Universal);
+            IRefParameter = new RioParameterBlock(forReport, "IREF", "Reference Current", "Reference current(refer e.g.to Inom or a CT Isec)", RioDataTypes.Real, 0.0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
+            CompatibilityParameter = new RioParameterBlock(forReport, "COMPATIBILITY", "Compatibility", "Can be used to emulate Overcurrent 2.30 behaviour(i.e. do not combine elements)", RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
             ((_Enumeration)CompatibilityParameter.Data).EnumList = typeof(OvercurrentElementCompatibility).ToStringList();
             // The angle tolerance is the only parameter tagged with a version other than
             // Universal.
@@ -45,7 +45,7 @@ namespace QuareLia.Rio
 
             // Holds the absolute current tolerance in amperes; it is not added as a child, so it
             // is not loaded from XML by this block.
-            TolCurrentAbs_A = new Content(FormatTypes.Current, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1E+16, -1E+16, false, "na", "na", "", false, Multipliers.NoMultiplier);
+            TolCurrentAbs_A = new Content(FormatTypes.Current, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.RioInfinity, -Constants.RioInfinity, false, "na", "na", "", false, Multipliers.NoMultiplier);
             IsDirectional = false;
             // The defaults give 0.05 Iref, which with IRef = 1.0 A is 0.05 A.
             TolCurrentAbs = 0.05;

@@ -15,17 +15,17 @@ namespace QuareLia.Rio
             //
             // IPrim
             //
-            IPrimParameter = new RioParameterBlock(forReport, "IPRIM", "IPrim", "Primary rated Neutral CT current", RioDataTypes.Real, 0.0, 1e16, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
+            IPrimParameter = new RioParameterBlock(forReport, "IPRIM", "IPrim", "Primary rated Neutral CT current", RioDataTypes.Real, 0.0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
 
             //
             // ISec
             //
-            ISecParameter = new RioParameterBlock(forReport, "ISEC", "ISec", "Secondary rated Neutral CT current", RioDataTypes.Real, 0.0, 1e16, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
+            ISecParameter = new RioParameterBlock(forReport, "ISEC", "ISec", "Secondary rated Neutral CT current", RioDataTypes.Real, 0.0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "A", 2, 4, XRioVersions.Universal);
 
             //
             // CTGrounding
             //
-            CTGroundingParameter = new RioParameterBlock(forReport, "CTGROUNDING", "CT Grounding", "CT grounding orientation", RioDataTypes.Enumeration, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+            CTGroundingParameter = new RioParameterBlock(forReport, "CTGROUNDING", "CT Grounding", "CT grounding orientation", RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
             (CTGroundingParameter.Data as _Enumeration).EnumList = typeof(OvercurrentCTGroundings).ToStringList(0);
 
             // The literal is only the starting value; the formula below ties it to the device

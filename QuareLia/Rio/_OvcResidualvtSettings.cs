@@ -15,17 +15,17 @@ namespace QuareLia.Rio
             //
             // VLLPrim
             //
-            VLLPrimParameter = new RioParameterBlock(forReport, "VLLPRIM", "VLL Prim", "Rated primary residual VT line-line voltage", RioDataTypes.Real, 0.0, 1e16, true, Multipliers.NoMultiplier, "V", 2, 4, XRioVersions.Universal);
+            VLLPrimParameter = new RioParameterBlock(forReport, "VLLPRIM", "VLL Prim", "Rated primary residual VT line-line voltage", RioDataTypes.Real, 0.0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "V", 2, 4, XRioVersions.Universal);
 
             //
             // VLLSec
             //
-            VLLSecParameter = new RioParameterBlock(forReport, "VLLSEC", "VLL Sec", "Rated secondary residual VT line-line voltage", RioDataTypes.Real, 0.0, 1e16, true, Multipliers.NoMultiplier, "V", 2, 4, XRioVersions.Universal);
+            VLLSecParameter = new RioParameterBlock(forReport, "VLLSEC", "VLL Sec", "Rated secondary residual VT line-line voltage", RioDataTypes.Real, 0.0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "V", 2, 4, XRioVersions.Universal);
 
             //
             // VTConnection
             //
-            VTConnectionParameter = new RioParameterBlock(forReport, "VTCONNECTION", "VT Connection", "Location of residual VT", RioDataTypes.Enumeration, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+            VTConnectionParameter = new RioParameterBlock(forReport, "VTCONNECTION", "VT Connection", "Location of residual VT", RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
             (VTConnectionParameter.Data as _Enumeration).EnumList = typeof(OvercurrentVTConnection).ToStringList(0);
 
             // Starting value only; the formula below links it to the device nominal line-line

@@ -17,7 +17,7 @@ namespace QuareLia.Rio
             CurveType = OvcCurveTypes.Standard;
 
             StandardCurveTypeParameter = new RioParameterBlock(forReport, "STANDARDCURVETYPE", "Type", "Characteristic Type",
-                RioDataTypes.Enumeration, -1e+16, 1e+16, true,
+                RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
 
             var _enumeration = (StandardCurveTypeParameter.Data as _Enumeration);

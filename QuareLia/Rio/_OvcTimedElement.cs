@@ -31,22 +31,22 @@ namespace QuareLia.Rio
         public _OvcTimedElement(bool forReport)
             : base(forReport, "TIMEDOVERCURRENTELEMENT", "Timed Overcurrent Element", "Timed overcurrent element (stage)", RIOBlockTypes.OVERCURRENT_TIMEDOVERCURRENTELEMENT, XRioVersions.Universal)
         {
-            ElementNameParameter = new RioParameterBlock(forReport, "NAME", "Name", "Name of the element (stage)", RioDataTypes.String, -1e+16, 1e+16, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
-            ElementActiveParameter = new RioParameterBlock(forReport, "ACTIVE", "Active", "Characteristic is operational", RioDataTypes.Boolean, -1e+16, 1e+16, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
-            UseRangeLimitsParameter = new RioParameterBlock(forReport, "USERANGELIMITS", "Use Range Limits", "Range limits limit I/t characteristic", RioDataTypes.Boolean, -1e+16, 1e+16, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
-            UseResetCharacteristicParameter = new RioParameterBlock(forReport, "USERESETCHARACTERISTIC", "Use Reset Characteristic", "Reset characteristic is operational", RioDataTypes.Boolean, -1e+16, 1e+16, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
-            ResetCharacteristicTypeParameter = new RioParameterBlock(forReport, "RESETCHARACTERISTICTYPE", "Reset Characteristic Type", "Type of the reset characteristic", RioDataTypes.Enumeration, -1e+16, 1e+16, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
+            ElementNameParameter = new RioParameterBlock(forReport, "NAME", "Name", "Name of the element (stage)", RioDataTypes.String, -Constants.RioInfinity, Constants.RioInfinity, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
+            ElementActiveParameter = new RioParameterBlock(forReport, "ACTIVE", "Active", "Characteristic is operational", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
+            UseRangeLimitsParameter = new RioParameterBlock(forReport, "USERANGELIMITS", "Use Range Limits", "Range limits limit I/t characteristic", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
+            UseResetCharacteristicParameter = new RioParameterBlock(forReport, "USERESETCHARACTERISTIC", "Use Reset Characteristic", "Reset characteristic is operational", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
+            ResetCharacteristicTypeParameter = new RioParameterBlock(forReport, "RESETCHARACTERISTICTYPE", "Reset Characteristic Type", "Type of the reset characteristic", RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
             (ResetCharacteristicTypeParameter.Data as _Enumeration).EnumList = EnumExtentions.ToStringList(typeof(OvercurrentResetCaracteristicTypes));
-            UseBlinderParameter = new RioParameterBlock(forReport, "USEBLINDER", "Use Blinder", "Blinder limits directional characteristic", RioDataTypes.Boolean, -1e+16, 1e+16, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
-            SupervisedCurrentParameter = new RioParameterBlock(forReport, "SUPERVISEDCURRENT", "Supervised Current", "Supervised Current", RioDataTypes.Enumeration, -1e+16, 1e+16, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
+            UseBlinderParameter = new RioParameterBlock(forReport, "USEBLINDER", "Use Blinder", "Blinder limits directional characteristic", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
+            SupervisedCurrentParameter = new RioParameterBlock(forReport, "SUPERVISEDCURRENT", "Supervised Current", "Supervised Current", RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
             (SupervisedCurrentParameter.Data as _Enumeration).EnumList = EnumExtentions.ToStringList(typeof(OvercurrentElementSupervisedCurrentTypes));
-            DirectionalModeParameter = new RioParameterBlock(forReport, "DIRECTIONALMODE", "Directional Mode", "Directional mode of the element", RioDataTypes.Enumeration, -1e+16, 1e+16, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
+            DirectionalModeParameter = new RioParameterBlock(forReport, "DIRECTIONALMODE", "Directional Mode", "Directional mode of the element", RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, string.Empty, 2, 4, XRioVersions.Universal);
             (DirectionalModeParameter.Data as _Enumeration).EnumList = EnumExtentions.ToStringList(typeof(OvercurrentElementDirrectionalModes));
             // Holds the last absolute pick-up current, which is IPickUp.NomVal times
             // IRefContent.Value. Trip-time ratios and the directional plot radius are based on
             // this value.
-            AbsoluteContent = new Content(FormatTypes.Current, "XXXXXXXXXX", 4, 2, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-            IRefContent = new Content(FormatTypes.Current, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, false);
+            AbsoluteContent = new Content(FormatTypes.Current, "XXXXXXXXXX", 4, 2, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.RioInfinity, -Constants.RioInfinity, true);
+            IRefContent = new Content(FormatTypes.Current, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.RioInfinity, -Constants.RioInfinity, false);
             ElementColor = Color.Black;
             // These defaults are set before any ValueChanged handler is attached, so they trigger
             // no updates. The read-only states are applied explicitly further down instead.
@@ -57,8 +57,8 @@ namespace QuareLia.Rio
             ResetCharacteristicType = OvercurrentResetCaracteristicTypes.RCTNONE;
             SupervisedCurrent = OvercurrentElementSupervisedCurrentTypes.IL;
             DirectionalMode = OvercurrentElementDirrectionalModes.NONDIRECTIONAL;
-            double minValue = -1e+16;
-            double maxValue = 1e+16;
+            double minValue = -Constants.RioInfinity;
+            double maxValue = Constants.RioInfinity;
             // The nominal pick-up defaults to 1 Iref and may not go below 0. The remaining tuples
             // are left at 0 across the full range.
             IPickUp = new _OvcElementData(forReport, "IPICKUP", "Pick-up Current", "Pick-up current", RIOBlockTypes.OVERCURRENT_IPICKUP, "Ipickup,nom", "Nominal pick-up current", "Iref", 0, maxValue, 1, "Iref", minValue, maxValue, 0, "Iref", minValue, maxValue, 0, "%", minValue, maxValue, 0, "%", minValue, maxValue, 0, "Iref", minValue, maxValue, 0, "Iref", minValue, maxValue, 0, "Iref", minValue, maxValue, 0, "Iref", minValue, maxValue, 0, "%", minValue, maxValue, 0);
@@ -86,10 +86,10 @@ namespace QuareLia.Rio
             TimeMultiplierTripTime = new _OvcElementData(forReport, "TIMEMULTIPLIER", "Time Multiplier/Trip Time", "Time multiplier (seconds for DT elements)", RIOBlockTypes.OVERCURRENT_TIMEMULTIPLIER,  "Nom. Time Multiplier", "Nominal time multiplier (inverse elements) / trip time in sec. (DT elements)", "", 0, maxValue, 0.1, "", minValue, maxValue, 0, "", minValue, maxValue, 0, "%", minValue, maxValue, 0, "", minValue, maxValue, 0, "", minValue, maxValue, 0, "", minValue, maxValue, 0, "", minValue, maxValue, 0, "", minValue, maxValue, 0, "%", minValue, maxValue, 0);
             // Table-facing mirror of IPickUp.NomVal. The two are kept in step by the handlers
             // below.
-            IPickUp_Table = new Content(FormatTypes.Current_Overcurrent,  "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, IPickUp.NomVal, 1e+16, -1e+16, false);
+            IPickUp_Table = new Content(FormatTypes.Current_Overcurrent,  "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, IPickUp.NomVal, Constants.RioInfinity, -Constants.RioInfinity, false);
             // Table-facing mirror of TimeMultiplierTripTime.NomVal, synchronised in both
             // directions by event handlers.
-            TimeMultiplierTripTime_Table = new Content(FormatTypes.NoUnit_TimeMultiplier,  "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, TimeMultiplierTripTime.NomVal, 1e+16, -1e+16, false);
+            TimeMultiplierTripTime_Table = new Content(FormatTypes.NoUnit_TimeMultiplier,  "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, TimeMultiplierTripTime.NomVal, Constants.RioInfinity, -Constants.RioInfinity, false);
             ResetCurves = new _OvcResetCurves(forReport);
             OperatingCurves = new _OvcOperatingCurves(forReport);
             DirectionalElements = new _OvcDirectionalElements(forReport);

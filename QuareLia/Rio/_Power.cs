@@ -22,17 +22,17 @@ namespace QuareLia.Rio
             // placeholder range for non-numeric types.
             VoltageThresholdActiveParameter = new RioParameterBlock(forReport, "VOLTAGE_THRESHOLD_ACTIVE",
                 "Voltage threshold active",
-                "Voltage threshold active", RioDataTypes.Boolean, -1e+16, 1e+16, true, Multipliers.NoMultiplier, "", 2,
+                "Voltage threshold active", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2,
                 4, XRioVersions.Universal);
             // Threshold levels and tolerances are restricted to 0 through 1e+16, so negative
             // values fall outside the declared range.
             VoltageThresholdParameter = new RioParameterBlock(forReport, "VOLTAGE_THRESHOLD",
                 "Voltage threshold",
-                "Voltage threshold level", RioDataTypes.Real, 0, 1e+16, true, Multipliers.NoMultiplier, "V", 2,
+                "Voltage threshold level", RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "V", 2,
                 4, XRioVersions.Universal);
             VoltageThresholdTypeParameter = new RioParameterBlock(forReport, "VOLTAGE_THRESHOLD_TYPE",
                 "Voltage threshold interpretation",
-                "Voltage threshold interpretation (undervoltage or overvoltage)", RioDataTypes.Enumeration, -1e+16, 1e+16, true,
+                "Voltage threshold interpretation (undervoltage or overvoltage)", RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true,
                 Multipliers.NoMultiplier, "", 2,
                 4, XRioVersions.Universal);
             ((VoltageThresholdTypeParameter.Data as _Enumeration)).EnumList = typeof(PowerVoltageThreasholdTypes).ToStringList(0);
@@ -42,30 +42,30 @@ namespace QuareLia.Rio
             // threshold numbers.
             VoltageThresholdTolAbsoluteParameter = new RioParameterBlock(forReport, "VOLTAGE_THRESHOLD_TOLABS",
                 "V threshold Tol. abs.",
-                "Absolute voltage threshold tolerance", RioDataTypes.Real, 0, 1e+16, true, Multipliers.Mili, "V", 2,
+                "Absolute voltage threshold tolerance", RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.Mili, "V", 2,
                 4, XRioVersions.Universal);
             // The relative tolerances are given in percent with 0 as their last numeric argument,
             // unlike the 4 used by the other Real parameters.
             VoltageThresholdTolRelativeParameter = new RioParameterBlock(forReport, "VOLTAGE_THRESHOLD_TOLREL",
                 "V threshold Tol. rel.",
-                "Relative voltage threshold tolerance", RioDataTypes.Real, 0, 1e+16, true, Multipliers.NoMultiplier, "%", 2,
+                "Relative voltage threshold tolerance", RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "%", 2,
                 0, XRioVersions.Universal);
             OvercurrentThresholdActiveParameter = new RioParameterBlock(forReport, "OVERCURRENT_THRESHOLD_ACTIVE",
                 "Overcurrent threshold active",
-                "Overcurrent threshold active", RioDataTypes.Boolean, -1e+16, 1e+16, true, Multipliers.NoMultiplier, "", 2,
+                "Overcurrent threshold active", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2,
                 4, XRioVersions.Universal);
             // Overcurrent threshold and its absolute tolerance are declared with the unit "A".
             OvercurrentThresholdParameter = new RioParameterBlock(forReport, "OVERCURRENT_THRESHOLD",
                 "Overcurrent threshold",
-                "Overcurrent threshold level", RioDataTypes.Real, 0, 1e+16, true, Multipliers.NoMultiplier, "A", 2,
+                "Overcurrent threshold level", RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "A", 2,
                 4, XRioVersions.Universal);
             OvercurrentThresholdTolAbsoluteParameter = new RioParameterBlock(forReport, "OVERCURRENT_THRESHOLD_TOLABS",
                 "Overcurrent threshold Tol. abs.",
-                "Absolute overcurrent threshold tolerance", RioDataTypes.Real, 0, 1e+16, true, Multipliers.Mili, "A", 2,
+                "Absolute overcurrent threshold tolerance", RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.Mili, "A", 2,
                 4, XRioVersions.Universal);
             OvercurrentThresholdTolRelativeParameter = new RioParameterBlock(forReport, "OVERCURRENT_THRESHOLD_TOLREL",
                 "Overcurrent threshold Tol. rel.",
-                "Relative overcurrent threshold tolerance", RioDataTypes.Real, 0, 1e+16, true, Multipliers.NoMultiplier, "%", 2,
+                "Relative overcurrent threshold tolerance", RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "%", 2,
                 0, XRioVersions.Universal);
             // These defaults are written through the typed properties, so the parameter blocks
             // above must already exist; moving these lines above the parameter construction would

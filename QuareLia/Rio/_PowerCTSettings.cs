@@ -14,13 +14,13 @@ namespace QuareLia.Rio
         {
             // Indexes in the copy constructor follow the AddChild order below: IPRIM 0, ISEC 1,
             // CTGROUNDING 2.
-            IPrimParameter = new RioParameterBlock(forReport, "IPRIM", "IPrim", "Primary rated CT current", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, 1E+16, true,
+            IPrimParameter = new RioParameterBlock(forReport, "IPRIM", "IPrim", "Primary rated CT current", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, Constants.RioInfinity, true,
                                                          QuareLia.Arithmetic.Multipliers.NoMultiplier, "A", 2, 4);
-            ISecParameter = new RioParameterBlock(forReport, "ISEC", "ISec", "Secondary rated CT current", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, 1E+16, true,
+            ISecParameter = new RioParameterBlock(forReport, "ISEC", "ISec", "Secondary rated CT current", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, Constants.RioInfinity, true,
                                                          QuareLia.Arithmetic.Multipliers.NoMultiplier, "A", 2, 4);
             // Choices come from the names in PowerCTGroundings, and the value is stored as its
             // int.
-            CTGroundingParameter = new RioParameterBlock(forReport, "CTGROUNDING", "CT Grounding", "CT grounding orientation", QuareLia.Rio.ObjectModel.RioDataTypes.Enumeration, -1E+16, 1E+16, true,
+            CTGroundingParameter = new RioParameterBlock(forReport, "CTGROUNDING", "CT Grounding", "CT grounding orientation", QuareLia.Rio.ObjectModel.RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true,
                                                          QuareLia.Arithmetic.Multipliers.NoMultiplier, "", 2, 4);
 
             ((_Enumeration)CTGroundingParameter.Data).EnumList = typeof(PowerCTGroundings).ToStringList();

@@ -38,10 +38,10 @@ namespace QuareLia.Rio
                 RioDataTypes.Boolean,
 
                 //min
-                -1e+16,
+                -Constants.RioInfinity,
 
                 //max
-                1e+16,
+                Constants.RioInfinity,
 
                 //forced
                 true,

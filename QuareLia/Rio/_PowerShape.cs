@@ -40,10 +40,10 @@ namespace QuareLia.Rio
                 RioDataTypes.Boolean,
 
                 //Min
-                -1e+16,
+                -Constants.RioInfinity,
 
                 //Max
-                1e+16,
+                Constants.RioInfinity,
 
                 //Forced
                 true,

@@ -23,15 +23,15 @@ namespace QuareLia.Rio
         {
             // Order of the AddChild calls below sets the child indexes that the copy constructor
             // reads back by position.
-            TolTAbsolutePlusParameter = new RioParameterBlock(forReport, "TTOLPLUS", "Tol. T abs. +", "Time tolerance in positive direction", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, 1E+16, true,
+            TolTAbsolutePlusParameter = new RioParameterBlock(forReport, "TTOLPLUS", "Tol. T abs. +", "Time tolerance in positive direction", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, DataManager.Constants.RioInfinity, true,
                                                          QuareLia.Arithmetic.Multipliers.Mili, "s", 2, 4);
-            TolTAbsoluteMinusParameter = new RioParameterBlock(forReport, "TTOLMINUS", "Tol. T abs. -", "Time tolerance in negative direction", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, 1E+16, true,
+            TolTAbsoluteMinusParameter = new RioParameterBlock(forReport, "TTOLMINUS", "Tol. T abs. -", "Time tolerance in negative direction", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, DataManager.Constants.RioInfinity, true,
                                                          QuareLia.Arithmetic.Multipliers.Mili, "s", 2, 4);
-            TolTRelativeParameter = new RioParameterBlock(forReport,  "TTOLREL", "Tol. T rel.", "Relative time tolerance", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, 1E+16, true,
+            TolTRelativeParameter = new RioParameterBlock(forReport,  "TTOLREL", "Tol. T rel.", "Relative time tolerance", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, DataManager.Constants.RioInfinity, true,
                                                          QuareLia.Arithmetic.Multipliers.NoMultiplier, "%", 2, 0);
-            TolSRelativeParameter = new RioParameterBlock(forReport,  "STOLREL", "Tol. S rel.", "Relative power tolerance", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, 1E+16, true,
+            TolSRelativeParameter = new RioParameterBlock(forReport,  "STOLREL", "Tol. S rel.", "Relative power tolerance", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, DataManager.Constants.RioInfinity, true,
                                                          QuareLia.Arithmetic.Multipliers.NoMultiplier, "%", 2, 0);
-            TolSAbsoluteParameter = new RioParameterBlock(forReport,  "STOLABS", "Tol S abs.", "Absolute power tolerance", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, 1E+16, true,
+            TolSAbsoluteParameter = new RioParameterBlock(forReport,  "STOLABS", "Tol S abs.", "Absolute power tolerance", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, DataManager.Constants.RioInfinity, true,
                                                          QuareLia.Arithmetic.Multipliers.Mili, "VA", 2, 4);
             // Angle tolerance is limited to 0.1 to 180 degrees, unlike the others which start at
             // 0.

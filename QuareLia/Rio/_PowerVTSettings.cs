@@ -14,9 +14,9 @@ namespace QuareLia.Rio
         {
             // Order of AddChild below sets the indexes used by the copy constructor: primary at 0,
             // secondary at 1.
-            VLLPrimParameter = new RioParameterBlock(forReport, "VLLPRIM", "VLL Prim", "Rated primary VT line-line voltage", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, 1E+16, true,
+            VLLPrimParameter = new RioParameterBlock(forReport, "VLLPRIM", "VLL Prim", "Rated primary VT line-line voltage", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, Constants.RioInfinity, true,
                                                          QuareLia.Arithmetic.Multipliers.NoMultiplier, "V", 2, 4);
-            VLLSecParameter = new RioParameterBlock(forReport, "VLLSEC", "VLL Sec", "Rated secondary VT line-line voltage", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, 1E+16, true,
+            VLLSecParameter = new RioParameterBlock(forReport, "VLLSEC", "VLL Sec", "Rated secondary VT line-line voltage", QuareLia.Rio.ObjectModel.RioDataTypes.Real, 0, Constants.RioInfinity, true,
                                                          QuareLia.Arithmetic.Multipliers.NoMultiplier, "V", 2, 4);
 
             // defaults

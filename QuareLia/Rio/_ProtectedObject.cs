@@ -404,13 +404,13 @@ namespace QuareLia.Rio
 			// enumeration block come from the EnumList set just below.
 			PTConnectionParameter = new RioParameterBlock(forReport, "PTCONN",
 														"PT connection", "Potential transformer connection side",
-														RioDataTypes.Enumeration, -1e16, 1e16, true,
+														RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true,
 														Multipliers.NoMultiplier, "", 2, 4,
 														XRioVersions.Universal);
 			((_Enumeration)PTConnectionParameter.Data).EnumList = typeof(PTConnectionTypes).ToStringList();
 			CTStarPointParameter = new RioParameterBlock(forReport, "CTSTARPOINT",
 														"CT star point", "Used to invert the sign of the currents",
-														RioDataTypes.Enumeration, -1e16, 1e16, true,
+														RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true,
 														Multipliers.NoMultiplier, "", 2, 4,
 														XRioVersions.Universal);
 			((_Enumeration)CTStarPointParameter.Data).EnumList = typeof(CTStarPointTypes_Dir).ToStringList();
@@ -423,12 +423,12 @@ namespace QuareLia.Rio
 													XRioVersions.Universal);
 			LineLengthParameter = new RioParameterBlock(forReport, "LINELENGTH",
 													"Line length", "Line impedance",
-													RioDataTypes.Real, 0, 1e16, true,
+													RioDataTypes.Real, 0, DataManager.Constants.RioInfinity, true,
 													Multipliers.NoMultiplier, "Ω", 2, 4,
 													XRioVersions.Universal);
 			GroundingFactorModeParameter = new RioParameterBlock(forReport, "GRF_MODE",
 														"Grounding factor mode", "Type of grounding factor",
-														RioDataTypes.Enumeration, -1e16, 1e16, true,
+														RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true,
 														Multipliers.NoMultiplier, "", 2, 4,
 														XRioVersions.Universal);
 			((_Enumeration)GroundingFactorModeParameter.Data).EnumList = typeof(GroundingFactorModes).ToStringList();
@@ -436,7 +436,7 @@ namespace QuareLia.Rio
 			// and the ZM parts may be negative.
 			KL_MagnitudeParameter = new RioParameterBlock(forReport, "KL_MAG",
 														"kL mag.", "Magnitude of complex grounding factor",
-														RioDataTypes.Real, 0, 1e16, true,
+														RioDataTypes.Real, 0, DataManager.Constants.RioInfinity, true,
 														Multipliers.NoMultiplier, "", 2, 4,
 														XRioVersions.Universal);
 			KL_AngleParameter = new RioParameterBlock(forReport, "KL_ANGLE",
@@ -446,17 +446,17 @@ namespace QuareLia.Rio
 														XRioVersions.Universal);
 			ReRlParameter = new RioParameterBlock(forReport, "ZN_R",
 													"RE/RL", "Grounding factor mode ZE/ZL",
-													RioDataTypes.Real, -1e16, 1e16, true,
+													RioDataTypes.Real, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true,
 													Multipliers.NoMultiplier, "", 2, 4,
 													XRioVersions.Universal);
 			XeXlParameter = new RioParameterBlock(forReport, "ZN_X",
 													"XE/XL", "Grounding factor mode ZE/ZL",
-													RioDataTypes.Real, -1e16, 1e16, true,
+													RioDataTypes.Real, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true,
 													Multipliers.NoMultiplier, "", 2, 4,
 													XRioVersions.Universal);
 			Z0Z1_MagnitudeParameter = new RioParameterBlock(forReport, "Z0Z1_MAG",
 													"Z0/Z1", "Grounding factor mode Z0/Z1",
-													RioDataTypes.Real, 0, 1e16, true,
+													RioDataTypes.Real, 0, DataManager.Constants.RioInfinity, true,
 													Multipliers.NoMultiplier, "", 2, 4,
 													XRioVersions.Universal);
 			Z0Z1_AngleParameter = new RioParameterBlock(forReport, "Z0Z1_ANGLE",
@@ -466,13 +466,13 @@ namespace QuareLia.Rio
 													XRioVersions.Universal);
 			MCFModeParameter = new RioParameterBlock(forReport, "MCF_MODE",
 														"Mutual coupling factor mode", "Type of mutual coupling factor",
-														RioDataTypes.Enumeration, -1e16, 1e16, true,
+														RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true,
 														Multipliers.NoMultiplier, "", 2, 4,
 														XRioVersions.Universal);
 			((_Enumeration)MCFModeParameter.Data).EnumList = typeof(MutalCurrnetFactorMode).ToStringList();
 			KM_MagnitudeParameter = new RioParameterBlock(forReport, "KM_MAG",
 														"kM mag.", "Magnitude of mutual coupling factor",
-														RioDataTypes.Real, 0, 1e16, true,
+														RioDataTypes.Real, 0, DataManager.Constants.RioInfinity, true,
 														Multipliers.NoMultiplier, "", 2, 4,
 														XRioVersions.Universal);
 			KM_AngleParameter = new RioParameterBlock(forReport, "KM_ANGLE",
@@ -482,17 +482,17 @@ namespace QuareLia.Rio
 														XRioVersions.Universal);
 			ZM_RParameter = new RioParameterBlock(forReport, "ZM_R",
 													"RE/RL", "R of mutual coupling factor",
-													RioDataTypes.Real, -1e16, 1e16, true,
+													RioDataTypes.Real, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true,
 													Multipliers.NoMultiplier, "", 2, 4,
 													XRioVersions.Universal);
 			ZM_XParameter = new RioParameterBlock(forReport, "ZM_X",
 													"XE/XL", "X of mutual coupling factor",
-													RioDataTypes.Real, -1e16, 1e16, true,
+													RioDataTypes.Real, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true,
 													Multipliers.NoMultiplier, "", 2, 4,
 													XRioVersions.Universal);
 			Z0MZ1_MagnitudeParameter = new RioParameterBlock(forReport, "Z0MZ1_MAG",
 													"Z0/Z1", "Mutual coupling factor",
-													RioDataTypes.Real, 0, 1e16, true,
+													RioDataTypes.Real, 0, DataManager.Constants.RioInfinity, true,
 													Multipliers.NoMultiplier, "", 2, 4,
 													XRioVersions.Universal);
 			Z0MZ1_AngleParameter = new RioParameterBlock(forReport, "Z0MZ1_ANGLE",

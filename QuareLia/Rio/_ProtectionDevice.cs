@@ -18,13 +18,13 @@ namespace QuareLia.Rio
             : base(forReport, "PROTECTIONDEVICE", "Protection Device", "Protection device porperties", RIOBlockTypes.DISTANCE_PROTECTIONDEVICE,XRioVersions.Universal)
         {
 
-            this.SeperateArcResistanceParameter = new RioParameterBlock(forReport, "ARCRES", "Sep. arc resistance", "Separate fault from arc resistance", RioDataTypes.Boolean, -1e+16, 1e+16, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, "",2,4, XRioVersions.Universal);
-            this.ImpedanceCorrectionParameter = new RioParameterBlock(forReport, "IMPCORR", "Z correction", "Impedance correction", RioDataTypes.Boolean, -1e+16, 1e+16, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, "",2,4,XRioVersions.Universal);
-            this.ImpedanceInPrimaryValuesParameter = new RioParameterBlock(forReport, "IMPPRIM", "Prim. Imp.", "Use primary impedances", RioDataTypes.Boolean, -1e+16, 1e+16, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, "",2,4,XRioVersions.Universal);
-            this.CalcWithRerlAndXexlParameter = new RioParameterBlock(forReport, "CALC_RERL_XEXL", "Calc. with ZE/ZL", "Calculate grounding factor with RE/RL and XE/XL", RioDataTypes.Boolean, -1e+16, 1e+16, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, "",2,4,XRioVersions.Universal);
+            this.SeperateArcResistanceParameter = new RioParameterBlock(forReport, "ARCRES", "Sep. arc resistance", "Separate fault from arc resistance", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, "",2,4, XRioVersions.Universal);
+            this.ImpedanceCorrectionParameter = new RioParameterBlock(forReport, "IMPCORR", "Z correction", "Impedance correction", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, "",2,4,XRioVersions.Universal);
+            this.ImpedanceInPrimaryValuesParameter = new RioParameterBlock(forReport, "IMPPRIM", "Prim. Imp.", "Use primary impedances", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, "",2,4,XRioVersions.Universal);
+            this.CalcWithRerlAndXexlParameter = new RioParameterBlock(forReport, "CALC_RERL_XEXL", "Calc. with ZE/ZL", "Calculate grounding factor with RE/RL and XE/XL", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, "",2,4,XRioVersions.Universal);
 
             // Unlike the other parameters, this one is marked for the Elvotec version only.
-            this.LLFaultTypeExcludeL1L2L3Parameter = new RioParameterBlock(forReport, "LL_EX_L1L2L3", "LL Exclude L1L2L3", "LL fault group excludes L1L2L3 fault Type if value is true.", RioDataTypes.Boolean, -1e+16, 1e+16, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Elvotec);
+            this.LLFaultTypeExcludeL1L2L3Parameter = new RioParameterBlock(forReport, "LL_EX_L1L2L3", "LL Exclude L1L2L3", "LL fault group excludes L1L2L3 fault Type if value is true.", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, QuareLia.Arithmetic.Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Elvotec);
 
             this.SeperateArcResistance = false;
             this.CalcWithRerlAndXexl = false;

@@ -32,12 +32,12 @@ namespace QuareLia.Rio
             InitBaseParameters();
 
             // Radius is limited to the range 0 to 1E16 in ohms.
-            RadiusParameter = new RioParameterBlock(forReport, "RADIUS", "Radius", "Radius of the arc", RioDataTypes.Real, 0, 1E16, true, Multipliers.NoMultiplier, "Ω");
+            RadiusParameter = new RioParameterBlock(forReport, "RADIUS", "Radius", "Radius of the arc", RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "Ω");
             // Angles are limited to the range -360 to 360 degrees, so a full turn either way can
             // be stored.
             StartAngleParameter = new RioParameterBlock(forReport, "STARTANGLE", "Start Angle", "Start angle of the arc", RioDataTypes.Real, -360, 360, true, Multipliers.NoMultiplier, "°");
             EndAngleParameter = new RioParameterBlock(forReport, "ENDANGLE", "End Angle", "End angle of the arc", RioDataTypes.Real, -360, 360, true, Multipliers.NoMultiplier, "°");
-            DirectionParameter = new RioParameterBlock(forReport, "DIR", "Direction", "Direction of the arc", RioDataTypes.Enumeration, -1E16, 1E16, true);
+            DirectionParameter = new RioParameterBlock(forReport, "DIR", "Direction", "Direction of the arc", RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true);
             ((_Enumeration)DirectionParameter.Data).EnumList = EnumExtentions.ToStringList(typeof(ArcDirection), 0);
 
             // Default values give a unit-radius arc from 260° to 300°, counter-clockwise.

@@ -67,7 +67,7 @@ namespace QuareLia.Rio
             // This overload gives Angle a ±1.0E+16 range with no unit and does not set
             // ShapeElementType. The refPoint is stored in the default Cartesian form.
             InitBaseParameters();
-            AngleParameter = new RioParameterBlock(forReport, "ANGLE", "Angle", "Angle", RioDataTypes.Real, -1.0E+16, 1.0E+16, true, Arithmetic.Multipliers.NoMultiplier, "");
+            AngleParameter = new RioParameterBlock(forReport, "ANGLE", "Angle", "Angle", RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true, Arithmetic.Multipliers.NoMultiplier, "");
 
             RefPoint = refPoint;
             Angle = angle;

@@ -24,16 +24,16 @@ namespace QuareLia.Rio
         public _RIOShapeElement(bool forReport, string tagName, string name, string description, RIOBlockTypes rioBlockType)
             : base(forReport, tagName, name, description, rioBlockType, XRioVersions.Universal)
         {
-            RefPointTypeParameter = new RioParameterBlock(forReport, "REFPOINT_TYPE", "Coordinate type", "Coordinate type of starting point", RioDataTypes.Enumeration, -1.0E+16, 1.0E+16, true, Arithmetic.Multipliers.NoMultiplier, "");
+            RefPointTypeParameter = new RioParameterBlock(forReport, "REFPOINT_TYPE", "Coordinate type", "Coordinate type of starting point", RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true, Arithmetic.Multipliers.NoMultiplier, "");
             (RefPointTypeParameter.Data as _Enumeration).EnumList = EnumExtentions.ToStringList(typeof(RefPointTypes), 0);
             // The enumeration lists are built from the enum types, so the stored integer values
             // line up with the enum members.
-            InsideParameter = new RioParameterBlock(forReport, "INSIDE", "Inside", "Defines the direction", RioDataTypes.Enumeration, -1.0E+16, 1.0E+16, true, Arithmetic.Multipliers.NoMultiplier, "");
+            InsideParameter = new RioParameterBlock(forReport, "INSIDE", "Inside", "Defines the direction", RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true, Arithmetic.Multipliers.NoMultiplier, "");
             (InsideParameter.Data as _Enumeration).EnumList = EnumExtentions.ToStringList(typeof(ShapeElementInsideType), 0);
 
-            RefPointRParameter = new RioParameterBlock(forReport, "REFPOINT_R", "", "", RioDataTypes.Real, -1.0E+16, 1.0E+16, true, Arithmetic.Multipliers.NoMultiplier, "Ω");
-            RefPointXParameter = new RioParameterBlock(forReport, "REFPOINT_X", "", "", RioDataTypes.Real, -1.0E+16, 1.0E+16, true, Arithmetic.Multipliers.NoMultiplier, "Ω");
-            RefPointZParameter = new RioParameterBlock(forReport, "REFPOINT_MAG", "", "", RioDataTypes.Real, -1.0E+16, 1.0E+16, true, Arithmetic.Multipliers.NoMultiplier, "Ω");
+            RefPointRParameter = new RioParameterBlock(forReport, "REFPOINT_R", "", "", RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true, Arithmetic.Multipliers.NoMultiplier, "Ω");
+            RefPointXParameter = new RioParameterBlock(forReport, "REFPOINT_X", "", "", RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true, Arithmetic.Multipliers.NoMultiplier, "Ω");
+            RefPointZParameter = new RioParameterBlock(forReport, "REFPOINT_MAG", "", "", RioDataTypes.Real, -Constants.RioInfinity, Constants.RioInfinity, true, Arithmetic.Multipliers.NoMultiplier, "Ω");
             // The reference angle is limited to -360..360 degrees, while the R, X and magnitude
             // parameters allow ±1.0E+16.
             RefPointPhiParameter = new RioParameterBlock(forReport, "REFPOINT_ANGLE", "", "", RioDataTypes.Real, -360, 360, true, Arithmetic.Multipliers.NoMultiplier, "°");

@@ -43,11 +43,11 @@ namespace QuareLia.Rio
 
             // The time and absolute impedance tolerances are displayed with the milli multiplier.
             // The relative tolerances are plain percentages limited to the range 0 to 1.0E+16.
-            TolTAbsolutePlusParameter = new RioParameterBlock(forReport, "TTOLPLUS", "Tol. T abs. +", "Time tolerance in positive direction", RioDataTypes.Real, 0, 1.0E+16, true, Arithmetic.Multipliers.Mili, "s");
-            TolTAbsoluteMinusParameter = new RioParameterBlock(forReport, "TTOLMINUS", "Tol. T abs. -", "Time tolerance in negative direction", RioDataTypes.Real, 0, 1.0E+16, true, Arithmetic.Multipliers.Mili, "s");
-            TolTRelativeParameter = new RioParameterBlock(forReport, "TTOLREL", "Tol. T rel.", "Relative time tolerance", RioDataTypes.Real, 0, 1.0E+16, true, Arithmetic.Multipliers.NoMultiplier, "%", 2, 0, XRioVersions.Universal);
-            TolZRelativeParameter = new RioParameterBlock(forReport, "ZTOLREL", "Tol. Z rel.", "Relative impedance tolerance", RioDataTypes.Real, 0, 1.0E+16, true, Arithmetic.Multipliers.NoMultiplier, "%", 2, 0, XRioVersions.Universal);
-            TolZAbsoluteParameter = new RioParameterBlock(forReport, "ZTOLABS", "Tol Z abs.", "Absolute impedance tolerance", RioDataTypes.Real, 0, 1.0E+16, true, Arithmetic.Multipliers.Mili, "Ω");
+            TolTAbsolutePlusParameter = new RioParameterBlock(forReport, "TTOLPLUS", "Tol. T abs. +", "Time tolerance in positive direction", RioDataTypes.Real, 0, Constants.RioInfinity, true, Arithmetic.Multipliers.Mili, "s");
+            TolTAbsoluteMinusParameter = new RioParameterBlock(forReport, "TTOLMINUS", "Tol. T abs. -", "Time tolerance in negative direction", RioDataTypes.Real, 0, Constants.RioInfinity, true, Arithmetic.Multipliers.Mili, "s");
+            TolTRelativeParameter = new RioParameterBlock(forReport, "TTOLREL", "Tol. T rel.", "Relative time tolerance", RioDataTypes.Real, 0, Constants.RioInfinity, true, Arithmetic.Multipliers.NoMultiplier, "%", 2, 0, XRioVersions.Universal);
+            TolZRelativeParameter = new RioParameterBlock(forReport, "ZTOLREL", "Tol. Z rel.", "Relative impedance tolerance", RioDataTypes.Real, 0, Constants.RioInfinity, true, Arithmetic.Multipliers.NoMultiplier, "%", 2, 0, XRioVersions.Universal);
+            TolZAbsoluteParameter = new RioParameterBlock(forReport, "ZTOLABS", "Tol Z abs.", "Absolute impedance tolerance", RioDataTypes.Real, 0, Constants.RioInfinity, true, Arithmetic.Multipliers.Mili, "Ω");
 
             // Handlers are attached before the defaults are assigned, so assigning each default
             // can already raise this block's ValueChanged.

@@ -12,19 +12,19 @@ namespace QuareLia.Rio
       {
          // Enumeration parameters ignore the wide numeric range; their choices come from the
          // EnumList filled on the next line.
-         OutputParameter = new ObjectModel.RioParameterBlock(forReport, "TRDCR_OUT", "Output", "Transducer output", ObjectModel.RioDataTypes.Enumeration, -1e+16, 1e+16, true, Arithmetic.Multipliers.NoMultiplier, "", 2, 4, ObjectModel.XRioVersions.Universal);
+         OutputParameter = new ObjectModel.RioParameterBlock(forReport, "TRDCR_OUT", "Output", "Transducer output", ObjectModel.RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true, Arithmetic.Multipliers.NoMultiplier, "", 2, 4, ObjectModel.XRioVersions.Universal);
          (OutputParameter.Data as ObjectModel._Enumeration).EnumList = ComponentModel.EnumExtentions.ToStringList(typeof(TransducerOutputTypes), 0);
 
-         AngleCalculationParameter = new ObjectModel.RioParameterBlock(forReport, "ANGLE_REF", "Angle Calculation", "Angle reference", ObjectModel.RioDataTypes.Enumeration, -1e+16, 1e+16, true, Arithmetic.Multipliers.NoMultiplier, "", 2, 4, ObjectModel.XRioVersions.Universal);
+         AngleCalculationParameter = new ObjectModel.RioParameterBlock(forReport, "ANGLE_REF", "Angle Calculation", "Angle reference", ObjectModel.RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true, Arithmetic.Multipliers.NoMultiplier, "", 2, 4, ObjectModel.XRioVersions.Universal);
          (AngleCalculationParameter.Data as ObjectModel._Enumeration).EnumList = ComponentModel.EnumExtentions.ToStringList(typeof(TransducerAngleCalculationTypes), 0);
 
-         ErrorReferenceParameter = new ObjectModel.RioParameterBlock(forReport, "ERROR_REF", "Error Ref.", "Fullscale error reference", ObjectModel.RioDataTypes.Enumeration, -1e+16, 1e+16, true, Arithmetic.Multipliers.NoMultiplier, "", 2, 4, ObjectModel.XRioVersions.Universal);
+         ErrorReferenceParameter = new ObjectModel.RioParameterBlock(forReport, "ERROR_REF", "Error Ref.", "Fullscale error reference", ObjectModel.RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true, Arithmetic.Multipliers.NoMultiplier, "", 2, 4, ObjectModel.XRioVersions.Universal);
          (ErrorReferenceParameter.Data as ObjectModel._Enumeration).EnumList = ComponentModel.EnumExtentions.ToStringList(typeof(TransducerErrorReferenceTypes), 0);
 
          // Settling time is limited to 0 to 838 seconds.
          SettlingTimeParameter = new ObjectModel.RioParameterBlock(forReport, "SETTLING", "Settling time", "Time before a test point is executed", ObjectModel.RioDataTypes.Real, 0, 838, true, Arithmetic.Multipliers.NoMultiplier, "s", 2, 4, ObjectModel.XRioVersions.Universal);
 
-         CTStarPointParameter = new ObjectModel.RioParameterBlock(forReport, "CTSTARPOINT", "CT Star Point", "The grounding of the current transformator star point", ObjectModel.RioDataTypes.Enumeration, -1e+16, 1e+16, true, Arithmetic.Multipliers.NoMultiplier, "", 2, 4, ObjectModel.XRioVersions.Universal);
+         CTStarPointParameter = new ObjectModel.RioParameterBlock(forReport, "CTSTARPOINT", "CT Star Point", "The grounding of the current transformator star point", ObjectModel.RioDataTypes.Enumeration, -DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true, Arithmetic.Multipliers.NoMultiplier, "", 2, 4, ObjectModel.XRioVersions.Universal);
          (CTStarPointParameter.Data as ObjectModel._Enumeration).EnumList = ComponentModel.EnumExtentions.ToStringList(typeof(CTStarPointTypes_Towards), 0);
 
          // Default values

@@ -23,26 +23,26 @@ namespace QuareLia.Rio
         public _Zone(bool forReport)
             : base(forReport, "ZONE", "Zone", "Zone setting", RIOBlockTypes.DISTANCE_ZONE, XRioVersions.Universal)
         {
-            ZoneActiveParameter = new RioParameterBlock(forReport, "ACTIVE", "Active", "Active flag", RioDataTypes.Boolean, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
-            UseManLabelParameter = new RioParameterBlock(forReport, "MAN_LABEL", "Manual label", "Flag for automatic zone label creation", RioDataTypes.Boolean, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
-            ManLabelParameter = new RioParameterBlock(forReport, "LABEL", "Label", "Label of the zone", RioDataTypes.String, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+            ZoneActiveParameter = new RioParameterBlock(forReport, "ACTIVE", "Active", "Active flag", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+            UseManLabelParameter = new RioParameterBlock(forReport, "MAN_LABEL", "Manual label", "Flag for automatic zone label creation", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+            ManLabelParameter = new RioParameterBlock(forReport, "LABEL", "Label", "Label of the zone", RioDataTypes.String, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
             IndexParameter = new RioParameterBlock(forReport, "INDEX", "Index", "Index of the zone", RioDataTypes.Integer, int.MinValue, int.MaxValue, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
-            ZoneTypeParameter = new RioParameterBlock(forReport, "TYPE", "Type", "Type of zone", RioDataTypes.Enumeration, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
-            FaultLoopParameter = new RioParameterBlock(forReport, "FAULTLOOP", "Fault loop", "Fault loop", RioDataTypes.Enumeration, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
-            TripTimeParameter = new RioParameterBlock(forReport, "TRIPTIME", "Trip time", "Trip time", RioDataTypes.Real, 0d, 1e16, true, Multipliers.NoMultiplier, "s", 2, 4, XRioVersions.Universal);
+            ZoneTypeParameter = new RioParameterBlock(forReport, "TYPE", "Type", "Type of zone", RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+            FaultLoopParameter = new RioParameterBlock(forReport, "FAULTLOOP", "Fault loop", "Fault loop", RioDataTypes.Enumeration, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4, XRioVersions.Universal);
+            TripTimeParameter = new RioParameterBlock(forReport, "TRIPTIME", "Trip time", "Trip time", RioDataTypes.Real, 0d, Constants.RioInfinity, true, Multipliers.NoMultiplier, "s", 2, 4, XRioVersions.Universal);
             // An infinite trip time is shown as "No-Trip" rather than as a number.
             TripTimeParameter.Data.ValueContent.PositiveInfinityValue = "No-Trip";
 
             Label = new Content("", false);
-            ZContent = new Content(FormatTypes.Impedance, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na", "", false, Multipliers.NoMultiplier);
+            ZContent = new Content(FormatTypes.Impedance, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.RioInfinity, -Constants.RioInfinity, true, "na", "na", "", false, Multipliers.NoMultiplier);
             // Impedances at or above ZMax - 1 count as infinite, matching the cutoff that
             // CalculateZ and UpdateBands use.
             ZContent.MyDoubleInfinityLimit = Constants.ZMax - 1;
-            TolZContent = new Content(FormatTypes.Impedance, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na", "", false, Multipliers.NoMultiplier);
+            TolZContent = new Content(FormatTypes.Impedance, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.RioInfinity, -Constants.RioInfinity, true, "na", "na", "", false, Multipliers.NoMultiplier);
             TolZContent.MyDoubleInfinityLimit = Constants.ZMax - 1;
-            TMinContent = new Content(FormatTypes.Time, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na", "", false, Multipliers.NoMultiplier);
+            TMinContent = new Content(FormatTypes.Time, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.RioInfinity, -Constants.RioInfinity, true, "na", "na", "", false, Multipliers.NoMultiplier);
             TMinContent.PositiveInfinityValue = "No-Trip";
-            TMaxContent = new Content(FormatTypes.Time, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na", "", false, Multipliers.NoMultiplier);
+            TMaxContent = new Content(FormatTypes.Time, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.RioInfinity, -Constants.RioInfinity, true, "na", "na", "", false, Multipliers.NoMultiplier);
             TMaxContent.PositiveInfinityValue = "No-Trip";
             // Handlers are attached before the defaults are assigned below, so each assignment
             // already rebuilds the label or the time limits.

@@ -39,17 +39,17 @@ namespace QuareLia.Rio
         public _ZoneTolerances(bool forReport)
             : base(forReport, "TOLERANCES", "Tolerances", "Zone tolerances", RIOBlockTypes.DISTANCE_ZONETOLERANCES, XRioVersions.Universal)
         {
-            TolTAbsolutePlus_VALIDParameter = new RioParameterBlock(forReport, "TTPL_VALID", "Tol. T abs. + valid", "Flag for zone specific tolerance", RioDataTypes.Boolean, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4);
-            TolTAbsoluteMinus_VALIDParameter = new RioParameterBlock(forReport, "TTMI_VALID", "Tol. T abs. - valid", "Flag for zone specific tolerance", RioDataTypes.Boolean, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4);
-            TolTRelative_VALIDParameter = new RioParameterBlock(forReport, "TTRL_VALID", "Tol. T rel. valid", "Flag for zone specific tolerance", RioDataTypes.Boolean, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4);
-            TolZRelative_VALIDParameter = new RioParameterBlock(forReport, "ZTRL_VALID", "Tol. Z rel. valid", "Flag for zone specific tolerance", RioDataTypes.Boolean, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4);
-            TolZAbsolute_VALIDParameter = new RioParameterBlock(forReport, "ZTAB_VALID", "Tol. Z abs. valid", "Flag for zone specific tolerance", RioDataTypes.Boolean, -1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4);
+            TolTAbsolutePlus_VALIDParameter = new RioParameterBlock(forReport, "TTPL_VALID", "Tol. T abs. + valid", "Flag for zone specific tolerance", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4);
+            TolTAbsoluteMinus_VALIDParameter = new RioParameterBlock(forReport, "TTMI_VALID", "Tol. T abs. - valid", "Flag for zone specific tolerance", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4);
+            TolTRelative_VALIDParameter = new RioParameterBlock(forReport, "TTRL_VALID", "Tol. T rel. valid", "Flag for zone specific tolerance", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4);
+            TolZRelative_VALIDParameter = new RioParameterBlock(forReport, "ZTRL_VALID", "Tol. Z rel. valid", "Flag for zone specific tolerance", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4);
+            TolZAbsolute_VALIDParameter = new RioParameterBlock(forReport, "ZTAB_VALID", "Tol. Z abs. valid", "Flag for zone specific tolerance", RioDataTypes.Boolean, -Constants.RioInfinity, Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4);
             // The value ranges start at 0, so negative tolerances are outside the declared range.
-            TolTAbsolutePlusParameter = new RioParameterBlock(forReport, "TTOLPLUS", "Tol. T abs. +", "Time tolerance in positive direction", RioDataTypes.Real, 0, 1e16, true, Multipliers.Mili, "s", 2, 4);
-            TolTAbsoluteMinusParameter = new RioParameterBlock(forReport, "TTOLMINUS", "Tol. T abs. -", "Time tolerance in negative direction", RioDataTypes.Real, 0, 1e16, true, Multipliers.Mili, "s", 2, 4);
-            TolTRelativeParameter = new RioParameterBlock(forReport, "TTOLREL", "Tol. T rel.", "Relative time tolerance", RioDataTypes.Real, 0, 1e16, true, Multipliers.NoMultiplier, "%", 2, 0);
-            TolZRelativeParameter = new RioParameterBlock(forReport, "ZTOLREL", "Tol. Z rel.", "Relative impedance tolerance", RioDataTypes.Real, 0, 1e16, true, Multipliers.NoMultiplier, "%", 2, 0);
-            TolZAbsoluteParameter = new RioParameterBlock(forReport, "ZTOLABS", "Tol Z abs.", "Absolute impedance tolerance", RioDataTypes.Real, 0, 1e16, true, Multipliers.Mili, "Ω", 2, 4);
+            TolTAbsolutePlusParameter = new RioParameterBlock(forReport, "TTOLPLUS", "Tol. T abs. +", "Time tolerance in positive direction", RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.Mili, "s", 2, 4);
+            TolTAbsoluteMinusParameter = new RioParameterBlock(forReport, "TTOLMINUS", "Tol. T abs. -", "Time tolerance in negative direction", RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.Mili, "s", 2, 4);
+            TolTRelativeParameter = new RioParameterBlock(forReport, "TTOLREL", "Tol. T rel.", "Relative time tolerance", RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "%", 2, 0);
+            TolZRelativeParameter = new RioParameterBlock(forReport, "ZTOLREL", "Tol. Z rel.", "Relative impedance tolerance", RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.NoMultiplier, "%", 2, 0);
+            TolZAbsoluteParameter = new RioParameterBlock(forReport, "ZTOLABS", "Tol Z abs.", "Absolute impedance tolerance", RioDataTypes.Real, 0, Constants.RioInfinity, true, Multipliers.Mili, "Ω", 2, 4);
 
             // A local set of general tolerances acts as the fallback until Update supplies another
             // one.

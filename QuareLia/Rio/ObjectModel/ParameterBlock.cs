@@ -206,7 +206,7 @@ namespace QuareLia.Rio.ObjectModel
                                 case "Real":
                                     // Real values start with a range of -1e16 to 1e16 until
                                     // MinValue and MaxValue override it.
-                                    _Real _real = new _Real(-1e16, 1e16, true, Multipliers.NoMultiplier, "", 2, 4);
+                                    _Real _real = new _Real(-DataManager.Constants.RioInfinity, DataManager.Constants.RioInfinity, true, Multipliers.NoMultiplier, "", 2, 4);
                                     Data = _real;
                                     break;
                                 case "Boolean":

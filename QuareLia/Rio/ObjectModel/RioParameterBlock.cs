@@ -17,7 +17,7 @@ namespace QuareLia.Rio.ObjectModel
         /// multiplier, unit and digit settings only matter for the number types.
         /// </summary>
         public RioParameterBlock(bool forReport, string tagName, string name, string description, RioDataTypes dataType,
-            double min = -1e+16, double max = 1e+16, bool autoMultiplier = true, Multipliers manualMultiplier = Multipliers.NoMultiplier,
+            double min = -Constants.RioInfinity, double max = Constants.RioInfinity, bool autoMultiplier = true, Multipliers manualMultiplier = Multipliers.NoMultiplier,
             string unit = "", int digitsAfterDecimal = 2, int engineeringFactor = 4, XRioVersions supportedVersion = XRioVersions.Universal) :
             base(forReport, tagName: tagName, name: name, shortName: tagName, description: description,
                 alias: "", group: "", supportedVersion: supportedVersion)

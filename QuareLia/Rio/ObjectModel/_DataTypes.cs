@@ -23,7 +23,7 @@ namespace QuareLia.Rio.ObjectModel
         /// The value starts at 0, so the min and max arguments must bracket 0 or the initial value
         /// falls outside its own range.
         /// </summary>
-        public _Real(double min = -1E16, double max = 1E16, bool autoMultiplier = true, 
+        public _Real(double min = -Constants.RioInfinity, double max = Constants.RioInfinity, bool autoMultiplier = true, 
             Multipliers manualMultiplier = Multipliers.NoMultiplier, string unit = "", int digitsAfterDecimal = 2, int engineeringFactor = 4)
         {
             Type = RioDataTypes.Real;
@@ -32,9 +32,9 @@ namespace QuareLia.Rio.ObjectModel
             // Min and Max are themselves limited only by the sentinel range of -1E16 to 1E16,
             // which the XML writers treat as unbounded.
             Min = new Content(FormatTypes.NoTable_CustomRIO, "XXXXXXXXXX", -1, digitsAfterDecimal, 
-                TypeOfTextNumbers.NumberWithoutEmpty, min, 1E16, -1E16);
+                TypeOfTextNumbers.NumberWithoutEmpty, min, Constants.RioInfinity, -Constants.RioInfinity);
             Max = new Content(FormatTypes.NoTable_CustomRIO, "XXXXXXXXXX", -1, digitsAfterDecimal,
-                TypeOfTextNumbers.NumberWithoutEmpty, max, 1E16, -1E16);
+                TypeOfTextNumbers.NumberWithoutEmpty, max, Constants.RioInfinity, -Constants.RioInfinity);
             // With automatic multiplier off, unit, engineering factor and accuracy are overridden
             // on value, min and max together so all three display alike.
             if (!autoMultiplier)
@@ -101,9 +101,9 @@ namespace QuareLia.Rio.ObjectModel
         public override XElement GetXml_Value()
         {
             object content = ValueContent.Value;
-            if (ValueContent.Value >= 1E16)
+            if (ValueContent.Value >= Constants.RioInfinity)
                 content = "INF";
-            else if (ValueContent.Value <= -1E16)
+            else if (ValueContent.Value <= -Constants.RioInfinity)
                 content = "-INF";
             else if (ValueContent.Unit == "cy")
                 content = ValueContent.Value / Constants.GlobalFrequencyForLoadXRio;
@@ -122,9 +122,9 @@ namespace QuareLia.Rio.ObjectModel
             else
                 content = ValueContent.ToString();
 
-            if (ValueContent.Value >= 1E16)
+            if (ValueContent.Value >= Constants.RioInfinity)
                 content = "INF";
-            else if (ValueContent.Value <= -1E16)
+            else if (ValueContent.Value <= -Constants.RioInfinity)
                 content = "-INF";
             else if (ValueContent.Unit == "cy")
                 content = (ValueContent.Value / Constants.GlobalFrequencyForLoadXRio).ToString();
@@ -143,9 +143,9 @@ namespace QuareLia.Rio.ObjectModel
                 return null;
 
             object content = ReferenceValueContent.Value;
-            if (ReferenceValueContent.Value == 1E16)
+            if (ReferenceValueContent.Value == Constants.RioInfinity)
                 content = "INF";
-            else if (ReferenceValueContent.Value == -1E16)
+            else if (ReferenceValueContent.Value == -Constants.RioInfinity)
                 content = "-INF";
             else if (ValueContent.Unit == "cy")
                 content = ReferenceValueContent.Value / Constants.GlobalFrequencyForLoadXRio;
@@ -161,7 +161,7 @@ namespace QuareLia.Rio.ObjectModel
             var content = Min.Value;
             if (ValueContent.Unit == "cy")
                 content = content / Constants.GlobalFrequencyForLoadXRio;
-            if (content == -1E16)
+            if (content == -Constants.RioInfinity)
                 return null;
             return new XElement(XName.Get("MinValue"), content);
         }
@@ -171,7 +171,7 @@ namespace QuareLia.Rio.ObjectModel
             var content = Max.Value;
             if (ValueContent.Unit == "cy")
                 content = content / Constants.GlobalFrequencyForLoadXRio;
-            if (content == 1E16)
+            if (content == Constants.RioInfinity)
                 return null;
             return new XElement(XName.Get("MaxValue"), content);
         }

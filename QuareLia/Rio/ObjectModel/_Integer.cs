@@ -21,8 +21,8 @@ namespace QuareLia.Rio.ObjectModel
             // The value Content starts at 0; note that its argument order puts max before min.
             Value = new Content(FormatTypes.Engineering, unit, -1, -1, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0d, max, min, false, "na", "na", "", false, Multipliers.NoMultiplier) { ReadAndWriteWhenLink = true };
             // The Min and Max contents themselves may range over ±1e16.
-            Min = new Content(FormatTypes.None, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, min, 1e+16, -1e+16, false, "na", "na", "", false, Multipliers.NoMultiplier);
-            Max = new Content(FormatTypes.None, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, max, 1e+16, -1e+16, false, "na", "na", "", false, Multipliers.NoMultiplier);
+            Min = new Content(FormatTypes.None, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, min, Constants.RioInfinity, -Constants.RioInfinity, false, "na", "na", "", false, Multipliers.NoMultiplier);
+            Max = new Content(FormatTypes.None, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, max, Constants.RioInfinity, -Constants.RioInfinity, false, "na", "na", "", false, Multipliers.NoMultiplier);
             (Value as Content).ValueChanged += _Integer_ValueChanged;
             Min.ValueChanged += _Min_ValueChanged;
             Max.ValueChanged += _Max_ValueChanged;
