@@ -686,11 +686,11 @@ namespace QuareLia
                 mainScript = mainScript.Replace("Infinity", "INF");
                 List<string> enumAnsAllList = new List<string>();
                 List<ParameterBlock> enumAnsAllBlock = new List<ParameterBlock>();
-                List<String> AsnList = Utilities.Evaluate(xRio, mainScript.ToString(), out sucsses);
+                List<String> answers = Utilities.Evaluate(xRio, mainScript.ToString(), out sucsses);
                 if (sucsses)
                 {
 
-                    // AsnList is indexed in parallel with blocksToTrace. The evaluator has to
+                    // answers is indexed in parallel with blocksToTrace. The evaluator has to
                     // return one answer per traced block, in order, or the indexing goes out of
                     // step.
                     for (int blockIndex = 0; blockIndex < blocksToTrace.Count; blockIndex++)
@@ -703,7 +703,7 @@ namespace QuareLia
                             Block bTemp = blocksToTrace[blockIndex];
                             if (bTemp.EnabledType == EnabledTypes.Formula)
                             {
-                                bool retBool = Utilities.ParseBool(AsnList[blockIndex], bTemp.Name, "RunFormula", bTemp.GetFullPath("/"), errorWarnings);
+                                bool retBool = Utilities.ParseBool(answers[blockIndex], bTemp.Name, "RunFormula", bTemp.GetFullPath("/"), errorWarnings);
                                 bTemp.Enabled = retBool;
                             }
                             continue;
@@ -714,7 +714,7 @@ namespace QuareLia
                             // cast gives null for any other block type, and the next dereference
                             // would then fail.
                             ParameterBlock pTemp = blocksToTrace[blockIndex] as ParameterBlock;
-                            string Answer = AsnList[blockIndex];
+                            string Answer = answers[blockIndex];
                             if (pTemp.Data.HasFormula && !pTemp.Data.TemporaryDisableFormula)
                             {
                                 // Saves the flag so it can be written back after the assignment,

@@ -2090,11 +2090,11 @@ namespace QuareLia.Arithmetic
                 // when the new lookup succeeds.
                 if (pb == null && Path.Contains(@"/CBCONFIGURATION/"))
                 {
-                    var newAdd = Path.Replace(@"/CBCONFIGURATION/", @"/CBCONFIGURATION1/");
+                    var newPath = Path.Replace(@"/CBCONFIGURATION/", @"/CBCONFIGURATION1/");
 
-                    pb = this.XRioData.XRio.GetBlockByPath(newAdd) as ParameterBlock;
+                    pb = this.XRioData.XRio.GetBlockByPath(newPath) as ParameterBlock;
                     if (pb != null)
-                        Path = newAdd;
+                        Path = newPath;
                 }
                 if (pb != null)
                 {

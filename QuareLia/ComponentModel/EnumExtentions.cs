@@ -169,12 +169,12 @@ namespace QuareLia.ComponentModel
         {
             if (type == null)
                 throw new ArgumentNullException("type");
-            var List = new List<KeyValuePair<string, string>>();
+            var list = new List<KeyValuePair<string, string>>();
             foreach (Enum value in System.Enum.GetValues(type))
             {
-                List.Add(new KeyValuePair<string, string>(value.ToString(), value.GetDescription(index)));
+                list.Add(new KeyValuePair<string, string>(value.ToString(), value.GetDescription(index)));
             }
-            return List;
+            return list;
         }
         
 
@@ -182,24 +182,24 @@ namespace QuareLia.ComponentModel
         {
             if (type == null)
                 throw new ArgumentNullException("type");
-            var List = new List<string>();
+            var list = new List<string>();
             foreach (Enum value in System.Enum.GetValues(type))
             {
-                List.Add(value.GetDescription(index));
+                list.Add(value.GetDescription(index));
             }
-            return List;
+            return list;
         }
 
         public static List<object> ToStringGroupList(this Type type, int index = 0)
         {
             if (type == null)
                 throw new ArgumentNullException("type");
-            var List = new List<object>();
+            var list = new List<object>();
             foreach (Enum value in System.Enum.GetValues(type))
             {
-                List.Add(value.GetTag(index));
+                list.Add(value.GetTag(index));
             }
-            return List;
+            return list;
         }
         /// <summary>
         /// Counts defined members; Enum.GetValues throws ArgumentException if the type is not an
