@@ -876,20 +876,17 @@ namespace QuareLia
 
         public static double CalcOfValue(this TransducerTestPointElement dtpe)
         {
-            double ofValue = 1;
-            return ofValue;
+            return 1;
         }
 
         public static double CalcOfValue(this SynchronizerTestPointElement dtpe)
         {
-            double ofValue = 1;
-            return ofValue;
+            return 1;
         }
 
         public static double CalcOfValue(this VIStartingTestPointElement dtpe)
         {
-            double ofValue = 1;
-            return ofValue;
+            return 1;
         }
 
         /// <summary>
@@ -941,8 +938,7 @@ namespace QuareLia
 
         public static double CalcOfValue(this VIStartingTestLineElement dtle)
         {
-            double ofValue = 1;
-            return ofValue;
+            return 1;
         }
     }
 }

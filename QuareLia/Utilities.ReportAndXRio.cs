@@ -466,8 +466,7 @@ namespace QuareLia
                                 x, 1E+16, -1E+16, false, positiveInfinityValue: "na", negativeInfinityValue: "na"))
                 {
                     c.Tag = "ToContentString";
-                    var result = c.ToString();
-                    return result;
+                    return c.ToString();
                 }
             }
         }

@@ -596,9 +596,7 @@ namespace QuareLia.Rio
 
         private string GetGroupRio()
         {
-            string strRIO = "";
-
-            return strRIO;
+            return "";
         }
 
         #endregion
