@@ -13,23 +13,23 @@ namespace LorroVan.AMProSequencer
 	{
 		public override void LoadXml(XElement xElement, bool oldVersion = false)
 		{
-			string str = "AMProSequencerController";
+			string elementName = "AMProSequencerController";
 			try
 			{
 				// Three root names are accepted, the current controller name and two older ones.
 				// Any other root is recorded as an invalid element and nothing is read.
-				if (xElement.Name.LocalName == str || xElement.Name == "Sequencer" || xElement.Name == "StateSequencer")
+				if (xElement.Name.LocalName == elementName || xElement.Name == "Sequencer" || xElement.Name == "StateSequencer")
 				{
-					bool flag = false;
-					bool flag1 = false;
+					bool isLegacyInstrument = false;
+					bool isLegacyNormalWithInstrument = false;
 					// The loop casts every child node to XElement. A text or comment node directly
 					// under the root throws here, and the catch block records the root as invalid.
-					for (XElement i = (XElement)xElement.FirstNode; i != null; i = (XElement)i.NextNode)
+					for (XElement child = (XElement)xElement.FirstNode; child != null; child = (XElement)child.NextNode)
 					{
-						string str1 = i.Name.LocalName;
-						if (str1 != null)
+						string childName = child.Name.LocalName;
+						if (childName != null)
 						{
-							switch (str1)
+							switch (childName)
 							{
 								case "MasterController":
 								case "AbstractController":
@@ -38,25 +38,25 @@ namespace LorroVan.AMProSequencer
 									// UpdateOldInputTarget runs straight after it so that input
 									// targets loaded by the base are adjusted before later
 									// elements use them.
-									base.LoadXml(i, oldVersion);
+									base.LoadXml(child, oldVersion);
 									this.UpdateOldInputTarget();
 									break;
 								}
 								case "CurrentRepNumber":
 								{
-									this.CurrentRepNumber = int.Parse(i.Value);
+									this.CurrentRepNumber = int.Parse(child.Value);
 									break;
 								}
 								case "TestType":
 								{
-									if (i.Value == "Instrument")
+									if (child.Value == "Instrument")
 									{
-										flag = true;
+										isLegacyInstrument = true;
 										break;
 									}
-									else if (i.Value == "NormalWithInstrument")
+									else if (child.Value == "NormalWithInstrument")
 									{
-										flag1 = true;
+										isLegacyNormalWithInstrument = true;
 										break;
 									}
 									else
@@ -65,23 +65,23 @@ namespace LorroVan.AMProSequencer
 										// stored name with that suffix maps onto the plain enum
 										// member. An unknown name throws and ends the load through
 										// the catch block.
-										this.TestType = (SequencerTestTypes)Enum.Parse(typeof(SequencerTestTypes), i.Value.ToString().Replace("inSequencer", ""));
+										this.TestType = (SequencerTestTypes)Enum.Parse(typeof(SequencerTestTypes), child.Value.ToString().Replace("inSequencer", ""));
 										break;
 									}
 								}
 								case "stateType":
 								{
-									this.stateType = (StateType)Enum.Parse(typeof(StateType), i.Value);
+									this.stateType = (StateType)Enum.Parse(typeof(StateType), child.Value);
 									break;
 								}
 								case "CurrentFrameIndex":
 								{
-									base.CurrentFrameIndex = int.Parse(i.Value);
+									base.CurrentFrameIndex = int.Parse(child.Value);
 									break;
 								}
 								case "MeasurmentTab":
 								{
-									this.MeasurmentTab = int.Parse(i.Value);
+									this.MeasurmentTab = int.Parse(child.Value);
 									break;
 								}
 								case "DtblTimeAssessment":
@@ -90,30 +90,30 @@ namespace LorroVan.AMProSequencer
 									// so no clipped data remains once the table is rebuilt.
 									this.TimeAssessmentClippedData = null;
 									QuareLia.Utilities.DisposeClear(this.DtblTimeAssessment.Rows);
-									List<XElement> list = (
-										from item in i.Elements(XName.Get("TimeAssessmentData"))
+									List<XElement> dataElements = (
+										from item in child.Elements(XName.Get("TimeAssessmentData"))
 										select item).ToList<XElement>();
 									// Each table is restored from two layouts. Items saved as
 									// whole data elements load through their own LoadXml, while
 									// "row" elements are rebuilt column by column below. Both
 									// kinds are appended, in that order.
-									for (int j = 0; j < list.Count; j++)
+									for (int j = 0; j < dataElements.Count; j++)
 									{
 										TimeAssessmentData timeAssessmentData = new TimeAssessmentData(base.XRioData, base.GlobalSetting, base.HardwareData);
-										timeAssessmentData.LoadXml(list[j]);
+										timeAssessmentData.LoadXml(dataElements[j]);
 										this.AddTimeAssessmentItem(timeAssessmentData, -1);
 									}
-									foreach (XElement xElement1 in (
-										from item in i.Elements(XName.Get("row"))
+									foreach (XElement row in (
+										from item in child.Elements(XName.Get("row"))
 										select item).ToList<XElement>())
 									{
-										TimeAssessmentData timeAssessmentData1 = new TimeAssessmentData(base.XRioData, base.GlobalSetting, base.HardwareData);
+										TimeAssessmentData timeAssessmentData = new TimeAssessmentData(base.XRioData, base.GlobalSetting, base.HardwareData);
 										// The walk casts each sibling to XElement, so a
 										// non-element node inside a row throws and ends the load.
-										for (XElement k = xElement1.FirstNode as XElement; k != null; k = (XElement)k.NextNode)
+										for (XElement cell = row.FirstNode as XElement; cell != null; cell = (XElement)cell.NextNode)
 										{
-											string str2 = k.Name.ToString();
-											switch (str2)
+											string cellName = cell.Name.ToString();
+											switch (cellName)
 											{
 												case "colLinkManager":
 												{
@@ -121,57 +121,57 @@ namespace LorroVan.AMProSequencer
 												}
 												case "colName":
 												{
-													timeAssessmentData1.Name = k.Value;
+													timeAssessmentData.Name = cell.Value;
 													break;
 												}
 												case "colIgnoreBefore":
 												{
-													timeAssessmentData1.IgnoreBefore = k.Value;
+													timeAssessmentData.IgnoreBefore = cell.Value;
 													break;
 												}
 												case "colIgnoreAfter":
 												{
-													timeAssessmentData1.IgnoreAfter = k.Value;
+													timeAssessmentData.IgnoreAfter = cell.Value;
 													break;
 												}
 												case "colStart":
 												{
-													timeAssessmentData1.Start = k.Value;
+													timeAssessmentData.Start = cell.Value;
 													break;
 												}
 												case "colStop":
 												{
-													timeAssessmentData1.Stop = k.Value;
+													timeAssessmentData.Stop = cell.Value;
 													break;
 												}
 												case "colTNom":
 												{
-													timeAssessmentData1.TNom.LoadXml(k.FirstNode as XElement);
+													timeAssessmentData.TNom.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colTDevMinus":
 												{
-													timeAssessmentData1.DevMinus.LoadXml(k.FirstNode as XElement);
+													timeAssessmentData.DevMinus.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colTDevPlus":
 												{
-													timeAssessmentData1.DevPlus.LoadXml(k.FirstNode as XElement);
+													timeAssessmentData.DevPlus.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colTAct":
 												{
-													timeAssessmentData1.TAct.LoadXml(k.FirstNode as XElement);
+													timeAssessmentData.TAct.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colTDev":
 												{
-													timeAssessmentData1.TDev.LoadXml(k.FirstNode as XElement);
+													timeAssessmentData.TDev.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colResult":
 												{
-													timeAssessmentData1.State = (TestState)Enum.Parse(typeof(TestState), k.Value);
+													timeAssessmentData.State = (TestState)Enum.Parse(typeof(TestState), cell.Value);
 													break;
 												}
 												case "colComment":
@@ -180,13 +180,13 @@ namespace LorroVan.AMProSequencer
 													// nested content element. Plain text replaces the
 													// Comment object, while nested content loads into
 													// the existing one.
-													if (!(k.FirstNode is XElement))
+													if (!(cell.FirstNode is XElement))
 													{
-														timeAssessmentData1.Comment = new Content(k.Value, base.XRioData, false);
+														timeAssessmentData.Comment = new Content(cell.Value, base.XRioData, false);
 													}
 													else
 													{
-														timeAssessmentData1.Comment.LoadXml(k.FirstNode as XElement);
+														timeAssessmentData.Comment.LoadXml(cell.FirstNode as XElement);
 													}
 													break;
 												}
@@ -195,7 +195,7 @@ namespace LorroVan.AMProSequencer
 													// An unknown column reports the table element's name
 													// and path, not the column's, so the error shows
 													// which table failed but not which column.
-													base.ErrorWarnings.Add(new ErrorWarning("Unknown element", str, i.Name.LocalName, QuareLia.Utilities.GetPath(i, "/", false), ErrorWarningTypes.Error));
+													base.ErrorWarnings.Add(new ErrorWarning("Unknown element", elementName, child.Name.LocalName, QuareLia.Utilities.GetPath(child, "/", false), ErrorWarningTypes.Error));
 													break;
 												}
 											}
@@ -203,32 +203,32 @@ namespace LorroVan.AMProSequencer
 										// Links are refreshed once, after all columns of the row
 										// are set. The links therefore see the final names and
 										// values, and the item is complete before it is added.
-										timeAssessmentData1.UpdateLinks();
-										this.AddTimeAssessmentItem(timeAssessmentData1, -1);
+										timeAssessmentData.UpdateLinks();
+										this.AddTimeAssessmentItem(timeAssessmentData, -1);
 									}
 									break;
 								}
 								case "DtblLevelAssessment":
 								{
 									QuareLia.Utilities.DisposeClear(this.DtblLevelAssessment.Rows);
-									List<XElement> xElements = (
-										from item in i.Elements(XName.Get("LevelAssessmentData"))
+									List<XElement> dataElements = (
+										from item in child.Elements(XName.Get("LevelAssessmentData"))
 										select item).ToList<XElement>();
-									for (int j = 0; j < xElements.Count; j++)
+									for (int j = 0; j < dataElements.Count; j++)
 									{
-										LevelAssessmentData resource = new LevelAssessmentData(base.XRioData, base.HardwareData, base.GlobalSetting);
-										resource.LoadXml(xElements[j]);
-										this.AddLevelAssessmentItem(resource, -1);
+										LevelAssessmentData levelAssessmentData = new LevelAssessmentData(base.XRioData, base.HardwareData, base.GlobalSetting);
+										levelAssessmentData.LoadXml(dataElements[j]);
+										this.AddLevelAssessmentItem(levelAssessmentData, -1);
 									}
-									foreach (XElement xElement2 in (
-										from item in i.Elements(XName.Get("row"))
+									foreach (XElement row in (
+										from item in child.Elements(XName.Get("row"))
 										select item).ToList<XElement>())
 									{
 										LevelAssessmentData levelAssessmentData = new LevelAssessmentData(base.XRioData, base.HardwareData, base.GlobalSetting);
-										for (XElement l = xElement2.FirstNode as XElement; l != null; l = (XElement)l.NextNode)
+										for (XElement cell = row.FirstNode as XElement; cell != null; cell = (XElement)cell.NextNode)
 										{
-											string str3 = l.Name.ToString();
-											switch (str3)
+											string cellName = cell.Name.ToString();
+											switch (cellName)
 											{
 												case "colLinkManager":
 												{
@@ -236,74 +236,74 @@ namespace LorroVan.AMProSequencer
 												}
 												case "colStateName":
 												{
-													levelAssessmentData.StateNameContent.LoadXml(l.FirstNode as XElement);
+													levelAssessmentData.StateNameContent.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colTolerance":
 												{
-													levelAssessmentData.Tolerance.LoadXml(l.FirstNode as XElement);
+													levelAssessmentData.Tolerance.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colResult":
 												{
-													levelAssessmentData.State = (TestState)Enum.Parse(typeof(TestState), l.Value);
+													levelAssessmentData.State = (TestState)Enum.Parse(typeof(TestState), cell.Value);
 													break;
 												}
 												case "colTrip1":
 												{
-													levelAssessmentData.Trip1 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), l.Value);
+													levelAssessmentData.Trip1 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), cell.Value);
 													break;
 												}
 												case "colTrip2":
 												{
-													levelAssessmentData.Trip2 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), l.Value);
+													levelAssessmentData.Trip2 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), cell.Value);
 													break;
 												}
 												case "colTrip3":
 												{
-													levelAssessmentData.Trip3 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), l.Value);
+													levelAssessmentData.Trip3 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), cell.Value);
 													break;
 												}
 												case "colTrip4":
 												{
-													levelAssessmentData.Trip4 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), l.Value);
+													levelAssessmentData.Trip4 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), cell.Value);
 													break;
 												}
 												case "colTrip5":
 												{
-													levelAssessmentData.Trip5 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), l.Value);
+													levelAssessmentData.Trip5 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), cell.Value);
 													break;
 												}
 												case "colTrip6":
 												{
-													levelAssessmentData.Trip6 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), l.Value);
+													levelAssessmentData.Trip6 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), cell.Value);
 													break;
 												}
 												case "colTrip7":
 												{
-													levelAssessmentData.Trip7 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), l.Value);
+													levelAssessmentData.Trip7 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), cell.Value);
 													break;
 												}
 												case "colTrip8":
 												{
-													levelAssessmentData.Trip8 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), l.Value);
+													levelAssessmentData.Trip8 = (LevelAssessmentTriggerConditions)Enum.Parse(typeof(LevelAssessmentTriggerConditions), cell.Value);
 													break;
 												}
 												case "colComment":
 												{
-													if (!(l.FirstNode is XElement))
+													if (!(cell.FirstNode is XElement))
 													{
-														levelAssessmentData.Comment = new Content(l.Value, base.XRioData, false);
+														levelAssessmentData.Comment = new Content(cell.Value, base.XRioData, false);
 													}
 													else
 													{
-														levelAssessmentData.Comment.LoadXml(l.FirstNode as XElement);
+														levelAssessmentData.Comment.LoadXml(cell.FirstNode as XElement);
 													}
 													break;
 												}
 												default:
 												{
-													base.ErrorWarnings.Add(new ErrorWarning("Unknown element", str, i.Name.LocalName, QuareLia.Utilities.GetPath(i, "/", false), ErrorWarningTypes.Error));
+													base.ErrorWarnings.Add(new ErrorWarning("Unknown element", elementName, child.Name.LocalName, QuareLia.Utilities.GetPath(child, "/", false), ErrorWarningTypes.Error));
 													break;
 												}
 											}
@@ -317,33 +317,33 @@ namespace LorroVan.AMProSequencer
 								{
 									this.RampAssessmentClippedRow = null;
 									QuareLia.Utilities.DisposeClear(this.DtblRampAssessment.Rows);
-									List<XElement> list2 = (
-										from item in i.Elements(XName.Get("RampAssessmentData"))
+									List<XElement> dataElements = (
+										from item in child.Elements(XName.Get("RampAssessmentData"))
 										select item).ToList<XElement>();
-									for (int m = 0; m < list2.Count; m++)
+									for (int m = 0; m < dataElements.Count; m++)
 									{
 										RampAssessmentData rampAssessmentData = new RampAssessmentData(base.XRioData, base.GlobalSetting, base.HardwareData);
-										rampAssessmentData.LoadXml(list2[m]);
+										rampAssessmentData.LoadXml(dataElements[m]);
 										this.AddRampAssessmentItem(rampAssessmentData, -1);
 										// The loop index is passed as the row index. This assumes
 										// the table was emptied above and that each item is
 										// appended, so the m-th loaded item sits in row m.
 										this.RampAssessmentChangeUnit(m);
 									}
-									List<XElement> xElements1 = (
-										from item in i.Elements(XName.Get("row"))
+									List<XElement> rowElements = (
+										from item in child.Elements(XName.Get("row"))
 										select item).ToList<XElement>();
 
 									// This counts only the row-layout items, starting from 0, and
 									// passes each count to RampAssessmentChangeUnit.
 									int count = 0;
-									foreach (XElement xElement3 in xElements1)
+									foreach (XElement row in rowElements)
 									{
-										RampAssessmentData rampAssessmentData1 = new RampAssessmentData(base.XRioData, base.GlobalSetting, base.HardwareData);
-										for (XElement node = xElement3.FirstNode as XElement; node != null; node = (XElement)node.NextNode)
+										RampAssessmentData rampAssessmentData = new RampAssessmentData(base.XRioData, base.GlobalSetting, base.HardwareData);
+										for (XElement cell = row.FirstNode as XElement; cell != null; cell = (XElement)cell.NextNode)
 										{
-											string str4 = node.Name.ToString();
-											switch (str4)
+											string cellName = cell.Name.ToString();
+											switch (cellName)
 											{
 												case "colLinkManager":
 												{
@@ -351,62 +351,62 @@ namespace LorroVan.AMProSequencer
 												}
 												case "colName":
 												{
-													rampAssessmentData1.Name = node.Value;
+													rampAssessmentData.Name = cell.Value;
 													break;
 												}
 												case "colRampState":
 												{
-													rampAssessmentData1.RampState = node.Value;
+													rampAssessmentData.RampState = cell.Value;
 													break;
 												}
 												case "colCondition":
 												{
-													rampAssessmentData1.Condition = node.Value;
+													rampAssessmentData.Condition = cell.Value;
 													break;
 												}
 												case "colSignal":
 												{
-													rampAssessmentData1.Signal = node.Value;
+													rampAssessmentData.Signal = cell.Value;
 													break;
 												}
 												case "colNom":
 												{
-													rampAssessmentData1.Nom.LoadXml(node.FirstNode as XElement);
+													rampAssessmentData.Nom.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colDevMinus":
 												{
-													rampAssessmentData1.DevMinus.LoadXml(node.FirstNode as XElement);
+													rampAssessmentData.DevMinus.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colDevPlus":
 												{
-													rampAssessmentData1.DevPlus.LoadXml(node.FirstNode as XElement);
+													rampAssessmentData.DevPlus.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colAct":
 												{
-													rampAssessmentData1.Act.LoadXml(node.FirstNode as XElement);
+													rampAssessmentData.Act.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colDev":
 												{
-													rampAssessmentData1.Dev.LoadXml(node.FirstNode as XElement);
+													rampAssessmentData.Dev.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colResult":
 												{
-													rampAssessmentData1.State = (TestState)Enum.Parse(typeof(TestState), node.Value);
+													rampAssessmentData.State = (TestState)Enum.Parse(typeof(TestState), cell.Value);
 													break;
 												}
 												case "colTAct":
 												{
-													rampAssessmentData1.TAct.LoadXml(node.FirstNode as XElement);
+													rampAssessmentData.TAct.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colTActFinalStep":
 												{
-													rampAssessmentData1.TActFinalStep.LoadXml(node.FirstNode as XElement);
+													rampAssessmentData.TActFinalStep.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "Unit":
@@ -414,48 +414,48 @@ namespace LorroVan.AMProSequencer
 													// Nominal, both deviation limits and the actual
 													// value share the stored unit. A blank unit gives
 													// FormatTypes.None.
-													string value = node.Value;
+													string value = cell.Value;
 													FormatTypes formatType = FormatTypes.None;
 													if (!string.IsNullOrWhiteSpace(value))
 													{
-														formatType = rampAssessmentData1.Nom.GetFormatTypeByStringUnit(value);
+														formatType = rampAssessmentData.Nom.GetFormatTypeByStringUnit(value);
 													}
-													rampAssessmentData1.Nom.FormatType = formatType;
-													rampAssessmentData1.DevMinus.FormatType = formatType;
-													rampAssessmentData1.DevPlus.FormatType = formatType;
-													rampAssessmentData1.Act.FormatType = formatType;
-													rampAssessmentData1.Dev.FormatType = FormatTypes.Percent;
+													rampAssessmentData.Nom.FormatType = formatType;
+													rampAssessmentData.DevMinus.FormatType = formatType;
+													rampAssessmentData.DevPlus.FormatType = formatType;
+													rampAssessmentData.Act.FormatType = formatType;
+													rampAssessmentData.Dev.FormatType = FormatTypes.Percent;
 													// The deviation is shown as a percentage, except
 													// when the nominal is zero to 4 digits. A relative
 													// deviation from zero cannot be formed, so the
 													// deviation then uses the nominal's unit instead.
-													if (Mathematics.IsEqual(rampAssessmentData1.Nom.Value, 0, 4))
+													if (Mathematics.IsEqual(rampAssessmentData.Nom.Value, 0, 4))
 													{
-														rampAssessmentData1.Dev.FormatType = formatType;
+														rampAssessmentData.Dev.FormatType = formatType;
 													}
 													break;
 												}
 												case "colComment":
 												{
-													if (!(node.FirstNode is XElement))
+													if (!(cell.FirstNode is XElement))
 													{
-														rampAssessmentData1.Comment = new Content(node.Value, base.XRioData, false);
+														rampAssessmentData.Comment = new Content(cell.Value, base.XRioData, false);
 													}
 													else
 													{
-														rampAssessmentData1.Comment.LoadXml(node.FirstNode as XElement);
+														rampAssessmentData.Comment.LoadXml(cell.FirstNode as XElement);
 													}
 													break;
 												}
 												default:
 												{
-													base.ErrorWarnings.Add(new ErrorWarning("Unknown element", str, i.Name.LocalName, QuareLia.Utilities.GetPath(i, "/", false), ErrorWarningTypes.Error));
+													base.ErrorWarnings.Add(new ErrorWarning("Unknown element", elementName, child.Name.LocalName, QuareLia.Utilities.GetPath(child, "/", false), ErrorWarningTypes.Error));
 													break;
 												}
 											}
 										}
-										rampAssessmentData1.UpdateLinks();
-										this.AddRampAssessmentItem(rampAssessmentData1, -1);
+										rampAssessmentData.UpdateLinks();
+										this.AddRampAssessmentItem(rampAssessmentData, -1);
 										this.RampAssessmentChangeUnit(count);
 										count++;
 									}
@@ -465,13 +465,13 @@ namespace LorroVan.AMProSequencer
 								{
 									this.ValueAssessmentClippedRow = null;
 									QuareLia.Utilities.DisposeClear(this.DtblValueAssessment.Rows);
-									List<XElement> list3 = (
-										from item in i.Elements(XName.Get("ValueAssessmentData"))
+									List<XElement> dataElements = (
+										from item in child.Elements(XName.Get("ValueAssessmentData"))
 										select item).ToList<XElement>();
-									for (int m = 0; m < list3.Count; m++)
+									for (int m = 0; m < dataElements.Count; m++)
 									{
 										ValueAssessmentData valueAssessmentData = new ValueAssessmentData(base.XRioData, base.GlobalSetting, base.HardwareData);
-										valueAssessmentData.LoadXml(list3[m]);
+										valueAssessmentData.LoadXml(dataElements[m]);
 										this.AddValueAssessmentItem(valueAssessmentData, -1);
 										// The value table has no row layout, so the loop index
 										// always matches the appended row.
@@ -485,24 +485,24 @@ namespace LorroVan.AMProSequencer
 									// Rows here are cleared without DisposeClear, unlike the time,
 									// level, ramp and value tables.
 									this.DtblTransientAssessment.Rows.Clear();
-									List<XElement> list4 = (
-										from item in i.Elements(XName.Get("TransientAssessmentData"))
+									List<XElement> dataElements = (
+										from item in child.Elements(XName.Get("TransientAssessmentData"))
 										select item).ToList<XElement>();
-									for (int m = 0; m < list4.Count; m++)
+									for (int m = 0; m < dataElements.Count; m++)
 									{
 										TransientAssessmentData transientAssessmentData = new TransientAssessmentData(base.XRioData, base.GlobalSetting, base.HardwareData);
-										transientAssessmentData.LoadXml(list4[m]);
+										transientAssessmentData.LoadXml(dataElements[m]);
 										this.AddTransientAssessmentItem(transientAssessmentData, -1);
 									}
-									foreach (XElement xElement4 in (
-										from item in i.Elements(XName.Get("row"))
+									foreach (XElement row in (
+										from item in child.Elements(XName.Get("row"))
 										select item).ToList<XElement>())
 									{
-										TransientAssessmentData transientAssessmentData1 = new TransientAssessmentData(base.XRioData, base.GlobalSetting, base.HardwareData);
-										for (XElement o = xElement4.FirstNode as XElement; o != null; o = (XElement)o.NextNode)
+										TransientAssessmentData transientAssessmentData = new TransientAssessmentData(base.XRioData, base.GlobalSetting, base.HardwareData);
+										for (XElement cell = row.FirstNode as XElement; cell != null; cell = (XElement)cell.NextNode)
 										{
-											string str5 = o.Name.ToString();
-											switch (str5)
+											string cellName = cell.Name.ToString();
+											switch (cellName)
 											{
 												case "colLinkManager":
 												{
@@ -510,60 +510,60 @@ namespace LorroVan.AMProSequencer
 												}
 												case "colName":
 												{
-													transientAssessmentData1.Name = o.Value;
+													transientAssessmentData.Name = cell.Value;
 													break;
 												}
 												case "colTransientState":
 												{
-													transientAssessmentData1.TransientState = o.Value;
+													transientAssessmentData.TransientState = cell.Value;
 													break;
 												}
 												case "colSignal":
 												{
-													transientAssessmentData1.Signal = o.Value;
+													transientAssessmentData.Signal = cell.Value;
 													break;
 												}
 												case "colReferenceSignal":
 												{
-													transientAssessmentData1.ReferenceSignal = o.Value;
+													transientAssessmentData.ReferenceSignal = cell.Value;
 													break;
 												}
 												case "colTdevMinus":
 												{
-													transientAssessmentData1.DevMinus.LoadXml(o.FirstNode as XElement);
+													transientAssessmentData.DevMinus.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colTdevPlus":
 												{
-													transientAssessmentData1.DevPlus.LoadXml(o.FirstNode as XElement);
+													transientAssessmentData.DevPlus.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colResult":
 												{
-													transientAssessmentData1.State = (TestState)Enum.Parse(typeof(TestState), o.Value);
+													transientAssessmentData.State = (TestState)Enum.Parse(typeof(TestState), cell.Value);
 													break;
 												}
 												case "colComment":
 												{
-													if (!(o.FirstNode is XElement))
+													if (!(cell.FirstNode is XElement))
 													{
-														transientAssessmentData1.Comment = new Content(o.Value, base.XRioData, false);
+														transientAssessmentData.Comment = new Content(cell.Value, base.XRioData, false);
 													}
 													else
 													{
-														transientAssessmentData1.Comment.LoadXml(o.FirstNode as XElement);
+														transientAssessmentData.Comment.LoadXml(cell.FirstNode as XElement);
 													}
 													break;
 												}
 												default:
 												{
-													base.ErrorWarnings.Add(new ErrorWarning("Unknown element", str, i.Name.LocalName, QuareLia.Utilities.GetPath(i, "/", false), ErrorWarningTypes.Error));
+													base.ErrorWarnings.Add(new ErrorWarning("Unknown element", elementName, child.Name.LocalName, QuareLia.Utilities.GetPath(child, "/", false), ErrorWarningTypes.Error));
 													break;
 												}
 											}
 										}
-										transientAssessmentData1.UpdateLinks();
-										this.AddTransientAssessmentItem(transientAssessmentData1, -1);
+										transientAssessmentData.UpdateLinks();
+										this.AddTransientAssessmentItem(transientAssessmentData, -1);
 									}
 									break;
 								}
@@ -571,24 +571,24 @@ namespace LorroVan.AMProSequencer
 								{
 									this.CalculatedConditionsClippedRow = null;
 									this.DtblCalculatedConditions.Rows.Clear();
-									List<XElement> xElements1 = (
-										from item in i.Elements(XName.Get("CalculatedConditionsData"))
+									List<XElement> dataElements = (
+										from item in child.Elements(XName.Get("CalculatedConditionsData"))
 										select item).ToList<XElement>();
-									for (int m = 0; m < xElements1.Count; m++)
+									for (int m = 0; m < dataElements.Count; m++)
 									{
-										CalculatedConditionsData calculatedConditionsDatum = new CalculatedConditionsData(base.XRioData, base.GlobalSetting, base.HardwareData);
-										calculatedConditionsDatum.LoadXml(xElements1[m]);
-										this.AddCalculatedConditionsItem(calculatedConditionsDatum, -1);
+										CalculatedConditionsData calculatedConditionsData = new CalculatedConditionsData(base.XRioData, base.GlobalSetting, base.HardwareData);
+										calculatedConditionsData.LoadXml(dataElements[m]);
+										this.AddCalculatedConditionsItem(calculatedConditionsData, -1);
 									}
-									foreach (XElement xElement5 in (
-										from item in i.Elements(XName.Get("row"))
+									foreach (XElement row in (
+										from item in child.Elements(XName.Get("row"))
 										select item).ToList<XElement>())
 									{
-										CalculatedConditionsData calculatedConditionsDatum1 = new CalculatedConditionsData(base.XRioData, base.GlobalSetting, base.HardwareData);
-										for (XElement p = xElement5.FirstNode as XElement; p != null; p = (XElement)p.NextNode)
+										CalculatedConditionsData calculatedConditionsData = new CalculatedConditionsData(base.XRioData, base.GlobalSetting, base.HardwareData);
+										for (XElement cell = row.FirstNode as XElement; cell != null; cell = (XElement)cell.NextNode)
 										{
-											string str6 = p.Name.ToString();
-											switch (str6)
+											string cellName = cell.Name.ToString();
+											switch (cellName)
 											{
 												case "colLinkManager":
 												{
@@ -596,52 +596,52 @@ namespace LorroVan.AMProSequencer
 												}
 												case "colName":
 												{
-													calculatedConditionsDatum1.Name = p.Value;
+													calculatedConditionsData.Name = cell.Value;
 													break;
 												}
 												case "colCalc":
 												{
-													calculatedConditionsDatum1.Calc = (CalculatedFormula)Enum.Parse(typeof(CalculatedFormula), p.Value);
+													calculatedConditionsData.Calc = (CalculatedFormula)Enum.Parse(typeof(CalculatedFormula), cell.Value);
 													break;
 												}
 												case "colX":
 												{
-													calculatedConditionsDatum1.X = p.Value;
+													calculatedConditionsData.X = cell.Value;
 													break;
 												}
 												case "colY":
 												{
-													calculatedConditionsDatum1.Y = p.Value;
+													calculatedConditionsData.Y = cell.Value;
 													break;
 												}
 												case "colNom":
 												{
-													calculatedConditionsDatum1.Nom.LoadXml(p.FirstNode as XElement);
+													calculatedConditionsData.Nom.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colDevMinus":
 												{
-													calculatedConditionsDatum1.DevMinus.LoadXml(p.FirstNode as XElement);
+													calculatedConditionsData.DevMinus.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colDevPlus":
 												{
-													calculatedConditionsDatum1.DevPlus.LoadXml(p.FirstNode as XElement);
+													calculatedConditionsData.DevPlus.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colAct":
 												{
-													calculatedConditionsDatum1.Act.LoadXml(p.FirstNode as XElement);
+													calculatedConditionsData.Act.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colDev":
 												{
-													calculatedConditionsDatum1.Dev.LoadXml(p.FirstNode as XElement);
+													calculatedConditionsData.Dev.LoadXml(cell.FirstNode as XElement);
 													break;
 												}
 												case "colResult":
 												{
-													calculatedConditionsDatum1.State = (TestState)Enum.Parse(typeof(TestState), p.Value);
+													calculatedConditionsData.State = (TestState)Enum.Parse(typeof(TestState), cell.Value);
 													break;
 												}
 												// This applies the same unit rule as the ramp table:
@@ -649,44 +649,44 @@ namespace LorroVan.AMProSequencer
 												// percent deviation unless the nominal is zero.
 												case "Unit":
 												{
-													string str7 = p.Value;
-													FormatTypes formatType1 = FormatTypes.None;
-													if (!string.IsNullOrWhiteSpace(str7))
+													string value = cell.Value;
+													FormatTypes formatType = FormatTypes.None;
+													if (!string.IsNullOrWhiteSpace(value))
 													{
-														formatType1 = calculatedConditionsDatum1.Nom.GetFormatTypeByStringUnit(str7);
+														formatType = calculatedConditionsData.Nom.GetFormatTypeByStringUnit(value);
 													}
-													calculatedConditionsDatum1.Nom.FormatType = formatType1;
-													calculatedConditionsDatum1.DevMinus.FormatType = formatType1;
-													calculatedConditionsDatum1.DevPlus.FormatType = formatType1;
-													calculatedConditionsDatum1.Act.FormatType = formatType1;
-													calculatedConditionsDatum1.Dev.FormatType = FormatTypes.Percent;
-													if (Mathematics.IsEqual(calculatedConditionsDatum1.Nom.Value, 0, 4))
+													calculatedConditionsData.Nom.FormatType = formatType;
+													calculatedConditionsData.DevMinus.FormatType = formatType;
+													calculatedConditionsData.DevPlus.FormatType = formatType;
+													calculatedConditionsData.Act.FormatType = formatType;
+													calculatedConditionsData.Dev.FormatType = FormatTypes.Percent;
+													if (Mathematics.IsEqual(calculatedConditionsData.Nom.Value, 0, 4))
 													{
-														calculatedConditionsDatum1.Dev.FormatType = formatType1;
+														calculatedConditionsData.Dev.FormatType = formatType;
 													}
 													break;
 												}
 												case "colComment":
 												{
-													if (!(p.FirstNode is XElement))
+													if (!(cell.FirstNode is XElement))
 													{
-														calculatedConditionsDatum1.Comment = new Content(p.Value, base.XRioData, false);
+														calculatedConditionsData.Comment = new Content(cell.Value, base.XRioData, false);
 													}
 													else
 													{
-														calculatedConditionsDatum1.Comment.LoadXml(p.FirstNode as XElement);
+														calculatedConditionsData.Comment.LoadXml(cell.FirstNode as XElement);
 													}
 													break;
 												}
 												default:
 												{
-													base.ErrorWarnings.Add(new ErrorWarning("Unknown element", str, i.Name.LocalName, QuareLia.Utilities.GetPath(i, "/", false), ErrorWarningTypes.Error));
+													base.ErrorWarnings.Add(new ErrorWarning("Unknown element", elementName, child.Name.LocalName, QuareLia.Utilities.GetPath(child, "/", false), ErrorWarningTypes.Error));
 													break;
 												}
 											}
 										}
-										calculatedConditionsDatum1.UpdateLinks();
-										this.AddCalculatedConditionsItem(calculatedConditionsDatum1, -1);
+										calculatedConditionsData.UpdateLinks();
+										this.AddCalculatedConditionsItem(calculatedConditionsData, -1);
 									}
 									break;
 								}
@@ -695,7 +695,7 @@ namespace LorroVan.AMProSequencer
 									// Errors from loading the characteristic view data are copied
 									// into this controller's list, so callers see one combined
 									// set.
-									base.CharacteristicViewData.LoadXml(i.FirstNode as XElement);
+									base.CharacteristicViewData.LoadXml(child.FirstNode as XElement);
 									base.ErrorWarnings.AddRange(base.CharacteristicViewData.ErrorWarnings);
 									break;
 								}
@@ -710,7 +710,7 @@ namespace LorroVan.AMProSequencer
 								}
 								case "TestTemplate":
 								{
-									this.TestTemplate.LoadXml(i.FirstNode as XElement);
+									this.TestTemplate.LoadXml(child.FirstNode as XElement);
 									// The errors from the template are merged only when the
 									// template keeps a list.
 									if (this.TestTemplate.ErrorWarnings != null)
@@ -728,7 +728,7 @@ namespace LorroVan.AMProSequencer
 								}
 								case "TestTemplateReport":
 								{
-									this.TestTemplateReport.LoadXml(i.FirstNode as XElement);
+									this.TestTemplateReport.LoadXml(child.FirstNode as XElement);
 									if (this.TestTemplateReport.ErrorWarnings != null)
 									{
 										base.ErrorWarnings.AddRange(this.TestTemplateReport.ErrorWarnings);
@@ -740,7 +740,7 @@ namespace LorroVan.AMProSequencer
 									// This section loads into the nested object of the already
 									// loaded test template. If it comes before TestTemplate in the
 									// file, a later TestTemplate load may overwrite it.
-									this.TestTemplate.overCurrentOverUnderVoltage.LoadXml(i.FirstNode as XElement);
+									this.TestTemplate.overCurrentOverUnderVoltage.LoadXml(child.FirstNode as XElement);
 									if (this.TestTemplate.overCurrentOverUnderVoltage.ErrorWarnings != null)
 									{
 										base.ErrorWarnings.AddRange(this.TestTemplate.overCurrentOverUnderVoltage.ErrorWarnings);
@@ -749,7 +749,7 @@ namespace LorroVan.AMProSequencer
 								}
 								case "ReportOfQuick":
 								{
-									IEnumerable<XElement> xElements2 = i.Elements("ReportOfQuickElement");
+									IEnumerable<XElement> reportElements = child.Elements("ReportOfQuickElement");
 									int to = 0;
 									// All frames' quick reports are emptied first, so reports from
 									// an earlier load do not mix with these. Frames that no report
@@ -759,10 +759,10 @@ namespace LorroVan.AMProSequencer
 										base.TestNear.FrameList[to].ReportOfQuick.Clear();
 										to++;
 									}
-									foreach (XElement xElement6 in xElements2)
+									foreach (XElement reportElement in reportElements)
 									{
 										ReportOfQuickElements reportOfQuickElement = new ReportOfQuickElements();
-										reportOfQuickElement.LoadXml(xElement6.FirstNode as XElement);
+										reportOfQuickElement.LoadXml(reportElement.FirstNode as XElement);
 										to = 0;
 										// The title is read as seven leading characters, then a
 										// frame number, then a colon; the text between is trimmed
@@ -789,22 +789,22 @@ namespace LorroVan.AMProSequencer
 								}
 								case "DetailViewSelectedTab":
 								{
-									this.DetailViewSelectedTab = (DetailViewTabs)Enum.Parse(typeof(DetailViewTabs), i.Value);
+									this.DetailViewSelectedTab = (DetailViewTabs)Enum.Parse(typeof(DetailViewTabs), child.Value);
 									break;
 								}
 								case "ShowTriggerConditionOnDetailView":
 								{
-									this.ShowTriggerConditionOnDetailView = bool.Parse(i.Value);
+									this.ShowTriggerConditionOnDetailView = bool.Parse(child.Value);
 									break;
 								}
 								case "ShowTriggerConditionOnTableView":
 								{
-									this.ShowTriggerConditionOnTableView = bool.Parse(i.Value);
+									this.ShowTriggerConditionOnTableView = bool.Parse(child.Value);
 									break;
 								}
 								default:
 								{
-									base.ErrorWarnings.Add(new ErrorWarning("Unknown element", str, i.Name.LocalName, QuareLia.Utilities.GetPath(i, "/", false), ErrorWarningTypes.Error));
+									base.ErrorWarnings.Add(new ErrorWarning("Unknown element", elementName, child.Name.LocalName, QuareLia.Utilities.GetPath(child, "/", false), ErrorWarningTypes.Error));
 									break;
 								}
 							}
@@ -813,14 +813,14 @@ namespace LorroVan.AMProSequencer
 						{
 							// This records an element whose local name is null as unknown. Reading
 							// the name does not stop the loop.
-							base.ErrorWarnings.Add(new ErrorWarning("Unknown element", str, i.Name.LocalName, QuareLia.Utilities.GetPath(i, "/", false), ErrorWarningTypes.Error));
+							base.ErrorWarnings.Add(new ErrorWarning("Unknown element", elementName, child.Name.LocalName, QuareLia.Utilities.GetPath(child, "/", false), ErrorWarningTypes.Error));
 						}
 					}
 					// The test type is set from the template only after the loop, because the
 					// TestTemplate element may come after TestType in the file. The legacy values
 					// "Instrument" and "NormalWithInstrument" carry no type of their own. A Normal
 					// or unlisted template leaves TestType as it was.
-					if (flag || flag1)
+					if (isLegacyInstrument || isLegacyNormalWithInstrument)
 					{
 						switch (this.TestTemplate.TemplateType)
 						{
@@ -889,7 +889,7 @@ namespace LorroVan.AMProSequencer
 				{
 					// A null root is reported with an empty name and path, so the error can still
 					// be built.
-					base.ErrorWarnings.Add(new ErrorWarning("Invalid element", str, (xElement == null ? "" : xElement.Name.LocalName), (xElement == null ? "" : QuareLia.Utilities.GetPath(xElement, "/", false)), ErrorWarningTypes.Error));
+					base.ErrorWarnings.Add(new ErrorWarning("Invalid element", elementName, (xElement == null ? "" : xElement.Name.LocalName), (xElement == null ? "" : QuareLia.Utilities.GetPath(xElement, "/", false)), ErrorWarningTypes.Error));
 				}
 			}
 			catch
@@ -897,7 +897,7 @@ namespace LorroVan.AMProSequencer
 				// Any exception, such as a failed int, bool or enum parse, stops reading the
 				// remaining elements and adds one error for the root element. Items already added
 				// before the failure stay loaded.
-				base.ErrorWarnings.Add(new ErrorWarning("Invalid element", str, (xElement == null ? "" : xElement.Name.LocalName), (xElement == null ? "" : QuareLia.Utilities.GetPath(xElement, "/", false)), ErrorWarningTypes.Error));
+				base.ErrorWarnings.Add(new ErrorWarning("Invalid element", elementName, (xElement == null ? "" : xElement.Name.LocalName), (xElement == null ? "" : QuareLia.Utilities.GetPath(xElement, "/", false)), ErrorWarningTypes.Error));
 			}
 		}
 	}
