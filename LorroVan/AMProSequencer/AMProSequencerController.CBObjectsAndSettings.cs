@@ -33,14 +33,14 @@ namespace LorroVan.AMProSequencer
             }
             for (int rowIndex  = 0; rowIndex < megger.dt_Megger.Rows.Count; rowIndex++)
             {
-                List<string> rowTmp = new List<string>();
+                List<string> tableRow = new List<string>();
                 for (int colIndex = 0; colIndex < megger.dt_Megger.Columns.Count; colIndex++)
                 {
                     // ToString on each cell, so a DBNull cell is written as an empty string.
-                    rowTmp.Add(megger.dt_Megger.Rows[rowIndex][colIndex].ToString());
+                    tableRow.Add(megger.dt_Megger.Rows[rowIndex][colIndex].ToString());
                 }
 
-                RA_inputData.Add(rowTmp);
+                RA_inputData.Add(tableRow);
             }
             report.Assessment += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, 3, 3, 4, RA_inputData, columnIndex.ToArray());
         }
@@ -255,13 +255,13 @@ namespace LorroVan.AMProSequencer
                     RA_inputData.Add(new List<string>() { "Max duration ",
                             Utilities.ToContentString(TestTemplate.CBtest.MinimumVoltage.MaxDurationTime, FormatTypes.Time_miliSeconds_microSecond_nanoSecond,GlobalSetting,IsRelative)});
 
-                    string tmpStr = Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, -80 });
+                    string rampTable = Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100, -80 });
 
                     RA_inputData.Clear();
                     // One row with two cells: the diagram on the left, and on the right the ramp
-                    // table already rendered to markup in tmpStr, so a table is nested inside a
+                    // table already rendered to markup in rampTable, so a table is nested inside a
                     // cell. The widths 350 and 200 below must still hold a 412-wide image.
-                    RA_inputData.Add(new List<string>() { Utilities.ReportAddImage(ImagePathOfInstrument + "MinimumVoltage.PNG", 412,true), tmpStr});
+                    RA_inputData.Add(new List<string>() { Utilities.ReportAddImage(ImagePathOfInstrument + "MinimumVoltage.PNG", 412,true), rampTable});
                     report.Test_Setting += Utilities.ReportAddTable_NoBorder(true, RA_inputData, new int[] { 350, 200 });
 
                     // The replacement runs over the whole Test_Setting string, including the image

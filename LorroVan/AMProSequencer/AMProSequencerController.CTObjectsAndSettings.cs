@@ -258,19 +258,19 @@ namespace LorroVan.AMProSequencer
             {
                 // "FS" is the default label and is kept for any class not listed below. The label
                 // is written into the subscript of the E cell.
-                string str = "FS";
+                string subscriptLabel = "FS";
                 if (this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._8P || this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._9PSmall)
                 {
-                    str = "ALF";
+                    subscriptLabel = "ALF";
                 }
                 else if (this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._PS || this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss.X_or_PX)
                 {
-                    str = "Knee point";
+                    subscriptLabel = "Knee point";
                 }
                 else if ((this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._Tpe || this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss._Tps) || this.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss.TPX)
                 {
                     // All three transient classes share a single subscript label.
-                    str = "al";
+                    subscriptLabel = "al";
                 }
                 // Assigning here drops any content already in Test_Setting and advances the
                 // heading counters.
@@ -279,7 +279,7 @@ namespace LorroVan.AMProSequencer
                 // only ever comes from the fixed strings above.
                 this.RA_inputData.Add(new List<string>
                 {
-                    "E <span style='font-size: 10px;'>" + str + "</span>",
+                    "E <span style='font-size: 10px;'>" + subscriptLabel + "</span>",
                     "@" + Utilities.ToContentString(this.TestTemplate.CTtest.ExcitationTest.Exc_Frequency_Test, FormatTypes.Frequency, this.GlobalSetting, this.IsRelative) + ": " + Utilities.ToContentString(this.TestTemplate.CTtest.ExcitationTest.Calc_Vexc_with_Vmax320, FormatTypes.CL_Calc_Measure_Voltage, this.GlobalSetting, this.IsRelative) + ((this.TestTemplate.CTtest.ExcitationTest.Calc_Vexc_with_Vmax320 >= 320.0) ? ("\n@50Hz: " + Utilities.ToContentString(this.TestTemplate.CTtest.ExcitationTest.Calc_Vexc_Nominal, FormatTypes.CL_Calc_Measure_Voltage, this.GlobalSetting, this.IsRelative)) : "")
                 });
                 report.Test_Setting = report.Test_Setting + Utilities.ReportAddTable_ColumnHeader1(this.RA_inputData, new int[]

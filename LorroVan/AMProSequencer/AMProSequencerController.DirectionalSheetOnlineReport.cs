@@ -157,7 +157,7 @@ namespace LorroVan.AMProSequencer
                     RA_inputData = new List<List<string>>();
                 RA_inputData.Clear();
                 RA_inputData.Add(inputHeader);
-                List<string> lvl1 = new List<string>();
+                List<string> valueRow = new List<string>();
                 for (int index = 0; index < (Constants.BinaryInputCount + 2); index++)
                 {
                     if (!HardwareData.BinaryInputConfig.ContactDataList[index].Active)
@@ -187,12 +187,12 @@ namespace LorroVan.AMProSequencer
                             else
                                 s += "\nTrip " + z.ToString("00") + ": " + splits[z];
                         }
-                        lvl1.Add(s);
+                        valueRow.Add(s);
                     }
                     else
-                        lvl1.Add("");
+                        valueRow.Add("");
                 }
-                RA_inputData.Add(lvl1);
+                RA_inputData.Add(valueRow);
                 // All trip times for this entry are rendered as one table: a header row of active
                 // contacts and one value row.
                 rqe.Trip_Time += Utilities.ReportAddTable_RowHeader1(12, 11, false, RA_inputData, inputHeaderWidth);

@@ -155,21 +155,21 @@ namespace LorroVan.AMProSequencer
                     // characters) and the closing tag is "</ReportHeader>" (15 characters), so 14
                     // + 15 = 29 leaves only the inner text. For example, "<ReportHeader>1Phase
                     // A</ReportHeader>" gives "1Phase A".
-                    string temp = match.Value.Substring(14, match.Value.Length - 29);
+                    string header = match.Value.Substring(14, match.Value.Length - 29);
                     // The first character of the inner text selects the level: "1" gives Level3
                     // and anything else gives Level4. That character is then removed, so the inner
                     // text needs at least one character or Remove throws.
-                    if (temp.StartsWith("1"))
+                    if (header.StartsWith("1"))
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        header = Utilities.ReportAddHeader(header.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     else
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        header = Utilities.ReportAddHeader(header.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     // Replace changes every identical occurrence of the tag at once, while the
                     // counters still advance once for each match.
-                    signalView = signalView.Replace(match.Value, temp);
+                    signalView = signalView.Replace(match.Value, header);
                 }
                 reportResult += signalView;
             }
@@ -233,16 +233,16 @@ namespace LorroVan.AMProSequencer
                 MatchCollection matches = regex.Matches(signalView);
                 foreach (Match match in matches)
                 {
-                    string temp = match.Value.Substring(14, match.Value.Length - 29);
-                    if (temp.StartsWith("1"))
+                    string header = match.Value.Substring(14, match.Value.Length - 29);
+                    if (header.StartsWith("1"))
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        header = Utilities.ReportAddHeader(header.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     else
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        header = Utilities.ReportAddHeader(header.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
-                    signalView = signalView.Replace(match.Value, temp);
+                    signalView = signalView.Replace(match.Value, header);
                 }
                 reportResult += signalView;
             }
@@ -295,16 +295,16 @@ namespace LorroVan.AMProSequencer
                 MatchCollection matches = regex.Matches(signalView);
                 foreach (Match match in matches)
                 {
-                    string temp = match.Value.Substring(14, match.Value.Length - 29);
-                    if (temp.StartsWith("1"))
+                    string header = match.Value.Substring(14, match.Value.Length - 29);
+                    if (header.StartsWith("1"))
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        header = Utilities.ReportAddHeader(header.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     else
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        header = Utilities.ReportAddHeader(header.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
-                    signalView = signalView.Replace(match.Value, temp);
+                    signalView = signalView.Replace(match.Value, header);
                 }
                 reportResult += signalView;
             }
@@ -343,16 +343,16 @@ namespace LorroVan.AMProSequencer
                 MatchCollection matches = regex.Matches(tableOfPoint);
                 foreach (Match match in matches)
                 {
-                    string temp = match.Value.Substring(14, match.Value.Length - 29);
-                    if (temp.StartsWith("1"))
+                    string header = match.Value.Substring(14, match.Value.Length - 29);
+                    if (header.StartsWith("1"))
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        header = Utilities.ReportAddHeader(header.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     else
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        header = Utilities.ReportAddHeader(header.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
-                    tableOfPoint = tableOfPoint.Replace(match.Value, temp);
+                    tableOfPoint = tableOfPoint.Replace(match.Value, header);
                 }
                 reportResult += tableOfPoint;
             }
@@ -368,16 +368,16 @@ namespace LorroVan.AMProSequencer
                 MatchCollection matches = regex.Matches(lissajous);
                 foreach (Match match in matches)
                 {
-                    string temp = match.Value.Substring(14, match.Value.Length - 29);
-                    if (temp.StartsWith("1"))
+                    string header = match.Value.Substring(14, match.Value.Length - 29);
+                    if (header.StartsWith("1"))
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        header = Utilities.ReportAddHeader(header.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     else
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        header = Utilities.ReportAddHeader(header.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
-                    lissajous = lissajous.Replace(match.Value, temp);
+                    lissajous = lissajous.Replace(match.Value, header);
                 }
                 reportResult += lissajous;
             }
@@ -391,16 +391,16 @@ namespace LorroVan.AMProSequencer
                 MatchCollection matches = regex.Matches(signalView);
                 foreach (Match match in matches)
                 {
-                    string temp = match.Value.Substring(14, match.Value.Length - 29);
-                    if (temp.StartsWith("1"))
+                    string header = match.Value.Substring(14, match.Value.Length - 29);
+                    if (header.StartsWith("1"))
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        header = Utilities.ReportAddHeader(header.Remove(0, 1), LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
                     else
                     {
-                        temp = Utilities.ReportAddHeader(temp.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        header = Utilities.ReportAddHeader(header.Remove(0, 1), LevelIncludeNumber.H4, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
-                    signalView = signalView.Replace(match.Value, temp);
+                    signalView = signalView.Replace(match.Value, header);
                 }
                 reportResult += signalView;
             }

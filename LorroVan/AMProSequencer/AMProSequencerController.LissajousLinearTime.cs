@@ -18,24 +18,24 @@ namespace LorroVan.AMProSequencer
         {
             tstart = -1;
             tend = -1;
-            double max1 = 0;
-            double mincorr = 0;
-            double maxcorr = 0;
+            double referenceTime = 0;
+            double xScale = 0;
+            double yScale = 0;
           
             // The reference time is capped at the run's last sample time; TotalTime is divided by
             // 10000, and an empty result list gives time 0.
             if (findMaxFromStart)
-                max1 = Math.Min(tmin, TestNear.ResultDataList.Count>0? TestNear.ResultDataList.Last().TotalTime/10000d:0);
-            else max1 = Math.Min(tmax, TestNear.ResultDataList.Count > 0 ? TestNear.ResultDataList.Last().TotalTime / 10000d : 0);
+                referenceTime = Math.Min(tmin, TestNear.ResultDataList.Count>0? TestNear.ResultDataList.Last().TotalTime/10000d:0);
+            else referenceTime = Math.Min(tmax, TestNear.ResultDataList.Count > 0 ? TestNear.ResultDataList.Last().TotalTime / 10000d : 0);
             SignalResult sra00 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog,
-                SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.RMS, false, max1);
+                SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.RMS, false, referenceTime);
             SignalResult sra10 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[1].Operation_CalcType, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Analog,
-              SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.RMS, false, max1);
+              SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.RMS, false, referenceTime);
           
             // A knee point coordinate of -1 means none was given, so the signal values at the
             // reference time scale the slope instead.
-            mincorr = xKneePointFirst == -1 ? sra00.RMS : xKneePointFirst;
-            maxcorr = yKneePointFirst == -1 ? sra10.RMS : yKneePointFirst;
+            xScale = xKneePointFirst == -1 ? sra00.RMS : xKneePointFirst;
+            yScale = yKneePointFirst == -1 ? sra10.RMS : yKneePointFirst;
 
             for (int i = 0; i < 3; i++)
             {
@@ -61,14 +61,14 @@ namespace LorroVan.AMProSequencer
                             SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.RMS, false, t3);
 
                         // Both angles share the start point t1, so close angles mean t1, t2 and t3
-                        // lie on one line; scaling by mincorr / maxcorr makes the angle
+                        // lie on one line; scaling by xScale / yScale makes the angle
                         // independent of the two signals' units.
-                        double va1 = Math.Atan(((sra21.RMS - sra1.RMS) / (sra20.RMS - sra0.RMS)) * mincorr / maxcorr) * 180 / Math.PI;
-                        double va2 = Math.Atan(((sra31.RMS - sra1.RMS) / (sra30.RMS - sra0.RMS)) * mincorr / maxcorr) * 180 / Math.PI;
+                        double slopeAngle1 = Math.Atan(((sra21.RMS - sra1.RMS) / (sra20.RMS - sra0.RMS)) * xScale / yScale) * 180 / Math.PI;
+                        double slopeAngle2 = Math.Atan(((sra31.RMS - sra1.RMS) / (sra30.RMS - sra0.RMS)) * xScale / yScale) * 180 / Math.PI;
 
                         // Angles must agree within 1 degree to accept a window; 1e16 marks a point
                         // with no valid value, but only the t1 and t2 points are checked here.
-                        if (Math.Abs(va1 - va2) < 1 && sra0.RMS != 1e16 && sra21.RMS != 1e16 && (sra1.RMS != 1e16) && (sra20.RMS != 1e16))
+                        if (Math.Abs(slopeAngle1 - slopeAngle2) < 1 && sra0.RMS != 1e16 && sra21.RMS != 1e16 && (sra1.RMS != 1e16) && (sra20.RMS != 1e16))
                         {
                             tstart = t1;
                             tend = t3;
@@ -82,10 +82,10 @@ namespace LorroVan.AMProSequencer
                                 SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.RMS, false, t3);
                             sra31 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[1].Operation_CalcType, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Analog,
                                 SignalViewData.OperationList[0].Signals[1].Operation_Signal_Digital, BothRMSINS.RMS, false, t3);
-                                 va2 = Math.Atan(((sra31.RMS - sra1.RMS) / (sra30.RMS - sra0.RMS)) * mincorr / maxcorr) * 180 / Math.PI;
+                                 slopeAngle2 = Math.Atan(((sra31.RMS - sra1.RMS) / (sra30.RMS - sra0.RMS)) * xScale / yScale) * 180 / Math.PI;
 
 
-                              if (Math.Abs(va1 - va2) < 2)
+                              if (Math.Abs(slopeAngle1 - slopeAngle2) < 2)
                                 {
                                     tend = t3;
                                 }

@@ -31,10 +31,10 @@ namespace LorroVan.AMProSequencer
         {
             // These empty lists are replaced straight away by the FindAll results.
             List<TestResultData> frameData = new List<TestResultData>();
-            List<TestResultData> frameData2 = new List<TestResultData>();
+            List<TestResultData> nextFrameData = new List<TestResultData>();
 
             frameData = TestNear.ResultDataList.FindAll(r => r.RepetitionNumber == repNumber && r.FrameNumber == i);
-            frameData2 = TestNear.ResultDataList.FindAll(r => r.RepetitionNumber == repNumber && r.FrameNumber == i + 1);
+            nextFrameData = TestNear.ResultDataList.FindAll(r => r.RepetitionNumber == repNumber && r.FrameNumber == i + 1);
 
             // Last() throws InvalidOperationException when frame i has no result record for this
             // repetition. When there is no later frame, the elapsed time falls back to the
@@ -43,8 +43,8 @@ namespace LorroVan.AMProSequencer
             // When frame i + 1 has results, the elapsed time is the gap between the first
             // TotalTime of frame i + 1 and the first TotalTime of frame i. This measured gap
             // replaces the frame's own FrameTime.
-            if (frameData2.Count != 0)
-            { result = (frameData2.First().TotalTime - frameData.First().TotalTime); }
+            if (nextFrameData.Count != 0)
+            { result = (nextFrameData.First().TotalTime - frameData.First().TotalTime); }
 
             _BaseFrag tFragMain = TestNear.FrameList[i].FragMain;
             _BaseFrag tFragCopy = TestNear.FrameList[i].FragCopy;
@@ -949,8 +949,8 @@ namespace LorroVan.AMProSequencer
             // untouched.
             frameData?.Clear();
             frameData = null;
-            frameData2?.Clear();
-            frameData2 = null;
+            nextFrameData?.Clear();
+            nextFrameData = null;
             tContent = null;
             tFragMain = null;
             tFragCopy = null;

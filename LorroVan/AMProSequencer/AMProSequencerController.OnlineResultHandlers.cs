@@ -182,10 +182,10 @@ namespace LorroVan.AMProSequencer
                 if (TestNear.ResultDataList.Last().FrameNumber >= 5 && TestTemplate.CTtest.ExcitationTest.ISRatioTable &&
                     TestTemplate.CTtest.ExcitationTest.NTurn == 0)
                 {
-                    double firstsDuration = 0f;
+                    double firstFramesDuration = 0f;
                     for (int i = 0; i <= 4; i++)
-                        firstsDuration += TestNear.TimeArray[i];
-                    if (TotalTimeActual >= firstsDuration)
+                        firstFramesDuration += TestNear.TimeArray[i];
+                    if (TotalTimeActual >= firstFramesDuration)
                     {
                         Excitaion_Ratio_V(9, TestTemplate.CTtest.ExcitationTest.ISRatioTable_Calibration, out double dentoRe,
                             out double numRe);
@@ -203,11 +203,11 @@ namespace LorroVan.AMProSequencer
                          TestNear.ResultDataList.Last().FrameNumber >= 7)
                     )
                     {
-                        double doubFirsrDuration = 0;
-                        int numsLoop = TestTemplate.CTtest.ExcitationTest.ISRatioTable ? 6 : 2;
-                        for (int i = 0; i <= numsLoop; i++)
-                            doubFirsrDuration += TestNear.TimeArray[i];
-                        if (TotalTimeActual >= doubFirsrDuration)
+                        double firstFramesDuration = 0;
+                        int lastFrameIndex = TestTemplate.CTtest.ExcitationTest.ISRatioTable ? 6 : 2;
+                        for (int i = 0; i <= lastFrameIndex; i++)
+                            firstFramesDuration += TestNear.TimeArray[i];
+                        if (TotalTimeActual >= firstFramesDuration)
                         {
                             CalculateRDC();
                         }
@@ -352,12 +352,12 @@ namespace LorroVan.AMProSequencer
                         var splitLinestudyFirst = TestNear.FrameList[0].TripTimeValue[0].Split('\n');
                         if (splitLinestudyFirst.Length > 1 && splitLinestudyFirst[splitLinestudyFirst.Length - 2].Contains(':'))
                         {
-                            var vp = splitLinestudyFirst[splitLinestudyFirst.Length - 2].Split(':');
-                            if (vp.Length > 1 && vp[1].Trim() != "0")
+                            var timeAndState = splitLinestudyFirst[splitLinestudyFirst.Length - 2].Split(':');
+                            if (timeAndState.Length > 1 && timeAndState[1].Trim() != "0")
                             {
                                 // The marker characters #, @ and & are stripped so the time text
                                 // can be parsed as seconds.
-                                string currentExtractTime = vp[0].Replace("#", "").Replace("@", "").Replace("&", "");
+                                string currentExtractTime = timeAndState[0].Replace("#", "").Replace("@", "").Replace("&", "");
                                 TestTemplate.QuickTest.TimeIn2.SText = currentExtractTime;
                                 // This must run before the deviation below, because it sets InomOC
                                 // for this step.
@@ -374,10 +374,10 @@ namespace LorroVan.AMProSequencer
                         var splitRestraining = TestNear.FrameList[0].TripTimeValue[0].Split('\n');
                         if (splitRestraining.Length > 1 && splitRestraining[splitRestraining.Length - 2].Contains(':'))
                         {
-                            var vp2 = splitRestraining[splitRestraining.Length - 2].Split(':');
-                            if (vp2.Length > 1 && vp2[1].Trim() != "0")
+                            var timeAndState = splitRestraining[splitRestraining.Length - 2].Split(':');
+                            if (timeAndState.Length > 1 && timeAndState[1].Trim() != "0")
                             {
-                                var currentExtractTime = vp2[0].Replace("#", "").Replace("@", "").Replace("&", "");
+                                var currentExtractTime = timeAndState[0].Replace("#", "").Replace("@", "").Replace("&", "");
                                 TestTemplate.QuickTest.TimeIn4.SText = currentExtractTime;
                                 TestTemplate.QuickTest.CalcInomOvercurrent(TestTemplate.QuickTest.TypeOvercurrent.ToString(), 4, TestTemplate.QuickTest.Is.Value);
                                 var res1 = Utilities.ValueFromContentString(currentExtractTime, FormatTypes.Time, GlobalSetting, IsRelative);
@@ -396,10 +396,10 @@ namespace LorroVan.AMProSequencer
                         var splitHighset = TestNear.FrameList[0].TripTimeValue[0].Split('\n');
                         if (splitHighset.Length > 1 && splitHighset[splitHighset.Length - 2].Contains(':'))
                         {
-                            var vp3 = splitHighset[splitHighset.Length - 2].Split(':');
-                            if (vp3.Length > 1 && vp3[1].Trim() != "0")
+                            var timeAndState = splitHighset[splitHighset.Length - 2].Split(':');
+                            if (timeAndState.Length > 1 && timeAndState[1].Trim() != "0")
                             {
-                                var currentExtractTime = vp3[0].Replace("#", "").Replace("@", "").Replace("&", "");
+                                var currentExtractTime = timeAndState[0].Replace("#", "").Replace("@", "").Replace("&", "");
                                 TestTemplate.QuickTest.TimeHighSet.SText = currentExtractTime;
                                 var res1 = Utilities.ValueFromContentString(currentExtractTime, FormatTypes.Time, GlobalSetting, IsRelative);
                                 TestTemplate.QuickTest.DevTimeHighSet.Value = (res1 / TestTemplate.QuickTest.IinsTime.Value - 1) * 100;
@@ -427,45 +427,45 @@ namespace LorroVan.AMProSequencer
         {
             double time = TestTemplate.CBtest.MinimumVoltage.ResetTime;
             double dt = TestTemplate.CBtest.MinimumVoltage.DeltaT;
-            double ic = TestTemplate.CBtest.MinimumVoltage.MinCoilCurrent;
+            double minCoilCurrent = TestTemplate.CBtest.MinimumVoltage.MinCoilCurrent;
             SignalResult res = new SignalResult();
-            int m2 = 0;
+            int cycleCount = 0;
             CalculateTimeArrayAndStartTimeForCurrentState(true);
-            double val = 0;
-            // val is the start of the cycling phase: 0 for selection 4, after frame 0 for 5 and 6,
+            double cycleStart = 0;
+            // cycleStart is the start of the cycling phase: 0 for selection 4, after frame 0 for 5 and 6,
             // and after frames 0 and 1 for 7.
             if (TestTemplate.CBtest.MinimumVoltage.SelectIndexCheckbox == 4)
             {
-                val = 0;
+                cycleStart = 0;
             }
             else if (TestTemplate.CBtest.MinimumVoltage.SelectIndexCheckbox == 5 ||
                 TestTemplate.CBtest.MinimumVoltage.SelectIndexCheckbox == 6)
             {
-                val = TestNear.TimeArray[0];
+                cycleStart = TestNear.TimeArray[0];
             }
             else if (TestTemplate.CBtest.MinimumVoltage.SelectIndexCheckbox == 7)
             {
-                val = TestNear.TimeArray[0] + TestNear.TimeArray[1];
+                cycleStart = TestNear.TimeArray[0] + TestNear.TimeArray[1];
             }
             // This counts the cycles whose dt window has already finished. For example, with time
             // 1, dt 0.2 and 2.7 s elapsed: int(2.7 / 1.2) = 2, and since 2 * 1.2 + 0.2 = 2.6 <
             // 2.7, a third cycle is counted.
-            m2 = (int)((TotalTimeActual - val) / (time + dt));
-            if (m2 * (time + dt) + dt < TotalTimeActual - val)
-                m2++;
-            for (int i = 0; i < m2; i++)
+            cycleCount = (int)((TotalTimeActual - cycleStart) / (time + dt));
+            if (cycleCount * (time + dt) + dt < TotalTimeActual - cycleStart)
+                cycleCount++;
+            for (int i = 0; i < cycleCount; i++)
             {
-                bool hc = false;
+                bool hasCurrent = false;
                 // The dt window is scanned in 1 ms steps and stops at the first sample above the
                 // current threshold.
-                for (double pos = 0f; pos < dt && hc == false; pos += 0.001)
+                for (double pos = 0f; pos < dt && hasCurrent == false; pos += 0.001)
                 {
                     res = CalculatePointByTimeAnySignal(SignalViewCalculateType.U1U2U3, 12, -1, BothRMSINS.INS,
-                                    false, val + (i * (time + dt)) + pos, 0);
-                    if (res.Value > ic)
-                        hc = true;
+                                    false, cycleStart + (i * (time + dt)) + pos, 0);
+                    if (res.Value > minCoilCurrent)
+                        hasCurrent = true;
                 }
-                if (hc == false)
+                if (hasCurrent == false)
                 {
                     return i;
                 }

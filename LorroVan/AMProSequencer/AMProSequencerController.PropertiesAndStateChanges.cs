@@ -504,17 +504,17 @@ namespace LorroVan.AMProSequencer
                     repNumber = TestNear.ResultDataList[TestNear.ResultDataList.Count - 2].RepetitionNumber;
                 }
 
-                // "list" holds this frame's samples and "listplus" holds the next frame's. The
+                // "list" holds this frame's samples and "nextFrameList" holds the next frame's. The
                 // next frame's first TotalTime marks where this frame ended.
                 var list = TestNear.ResultDataList.FindAll(r => r.RepetitionNumber == repNumber && r.FrameNumber == framenumber);
-                var listplus = TestNear.ResultDataList.FindAll(r => r.RepetitionNumber == repNumber && r.FrameNumber == framenumber + 1);
-                double time3 = 0;
-                // time3 is an offset taken from the frame's first sample TotalTime. It is used
+                var nextFrameList = TestNear.ResultDataList.FindAll(r => r.RepetitionNumber == repNumber && r.FrameNumber == framenumber + 1);
+                double frameStartOffset = 0;
+                // frameStartOffset is an offset taken from the frame's first sample TotalTime. It is used
                 // only when neither ShowTimeFromState nor ShowTimeFromFinalStep is set; otherwise
                 // times stay relative to the frame.
                 if (list.Count > 0 && !TestNear.FrameList[framenumber].ShowTimeFromState && !TestNear.FrameList[framenumber].ShowTimeFromFinalStep)
                 {
-                    time3 = TestNear.ResultDataList.FindAll(r => r.RepetitionNumber == repNumber && r.FrameNumber == framenumber).First().TotalTime / 10000;
+                    frameStartOffset = TestNear.ResultDataList.FindAll(r => r.RepetitionNumber == repNumber && r.FrameNumber == framenumber).First().TotalTime / 10000;
                 }
                 for (int BinaryInputNumber = 0; BinaryInputNumber < Constants.BinaryInputCount; BinaryInputNumber++)
                 {
@@ -522,7 +522,7 @@ namespace LorroVan.AMProSequencer
                     // -1 means no sample seen yet, so the first sample always counts as a change
                     // and opens the list.
                     int lastValue = -1;
-                    double time4 = 0;
+                    double finalStepTime = 0;
                     var valueList = new List<int>();
                     var toStringList = new List<string>();
                     for (int i = 0; i < list.Count; i++)
@@ -531,10 +531,10 @@ namespace LorroVan.AMProSequencer
                         // are dropped, so valueList and toStringList stay index-aligned.
                         if (list[i].TripValues[BinaryInputNumber] != lastValue)
                         {
-                            double tripTimej = list[i].FrameTime / 10000d;
-                            // time4 is reset for each change, so each change's time is measured
+                            double tripTime = list[i].FrameTime / 10000d;
+                            // finalStepTime is reset for each change, so each change's time is measured
                             // from its own final step.
-                            time4 = 0;
+                            finalStepTime = 0;
                             if (TestNear.FrameList[framenumber].ShowTimeFromFinalStep)
                             {
                                 if (TestNear.FrameList[framenumber].Type == FrameType.Quick)
@@ -547,15 +547,15 @@ namespace LorroVan.AMProSequencer
                                         // the time reference.
                                         if (TestNear.FrameList[framenumber].ChangeFrameInfoes.FindLast(r => r.FragInfoList[0].Bin < 16) != null)
                                         {
-                                            var tempTime = TestNear.FrameList[framenumber].ChangeFrameInfoes.FindAll(r => r.FragInfoList[0].Bin < 16 && r.TimeOut / 10000d <= tripTimej);
-                                            if (tempTime != null && tempTime.Count >= 1)
+                                            var valueStepsBeforeTrip = TestNear.FrameList[framenumber].ChangeFrameInfoes.FindAll(r => r.FragInfoList[0].Bin < 16 && r.TimeOut / 10000d <= tripTime);
+                                            if (valueStepsBeforeTrip != null && valueStepsBeforeTrip.Count >= 1)
                                             {
-                                                FrameInfo LastChangeInThisFrame = tempTime.Last();
+                                                FrameInfo LastChangeInThisFrame = valueStepsBeforeTrip.Last();
                                                 // The first change entry is the frame start.
-                                                // Matching it leaves time4 at 0, so the time stays
+                                                // Matching it leaves finalStepTime at 0, so the time stays
                                                 // measured from the frame start.
                                                 if (LastChangeInThisFrame != TestNear.FrameList[framenumber].ChangeFrameInfoes[0])
-                                                    time4 = LastChangeInThisFrame.TimeOut / 10000d;
+                                                    finalStepTime = LastChangeInThisFrame.TimeOut / 10000d;
                                             }
                                         }
                                     }
@@ -565,16 +565,16 @@ namespace LorroVan.AMProSequencer
                                     // For a step-ramp frame, the two frag ramp times form
                                     // one period. The trip time is rounded down to whole periods.
                                     // For example, ramps of 0.2 and 0.3 with a trip at 1.3 give
-                                    // time4 = 2 × 0.5 = 1.0, so 0.3 is shown.
-                                    double tempTime = FinalTestInfo.FrameInfoList[framenumber].FragInfoList[0].RampTime + FinalTestInfo.FrameInfoList[framenumber].FragInfoList[1].RampTime;
-                                    time4 = (int)(tripTimej / tempTime) * tempTime;
+                                    // finalStepTime = 2 × 0.5 = 1.0, so 0.3 is shown.
+                                    double rampPeriod = FinalTestInfo.FrameInfoList[framenumber].FragInfoList[0].RampTime + FinalTestInfo.FrameInfoList[framenumber].FragInfoList[1].RampTime;
+                                    finalStepTime = (int)(tripTime / rampPeriod) * rampPeriod;
                                 }
                             }
                             lastValue = list[i].TripValues[BinaryInputNumber];
                             valueList.Add(lastValue);
-                            // Each entry is "time:value". The time is time3 plus the frame time
-                            // divided by 10000, minus time4.
-                            toStringList.Add((time3 + (list[i].FrameTime) / 10000d - time4).ToContentString(FormatTypes.Time, GlobalSetting) + ":" + lastValue);
+                            // Each entry is "time:value". The time is frameStartOffset plus the frame time
+                            // divided by 10000, minus finalStepTime.
+                            toStringList.Add((frameStartOffset + (list[i].FrameTime) / 10000d - finalStepTime).ToContentString(FormatTypes.Time, GlobalSetting) + ":" + lastValue);
                         }
                     }
                     // The full list shows every change on its own line. Otherwise
@@ -651,10 +651,10 @@ namespace LorroVan.AMProSequencer
                         // The "e:" end time uses the next frame's start when one is recorded.
                         // Otherwise it falls back to this frame's last sample, offset the same way
                         // as the change entries.
-                        if (listplus.Count != 0 && list.Count > 0)
-                            TestNear.FrameList[framenumber].TripTimeValue[BinaryInputNumber] += "e:" + (time3 + (listplus.ElementAt(0).TotalTime / 10000d) - (list[0].TotalTime / 10000d)).ToContentString(FormatTypes.Time, GlobalSetting);
+                        if (nextFrameList.Count != 0 && list.Count > 0)
+                            TestNear.FrameList[framenumber].TripTimeValue[BinaryInputNumber] += "e:" + (frameStartOffset + (nextFrameList.ElementAt(0).TotalTime / 10000d) - (list[0].TotalTime / 10000d)).ToContentString(FormatTypes.Time, GlobalSetting);
                         else if (list.Count > 0)
-                            TestNear.FrameList[framenumber].TripTimeValue[BinaryInputNumber] += "e:" + (time3 + (list.Last().FrameTime / 10000d) - time4).ToContentString(FormatTypes.Time, GlobalSetting);
+                            TestNear.FrameList[framenumber].TripTimeValue[BinaryInputNumber] += "e:" + (frameStartOffset + (list.Last().FrameTime / 10000d) - finalStepTime).ToContentString(FormatTypes.Time, GlobalSetting);
                     }
                     // The prefix marks the final state. "@" means the input ended at 0 or never
                     // changed, and "#" means it ended at any other value. It is added after all
@@ -687,8 +687,8 @@ namespace LorroVan.AMProSequencer
                 // frame.
                 list?.Clear();
                 list = null;
-                listplus?.Clear();
-                listplus = null;
+                nextFrameList?.Clear();
+                nextFrameList = null;
             }
         }
 

@@ -510,7 +510,7 @@ namespace LorroVan.AMProSequencer
                 if (showTimeTable_TDev) listOfNames.Add("T Dev.");
                 if (showTimeTable_Assessment) listOfNames.Add("Assessment");
                 // Each header added here needs a cell in the same position in every data row below
-                // and a width in CW. All three lists must keep the same order and the same
+                // and a width in columnWidths. All three lists must keep the same order and the same
                 // conditions.
                 if (showTimeTable_UserComment) listOfNames.Add("User Comment");
 
@@ -592,24 +592,24 @@ namespace LorroVan.AMProSequencer
 
                 // The widths must line up one-to-one with the headers in listOfNames. A width is
                 // added under exactly the same condition as its header.
-                List<int> CW = new List<int>();
-                if (repCount > 0) CW.Add(60);
-                if (showTimeTable_Name) CW.Add(80);
-                if (showTimeTable_IgnoreBefore) CW.Add(80);
-                if (showTimeTable_IgnoreAfter) CW.Add(80);
-                if (showTimeTable_Start) CW.Add(StartTrig_CellWidth);
-                if (showTimeTable_Stop) CW.Add(StopTrig_CellWidth);
-                if (showTimeTable_TNom) CW.Add(-80);
-                if (showTimeTable_DevMinus) CW.Add(-80);
-                if (showTimeTable_DevPlus) CW.Add(-80);
-                if (showTimeTable_TAct) CW.Add(-80);
-                if (showTimeTable_TDev) CW.Add(-80);
-                if (showTimeTable_Assessment) CW.Add(-80);
-                if (showTimeTable_UserComment) CW.Add(120);
+                List<int> columnWidths = new List<int>();
+                if (repCount > 0) columnWidths.Add(60);
+                if (showTimeTable_Name) columnWidths.Add(80);
+                if (showTimeTable_IgnoreBefore) columnWidths.Add(80);
+                if (showTimeTable_IgnoreAfter) columnWidths.Add(80);
+                if (showTimeTable_Start) columnWidths.Add(StartTrig_CellWidth);
+                if (showTimeTable_Stop) columnWidths.Add(StopTrig_CellWidth);
+                if (showTimeTable_TNom) columnWidths.Add(-80);
+                if (showTimeTable_DevMinus) columnWidths.Add(-80);
+                if (showTimeTable_DevPlus) columnWidths.Add(-80);
+                if (showTimeTable_TAct) columnWidths.Add(-80);
+                if (showTimeTable_TDev) columnWidths.Add(-80);
+                if (showTimeTable_Assessment) columnWidths.Add(-80);
+                if (showTimeTable_UserComment) columnWidths.Add(120);
 
                 result += Utilities.ReportAddTable_RowHeader1(this.ReportForm.ReportDocumentSettings.FontsHeaders,
                     this.ReportForm.ReportDocumentSettings.FontsBody, true,
-                         RA_inputData, CW.ToArray());
+                         RA_inputData, columnWidths.ToArray());
             }
             return result;
         }

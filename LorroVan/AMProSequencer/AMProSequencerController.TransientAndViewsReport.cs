@@ -127,49 +127,49 @@ namespace LorroVan.AMProSequencer
                 // RA_inputData is a shared buffer for every table in this class, so it must be
                 // cleared before each table is built.
                 RA_inputData.Clear();
-                List<string> tmp = new List<string>();
+                List<string> tableRow = new List<string>();
                 // The repetition column appears only when there is more than one repetition. The
                 // header, each data row and the width list below all test the same flag, so the
                 // three lists stay the same length.
                 if (repetionCount > 0)
                 {
-                    tmp.Add("Rep.N.");
+                    tableRow.Add("Rep.N.");
                 }
                 if (nameVisible)
                 {
-                    tmp.Add("Name");
+                    tableRow.Add("Name");
                 }
                 if (transientStateVisible)
                 {
-                    tmp.Add("Transient State");
+                    tableRow.Add("Transient State");
                 }
                 // Digital Signal comes before Reference Signal here, in the rows and in the
                 // widths. Keep all three lists in the same order when adding or moving a column.
                 if (signalVisible)
                 {
-                    tmp.Add("Digital Signal");
+                    tableRow.Add("Digital Signal");
                 }
                 if (refrenceSigVisible)
                 {
-                    tmp.Add("Reference Signal");
+                    tableRow.Add("Reference Signal");
                 }
                 if (devMinusVisible)
                 {
-                    tmp.Add("T Dev.-");
+                    tableRow.Add("T Dev.-");
                 }
                 if (devPlusVisible)
                 {
-                    tmp.Add("T Dev.+");
+                    tableRow.Add("T Dev.+");
                 }
                 if (assessmentVisible)
                 {
-                    tmp.Add("Assessment");
+                    tableRow.Add("Assessment");
                 }
                 if (userCommentVisible)
                 {
-                    tmp.Add("User Comment");
+                    tableRow.Add("User Comment");
                 }
-                RA_inputData.Add(tmp);
+                RA_inputData.Add(tableRow);
                 for (int i = 0; i <= repetionCount; i++)
                 {
                     // Each repetition gets its own result list, so the same assessment rows are
@@ -183,88 +183,88 @@ namespace LorroVan.AMProSequencer
                         TransientAssessmentData tad = (DtblTransientAssessment.Rows[j][DtblTransientAssessmentColumnNames.colObj.ToString()] as TransientAssessmentData).Clone() as TransientAssessmentData;
                         UpdateTransientAssessmentResult(testResultList, tad);
 
-                        tmp = new List<string>();
+                        tableRow = new List<string>();
                         if (repetionCount > 0)
                         {
                             // Rows are tagged "#0", "#1" and so on, matching the zero-based loop
                             // index.
-                            tmp.Add("#" + i.ToString());
+                            tableRow.Add("#" + i.ToString());
                         }
                         if (nameVisible)
                         {
-                            tmp.Add(tad.Name);
+                            tableRow.Add(tad.Name);
                         }
                         if (transientStateVisible)
                         {
-                            tmp.Add(tad.TransientState);
+                            tableRow.Add(tad.TransientState);
                         }
                         if (signalVisible)
                         {
-                            tmp.Add(tad.Signal);
+                            tableRow.Add(tad.Signal);
                         }
                         if (refrenceSigVisible)
                         {
-                            tmp.Add(tad.ReferenceSignal.ToString());
+                            tableRow.Add(tad.ReferenceSignal.ToString());
                         }
                         if (devMinusVisible)
                         {
-                            tmp.Add(tad.DevMinus.ToString(false, false, true));
+                            tableRow.Add(tad.DevMinus.ToString(false, false, true));
                         }
                         if (devPlusVisible)
                         {
-                            tmp.Add(tad.DevPlus.ToString(false, false, true));
+                            tableRow.Add(tad.DevPlus.ToString(false, false, true));
                         }
                         if (assessmentVisible)
                         {
-                            tmp.Add(EnumExtentions.GetDescription(tad.State));
+                            tableRow.Add(EnumExtentions.GetDescription(tad.State));
                         }
                         if (userCommentVisible)
                         {
-                            tmp.Add(tad.Comment.ToString(false, false, true));
+                            tableRow.Add(tad.Comment.ToString(false, false, true));
                         }
-                        RA_inputData.Add(tmp);
+                        RA_inputData.Add(tableRow);
                     }
                 }
 
                 // There is one width per visible column, in the same order as the header.
-                List<int> tmp2 = new List<int>();
+                List<int> columnWidths = new List<int>();
                 if (repetionCount > 0)
                 {
-                    tmp2.Add(80);
+                    columnWidths.Add(80);
                 }
                 if (nameVisible)
                 {
-                    tmp2.Add(80);
+                    columnWidths.Add(80);
                 }
                 if (transientStateVisible)
                 {
-                    tmp2.Add(80);
+                    columnWidths.Add(80);
                 }
                 if (signalVisible)
                 {
-                    tmp2.Add(80);
+                    columnWidths.Add(80);
                 }
                 if (refrenceSigVisible)
                 {
-                    tmp2.Add(80);
+                    columnWidths.Add(80);
                 }
                 if (devMinusVisible)
                 {
-                    tmp2.Add(-80);
+                    columnWidths.Add(-80);
                 }
                 if (devPlusVisible)
                 {
-                    tmp2.Add(-80);
+                    columnWidths.Add(-80);
                 }
                 if (assessmentVisible)
                 {
-                    tmp2.Add(-80);
+                    columnWidths.Add(-80);
                 }
                 if (userCommentVisible)
                 {
-                    tmp2.Add(120);
+                    columnWidths.Add(120);
                 }
-                retStr += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, true, RA_inputData, tmp2.ToArray());
+                retStr += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, true, RA_inputData, columnWidths.ToArray());
             }
 
             return retStr;
