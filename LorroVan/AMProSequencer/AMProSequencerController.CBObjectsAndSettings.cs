@@ -61,7 +61,7 @@ namespace LorroVan.AMProSequencer
             RA_inputData.Add(new List<string>() { "Date", "Tested By", "Approved By" });
             // Only the date part of the test time is shown, in the short date format of the
             // current culture.
-            RA_inputData.Add(new List<string>() { TestTemplate.CBtest.TestObject.TestDateTime.ToShortDateString().ToString(), TestTemplate.CBtest.TestObject.TestedBy, TestTemplate.CBtest.TestObject.ApprovedBy});
+            RA_inputData.Add(new List<string>() { TestTemplate.CBtest.TestObject.TestDateTime.ToShortDateString(), TestTemplate.CBtest.TestObject.TestedBy, TestTemplate.CBtest.TestObject.ApprovedBy});
 
             temp.Value += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, RA_inputData, new int[] { -150, 80, 80 });
 

@@ -37,7 +37,7 @@ namespace LorroVan.AMProSequencer
             RA_inputData.Add(new List<string> { "Date", "Tested By", "Approved By" });
             // ToShortDateString follows the current culture, so the date format in the report
             // depends on the machine that generates it.
-            RA_inputData.Add(new List<string> { TestTemplate.CTtest.TestObject.TestDateTime.ToShortDateString().ToString(),
+            RA_inputData.Add(new List<string> { TestTemplate.CTtest.TestObject.TestDateTime.ToShortDateString(),
                 TestTemplate.CTtest.TestObject.TestedBy, TestTemplate.CTtest.TestObject.ApprovedBy });
 
             // The width array needs one entry per column, three here, to match the three header

@@ -271,9 +271,8 @@ namespace LorroVan.AMProSequencer
             // below.
             RA_inputData.Add(new List<string> { "Date", "Tested By", "Approved By" });
             // ToShortDateString formats using the current culture, so the printed date layout
-            // depends on the machine settings. The extra ToString on a string returns that same
-            // string.
-            RA_inputData.Add(new List<string> { TestTemplate.ResistanceTest.TestObject.TestDateTime.ToShortDateString().ToString(), TestTemplate.ResistanceTest.TestObject.TestedBy.ToString(), TestTemplate.ResistanceTest.TestObject.ApprovedBy.ToString() });
+            // depends on the machine settings.
+            RA_inputData.Add(new List<string> { TestTemplate.ResistanceTest.TestObject.TestDateTime.ToShortDateString(), TestTemplate.ResistanceTest.TestObject.TestedBy.ToString(), TestTemplate.ResistanceTest.TestObject.ApprovedBy.ToString() });
             // This overload has no 3, 3, 4 arguments, unlike the CVT assessment tables.
             RTemp.Value += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, RA_inputData, new int[] { -150, 80, 80 } );
 

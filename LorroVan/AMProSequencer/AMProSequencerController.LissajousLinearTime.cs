@@ -25,8 +25,8 @@ namespace LorroVan.AMProSequencer
             // The reference time is capped at the run's last sample time; TotalTime is divided by
             // 10000, and an empty result list gives time 0.
             if (findMaxFromStart)
-                referenceTime = Math.Min(tmin, TestNear.ResultDataList.Count>0? TestNear.ResultDataList.Last().TotalTime/10000d:0);
-            else referenceTime = Math.Min(tmax, TestNear.ResultDataList.Count > 0 ? TestNear.ResultDataList.Last().TotalTime / 10000d : 0);
+                referenceTime = Math.Min(tmin, TestNear.ResultDataList.Count>0? TestNear.ResultDataList.Last().TotalTime/MathConst.Pow_10_4:0);
+            else referenceTime = Math.Min(tmax, TestNear.ResultDataList.Count > 0 ? TestNear.ResultDataList.Last().TotalTime / MathConst.Pow_10_4 : 0);
             SignalResult sra00 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[0].Operation_CalcType, SignalViewData.OperationList[0].Signals[0].Operation_Signal_Analog,
                 SignalViewData.OperationList[0].Signals[0].Operation_Signal_Digital, BothRMSINS.RMS, false, referenceTime);
             SignalResult sra10 = CalculatePointByTimeAnySignal(SignalViewData.OperationList[0].Signals[1].Operation_CalcType, SignalViewData.OperationList[0].Signals[1].Operation_Signal_Analog,

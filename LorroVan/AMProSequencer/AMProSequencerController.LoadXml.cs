@@ -65,7 +65,7 @@ namespace LorroVan.AMProSequencer
 										// stored name with that suffix maps onto the plain enum
 										// member. An unknown name throws and ends the load through
 										// the catch block.
-										this.TestType = (SequencerTestTypes)Enum.Parse(typeof(SequencerTestTypes), child.Value.ToString().Replace("inSequencer", ""));
+										this.TestType = (SequencerTestTypes)Enum.Parse(typeof(SequencerTestTypes), child.Value.Replace("inSequencer", ""));
 										break;
 									}
 								}

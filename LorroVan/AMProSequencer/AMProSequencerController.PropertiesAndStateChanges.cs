@@ -531,7 +531,7 @@ namespace LorroVan.AMProSequencer
                         // are dropped, so valueList and toStringList stay index-aligned.
                         if (list[i].TripValues[BinaryInputNumber] != lastValue)
                         {
-                            double tripTime = list[i].FrameTime / 10000d;
+                            double tripTime = list[i].FrameTime / MathConst.Pow_10_4;
                             // finalStepTime is reset for each change, so each change's time is measured
                             // from its own final step.
                             finalStepTime = 0;
@@ -547,7 +547,7 @@ namespace LorroVan.AMProSequencer
                                         // the time reference.
                                         if (TestNear.FrameList[framenumber].ChangeFrameInfoes.FindLast(r => r.FragInfoList[0].Bin < 16) != null)
                                         {
-                                            var valueStepsBeforeTrip = TestNear.FrameList[framenumber].ChangeFrameInfoes.FindAll(r => r.FragInfoList[0].Bin < 16 && r.TimeOut / 10000d <= tripTime);
+                                            var valueStepsBeforeTrip = TestNear.FrameList[framenumber].ChangeFrameInfoes.FindAll(r => r.FragInfoList[0].Bin < 16 && r.TimeOut / MathConst.Pow_10_4 <= tripTime);
                                             if (valueStepsBeforeTrip != null && valueStepsBeforeTrip.Count >= 1)
                                             {
                                                 FrameInfo LastChangeInThisFrame = valueStepsBeforeTrip.Last();
@@ -555,7 +555,7 @@ namespace LorroVan.AMProSequencer
                                                 // Matching it leaves finalStepTime at 0, so the time stays
                                                 // measured from the frame start.
                                                 if (LastChangeInThisFrame != TestNear.FrameList[framenumber].ChangeFrameInfoes[0])
-                                                    finalStepTime = LastChangeInThisFrame.TimeOut / 10000d;
+                                                    finalStepTime = LastChangeInThisFrame.TimeOut / MathConst.Pow_10_4;
                                             }
                                         }
                                     }
@@ -574,7 +574,7 @@ namespace LorroVan.AMProSequencer
                             valueList.Add(lastValue);
                             // Each entry is "time:value". The time is frameStartOffset plus the frame time
                             // divided by 10000, minus finalStepTime.
-                            toStringList.Add((frameStartOffset + (list[i].FrameTime) / 10000d - finalStepTime).ToContentString(FormatTypes.Time, GlobalSetting) + ":" + lastValue);
+                            toStringList.Add((frameStartOffset + (list[i].FrameTime) / MathConst.Pow_10_4 - finalStepTime).ToContentString(FormatTypes.Time, GlobalSetting) + ":" + lastValue);
                         }
                     }
                     // The full list shows every change on its own line. Otherwise
@@ -652,9 +652,9 @@ namespace LorroVan.AMProSequencer
                         // Otherwise it falls back to this frame's last sample, offset the same way
                         // as the change entries.
                         if (nextFrameList.Count != 0 && list.Count > 0)
-                            TestNear.FrameList[framenumber].TripTimeValue[BinaryInputNumber] += "e:" + (frameStartOffset + (nextFrameList.ElementAt(0).TotalTime / 10000d) - (list[0].TotalTime / 10000d)).ToContentString(FormatTypes.Time, GlobalSetting);
+                            TestNear.FrameList[framenumber].TripTimeValue[BinaryInputNumber] += "e:" + (frameStartOffset + (nextFrameList.ElementAt(0).TotalTime / MathConst.Pow_10_4) - (list[0].TotalTime / MathConst.Pow_10_4)).ToContentString(FormatTypes.Time, GlobalSetting);
                         else if (list.Count > 0)
-                            TestNear.FrameList[framenumber].TripTimeValue[BinaryInputNumber] += "e:" + (frameStartOffset + (list.Last().FrameTime / 10000d) - finalStepTime).ToContentString(FormatTypes.Time, GlobalSetting);
+                            TestNear.FrameList[framenumber].TripTimeValue[BinaryInputNumber] += "e:" + (frameStartOffset + (list.Last().FrameTime / MathConst.Pow_10_4) - finalStepTime).ToContentString(FormatTypes.Time, GlobalSetting);
                     }
                     // The prefix marks the final state. "@" means the input ended at 0 or never
                     // changed, and "#" means it ended at any other value. It is added after all
@@ -679,7 +679,7 @@ namespace LorroVan.AMProSequencer
                         // below 16.
                         for (int i = TestNear.FrameList[framenumber].ChangeFrameInfoes.Count - 1; i >= 1; i--)
                         {
-                            TestNear.FrameList[framenumber].QuickSteps += i + ":    " + (TestNear.FrameList[framenumber].ChangeFrameInfoes[i].TimeOut / 10000d).ToContentString(FormatTypes.Time, GlobalSetting) + (TestNear.FrameList[framenumber].ChangeFrameInfoes[i].FragInfoList[0].Bin < 16 ? " (Value Change)" : " (Binary Change)") + "\n";
+                            TestNear.FrameList[framenumber].QuickSteps += i + ":    " + (TestNear.FrameList[framenumber].ChangeFrameInfoes[i].TimeOut / MathConst.Pow_10_4).ToContentString(FormatTypes.Time, GlobalSetting) + (TestNear.FrameList[framenumber].ChangeFrameInfoes[i].FragInfoList[0].Bin < 16 ? " (Value Change)" : " (Binary Change)") + "\n";
                         }
                     }
                 }
@@ -736,7 +736,7 @@ namespace LorroVan.AMProSequencer
             // 0 stays selected.
             for (int a = 0; a < FinalTestInfo.FrameInfoList[i].FragInfoList.Count; a++)
             {
-                if (FinalTestInfo.FrameInfoList[i].FragInfoList[a].RampTime >= stopANDTimeOut / 10000)
+                if (FinalTestInfo.FrameInfoList[i].FragInfoList[a].RampTime >= stopANDTimeOut / MathConst.Pow_10_4)
                 {
                     Ztracking_CurrentFrag = a;
                     break;

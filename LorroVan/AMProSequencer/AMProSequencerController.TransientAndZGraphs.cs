@@ -253,7 +253,7 @@ namespace LorroVan.AMProSequencer
                 {
                     // FrameTime is divided by 10000 here to express the last result's time in the
                     // same unit as the ramp times used below.
-                    double FaultTime = TestNear.ResultDataList.Last().FrameTime / 10000.0;
+                    double FaultTime = TestNear.ResultDataList.Last().FrameTime / MathConst.Pow_10_4;
                     FrameInfo frameInfo = FinalTestInfo.FrameInfoList[CurrentFrameIndex];
                     if (frameInfo.ZPoints.Count > 0)
                     {
