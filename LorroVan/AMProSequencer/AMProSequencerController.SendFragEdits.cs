@@ -316,15 +316,15 @@ namespace LorroVan.AMProSequencer
                 double Re = 0;
                 double Im = 0;
                 // The 20 samples are 1/(20·FNom) apart, which is 1 ms at 50 Hz, so together they
-                // span exactly one period. The sample count must stay 20 to match the divisor on
-                // line 278.
+                // span exactly one period. The sample count must stay 20 to match the divisor in
+                // the RMS conversion after the loop.
                 for(int i=0;i<20;i++)
                 {
                     // The signal is read instantaneously and from the setup, not as RMS, because
                     // the DFT needs raw point values.
                     SignalResult temp = CalculatePointByTimeAnySignal(SignalViewCalculateType.BaseOnSetup, SignalNumber, -1, BothRMSINS.INS, false, X - i / XRioData.XRio.Rio.Device.NominalValues.FNom / 20, 0,0);
                     // Samples run backwards in time. This only flips the sign of the imaginary
-                    // part, so the magnitude on line 276 is unaffected.
+                    // part, so the magnitude summed below is unaffected.
                     Re += temp.Value * Math.Cos(2 * Math.PI * i / 20);
                     Im += temp.Value * Math.Sin(2 * Math.PI * i/20);
                 }
