@@ -306,12 +306,12 @@ namespace LorroVan.AMProSequencer
         public double CalculateRMSMainHarmonics(double time, int SignalNumber)
         {
             double Va=0;
-            double X=0;
+            double windowEnd=0;
             for (int h = 0; h < 5; h++)
             {
                 // Each window starts one nominal period further back in time. At FNom = 50, h =
                 // 0..4 gives offsets of 0, 20, 40, 60 and 80 ms.
-                X = time - h / XRioData.XRio.Rio.Device.NominalValues.FNom;
+                windowEnd = time - h / XRioData.XRio.Rio.Device.NominalValues.FNom;
 
                 double Re = 0;
                 double Im = 0;
@@ -322,11 +322,11 @@ namespace LorroVan.AMProSequencer
                 {
                     // The signal is read instantaneously and from the setup, not as RMS, because
                     // the DFT needs raw point values.
-                    SignalResult temp = CalculatePointByTimeAnySignal(SignalViewCalculateType.BaseOnSetup, SignalNumber, -1, BothRMSINS.INS, false, X - i / XRioData.XRio.Rio.Device.NominalValues.FNom / 20, 0,0);
+                    SignalResult sample = CalculatePointByTimeAnySignal(SignalViewCalculateType.BaseOnSetup, SignalNumber, -1, BothRMSINS.INS, false, windowEnd - i / XRioData.XRio.Rio.Device.NominalValues.FNom / 20, 0,0);
                     // Samples run backwards in time. This only flips the sign of the imaginary
                     // part, so the magnitude summed below is unaffected.
-                    Re += temp.Value * Math.Cos(2 * Math.PI * i / 20);
-                    Im += temp.Value * Math.Sin(2 * Math.PI * i/20);
+                    Re += sample.Value * Math.Cos(2 * Math.PI * i / 20);
+                    Im += sample.Value * Math.Sin(2 * Math.PI * i/20);
                 }
                 // For a sine of peak A, the bin magnitude is 20·A/2 = 10·A, whatever its phase.
                 Va+=Math.Sqrt(Re*Re+Im*Im);
