@@ -52,22 +52,22 @@ namespace LorroVan.AMProSequencer
         /// </summary>
         private QuareLia.DataManager.TestObjectReportElement AddToReportCBTest_TestObjects()
         {
-            QuareLia.DataManager.TestObjectReportElement temp = new QuareLia.DataManager.TestObjectReportElement();
+            QuareLia.DataManager.TestObjectReportElement report = new QuareLia.DataManager.TestObjectReportElement();
 
 
             //Date,Tested By,Approved By
-            temp.Value += Utilities.ReportAddHeader("Tested By: ", QuareLia.LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            report.Value += Utilities.ReportAddHeader("Tested By: ", QuareLia.LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string>() { "Date", "Tested By", "Approved By" });
             // Only the date part of the test time is shown, in the short date format of the
             // current culture.
             RA_inputData.Add(new List<string>() { TestTemplate.CBtest.TestObject.TestDateTime.ToShortDateString(), TestTemplate.CBtest.TestObject.TestedBy, TestTemplate.CBtest.TestObject.ApprovedBy});
 
-            temp.Value += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, RA_inputData, new int[] { -150, 80, 80 });
+            report.Value += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, RA_inputData, new int[] { -150, 80, 80 });
 
 
             //               Serial Number,Type,Station,Feeder/Bay,Phase,Manufacturer
-            temp.Value += Utilities.ReportAddHeader("Device", QuareLia.LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            report.Value += Utilities.ReportAddHeader("Device", QuareLia.LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string>() { "Serial Number", TestTemplate.CBtest.TestObject.SerialNumber});
             RA_inputData.Add(new List<string>() { "Type",TestTemplate.CBtest.TestObject.Type});
@@ -75,20 +75,20 @@ namespace LorroVan.AMProSequencer
             RA_inputData.Add(new List<string>() { "Feeder/Bay",TestTemplate.CBtest.TestObject.Feeder_Bay});
             RA_inputData.Add(new List<string>() { "Phase", TestTemplate.CBtest.TestObject.Phase});
             RA_inputData.Add(new List<string>() { "Manufacturer", TestTemplate.CBtest.TestObject.Manufacturer });
-            temp.Value += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100,-80 });
+            report.Value += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 100,-80 });
 
             //              Voltage,AC/DC
-            temp.Value += Utilities.ReportAddHeader("Open Close Voltage Setting", QuareLia.LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            report.Value += Utilities.ReportAddHeader("Open Close Voltage Setting", QuareLia.LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string>() { "Supply Voltage", Utilities.ToContentString(TestTemplate.CBtest.TestObject.VoltageValue, FormatTypes.VoltageMaxMVoltageWithFormatedInput, GlobalSetting, IsRelative) });
             // Filled and empty squares act as check boxes: exactly one of AC and DC is marked, and
             // the frequency is shown only for AC.
             RA_inputData.Add(new List<string>() { (TestTemplate.CBtest.TestObject.IsDC?"◻":"◼") +"AC",TestTemplate.CBtest.TestObject.IsDC?"":  Utilities.ToContentString(TestTemplate.CBtest.TestObject.Freq,FormatTypes.Frequency,GlobalSetting,IsRelative) });
             RA_inputData.Add(new List<string>() { (TestTemplate.CBtest.TestObject.IsDC ? "◼" : "◻" ) +"DC","" });
-            temp.Value += Utilities.ReportAddTable_NoBorder(false, RA_inputData, new int[] { 100,-80 });
+            report.Value += Utilities.ReportAddTable_NoBorder(false, RA_inputData, new int[] { 100,-80 });
 
             //       T_open,T_Open_Sync,T_Close,T_Close_Sync,T_OC,T_CO
-            temp.Value += Utilities.ReportAddHeader("Operation Time", QuareLia.LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            report.Value += Utilities.ReportAddHeader("Operation Time", QuareLia.LevelIncludeNumber.H4, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             // The empty first cell sits above the row labels, so the header row lines up with the
             // two limit columns.
@@ -106,16 +106,16 @@ namespace LorroVan.AMProSequencer
             RA_inputData.Add(new List<string>() { "Close-Open time",Utilities.ToContentString(TestTemplate.CBtest.TestObject.CB_C_O_Tmin, FormatTypes.Time_miliSeconds_microSecond_nanoSecond,GlobalSetting,IsRelative) ,
                 Utilities.ToContentString(TestTemplate.CBtest.TestObject.CB_C_O_Tmax, FormatTypes.Time_miliSeconds_microSecond_nanoSecond,GlobalSetting,IsRelative) });
             // The widths hold one entry per column: label, t min, t max.
-            temp.Value += Utilities.ReportAddTable_RowHeaderColumnHeader1( RA_inputData, new int[] { 100, -80,-80 });
+            report.Value += Utilities.ReportAddTable_RowHeaderColumnHeader1( RA_inputData, new int[] { 100, -80,-80 });
 
             //R
-            temp.Value += Utilities.ReportAddHeader("Resistance",QuareLia.LevelIncludeNumber.H4,false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            report.Value += Utilities.ReportAddHeader("Resistance",QuareLia.LevelIncludeNumber.H4,false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string>() { "", " R min", "R max" });
             RA_inputData.Add(new List<string>() { "Contact resistance",Utilities.ToContentString(TestTemplate.CBtest.TestObject.CB_Resis_Rmin, FormatTypes.ResistanceMilliOhm,GlobalSetting,IsRelative) ,
                 Utilities.ToContentString(TestTemplate.CBtest.TestObject.CB_Resis_Rmax, FormatTypes.ResistanceMilliOhm,GlobalSetting,IsRelative) });
-            temp.Value += Utilities.ReportAddTable_RowHeaderColumnHeader1(RA_inputData, new int[] { 130,-80,-80 });
-            return temp;
+            report.Value += Utilities.ReportAddTable_RowHeaderColumnHeader1(RA_inputData, new int[] { 130,-80,-80 });
+            return report;
         }
         private void ___SignalView(QuareLia.DataManager.ExitationReportElement report, string extention)
         {

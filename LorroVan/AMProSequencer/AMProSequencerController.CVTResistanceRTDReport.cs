@@ -262,9 +262,9 @@ namespace LorroVan.AMProSequencer
         /// </summary>
         TestObjectReportElement AddToReportCableTest_TestObjects()
         {
-            TestObjectReportElement RTemp = new TestObjectReportElement();
+            TestObjectReportElement report = new TestObjectReportElement();
 
-            RTemp.Value += Utilities.ReportAddHeader("Tested By: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            report.Value += Utilities.ReportAddHeader("Tested By: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             // Row-header tables take the first list as column titles and each later list as one
             // data row, so every data list must match the title count: three here, seven and five
@@ -274,22 +274,22 @@ namespace LorroVan.AMProSequencer
             // depends on the machine settings.
             RA_inputData.Add(new List<string> { TestTemplate.ResistanceTest.TestObject.TestDateTime.ToShortDateString(), TestTemplate.ResistanceTest.TestObject.TestedBy.ToString(), TestTemplate.ResistanceTest.TestObject.ApprovedBy.ToString() });
             // This overload has no 3, 3, 4 arguments, unlike the CVT assessment tables.
-            RTemp.Value += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, RA_inputData, new int[] { -150, 80, 80 } );
+            report.Value += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, RA_inputData, new int[] { -150, 80, 80 } );
 
 
-            RTemp.Value += Utilities.ReportAddHeader("Device data: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            report.Value += Utilities.ReportAddHeader("Device data: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Device", "Serial Number", "Company", "Country", "Station", "Manufacturer", "Type" });
             RA_inputData.Add(new List<string> { TestTemplate.ResistanceTest.TestObject.NameOfDivece.ToString(), TestTemplate.ResistanceTest.TestObject.SerialNumber.ToString(), TestTemplate.ResistanceTest.TestObject.Company.ToString(), TestTemplate.ResistanceTest.TestObject.Country.ToString(), TestTemplate.ResistanceTest.TestObject.Station.ToString(), TestTemplate.ResistanceTest.TestObject.Manufacturer.ToString(), TestTemplate.ResistanceTest.TestObject.Type.ToString() }  );
-            RTemp.Value += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, RA_inputData, new int[] { -80, -80, -80, -80, -80, -80, -80 } );
+            report.Value += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, RA_inputData, new int[] { -80, -80, -80, -80, -80, -80, -80 } );
 
-            RTemp.Value += Utilities.ReportAddHeader("Resistance: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            report.Value += Utilities.ReportAddHeader("Resistance: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Ambedded temperature", "temperature correction factor", "Resistance", "Dev+", "Dev-" });
             RA_inputData.Add(new List<string> { TestTemplate.ResistanceTest.TestObject.AmbeddedTemp.ToString(), TestTemplate.ResistanceTest.TestObject.CorrectionFactor.ToString(), TestTemplate.ResistanceTest.TestObject.ResistanceNom.ToString(), TestTemplate.ResistanceTest.TestObject.ResistanceDevpluse.ToString(), TestTemplate.ResistanceTest.TestObject.ResistanceDevMiun.ToString() } );
-            RTemp.Value += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, RA_inputData, new int[] { -120, -80, -80, -80, -80 } );
+            report.Value += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, ReportForm.ReportDocumentSettings.FitWidth, RA_inputData, new int[] { -120, -80, -80, -80, -80 } );
 
-            return RTemp;
+            return report;
         }
 
         void ___Test_Setting(ResistanceTestTypes testType, Base_ReportElement report)
@@ -324,16 +324,16 @@ namespace LorroVan.AMProSequencer
         /// </summary>
         TestObjectReportElement AddToReportRTDTest_TestObjects()
         {
-            TestObjectReportElement RTemp = new TestObjectReportElement();
-            RTemp.Value += Utilities.ReportAddHeader("RTD data: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+            TestObjectReportElement report = new TestObjectReportElement();
+            report.Value += Utilities.ReportAddHeader("RTD data: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
             RA_inputData.Clear();
             RA_inputData.Add(new List<string> { "Relay Output Type: ", TestTemplate.RTDTest.TestObject.RelayOutputType.GetDescription(), "" }  );
             RA_inputData.Add(new List<string> { "Value: ", TestTemplate.RTDTest.TestObject.Value.ToString(), "" }  );
             // The model is printed split across two cells: the description of part one and the
             // text of part two.
             RA_inputData.Add(new List<string> { "Model: ", TestTemplate.RTDTest.TestObject.Model_Part1.GetDescription(), TestTemplate.RTDTest.TestObject.Model_Part2.ToString() }                                         );
-            RTemp.Value += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 120, -80, -80 } );
-            return RTemp;
+            report.Value += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 120, -80, -80 } );
+            return report;
         }
 
         void ___Test_Setting(RTDTestTypes testType, Base_ReportElement report)

@@ -372,26 +372,26 @@ namespace LorroVan.AMProSequencer
             ValidationSignalViewData();
 
             // Each diagram entry can be null, so a missing diagram is skipped instead of throwing.
-            SaveAndLoadZedGraphs temp1 = SignalViewData.ZedgraphData[SignalViewDiagrams.Id1Id2];
-            if (temp1 != null)
+            SaveAndLoadZedGraphs zedGraphData = SignalViewData.ZedgraphData[SignalViewDiagrams.Id1Id2];
+            if (zedGraphData != null)
             {
-                temp1.Ymin = -98.79596;
-                temp1.Ymax = 99.24504;
-                temp1.Visibility = true;
+                zedGraphData.Ymin = -98.79596;
+                zedGraphData.Ymax = 99.24504;
+                zedGraphData.Visibility = true;
             }
 
-            temp1 = SignalViewData.ZedgraphData[SignalViewDiagrams.Vr];
-            if (temp1 != null)
+            zedGraphData = SignalViewData.ZedgraphData[SignalViewDiagrams.Vr];
+            if (zedGraphData != null)
             {
-                temp1.Ymin = -1.55563;
-                temp1.Ymax = 1.5627;
-                temp1.Visibility = true;
+                zedGraphData.Ymin = -1.55563;
+                zedGraphData.Ymax = 1.5627;
+                zedGraphData.Visibility = true;
             }
 
-            temp1 = SignalViewData.ZedgraphData[SignalViewDiagrams.NameBtNo];
-            if (temp1 != null)
+            zedGraphData = SignalViewData.ZedgraphData[SignalViewDiagrams.NameBtNo];
+            if (zedGraphData != null)
             {
-                temp1.Visibility = true;
+                zedGraphData.Visibility = true;
             }
 
             // Only the Custom type pushes the C4 and C5 times out to these far values.

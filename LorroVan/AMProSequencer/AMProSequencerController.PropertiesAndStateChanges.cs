@@ -747,18 +747,18 @@ namespace LorroVan.AMProSequencer
             // currents.
             if (TestNear.FrameList[i].CharacteristicViewData.Type == CharacteristicViewTypes.Distance)
             {
-                var temp = TestNear.FrameList[i].Dtbl_Tracking.Rows[Ztracking_CurrentFrag][TrackingTableColumns.Itest.ToString()] as Z_TrackingData;
-                frag.ZFault_Real.Value = temp.R.Value;
-                frag.ZFault_Image.Value = temp.X.Value;
-                frag.RampTime.Value = temp.Tnom.Value;
-                frag.ITest.Value = temp.Itest.Value;
+                var z_TrackingData = TestNear.FrameList[i].Dtbl_Tracking.Rows[Ztracking_CurrentFrag][TrackingTableColumns.Itest.ToString()] as Z_TrackingData;
+                frag.ZFault_Real.Value = z_TrackingData.R.Value;
+                frag.ZFault_Image.Value = z_TrackingData.X.Value;
+                frag.RampTime.Value = z_TrackingData.Tnom.Value;
+                frag.ITest.Value = z_TrackingData.Itest.Value;
             }
             else
             {
-                var temp = TestNear.FrameList[i].Dtbl_Tracking.Rows[Ztracking_CurrentFrag][TrackingTableColumns.Itest.ToString()] as Diff_TrackingData;
-                frag.Idiff.Value = temp.Idiff.Value;
-                frag.IBias.Value = temp.Ibias.Value;
-                frag.RampTime.Value = temp.Tnom.Value;
+                var diffTrackingData = TestNear.FrameList[i].Dtbl_Tracking.Rows[Ztracking_CurrentFrag][TrackingTableColumns.Itest.ToString()] as Diff_TrackingData;
+                frag.Idiff.Value = diffTrackingData.Idiff.Value;
+                frag.IBias.Value = diffTrackingData.Ibias.Value;
+                frag.RampTime.Value = diffTrackingData.Tnom.Value;
             }
             // The update runs once, after all fields are set, so dependent values are recalculated
             // from the new set as a whole.
