@@ -374,38 +374,38 @@ namespace PelsaTro
                         // Every navigation stops the status thread first, because nothing else
                         // ends its loop.
                         AbortThread();
-                        var i = new Intent(this, typeof(PreferencesActivity));
-                        i.AddFlags(ActivityFlags.ClearTop);
-                        StartActivity(i);
+                        var preferencesIntent = new Intent(this, typeof(PreferencesActivity));
+                        preferencesIntent.AddFlags(ActivityFlags.ClearTop);
+                        StartActivity(preferencesIntent);
 
 
                         break;
                     case Resource.Id.nav_test_object:
                         AbortThread();
-                        var x = new Intent(this, typeof(HardWareConfigActivity));
-                        x.AddFlags(ActivityFlags.ClearTop);
-                        StartActivity(x);
+                        var hardwareConfigIntent = new Intent(this, typeof(HardWareConfigActivity));
+                        hardwareConfigIntent.AddFlags(ActivityFlags.ClearTop);
+                        StartActivity(hardwareConfigIntent);
                         break;
                     case Resource.Id.nav_smd:
                         AbortThread();
-                        var x2 = new Intent(this, typeof(GeneralTestObjectActivity));
-                        x2.AddFlags(ActivityFlags.ClearTop);
-                        StartActivity(x2);
+                        var generalTestObjectIntent = new Intent(this, typeof(GeneralTestObjectActivity));
+                        generalTestObjectIntent.AddFlags(ActivityFlags.ClearTop);
+                        StartActivity(generalTestObjectIntent);
 
 
                         break;
                     case Resource.Id.nav_contactUS:
                         AbortThread();
-                        var x3 = new Intent(this, typeof(ContactUsActivity));
-                        x3.AddFlags(ActivityFlags.ClearTop);
-                        StartActivity(x3);
+                        var contactUsIntent = new Intent(this, typeof(ContactUsActivity));
+                        contactUsIntent.AddFlags(ActivityFlags.ClearTop);
+                        StartActivity(contactUsIntent);
 
                         break;
                     case Resource.Id.nav_about:
                         AbortThread();
-                        var x4 = new Intent(this, typeof(AboutActivity));
-                        x4.AddFlags(ActivityFlags.ClearTop);
-                        StartActivity(x4);
+                        var aboutIntent = new Intent(this, typeof(AboutActivity));
+                        aboutIntent.AddFlags(ActivityFlags.ClearTop);
+                        StartActivity(aboutIntent);
 
                         break;
                     case Resource.Id.nav_cat:
