@@ -496,23 +496,23 @@ namespace PelsaTro.SRC.Activities.Navigation
         /// <summary>
         /// Rescales an edited number so it shows in [1, 1000) by moving the unit spinner one step
         /// per factor of 1000. For example, with V at position 2, "1500" becomes "1.50" at position
-        /// 3. ArrayCountOfUnit is the number of unit entries, so the highest valid position is
-        /// ArrayCountOfUnit - 1. The input text is parsed with the current culture.
+        /// 3. unitCount is the number of unit entries, so the highest valid position is
+        /// unitCount - 1. The input text is parsed with the current culture.
         /// </summary>
         public Tuple<String, int> correctNumberAndUnit(String EntryNumber, int position, String BaseUnit)
         {
-            int ArrayCountOfUnit = 0;
+            int unitCount = 0;
             switch (BaseUnit)
             {
-                case "s": ArrayCountOfUnit = 4; break;
-                case "V": ArrayCountOfUnit = 4; break;
-                case "Hz": ArrayCountOfUnit = 2; break;
-                case "A": ArrayCountOfUnit = 4; break;
-                case "Ω": ArrayCountOfUnit = 4; break;
+                case "s": unitCount = 4; break;
+                case "V": unitCount = 4; break;
+                case "Hz": unitCount = 2; break;
+                case "A": unitCount = 4; break;
+                case "Ω": unitCount = 4; break;
             }
-            // There are at most ArrayCountOfUnit + 1 passes. Each pass can shift the value by one
+            // There are at most unitCount + 1 passes. Each pass can shift the value by one
             // factor of 1000 in either direction.
-            for (int i = 0; i <= ArrayCountOfUnit; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
                 if (Convert.ToDouble(EntryNumber) == 0)
                 {
@@ -522,7 +522,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                 {
                     // Only scales up while a larger unit exists. At the top unit the field's text
                     // goes back to the value saved in Tag when it gained focus.
-                    if (position < ArrayCountOfUnit - 1)
+                    if (position < unitCount - 1)
                     {
                         // Rescaled numbers are written with two decimals, so digits beyond the
                         // second are dropped. For example, 1234.5 becomes "1.23".
@@ -571,18 +571,18 @@ namespace PelsaTro.SRC.Activities.Navigation
         /// </summary>
         public Tuple<String, int> convertDataTONumberUnit(double EntryNumber, String unit)
         {
-            int index = 0, ArrayCountOfUnit = 0;
+            int index = 0, unitCount = 0;
             switch (unit)
             {
-                case "s": ArrayCountOfUnit = 4; index = 2; break;
-                case "V": ArrayCountOfUnit = 4; index = 2; break;
-                case "Hz": ArrayCountOfUnit = 2; index = 1; break;
-                case "A": ArrayCountOfUnit = 4; index = 2; break;
-                case "Ω": ArrayCountOfUnit = 4; index = 2; break;
+                case "s": unitCount = 4; index = 2; break;
+                case "V": unitCount = 4; index = 2; break;
+                case "Hz": unitCount = 2; index = 1; break;
+                case "A": unitCount = 4; index = 2; break;
+                case "Ω": unitCount = 4; index = 2; break;
             }
-            // There are ArrayCountOfUnit + 1 passes, which caps how many factors of 1000 a value
+            // There are unitCount + 1 passes, which caps how many factors of 1000 a value
             // can move.
-            for (int i = 0; i <= ArrayCountOfUnit; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
                 if (Convert.ToDouble(EntryNumber) >= 1000)
                 {

@@ -273,44 +273,44 @@ namespace PelsaTro.SRC.Activities.Navigation
 
         /// <summary>
         /// Rescales a typed value by factors of 1000 and moves the unit spinner position to match,
-        /// so the number stays between 1 and 1000 in magnitude. Counter is the highest unit
-        /// position for the base unit; an unknown unit gives 0. Example for "V" (Counter 3): "2500"
+        /// so the number stays between 1 and 1000 in magnitude. unitCount is the highest unit
+        /// position for the base unit; an unknown unit gives 0. Example for "V" (unitCount 3): "2500"
         /// at position 1 becomes "2.50" at position 2. The same value already at position 2 cannot
         /// move up, so the text is restored from entry.Tag and scaling stops.
         /// </summary>
         public Tuple<string, int> correctNumberAndUnit(string EntryNumber, int position, string BaseUnit)
         {
-            int Counter = 0;
+            int unitCount = 0;
             switch (BaseUnit)
             {
                 case "s":
-                    Counter = 4;
+                    unitCount = 4;
                     break;
                 case "V":
-                    Counter = 3;
+                    unitCount = 3;
                     break;
                 case "Hz":
-                    Counter = 2;
+                    unitCount = 2;
                     break;
                 case "A":
-                    Counter = 3;
+                    unitCount = 3;
                     break;
                 case "Ω":
-                    Counter = 4;
+                    unitCount = 4;
                     break;
             }
 
-            for (int i = 0; i <= Counter; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
                 if (System.Convert.ToDouble(EntryNumber) == 0)
                 {
                     break;
                 }
                 // Abs makes negative values scale the same way as positive ones. Each pass can
-                // scale once down and once up, and there are Counter + 1 passes.
+                // scale once down and once up, and there are unitCount + 1 passes.
                 if (System.Math.Abs(System.Convert.ToDouble(EntryNumber)) >= 1000)
                 {
-                    if (position < Counter - 1)
+                    if (position < unitCount - 1)
                     {
                         // F2 rounds to two decimals, so repeated scaling loses digits, for example
                         // "1234567" becomes "1234.57" and then "1.23".
@@ -365,39 +365,39 @@ namespace PelsaTro.SRC.Activities.Navigation
         public Tuple<string, int> convertDataTONumberUnit(double EntryNumber, string unit)
         {
             int position = 0;
-            int Counter = 0;
+            int unitCount = 0;
             switch (unit)
             {
                 case "s":
-                    Counter = 4;
+                    unitCount = 4;
                     position = 2;
                     break;
                 case "V":
-                    Counter = 3;
+                    unitCount = 3;
                     position = 2;
                     break;
                 case "Hz":
-                    Counter = 2;
+                    unitCount = 2;
                     position = 1;
                     break;
                 case "A":
-                    Counter = 3;
+                    unitCount = 3;
                     position = 2;
                     break;
                 case "Ω":
-                    Counter = 4;
+                    unitCount = 4;
                     position = 2;
                     break;
             }
 
-            for (int i = 0; i <= Counter; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
                 // No Abs here, so negative values are never scaled down. The > 0 check below also
                 // leaves zero and negative values unscaled, so 0 stays at the base position.
                 if (System.Convert.ToDouble(EntryNumber) >= 1000)
                 {
                     EntryNumber = System.Convert.ToDouble(EntryNumber) / 1000;
-                    // Position is not bounded by Counter, so a very large value can go past the
+                    // Position is not bounded by unitCount, so a very large value can go past the
                     // last spinner item.
                     position++;
                 }

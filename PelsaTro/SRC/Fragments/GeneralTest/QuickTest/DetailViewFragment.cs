@@ -747,7 +747,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 }
 
                 // Current amplitudes are passed "V" as the base unit. Both "V" and "A" map to
-                // baseUnit 3 here, so the scaling result is identical.
+                // unitCount 3 here, so the scaling result is identical.
                 Tuple<string, int> correctValues = correctNumberAndUnit(edtIa1Amp.Text, spIa1AmpUnit.SelectedItemPosition, "V");
                 edtIa1Amp.Text = correctValues.Item1;
                 spIa1AmpUnit.SetSelection(correctValues.Item2);
@@ -1092,33 +1092,33 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         public Tuple<string, int> convertDataTONumberUnit(double EntryNumber, string unit)
         {
             int position = 0;
-            int baseUnit = 0;
+            int unitCount = 0;
             switch (unit)
             {
                 case "s":
-                    baseUnit = 4;
+                    unitCount = 4;
                     position = 2;
                     break;
                 case "V":
-                    baseUnit = 3;
+                    unitCount = 3;
                     position = 2;
                     break;
                 case "Hz":
-                    baseUnit = 3;
+                    unitCount = 3;
                     position = 1;
                     break;
                 case "A":
-                    baseUnit = 3;
+                    unitCount = 3;
                     position = 2;
                     break;
                 case "Ω":
-                    baseUnit = 4;
+                    unitCount = 4;
                     position = 2;
                     break;
             }
-            // The loop runs baseUnit+1 times, so each direction can shift at most that many steps.
+            // The loop runs unitCount+1 times, so each direction can shift at most that many steps.
             // Nothing here keeps position inside the adapter's item count.
-            for (int i = 0; i <= baseUnit; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
                 if (System.Convert.ToDouble(EntryNumber) >= 1000)
                 {
@@ -1143,35 +1143,35 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         /// </summary>
         public Tuple<string, int> correctNumberAndUnit(string EntryNumber, int position, string BaseUnit)
         {
-            int baseUnit = 0;
+            int unitCount = 0;
             switch (BaseUnit)
             {
                 case "s":
-                    baseUnit = 4;
+                    unitCount = 4;
                     break;
                 case "V":
-                    baseUnit = 3;
+                    unitCount = 3;
                     break;
                 case "Hz":
-                    baseUnit = 3;
+                    unitCount = 3;
                     break;
                 case "A":
-                    baseUnit = 3;
+                    unitCount = 3;
                     break;
                 case "Ω":
-                    baseUnit = 4;
+                    unitCount = 4;
                     break;
             }
-            for (int i = 0; i <= baseUnit; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
                 if (System.Math.Abs(System.Convert.ToDouble(EntryNumber)) >= 1000)
                 {
-                    // Scaling up stops one index short of baseUnit. When the value cannot move to
+                    // Scaling up stops one index short of unitCount. When the value cannot move to
                     // a larger unit, the text is restored from the Tag of the field that last
                     // changed focus. That is the field held in the entry member, not the
                     // parameter, so the value comes from that field's text as it was when it
                     // gained focus.
-                    if (position < (baseUnit - 1))
+                    if (position < (unitCount - 1))
                     {
                         EntryNumber = (System.Convert.ToDouble(EntryNumber) / 1000).ToString("F2");
                         position++;

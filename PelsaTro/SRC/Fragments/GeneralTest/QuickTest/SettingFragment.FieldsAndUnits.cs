@@ -466,49 +466,49 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 		//--> show data transform to entry number & equal label  
 		public Tuple<string, int> convertDataTONumberUnit(double EntryNumber, string unit)
 		{
-			int checkForCorrectValue = 0;
+			int position = 0;
 			int i = 0;
-			int j = 0;
-			// An unlisted unit leaves j and the index at 0, so the loop runs once and the index is
+			int unitCount = 0;
+			// An unlisted unit leaves unitCount and the index at 0, so the loop runs once and the index is
 			// shifted from 0 rather than from a base position.
 			switch (unit) {
 				case "s":
-					j = 4;
-					checkForCorrectValue = 2;
+					unitCount = 4;
+					position = 2;
 					break;
 				case "V":
-					j = 3;
-					checkForCorrectValue = 2;
+					unitCount = 3;
+					position = 2;
 					break;
 				case "Hz":
-					j = 3;
-					checkForCorrectValue = 1;
+					unitCount = 3;
+					position = 1;
 					break;
 				case "A":
-					j = 3;
-					checkForCorrectValue = 2;
+					unitCount = 3;
+					position = 2;
 					break;
 				case "Ω":
-					j = 4;
-					checkForCorrectValue = 2;
+					unitCount = 4;
+					position = 2;
 					break;
 			}
-			// Each pass scales by at most one factor of 1000 in each direction, so j + 1 passes
+			// Each pass scales by at most one factor of 1000 in each direction, so unitCount + 1 passes
 			// cap the total shift. Values beyond that are left partly scaled.
-			for (; i <= j; i += 1) {
+			for (; i <= unitCount; i += 1) {
 				if (Convert.ToDouble(EntryNumber) >= 1000) {
 					EntryNumber = Convert.ToDouble(EntryNumber) / 1000;
-					checkForCorrectValue++;
+					position++;
 				}
 				// Zero and negative values are never multiplied, so they keep the base index. A
 				// negative value of -1000 or below is also never divided, so negatives are
 				// returned unscaled.
 				if (Convert.ToDouble(EntryNumber) < 1 && Convert.ToDouble(EntryNumber) > 0) {
 					EntryNumber = Convert.ToDouble(EntryNumber) * 1000;
-					checkForCorrectValue--;
+					position--;
 				}
 			}
-			return Tuple.Create(EntryNumber.ToString(), checkForCorrectValue);
+			return Tuple.Create(EntryNumber.ToString(), position);
 		}
 		//<--
 
@@ -552,29 +552,29 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 		//--> if data is out of range this func set spinner value and held it as range value
 		public Tuple<string, int> correctNumberAndUnit(string EntryNumber, int position, string BaseUnit)
 		{
-			int checkForCorrectValue = 0;
+			int unitCount = 0;
 			switch (BaseUnit) {
 				case "s":
-					checkForCorrectValue = 4;
+					unitCount = 4;
 					break;
 				case "V":
-					checkForCorrectValue = 3;
+					unitCount = 3;
 					break;
 				case "Hz":
-					checkForCorrectValue = 3;
+					unitCount = 3;
 					break;
 				case "A":
-					checkForCorrectValue = 3;
+					unitCount = 3;
 					break;
 				case "Ω":
-					checkForCorrectValue = 4;
+					unitCount = 4;
 					break;
 			}
 			// Here the count is the highest allowed index plus one. Division stops at index count
 			// - 1, so for "V" the largest unit is index 2.
-			for (int i = 0; i <= checkForCorrectValue; i += 1) {
+			for (int i = 0; i <= unitCount; i += 1) {
 				if (Convert.ToDouble(EntryNumber) >= 1000) {
-					if (position < (checkForCorrectValue - 1)) {
+					if (position < (unitCount - 1)) {
 						EntryNumber = (Convert.ToDouble(EntryNumber) / 1000).ToString("F2");
 						position++;
 					} else {

@@ -234,35 +234,35 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // The starting index is where the base unit, with no prefix, sits in that unit's
             // spinner list.
             int Position = 0;
-            int MaxSizeArray = 0;
+            int unitCount = 0;
             if (unit == "s")
             {
-                MaxSizeArray = 4;
+                unitCount = 4;
                 Position = 2;
             }
             else if (unit == "V")
             {
-                MaxSizeArray = 3;
+                unitCount = 3;
                 Position = 2;
             }
             else if (unit == "Hz")
             {
-                MaxSizeArray = 3;
+                unitCount = 3;
                 Position = 1;
             }
             else if (unit == "A")
             {
-                MaxSizeArray = 3;
+                unitCount = 3;
                 Position = 2;
             }
             else if (unit == "Ω")
             {
-                MaxSizeArray = 4;
+                unitCount = 4;
                 Position = 2;
             }
-            // The loop runs MaxSizeArray+1 passes, which caps how many prefix steps a value can
+            // The loop runs unitCount+1 passes, which caps how many prefix steps a value can
             // shift.
-            for (int i = 0; i <= MaxSizeArray; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
                 if (Math.Abs(Convert.ToDouble(EntryNumber)) >= 1000)
                 {
@@ -318,24 +318,24 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
 
             // Both the pass count and the highest allowed index come from this per-unit value.
-            int JustForLoop = 0;
+            int unitCount = 0;
             if (BaseUnit == "s")
-                JustForLoop = 4;
+                unitCount = 4;
             else if (BaseUnit == "V")
-                JustForLoop = 3;
+                unitCount = 3;
             else if (BaseUnit == "Hz")
-                JustForLoop = 3;
+                unitCount = 3;
             else if (BaseUnit == "A")
-                JustForLoop = 3;
+                unitCount = 3;
             else if (BaseUnit == "Ω")
-                JustForLoop = 4;
-            for (int i = 0; i <= JustForLoop; i++)
+                unitCount = 4;
+            for (int i = 0; i <= unitCount; i++)
             {
                 if (Math.Abs(Convert.ToDouble(EntryNumber)) >= 1000)
                 {
-                    // A value cannot go above index JustForLoop-1. Past that, the entry's stored
+                    // A value cannot go above index unitCount-1. Past that, the entry's stored
                     // Tag text is restored and scaling stops.
-                    if (position < JustForLoop - 1)
+                    if (position < unitCount - 1)
                     {
                         EntryNumber = (Convert.ToDouble(EntryNumber) / 1000).ToString("F2");
                         position++;

@@ -258,33 +258,33 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         public Tuple<string, int> convertDataTONumberUnit(double EntryNumber, string unit)
         {
             int position = 0;
-            int decreasCount = 0;
+            int unitCount = 0;
             switch (unit)
             {
                 case "s":
-                    decreasCount = 4;
+                    unitCount = 4;
                     position = 2;
                     break;
                 case "V":
-                    decreasCount = 3;
+                    unitCount = 3;
                     position = 2;
                     break;
                 case "Hz":
-                    decreasCount = 3;
+                    unitCount = 3;
                     position = 1;
                     break;
                 case "A":
-                    decreasCount = 3;
+                    unitCount = 3;
                     position = 2;
                     break;
                 case "Ω":
-                    decreasCount = 4;
+                    unitCount = 4;
                     position = 2;
                     break;
             }
             // Each pass can scale by 1000 at most once in each direction. The number of passes
-            // (decreasCount + 1) limits how far the prefix can move.
-            for (int i = 0; i <= decreasCount; i++)
+            // (unitCount + 1) limits how far the prefix can move.
+            for (int i = 0; i <= unitCount; i++)
             {
                 // Example: 12000 Hz starts at position 1, becomes 12, and ends at position 2.
                 if (Convert.ToDouble(EntryNumber) >= 1000)
@@ -309,34 +309,34 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// </summary>
         public Tuple<string, int> correctNumberAndUnit(string EntryNumber, int position, string BaseUnit)
         {
-            int decreasCount = 0;
+            int unitCount = 0;
             switch (BaseUnit)
             {
                 case "s":
-                    decreasCount = 4;
+                    unitCount = 4;
                     break;
                 case "V":
-                    decreasCount = 3;
+                    unitCount = 3;
                     break;
                 case "Hz":
-                    decreasCount = 3;
+                    unitCount = 3;
                     break;
                 case "A":
-                    decreasCount = 3;
+                    unitCount = 3;
                     break;
                 case "Ω":
-                    decreasCount = 4;
+                    unitCount = 4;
                     break;
                 default:
                     break;
             }
 
             // Each scaling step formats the result with two decimals ("F2").
-            for (int i = 0; i <= decreasCount; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
                 if (Math.Abs(Convert.ToDouble(EntryNumber)) >= 1000)
                 {
-                    if (position < decreasCount - 1)
+                    if (position < unitCount - 1)
                     {
                         EntryNumber = (Convert.ToDouble(EntryNumber) / 1000).ToString("F2");
                         position += 1;

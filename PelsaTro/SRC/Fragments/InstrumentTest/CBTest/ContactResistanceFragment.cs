@@ -898,44 +898,44 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 		public Tuple<string, int> convertDataTONumberUnit(double EntryNumber, string unit)
 		{
 			int position = 0;
-			int c_2 = 0;
+			int unitCount = 0;
 
 			switch (unit)
 			{
 				case "s":
 					{
-						c_2 = 4;
+						unitCount = 4;
 						position = 2;
 						break;
 					}
 				case "V":
 					{
-						c_2 = 3;
+						unitCount = 3;
 						position = 2;
 						break;
 					}
 				case "Hz":
 					{
-						c_2 = 2;
+						unitCount = 2;
 						position = 1;
 						break;
 					}
 				case "A":
 					{
-						c_2 = 3;
+						unitCount = 3;
 						position = 2;
 						break;
 					}
 				case "Ω":
 					{
-						c_2 = 4;
+						unitCount = 4;
 						position = 2;
 						break;
 					}
 			}
-			// The loop runs at most c_2 + 1 times, so very large or very small values stop being
+			// The loop runs at most unitCount + 1 times, so very large or very small values stop being
 			// scaled after that many steps.
-			for (int i = 0; i <= c_2; i++)
+			for (int i = 0; i <= unitCount; i++)
 			{
 				if (Convert.ToDouble(EntryNumber) >= 1000)
 				{
@@ -952,48 +952,48 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 		}
 		/// <summary>
 		/// Keeps the typed number between 1 and 1000 by moving across the spinner's prefixes.
-		/// Scaling up is allowed only while position &lt; c_2 - 1. Past that limit, the text saved
+		/// Scaling up is allowed only while position &lt; unitCount - 1. Past that limit, the text saved
 		/// in entry.Tag is restored, so this depends on the focus handler having set the entry
 		/// field.
 		/// </summary>
 		public Tuple<string, int> correctNumberAndUnit(string EntryNumber, int position, string BaseUnit)
 		{
-			int c_2 = 0;
+			int unitCount = 0;
 
 			switch (BaseUnit)
 			{
 				case "s":
 					{
-						c_2 = 4;
+						unitCount = 4;
 						break;
 					}
 				case "V":
 					{
-						c_2 = 3;
+						unitCount = 3;
 						break;
 					}
 				case "Hz":
 					{
-						c_2 = 2;
+						unitCount = 2;
 						break;
 					}
 				case "A":
 					{
-						c_2 = 3;
+						unitCount = 3;
 						break;
 					}
 				case "Ω":
 					{
-						c_2 = 4;
+						unitCount = 4;
 						break;
 					}
 			}
 
-			for (int i = 0; i <= c_2; i++)
+			for (int i = 0; i <= unitCount; i++)
 			{
 				if (Convert.ToDouble(EntryNumber) >= 1000)
 				{
-					if (position < c_2 - 1)
+					if (position < unitCount - 1)
 					{
 						EntryNumber = (Convert.ToDouble(EntryNumber) / 1000).ToString("F2");
 						position++;

@@ -1249,45 +1249,45 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         {
 
             int position = 0;
-            int end = 0;
+            int unitCount = 0;
 
             switch (unit)
             {
                 case "s":
                     {
-                        end = 4;
+                        unitCount = 4;
                         position = 2;
                         break;
                     }
                 case "V":
                     {
-                        end = 3;
+                        unitCount = 3;
                         position = 2;
                         break;
                     }
                 case "Hz":
                     {
-                        end = 2;
+                        unitCount = 2;
                         position = 1;
                         break;
                     }
                 case "A":
                     {
-                        end = 3;
+                        unitCount = 3;
                         position = 2;
                         break;
                     }
                 case "Ω":
                     {
-                        end = 4;
+                        unitCount = 4;
                         position = 2;
                         break;
                     }
             }
 
-            // The loop runs end + 1 times, so at most that many thousand-steps are applied in
+            // The loop runs unitCount + 1 times, so at most that many thousand-steps are applied in
             // total.
-            for (int i = 0; i <= end; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
                 if ((Convert.ToDouble(EntryNumber)) >= 1000)
                 {
@@ -1310,44 +1310,44 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// </summary>
         public Tuple<string, int> correctNumberAndUnit(string EntryNumber, int position, string BaseUnit)
         {
-            int end = 0;
+            int unitCount = 0;
 
             switch (BaseUnit)
             {
                 case "s":
                     {
-                        end = 4;
+                        unitCount = 4;
                         break;
                     }
                 case "V":
                     {
-                        end = 3;
+                        unitCount = 3;
                         break;
                     }
                 case "Hz":
                     {
-                        end = 2;
+                        unitCount = 2;
                         break;
                     }
                 case "A":
                     {
-                        end = 3;
+                        unitCount = 3;
                         break;
                     }
                 case "Ω":
                     {
-                        end = 4;
+                        unitCount = 4;
                         break;
                     }
             }
 
-            for (int i = 0; i <= end; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
                 if ((Convert.ToDouble(EntryNumber)) >= 1000)
                 {
-                    // Positions at or beyond end − 1 cannot move up. The entry then reverts to the
+                    // Positions at or beyond unitCount − 1 cannot move up. The entry then reverts to the
                     // shared entry field's Tag, meaning the text from before editing.
-                    if (position < (end - 1))
+                    if (position < (unitCount - 1))
                     {
                         EntryNumber = ((Convert.ToDouble(EntryNumber)) / 1000).ToString("F2");
                         position += 1;

@@ -1018,35 +1018,35 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         public Tuple<string, int> convertDataTONumberUnit(double EntryNumber, string unit)
         {
             int position = 0;
-            int maxPosition = 0;
+            int unitCount = 0;
             switch (unit)
             {
                 case "s":
-                    maxPosition = 4;
+                    unitCount = 4;
                     position = 2;
                     break;
                 case "V":
-                    maxPosition = 3;
+                    unitCount = 3;
                     position = 2;
                     break;
                 case "Hz":
-                    maxPosition = 2;
+                    unitCount = 2;
                     position = 1;
                     break;
                 case "A":
-                    maxPosition = 3;
+                    unitCount = 3;
                     position = 2;
                     break;
                 case "Ω":
-                    maxPosition = 4;
+                    unitCount = 4;
                     position = 2;
                     break;
                 default:
                     break;
             }
-            // The loop runs maxPosition + 1 times, with no bound check on position. Zero and
+            // The loop runs unitCount + 1 times, with no bound check on position. Zero and
             // negative values are never rescaled, so they stay at the base position.
-            for (int i = 0; i <= maxPosition; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
                 if (Convert.ToDouble(EntryNumber) >= 1000)
                 {
@@ -1072,37 +1072,37 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// <param name="BaseUnit"></param>
         public Tuple<string, int> correctNumberAndUnit(string EntryNumber, int position, string BaseUnit)
         {
-            int maxPosition = 0;
+            int unitCount = 0;
             switch (BaseUnit)
             {
                 case "s":
-                    maxPosition = 4;
+                    unitCount = 4;
                     break;
                 case "V":
-                    maxPosition = 3;
+                    unitCount = 3;
                     break;
                 case "Hz":
-                    maxPosition = 2;
+                    unitCount = 2;
                     break;
                 case "A":
-                    maxPosition = 3;
+                    unitCount = 3;
                     break;
                 case "Ω":
-                    maxPosition = 4;
+                    unitCount = 4;
                     break;
 
                 default:
                     break;
             }
 
-            for (int i = 0; i <= maxPosition; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
-                // Steps one prefix up per pass. The "maxPosition - 1" bound keeps the result
+                // Steps one prefix up per pass. The "unitCount - 1" bound keeps the result
                 // inside the unit list. When no larger prefix is left, the text reverts to what
                 // the field held when it gained focus.
                 if (Convert.ToDouble(EntryNumber) >= 1000)
                 {
-                    if (position < maxPosition - 1)
+                    if (position < unitCount - 1)
                     {
                         // Scaling rounds to two decimals. For example, "1500" at position 1
                         // becomes "1.50" at position 2, and "0.5" at position 2 becomes "500.00"

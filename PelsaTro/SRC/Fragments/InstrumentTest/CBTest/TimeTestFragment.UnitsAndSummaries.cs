@@ -285,53 +285,53 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// </summary>
         public System.Tuple<string, int> convertDataTONumberUnit(double EntryNumber, string unit)
         {
-            int EntryunitNumber = 0;
-            int time = 0;
+            int position = 0;
+            int unitCount = 0;
            
             switch (unit)
             {
                 case PhysicalQuntity.s:
                     {
-                        time = 4; EntryunitNumber = 2; break;
+                        unitCount = 4; position = 2; break;
                     }
                 case PhysicalQuntity.V:
                     {
-                        time = 3; EntryunitNumber = 2; break;
+                        unitCount = 3; position = 2; break;
                     }
                 case PhysicalQuntity.Hz:
                     {
-                        time = 2; EntryunitNumber = 1; break;
+                        unitCount = 2; position = 1; break;
                     }
                 case PhysicalQuntity.A:
                     {
-                        time = 3; EntryunitNumber = 2; break;
+                        unitCount = 3; position = 2; break;
                     }
                 case PhysicalQuntity.Ω:
                     {
-                        time = 4; EntryunitNumber = 2; break;
+                        unitCount = 4; position = 2; break;
                     }
             }
 
 
             // The loop has no upper or lower limit on the index, so values far outside the prefix
             // range can return an index that lies outside the spinner.
-            for (int i = 0; i <= time; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
                 if (Convert.ToDouble(EntryNumber) >= 1000)
                 {
                     EntryNumber = Convert.ToDouble(EntryNumber) / 1000;
-                    EntryunitNumber++;
+                    position++;
                 }
                 // Zero and negative values are left unscaled here, so they keep the base-unit
                 // index; only the ≥1000 test can move a negative value, and it never does.
                 if (Convert.ToDouble(EntryNumber) < 1 && Convert.ToDouble(EntryNumber) > 0)
                 {
                     EntryNumber = Convert.ToDouble(EntryNumber) * 1000;
-                    EntryunitNumber--;
+                    position--;
                 }
 
             }
-            return System.Tuple.Create(Convert.ToString(EntryNumber), EntryunitNumber);
+            return System.Tuple.Create(Convert.ToString(EntryNumber), position);
 
         }
 
@@ -343,43 +343,43 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// </summary>
         public System.Tuple<string, int> correctNumberAndUnit(string EntryNumber, int position, string BaseUnit)
         {
-            int time = 0;
+            int unitCount = 0;
 
             // The pass count per quantity must match the number of prefixes in that quantity's
-            // spinner; an unknown BaseUnit leaves time at 0, so only one pass runs.
+            // spinner; an unknown BaseUnit leaves unitCount at 0, so only one pass runs.
             switch (BaseUnit)
             {
                 case PhysicalQuntity.s:
                     {
-                        time = 4; break;
+                        unitCount = 4; break;
                     }
                 case PhysicalQuntity.V:
                     {
-                        time = 3; break;
+                        unitCount = 3; break;
                     }
                 case PhysicalQuntity.Hz:
                     {
-                        time = 2; break;
+                        unitCount = 2; break;
                     }
                 case PhysicalQuntity.A:
                     {
-                        time = 3; break;
+                        unitCount = 3; break;
                     }
                 case PhysicalQuntity.Ω:
                     {
-                        time = 4; break;
+                        unitCount = 4; break;
                     }
             }
-            // Runs time + 1 passes at most, which bounds how many prefix steps one edit can move;
+            // Runs unitCount + 1 passes at most, which bounds how many prefix steps one edit can move;
             // each pass rounds the text to two decimals with "F2".
-            for (int i = 0; i <= time; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
                 if (Convert.ToDouble(EntryNumber) >= 1000)
                 {
-                    // The upper limit is time - 1, not time: for seconds (time 4) the spinner
+                    // The upper limit is unitCount - 1, not unitCount: for seconds (unitCount 4) the spinner
                     // position may rise to 3 at most, so 5000 at position 3 is rejected rather
                     // than moved to position 4.
-                    if (position < time - 1)
+                    if (position < unitCount - 1)
                     {
                         EntryNumber = (Convert.ToDouble(EntryNumber) / 1000).ToString("F2");
                         position++;

@@ -1373,43 +1373,43 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
 
         /// <summary>
         /// This is the inverse of changeToNumber, used when loading. It rescales a base-unit value
-        /// into the 1–999 range and returns the matching spinner index. The starting TimesChange is
+        /// into the 1–999 range and returns the matching spinner index. The starting position is
         /// the index of the unprefixed unit in that unit's list.
         /// </summary>
         public Tuple<string, int> convertDataTONumberUnit(double EntryNumber, string unit)
         {
-            int Position = 0;
-            int TimesChange = 0;
+            int unitCount = 0;
+            int position = 0;
 
-            // Position is the number of extra scaling passes. The loop runs Position + 1 times and
+            // unitCount is the number of extra scaling passes. The loop runs unitCount + 1 times and
             // shifts by a factor of 1000 at most once up and once down per pass. An unknown unit
             // keeps 0/0, giving one pass from index 0.
             switch (unit)
             {
 
                 case "s":
-                    Position = 4;
-                    TimesChange = 2;
+                    unitCount = 4;
+                    position = 2;
                     break;
                 case "V":
-                    Position = 4;
-                    TimesChange = 2;
+                    unitCount = 4;
+                    position = 2;
                     break;
                 case "Hz":
-                    Position = 2;
-                    TimesChange = 1;
+                    unitCount = 2;
+                    position = 1;
                     break;
                 case "A":
-                    Position = 4;
-                    TimesChange = 2;
+                    unitCount = 4;
+                    position = 2;
                     break;
                 case "Ω":
-                    Position = 4;
-                    TimesChange = 2;
+                    unitCount = 4;
+                    position = 2;
                     break;
                 case "VA":
-                    Position = 3;
-                    TimesChange = 1;
+                    unitCount = 3;
+                    position = 1;
                     break;
             }
 
@@ -1417,70 +1417,70 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             // value of 0.005 becomes 5 at index 1. A value of 0 or below is left as it is, at
             // index 2. A value too far from the range for the available passes can produce an
             // index outside the spinner list.
-            for (int i = 0; i <= Position; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
                 if (Convert.ToDouble(EntryNumber) >= 1000)
                 {
                     EntryNumber = Convert.ToDouble(EntryNumber) / 1000;
-                    TimesChange = TimesChange + 1;
+                    position = position + 1;
                 }
                 // Zero is excluded here so that it stays at the unprefixed index instead of being
                 // multiplied forever.
                 if (Convert.ToDouble(EntryNumber) < 1 && Convert.ToDouble(EntryNumber) > 0)
                 {
                     EntryNumber = Convert.ToDouble(EntryNumber) * 1000;
-                    TimesChange = TimesChange - 1;
+                    position = position - 1;
 
                 }
             }
 
             // The number goes out with default double formatting, not with the "F2" formatting
             // that correctNumberAndUnit uses after an edit.
-            return Tuple.Create(EntryNumber.ToString(), TimesChange);
+            return Tuple.Create(EntryNumber.ToString(), position);
 
         }
 
         /// <summary>
         /// Normalises a typed value after an edit. It moves up one prefix while the value is at
         /// least 1000 and down one prefix while it is below 1, rounding to two decimals at each
-        /// step. numberTest caps the index range for that unit.
+        /// step. unitCount caps the index range for that unit.
         /// </summary>
         public Tuple<string, int> correctNumberAndUnit(string EntryNumber, int position, string BaseUnit)
         {
-            int numberTest = 0;
+            int unitCount = 0;
 
             switch (BaseUnit)
             {
                 case "s":
-                    numberTest = 4;
+                    unitCount = 4;
                     break;
                 case "V":
-                    numberTest = 4;
+                    unitCount = 4;
                     break;
                 case "Hz":
-                    numberTest = 2;
+                    unitCount = 2;
                     break;
                 case "A":
-                    numberTest = 4;
+                    unitCount = 4;
                     break;
                 case "Ω":
-                    numberTest = 4;
+                    unitCount = 4;
                     break;
                 case "VA":
-                    numberTest = 3;
+                    unitCount = 3;
                     break;
             }
 
-            // Example for "A" with numberTest 4: "1500" at index 2 becomes "1.50" at index 3.
+            // Example for "A" with unitCount 4: "1500" at index 2 becomes "1.50" at index 3.
             // "1234.567" at index 2 becomes "1.23", because F2 rounding drops the digits beyond
             // two decimals.
-            for (int i = 0; i <= numberTest; i++)
+            for (int i = 0; i <= unitCount; i++)
             {
                 if (Convert.ToDouble(EntryNumber) >= 1000)
                 {
-                    // Moving up is allowed only while the index is below numberTest - 1. At that
+                    // Moving up is allowed only while the index is below unitCount - 1. At that
                     // point a value of 1000 or more is not rescaled any further.
-                    if (position < numberTest - 1)
+                    if (position < unitCount - 1)
                     {
                         EntryNumber = (Convert.ToDouble(EntryNumber) / 1000).ToString("F2");
                         position = position + 1;
