@@ -466,20 +466,20 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
 
         private void CheckConnectionStatus()
         {
-            // Flag is set while a posted refresh runs on the UI thread. A new refresh is posted
+            // isRefreshRunning is set while a posted refresh runs on the UI thread. A new refresh is posted
             // only when none is in progress, and the loop polls every 500 ms until IsPageOnTop
             // turns false.
-            bool Flag = false;
+            bool isRefreshRunning = false;
             while (IsPageOnTop)
             {
-                if (!Flag)
+                if (!isRefreshRunning)
                 {
                     Xamarin.Forms.Device.BeginInvokeOnMainThread(new Action(() =>
                     {
-                        Flag = true;
+                        isRefreshRunning = true;
                         SetEnability(SplashActivity.OwnerController.RoomState);
 
-                        Flag = false;
+                        isRefreshRunning = false;
                     }));
                 }
                 Thread.Sleep(500);

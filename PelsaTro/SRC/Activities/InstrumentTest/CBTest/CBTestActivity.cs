@@ -673,23 +673,23 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
         }
         /// <summary>
         /// Runs on a background thread. Every 500 ms it posts SetEnability to the UI thread,
-        /// because views may only be touched there. Flag is true only while a posted update is
+        /// because views may only be touched there. isRefreshRunning is true only while a posted update is
         /// running, so a post is skipped if the previous one is still in progress at the time of
         /// the check.
         /// </summary>
         private void CheckConnectionStatus()
         {
-            Boolean Flag = false;
+            Boolean isRefreshRunning = false;
             while (IsPageOnTop)
             {
 
-                if (!Flag)
+                if (!isRefreshRunning)
                 {
                     Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                     {
-                        Flag = true;
+                        isRefreshRunning = true;
                         SetEnability(SplashActivity.OwnerController.RoomState);
-                        Flag = false;
+                        isRefreshRunning = false;
                     }
                     );
                 }

@@ -465,25 +465,25 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
         }
 
         /// <summary>
-        /// Runs on a worker thread while IsPageOnTop is true, which is every 500 ms. Flag is set
+        /// Runs on a worker thread while IsPageOnTop is true, which is every 500 ms. isRefreshRunning is set
         /// and cleared only inside the posted action, so a new UI update is posted only when no
         /// earlier one is in the middle of running. Nothing in this class sets IsPageOnTop to
         /// false; the back handlers stop the loop by aborting the thread.
         /// </summary>
         private void CheckConnectionStatus()
         {
-            bool Flag = false;
+            bool isRefreshRunning = false;
             while (IsPageOnTop)
             {
-                if (!Flag)
+                if (!isRefreshRunning)
                 {
                     Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                     {
-                        Flag = true;
+                        isRefreshRunning = true;
 
                         SetEnability(SplashActivity.OwnerController.RoomState);
 
-                        Flag = false;
+                        isRefreshRunning = false;
 
                     });
                 }

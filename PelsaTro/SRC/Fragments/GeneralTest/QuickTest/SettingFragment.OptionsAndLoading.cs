@@ -111,13 +111,13 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         /// </summary>
         private void CheckManualOrAutoStatus()
         {
-            var flag = false;
+            var isTickRunning = false;
 
             while (!SplashActivity.OwnerController.DisposeThreads)
             {
-                if (!flag)
+                if (!isTickRunning)
                 {
-                    flag = true;
+                    isTickRunning = true;
                     // A tick only runs while a test is running and at least one result exists, so
                     // the ramp never steps before the first result arrives.
                     if (SplashActivity.OwnerController.IsTestRunning && SplashActivity.OwnerController.TestNear.ResultDataList.Count() > 0)
@@ -125,7 +125,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                         CallTimerFunction();
 
                     }
-                    flag = false;
+                    isTickRunning = false;
                 }
                 Thread.Sleep(setTimer);
             }
