@@ -165,7 +165,7 @@ namespace PelsaTro
                 edtIPConnect3Dialog.FocusChange += EdtIPConnect1Dialog_FocusChange;
                 edtIPConnect4Dialog.FocusChange += EdtIPConnect1Dialog_FocusChange;
 
-                edtPortDialog.FocusChange += EdtIPConnect1Dialog_FocusChange1;
+                edtPortDialog.FocusChange += EdtPortDialog_FocusChange;
 
                 imgCloseDialog.Click += delegate (object i, EventArgs e)
                 {
@@ -259,7 +259,7 @@ namespace PelsaTro
             checkConnection.Start();
         }
 
-        private void EdtIPConnect1Dialog_FocusChange1(object sender, View.FocusChangeEventArgs e)
+        private void EdtPortDialog_FocusChange(object sender, View.FocusChangeEventArgs e)
         {
 
             bool focusStatus = e.HasFocus;

@@ -306,16 +306,16 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
                 // non-numeric text.
                 edtPortDialog.FocusChange += (i, e) =>
                 {
-                    EditText gc = (EditText)i;
+                    EditText field = (EditText)i;
                     if (e.HasFocus)
                     {
-                        gc.Tag = edtPortDialog.Text;
+                        field.Tag = edtPortDialog.Text;
                     }
                     else
                     {
-                        if (gc.Text.Trim().Length == 0 || Convert.ToInt32(gc.Text) < 1 || Convert.ToInt32(gc.Text) > 65535)
+                        if (field.Text.Trim().Length == 0 || Convert.ToInt32(field.Text) < 1 || Convert.ToInt32(field.Text) > 65535)
                         {
-                            edtPortDialog.Text = gc.Tag.ToString();
+                            edtPortDialog.Text = field.Tag.ToString();
                         }
                     }
                 };
@@ -403,16 +403,16 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
         /// </summary>
         private void EdtIPConnect1Dialog_FocusChange(object sender, View.FocusChangeEventArgs e)
         {
-            EditText gc = (EditText)sender;
+            EditText field = (EditText)sender;
             if (e.HasFocus)
             {
-                gc.Tag = gc.Text;
+                field.Tag = field.Text;
             }
             else
             {
-                if (gc.Text.Trim().Length == 0 || Convert.ToInt32(gc.Text) > 255 || Convert.ToInt32(gc.Text) < 0)
+                if (field.Text.Trim().Length == 0 || Convert.ToInt32(field.Text) > 255 || Convert.ToInt32(field.Text) < 0)
                 {
-                    gc.Text = gc.Tag.ToString();
+                    field.Text = field.Tag.ToString();
                 }
             }
         }
@@ -448,23 +448,23 @@ namespace PelsaTro.SRC.Activities.GeneralTest.QuickTest
 
         /// <summary>
         /// This is a polling loop that refreshes the buttons every 500 ms while IsPageOnTop is
-        /// true. Flag stops a new UI post from being queued while the previous SetEnability call is
-        /// still running on the main thread. Flag is set and cleared inside the same posted action,
+        /// true. isRefreshRunning stops a new UI post from being queued while the previous SetEnability call is
+        /// still running on the main thread. isRefreshRunning is set and cleared inside the same posted action,
         /// so it only guards the moment while that action runs.
         /// </summary>
         private void CheckConnectionStatus()
         {
-            bool Flag = false;
+            bool isRefreshRunning = false;
             while (IsPageOnTop)
             {
 
-                if (!Flag)
+                if (!isRefreshRunning)
                 {
                     Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                     {
-                        Flag = true;
+                        isRefreshRunning = true;
                         SetEnability(SplashActivity.OwnerController.RoomState);
-                        Flag = false;
+                        isRefreshRunning = false;
                     });
                 }
                 Thread.Sleep(500);

@@ -39,7 +39,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         public double TmaxAll { get; set; }
         /// <summary>
         /// Times the charts can snap to. Filled by the binary trace builder and reset in
-        /// Fe01__SetTimeArrayAccordingToResultListAndSnapOfTimeArray.
+        /// SetTimeArrayAccordingToResultListAndSnapOfTimeArray.
         /// </summary>
         List<double> snapTimes { get; set; }
         private List<TestResultData> CurrentResultList { get; set; }
@@ -161,7 +161,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
             graph2.GridLabelRenderer.HorizontalAxisTitle = "t/s";
             graph2.GridLabelRenderer.VerticalAxisTitle = "      ";
-            // Placeholder labels until Fg04__CalculateBinaryInputAndOutputPPL rebuilds them from
+            // Placeholder labels until CalculateBinaryInputAndOutputPPL rebuilds them from
             // the active contacts. 14 labels map to Y 0–13, matching SetMaxY(13).
             staticLabelsFormatter = new StaticLabelsFormatter(graph2);
             staticLabelsFormatter.SetVerticalLabels(new string[] { " ", "B1", "B2", "B3", "B4", "B5", "B6", "B7", "B8", "BO1", "BO2", "BO3", "BO4", "B" });
@@ -377,7 +377,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 graph1.Viewport.SetMinX(TminAll);
                 graph1.Viewport.SetMaxX(TmaxAll);
 
-                this.checkSatartTest2(TminAll, TmaxAll);
+                this.fillAndDrawSignals(TminAll, TmaxAll);
             }
             else
             {
@@ -403,7 +403,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                         graph1.Viewport.SetMinX(TminAll);
                         graph1.Viewport.SetMaxX(TmaxAll);
                     }
-                    this.checkSatartTest2(TminAll, TmaxAll);
+                    this.fillAndDrawSignals(TminAll, TmaxAll);
                 }
             }
         }
@@ -412,7 +412,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         /// Fills the ten analog point lists for the current window, then rebuilds the voltage and
         /// current series and the binary traces on the UI thread.
         /// </summary>
-        private void checkSatartTest2(double tminAll, double tmaxAll)
+        private void fillAndDrawSignals(double tminAll, double tmaxAll)
         {
             try
             {
@@ -731,7 +731,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     }
 
                 // Series are rebuilt on the main thread. The point lists filled above must not be
-                // cleared before this runs, and a new checkSatartTest2 is held off by
+                // cleared before this runs, and a new fillAndDrawSignals is held off by
                 // stayToWriteOnGraph until it does.
                 Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
                 {
@@ -860,7 +860,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                     // before live redraws are allowed again.
                     try
                     {
-                        Fg04__CalculateBinaryInputAndOutputPPL();
+                        CalculateBinaryInputAndOutputPPL();
                     }
                     finally
                     {
@@ -899,7 +899,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
         int countersignalDigital;
 
-        public void Fg04__CalculateBinaryInputAndOutputPPL()
+        public void CalculateBinaryInputAndOutputPPL()
         {
             // Lists are cleared, not replaced, so index k always names the same binary channel
             // across calls.
@@ -1162,8 +1162,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                 {
                                     // The first point of each trace is its low level (k's row and
                                     // i's row), used to map k's levels onto i's row.
-                                    var bc1 = dataPointDigitalList[k][0].GetY();
-                                    var bc2 = dataPointDigitalList[i][0].GetY();
+                                    var sourceBaseline = dataPointDigitalList[k][0].GetY();
+                                    var targetBaseline = dataPointDigitalList[i][0].GetY();
 
                                     // Frame j spans the sum of TimeOut for frames 0..j-1 to the
                                     // sum up to j, shifted by -PrefTime.
@@ -1196,8 +1196,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                         changedList.Add(dataPointDigitalList[i][j1]);
                                     }
 
-                                    bool ignoredbc = true;
-                                    double curTime = 0;
+                                    bool isFirstPoint = true;
+                                    double earliestTime = 0;
                                     // k's points are walked from last to first and each one is
                                     // inserted at the same index, so they end up in increasing X
                                     // order.
@@ -1209,28 +1209,28 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                             double y = 0;
                                             // Inversion: k low becomes i high, and k high becomes
                                             // i low. A point at neither level is written with Y 0.
-                                            if (dataPointDigitalList[k][j1].GetY() == bc1)
-                                                y = bc2 + 0.25;
-                                            if (dataPointDigitalList[k][j1].GetY() == bc1 + 0.25)
-                                                y = bc2;
-                                            if (ignoredbc)
+                                            if (dataPointDigitalList[k][j1].GetY() == sourceBaseline)
+                                                y = targetBaseline + 0.25;
+                                            if (dataPointDigitalList[k][j1].GetY() == sourceBaseline + 0.25)
+                                                y = targetBaseline;
+                                            if (isFirstPoint)
                                             {
-                                                ignoredbc = false;
+                                                isFirstPoint = false;
                                                 
                                                     // The first inserted point of the walk (k's last
                                                     // point in the frame) is preceded by one at i's low
                                                     // level.
-                                                    changedList.Insert(index, new DataPoint(dataPointDigitalList[k][j1].GetX(), bc2));
+                                                    changedList.Insert(index, new DataPoint(dataPointDigitalList[k][j1].GetX(), targetBaseline));
 
                                             }
                                             changedList.Insert(index, new DataPoint(dataPointDigitalList[k][j1].GetX(), y));
-                                            curTime = Convert.ToDouble(dataPointDigitalList[k][j1].GetX());
+                                            earliestTime = Convert.ToDouble(dataPointDigitalList[k][j1].GetX());
                                         }
                                     }
 
-                                    // curTime holds the earliest X found in the frame, so i's
+                                    // earliestTime holds the earliest X found in the frame, so i's
                                     // trace is at its low level just before the copied part.
-                                    changedList.Insert(index, new DataPoint(curTime, bc2));
+                                    changedList.Insert(index, new DataPoint(earliestTime, targetBaseline));
 
                                     dataPointDigitalList[i].Clear();
 
@@ -1398,7 +1398,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         /// TimeArray [1, 2] give 0.5 and 2.5. Stops early if TimeArray is shorter than the frame
         /// list.
         /// </summary>
-        private void Fe01__SetTimeArrayAccordingToResultListAndSnapOfTimeArray()
+        private void SetTimeArrayAccordingToResultListAndSnapOfTimeArray()
         {
             ((MasterController)SplashActivity.OwnerController).CalculateTimeArrayAndStartTimeForCurrentState(false);
             snapTimes.Clear();
@@ -1423,8 +1423,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             TminAll = tminAll;
             TmaxAll = tmaxAll;
 
-            Fe01__SetTimeArrayAccordingToResultListAndSnapOfTimeArray();
-            Fg04__CalculateBinaryInputAndOutputPPL();
+            SetTimeArrayAccordingToResultListAndSnapOfTimeArray();
+            CalculateBinaryInputAndOutputPPL();
         }
 
         /// <summary>

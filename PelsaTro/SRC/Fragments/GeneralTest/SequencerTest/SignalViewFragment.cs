@@ -213,7 +213,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                     TmaxAll += OwnerController.TestNear.FrameList[i].TriggerSetting.TimeOut.Value;
                 }
 
-                checkSatartTest2(TminAll, TmaxAll);
+                fillAndDrawSignals(TminAll, TmaxAll);
             }
             else
             {
@@ -242,15 +242,15 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                         }
 
 
-                        checkSatartTest2(TminAll, TmaxAll);
+                        fillAndDrawSignals(TminAll, TmaxAll);
                     }
                 }
             }
         }
 
-        private void checkSatartTest2(double tminAll, double tmaxAll)
+        private void fillAndDrawSignals(double tminAll, double tmaxAll)
         {
-            #region checkSatartTest2
+            #region fillAndDrawSignals
             try
             {
                 stayToWriteOnGraph = false;
@@ -270,10 +270,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
                 double tm = TminAll;
                 double tx = TmaxAll;
-                double t1 = 0;
-                double t2 = 0;
+                double startTimeTotal = 0;
+                double endTimeTotal = 0;
 
-                OwnerController.CalculateTminAllTmaxAllAndStartTimeTotalEndTimeTotal(false, ref tm, ref tx, ref t1, ref t2);
+                OwnerController.CalculateTminAllTmaxAllAndStartTimeTotalEndTimeTotal(false, ref tm, ref tx, ref startTimeTotal, ref endTimeTotal);
                 TminAll = tm;
                 TmaxAll = tx;
                 #region Calculate
@@ -626,7 +626,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                     // reads TmaxAll, which was updated by the calculation above.
                     try
                     {
-                        Fg04__CalculateBinaryInputAndOutputPPL();
+                        CalculateBinaryInputAndOutputPPL();
                     }
                     finally
                     {
@@ -648,7 +648,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// Builds one lane per shown binary channel on graph2. The Y value is the lane number, plus
         /// 0.25 while the contact is set.
         /// </summary>
-        public void Fg04__CalculateBinaryInputAndOutputPPL()
+        public void CalculateBinaryInputAndOutputPPL()
         {
             #region
             // Lists are emptied, never removed, because index i is the channel slot: outputs first
@@ -897,8 +897,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                                 {
                                     // Both lanes' first points are taken as their baselines. This
                                     // requires non-empty lists for k and i.
-                                    var value1 = dataPointDigitalList[k][0].GetY();
-                                    var value2 = dataPointDigitalList[i][0].GetY();
+                                    var sourceBaseline = dataPointDigitalList[k][0].GetY();
+                                    var targetBaseline = dataPointDigitalList[i][0].GetY();
 
                                     double time = -OwnerController.PrefTime;
                                     // The frame end is the sum of the TimeOut values up to frame
@@ -928,39 +928,39 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                                         dataPointListTmp.Add(dataPointDigitalList[i][l]);
                                     }
 
-                                    bool firsttime = true;
-                                    double viTmpMax = 0;
+                                    bool isFirstPoint = true;
+                                    double earliestTime = 0;
                                     for (int l = dataPointDigitalList[k].Count - 1; l >= 0; l--)
                                     {
                                         if (Convert.ToDouble(dataPointDigitalList[k][l].GetX()) >= startFrame && Convert.ToDouble(dataPointDigitalList[k][l].GetX()) <= endFrame)
                                         {
                                             var value = 0.0;
-                                            if (dataPointDigitalList[k][l].GetY() == value1)
+                                            if (dataPointDigitalList[k][l].GetY() == sourceBaseline)
                                             {
-                                                value = value2 + 0.25;
+                                                value = targetBaseline + 0.25;
                                             }
 
-                                            if (dataPointDigitalList[k][l].GetY() == value1 + 0.25)
+                                            if (dataPointDigitalList[k][l].GetY() == sourceBaseline + 0.25)
                                             {
-                                                value = value2;
+                                                value = targetBaseline;
                                             }
 
-                                            if (firsttime)
+                                            if (isFirstPoint)
                                             {
-                                                firsttime = false;
+                                                isFirstPoint = false;
                                                 // The points from k are walked backwards and each is
                                                 // inserted at the same index, so they end up in
                                                 // ascending X order. The baseline point added on the
                                                 // first pass lands last.
-                                                dataPointListTmp.Insert(indexTmp, new DataPoint(dataPointDigitalList[k][l].GetX(), value2));
+                                                dataPointListTmp.Insert(indexTmp, new DataPoint(dataPointDigitalList[k][l].GetX(), targetBaseline));
                                             }
                                             dataPointListTmp.Insert(indexTmp, new DataPoint(dataPointDigitalList[k][l].GetX(), value));
-                                            viTmpMax = Convert.ToDouble(dataPointDigitalList[k][l].GetX());
+                                            earliestTime = Convert.ToDouble(dataPointDigitalList[k][l].GetX());
                                         }
                                     }
                                     // This opening baseline point takes the smallest X of k in the
                                     // frame, or 0 if k has no points there.
-                                    dataPointListTmp.Insert(indexTmp, new DataPoint(viTmpMax, value2));
+                                    dataPointListTmp.Insert(indexTmp, new DataPoint(earliestTime, targetBaseline));
 
                                     dataPointDigitalList[i].Clear();
 
@@ -1137,7 +1137,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// Rebuilds snapTimes as the frame end times, starting from -PrefTime. Frames without a
         /// TimeArray entry are skipped, leaving later sums unchanged.
         /// </summary>
-        private void Fe01__SetTimeArrayAccordingToResultListAndSnapOfTimeArray()
+        private void SetTimeArrayAccordingToResultListAndSnapOfTimeArray()
         {
             #region
             OwnerController.CalculateTimeArrayAndStartTimeForCurrentState(false);
@@ -1166,25 +1166,25 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             #region
             double tm = TminAll;
             double tx = TmaxAll;
-            double t1 = 0;
-            double t2 = 0;
+            double startTimeTotal = 0;
+            double endTimeTotal = 0;
 
-            OwnerController.CalculateTminAllTmaxAllAndStartTimeTotalEndTimeTotal(true, ref tm, ref tx, ref t1, ref t2);
+            OwnerController.CalculateTminAllTmaxAllAndStartTimeTotalEndTimeTotal(true, ref tm, ref tx, ref startTimeTotal, ref endTimeTotal);
             TminAll = tm;
             TmaxAll = tx;
 
 
             if (afterTest)
             {
-                Fe01__SetTimeArrayAccordingToResultListAndSnapOfTimeArray();
+                SetTimeArrayAccordingToResultListAndSnapOfTimeArray();
 
 
 
-                Fg04__CalculateBinaryInputAndOutputPPL();
+                CalculateBinaryInputAndOutputPPL();
             }
             else
             {
-                Fg04__CalculateBinaryInputAndOutputPPL();
+                CalculateBinaryInputAndOutputPPL();
             }
             #endregion
         }

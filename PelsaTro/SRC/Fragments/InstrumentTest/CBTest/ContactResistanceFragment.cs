@@ -401,9 +401,9 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 			chCB_contactRes_atCalibrationState.Checked = SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.AtCollaborationState;
 			// Measured values use a unit label in a text field. Test current and hold time use a
 			// unit spinner.
-			load1(edtCB_contactRes_rMeas, edtCB_contactRes_rMeas_unit, SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.Rmeas, "Ω");
-			load1(edtCB_contactRes_vDc, edtCB_contactRes_vDc_unit, SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.CR_VDC, "V");
-			load1(edtCB_contactRes_iDc, edtCB_contactRes_iDc_unit, SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.CR_IDC, "A");
+			loadWithUnitText(edtCB_contactRes_rMeas, edtCB_contactRes_rMeas_unit, SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.Rmeas, "Ω");
+			loadWithUnitText(edtCB_contactRes_vDc, edtCB_contactRes_vDc_unit, SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.CR_VDC, "V");
+			loadWithUnitText(edtCB_contactRes_iDc, edtCB_contactRes_iDc_unit, SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.CR_IDC, "A");
 
 			load(edtCB_contactRes_iTest, spCB_contactRes_iTestUnit, SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.Itest, "A");
 			load(edtCB_contactRes_stateTime, spCB_contactRes_stateTimeUnit, SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.StateTime, "s");
@@ -425,7 +425,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// scaled to that prefix with two decimals. Example: 0.0123 with "V" gives label "mV" and
         /// text "12.30".
         /// </summary>
-        private void load1(EditText entry, EditText label, double value, string unit)
+        private void loadWithUnitText(EditText entry, EditText label, double value, string unit)
 		{
 			label.Text = (ConvertNumberToUnit(value) + unit).ToString();
 			var y = value * DetectUnit(label.Text);
@@ -581,12 +581,12 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 				Bitmap b = BitmapFactory.DecodeResource(MainActivity.Instance.Resources, resourceId2);
 
 				// Converting Bitmap to MemoryStream
-				MemoryStream gc = new MemoryStream();
+				MemoryStream imageStream = new MemoryStream();
 				// PNG is lossless, so the quality argument has no effect here.
-				b.Compress(Bitmap.CompressFormat.Png, 0, gc);
+				b.Compress(Bitmap.CompressFormat.Png, 0, imageStream);
 
 				// Converting MemoryStream to PDFBitmap and inserting PDFBitmap to row
-				PdfBitmap connectionImage = new PdfBitmap(new MemoryStream(gc.ToArray()));
+				PdfBitmap connectionImage = new PdfBitmap(new MemoryStream(imageStream.ToArray()));
 				signalViewRow.Cells[0].Style.BackgroundImage = connectionImage;
 
 				#endregion

@@ -272,12 +272,12 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         {
             await System.Threading.Tasks.Task.Run(() =>
             {
-                checkSatartTest2();
+                fillAndDrawSignals();
             });
         }
         #endregion
-        #region CheckSatartTest2()
-        private void checkSatartTest2()
+        #region FillAndDrawSignals()
+        private void fillAndDrawSignals()
         {
             try
             {
@@ -295,9 +295,9 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                     // Locals shadow the properties so they can be passed by ref; the results are
                     // copied back right after.
                     double TminAll = this.TminAll, TmaxAll = this.TmaxAll;
-                    double d3 = 0, d4 = 0;
+                    double startTimeTotal = 0, endTimeTotal = 0;
                     (SplashActivity.OwnerController as MasterController).CalculateTminAllTmaxAllAndStartTimeTotalEndTimeTotal(
-                        true, ref TminAll, ref TmaxAll, ref d3, ref d4);
+                        true, ref TminAll, ref TmaxAll, ref startTimeTotal, ref endTimeTotal);
                     this.TminAll = TminAll;
                     this.TmaxAll = TmaxAll;
                     (SplashActivity.OwnerController as MasterController).CalculateTimeArrayAndStartTimeForCurrentState(false);
@@ -491,7 +491,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
                         try
                         {
-                            Fg04__CalculateBinaryInputAndOutputPPL();
+                            CalculateBinaryInputAndOutputPPL();
                         }
                         finally
                         {
@@ -516,7 +516,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// channel gets its own baseline row, numbered from 1 upward, and its high state is drawn
         /// 0.25 above that row.
         /// </summary>
-        public void Fg04__CalculateBinaryInputAndOutputPPL()
+        public void CalculateBinaryInputAndOutputPPL()
         {
             for (var digitalDataIdx = 0; digitalDataIdx < dataPointDigitalList.Count; digitalDataIdx++)
             {
@@ -1030,7 +1030,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// Rebuilds snapTimes as the cumulative end times of the frames, starting from -PrefTime.
         /// The loop stops at whichever of FrameList and TimeArray is shorter.
         /// </summary>
-        private void Fe01__SetTimeArrayAccordingToResultListAndSnapOfTimeArray()
+        private void SetTimeArrayAccordingToResultListAndSnapOfTimeArray()
         {
             (SplashActivity.OwnerController as MasterController).CalculateTimeArrayAndStartTimeForCurrentState(false);
             snapTimes.Clear();
@@ -1050,13 +1050,13 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         public void DrawDigitalSignalBinary()
         {
             double TminAll = this.TminAll, TmaxAll = this.TmaxAll;
-            double d3 = 0, d4 = 0;
+            double startTimeTotal = 0, endTimeTotal = 0;
             (SplashActivity.OwnerController as MasterController).CalculateTminAllTmaxAllAndStartTimeTotalEndTimeTotal(
-                true, ref TminAll, ref TmaxAll, ref d3, ref d4);
+                true, ref TminAll, ref TmaxAll, ref startTimeTotal, ref endTimeTotal);
             this.TminAll = TminAll;
             this.TmaxAll = TmaxAll;
-            Fe01__SetTimeArrayAccordingToResultListAndSnapOfTimeArray();
-            Fg04__CalculateBinaryInputAndOutputPPL();
+            SetTimeArrayAccordingToResultListAndSnapOfTimeArray();
+            CalculateBinaryInputAndOutputPPL();
         }
         public Bitmap GetBitmap()
         {

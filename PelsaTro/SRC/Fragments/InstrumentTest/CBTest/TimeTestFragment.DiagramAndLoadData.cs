@@ -211,7 +211,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// ConvertNumberToUnit with the unit appended. The entry gets the value multiplied by the
         /// factor DetectUnit reads back from that label text.
         /// </summary>
-        void load1(EditText entry, EditText label, double value, string unit)
+        void loadWithUnitText(EditText entry, EditText label, double value, string unit)
         {
             // This must run before the next line, because DetectUnit parses label.Text. Reversing
             // the order would scale the entry by the label's previous text.
@@ -263,15 +263,15 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             // Change_pic_TimeTest compares when choosing the diagram.
             spBinOutput.SetSelection((int)SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.CB_Binout_BinMode);
 
-            // Peak and steady-state currents go through load1, which fills a value field and a
+            // Peak and steady-state currents go through loadWithUnitText, which fills a value field and a
             // unit-label field rather than a unit spinner.
-            load1(edtPeakCurrent_01, edtPeakCurrent_01_Ma, SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.PeckCurrent_01, "A");
-            load1(edtPeakCurrent_02, edtPeakCurrent_02_Ma, SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.PeckCurrent_02, "A");
-            load1(edtPeakCurrent_03, edtPeakCurrent_03_Ma, SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.PeckCurrent_03, "A");
+            loadWithUnitText(edtPeakCurrent_01, edtPeakCurrent_01_Ma, SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.PeckCurrent_01, "A");
+            loadWithUnitText(edtPeakCurrent_02, edtPeakCurrent_02_Ma, SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.PeckCurrent_02, "A");
+            loadWithUnitText(edtPeakCurrent_03, edtPeakCurrent_03_Ma, SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.PeckCurrent_03, "A");
 
-            load1(edtSteadyStateCurrent_01, edtSteadyStateCurrent_01_Ma, SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.SteadyStateCurrent_01, "A");
-            load1(edtSteadyStateCurrent_02, edtSteadyStateCurrent_02_Ma, SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.SteadyStateCurrent_02, "A");
-            load1(edtSteadyStateCurrent_03, edtSteadyStateCurrent_03_Ma, SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.SteadyStateCurrent_03, "A");
+            loadWithUnitText(edtSteadyStateCurrent_01, edtSteadyStateCurrent_01_Ma, SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.SteadyStateCurrent_01, "A");
+            loadWithUnitText(edtSteadyStateCurrent_02, edtSteadyStateCurrent_02_Ma, SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.SteadyStateCurrent_02, "A");
+            loadWithUnitText(edtSteadyStateCurrent_03, edtSteadyStateCurrent_03_Ma, SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.SteadyStateCurrent_03, "A");
 
 
             // Situation is also used directly as a spinner position, so its enum order must follow

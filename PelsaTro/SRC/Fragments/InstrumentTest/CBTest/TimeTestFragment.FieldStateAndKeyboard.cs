@@ -157,23 +157,23 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         {
             if (rbAmt.Checked)
             {
-                load1(edtPeakCurrent_01, edtPeakCurrent_01_Ma,
+                loadWithUnitText(edtPeakCurrent_01, edtPeakCurrent_01_Ma,
 
                                                                                                                                                                             SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.PeckCurrent_01, "A");
-                load1(edtPeakCurrent_02, edtPeakCurrent_02_Ma,
+                loadWithUnitText(edtPeakCurrent_02, edtPeakCurrent_02_Ma,
 
                                                                                                                                                                             SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.PeckCurrent_02, "A");
-                load1(edtPeakCurrent_03, edtPeakCurrent_03_Ma,
+                loadWithUnitText(edtPeakCurrent_03, edtPeakCurrent_03_Ma,
 
                                                                                                                                                                             SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.PeckCurrent_03, "A");
 
-                load1(edtSteadyStateCurrent_01, edtSteadyStateCurrent_01_Ma,
+                loadWithUnitText(edtSteadyStateCurrent_01, edtSteadyStateCurrent_01_Ma,
 
                                                                                                                                                                             SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.SteadyStateCurrent_01, "A");
-                load1(edtSteadyStateCurrent_02, edtSteadyStateCurrent_02_Ma,
+                loadWithUnitText(edtSteadyStateCurrent_02, edtSteadyStateCurrent_02_Ma,
 
                                                                                                                                                                             SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.SteadyStateCurrent_02, "A");
-                load1(edtSteadyStateCurrent_03, edtSteadyStateCurrent_03_Ma,
+                loadWithUnitText(edtSteadyStateCurrent_03, edtSteadyStateCurrent_03_Ma,
 
                                                                                                                                                                             SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.SteadyStateCurrent_03, "A");
             }
