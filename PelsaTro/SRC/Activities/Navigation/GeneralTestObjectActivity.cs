@@ -616,22 +616,22 @@ namespace PelsaTro.SRC.Activities.Navigation
                 Entryunit = "";
             }
 
-            double num = 1;
+            double factor = 1;
             switch (Entryunit)
             {
-                case "µ": num = 0.000001; break;
-                case "m": num = 0.001; break;
-                case "": num = 1.0; break;
-                case "k": num = 1000.0; break;
+                case "µ": factor = 0.000001; break;
+                case "m": factor = 0.001; break;
+                case "": factor = 1.0; break;
+                case "k": factor = 1000.0; break;
                 // Labels such as "Hz" have length 2, so their first letter "H" lands here and the
                 // factor stays 1.0.
-                default: num = 1.0; break;
+                default: factor = 1.0; break;
             }
             if (EntryNumber == "" || EntryNumber == "-" || EntryNumber == ".")
             {
                 EntryNumber = "0";
             }
-            return Convert.ToDouble(EntryNumber) * num;
+            return Convert.ToDouble(EntryNumber) * factor;
         }
         /// <summary>
         /// Detects the soft keyboard by the gap between the root view height and the visible frame.

@@ -428,23 +428,23 @@ namespace PelsaTro.SRC.Activities.Navigation
                 Entryunit = "";
             }
 
-            double unitPoint = 1;
+            double factor = 1;
             switch (Entryunit)
             {
                 case "µ":
-                    unitPoint = 0.000001;
+                    factor = 0.000001;
                     break;
                 case "m":
-                    unitPoint = 0.001;
+                    factor = 0.001;
                     break;
                 case "":
-                    unitPoint = 1;
+                    factor = 1;
                     break;
                 case "k":
-                    unitPoint = 1000;
+                    factor = 1000;
                     break;
                 default:
-                    unitPoint = 1;
+                    factor = 1;
                     break;
             }
 
@@ -454,7 +454,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                 edtBinaryThreshold.Text = "0";
             }
 
-            return System.Convert.ToDouble(EntryNumber) * unitPoint;
+            return System.Convert.ToDouble(EntryNumber) * factor;
         }
 
         public int defaultKeyboardHeightDP = 100;

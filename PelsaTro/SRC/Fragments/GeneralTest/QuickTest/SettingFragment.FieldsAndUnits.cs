@@ -523,28 +523,28 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 			// micro unit for change micro-value to correct value
 			// mili  unit for change mili-value to correct value
 			// then send to board
-			double unit;
+			double factor;
 			switch (Entryunit) {
 				case "µ":
-					unit = 0.000001;
+					factor = 0.000001;
 					break;
 				case "m":
-					unit = 0.001;
+					factor = 0.001;
 					break;
 				case "":
-					unit = 1;
+					factor = 1;
 					break;
 				case "k":
-					unit = Convert.ToDouble(1000);
+					factor = Convert.ToDouble(1000);
 					break;
-				default: unit = 1;
+				default: factor = 1;
 					break;
 			}
 			//--> assign value to send to board 
 			if (EntryNumber == "" || EntryNumber == "-" || EntryNumber == ".") {
 				EntryNumber = "0";
 			}
-			return Convert.ToDouble(EntryNumber) * unit;
+			return Convert.ToDouble(EntryNumber) * factor;
 		}
 		//<--
 

@@ -288,28 +288,28 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else
                 Entryunit = "";
-            double FactorUnit;
+            double factor;
             switch (Entryunit)
             {
                 case "µ":
-                    FactorUnit = 0.000001;
+                    factor = 0.000001;
                     break;
                 case "m":
-                    FactorUnit = 0.001;
+                    factor = 0.001;
                     break;
                 case "":
-                    FactorUnit = 1;
+                    factor = 1;
                     break;
                 case "k":
-                    FactorUnit = 1000;
+                    factor = 1000;
                     break;
                 default:
-                    FactorUnit = 1;
+                    factor = 1;
                     break;
             }
 
             if (EntryNumber == "" || EntryNumber == "-" || EntryNumber == ".") EntryNumber = "0";
-            return Convert.ToDouble(EntryNumber) * FactorUnit;
+            return Convert.ToDouble(EntryNumber) * factor;
         }
         /// solve problems set bigger number on each edit when change unit 
 

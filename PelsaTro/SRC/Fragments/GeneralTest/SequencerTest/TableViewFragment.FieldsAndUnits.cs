@@ -397,22 +397,22 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
 
 
-            double ConvertCoefficient = 1e0;
+            double factor = 1e0;
             // A first character that matches no case, such as the "H" of "Hz", keeps the
             // coefficient at 1.
             switch (Entryunit)
             {
                 case "µ":
-                    ConvertCoefficient = 1e-6;
+                    factor = 1e-6;
                     break;
                 case "m":
-                    ConvertCoefficient = 1e-3;
+                    factor = 1e-3;
                     break;
                 case "":
-                    ConvertCoefficient = 1e0;
+                    factor = 1e0;
                     break;
                 case "k":
-                    ConvertCoefficient = 1e3;
+                    factor = 1e3;
                     break;
             }
 
@@ -421,7 +421,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 EntryNumber = "0";
             }
 
-            return Convert.ToDouble(EntryNumber) * ConvertCoefficient;
+            return Convert.ToDouble(EntryNumber) * factor;
         }
         /// <summary>
         /// Assumes the matching EditText is the first child of the spinner's parent.

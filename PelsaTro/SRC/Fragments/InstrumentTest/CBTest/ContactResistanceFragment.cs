@@ -866,28 +866,28 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 		{
 			Entryunit = (Entryunit.Length > 1 ) ? Entryunit.Substring(0, 1) : Entryunit = "";
 
-			double ConvertedValue;
+			double factor;
 			switch (Entryunit)
 			{
 				case "µ":
-					ConvertedValue = 0.000001;
+					factor = 0.000001;
 					break;
 				case "m":
-					ConvertedValue = 0.001;
+					factor = 0.001;
 					break;
 				case "":
-					ConvertedValue = 1;
+					factor = 1;
 					break;
 				case "k":
-					ConvertedValue = 1000;
+					factor = 1000;
 					break;
 				default:
-					ConvertedValue = 1;
+					factor = 1;
 					break;
 			}
 			if (EntryNumber == ""|| EntryNumber=="-" || EntryNumber == ".")
 				EntryNumber = "0";
-			return Convert.ToDouble(EntryNumber) * ConvertedValue;
+			return Convert.ToDouble(EntryNumber) * factor;
 
 			}
 		/// <summary>

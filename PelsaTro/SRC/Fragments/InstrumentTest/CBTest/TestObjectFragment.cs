@@ -981,31 +981,31 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             else
                 Entryunit = "";
 
-            double multiply;
+            double factor;
 
             switch (Entryunit)
             {
                 case "µ":
-                    multiply = 0.000001;
+                    factor = 0.000001;
                     break;
                 case "m":
-                    multiply = 0.001;
+                    factor = 0.001;
                     break;
                 case "":
-                    multiply = 1;
+                    factor = 1;
                     break;
                 case "k":
-                    multiply = 1000;
+                    factor = 1000;
                     break;
                 default:
-                    multiply = 1;
+                    factor = 1;
                     break;
             }
 
             if (EntryNumber == "" || EntryNumber == "-" || EntryNumber == ".")
                 EntryNumber = "0";
 
-            double ValueEntry = Convert.ToDouble(EntryNumber) * multiply;
+            double ValueEntry = Convert.ToDouble(EntryNumber) * factor;
 
             return ValueEntry;
         }

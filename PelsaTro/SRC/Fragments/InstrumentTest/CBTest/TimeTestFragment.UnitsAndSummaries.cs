@@ -251,30 +251,30 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                 Entryunit = "";
             }
 
-            double UnitNumber;
+            double factor;
             switch (Entryunit)
             {
 
                 case "µ":
-                    UnitNumber = 0.000001;
+                    factor = 0.000001;
                     break;
                 case "m":
-                    UnitNumber = 0.001;
+                    factor = 0.001;
                     break;
                 case "":
-                    UnitNumber = 1.0;
+                    factor = 1.0;
                     break;
                 case "k":
-                    UnitNumber = 1000.0;
+                    factor = 1000.0;
                     break;
                 // Unknown prefixes fall back to a factor of 1 rather than failing.
                 default:
-                    UnitNumber = 1.0;
+                    factor = 1.0;
                     break;
             }
             if (EntryNumber == "" || EntryNumber == "-" || EntryNumber == ".")
                 EntryNumber = "0";
-            return (Convert.ToDouble(EntryNumber) * UnitNumber);
+            return (Convert.ToDouble(EntryNumber) * factor);
         }
 
         /// <summary>

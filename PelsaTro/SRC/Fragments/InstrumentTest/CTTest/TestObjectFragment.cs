@@ -1344,31 +1344,31 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             else
                 Entryunit = "";
 
-            double TempValueFactor = 1;
+            double factor = 1;
 
             switch (Entryunit)
             {
                 case "µ":
-                    TempValueFactor = 0.000001;
+                    factor = 0.000001;
                     break;
                 case "m":
-                    TempValueFactor = 0.001;
+                    factor = 0.001;
                     break;
                 case "":
-                    TempValueFactor = 1;
+                    factor = 1;
                     break;
                 case "k":
-                    TempValueFactor = 1000;
+                    factor = 1000;
                     break;
                 default:
-                    TempValueFactor = 1;
+                    factor = 1;
                     break;
             }
 
             if (EntryNumber == "" || EntryNumber == "-" || EntryNumber == ".")
                 EntryNumber = "0";
 
-            return Convert.ToDouble(EntryNumber) * TempValueFactor;
+            return Convert.ToDouble(EntryNumber) * factor;
         }
 
         /// <summary>
