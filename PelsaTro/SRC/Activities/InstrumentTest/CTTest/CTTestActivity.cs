@@ -178,7 +178,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
         /// </summary>
         protected override async void OnCreate(Bundle savedInstanceState)
         {
-            this.RequestedOrientation = (ScreenOrientation)Android.Content.PM.ScreenOrientation.Portrait;
+            this.RequestedOrientation = Android.Content.PM.ScreenOrientation.Portrait;
             base.OnCreate(savedInstanceState);
 
             Instance = this;

@@ -418,7 +418,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         {
             // The button's text holds the toggle state. The literal must match the text set below
             // exactly, or every click is read as FromDevice.
-            var comp = (((Button)btnFillFromDevice).Text == "Fill Primary Secondary From Comtrade File" ?
+            var comp = (btnFillFromDevice.Text == "Fill Primary Secondary From Comtrade File" ?
             ComtradeFillPrimarySecondary.FromFile : ComtradeFillPrimarySecondary.FromDevice);
             OwnerController.TestNear.FrameList[CurrentFrameIndex].OriginalComtrade.SetPrimarySecondary(comp);
             btnFillFromDevice.Text = (comp == ComtradeFillPrimarySecondary.FromFile ?

@@ -39,7 +39,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         {
             if (((RoomController)SplashActivity.OwnerController).Type == ControllerRoomTypes.Sequencer)
             {
-                AMProSequencerController c = (AMProSequencerController)(SplashActivity.OwnerController);
+                AMProSequencerController c = SplashActivity.OwnerController;
                 
                 // The text is left alone while the field is selected, so a number being typed is
                 // not overwritten. The counter is 1-based: index 0 of 5 frames shows "1/5".
@@ -247,25 +247,25 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // The cast to int is an index into FrameList, so CurrentFrameIndex must lie between 0
             // and FrameCount - 1 when this runs.
             if ((IsTimeOut) && (IsHand) && (IsBinaryTrigger))
-                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress_and_BinaryInput;
+                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress_and_BinaryInput;
 
             else if ((IsTimeOut) && (IsHand) && (IsBinaryTrigger == false))
-                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress;
+                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_SpaceKeyPress;
 
             else if ((IsTimeOut) && (IsHand == false) && (IsBinaryTrigger))
-                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
+                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut_and_BinaryInput;
 
             else if ((IsTimeOut == false) && (IsHand) && (IsBinaryTrigger))
-                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKeyPress_and_BinaryInput;
+                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKeyPress_and_BinaryInput;
 
             else if ((IsTimeOut) && (IsHand == false) && (IsBinaryTrigger == false))
-                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
+                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.TimeOut;
 
             else if ((IsTimeOut == false) && (IsHand) && (IsBinaryTrigger == false))
-                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKeyPress;
+                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.SpaceKeyPress;
 
             else if ((IsTimeOut == false) && (IsHand == false) && (IsBinaryTrigger))
-                OwnerControllerMaster.TestNear.FrameList[(int)(CurrentFrameIndex)].TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
+                OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
 
             // The state the device gets follows its triggers, as after the state's fields are saved.
             SplashActivity.OwnerController.OnTriggerFromStateInputChange();

@@ -213,7 +213,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 		/// </summary>
 		void ConstructorInit()
 		{
-			GlobalSetting = (GlobalSetting)((MasterController)SplashActivity.OwnerController).GlobalSetting;
+			GlobalSetting = ((MasterController)SplashActivity.OwnerController).GlobalSetting;
 
             imgCB_contactRes_image.Tag = "cb_contact_resistance_01";
 

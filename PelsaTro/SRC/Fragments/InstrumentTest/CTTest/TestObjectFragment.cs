@@ -1621,7 +1621,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
         {
             // The material is matched on the label text "Copper", not on its index. A winding
             // temperature equal to -K makes the double division return Infinity, not throw.
-            if (((Spinner)spWindingMaterial).SelectedItem.ToString() == "Copper")
+            if (spWindingMaterial.SelectedItem.ToString() == "Copper")
                 edtCorrectionFactor.Text = ((234.5 + Convert.ToDouble(edtReferenceTemp.Text)) / (234.5 + Convert.ToDouble(edtWindingTemp.Text))).ToString("F4");
             else
                 edtCorrectionFactor.Text = ((225 + Convert.ToDouble(edtReferenceTemp.Text)) / (225 + Convert.ToDouble(edtWindingTemp.Text))).ToString("F4");
