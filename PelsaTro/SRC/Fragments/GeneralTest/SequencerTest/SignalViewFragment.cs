@@ -1196,9 +1196,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// </summary>
         public static SignalViewFragment NewInstance(SequencerTestActivityData quickTestActivityData)
         {
-            var fragmentFirst = new SignalViewFragment() { sequencerTestActivityData = quickTestActivityData, Arguments = new global::Android.OS.Bundle() };
-
-            return fragmentFirst;
+            return new SignalViewFragment() { sequencerTestActivityData = quickTestActivityData, Arguments = new global::Android.OS.Bundle() };
         }
 
         public override void OnCreate(global::Android.OS.Bundle savedInstanceState)

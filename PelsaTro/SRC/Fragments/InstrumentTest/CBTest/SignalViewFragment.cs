@@ -114,9 +114,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         #region NewInstance
         public static SignalViewFragment NewInstance(CBTestActivityData cBTestActivityData)
         {
-            var frag = new SignalViewFragment { cBTestActivityData = cBTestActivityData, Arguments = new Bundle() };
-
-            return frag;
+            return new SignalViewFragment { cBTestActivityData = cBTestActivityData, Arguments = new Bundle() };
         }
         #endregion
         #region OnCreate

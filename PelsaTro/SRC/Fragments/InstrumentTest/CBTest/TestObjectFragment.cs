@@ -1005,9 +1005,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             if (EntryNumber == "" || EntryNumber == "-" || EntryNumber == ".")
                 EntryNumber = "0";
 
-            double ValueEntry = Convert.ToDouble(EntryNumber) * factor;
-
-            return ValueEntry;
+            return Convert.ToDouble(EntryNumber) * factor;
         }
 
         /// <summary>

@@ -299,8 +299,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             // The activity data is kept only in this field, and Arguments is an empty bundle. A
             // fragment that the system rebuilds from its saved state therefore starts with
             // cBTestActivityData unset.
-            var frag = new TimeTestFragment { cBTestActivityData = cBTestActivityData, Arguments = new Bundle() };
-            return frag;
+            return new TimeTestFragment { cBTestActivityData = cBTestActivityData, Arguments = new Bundle() };
         }
 
 
