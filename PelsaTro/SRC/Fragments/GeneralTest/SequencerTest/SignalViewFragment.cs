@@ -1194,9 +1194,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// <summary>
         /// The activity data is set directly on the instance, and the Bundle is left empty.
         /// </summary>
-        public static SignalViewFragment NewInstance(SequencerTestActivityData quickTestActivityData)
+        public static SignalViewFragment NewInstance(SequencerTestActivityData sequencerTestActivityData)
         {
-            return new SignalViewFragment() { sequencerTestActivityData = quickTestActivityData, Arguments = new global::Android.OS.Bundle() };
+            return new SignalViewFragment() { sequencerTestActivityData = sequencerTestActivityData, Arguments = new global::Android.OS.Bundle() };
         }
 
         public override void OnCreate(global::Android.OS.Bundle savedInstanceState)

@@ -98,18 +98,18 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             adapterResistanceArray, adapterBurdenArray, adapterCoreTypeArray, adapterClassArray, adapterAppliedStandardArray,
             adapterDutyArray, adapterWindingMaterialArray;
 
-        private CTTestActivityData cBTestActivityData;
+        private CTTestActivityData cTTestActivityData;
 
 
         /// <summary>
         /// The activity data is passed through a field, not through the Bundle, so it is not
         /// restored if the system recreates the fragment.
         /// </summary>
-        public static TestObjectFragment NewInstance(CTTestActivityData cBTestActivityData)
+        public static TestObjectFragment NewInstance(CTTestActivityData cTTestActivityData)
         {
             TestObjectFragment fragment = new TestObjectFragment()
             {
-                cBTestActivityData = cBTestActivityData,
+                cTTestActivityData = cTTestActivityData,
                 Arguments = new Bundle()
             };
             return fragment;
@@ -396,7 +396,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             popupDeleteReportDialog.Hide();
             // Only the document on the activity data is replaced. The doc field still refers to
             // the old document until the next addToReport call.
-            cBTestActivityData.docTestObject = new Syncfusion.Pdf.PdfDocument();
+            cTTestActivityData.docTestObject = new Syncfusion.Pdf.PdfDocument();
             counterReport1 = counterReport2 = counterReport3 = 0;
             Alerter.Create(CTTestActivity.Instance)
             .SetTitle("Information")
@@ -491,15 +491,15 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
 
         /// <summary>
         /// Appends one Test Object section as a new page to the shared document held in
-        /// cBTestActivityData. Repeated presses add more pages and do not replace earlier ones.
+        /// cTTestActivityData. Repeated presses add more pages and do not replace earlier ones.
         /// </summary>
         private async void addToReport(object sender)
         {
             // The export flag is false while pages are being added and is set back to true only
             // after the last grid is drawn.
-            cBTestActivityData.isExportReportPdf = false;
+            cTTestActivityData.isExportReportPdf = false;
 
-            doc = cBTestActivityData.docTestObject;
+            doc = cTTestActivityData.docTestObject;
 
             PdfFont titleFont = new PdfStandardFont(PdfFontFamily.Helvetica, 22, PdfFontStyle.Bold);
             PdfFont normalFont = new PdfStandardFont(PdfFontFamily.Helvetica, 22);
@@ -727,7 +727,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
                             .SetBackgroundColorRes(Resource.Color.CBlue)
                             .Show();
 
-            cBTestActivityData.isExportReportPdf = true;
+            cTTestActivityData.isExportReportPdf = true;
         }
 
         /// <summary>
