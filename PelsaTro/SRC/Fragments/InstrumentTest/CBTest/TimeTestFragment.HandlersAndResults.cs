@@ -204,7 +204,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                     edtStateTimeTimingTest.Text = stateTime.ToString();
                     break;
             }
-            // Bug fixing  , somtimes Statetime contains wrong value for Oc mode
+            // StateTime is read back from the field shown above, so the stored value always matches it.
             SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.StateTime = Convert.ToDouble(edtStateTimeTimingTest.Text);
         }
         /// <summary>
