@@ -1023,7 +1023,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             var maxXList = new List<double>();
             for (int i = 0; i < dataPointDigitalList.Count; i++)
             {
-                bool save = false;
+                bool createSeries = false;
                 var lineGraphSeriesDigital1 = new LineGraphSeries();
 
                 var dataPointList = new List<double>();
@@ -1103,14 +1103,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                         }
 
                         lineGraphSeriesDigital1.AppendData(dataPointDigitalList[i][j], false, 1500);
-                        save = true;
+                        createSeries = true;
                     }
                     else
                     {
-                        if (save)
+                        if (createSeries)
                         {
                             lineGraphBinaryInputOutputSeriesList.Add(lineGraphSeriesDigital1);
-                            save = false;
+                            createSeries = false;
                         }
                     }
                 }

@@ -951,7 +951,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
             for (var binaryListIdx = 0; binaryListIdx < dataPointDigitalList.Count; binaryListIdx++)
             {
-                bool TimeRecover2 = false;
+                bool createSeries = false;
                 LineGraphSeries lineGraphSeriesDigital = new LineGraphSeries();
                 List<double> YList = new List<double>() { };
                 List<double> XList = new List<double>() { };
@@ -996,14 +996,14 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                             lineGraphSeriesDigital.Thickness = 20;
                         }
                         lineGraphSeriesDigital.AppendData(dataPointDigitalList[binaryListIdx][j], false, 1500);
-                        TimeRecover2 = true;
+                        createSeries = true;
                     }
                     else
                     {
-                        if (TimeRecover2 == true)
+                        if (createSeries == true)
                         {
                             lineGraphBinaryInputOutputSeriesList.Add(lineGraphSeriesDigital);
-                            TimeRecover2 = false;
+                            createSeries = false;
                         }
                     }
                 }
