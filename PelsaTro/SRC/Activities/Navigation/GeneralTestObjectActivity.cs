@@ -283,9 +283,9 @@ namespace PelsaTro.SRC.Activities.Navigation
         {
             Spinner spinner = (Spinner)sender;
             ((TextView)(spinner.GetChildAt(0))).TextSize = 10;
-            EditText edt = (EditText)((ViewGroup)spinner.Parent).GetChildAt(0);
+            EditText spinnerEntry = (EditText)((ViewGroup)spinner.Parent).GetChildAt(0);
 
-            Update_Entries(edt);
+            Update_Entries(spinnerEntry);
         }
         /// <summary>
         /// On focus gain, the current text is kept in Tag so invalid or out-of-range input can fall

@@ -1265,8 +1265,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         {
             var spinner = (Spinner)sender;
             ((TextView)(((ViewGroup)spinner).GetChildAt(0))).TextSize = 10;
-            var ed = (EditText)((ViewGroup)spinner.Parent).GetChildAt(0);
-            Update_Entries(ed);
+            var spinnerEntry = (EditText)((ViewGroup)spinner.Parent).GetChildAt(0);
+            Update_Entries(spinnerEntry);
         }
         /// <summary>
         /// Shows only the voltage rows whose hardware channel has a target. The one- and

@@ -622,10 +622,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 			((TextView)spinner.GetChildAt(0)).TextSize = 10;
 			// The EditText paired with a unit spinner must be the first child of the spinner's
 			// parent. Otherwise this cast fails.
-			var mEditText = (EditText)((ViewGroup)spinner.Parent).GetChildAt(0);
+			var spinnerEntry = (EditText)((ViewGroup)spinner.Parent).GetChildAt(0);
 			// A unit change re-runs the entry update, so the shown value is reinterpreted in the
 			// new unit.
-			Update_Entries(mEditText);
+			Update_Entries(spinnerEntry);
 		}
 		private void SpinnerTrigger_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
 		{

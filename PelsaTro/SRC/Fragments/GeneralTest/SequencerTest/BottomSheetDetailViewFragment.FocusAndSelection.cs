@@ -514,10 +514,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             ((TextView)spinner.GetChildAt(0)).TextSize = 11;
             // Assumes the spinner's parent layout holds the matching EditText as its first child;
             // the unit change is treated as an edit of that field.
-            EditText entry = (EditText)((ViewGroup)spinner.Parent).GetChildAt(0);
+            EditText spinnerEntry = (EditText)((ViewGroup)spinner.Parent).GetChildAt(0);
             if (spinnerTouched)
             {
-                Update_Entries(entry);
+                Update_Entries(spinnerEntry);
             }
         }
 

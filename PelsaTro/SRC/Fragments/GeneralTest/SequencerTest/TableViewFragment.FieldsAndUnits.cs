@@ -430,12 +430,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         {
             var spinner = (Spinner)sender;
             ((TextView)spinner.GetChildAt(0)).TextSize = 11;
-            EditText sndr = (EditText)((ViewGroup)spinner.Parent).GetChildAt(0);
+            EditText spinnerEntry = (EditText)((ViewGroup)spinner.Parent).GetChildAt(0);
             //Convert Number In Entry Based On Unit
            
             if (spinnerTouched)
             {
-                Update_Entries(sndr);
+                Update_Entries(spinnerEntry);
             }
         }
 

@@ -485,8 +485,8 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
         {
             var spInput = sender as Spinner;
             (((ViewGroup)spInput).GetChildAt(0) as TextView).TextSize = 12;
-            var EditText_Entry = (EditText)((ViewGroup)((LinearLayout)spInput.Parent)).GetChildAt(0);
-            Update_Entries(EditText_Entry);
+            var spinnerEntry = (EditText)((ViewGroup)((LinearLayout)spInput.Parent)).GetChildAt(0);
+            Update_Entries(spinnerEntry);
         }
 
         /// <summary>
