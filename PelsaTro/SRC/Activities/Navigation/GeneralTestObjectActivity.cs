@@ -557,9 +557,9 @@ namespace PelsaTro.SRC.Activities.Navigation
         }
         private void load(EditText entry, Spinner label, double value, String unit)
         {
-            Tuple<String, int> tuple = convertDataTONumberUnit(value, unit);
-            entry.Text = tuple.Item1;
-            label.SetSelection(tuple.Item2);
+            Tuple<String, int> numberAndUnit = convertDataTONumberUnit(value, unit);
+            entry.Text = numberAndUnit.Item1;
+            label.SetSelection(numberAndUnit.Item2);
         }
         /// <summary>
         /// Converts a stored base-unit value into display text plus a spinner index. The start

@@ -352,9 +352,9 @@ namespace PelsaTro.SRC.Activities.Navigation
         /// </summary>
         private void load(EditText entry, Spinner label, double value, string unit)
         {
-            Tuple<string, int> x = convertDataTONumberUnit(value, unit);
-            entry.Text = x.Item1;
-            label.SetSelection(x.Item2);
+            Tuple<string, int> numberAndUnit = convertDataTONumberUnit(value, unit);
+            entry.Text = numberAndUnit.Item1;
+            label.SetSelection(numberAndUnit.Item2);
         }
 
         /// <summary>

@@ -1079,9 +1079,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         void load(EditText entry, Spinner label, double value, string unit)
         {
 
-            Tuple<string, int> correctValues = convertDataTONumberUnit(value, unit);
-            entry.Text = (correctValues.Item1);
-            label.SetSelection(correctValues.Item2);
+            Tuple<string, int> numberAndUnit = convertDataTONumberUnit(value, unit);
+            entry.Text = (numberAndUnit.Item1);
+            label.SetSelection(numberAndUnit.Item2);
         }
         /// <summary>
         /// Turns a stored base-unit value into display text and a unit spinner index. Position

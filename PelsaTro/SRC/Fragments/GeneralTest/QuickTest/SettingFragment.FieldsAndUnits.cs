@@ -458,9 +458,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 		{
 			// The returned index is used directly as the spinner position, so the unit list in
 			// each spinner must follow the order this conversion counts in.
-			Tuple<string, int> @out = convertDataTONumberUnit(value, unit);
-			entry.Text = @out.Item1;
-			label.SetSelection(@out.Item2);
+			Tuple<string, int> numberAndUnit = convertDataTONumberUnit(value, unit);
+			entry.Text = numberAndUnit.Item1;
+			label.SetSelection(numberAndUnit.Item2);
 		}
 
 		//--> show data transform to entry number & equal label  

@@ -224,9 +224,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// </summary>
         private void load(EditText entry, Spinner label, double value, string unit)
         {
-            Tuple<string, int> returnNumbertAndUnitValue = convertDataTONumberUnit(value, unit);
-            entry.Text = returnNumbertAndUnitValue.Item1;
-            label.SetSelection(returnNumbertAndUnitValue.Item2);
+            Tuple<string, int> numberAndUnit = convertDataTONumberUnit(value, unit);
+            entry.Text = numberAndUnit.Item1;
+            label.SetSelection(numberAndUnit.Item2);
         }
         /// Solve formula Factor Scale Primary Secondary  to seperate number and unit
         public Tuple<string, int> convertDataTONumberUnit(double EntryNumber, string unit)

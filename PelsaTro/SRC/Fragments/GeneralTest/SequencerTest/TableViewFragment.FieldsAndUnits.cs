@@ -246,9 +246,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// </summary>
         private void load(EditText entry, Spinner label, double value, String unit)
         {
-            var valueNumber = convertDataTONumberUnit(value, unit);
-            entry.Text = valueNumber.Item1;
-            label.SetSelection(valueNumber.Item2);
+            var numberAndUnit = convertDataTONumberUnit(value, unit);
+            entry.Text = numberAndUnit.Item1;
+            label.SetSelection(numberAndUnit.Item2);
         }
         /// <summary>
         /// Returns the scaled text and the spinner index of its prefix. The starting position is

@@ -438,9 +438,9 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// </summary>
         private void load(EditText entry, Spinner label, double value, string unit)
 		{
-			Tuple<string, int> v = convertDataTONumberUnit(value, unit);
-			entry.Text = v.Item1;
-			label.SetSelection(v.Item2);
+			Tuple<string, int> numberAndUnit = convertDataTONumberUnit(value, unit);
+			entry.Text = numberAndUnit.Item1;
+			label.SetSelection(numberAndUnit.Item2);
 
 		}
 

@@ -1191,9 +1191,9 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// </summary>
         private void load(EditText entry, Spinner label, double value, string unit)
         {
-            var ret = convertDataTONumberUnit(value, unit);
-            entry.Text = ret.Item1;
-            label.SetSelection(ret.Item2);
+            var numberAndUnit = convertDataTONumberUnit(value, unit);
+            entry.Text = numberAndUnit.Item1;
+            label.SetSelection(numberAndUnit.Item2);
         }
 
         /// <summary>

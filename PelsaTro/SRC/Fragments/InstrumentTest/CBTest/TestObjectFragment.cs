@@ -657,9 +657,9 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         {
             // Time values start from seconds, resistance from ohms, voltage from volts and
             // frequency from hertz.
-            Tuple<string, int> tupleDataAndUnit = convertDataTONumberUnit(value, unit);
-            entry.Text = tupleDataAndUnit.Item1;
-            label.SetSelection(tupleDataAndUnit.Item2);
+            Tuple<string, int> numberAndUnit = convertDataTONumberUnit(value, unit);
+            entry.Text = numberAndUnit.Item1;
+            label.SetSelection(numberAndUnit.Item2);
         }
 
 

@@ -227,9 +227,9 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// </summary>
         void load(EditText entry, Spinner label, double value, string unit)
         {
-            var d = convertDataTONumberUnit(value, unit);
-            entry.Text = d.Item1;
-            label.SetSelection(d.Item2);
+            var numberAndUnit = convertDataTONumberUnit(value, unit);
+            entry.Text = numberAndUnit.Item1;
+            label.SetSelection(numberAndUnit.Item2);
         }
 
         /// <summary>

@@ -811,9 +811,9 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
         /// </summary>
         private void load(EditText entry, Spinner label, double value, string unit)
         {
-            Tuple<string, int> t = convertDataTONumberUnit(value, unit);
-            entry.Text = t.Item1;
-            label.SetSelection(t.Item2);
+            Tuple<string, int> numberAndUnit = convertDataTONumberUnit(value, unit);
+            entry.Text = numberAndUnit.Item1;
+            label.SetSelection(numberAndUnit.Item2);
         }
 
         /// <summary>
