@@ -14,7 +14,7 @@ namespace QuareLia.DataManager
         /// <summary>
         /// ErrorWarnings must be created before ResetToDefault, which clears it.
         /// </summary>
-        public SerialConfiguration() // [SESS-20200819-001]
+        public SerialConfiguration()
         {
             ErrorWarnings = new List<ErrorWarning>();
             ResetToDefault();
@@ -40,7 +40,7 @@ namespace QuareLia.DataManager
 
         public List<ErrorWarning> ErrorWarnings { get; set; }
         public bool Enable { get; set; }
-        public bool ForCalibration { get; set; }             //No use SESS-20210913-002
+        public bool ForCalibration { get; set; }             //No use
         public Serial_BaudRate BaudRate { get; set; }
         public Serial_Data Data { get; set; }
         public Serial_Stop Stop { get; set; }
@@ -67,7 +67,7 @@ namespace QuareLia.DataManager
             ErrorWarnings.Clear();
 
             Enable          = false;
-            ForCalibration  = false;            //No use SESS-20210913-002
+            ForCalibration  = false;            //No use
             BaudRate        = Serial_BaudRate._9600;
             Data            = Serial_Data._8;
             Stop            = Serial_Stop._1;
@@ -75,9 +75,9 @@ namespace QuareLia.DataManager
             Command         = ""; 
 
             PortNo  = "";
-            EndBy    = Serial_EndBy.EndOfLine;    //SESS-20200818-001
+            EndBy    = Serial_EndBy.EndOfLine;
             DataType = Serial_DataType.String;
-            SplitBy  = Serial_SplitBy.Space;      //SESS-20240227-003
+            SplitBy  = Serial_SplitBy.Space;
 
         }
 
