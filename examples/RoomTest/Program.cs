@@ -1,4 +1,4 @@
-// The library's one example: a room test controller of 004 run end to end on the test set.
+// The library's one example: a room test controller of LorroVan run end to end on the test set.
 // Usage: RoomTest <room type> <shot values...> [--port N]
 //   Distance R X ...             (impedance of each shot, ohm)
 //   Overcurrent M ...            (multiple of the pickup current)

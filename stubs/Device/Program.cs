@@ -1,4 +1,4 @@
-// Stands in for the test set (the AMT device) that 006 ConnectionManager/Connection_LAN reaches
+// Stands in for the test set (the AMT device) that QuareLia ConnectionManager/Connection_LAN reaches
 // over TCP: a plain server on 127.0.0.1 only. Each request the program writes is answered with one
 // reply of the exact length the program checks; TestSet.cs builds the replies.
 // Usage: mono DeviceStandIn.exe <port|0> [--version N] [--image-version N] [--serial N] [--error N]

@@ -1,8 +1,8 @@
 // Stands in for the firmware of the test set (the AMT device): the state behind the replies of the
 // loopback device (Program.cs). It keeps what the program sent (DC value, hardware configuration,
 // the states of a test, calibration, IP settings) and builds each reply from it. Request layouts
-// follow 006 DataManager/AMProDataImplementor.cs, reply layouts and lengths follow
-// 006 DataManager/AMProRecievePacket.cs (InitVariable, NumberOFBYteAcordingToType,
+// follow QuareLia/DataManager/AMProDataImplementor.cs, reply layouts and lengths follow
+// QuareLia/DataManager/AMProRecievePacket.cs (InitVariable, NumberOFBYteAcordingToType,
 // Sync_NumberOfToltalByteSync) and RecivePacketData.AnalyzeIpConfig. All integers little-endian.
 // While a test plays it measures the outputs each state drives (the states' output tables) and
 // reports them as actual values, as a hardware-version-1 set whose measuring lags and gains the
@@ -26,7 +26,7 @@ namespace DeviceStandIn
 {
     public class TestSet
     {
-        // Type codes (006 SendAndRecievePacketTypes).
+        // Type codes (QuareLia SendAndRecievePacketTypes).
         private const int Start = 1, DC = 2, Sync = 4, HardwareConfig = 8, Alive = 12, FrameInfo = 16, Stop = 64,
             ImageSegment = 123, EndFlashImage = 167, ReadIpConfig = 183, WriteIpConfig = 199, ClearError = 2048, ResetHardware = 4096, KeyTrigger = 8192,
             UploadCalibration = 16384, DownloadCalibration = 32768, EraseCalibration = 32769;
@@ -38,7 +38,7 @@ namespace DeviceStandIn
             OffStartHours = 434, OffChangeFrameTime = 446, OffChangeFrameFrags = 450, OffNumberOfActual = 739;
         // Sync request: 41 bytes of fields, then 313 zero bytes or an embedded FrameInfo data packet.
         private const int SyncRequestFields = 41;
-        // FrameInfo header packet (flag 0, DorvaVioDataImplementor.GetTestDataCommand): total frag count @5,
+        // FrameInfo header packet (flag 0, AMProDataImplementor.GetTestDataCommand): total frag count @5,
         // frame type @9, termination type @11, trigger conditions of binary inputs 1-8 @12, trigger logic
         // @20, time-out @21, trigger minimum time @25, delay after trigger @29 (ms), frame number @49,
         // binary output short circuit at the start (bit o) @33, binary output o's switching times (ms
@@ -53,7 +53,7 @@ namespace DeviceStandIn
         // binary-input trigger held there (start of its delay), or its delay ended the state there.
         private const byte EndOfDelay = 1, StartOfDelay = 2;
         private const int CalibrationInts = 244;
-        // The close and open outputs (bit o) of each CB output mode (006 CBBinaryoutputMode, in the
+        // The close and open outputs (bit o) of each CB output mode (QuareLia CBBinaryoutputMode, in the
         // hardware configuration: bin1_bin2 ... bin3_bin4, Series).
         private static readonly int[] CloseOutputs = { 1, 1, 1, 2, 2, 4, 5 }, OpenOutputs = { 2, 4, 8, 4, 8, 8, 10 };
         // Connection_LAN reads a reply into 290000 bytes; actual values that don't fit wait.
@@ -460,7 +460,7 @@ namespace DeviceStandIn
         /// <summary>
         /// When the running state ends (ms from the play start; int.MaxValue: not yet known): on its
         /// time-out (a time-out sent as 1e16 s, "none", overflows to a negative number), on the space
-        /// key when its termination type (006 Trigger.StateTerminationTypes) has it, or when its
+        /// key when its termination type (QuareLia Trigger.StateTerminationTypes) has it, or when its
         /// binary-input trigger holds, plus the trigger's minimum time and delay, when it has that
         /// (<see cref="delayEnd"/>). The trigger is watched in every state (<see cref="holdsAt"/>).
         /// </summary>
@@ -476,7 +476,7 @@ namespace DeviceStandIn
         }
 
         /// <summary>
-        /// The trigger logic of a state over binary inputs 1-8 (006 Trigger.TriggerConditions: 0, 1,
+        /// The trigger logic of a state over binary inputs 1-8 (QuareLia Trigger.TriggerConditions: 0, 1,
         /// 0->1, 1->0, either, X = not used) at its start (all at rest) or when the test object
         /// operates (all set at once). And holds when every used condition does (so with none it
         /// holds at once), Or when one does, as the program assesses a trigger

@@ -1,4 +1,4 @@
-// The start of the app: plays Android's part for the app 008 on the Android stand-in (Android.StandIn.Host
+// The start of the app: plays Android's part for the app (PelsaTro) on the Android stand-in (Android.StandIn.Host
 // and MainLoop do the activity manager and the main thread): starts the launcher activity as the home
 // screen does, runs the main loop, answers the permission dialogs and the file picker as the person says,
 // prints the screen shown and takes typed commands (Commands.cs; `help` lists them).

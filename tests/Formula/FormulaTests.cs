@@ -7,7 +7,7 @@ using Xunit;
 namespace PelsaTro.Tests
 {
     // Formulas typed into value fields, XRio scripts and custom overcurrent curves are VB compiled
-    // at run time (VBCodeProvider over 001's MySystem.CodeDom.Compiler, on Roslyn).
+    // at run time (VBCodeProvider over the project's own MySystem.CodeDom.Compiler, on Roslyn).
     public class FormulaTests
     {
         static Content NewValue(double value = 0)

@@ -1,5 +1,6 @@
-// Stand-in for Java.Interop (the JNI member layer of Xamarin.Android) as the binding parts 002, 003 and
-// 007 call it. There is no Java VM: object creation hands out a fresh non-zero fake handle, every
+// Stand-in for Java.Interop (the JNI member layer of Xamarin.Android) as the binding libraries
+// (Soldania.Fab, Com.Zenvafen.Alerter, Com.Github.Talravan.Android.Spinkit) call it. There is no
+// Java VM: object creation hands out a fresh non-zero fake handle, every
 // method call does nothing and returns the default value.
 using System;
 using System.Threading;
