@@ -14,9 +14,9 @@ namespace LorroVan.AMProSequencer
         {
             // Multipliers for L1, L2 and L3. A phase with multiplier 0 gets zero start, step and
             // end amplitudes, so it is left out of the ramp.
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
+            int phase1Factor = 0;
+            int phase2Factor = 0;
+            int phase3Factor = 0;
             // The first state holds all three phases at 150 and ends only on its time trigger. It
             // makes the stage pick up before the ramp down looks for the reset.
             QuareLia.DataManager._Frame fr = new QuareLia.DataManager._Frame("", XRioData, HardwareData, GlobalSetting);
@@ -42,19 +42,19 @@ namespace LorroVan.AMProSequencer
                 switch (PhCounter)
                 {
                     case 1:
-                        num = 1;
-                        num2 = 0;
-                        num3 = 0;
+                        phase1Factor = 1;
+                        phase2Factor = 0;
+                        phase3Factor = 0;
                         break;
                     case 2:
-                        num = 0;
-                        num2 = 1;
-                        num3 = 0;
+                        phase1Factor = 0;
+                        phase2Factor = 1;
+                        phase3Factor = 0;
                         break;
                     case 3:
-                        num = 0;
-                        num2 = 0;
-                        num3 = 1;
+                        phase1Factor = 0;
+                        phase2Factor = 0;
+                        phase3Factor = 1;
                         break;
                 }
                 fr = new QuareLia.DataManager._Frame("", XRioData, HardwareData, GlobalSetting);
@@ -76,19 +76,19 @@ namespace LorroVan.AMProSequencer
                 // The start is Vsetting*(1+2*acc/100), which sits above pickup by twice the
                 // accuracy band, and it is capped at 150. Example: Vsetting=100 and acc=5 give
                 // 110.
-                fr.FragMain.Va1_Amplitude.Value = ((double)num * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= 150.0) ? 150.0 : ((double)num * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)));
-                fr.FragMain.Va2_Amplitude.Value = ((double)num2 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= 150.0) ? 150.0 : ((double)num2 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)));
-                fr.FragMain.Va3_Amplitude.Value = ((double)num3 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= 150.0) ? 150.0 : ((double)num3 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)));
+                fr.FragMain.Va1_Amplitude.Value = ((double)phase1Factor * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= 150.0) ? 150.0 : ((double)phase1Factor * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)));
+                fr.FragMain.Va2_Amplitude.Value = ((double)phase2Factor * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= 150.0) ? 150.0 : ((double)phase2Factor * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)));
+                fr.FragMain.Va3_Amplitude.Value = ((double)phase3Factor * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= 150.0) ? 150.0 : ((double)phase3Factor * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)));
                 // The step is a tenth of the accuracy band, but never less than 0.01. Example:
                 // 100*0.1*5/100 gives 0.5. The result is rounded to 3 decimals.
-                fr.FragDelta.Va1_Amplitude.Value = System.Math.Round((double)num * ((TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0) <= 0.01) ? 0.01 : (TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))), 3);
-                fr.FragDelta.Va2_Amplitude.Value = System.Math.Round((double)num2 * ((TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0) <= 0.01) ? 0.01 : (TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))), 3);
-                fr.FragDelta.Va3_Amplitude.Value = System.Math.Round((double)num3 * ((TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0) <= 0.01) ? 0.01 : (TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))), 3);
+                fr.FragDelta.Va1_Amplitude.Value = System.Math.Round((double)phase1Factor * ((TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0) <= 0.01) ? 0.01 : (TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))), 3);
+                fr.FragDelta.Va2_Amplitude.Value = System.Math.Round((double)phase2Factor * ((TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0) <= 0.01) ? 0.01 : (TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))), 3);
+                fr.FragDelta.Va3_Amplitude.Value = System.Math.Round((double)phase3Factor * ((TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0) <= 0.01) ? 0.01 : (TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))), 3);
                 // The end is ResetRatio*Vsetting*(1-2*acc/100), which sits below the expected
                 // reset point by twice the band. Example: 0.95*100*0.9 gives 85.5.
-                fr.FragFinal.Va1_Amplitude.Value = System.Math.Round((double)num * TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)), 3);
-                fr.FragFinal.Va2_Amplitude.Value = System.Math.Round((double)num2 * TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)), 3);
-                fr.FragFinal.Va3_Amplitude.Value = System.Math.Round((double)num3 * TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)), 3);
+                fr.FragFinal.Va1_Amplitude.Value = System.Math.Round((double)phase1Factor * TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)), 3);
+                fr.FragFinal.Va2_Amplitude.Value = System.Math.Round((double)phase2Factor * TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)), 3);
+                fr.FragFinal.Va3_Amplitude.Value = System.Math.Round((double)phase3Factor * TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)), 3);
                 fr.FragFinal.Va1_Phase.Value = 0.0;
                 fr.FragFinal.Va2_Phase.Value = 0.0;
                 fr.FragFinal.Va3_Phase.Value = 0.0;
@@ -138,19 +138,19 @@ namespace LorroVan.AMProSequencer
                 switch (PhCounter)
                 {
                     case 1:
-                        num = 1;
-                        num2 = 1;
-                        num3 = 0;
+                        phase1Factor = 1;
+                        phase2Factor = 1;
+                        phase3Factor = 0;
                         break;
                     case 2:
-                        num = 0;
-                        num2 = 1;
-                        num3 = 1;
+                        phase1Factor = 0;
+                        phase2Factor = 1;
+                        phase3Factor = 1;
                         break;
                     case 3:
-                        num = 1;
-                        num2 = 0;
-                        num3 = 1;
+                        phase1Factor = 1;
+                        phase2Factor = 0;
+                        phase3Factor = 1;
                         break;
                 }
                 fr = new QuareLia.DataManager._Frame("", XRioData, HardwareData, GlobalSetting);
@@ -164,9 +164,9 @@ namespace LorroVan.AMProSequencer
                 // Each phase carries half the value and the two phases are set 180 degrees apart,
                 // so the phase-to-phase voltage equals the full value. When the half value reaches
                 // 150, the phase is held at 149 instead.
-                fr.FragMain.Va1_Amplitude.Value = ((double)num * 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= 150.0) ? 149.0 : ((double)num * 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)));
-                fr.FragMain.Va2_Amplitude.Value = ((double)num2 * 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= 150.0) ? 149.0 : ((double)num2 * 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)));
-                fr.FragMain.Va3_Amplitude.Value = ((double)num3 * 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= 150.0) ? 149.0 : ((double)num3 * 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)));
+                fr.FragMain.Va1_Amplitude.Value = ((double)phase1Factor * 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= 150.0) ? 149.0 : ((double)phase1Factor * 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)));
+                fr.FragMain.Va2_Amplitude.Value = ((double)phase2Factor * 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= 150.0) ? 149.0 : ((double)phase2Factor * 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)));
+                fr.FragMain.Va3_Amplitude.Value = ((double)phase3Factor * 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= 150.0) ? 149.0 : ((double)phase3Factor * 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)));
                 // In every case one ramped phase is at 180 and the other at 0. The phase left out
                 // stays at 0 degrees with zero amplitude.
                 switch (PhCounter)
@@ -189,12 +189,12 @@ namespace LorroVan.AMProSequencer
                 }
                 // The step is also halved, so the phase-to-phase step matches the single-phase
                 // step size.
-                fr.FragDelta.Va1_Amplitude.Value = System.Math.Round((double)num * 0.5 * ((TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0) <= 0.01) ? 0.01 : (TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))), 3);
-                fr.FragDelta.Va2_Amplitude.Value = System.Math.Round((double)num2 * 0.5 * ((TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0) <= 0.01) ? 0.01 : (TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))), 3);
-                fr.FragDelta.Va3_Amplitude.Value = System.Math.Round((double)num3 * 0.5 * ((TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0) <= 0.01) ? 0.01 : (TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))), 3);
-                fr.FragFinal.Va1_Amplitude.Value = System.Math.Round((double)num * (0.5 * TestTemplate.elvotecRelay.ResetRatioSetting_127) * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)), 3);
-                fr.FragFinal.Va2_Amplitude.Value = System.Math.Round((double)num2 * (0.5 * TestTemplate.elvotecRelay.ResetRatioSetting_127) * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)), 3);
-                fr.FragFinal.Va3_Amplitude.Value = System.Math.Round((double)num3 * (0.5 * TestTemplate.elvotecRelay.ResetRatioSetting_127) * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)), 3);
+                fr.FragDelta.Va1_Amplitude.Value = System.Math.Round((double)phase1Factor * 0.5 * ((TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0) <= 0.01) ? 0.01 : (TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))), 3);
+                fr.FragDelta.Va2_Amplitude.Value = System.Math.Round((double)phase2Factor * 0.5 * ((TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0) <= 0.01) ? 0.01 : (TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))), 3);
+                fr.FragDelta.Va3_Amplitude.Value = System.Math.Round((double)phase3Factor * 0.5 * ((TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0) <= 0.01) ? 0.01 : (TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))), 3);
+                fr.FragFinal.Va1_Amplitude.Value = System.Math.Round((double)phase1Factor * (0.5 * TestTemplate.elvotecRelay.ResetRatioSetting_127) * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)), 3);
+                fr.FragFinal.Va2_Amplitude.Value = System.Math.Round((double)phase2Factor * (0.5 * TestTemplate.elvotecRelay.ResetRatioSetting_127) * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)), 3);
+                fr.FragFinal.Va3_Amplitude.Value = System.Math.Round((double)phase3Factor * (0.5 * TestTemplate.elvotecRelay.ResetRatioSetting_127) * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)), 3);
                 // The end phases must match the start phases, or the ramp would also swing the
                 // angle.
                 switch (PhCounter)

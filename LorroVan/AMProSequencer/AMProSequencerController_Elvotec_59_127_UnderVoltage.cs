@@ -22,9 +22,9 @@ namespace LorroVan.AMProSequencer
             // These act as 0/1 multipliers on InjectVoltage_59_127. A phase with 0 gets zero
             // amplitude, so only the chosen phase or phase pair carries voltage in the fault
             // state.
-            int Cast_Cast_PH1st = 0;
-            int Cast_Cast_PH2nd = 0;
-            int Cast_Cast_PH3th = 0;
+            int phase1Factor = 0;
+            int phase2Factor = 0;
+            int phase3Factor = 0;
 
             _Frame frame = new _Frame("", XRioData, HardwareData, GlobalSetting, (CharacteristicViewExtraData)null);
 
@@ -53,19 +53,19 @@ namespace LorroVan.AMProSequencer
                 switch (PhCounter)
                 {
                     case 1:
-                        Cast_Cast_PH1st = 1;
-                        Cast_Cast_PH2nd = 0;
-                        Cast_Cast_PH3th = 0;
+                        phase1Factor = 1;
+                        phase2Factor = 0;
+                        phase3Factor = 0;
                         break;
                     case 2:
-                        Cast_Cast_PH1st = 0;
-                        Cast_Cast_PH2nd = 1;
-                        Cast_Cast_PH3th = 0;
+                        phase1Factor = 0;
+                        phase2Factor = 1;
+                        phase3Factor = 0;
                         break;
                     case 3:
-                        Cast_Cast_PH1st = 0;
-                        Cast_Cast_PH2nd = 0;
-                        Cast_Cast_PH3th = 1;
+                        phase1Factor = 0;
+                        phase2Factor = 0;
+                        phase3Factor = 1;
                         break;
                 }
 
@@ -86,9 +86,9 @@ namespace LorroVan.AMProSequencer
 
                 // Rounded to 3 decimals. With InjectVoltage_59_127 = 57.7355 and PhCounter = 1,
                 // Va1 = 57.736 and Va2 = Va3 = 0.
-                frame.FragMain.Va1_Amplitude.Value = Math.Round(Cast_Cast_PH1st * TestTemplate.elvotecRelay.InjectVoltage_59_127, 3);
-                frame.FragMain.Va2_Amplitude.Value = Math.Round(Cast_Cast_PH2nd * TestTemplate.elvotecRelay.InjectVoltage_59_127, 3);
-                frame.FragMain.Va3_Amplitude.Value = Math.Round(Cast_Cast_PH3th * TestTemplate.elvotecRelay.InjectVoltage_59_127, 3);
+                frame.FragMain.Va1_Amplitude.Value = Math.Round(phase1Factor * TestTemplate.elvotecRelay.InjectVoltage_59_127, 3);
+                frame.FragMain.Va2_Amplitude.Value = Math.Round(phase2Factor * TestTemplate.elvotecRelay.InjectVoltage_59_127, 3);
+                frame.FragMain.Va3_Amplitude.Value = Math.Round(phase3Factor * TestTemplate.elvotecRelay.InjectVoltage_59_127, 3);
 
                 frame.FragMain.Va1_Phase.Value = 0;
                 frame.FragMain.Va2_Phase.Value = 0;
@@ -164,19 +164,19 @@ namespace LorroVan.AMProSequencer
                 switch (PhCounter)
                 {
                     case 1:
-                        Cast_Cast_PH1st = 1;
-                        Cast_Cast_PH2nd = 1;
-                        Cast_Cast_PH3th = 0;
+                        phase1Factor = 1;
+                        phase2Factor = 1;
+                        phase3Factor = 0;
                         break;
                     case 2:
-                        Cast_Cast_PH1st = 0;
-                        Cast_Cast_PH2nd = 1;
-                        Cast_Cast_PH3th = 1;
+                        phase1Factor = 0;
+                        phase2Factor = 1;
+                        phase3Factor = 1;
                         break;
                     case 3:
-                        Cast_Cast_PH1st = 1;
-                        Cast_Cast_PH2nd = 0;
-                        Cast_Cast_PH3th = 1;
+                        phase1Factor = 1;
+                        phase2Factor = 0;
+                        phase3Factor = 1;
                         break;
                 }
 
@@ -192,9 +192,9 @@ namespace LorroVan.AMProSequencer
                 // 180°, so the difference between them equals InjectVoltage_59_127. For example,
                 // 100 V gives 50∠0 and 50∠180, which is 100 V phase to phase. The phase with zero
                 // amplitude has its angle set too, but that has no effect.
-                frame.FragMain.Va1_Amplitude.Value = Math.Round(0.5 * Cast_Cast_PH1st * TestTemplate.elvotecRelay.InjectVoltage_59_127, 3);
-                frame.FragMain.Va2_Amplitude.Value = Math.Round(0.5 * Cast_Cast_PH2nd * TestTemplate.elvotecRelay.InjectVoltage_59_127, 3);
-                frame.FragMain.Va3_Amplitude.Value = Math.Round(0.5 * Cast_Cast_PH3th * TestTemplate.elvotecRelay.InjectVoltage_59_127, 3);
+                frame.FragMain.Va1_Amplitude.Value = Math.Round(0.5 * phase1Factor * TestTemplate.elvotecRelay.InjectVoltage_59_127, 3);
+                frame.FragMain.Va2_Amplitude.Value = Math.Round(0.5 * phase2Factor * TestTemplate.elvotecRelay.InjectVoltage_59_127, 3);
+                frame.FragMain.Va3_Amplitude.Value = Math.Round(0.5 * phase3Factor * TestTemplate.elvotecRelay.InjectVoltage_59_127, 3);
 
 
                 switch (PhCounter)

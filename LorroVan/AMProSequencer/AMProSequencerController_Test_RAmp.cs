@@ -15,7 +15,7 @@ namespace LorroVan.AMProSequencer
         {
             double CurrentBase = 0;
             double tp = 0;
-            int temp1 = 0, temp2 = 0, temp3 = 0;
+            int phase1Factor = 0, phase2Factor = 0, phase3Factor = 0;
 
             _Frame TmpFrame = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
             TestNear.AddFrame(TmpFrame);
@@ -34,19 +34,19 @@ namespace LorroVan.AMProSequencer
             switch (PhCounter)
             {
                 case 1:
-                    temp1 = 1;
-                    temp2 = 0;
-                    temp3 = 0;
+                    phase1Factor = 1;
+                    phase2Factor = 0;
+                    phase3Factor = 0;
                     break;
                 case 2:
-                    temp1 = 0;
-                    temp2 = 1;
-                    temp3 = 0;
+                    phase1Factor = 0;
+                    phase2Factor = 1;
+                    phase3Factor = 0;
                     break;
                 case 3:
-                    temp1 = 0;
-                    temp2 = 0;
-                    temp3 = 1;
+                    phase1Factor = 0;
+                    phase2Factor = 0;
+                    phase3Factor = 1;
                     break;
             }
             // Tolerance band is the larger of the absolute accuracy and the relative accuracy of
@@ -58,27 +58,27 @@ namespace LorroVan.AMProSequencer
                 // Ramp starts two tolerance bands below CurrentBase and is clamped at 0 so a wide
                 // band never gives a negative amplitude; e.g. CurrentBase 1.0, tp 0.1 gives a
                 // start of 0.8 A.
-                TmpFrame.FragMain.Ia1_Amplitude.Value = Math.Round(temp1 * (CurrentBase - 2 * tp) > 0 ? temp1 * (CurrentBase - 2 * tp) : 0, 3);
-                TmpFrame.FragMain.Ia2_Amplitude.Value = Math.Round(temp2 * (CurrentBase - 2 * tp) > 0 ? temp2 * (CurrentBase - 2 * tp) : 0, 3);
-                TmpFrame.FragMain.Ia3_Amplitude.Value = Math.Round(temp3 * (CurrentBase - 2 * tp) > 0 ? temp3 * (CurrentBase - 2 * tp) : 0, 3);
+                TmpFrame.FragMain.Ia1_Amplitude.Value = Math.Round(phase1Factor * (CurrentBase - 2 * tp) > 0 ? phase1Factor * (CurrentBase - 2 * tp) : 0, 3);
+                TmpFrame.FragMain.Ia2_Amplitude.Value = Math.Round(phase2Factor * (CurrentBase - 2 * tp) > 0 ? phase2Factor * (CurrentBase - 2 * tp) : 0, 3);
+                TmpFrame.FragMain.Ia3_Amplitude.Value = Math.Round(phase3Factor * (CurrentBase - 2 * tp) > 0 ? phase3Factor * (CurrentBase - 2 * tp) : 0, 3);
                 TmpFrame.FragMain.Ia1_Phase.Value = 0;
                 TmpFrame.FragMain.Ia2_Phase.Value = 0;
                 TmpFrame.FragMain.Ia3_Phase.Value = 0;
                 // Step size is one tenth of the band with a floor of 0.001 A, so each step stays
                 // within the 3-decimal rounding used for amplitudes; e.g. tp 0.1 gives 0.01 A
                 // steps.
-                TmpFrame.FragDelta.Ia1_Amplitude.Value = Math.Round(temp1 * (0.1 * tp > 0.001 ? 0.1 * tp : 0.001), 3);
-                TmpFrame.FragDelta.Ia2_Amplitude.Value = Math.Round(temp2 * (0.1 * tp > 0.001 ? 0.1 * tp : 0.001), 3);
-                TmpFrame.FragDelta.Ia3_Amplitude.Value = Math.Round(temp3 * (0.1 * tp > 0.001 ? 0.1 * tp : 0.001), 3);
+                TmpFrame.FragDelta.Ia1_Amplitude.Value = Math.Round(phase1Factor * (0.1 * tp > 0.001 ? 0.1 * tp : 0.001), 3);
+                TmpFrame.FragDelta.Ia2_Amplitude.Value = Math.Round(phase2Factor * (0.1 * tp > 0.001 ? 0.1 * tp : 0.001), 3);
+                TmpFrame.FragDelta.Ia3_Amplitude.Value = Math.Round(phase3Factor * (0.1 * tp > 0.001 ? 0.1 * tp : 0.001), 3);
                 TmpFrame.FragDelta.Ia1_Phase.Value = 0;
                 TmpFrame.FragDelta.Ia2_Phase.Value = 0;
                 TmpFrame.FragDelta.Ia3_Phase.Value = 0;
                 // Ramp ends two bands above the expected pickup (GT times CurrentBase), so the
                 // nominal plus the full allowed deviation is always covered; e.g. GT 1.1,
                 // CurrentBase 1.0, tp 0.1 gives 1.3 A.
-                TmpFrame.FragFinal.Ia1_Amplitude.Value = Math.Round(temp1 * (TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase + 2 * tp), 3);
-                TmpFrame.FragFinal.Ia2_Amplitude.Value = Math.Round(temp2 * (TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase + 2 * tp), 3);
-                TmpFrame.FragFinal.Ia3_Amplitude.Value = Math.Round(temp3 * (TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase + 2 * tp), 3);
+                TmpFrame.FragFinal.Ia1_Amplitude.Value = Math.Round(phase1Factor * (TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase + 2 * tp), 3);
+                TmpFrame.FragFinal.Ia2_Amplitude.Value = Math.Round(phase2Factor * (TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase + 2 * tp), 3);
+                TmpFrame.FragFinal.Ia3_Amplitude.Value = Math.Round(phase3Factor * (TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase + 2 * tp), 3);
                 TmpFrame.FragFinal.Ia1_Phase.Value = 0;
                 TmpFrame.FragFinal.Ia2_Phase.Value = 0;
                 TmpFrame.FragFinal.Ia3_Phase.Value = 0;
@@ -92,23 +92,23 @@ namespace LorroVan.AMProSequencer
                 // multiply CurrentBase by (1 ± 2·tp); e.g. Rel 5 % gives tp 0.05 and a start of
                 // 0.9·CurrentBase.
                 tp = TestTemplate.elvotecRelay.Rel_Accuracy_AccuracyOfSettingValue_151 / 100;
-                TmpFrame.FragMain.Ia1_Amplitude.Value = Math.Round(temp1 * (CurrentBase * (1 - 2 * tp)) > 0 ? CurrentBase * (1 - 2 * tp) : 0, 3);
-                TmpFrame.FragMain.Ia2_Amplitude.Value = Math.Round(temp2 * (CurrentBase * (1 - 2 * tp)) > 0 ? CurrentBase * (1 - 2 * tp) : 0, 3);
-                TmpFrame.FragMain.Ia3_Amplitude.Value = Math.Round(temp3 * (CurrentBase * (1 - 2 * tp)) > 0 ? CurrentBase * (1 - 2 * tp) : 0, 3);
+                TmpFrame.FragMain.Ia1_Amplitude.Value = Math.Round(phase1Factor * (CurrentBase * (1 - 2 * tp)) > 0 ? CurrentBase * (1 - 2 * tp) : 0, 3);
+                TmpFrame.FragMain.Ia2_Amplitude.Value = Math.Round(phase2Factor * (CurrentBase * (1 - 2 * tp)) > 0 ? CurrentBase * (1 - 2 * tp) : 0, 3);
+                TmpFrame.FragMain.Ia3_Amplitude.Value = Math.Round(phase3Factor * (CurrentBase * (1 - 2 * tp)) > 0 ? CurrentBase * (1 - 2 * tp) : 0, 3);
                 TmpFrame.FragMain.Ia1_Phase.Value = 0;
                 TmpFrame.FragMain.Ia2_Phase.Value = 0;
                 TmpFrame.FragMain.Ia3_Phase.Value = 0;
                 // Relative step is one tenth of tp times CurrentBase with the same 0.001 A floor;
                 // e.g. CurrentBase 2.0, tp 0.05 gives 0.01 A.
-                TmpFrame.FragDelta.Ia1_Amplitude.Value = Math.Round(temp1 * (CurrentBase * (0.1 * tp) > 0.001 ? CurrentBase * (0.1 * tp) : 0.001), 3);
-                TmpFrame.FragDelta.Ia2_Amplitude.Value = Math.Round(temp2 * (CurrentBase * (0.1 * tp) > 0.001 ? CurrentBase * (0.1 * tp) : 0.001), 3);
-                TmpFrame.FragDelta.Ia3_Amplitude.Value = Math.Round(temp3 * (CurrentBase * (0.1 * tp) > 0.001 ? CurrentBase * (0.1 * tp) : 0.001), 3);
+                TmpFrame.FragDelta.Ia1_Amplitude.Value = Math.Round(phase1Factor * (CurrentBase * (0.1 * tp) > 0.001 ? CurrentBase * (0.1 * tp) : 0.001), 3);
+                TmpFrame.FragDelta.Ia2_Amplitude.Value = Math.Round(phase2Factor * (CurrentBase * (0.1 * tp) > 0.001 ? CurrentBase * (0.1 * tp) : 0.001), 3);
+                TmpFrame.FragDelta.Ia3_Amplitude.Value = Math.Round(phase3Factor * (CurrentBase * (0.1 * tp) > 0.001 ? CurrentBase * (0.1 * tp) : 0.001), 3);
                 TmpFrame.FragDelta.Ia1_Phase.Value = 0;
                 TmpFrame.FragDelta.Ia2_Phase.Value = 0;
                 TmpFrame.FragDelta.Ia3_Phase.Value = 0;
-                TmpFrame.FragFinal.Ia1_Amplitude.Value = Math.Round(temp1 * TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase * (1 + 2 * tp), 3);
-                TmpFrame.FragFinal.Ia2_Amplitude.Value = Math.Round(temp2 * TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase * (1 + 2 * tp), 3);
-                TmpFrame.FragFinal.Ia3_Amplitude.Value = Math.Round(temp3 * TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase * (1 + 2 * tp), 3);
+                TmpFrame.FragFinal.Ia1_Amplitude.Value = Math.Round(phase1Factor * TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase * (1 + 2 * tp), 3);
+                TmpFrame.FragFinal.Ia2_Amplitude.Value = Math.Round(phase2Factor * TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase * (1 + 2 * tp), 3);
+                TmpFrame.FragFinal.Ia3_Amplitude.Value = Math.Round(phase3Factor * TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase * (1 + 2 * tp), 3);
                 TmpFrame.FragFinal.Ia1_Phase.Value = 0;
                 TmpFrame.FragFinal.Ia2_Phase.Value = 0;
                 TmpFrame.FragFinal.Ia3_Phase.Value = 0;
@@ -153,27 +153,27 @@ namespace LorroVan.AMProSequencer
         /// </summary>
         private void InsertResetRatioDetermination(string headerNormal, string headerStep, double PickupRangeStartResetRatioDetermination, double PickupRangeEndResetRatioDetermination, int PhCounter, int TestPoint)
         {
-            double tempTestPoint2 = 0;  // nominal of ramping assessment;
-            double tempTestPoint = 0;
-            string tempTrip = "";
+            double resetNominal = 0;  // nominal of ramping assessment;
+            double tp = 0;
+            string tripCondition = "";
 
-            int temp1 = 0, temp2 = 0, temp3 = 0;
+            int phase1Factor = 0, phase2Factor = 0, phase3Factor = 0;
             switch (PhCounter)
             {
                 case 1:
-                    temp1 = 1;
-                    temp2 = 0;
-                    temp3 = 0;
+                    phase1Factor = 1;
+                    phase2Factor = 0;
+                    phase3Factor = 0;
                     break;
                 case 2:
-                    temp1 = 0;
-                    temp2 = 1;
-                    temp3 = 0;
+                    phase1Factor = 0;
+                    phase2Factor = 1;
+                    phase3Factor = 0;
                     break;
                 case 3:
-                    temp1 = 0;
-                    temp2 = 0;
-                    temp3 = 1;
+                    phase1Factor = 0;
+                    phase2Factor = 0;
+                    phase3Factor = 1;
                     break;
             }
 
@@ -196,9 +196,9 @@ namespace LorroVan.AMProSequencer
             TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions._1;
             // Pickup is forced with five times the setting, capped at 60 A; e.g. a 15 A setting
             // gives 60 A, not 75 A.
-            TmpFrame.FragMain.Ia1_Amplitude.Value = temp1 * (5 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination) < 60 ? temp1 * (5 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination) : 60;
-            TmpFrame.FragMain.Ia2_Amplitude.Value = temp2 * (5 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination) < 60 ? temp2 * (5 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination) : 60;
-            TmpFrame.FragMain.Ia3_Amplitude.Value = temp3 * (5 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination) < 60 ? temp3 * (5 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination) : 60;
+            TmpFrame.FragMain.Ia1_Amplitude.Value = phase1Factor * (5 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination) < 60 ? phase1Factor * (5 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination) : 60;
+            TmpFrame.FragMain.Ia2_Amplitude.Value = phase2Factor * (5 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination) < 60 ? phase2Factor * (5 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination) : 60;
+            TmpFrame.FragMain.Ia3_Amplitude.Value = phase3Factor * (5 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination) < 60 ? phase3Factor * (5 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination) : 60;
             AddLevelAssessmentItem(new LevelAssessmentData(XRioData, HardwareData, GlobalSetting) { StateName = TmpFrame.Header });
 
             TmpFrame = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
@@ -215,25 +215,25 @@ namespace LorroVan.AMProSequencer
             {
                 case 0:
                     // e.g. ratio 95 %, GT 1.1, setting 1.0 A gives a nominal reset of 1.045 A.
-                    tempTestPoint2 = (TestTemplate.elvotecRelay.ResetRatioInstant_ResetRatioDetermination_151 /
+                    resetNominal = (TestTemplate.elvotecRelay.ResetRatioInstant_ResetRatioDetermination_151 /
                                      100) * TestTemplate.elvotecRelay.GT_ResetRatioDetermination_151 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination;
-                    tempTrip = "C1: " + HardwareData.BinaryInputConfig.ContactDataList[0].Label + " 1>0";
+                    tripCondition = "C1: " + HardwareData.BinaryInputConfig.ContactDataList[0].Label + " 1>0";
                     TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions._01;
                     break;
                 case 1:
-                    tempTestPoint2 = (TestTemplate.elvotecRelay.ResetRatioDiskEmulation_ResetRatioDetermination_151 /100
+                    resetNominal = (TestTemplate.elvotecRelay.ResetRatioDiskEmulation_ResetRatioDetermination_151 /100
                                   ) * TestTemplate.elvotecRelay.IsettingResetRatioDetermination;
                     // With disk emulation the reset is watched either on the first contact falling
                     // or on the second contact going high; the latter needs at least two
                     // configured contacts.
                     if (TestTemplate.elvotecRelay.Trigger_ResetRatioDetermination_151 == 0)
                     {
-                        tempTrip = "C1: " + HardwareData.BinaryInputConfig.ContactDataList[0].Label + " 1>0";
+                        tripCondition = "C1: " + HardwareData.BinaryInputConfig.ContactDataList[0].Label + " 1>0";
                         TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions._01;
                     }
                     else
                     {
-                        tempTrip = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 0>1";
+                        tripCondition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 0>1";
                         TmpFrame.TriggerSetting.Conditions[1] = TriggerConditions._1;
                     }
                     break;
@@ -244,24 +244,24 @@ namespace LorroVan.AMProSequencer
             // reset nominal.
             if (TestTemplate.elvotecRelay.Abs_Accuracy_ResetRatioDetermination_151 > TestTemplate.elvotecRelay.IsettingResetRatioDetermination * TestTemplate.elvotecRelay.Rel_Accuracy_ResetRatioDetermination_151 / 100)
             {
-                tempTestPoint = TestTemplate.elvotecRelay.Abs_Accuracy_ResetRatioDetermination_151;
+                tp = TestTemplate.elvotecRelay.Abs_Accuracy_ResetRatioDetermination_151;
                 // The falling ramp starts two bands above the pickup level and ends two bands
                 // below the reset nominal, so the drop-off point lies inside the ramp.
-                TmpFrame.FragMain.Ia1_Amplitude.Value = Math.Round(temp1 * (TestTemplate.elvotecRelay.GT_ResetRatioDetermination_151 * (TestTemplate.elvotecRelay.IsettingResetRatioDetermination)
-                    + 2 * tempTestPoint), 3);
-                TmpFrame.FragMain.Ia2_Amplitude.Value = Math.Round(temp2 * (TestTemplate.elvotecRelay.GT_ResetRatioDetermination_151 * (TestTemplate.elvotecRelay.IsettingResetRatioDetermination)
-                    + 2 * tempTestPoint), 3);
-                TmpFrame.FragMain.Ia3_Amplitude.Value = Math.Round(temp3 * (TestTemplate.elvotecRelay.GT_ResetRatioDetermination_151 * (TestTemplate.elvotecRelay.IsettingResetRatioDetermination)
-                    + 2 * tempTestPoint), 3);
+                TmpFrame.FragMain.Ia1_Amplitude.Value = Math.Round(phase1Factor * (TestTemplate.elvotecRelay.GT_ResetRatioDetermination_151 * (TestTemplate.elvotecRelay.IsettingResetRatioDetermination)
+                    + 2 * tp), 3);
+                TmpFrame.FragMain.Ia2_Amplitude.Value = Math.Round(phase2Factor * (TestTemplate.elvotecRelay.GT_ResetRatioDetermination_151 * (TestTemplate.elvotecRelay.IsettingResetRatioDetermination)
+                    + 2 * tp), 3);
+                TmpFrame.FragMain.Ia3_Amplitude.Value = Math.Round(phase3Factor * (TestTemplate.elvotecRelay.GT_ResetRatioDetermination_151 * (TestTemplate.elvotecRelay.IsettingResetRatioDetermination)
+                    + 2 * tp), 3);
                 TmpFrame.FragMain.Ia1_Phase.Value = 0;
                 TmpFrame.FragMain.Ia2_Phase.Value = 0;
                 TmpFrame.FragMain.Ia3_Phase.Value = 0;
-                TmpFrame.FragDelta.Ia1_Amplitude.Value = Math.Round(temp1 * (0.1 * tempTestPoint > 0.001 ? 0.1 * tempTestPoint : 0.001), 3);
-                TmpFrame.FragDelta.Ia2_Amplitude.Value = Math.Round(temp2 * (0.1 * tempTestPoint > 0.001 ? 0.1 * tempTestPoint : 0.001), 3);
-                TmpFrame.FragDelta.Ia3_Amplitude.Value = Math.Round(temp3 * (0.1 * tempTestPoint > 0.001 ? 0.1 * tempTestPoint : 0.001), 3);
-                TmpFrame.FragFinal.Ia1_Amplitude.Value = Math.Round(temp1 * (tempTestPoint2 - 2 * tempTestPoint), 3);
-                TmpFrame.FragFinal.Ia2_Amplitude.Value = Math.Round(temp2 * (tempTestPoint2 - 2 * tempTestPoint), 3);
-                TmpFrame.FragFinal.Ia3_Amplitude.Value = Math.Round(temp3 * (tempTestPoint2 - 2 * tempTestPoint), 3);
+                TmpFrame.FragDelta.Ia1_Amplitude.Value = Math.Round(phase1Factor * (0.1 * tp > 0.001 ? 0.1 * tp : 0.001), 3);
+                TmpFrame.FragDelta.Ia2_Amplitude.Value = Math.Round(phase2Factor * (0.1 * tp > 0.001 ? 0.1 * tp : 0.001), 3);
+                TmpFrame.FragDelta.Ia3_Amplitude.Value = Math.Round(phase3Factor * (0.1 * tp > 0.001 ? 0.1 * tp : 0.001), 3);
+                TmpFrame.FragFinal.Ia1_Amplitude.Value = Math.Round(phase1Factor * (resetNominal - 2 * tp), 3);
+                TmpFrame.FragFinal.Ia2_Amplitude.Value = Math.Round(phase2Factor * (resetNominal - 2 * tp), 3);
+                TmpFrame.FragFinal.Ia3_Amplitude.Value = Math.Round(phase3Factor * (resetNominal - 2 * tp), 3);
                 TmpFrame.FragFinal.Ia1_Phase.Value = 0;
                 TmpFrame.FragFinal.Ia2_Phase.Value = 0;
                 TmpFrame.FragFinal.Ia3_Phase.Value = 0;
@@ -270,19 +270,19 @@ namespace LorroVan.AMProSequencer
             {
                 // tp is a fraction here; e.g. Rel 5 % makes the ramp start at 1.1·GT·setting and
                 // end at 0.9·nominal.
-                tempTestPoint = TestTemplate.elvotecRelay.Rel_Accuracy_ResetRatioDetermination_151 / 100;
-                TmpFrame.FragMain.Ia1_Amplitude.Value = Math.Round(temp1 * (TestTemplate.elvotecRelay.GT_ResetRatioDetermination_151 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (1 + 2 * tempTestPoint)), 3);
-                TmpFrame.FragMain.Ia2_Amplitude.Value = Math.Round(temp2 * (TestTemplate.elvotecRelay.GT_ResetRatioDetermination_151 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (1 + 2 * tempTestPoint)), 3);
-                TmpFrame.FragMain.Ia3_Amplitude.Value = Math.Round(temp3 * (TestTemplate.elvotecRelay.GT_ResetRatioDetermination_151 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (1 + 2 * tempTestPoint)), 3);
+                tp = TestTemplate.elvotecRelay.Rel_Accuracy_ResetRatioDetermination_151 / 100;
+                TmpFrame.FragMain.Ia1_Amplitude.Value = Math.Round(phase1Factor * (TestTemplate.elvotecRelay.GT_ResetRatioDetermination_151 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (1 + 2 * tp)), 3);
+                TmpFrame.FragMain.Ia2_Amplitude.Value = Math.Round(phase2Factor * (TestTemplate.elvotecRelay.GT_ResetRatioDetermination_151 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (1 + 2 * tp)), 3);
+                TmpFrame.FragMain.Ia3_Amplitude.Value = Math.Round(phase3Factor * (TestTemplate.elvotecRelay.GT_ResetRatioDetermination_151 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (1 + 2 * tp)), 3);
                 TmpFrame.FragMain.Ia1_Phase.Value = 0;
                 TmpFrame.FragMain.Ia2_Phase.Value = 0;
                 TmpFrame.FragMain.Ia3_Phase.Value = 0;
-                TmpFrame.FragDelta.Ia1_Amplitude.Value = Math.Round(temp1 * (TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (0.1 * tempTestPoint) > 0.001 ? TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (0.1 * tempTestPoint) : 0.001), 3);
-                TmpFrame.FragDelta.Ia2_Amplitude.Value = Math.Round(temp2 * (TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (0.1 * tempTestPoint) > 0.001 ? TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (0.1 * tempTestPoint) : 0.001), 3);
-                TmpFrame.FragDelta.Ia3_Amplitude.Value = Math.Round(temp3 * (TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (0.1 * tempTestPoint) > 0.001 ? TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (0.1 * tempTestPoint) : 0.001), 3);
-                TmpFrame.FragFinal.Ia1_Amplitude.Value = Math.Round(temp1 * (tempTestPoint2 ) * (1 - 2 * tempTestPoint), 3);
-                TmpFrame.FragFinal.Ia2_Amplitude.Value = Math.Round(temp2 * (tempTestPoint2) * (1 - 2 * tempTestPoint), 3);
-                TmpFrame.FragFinal.Ia3_Amplitude.Value = Math.Round(temp3 * (tempTestPoint2) * (1 - 2 * tempTestPoint), 3);
+                TmpFrame.FragDelta.Ia1_Amplitude.Value = Math.Round(phase1Factor * (TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (0.1 * tp) > 0.001 ? TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (0.1 * tp) : 0.001), 3);
+                TmpFrame.FragDelta.Ia2_Amplitude.Value = Math.Round(phase2Factor * (TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (0.1 * tp) > 0.001 ? TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (0.1 * tp) : 0.001), 3);
+                TmpFrame.FragDelta.Ia3_Amplitude.Value = Math.Round(phase3Factor * (TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (0.1 * tp) > 0.001 ? TestTemplate.elvotecRelay.IsettingResetRatioDetermination * (0.1 * tp) : 0.001), 3);
+                TmpFrame.FragFinal.Ia1_Amplitude.Value = Math.Round(phase1Factor * (resetNominal ) * (1 - 2 * tp), 3);
+                TmpFrame.FragFinal.Ia2_Amplitude.Value = Math.Round(phase2Factor * (resetNominal) * (1 - 2 * tp), 3);
+                TmpFrame.FragFinal.Ia3_Amplitude.Value = Math.Round(phase3Factor * (resetNominal) * (1 - 2 * tp), 3);
                 TmpFrame.FragFinal.Ia1_Phase.Value = 0;
                 TmpFrame.FragFinal.Ia2_Phase.Value = 0;
                 TmpFrame.FragFinal.Ia3_Phase.Value = 0;
@@ -294,11 +294,11 @@ namespace LorroVan.AMProSequencer
             {
                 Name = TmpFrame.Header,
                 RampState = "S" + TestNear.FrameList.Count + ": " + TmpFrame.Header,
-                Condition = tempTrip,
+                Condition = tripCondition,
                 Signal = "I L" + PhCounter + ": I L" + PhCounter + "->Amplitude",
-                Nom = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, tempTestPoint2, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
-                DevMinus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((tempTestPoint2 * TestTemplate.elvotecRelay.Rel_Accuracy_ResetRatioDetermination_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_ResetRatioDetermination_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
-                DevPlus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((tempTestPoint2 * TestTemplate.elvotecRelay.Rel_Accuracy_ResetRatioDetermination_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_ResetRatioDetermination_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
+                Nom = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, resetNominal, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
+                DevMinus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((resetNominal * TestTemplate.elvotecRelay.Rel_Accuracy_ResetRatioDetermination_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_ResetRatioDetermination_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
+                DevPlus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((resetNominal * TestTemplate.elvotecRelay.Rel_Accuracy_ResetRatioDetermination_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_ResetRatioDetermination_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
             };
             AddRampAssessmentItem(TmpRA);
             AddLevelAssessmentItem(new LevelAssessmentData(XRioData, HardwareData, GlobalSetting) { StateName = TmpFrame.Header });
@@ -355,7 +355,7 @@ namespace LorroVan.AMProSequencer
             // amplitude and timeout assignments.
             TmpFrame.CalculateDeltaForContinueRamp();
               
-            string temp = "";
+            string tripCondition = "";
 
             // With TriggerIndex -1 the assessment condition stays empty.
             if (TestTemplate.overCurrentOverUnderVoltage.TriggerIndex != -1)
@@ -365,14 +365,14 @@ namespace LorroVan.AMProSequencer
                 List<string> triggerItems = HardwareData.BinaryInputConfig.ContactDataList.Where(contact => contact.Target != BinaryInputContactTargets.None).Select(contact => contact.Label).ToList();
                 // A Low trigger is matched to a "0>1" trip name and any other trigger to "1>0";
                 // First throws if no name matches both the contact label and the edge.
-                temp = TripNamesNonTransientRampAssessment.First(name => name.Contains(triggerItems[TestTemplate.overCurrentOverUnderVoltage.TriggerIndex]) && name.Contains(TriggerConditions == TriggerConditions._0 ? "0>1" : "1>0"));
+                tripCondition = TripNamesNonTransientRampAssessment.First(name => name.Contains(triggerItems[TestTemplate.overCurrentOverUnderVoltage.TriggerIndex]) && name.Contains(TriggerConditions == TriggerConditions._0 ? "0>1" : "1>0"));
             }
 
             RampAssessmentData TmpRA = new RampAssessmentData(XRioData, GlobalSetting, HardwareData)
             {
                 Name = TmpFrame.Header,
                 RampState = "S" + TestNear.FrameList.Count + ": " + TmpFrame.Header,
-                Condition = temp,
+                Condition = tripCondition,
                 Signal = strColSignal,
                 Nom = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentPickupIns, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
                 DevMinus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentDev, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
