@@ -150,20 +150,20 @@ namespace LorroVan.AMProSequencer
                 // Knee search for the linear-range window. The knee is the first point at or above
                 // StartVoltage where a 10% rise in voltage needs at least Percent more current.
                 // With X 1 mA at Y 100 V and the first later point at or above 110 V lying at X
-                // 1.6 mA, dd is 60%.
+                // 1.6 mA, currentRisePercent is 60%.
                 for (int ii = 0; ii < count; ii++)
                 {
-                    double val1 = Lissajous_lineItem.Points[ii].Y;
+                    double pointVoltage = Lissajous_lineItem.Points[ii].Y;
 
-                    if (val1 >= SignalViewData.OperationList[0].StartVoltage)
+                    if (pointVoltage >= SignalViewData.OperationList[0].StartVoltage)
                     {
-                        double val2 = val1 * 1.1;
+                        double targetVoltage = pointVoltage * 1.1;
                         int jj = ii;
 
                         bool Is11Percent = false;
                         for (; jj < count - 1 && !Is11Percent; jj++)
                         {
-                            if (Lissajous_lineItem.Points[jj].Y >= val2)
+                            if (Lissajous_lineItem.Points[jj].Y >= targetVoltage)
                             {
                                 Is11Percent = true;
                             }
@@ -173,13 +173,13 @@ namespace LorroVan.AMProSequencer
                         if (!Is11Percent)
                             break;
 
-                        double dd = (Lissajous_lineItem.Points[jj].X - Lissajous_lineItem.Points[ii].X) / Lissajous_lineItem.Points[ii].X * 100;
+                        double currentRisePercent = (Lissajous_lineItem.Points[jj].X - Lissajous_lineItem.Points[ii].X) / Lissajous_lineItem.Points[ii].X * 100;
 
                         double currentKnee = Lissajous_lineItem.Points[ii].X;
                         double voltageKnee = Lissajous_lineItem.Points[ii].Y;
 
                         After50PercentFinalKneePoint = jj;
-                        if (dd >= SignalViewData.OperationList[0].Percent)
+                        if (currentRisePercent >= SignalViewData.OperationList[0].Percent)
                         {
                             FinalKneePoint = ii;
 
@@ -424,22 +424,20 @@ namespace LorroVan.AMProSequencer
                     // Same knee rule as above, run on the curve after correction, so the knee can
                     // move.
                     bool Is11Percent = false;
-                    double tempTime = 0;
-                    double tempArm = 0;
 
                     for (int ii = 0; ii < count; ii++)
                     {
-                        double val1 = Lissajous_lineItem.Points[ii].Y;
+                        double pointVoltage = Lissajous_lineItem.Points[ii].Y;
 
-                        if (val1 >= SignalViewData.OperationList[0].StartVoltage)
+                        if (pointVoltage >= SignalViewData.OperationList[0].StartVoltage)
                         {
-                            double val2 = val1 * 1.1;
+                            double targetVoltage = pointVoltage * 1.1;
                             int jj = ii;
 
                             Is11Percent = false;
                             while (jj < count - 1 && !Is11Percent)
                             {
-                                if (Lissajous_lineItem.Points[jj].Y >= val2)
+                                if (Lissajous_lineItem.Points[jj].Y >= targetVoltage)
                                 {
                                     Is11Percent = true;
                                 }
@@ -451,17 +449,14 @@ namespace LorroVan.AMProSequencer
                             if (!Is11Percent)
                                 break;
 
-                            double dd = (Lissajous_lineItem.Points[jj].X - Lissajous_lineItem.Points[ii].X) / Lissajous_lineItem.Points[ii].X * 100;
+                            double currentRisePercent = (Lissajous_lineItem.Points[jj].X - Lissajous_lineItem.Points[ii].X) / Lissajous_lineItem.Points[ii].X * 100;
 
                             {
                                 double currentKnee = Lissajous_lineItem.Points[ii].X;
                                 double voltageKnee = Lissajous_lineItem.Points[ii].Y;
 
-                                tempTime = currentKnee;
-                                tempArm = voltageKnee;
-
                                 After50PercentFinalKneePoint = jj;
-                                if (dd >= SignalViewData.OperationList[0].Percent)
+                                if (currentRisePercent >= SignalViewData.OperationList[0].Percent)
                                 {
                                     FinalKneePoint = ii;
                                     Knee.Points[0].X = currentKnee;
@@ -573,25 +568,25 @@ namespace LorroVan.AMProSequencer
                     // points those are indices 100 and 900.
                     if (FinalKneePoint < 0)
                     {
-                        int qqqqq = 10;
-                        int cccc = Lissajous_lineItem.Points.Count;
-                        double strt = SignalViewData.OperationList[0].StartVoltage;
+                        int labelCount = 10;
+                        int pointCount = Lissajous_lineItem.Points.Count;
+                        double labelStartVoltage = SignalViewData.OperationList[0].StartVoltage;
 
-                        if (Lissajous_lineItem.Points[cccc - 1].Y <= SignalViewData.OperationList[0].StartVoltage)
+                        if (Lissajous_lineItem.Points[pointCount - 1].Y <= SignalViewData.OperationList[0].StartVoltage)
                         {
-                            strt = Lissajous_lineItem.Points[(int)(cccc * 0.1)].Y;
+                            labelStartVoltage = Lissajous_lineItem.Points[(int)(pointCount * 0.1)].Y;
                         }
 
-                        double diii = (Lissajous_lineItem.Points[(int)(cccc * 0.9)].Y - strt) / qqqqq;
+                        double labelVoltageStep = (Lissajous_lineItem.Points[(int)(pointCount * 0.9)].Y - labelStartVoltage) / labelCount;
 
                         ExtraPointOfLissajous.Clear();
-                        double a1 = 0, bb1 = 0;
+                        double labelVoltage = 0, labelCurrent = 0;
 
-                        for (int kkk = 0; kkk < qqqqq; kkk++)
+                        for (int labelIndex = 0; labelIndex < labelCount; labelIndex++)
                         {
-                            a1 = strt + kkk * diii;
-                            bb1 = GetCurentByVoltage(a1);
-                            ExtraPointOfLissajous.Add(bb1, a1, " " + Utilities.ToContentString(a1, FormatTypes.VALUE | FormatTypes.UNIT, GlobalSetting, IsRelative) + "\n" + Utilities.ToContentString(bb1, FormatTypes.Time | FormatTypes.UNIT, GlobalSetting, IsRelative)
+                            labelVoltage = labelStartVoltage + labelIndex * labelVoltageStep;
+                            labelCurrent = GetCurentByVoltage(labelVoltage);
+                            ExtraPointOfLissajous.Add(labelCurrent, labelVoltage, " " + Utilities.ToContentString(labelVoltage, FormatTypes.VALUE | FormatTypes.UNIT, GlobalSetting, IsRelative) + "\n" + Utilities.ToContentString(labelCurrent, FormatTypes.Time | FormatTypes.UNIT, GlobalSetting, IsRelative)
                                 );
                         }
                     }
