@@ -24,30 +24,30 @@ namespace LorroVan.AMProSequencer
             // in that case and two otherwise.
             InvalidTime += this.TestNear.TimeArray[InvalidCycle] + (this.TestNear.TimeArray[InvalidCycle + 1] * 0.8);
             _BaseFrag temp = new _BaseFrag(base.XRioData, base.HardwareData, base.GlobalSetting, false);
-            double b = this.CalculateDC(SignalViewCalculateType.NMode_MeasDC, 4 , InvalidTime, 10, 0.02);
+            double dcVoltage = this.CalculateDC(SignalViewCalculateType.NMode_MeasDC, 4 , InvalidTime, 10, 0.02);
             // 1e+16 is the value CalculateDC gives back when signal 4 has no usable reading. The
             // measured voltage is then taken from generator channel 0 instead, with the same
             // window.
-            if (b == 1e+16)
+            if (dcVoltage == 1e+16)
             {
-                b = this.CalculateDC(SignalViewCalculateType.NMode_GenDC, 0, InvalidTime, 10, 0.02);
+                dcVoltage = this.CalculateDC(SignalViewCalculateType.NMode_GenDC, 0, InvalidTime, 10, 0.02);
             }
-            double c = this.CalculateDC(SignalViewCalculateType.NMode_GenDC, 12 , InvalidTime, 10, 0.02);
-            // RDC is the voltage over the current. If c is zero, the result is infinity or NaN and
+            double dcCurrent = this.CalculateDC(SignalViewCalculateType.NMode_GenDC, 12 , InvalidTime, 10, 0.02);
+            // RDC is the voltage over the current. If dcCurrent is zero, the result is infinity or NaN and
             // no exception is raised, so this is the place to check for that.
-            this.TestTemplate.CTtest.ExcitationTest.RDC = b / c;
+            this.TestTemplate.CTtest.ExcitationTest.RDC = dcVoltage / dcCurrent;
             if (this.TestTemplate.CTtest.TestObject.ISResistance)
             {
                 double RDCTest = this.TestTemplate.CTtest.ExcitationTest.RDC;
                 double Rdcmanufature = this.TestTemplate.CTtest.TestObject.Rdc_manufacture;
                 //In this line, use aluminium or copper 
-                double no = (this.TestTemplate.CTtest.TestObject.WindingMaterial == WindingMaterial.Aluminum) ? 4.308E-03 : 4.041E-03;
+                double temperatureCoefficient = (this.TestTemplate.CTtest.TestObject.WindingMaterial == WindingMaterial.Aluminum) ? 4.308E-03 : 4.041E-03;
                 // This inverts R = R_ref * (1 + alpha * (T - T_ref)) to get the winding
                 // temperature from the measured resistance. Example for copper: R_ref = 1.0 ohm
                 // and measured 1.1 ohm give 0.1 / (0.004041 * 1.0) ≈ 24.7 degrees above
                 // ReferenceTemp. A Rdc_manufacture of zero divides by zero.
-                double Ro = ((RDCTest - Rdcmanufature)/(no*Rdcmanufature))+ this.TestTemplate.CTtest.TestObject.ReferenceTemp;
-                this.TestTemplate.CTtest.ExcitationTest.RDC_Temperature = Ro;
+                double windingTemperature = ((RDCTest - Rdcmanufature)/(temperatureCoefficient*Rdcmanufature))+ this.TestTemplate.CTtest.TestObject.ReferenceTemp;
+                this.TestTemplate.CTtest.ExcitationTest.RDC_Temperature = windingTemperature;
                 return;
             }
             // Without a reference resistance, RDC_Temperature is not a temperature. It holds the
@@ -63,17 +63,17 @@ namespace LorroVan.AMProSequencer
         /// </summary>
         private void Excitaion_Ratio_V(int SignalNumber, bool Calibration, out double Vmeas, out double Vinj)
         {
-            _BaseFrag temp = new _BaseFrag(base.XRioData, base.HardwareData, base.GlobalSetting, false);
+            _BaseFrag calibrationFrag = new _BaseFrag(base.XRioData, base.HardwareData, base.GlobalSetting, false);
             // The calibration amplitude is read at 80% of the first step, before the ratio
             // sampling window begins.
-            CalculateValueOfAllParametersOfFragByTime(temp, this.TestNear.TimeArray[0] * 0.8, BothRMSINS.RMS, false, 0.0, false, false, "None", false, true);
+            CalculateValueOfAllParametersOfFragByTime(calibrationFrag, this.TestNear.TimeArray[0] * 0.8, BothRMSINS.RMS, false, 0.0, false, false, "None", false, true);
             int PrimityFlag = 1;
             if (Calibration)
             {
                 // Scales the injected side so that the Va1 amplitude read during calibration maps
                 // to 30. Every later primary RMS is multiplied by this factor. A zero amplitude
                 // makes it infinite.
-                this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.CorrectionFactor = 30.0 / temp.Temp_Va1_Amplitude_Actual.Value;
+                this.TestTemplate.CTtest.RatioAndPolarity_WithVoltage.CorrectionFactor = 30.0 / calibrationFrag.Temp_Va1_Amplitude_Actual.Value;
             }
             else
             {
@@ -110,26 +110,26 @@ namespace LorroVan.AMProSequencer
                 // The first window supplies the reference measured sample Io and the injected
                 // sample Vo. The second, third and fourth windows reuse the same millisecond
                 // offset, shifted by the cumulative TimeArray steps 1, 1+2 and 1+2+3.
-                SignalResult temp1 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, ((double) i) * 0.001, 0.0, -1, false, false, false, false);
-                SignalResult temp2 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, ((double) i) * 0.001, 0.0, -1, false, false, false, false);
-                Io.Add(temp1.Value);
-                Vo.Add(temp2.Value);
+                SignalResult measuredWindow1 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, ((double) i) * 0.001, 0.0, -1, false, false, false, false);
+                SignalResult injectedWindow1 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, ((double) i) * 0.001, 0.0, -1, false, false, false, false);
+                Io.Add(measuredWindow1.Value);
+                Vo.Add(injectedWindow1.Value);
 
 
-                SignalResult temp3 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1], 0.0, -1, false, false, false, false);
-                SignalResult temp4 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1], 0.0, -1, false, false, false, false);
-                Vp.Add(temp3.Value);
-                Ip.Add(temp4.Value);
+                SignalResult measuredWindow2 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1], 0.0, -1, false, false, false, false);
+                SignalResult injectedWindow2 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1], 0.0, -1, false, false, false, false);
+                Vp.Add(measuredWindow2.Value);
+                Ip.Add(injectedWindow2.Value);
 
-                SignalResult temp5 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1]+this.TestNear.TimeArray[2], 0.0, -1, false, false, false, false);
-                SignalResult temp6 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2], 0.0, -1, false, false, false, false);
-                Vo3.Add(temp5.Value);
-                Io3.Add(temp6.Value);
+                SignalResult measuredWindow3 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1]+this.TestNear.TimeArray[2], 0.0, -1, false, false, false, false);
+                SignalResult injectedWindow3 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2], 0.0, -1, false, false, false, false);
+                Vo3.Add(measuredWindow3.Value);
+                Io3.Add(injectedWindow3.Value);
 
-                SignalResult temp7 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2]+this.TestNear.TimeArray[3], 0.0, -1, false, false, false, false);
-                SignalResult temp8 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2] + this.TestNear.TimeArray[3], 0.0, -1, false, false, false, false);
-                Is3.Add(temp7.Value);
-                Io2.Add(temp8.Value);
+                SignalResult measuredWindow4 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2]+this.TestNear.TimeArray[3], 0.0, -1, false, false, false, false);
+                SignalResult injectedWindow4 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2] + this.TestNear.TimeArray[3], 0.0, -1, false, false, false, false);
+                Is3.Add(measuredWindow4.Value);
+                Io2.Add(injectedWindow4.Value);
 
                 // With calibration, the first-window measured sample is subtracted from each later
                 // window to remove the baseline or offset seen in the reference window.
@@ -192,30 +192,30 @@ namespace LorroVan.AMProSequencer
             // This is the nameplate ratio the candidates are judged against. A zero
             // SecondaryCurrent makes it infinite, and every comparison then fails, leaving
             // candidate 1.
-            double temp11 = this.TestTemplate.CTtest.TestObject.PrimaryCurrent / this.TestTemplate.CTtest.TestObject.SecondaryCurrent;
+            double nameplateRatio = this.TestTemplate.CTtest.TestObject.PrimaryCurrent / this.TestTemplate.CTtest.TestObject.SecondaryCurrent;
 
             Vmeas = SecondVolt;
             Vinj = PrimVolt;
 
-            int samp = 1;
+            int candidate = 1;
             // Candidate 1 is the default. Candidate 2 replaces it only when strictly closer, and
             // candidate 3 is compared with whichever candidate is current. On ties the earlier
             // candidate is kept.
-            if (Math.Abs(temp11 - PrimVolt2 / SecondVolt2) < Math.Abs(temp11 - PrimVolt / SecondVolt))
+            if (Math.Abs(nameplateRatio - PrimVolt2 / SecondVolt2) < Math.Abs(nameplateRatio - PrimVolt / SecondVolt))
             {
 
-                samp = 2;
+                candidate = 2;
                 Vmeas = SecondVolt2; Vinj = PrimVolt2;
 
             }
-            if ((samp == 1) && (Math.Abs(temp11 - PrimVolt3 / SecondVolt3) < Math.Abs(temp11 - PrimVolt / SecondVolt)))
+            if ((candidate == 1) && (Math.Abs(nameplateRatio - PrimVolt3 / SecondVolt3) < Math.Abs(nameplateRatio - PrimVolt / SecondVolt)))
             {
-                samp = 3;
+                candidate = 3;
                 Vmeas = SecondVolt3; Vinj = PrimVolt3;
             }
-            if ((samp == 2) && (Math.Abs(temp11 - PrimVolt3 / SecondVolt3) < Math.Abs(temp11 - PrimVolt2 / SecondVolt2)))
+            if ((candidate == 2) && (Math.Abs(nameplateRatio - PrimVolt3 / SecondVolt3) < Math.Abs(nameplateRatio - PrimVolt2 / SecondVolt2)))
             {
-                samp = 3;
+                candidate = 3;
                 Vmeas = SecondVolt3; Vinj = PrimVolt3;
             }
 
