@@ -73,14 +73,14 @@ namespace LorroVan.AMProSequencer
                 // RA_inputData is a shared field that every assessment table reuses, so it is
                 // cleared before the header row goes in.
                 RA_inputData.Clear();
-                List<string> d1 = new List<string>();
+                List<string> rowCells = new List<string>();
                 if (repNumCount > 0)
                 {
-                    d1.Add("Rep.N.");
+                    rowCells.Add("Rep.N.");
                 }
-                d1.Add("State");
-                d1.Add("Assessment");
-                d1.Add("Tolerance");
+                rowCells.Add("State");
+                rowCells.Add("Assessment");
+                rowCells.Add("Tolerance");
 
 
                 // A binary input gets a column only when its target is not None. The same test is
@@ -90,15 +90,15 @@ namespace LorroVan.AMProSequencer
                 {
                     if (HardwareData.BinaryInputConfig.ContactDataList[i].Target != BinaryInputContactTargets.None)
                     {
-                        d1.Add(HardwareData.BinaryInputConfig.ContactDataList[i].Label);
+                        rowCells.Add(HardwareData.BinaryInputConfig.ContactDataList[i].Label);
                     }
                 }
 
                 if (haveComment)
                 {
-                    d1.Add("User Comment");
+                    rowCells.Add("User Comment");
                 }
-                RA_inputData.Add(d1);
+                RA_inputData.Add(rowCells);
 
                 // Each repetition gets its own result list, and every table row is evaluated
                 // against it.
@@ -113,15 +113,15 @@ namespace LorroVan.AMProSequencer
                         LevelAssessmentData levelAssessmentData = ((LevelAssessmentData)(DtblLevelAssessment.Rows[tblLevelAssRowNum][DtblLevelAssessmentColumnNames.colObj.ToString()] as LevelAssessmentData).Clone());
                         UpdateLevelAssessmentResult(testResultList, tblLevelAssRowNum, levelAssessmentData);
 
-                        d1 = new List<string>();
+                        rowCells = new List<string>();
 
                         if (repNumCount > 0)
                         {
-                            d1.Add("#" + repetitionNumber);
+                            rowCells.Add("#" + repetitionNumber);
                         }
-                        d1.Add(levelAssessmentData.StateName.ToString());
-                        d1.Add(((AssessmentData)levelAssessmentData).ResultContent.ToString(false, false, true));
-                        d1.Add(levelAssessmentData.Tolerance.ToString(false, false, true));
+                        rowCells.Add(levelAssessmentData.StateName.ToString());
+                        rowCells.Add(((AssessmentData)levelAssessmentData).ResultContent.ToString(false, false, true));
+                        rowCells.Add(levelAssessmentData.Tolerance.ToString(false, false, true));
                         for (int i = 0; i < Constants.BinaryInputCount; i++)
                         {
                             if (HardwareData.BinaryInputConfig.ContactDataList[i].Target != BinaryInputContactTargets.None)
@@ -129,15 +129,15 @@ namespace LorroVan.AMProSequencer
                                 
                                 // Trips is indexed by the binary input position i, not by the
                                 // output column. Skipped inputs leave no gap in the row.
-                                d1.Add(levelAssessmentData.Trips[i].GetDescription());
+                                rowCells.Add(levelAssessmentData.Trips[i].GetDescription());
                             }
                         }
 
                         if (haveComment)
                         {
-                            d1.Add(((AssessmentData)levelAssessmentData).Comment.ToString(false, false, true));
+                            rowCells.Add(((AssessmentData)levelAssessmentData).Comment.ToString(false, false, true));
                         }
-                        RA_inputData.Add(d1);
+                        RA_inputData.Add(rowCells);
                     }
                 }
 
@@ -306,68 +306,68 @@ namespace LorroVan.AMProSequencer
                 // This width stays 80 unless a row with a Logic condition turns up. The widths are
                 // built after all rows, so one such row widens the whole column to 200.
                 int column5Size = 80;
-                List<string> d1 = new List<string>();
+                List<string> rowCells = new List<string>();
                 if (repNumCount > 0)
                 {
-                    d1.Add("Rep.N.");
+                    rowCells.Add("Rep.N.");
                 }
                 if (showName)
                 {
-                    d1.Add("Name");
+                    rowCells.Add("Name");
                 }
                 if (showRampState)
                 {
-                    d1.Add("Ramp");
+                    rowCells.Add("Ramp");
                 }
                 if (showCondition)
                 {
-                    d1.Add("Condition");
+                    rowCells.Add("Condition");
                 }
                 if (showSignal)
                 {
-                    d1.Add("Signal");
+                    rowCells.Add("Signal");
                 }
                 if (showSignalType)
                 {
-                    d1.Add("Signal Type");
+                    rowCells.Add("Signal Type");
                 }
                 if (showNom)
                 {
-                    d1.Add("Nom.");
+                    rowCells.Add("Nom.");
                 }
                 if (showDevMinus)
                 {
-                    d1.Add("Dev.-");
+                    rowCells.Add("Dev.-");
                 }
                 if (showDevPlus)
                 {
-                    d1.Add("Dev.+");
+                    rowCells.Add("Dev.+");
                 }
                 if (showAct)
                 {
-                    d1.Add("Act.");
+                    rowCells.Add("Act.");
                 }
                 if (showDev)
                 {
-                    d1.Add("Dev.");
+                    rowCells.Add("Dev.");
                 }
                 if (showAssessment)
                 {
-                    d1.Add("Assessment");
+                    rowCells.Add("Assessment");
                 }
                 if (showTAct)
                 {
-                    d1.Add("T Act.");
+                    rowCells.Add("T Act.");
                 }
                 if (showTActFinalStep)
                 {
-                    d1.Add("T Act. Final Step");
+                    rowCells.Add("T Act. Final Step");
                 }
                 if (showUserComment)
                 {
-                    d1.Add("User Comment");
+                    rowCells.Add("User Comment");
                 }
-                RA_inputData.Add(d1);
+                RA_inputData.Add(rowCells);
                 
                 for (int repetitionNumber = 0; repetitionNumber <= repNumCount; repetitionNumber++)
                 {
@@ -384,20 +384,20 @@ namespace LorroVan.AMProSequencer
                         {
                             UpdateRampAssessmentResult(testResultList, rampAssessmentData);
                         }
-                        d1 = new List<string>();
+                        rowCells = new List<string>();
 
                         if (repNumCount > 0)
                         {
-                            d1.Add("#" + repetitionNumber);
+                            rowCells.Add("#" + repetitionNumber);
                         }
 
                         if (showName)
                         {
-                            d1.Add(((AssessmentData)rampAssessmentData).Name);
+                            rowCells.Add(((AssessmentData)rampAssessmentData).Name);
                         }
                         if (showRampState)
                         {
-                            d1.Add(rampAssessmentData.RampState);
+                            rowCells.Add(rampAssessmentData.RampState);
                         }
                         if (showCondition)
                         {
@@ -421,53 +421,53 @@ namespace LorroVan.AMProSequencer
                                 column5Size = 200;
                             }
 
-                            d1.Add(rampAssessmentResult);
+                            rowCells.Add(rampAssessmentResult);
                         }
                         if (showSignal)
                         {
-                            d1.Add(rampAssessmentData.Signal);
+                            rowCells.Add(rampAssessmentData.Signal);
                         }
                         if (showSignalType)
                         {
-                            d1.Add(rampAssessmentData.SignalType.ToString());
+                            rowCells.Add(rampAssessmentData.SignalType.ToString());
                         }
                         if (showNom)
                         {
-                            d1.Add(((RampAssessmentData)rampAssessmentData).Nom.ToString(false, false, true));
+                            rowCells.Add(((RampAssessmentData)rampAssessmentData).Nom.ToString(false, false, true));
                         }
                         if (showDevMinus)
                         {
-                            d1.Add(((AssessmentData)rampAssessmentData).DevMinus.ToString(false, false, true));
+                            rowCells.Add(((AssessmentData)rampAssessmentData).DevMinus.ToString(false, false, true));
                         }
                         if (showDevPlus)
                         {
-                            d1.Add(((AssessmentData)rampAssessmentData).DevPlus.ToString(false, false, true));
+                            rowCells.Add(((AssessmentData)rampAssessmentData).DevPlus.ToString(false, false, true));
                         }
                         if (showAct)
                         {
-                            d1.Add(((RampAssessmentData)rampAssessmentData).Act.ToString(false, false, true));
+                            rowCells.Add(((RampAssessmentData)rampAssessmentData).Act.ToString(false, false, true));
                         }
                         if (showDev)
                         {
-                            d1.Add(((RampAssessmentData)rampAssessmentData).Dev.ToString(false, false, true));
+                            rowCells.Add(((RampAssessmentData)rampAssessmentData).Dev.ToString(false, false, true));
                         }
                         if (showAssessment)
                         {
-                            d1.Add(((AssessmentData)rampAssessmentData).State.GetDescription());
+                            rowCells.Add(((AssessmentData)rampAssessmentData).State.GetDescription());
                         }
                         if (showTAct)
                         {
-                            d1.Add(rampAssessmentData.TAct.ToString(false, false, true));
+                            rowCells.Add(rampAssessmentData.TAct.ToString(false, false, true));
                         }
                         if (showTActFinalStep)
                         {
-                            d1.Add(rampAssessmentData.TActFinalStep.ToString(false, false, true));
+                            rowCells.Add(rampAssessmentData.TActFinalStep.ToString(false, false, true));
                         }
                         if (showUserComment)
                         {
-                            d1.Add(((AssessmentData)rampAssessmentData).Comment.ToString(false, false, true));
+                            rowCells.Add(((AssessmentData)rampAssessmentData).Comment.ToString(false, false, true));
                         }
-                        RA_inputData.Add(d1);
+                        RA_inputData.Add(rowCells);
                     }
                 }
                 // Widths follow the same flags and order as the header. Any new column needs a
@@ -645,117 +645,117 @@ namespace LorroVan.AMProSequencer
                 }
 
                 RA_inputData.Clear();
-                List<string> d1 = new List<string>();
+                List<string> rowCells = new List<string>();
 
                 if (showName)
                 {
-                    d1.Add("Name");
+                    rowCells.Add("Name");
                 }
                 if (showRefState)
                 {
-                    d1.Add("Reference State");
+                    rowCells.Add("Reference State");
                 }
                 if (showSignal)
                 {
-                    d1.Add("Signal");
+                    rowCells.Add("Signal");
                 }
                 if (showSignalType)
                 {
-                    d1.Add("Signal Type");
+                    rowCells.Add("Signal Type");
                 }
                 if (showTime)
                 {
-                    d1.Add("Time");
+                    rowCells.Add("Time");
                 }
                 if (showNom)
                 {
-                    d1.Add("Nom.");
+                    rowCells.Add("Nom.");
                 }
                 if (showDevMinus)
                 {
-                    d1.Add("Dev.-");
+                    rowCells.Add("Dev.-");
                 }
                 if (showDevPlus)
                 {
-                    d1.Add("Dev.+");
+                    rowCells.Add("Dev.+");
                 }
                 if (showAct)
                 {
-                    d1.Add("Act.");
+                    rowCells.Add("Act.");
                 }
                 if (showDev)
                 {
-                    d1.Add("Dev.");
+                    rowCells.Add("Dev.");
                 }
                 if (showAssessment)
                 {
                     // The header text here is "_Assessment", while the other tables use
                     // "Assessment".
-                    d1.Add("_Assessment");
+                    rowCells.Add("_Assessment");
                 }
                 if (showUserComment)
                 {
-                    d1.Add("User Comment");
+                    rowCells.Add("User Comment");
                 }
-                RA_inputData.Add(d1);
+                RA_inputData.Add(rowCells);
                 for (int tblValueAssessmentRowNum = 0; tblValueAssessmentRowNum < DtblValueAssessment.Rows.Count; tblValueAssessmentRowNum++)
                 {
                     // The clone keeps the row object in the table untouched, although nothing here
                     // modifies it.
                     ValueAssessmentData valueAssessmentData = ((ValueAssessmentData)(DtblValueAssessment.Rows[tblValueAssessmentRowNum][DtblValueAssessmentColumnNames.colObj.ToString()] as ValueAssessmentData).Clone());
 
-                    d1 = new List<string>();
+                    rowCells = new List<string>();
 
                     if (showName)
                     {
-                        d1.Add(((AssessmentData)valueAssessmentData).Name);
+                        rowCells.Add(((AssessmentData)valueAssessmentData).Name);
                     }
                     if (showRefState)
                     {
-                        d1.Add(valueAssessmentData.ReferenceState);
+                        rowCells.Add(valueAssessmentData.ReferenceState);
                     }
                     if (showSignal)
                     {
-                        d1.Add(valueAssessmentData.Signal);
+                        rowCells.Add(valueAssessmentData.Signal);
                     }
                     if (showSignalType)
                     {
-                        d1.Add(valueAssessmentData.SignalType);
+                        rowCells.Add(valueAssessmentData.SignalType);
                     }
                     if (showTime)
                     {
-                        d1.Add(valueAssessmentData.Time.ToString(false, false, true));
+                        rowCells.Add(valueAssessmentData.Time.ToString(false, false, true));
                     }
                     if (showNom)
                     {
-                        d1.Add(valueAssessmentData.Nom.ToString(false, false, true));
+                        rowCells.Add(valueAssessmentData.Nom.ToString(false, false, true));
                     }
                     if (showDevMinus)
                     {
-                        d1.Add(((AssessmentData)valueAssessmentData).DevMinus.ToString(false, false, true));
+                        rowCells.Add(((AssessmentData)valueAssessmentData).DevMinus.ToString(false, false, true));
                     }
                     if (showDevPlus)
                     {
-                        d1.Add(((AssessmentData)valueAssessmentData).DevPlus.ToString(false, false, true));
+                        rowCells.Add(((AssessmentData)valueAssessmentData).DevPlus.ToString(false, false, true));
                     }
                     if (showAct)
                     {
-                        d1.Add(((ValueAssessmentData)valueAssessmentData).Act.ToString(false, false, true));
+                        rowCells.Add(((ValueAssessmentData)valueAssessmentData).Act.ToString(false, false, true));
                     }
                     if (showDev)
                     {
-                        d1.Add(((ValueAssessmentData)valueAssessmentData).Dev.ToString(false, false, true));
+                        rowCells.Add(((ValueAssessmentData)valueAssessmentData).Dev.ToString(false, false, true));
                     }
                     if (showAssessment)
                     {
-                        d1.Add(((AssessmentData)valueAssessmentData).State.GetDescription());
+                        rowCells.Add(((AssessmentData)valueAssessmentData).State.GetDescription());
                     }
 
                     if (showUserComment)
                     {
-                        d1.Add(((AssessmentData)valueAssessmentData).Comment.ToString(false, false, true));
+                        rowCells.Add(((AssessmentData)valueAssessmentData).Comment.ToString(false, false, true));
                     }
-                    RA_inputData.Add(d1);
+                    RA_inputData.Add(rowCells);
                 }
                 // Widths must line up one-to-one with the header cells built above.
                 List<int> columnWidthCollection = new List<int>();
@@ -919,56 +919,56 @@ namespace LorroVan.AMProSequencer
                 }
 
                 RA_inputData.Clear();
-                List<string> d1 = new List<string>();
+                List<string> rowCells = new List<string>();
                 if (repNumCount > 0)
                 {
-                    d1.Add("Rep.N.");
+                    rowCells.Add("Rep.N.");
                 }
                 if (showName)
                 {
-                    d1.Add("Name");
+                    rowCells.Add("Name");
                 }
                 if (showCalc)
                 {
-                    d1.Add("Calc.");
+                    rowCells.Add("Calc.");
                 }
                 if (showX)
                 {
-                    d1.Add("X");
+                    rowCells.Add("X");
                 }
                 if (showY)
                 {
-                    d1.Add("Y");
+                    rowCells.Add("Y");
                 }
                 if (showNom)
                 {
-                    d1.Add("Nom.");
+                    rowCells.Add("Nom.");
                 }
                 if (showDevMinus)
                 {
-                    d1.Add("Dev.-");
+                    rowCells.Add("Dev.-");
                 }
                 if (showDevPlus)
                 {
-                    d1.Add("Dev.+");
+                    rowCells.Add("Dev.+");
                 }
                 if (showAct)
                 {
-                    d1.Add("Act.");
+                    rowCells.Add("Act.");
                 }
                 if (showDev)
                 {
-                    d1.Add("Dev.");
+                    rowCells.Add("Dev.");
                 }
                 if (showAssessment)
                 {
-                    d1.Add("Assessment");
+                    rowCells.Add("Assessment");
                 }
                 if (showUserComment)
                 {
-                    d1.Add("User Comment");
+                    rowCells.Add("User Comment");
                 }
-                RA_inputData.Add(d1);
+                RA_inputData.Add(rowCells);
 
                 for (int repetitionNumber = 0; repetitionNumber <= repNumCount; repetitionNumber++)
                 {
@@ -995,58 +995,58 @@ namespace LorroVan.AMProSequencer
                         // ramps for this repetition, not against one ramp.
                         UpdateCalculatedConditionsResult(calculatedConditionsData, updatedRampAssessmentDataCollection);
 
-                        d1 = new List<string>();
+                        rowCells = new List<string>();
                         if (repNumCount > 0)
                         {
-                            d1.Add("#" + repetitionNumber);
+                            rowCells.Add("#" + repetitionNumber);
                         }
                         if (showName)
                         {
-                            d1.Add(((AssessmentData)calculatedConditionsData).Name);
+                            rowCells.Add(((AssessmentData)calculatedConditionsData).Name);
                         }
                         if (showCalc)
                         {
-                            d1.Add(calculatedConditionsData.Calc.GetDescription());
+                            rowCells.Add(calculatedConditionsData.Calc.GetDescription());
                         }
                         if (showX)
                         {
                             // X and Y are written with a plain ToString rather than the three-flag
                             // form used for the value columns.
-                            d1.Add(calculatedConditionsData.X.ToString());
+                            rowCells.Add(calculatedConditionsData.X.ToString());
                         }
                         if (showY)
                         {
-                            d1.Add(calculatedConditionsData.Y.ToString());
+                            rowCells.Add(calculatedConditionsData.Y.ToString());
                         }
                         if (showNom)
                         {
-                            d1.Add(((CalculatedConditionsData)calculatedConditionsData).Nom.ToString(false, false, true));
+                            rowCells.Add(((CalculatedConditionsData)calculatedConditionsData).Nom.ToString(false, false, true));
                         }
                         if (showDevMinus)
                         {
-                            d1.Add(((AssessmentData)calculatedConditionsData).DevMinus.ToString(false, false, true));
+                            rowCells.Add(((AssessmentData)calculatedConditionsData).DevMinus.ToString(false, false, true));
                         }
                         if (showDevPlus)
                         {
-                            d1.Add(((AssessmentData)calculatedConditionsData).DevPlus.ToString(false, false, true));
+                            rowCells.Add(((AssessmentData)calculatedConditionsData).DevPlus.ToString(false, false, true));
                         }
                         if (showAct)
                         {
-                            d1.Add(((CalculatedConditionsData)calculatedConditionsData).Act.ToString(false, false, true));
+                            rowCells.Add(((CalculatedConditionsData)calculatedConditionsData).Act.ToString(false, false, true));
                         }
                         if (showDev)
                         {
-                            d1.Add(((CalculatedConditionsData)calculatedConditionsData).Dev.ToString(false, false, true));
+                            rowCells.Add(((CalculatedConditionsData)calculatedConditionsData).Dev.ToString(false, false, true));
                         }
                         if (showAssessment)
                         {
-                            d1.Add(((AssessmentData)calculatedConditionsData).State.GetDescription());
+                            rowCells.Add(((AssessmentData)calculatedConditionsData).State.GetDescription());
                         }
                         if (showUserComment)
                         {
-                            d1.Add(((AssessmentData)calculatedConditionsData).Comment.ToString(false, false, true));
+                            rowCells.Add(((AssessmentData)calculatedConditionsData).Comment.ToString(false, false, true));
                         }
-                        RA_inputData.Add(d1);
+                        RA_inputData.Add(rowCells);
                     }
                 }
 
