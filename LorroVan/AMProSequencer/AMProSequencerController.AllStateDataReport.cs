@@ -592,21 +592,21 @@ namespace LorroVan.AMProSequencer
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
                             ShowBinaryInputTriggerC1 = ShowBinaryInputTriggerC1 || (HardwareData.BinaryInputConfig.ContactDataList[0].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[0] != TriggerConditions._X));
+                                (ReportForm.ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[0] != TriggerConditions._X));
                             ShowBinaryInputTriggerC2 = ShowBinaryInputTriggerC2 || (HardwareData.BinaryInputConfig.ContactDataList[1].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[1] != TriggerConditions._X));
+                                (ReportForm.ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[1] != TriggerConditions._X));
                             ShowBinaryInputTriggerC3 = ShowBinaryInputTriggerC3 || (HardwareData.BinaryInputConfig.ContactDataList[2].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[2] != TriggerConditions._X));
+                                (ReportForm.ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[2] != TriggerConditions._X));
                             ShowBinaryInputTriggerC4 = ShowBinaryInputTriggerC4 || (HardwareData.BinaryInputConfig.ContactDataList[3].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[3] != TriggerConditions._X));
+                                (ReportForm.ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[3] != TriggerConditions._X));
                             ShowBinaryInputTriggerC5 = ShowBinaryInputTriggerC5 || (HardwareData.BinaryInputConfig.ContactDataList[4].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[4] != TriggerConditions._X));
+                                (ReportForm.ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[4] != TriggerConditions._X));
                             ShowBinaryInputTriggerC6 = ShowBinaryInputTriggerC6 || (HardwareData.BinaryInputConfig.ContactDataList[5].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[5] != TriggerConditions._X));
+                                (ReportForm.ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[5] != TriggerConditions._X));
                             ShowBinaryInputTriggerC7 = ShowBinaryInputTriggerC7 || (HardwareData.BinaryInputConfig.ContactDataList[6].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[6] != TriggerConditions._X));
+                                (ReportForm.ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[6] != TriggerConditions._X));
                             ShowBinaryInputTriggerC8 = ShowBinaryInputTriggerC8 || (HardwareData.BinaryInputConfig.ContactDataList[7].Target != BinaryInputContactTargets.NoTriggerListening &&
-                                (((ReportDefenitionData)ReportForm).ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[7] != TriggerConditions._X));
+                                (ReportForm.ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[7] != TriggerConditions._X));
                         }
                         // The bold tags are written into the cell text for the report renderer.
                         // The title plus a blank line sit above the contact lines.

@@ -41,7 +41,7 @@ namespace LorroVan.AMProSequencer
 
                     // This overwrites haveComment for each row that has data. So without the early
                     // break, the value comes from the last such row.
-                    haveComment = ((AssessmentData)levelAssessmentData).Comment.SText != "";
+                    haveComment = levelAssessmentData.Comment.SText != "";
                     if (resultExist & haveComment)
                     {
                         break;
@@ -120,7 +120,7 @@ namespace LorroVan.AMProSequencer
                             rowCells.Add("#" + repetitionNumber);
                         }
                         rowCells.Add(levelAssessmentData.StateName.ToString());
-                        rowCells.Add(((AssessmentData)levelAssessmentData).ResultContent.ToString(false, false, true));
+                        rowCells.Add(levelAssessmentData.ResultContent.ToString(false, false, true));
                         rowCells.Add(levelAssessmentData.Tolerance.ToString(false, false, true));
                         for (int i = 0; i < Constants.BinaryInputCount; i++)
                         {
@@ -135,7 +135,7 @@ namespace LorroVan.AMProSequencer
 
                         if (haveComment)
                         {
-                            rowCells.Add(((AssessmentData)levelAssessmentData).Comment.ToString(false, false, true));
+                            rowCells.Add(levelAssessmentData.Comment.ToString(false, false, true));
                         }
                         RA_inputData.Add(rowCells);
                     }
@@ -191,7 +191,7 @@ namespace LorroVan.AMProSequencer
 
                     // Once set, haveComment is never cleared, so one non-empty comment on any data
                     // row is enough to add the column.
-                    if (((AssessmentData)rampAssessmentData).Comment.ToString() != "")
+                    if (rampAssessmentData.Comment.ToString() != "")
                     {
                         haveComment = true;
                     }
@@ -393,7 +393,7 @@ namespace LorroVan.AMProSequencer
 
                         if (showName)
                         {
-                            rowCells.Add(((AssessmentData)rampAssessmentData).Name);
+                            rowCells.Add(rampAssessmentData.Name);
                         }
                         if (showRampState)
                         {
@@ -433,27 +433,27 @@ namespace LorroVan.AMProSequencer
                         }
                         if (showNom)
                         {
-                            rowCells.Add(((RampAssessmentData)rampAssessmentData).Nom.ToString(false, false, true));
+                            rowCells.Add(rampAssessmentData.Nom.ToString(false, false, true));
                         }
                         if (showDevMinus)
                         {
-                            rowCells.Add(((AssessmentData)rampAssessmentData).DevMinus.ToString(false, false, true));
+                            rowCells.Add(rampAssessmentData.DevMinus.ToString(false, false, true));
                         }
                         if (showDevPlus)
                         {
-                            rowCells.Add(((AssessmentData)rampAssessmentData).DevPlus.ToString(false, false, true));
+                            rowCells.Add(rampAssessmentData.DevPlus.ToString(false, false, true));
                         }
                         if (showAct)
                         {
-                            rowCells.Add(((RampAssessmentData)rampAssessmentData).Act.ToString(false, false, true));
+                            rowCells.Add(rampAssessmentData.Act.ToString(false, false, true));
                         }
                         if (showDev)
                         {
-                            rowCells.Add(((RampAssessmentData)rampAssessmentData).Dev.ToString(false, false, true));
+                            rowCells.Add(rampAssessmentData.Dev.ToString(false, false, true));
                         }
                         if (showAssessment)
                         {
-                            rowCells.Add(((AssessmentData)rampAssessmentData).State.GetDescription());
+                            rowCells.Add(rampAssessmentData.State.GetDescription());
                         }
                         if (showTAct)
                         {
@@ -465,7 +465,7 @@ namespace LorroVan.AMProSequencer
                         }
                         if (showUserComment)
                         {
-                            rowCells.Add(((AssessmentData)rampAssessmentData).Comment.ToString(false, false, true));
+                            rowCells.Add(rampAssessmentData.Comment.ToString(false, false, true));
                         }
                         RA_inputData.Add(rowCells);
                     }
@@ -555,7 +555,7 @@ namespace LorroVan.AMProSequencer
                 if (valueAssessmentData.HaveData)
                 {
                     resultExist = true;
-                    if (((AssessmentData)valueAssessmentData).Comment.ToString() != "")
+                    if (valueAssessmentData.Comment.ToString() != "")
                     {
                         haveComment = true;
                     }
@@ -708,7 +708,7 @@ namespace LorroVan.AMProSequencer
 
                     if (showName)
                     {
-                        rowCells.Add(((AssessmentData)valueAssessmentData).Name);
+                        rowCells.Add(valueAssessmentData.Name);
                     }
                     if (showRefState)
                     {
@@ -732,28 +732,28 @@ namespace LorroVan.AMProSequencer
                     }
                     if (showDevMinus)
                     {
-                        rowCells.Add(((AssessmentData)valueAssessmentData).DevMinus.ToString(false, false, true));
+                        rowCells.Add(valueAssessmentData.DevMinus.ToString(false, false, true));
                     }
                     if (showDevPlus)
                     {
-                        rowCells.Add(((AssessmentData)valueAssessmentData).DevPlus.ToString(false, false, true));
+                        rowCells.Add(valueAssessmentData.DevPlus.ToString(false, false, true));
                     }
                     if (showAct)
                     {
-                        rowCells.Add(((ValueAssessmentData)valueAssessmentData).Act.ToString(false, false, true));
+                        rowCells.Add(valueAssessmentData.Act.ToString(false, false, true));
                     }
                     if (showDev)
                     {
-                        rowCells.Add(((ValueAssessmentData)valueAssessmentData).Dev.ToString(false, false, true));
+                        rowCells.Add(valueAssessmentData.Dev.ToString(false, false, true));
                     }
                     if (showAssessment)
                     {
-                        rowCells.Add(((AssessmentData)valueAssessmentData).State.GetDescription());
+                        rowCells.Add(valueAssessmentData.State.GetDescription());
                     }
 
                     if (showUserComment)
                     {
-                        rowCells.Add(((AssessmentData)valueAssessmentData).Comment.ToString(false, false, true));
+                        rowCells.Add(valueAssessmentData.Comment.ToString(false, false, true));
                     }
                     RA_inputData.Add(rowCells);
                 }
@@ -830,7 +830,7 @@ namespace LorroVan.AMProSequencer
                 {
                     resultExist = true;
 
-                    if (((AssessmentData)calculatedConditionsData).Comment.ToString() != "")
+                    if (calculatedConditionsData.Comment.ToString() != "")
                     {
                         haveComment = true;
                     }
@@ -1002,7 +1002,7 @@ namespace LorroVan.AMProSequencer
                         }
                         if (showName)
                         {
-                            rowCells.Add(((AssessmentData)calculatedConditionsData).Name);
+                            rowCells.Add(calculatedConditionsData.Name);
                         }
                         if (showCalc)
                         {
@@ -1020,31 +1020,31 @@ namespace LorroVan.AMProSequencer
                         }
                         if (showNom)
                         {
-                            rowCells.Add(((CalculatedConditionsData)calculatedConditionsData).Nom.ToString(false, false, true));
+                            rowCells.Add(calculatedConditionsData.Nom.ToString(false, false, true));
                         }
                         if (showDevMinus)
                         {
-                            rowCells.Add(((AssessmentData)calculatedConditionsData).DevMinus.ToString(false, false, true));
+                            rowCells.Add(calculatedConditionsData.DevMinus.ToString(false, false, true));
                         }
                         if (showDevPlus)
                         {
-                            rowCells.Add(((AssessmentData)calculatedConditionsData).DevPlus.ToString(false, false, true));
+                            rowCells.Add(calculatedConditionsData.DevPlus.ToString(false, false, true));
                         }
                         if (showAct)
                         {
-                            rowCells.Add(((CalculatedConditionsData)calculatedConditionsData).Act.ToString(false, false, true));
+                            rowCells.Add(calculatedConditionsData.Act.ToString(false, false, true));
                         }
                         if (showDev)
                         {
-                            rowCells.Add(((CalculatedConditionsData)calculatedConditionsData).Dev.ToString(false, false, true));
+                            rowCells.Add(calculatedConditionsData.Dev.ToString(false, false, true));
                         }
                         if (showAssessment)
                         {
-                            rowCells.Add(((AssessmentData)calculatedConditionsData).State.GetDescription());
+                            rowCells.Add(calculatedConditionsData.State.GetDescription());
                         }
                         if (showUserComment)
                         {
-                            rowCells.Add(((AssessmentData)calculatedConditionsData).Comment.ToString(false, false, true));
+                            rowCells.Add(calculatedConditionsData.Comment.ToString(false, false, true));
                         }
                         RA_inputData.Add(rowCells);
                     }
