@@ -99,12 +99,10 @@ namespace LorroVan.AMProSequencer
                 {
                     Name = fr.Header
                 };
-                var rampAssessmentData2 = rampAssessmentData;
-                var rampStateSTR = "S";
                 // Read the count after AddFrame, so it is the 1-based number of the ramp state
                 // itself. It is used for the "S<n>: " label.
                 int count = TestNear.FrameList.Count;
-                rampAssessmentData2.RampState = rampStateSTR + count + ": " + fr.Header;
+                rampAssessmentData.RampState = "S" + count + ": " + fr.Header;
                 rampAssessmentData.Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 1>0";
                 rampAssessmentData.Signal = "V L" + PhCounter + "-E: V L" + PhCounter + "-E->Amplitude";
                 // The nominal reset level is Vsetting*ResetRatio, and the deviation on each side
@@ -216,36 +214,34 @@ namespace LorroVan.AMProSequencer
                         break;
                 }
                 fr.CalculateRampAndCorrectLinkToXRioandCalculateStepNumber();
-                var rampAssessmentData3 = new QuareLia.DataManager.RampAssessmentData(XRioData, GlobalSetting, HardwareData)
+                var rampAssessmentData = new QuareLia.DataManager.RampAssessmentData(XRioData, GlobalSetting, HardwareData)
                 {
                     Name = fr.Header
                 };
-                var rampAssessmentData4 = rampAssessmentData3;
-                var rampStateSTR2 = "S";
                 int count = TestNear.FrameList.Count;
-                rampAssessmentData4.RampState = rampStateSTR2 + count + ": " + fr.Header;
-                rampAssessmentData3.Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 1>0";
-                rampAssessmentData3.Signal = "V L" + PhCounter + "-E: V L" + PhCounter + "-E->Amplitude";
+                rampAssessmentData.RampState = "S" + count + ": " + fr.Header;
+                rampAssessmentData.Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 1>0";
+                rampAssessmentData.Signal = "V L" + PhCounter + "-E: V L" + PhCounter + "-E->Amplitude";
                 // The nominal is stated as the per-phase value, which is half of
                 // Vsetting*ResetRatio. The Signal label still names V L<PhCounter>-E.
-                rampAssessmentData3.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 1E+16, -1E+16, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 };
                 // Here the deviation is scaled by ResetRatio as well, unlike in the single-phase
                 // branch.
-                rampAssessmentData3.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 };
-                rampAssessmentData3.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 };
-                AddRampAssessmentItem(rampAssessmentData3);
+                AddRampAssessmentItem(rampAssessmentData);
                 AddLevelAssessmentItem(new QuareLia.DataManager.LevelAssessmentData(XRioData, HardwareData, GlobalSetting)
                 {
                     StateName = fr.Header
@@ -284,11 +280,9 @@ namespace LorroVan.AMProSequencer
                 {
                     Name = fr.Header
                 };
-                var rampAssessmentData2 = rampAssessmentData;
-                var rampStateSTR = "S";
                 int count = TestNear.FrameList.Count;
                 // The state number is taken after AddFrame, the same way as in the other branches.
-                rampAssessmentData2.RampState = rampStateSTR + count + ": " + fr.Header;
+                rampAssessmentData.RampState = "S" + count + ": " + fr.Header;
                 rampAssessmentData.Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 1>0";
                 rampAssessmentData.Signal = "V 1->Amplitude";
                 rampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127, 1E+16, -1E+16, false, "na", "na", "", false)
@@ -338,34 +332,32 @@ namespace LorroVan.AMProSequencer
             fr.FragMain.UpdateValue(null, false, QuareLia.TransducerMeterChangedRefrences.SET);
             fr.FragMain.UpdateRowVisiblity();
             fr.CalculateRampAndCorrectLinkToXRioandCalculateStepNumber();
-            var rampAssessmentData5 = new QuareLia.DataManager.RampAssessmentData(XRioData, GlobalSetting, HardwareData)
+            var v2RampAssessmentData = new QuareLia.DataManager.RampAssessmentData(XRioData, GlobalSetting, HardwareData)
             {
                 Name = fr.Header
             };
-            var rampAssessmentData6 = rampAssessmentData5;
-            var rampStateSTR3 = "S";
             int count2 = TestNear.FrameList.Count;
-            rampAssessmentData6.RampState = rampStateSTR3 + count2 + ": " + fr.Header;
-            rampAssessmentData5.Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 1>0";
-            rampAssessmentData5.Signal = "V 2->Amplitude";
+            v2RampAssessmentData.RampState = "S" + count2 + ": " + fr.Header;
+            v2RampAssessmentData.Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 1>0";
+            v2RampAssessmentData.Signal = "V 2->Amplitude";
             // The nominal and deviation here still use ResetRatio, even though the end value above
             // does not.
-            rampAssessmentData5.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127, 1E+16, -1E+16, false, "na", "na", "", false)
+            v2RampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127, 1E+16, -1E+16, false, "na", "na", "", false)
             {
                 CanLinkToXRIO = true,
                 MenuItemNames = LinkToXrio_RemoveLink_MenuItems
             };
-            rampAssessmentData5.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+            v2RampAssessmentData.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
             {
                 CanLinkToXRIO = true,
                 MenuItemNames = LinkToXrio_RemoveLink_MenuItems
             };
-            rampAssessmentData5.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+            v2RampAssessmentData.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
             {
                 CanLinkToXRIO = true,
                 MenuItemNames = LinkToXrio_RemoveLink_MenuItems
             };
-            AddRampAssessmentItem(rampAssessmentData5);
+            AddRampAssessmentItem(v2RampAssessmentData);
             AddLevelAssessmentItem(new QuareLia.DataManager.LevelAssessmentData(XRioData, HardwareData, GlobalSetting)
             {
                 StateName = fr.Header
