@@ -477,7 +477,7 @@ namespace LorroVan.AMProSequencer
                                         // Lm uses a fixed 50 Hz and the span between 70% and 20%
                                         // of the knee current. For a knee at 100 V and 10 mA: 0.5
                                         // * 141.4 / (0.005 * 314.16) ≈ 45 H.
-                                        TestTemplate.CTtest.ExcitationTest.Lm = 0.5 * voltageKnee * Math.Sqrt(2) / ((currentKnee * 0.7 - currentKnee * 0.2) * 2 * Math.PI * 50);
+                                        TestTemplate.CTtest.ExcitationTest.Lm = 0.5 * voltageKnee * Constants.Sqrt2 / ((currentKnee * 0.7 - currentKnee * 0.2) * 2 * Math.PI * 50);
                                     }
                                     else if (TestType == SequencerTestTypes.CVTExitation && TestTemplate.CVTtest.CVTTestType == CVTTestTypes.Excitation)
                                     {

@@ -47,7 +47,7 @@ namespace LorroVan.AMProSequencer
             // phase-to-neutral. For example, From = 110 gives 110 / 1.732 ≈ 63.5 V per phase.
             // Element types pass the value through unchanged. The step dv is never divided, so it
             // stays in the units it was entered in.
-            double UmagnitudeCorrection = SelectedTransducerMeter ? 1 : Math.Sqrt(3);
+            double UmagnitudeCorrection = SelectedTransducerMeter ? 1 : Constants.Sqrt3;
             // Each case decides which phases move. The a1 value goes to Va1, b1 to Va2 and a2 to
             // Va3. For element types, the FaultType string below can still zero a phase that was
             // assigned here. A fault type not listed here leaves all three phases at 0 V.
@@ -370,7 +370,7 @@ namespace LorroVan.AMProSequencer
             UandO_Voltage_Results.FaultType == UO_FaultType.P_PhaseElements_AgainstcrossFault);
             // The same rule as for pickup: only non-element fault types divide by √3. For example,
             // To = 110 and End = 90 become about 63.5 V and 52.0 V.
-            double UmagnitudeCorrection = SelectedTransducerMeter ? 1 : Math.Sqrt(3);
+            double UmagnitudeCorrection = SelectedTransducerMeter ? 1 : Constants.Sqrt3;
             // The phase assignment must stay identical to the pickup switch. Otherwise the dropoff
             // state would start on different phases from the ones the pickup state moved.
             switch (UandO_Voltage_Results.FaultType)
