@@ -45,9 +45,9 @@ namespace LorroVan.AMProSequencer
                 line = 0;
 
                 #region Row 1 [Header]
-                List<string> Row1Colum = new List<string>() { };
-                Row1Colum.Clear();
-                Row1Colum.Add("State");
+                List<string> stateRow = new List<string>() { };
+                stateRow.Clear();
+                stateRow.Add("State");
                 line = 0;
 
                 // The header row sets the column set that every later row must match: one cell per
@@ -56,29 +56,29 @@ namespace LorroVan.AMProSequencer
                 {
                     if (TestNear.FrameList[i].Test_Settings.State_Group._checked)
                     {
-                        Row1Colum.Add(TestNear.FrameList[i].Header);
+                        stateRow.Add(TestNear.FrameList[i].Header);
                     }
                     // Only checked states count toward the limit, so unchecked frames are skipped
                     // without using up one of the table's columns.
                     line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                 }
 
-                RA_inputData.Add(Row1Colum);
+                RA_inputData.Add(stateRow);
                 #endregion
 
                 #region Row 2 [State type]
-                List<string> Row2Colum = new List<string>() { };
-                Row2Colum.Clear();
-                Row2Colum.Add("State type");
+                List<string> stateTypeRow = new List<string>() { };
+                stateTypeRow.Clear();
+                stateTypeRow.Add("State type");
                 line = 0;
                 for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                 {
                     if (TestNear.FrameList[i].Test_Settings.State_Group._checked)
-                        Row2Colum.Add(TestNear.FrameList[i].Type.ToString());
+                        stateTypeRow.Add(TestNear.FrameList[i].Type.ToString());
 
                     line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                 }
-                RA_inputData.Add(Row2Colum);
+                RA_inputData.Add(stateTypeRow);
                 #endregion
 
                 #region output analog row
@@ -87,9 +87,9 @@ namespace LorroVan.AMProSequencer
                 if (ReportForm.Test_Settings.State_Group.Analog_Outputs)
                 {
                     #region Analog Out Mode
-                    List<string> Row1Colum_ = new List<string>() { };
-                    Row1Colum_.Clear();
-                    Row1Colum_.Add("Analog Output Mode");
+                    List<string> analogOutputModeRow = new List<string>() { };
+                    analogOutputModeRow.Clear();
+                    analogOutputModeRow.Add("Analog Output Mode");
                     line = 0;
 
                     for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
@@ -99,12 +99,12 @@ namespace LorroVan.AMProSequencer
                             // A state with analog output enabled but an empty FragList adds no
                             // cell, so this row can then be one cell shorter than the header.
                             if (TestNear.FrameList[i].FragList.Count > 0)
-                                Row1Colum_.Add(TestNear.FrameList[i].FragMain.AnalogeOutputMode.ToString());
+                                analogOutputModeRow.Add(TestNear.FrameList[i].FragMain.AnalogeOutputMode.ToString());
                         }
-                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_.Add("-");
+                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) analogOutputModeRow.Add("-");
                         line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                     }
-                    RA_inputData.Add(Row1Colum_);
+                    RA_inputData.Add(analogOutputModeRow);
                     #endregion
 
                     #region  Va1 Row
@@ -112,9 +112,9 @@ namespace LorroVan.AMProSequencer
                     // appears in every table. The cell must hold a boxed bool, or the cast throws.
                     if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL1E][FragDTBLColumn.ShowInReport.ToString()]))
                     {
-                        List<string> Row1Colum_1 = new List<string>() { };
-                        Row1Colum_1.Clear();
-                        Row1Colum_1.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL1E][FragDTBLColumn.Label.ToString()].ToString());
+                        List<string> vl1eRow = new List<string>() { };
+                        vl1eRow.Clear();
+                        vl1eRow.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL1E][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
@@ -127,7 +127,7 @@ namespace LorroVan.AMProSequencer
                                 // least as many rows as the highest index used.
                                 if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_1.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[0][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
+                                    vl1eRow.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[0][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
@@ -138,15 +138,15 @@ namespace LorroVan.AMProSequencer
                                     var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
                                     // Amplitude, phase and frequency are stacked in one cell, one
                                     // per line.
-                                    Row1Colum_1.Add(TestNear.FrameList[i].FragList[index].Va1_Amplitude +
+                                    vl1eRow.Add(TestNear.FrameList[i].FragList[index].Va1_Amplitude +
                                                   "\n" + TestNear.FrameList[i].FragList[index].Va1_Phase +
                                                   "\n" + TestNear.FrameList[i].FragList[index].Va1_Frequency);
                                 }
                             }
-                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_1.Add("-");
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) vl1eRow.Add("-");
                             line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                         }
-                        RA_inputData.Add(Row1Colum_1);
+                        RA_inputData.Add(vl1eRow);
                     }
                     #endregion
 
@@ -156,9 +156,9 @@ namespace LorroVan.AMProSequencer
                     // Comtrade signal row 1.
                     if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL2E][FragDTBLColumn.ShowInReport.ToString()]))
                     {
-                        List<string> Row2Colum_1 = new List<string>() { };
-                        Row2Colum_1.Clear();
-                        Row2Colum_1.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL2E][FragDTBLColumn.Label.ToString()].ToString());
+                        List<string> vl2eRow = new List<string>() { };
+                        vl2eRow.Clear();
+                        vl2eRow.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL2E][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
@@ -166,20 +166,20 @@ namespace LorroVan.AMProSequencer
                             {
                                 if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row2Colum_1.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[1][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
+                                    vl2eRow.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[1][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
                                     var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
-                                    Row2Colum_1.Add(TestNear.FrameList[i].FragList[index].Va2_Amplitude +
+                                    vl2eRow.Add(TestNear.FrameList[i].FragList[index].Va2_Amplitude +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Va2_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Va2_Frequency);
                                 }
                             }
-                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row2Colum_1.Add("-");
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) vl2eRow.Add("-");
                             line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                         }
-                        RA_inputData.Add(Row2Colum_1);
+                        RA_inputData.Add(vl2eRow);
                     }
                     #endregion
 
@@ -187,9 +187,9 @@ namespace LorroVan.AMProSequencer
                     // Same rule as the Va1 row, using the Va3 entry and Comtrade signal row 2.
                     if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL3E][FragDTBLColumn.ShowInReport.ToString()]))
                     {
-                        List<string> Row3Colum_1 = new List<string>() { };
-                        Row3Colum_1.Clear();
-                        Row3Colum_1.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL3E][FragDTBLColumn.Label.ToString()].ToString());
+                        List<string> vl3eRow = new List<string>() { };
+                        vl3eRow.Clear();
+                        vl3eRow.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL3E][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
@@ -197,20 +197,20 @@ namespace LorroVan.AMProSequencer
                             {
                                 if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row3Colum_1.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[2][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
+                                    vl3eRow.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[2][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
                                     var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
-                                    Row3Colum_1.Add(TestNear.FrameList[i].FragList[index].Va3_Amplitude +
+                                    vl3eRow.Add(TestNear.FrameList[i].FragList[index].Va3_Amplitude +
                                                      "\n" + TestNear.FrameList[i].FragList[index].Va3_Phase +
                                                      "\n" + TestNear.FrameList[i].FragList[index].Va3_Frequency);
                                 }
                             }
-                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row3Colum_1.Add("-");
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) vl3eRow.Add("-");
                             line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                         }
-                        RA_inputData.Add(Row3Colum_1);
+                        RA_inputData.Add(vl3eRow);
                     }
                     #endregion
 
@@ -218,9 +218,9 @@ namespace LorroVan.AMProSequencer
                     // Same rule as the Va1 row, using the Vb1 entry and Comtrade signal row 3.
                     if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL1E_1][FragDTBLColumn.ShowInReport.ToString()]))
                     {
-                        List<string> Row1Colum_2 = new List<string>() { };
-                        Row1Colum_2.Clear();
-                        Row1Colum_2.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL1E_1][FragDTBLColumn.Label.ToString()].ToString());
+                        List<string> vl1e_1Row = new List<string>() { };
+                        vl1e_1Row.Clear();
+                        vl1e_1Row.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.VL1E_1][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
@@ -228,20 +228,20 @@ namespace LorroVan.AMProSequencer
                             {
                                 if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_2.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[3][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
+                                    vl1e_1Row.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[3][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
                                     var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
-                                    Row1Colum_2.Add(TestNear.FrameList[i].FragList[index].Vb1_Amplitude +
+                                    vl1e_1Row.Add(TestNear.FrameList[i].FragList[index].Vb1_Amplitude +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Vb1_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Vb1_Frequency);
                                 }
                             }
-                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_2.Add("-");
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) vl1e_1Row.Add("-");
                             line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                         }
-                        RA_inputData.Add(Row1Colum_2);
+                        RA_inputData.Add(vl1e_1Row);
                     }
                     #endregion
 
@@ -249,9 +249,9 @@ namespace LorroVan.AMProSequencer
                     // Same rule as the Va1 row, using the Ia1 entry and Comtrade signal row 6.
                     if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL1][FragDTBLColumn.ShowInReport.ToString()]))
                     {
-                        List<string> Row1Colum_6 = new List<string>() { };
-                        Row1Colum_6.Clear();
-                        Row1Colum_6.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL1][FragDTBLColumn.Label.ToString()].ToString());
+                        List<string> il1Row = new List<string>() { };
+                        il1Row.Clear();
+                        il1Row.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL1][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
@@ -259,20 +259,20 @@ namespace LorroVan.AMProSequencer
                             {
                                 if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_6.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[6][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
+                                    il1Row.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[6][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
                                     var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
-                                    Row1Colum_6.Add(TestNear.FrameList[i].FragList[index].Ia1_Amplitude +
+                                    il1Row.Add(TestNear.FrameList[i].FragList[index].Ia1_Amplitude +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ia1_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ia1_Frequency);
                                 }
                             }
-                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_6.Add("-");
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) il1Row.Add("-");
                             line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                         }
-                        RA_inputData.Add(Row1Colum_6);
+                        RA_inputData.Add(il1Row);
                     }
                     #endregion
 
@@ -280,9 +280,9 @@ namespace LorroVan.AMProSequencer
                     // Same rule as the Va1 row, using the Ia2 entry and Comtrade signal row 7.
                     if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL2][FragDTBLColumn.ShowInReport.ToString()]))
                     {
-                        List<string> Row1Colum_7 = new List<string>() { };
-                        Row1Colum_7.Clear();
-                        Row1Colum_7.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL2][FragDTBLColumn.Label.ToString()].ToString());
+                        List<string> il2Row = new List<string>() { };
+                        il2Row.Clear();
+                        il2Row.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL2][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
@@ -290,20 +290,20 @@ namespace LorroVan.AMProSequencer
                             {
                                 if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_7.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[7][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
+                                    il2Row.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[7][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
                                     var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
-                                    Row1Colum_7.Add(TestNear.FrameList[i].FragList[index].Ia2_Amplitude +
+                                    il2Row.Add(TestNear.FrameList[i].FragList[index].Ia2_Amplitude +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ia2_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ia2_Frequency);
                                 }
                             }
-                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_7.Add("-");
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) il2Row.Add("-");
                             line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                         }
-                        RA_inputData.Add(Row1Colum_7);
+                        RA_inputData.Add(il2Row);
                     }
                     #endregion
 
@@ -311,9 +311,9 @@ namespace LorroVan.AMProSequencer
                     // Same rule as the Va1 row, using the Ia3 entry and Comtrade signal row 8.
                     if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL3][FragDTBLColumn.ShowInReport.ToString()]))
                     {
-                        List<string> Row1Colum_8 = new List<string>() { };
-                        Row1Colum_8.Clear();
-                        Row1Colum_8.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL3][FragDTBLColumn.Label.ToString()].ToString());
+                        List<string> il3Row = new List<string>() { };
+                        il3Row.Clear();
+                        il3Row.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL3][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
@@ -321,20 +321,20 @@ namespace LorroVan.AMProSequencer
                             {
                                 if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_8.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[8][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
+                                    il3Row.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[8][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
                                     var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
-                                    Row1Colum_8.Add(TestNear.FrameList[i].FragList[index].Ia3_Amplitude +
+                                    il3Row.Add(TestNear.FrameList[i].FragList[index].Ia3_Amplitude +
                                                    "\n" + TestNear.FrameList[i].FragList[index].Ia3_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ia3_Frequency);
                                 }
                             }
-                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_8.Add("-");
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) il3Row.Add("-");
                             line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                         }
-                        RA_inputData.Add(Row1Colum_8);
+                        RA_inputData.Add(il3Row);
                     }
                     #endregion
 
@@ -342,9 +342,9 @@ namespace LorroVan.AMProSequencer
                     // Same rule as the Va1 row, using the Ib1 entry and Comtrade signal row 9.
                     if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL1_1][FragDTBLColumn.ShowInReport.ToString()]))
                     {
-                        List<string> Row1Colum_9 = new List<string>() { };
-                        Row1Colum_9.Clear();
-                        Row1Colum_9.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL1_1][FragDTBLColumn.Label.ToString()].ToString());
+                        List<string> il1_1Row = new List<string>() { };
+                        il1_1Row.Clear();
+                        il1_1Row.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL1_1][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
@@ -352,20 +352,20 @@ namespace LorroVan.AMProSequencer
                             {
                                 if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_9.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[9][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
+                                    il1_1Row.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[9][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
                                     var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
-                                    Row1Colum_9.Add(TestNear.FrameList[i].FragList[index].Ib1_Amplitude +
+                                    il1_1Row.Add(TestNear.FrameList[i].FragList[index].Ib1_Amplitude +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ib1_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ib1_Frequency);
                                 }
                             }
-                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_9.Add("-");
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) il1_1Row.Add("-");
                             line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                         }
-                        RA_inputData.Add(Row1Colum_9);
+                        RA_inputData.Add(il1_1Row);
                     }
                     #endregion
 
@@ -373,9 +373,9 @@ namespace LorroVan.AMProSequencer
                     // Same rule as the Va1 row, using the Ib2 entry and Comtrade signal row 10.
                     if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL2_1][FragDTBLColumn.ShowInReport.ToString()]))
                     {
-                        List<string> Row1Colum_10 = new List<string>() { };
-                        Row1Colum_10.Clear();
-                        Row1Colum_10.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL2_1][FragDTBLColumn.Label.ToString()].ToString());
+                        List<string> il2_1Row = new List<string>() { };
+                        il2_1Row.Clear();
+                        il2_1Row.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL2_1][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
@@ -383,20 +383,20 @@ namespace LorroVan.AMProSequencer
                             {
                                 if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_10.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[10][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
+                                    il2_1Row.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[10][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
                                     var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
-                                    Row1Colum_10.Add(TestNear.FrameList[i].FragList[index].Ib2_Amplitude +
+                                    il2_1Row.Add(TestNear.FrameList[i].FragList[index].Ib2_Amplitude +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ib2_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ib2_Frequency);
                                 }
                             }
-                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_10.Add("-");
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) il2_1Row.Add("-");
                             line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                         }
-                        RA_inputData.Add(Row1Colum_10);
+                        RA_inputData.Add(il2_1Row);
                     }
                     #endregion
 
@@ -404,9 +404,9 @@ namespace LorroVan.AMProSequencer
                     // Same rule as the Va1 row, using the Ib3 entry and Comtrade signal row 11.
                     if ((bool)(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL3_1][FragDTBLColumn.ShowInReport.ToString()]))
                     {
-                        List<string> Row1Colum_11 = new List<string>() { };
-                        Row1Colum_11.Clear();
-                        Row1Colum_11.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL3_1][FragDTBLColumn.Label.ToString()].ToString());
+                        List<string> il3_1Row = new List<string>() { };
+                        il3_1Row.Clear();
+                        il3_1Row.Add(FragTestRateWidth.DtblMain.Rows[(int)PowerTypes.IL3_1][FragDTBLColumn.Label.ToString()].ToString());
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
@@ -414,20 +414,20 @@ namespace LorroVan.AMProSequencer
                             {
                                 if (TestNear.FrameList[i].Type == FrameType.Transient)
                                 {
-                                    Row1Colum_11.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[11][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
+                                    il3_1Row.Add(TestNear.FrameList[i].OriginalComtrade.DTBLAnalogSignal.Rows[11][ComtradeDTBLAnalogColumnName.colSignal.ToString()].ToString());
                                 }
                                 else if (TestNear.FrameList[i].FragList.Count > 0)
                                 {
                                     var index = (IsResultReady && (TestNear.FrameList[i].Type == FrameType.Normal || TestNear.FrameList[i].Type == FrameType.Transient)) ? 4 : 0;
-                                    Row1Colum_11.Add(TestNear.FrameList[i].FragList[index].Ib3_Amplitude +
+                                    il3_1Row.Add(TestNear.FrameList[i].FragList[index].Ib3_Amplitude +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ib3_Phase +
                                                     "\n" + TestNear.FrameList[i].FragList[index].Ib3_Frequency);
                                 }
                             }
-                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_11.Add("-");
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) il3_1Row.Add("-");
                             line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                         }
-                        RA_inputData.Add(Row1Colum_11);
+                        RA_inputData.Add(il3_1Row);
                     }
                     #endregion
                 }
@@ -453,8 +453,8 @@ namespace LorroVan.AMProSequencer
                         HardwareData.BinaryOutputConfig.ContactDataList[3].Target != BinaryOutputContactTargets.NoTriggerListening
                         )
                     {
-                        List<string> Row4Colum = new List<string>() { };
-                        Row4Colum.Clear();
+                        List<string> binaryOutputRow = new List<string>() { };
+                        binaryOutputRow.Clear();
                         // The header cell lists only the labels of the contacts that take part,
                         // one per line. The per-state cells below use the same contact filter, so
                         // their lines line up with these labels.
@@ -468,7 +468,7 @@ namespace LorroVan.AMProSequencer
                                             HardwareData.BinaryOutputConfig.ContactDataList[3].Label + "\n" : "");
                         // Removes the trailing newline left by the last contact. At least one
                         // contact passed the check above, so the string always ends in "\n".
-                        Row4Colum.Add(BinOut.Substring(0, BinOut.Length - 1));
+                        binaryOutputRow.Add(BinOut.Substring(0, BinOut.Length - 1));
 
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
@@ -488,12 +488,12 @@ namespace LorroVan.AMProSequencer
                                     "" : TestNear.FrameList[i].BinOutConfig.BinaryOutputContacts[3].Status.ToString() + "\n");
                                 // The string ends in "\n" because at least one contact is
                                 // listening, so dropping the last character is safe here.
-                                Row4Colum.Add(BinOut.Substring(0, BinOut.Length - 1));
+                                binaryOutputRow.Add(BinOut.Substring(0, BinOut.Length - 1));
                             }
-                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row4Colum.Add("-");
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) binaryOutputRow.Add("-");
                             line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                         }
-                        RA_inputData.Add(Row4Colum);
+                        RA_inputData.Add(binaryOutputRow);
                     }
                 }
                 #endregion
@@ -504,9 +504,9 @@ namespace LorroVan.AMProSequencer
                 if (ReportForm.Test_Settings.State_Group.Trigger_Details)
                 {
                     #region  Max. State Time Row
-                    List<string> Row1Colum_12 = new List<string>() { };
-                    Row1Colum_12.Clear();
-                    Row1Colum_12.Add("Max. State Time");
+                    List<string> maxStateTimeRow = new List<string>() { };
+                    maxStateTimeRow.Clear();
+                    maxStateTimeRow.Add("Max. State Time");
                     line = 0;
                     for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                     {
@@ -514,35 +514,35 @@ namespace LorroVan.AMProSequencer
                         {
                             // A state without a timeout gets an empty cell instead of "-". The
                             // cell still counts as a column.
-                            Row1Colum_12.Add(TestNear.FrameList[i].TriggerSetting.IncludeTimeOut ? TestNear.FrameList[i].TriggerSetting.TimeOut.ToString() : "");
+                            maxStateTimeRow.Add(TestNear.FrameList[i].TriggerSetting.IncludeTimeOut ? TestNear.FrameList[i].TriggerSetting.TimeOut.ToString() : "");
                         }
-                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_12.Add("-");
+                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) maxStateTimeRow.Add("-");
                         line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                     }
-                    RA_inputData.Add(Row1Colum_12);
+                    RA_inputData.Add(maxStateTimeRow);
                     #endregion
 
                     #region  Trigger Termination Type Row
-                    List<string> Row1Colum_13 = new List<string>() { };
-                    Row1Colum_13.Clear();
-                    Row1Colum_13.Add("Trigger Termination Type");
+                    List<string> terminationTypeRow = new List<string>() { };
+                    terminationTypeRow.Clear();
+                    terminationTypeRow.Add("Trigger Termination Type");
                     line = 0;
                     for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                     {
                         if (TestNear.FrameList[i].Test_Settings.State_Group.Trigger_Details)
                         {
-                            Row1Colum_13.Add(TestNear.FrameList[i].TriggerSetting.StateTerminationType.GetDescription());
+                            terminationTypeRow.Add(TestNear.FrameList[i].TriggerSetting.StateTerminationType.GetDescription());
                         }
-                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_13.Add("-");
+                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) terminationTypeRow.Add("-");
                         line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                     }
-                    RA_inputData.Add(Row1Colum_13);
+                    RA_inputData.Add(terminationTypeRow);
                     #endregion
 
                     #region  Trigger Logic Row
-                    List<string> Row1Colum_14 = new List<string>() { };
-                    Row1Colum_14.Clear();
-                    Row1Colum_14.Add("Trigger Logic");
+                    List<string> triggerLogicRow = new List<string>() { };
+                    triggerLogicRow.Clear();
+                    triggerLogicRow.Add("Trigger Logic");
                     line = 0;
                     for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                     {
@@ -551,12 +551,12 @@ namespace LorroVan.AMProSequencer
                             // A non-breaking space marks a state with no binary trigger. It keeps
                             // the cell non-blank, unlike the "-" used for states whose trigger
                             // details are off.
-                            Row1Colum_14.Add(!TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger ? "\u00A0" : TestNear.FrameList[i].TriggerSetting.Logic.ToString());
+                            triggerLogicRow.Add(!TestNear.FrameList[i].TriggerSetting.IncludeBinaryTrigger ? "\u00A0" : TestNear.FrameList[i].TriggerSetting.Logic.ToString());
                         }
-                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_14.Add("-");
+                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) triggerLogicRow.Add("-");
                         line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                     }
-                    RA_inputData.Add(Row1Colum_14);
+                    RA_inputData.Add(triggerLogicRow);
                     #endregion
 
                     #region  Binary input rows
@@ -573,8 +573,8 @@ namespace LorroVan.AMProSequencer
                         HardwareData.BinaryInputConfig.ContactDataList[7].Target != BinaryInputContactTargets.NoTriggerListening
                        )
                     {
-                        List<string> Row1Colum_15 = new List<string>() { };
-                        Row1Colum_15.Clear();
+                        List<string> binaryInputRow = new List<string>() { };
+                        binaryInputRow.Clear();
                         // Each flag ends up true if its contact is listening and either the report
                         // shows "X" conditions or some state in this table's range has a condition
                         // other than X on that contact. One flag per contact keeps the header
@@ -629,7 +629,7 @@ namespace LorroVan.AMProSequencer
                         // Assumes at least one contact flag is true. If none is, BinIn ends in the
                         // blank line after the title, and cutting its last character still leaves
                         // a valid string.
-                        Row1Colum_15.Add(BinIn.Substring(0, BinIn.Length - 1));
+                        binaryInputRow.Add(BinIn.Substring(0, BinIn.Length - 1));
                         line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
@@ -673,47 +673,47 @@ namespace LorroVan.AMProSequencer
                                     TestNear.FrameList[i].TriggerSetting.Conditions[7].GetDescription() : "-") + "\n" : "");
                                 // The string always ends in "\n", either from the leading pair or
                                 // from the last contact, so this removes exactly that character.
-                                Row1Colum_15.Add(BinIn.Substring(0, BinIn.Length - 1));
+                                binaryInputRow.Add(BinIn.Substring(0, BinIn.Length - 1));
                             }
-                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_15.Add("-");
+                            else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) binaryInputRow.Add("-");
                             line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                         }
-                        RA_inputData.Add(Row1Colum_15);
+                        RA_inputData.Add(binaryInputRow);
                     }
                     #endregion
 
                     #region  Delay After Tr. Row
-                    List<string> Row1Colum_16 = new List<string>() { };
-                    Row1Colum_16.Clear();
-                    Row1Colum_16.Add("Delay After Tr.");
+                    List<string> delayAfterTriggerRow = new List<string>() { };
+                    delayAfterTriggerRow.Clear();
+                    delayAfterTriggerRow.Add("Delay After Tr.");
                     line = 0;
                     for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                     {
                         if (TestNear.FrameList[i].Test_Settings.State_Group.Trigger_Details)
                         {
-                            Row1Colum_16.Add(TestNear.FrameList[i].TriggerSetting.DelayAfterTrigger.ToString());
+                            delayAfterTriggerRow.Add(TestNear.FrameList[i].TriggerSetting.DelayAfterTrigger.ToString());
                         }
-                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_16.Add("-");
+                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) delayAfterTriggerRow.Add("-");
                         line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                     }
-                    RA_inputData.Add(Row1Colum_16);
+                    RA_inputData.Add(delayAfterTriggerRow);
                     #endregion
 
                     #region  Trigger Logic Minimum Time Row
-                    List<string> Row1Colum_17 = new List<string>() { };
-                    Row1Colum_17.Clear();
-                    Row1Colum_17.Add("Trigger Logic Minimum Time");
+                    List<string> logicMinimumTimeRow = new List<string>() { };
+                    logicMinimumTimeRow.Clear();
+                    logicMinimumTimeRow.Add("Trigger Logic Minimum Time");
                     line = 0;
                     for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                     {
                         if (TestNear.FrameList[i].Test_Settings.State_Group.Trigger_Details)
                         {
-                            Row1Colum_17.Add(TestNear.FrameList[i].TriggerSetting.TriggerLogicMinimumTime.ToString());
+                            logicMinimumTimeRow.Add(TestNear.FrameList[i].TriggerSetting.TriggerLogicMinimumTime.ToString());
                         }
-                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) Row1Colum_17.Add("-");
+                        else if (TestNear.FrameList[i].Test_Settings.State_Group._checked) logicMinimumTimeRow.Add("-");
                         line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                     }
-                    RA_inputData.Add(Row1Colum_17);
+                    RA_inputData.Add(logicMinimumTimeRow);
                     #endregion
                 }
                 #endregion
@@ -734,9 +734,9 @@ namespace LorroVan.AMProSequencer
                 }
                 if (C_Text)
                 {
-                    List<string> Row_C = new List<string>() { };
-                    Row_C.Clear();
-                    Row_C.Add("Comment");
+                    List<string> commentRow = new List<string>() { };
+                    commentRow.Clear();
+                    commentRow.Add("Comment");
                     line = 0;/*setting contecnt with selected fram data*/
                     for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                     {
@@ -745,11 +745,11 @@ namespace LorroVan.AMProSequencer
                         // flag.
                         if (line < RowLimit && TestNear.FrameList[i].Test_Settings._checked)
                         {
-                            Row_C.Add(TestNear.FrameList[i].TriggerSetting.CommentForSpaceKey.SText.ToString());
+                            commentRow.Add(TestNear.FrameList[i].TriggerSetting.CommentForSpaceKey.SText.ToString());
                         }
                         line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                     }
-                    RA_inputData.Add(Row_C);
+                    RA_inputData.Add(commentRow);
                 }
                 #endregion
 
