@@ -276,7 +276,7 @@ namespace LorroVan.AMProSequencer
         /// </summary>
         private void InsertStateDirectionalUpperLowerLimit(string header, TriggerConditions TriggerConditions, double VoltageStart, double Va1_Phase, double Va2_Phase, double Va3_Phase,
             double Ia1_Amplitude, double Ia2_Amplitude, double Ia3_Amplitude, double Ia1_Phase, double Ia2_Phase, double Ia3_Phase,
-            int AmplitudeVoltagePhase, double AngleTorqueAngleAngleOperatingAngle, string colSignal, double AngleDev)
+            int AmplitudeVoltagePhase, double LimitAngle, string colSignal, double AngleDev)
         {
             // Builds a continuous phase ramp on one current phase that searches for the edge of
             // the directional operating zone.
@@ -311,9 +311,9 @@ namespace LorroVan.AMProSequencer
             {
                 // The final angle is set twice the tolerance below the nominal value; for example,
                 // 45 with a deviation of 3 ends at 39.
-                case 1: { Frame.FragDelta.Ia1_Phase.Value = -.5; Frame.FragFinal.Ia1_Phase.Value = AngleTorqueAngleAngleOperatingAngle - (2 * AngleDev); break; }
-                case 2: { Frame.FragDelta.Ia2_Phase.Value = -.5; Frame.FragFinal.Ia2_Phase.Value = AngleTorqueAngleAngleOperatingAngle - (2 * AngleDev); break; }
-                case 3: { Frame.FragDelta.Ia3_Phase.Value = -.5; Frame.FragFinal.Ia3_Phase.Value = AngleTorqueAngleAngleOperatingAngle - (2 * AngleDev); break; }
+                case 1: { Frame.FragDelta.Ia1_Phase.Value = -.5; Frame.FragFinal.Ia1_Phase.Value = LimitAngle - (2 * AngleDev); break; }
+                case 2: { Frame.FragDelta.Ia2_Phase.Value = -.5; Frame.FragFinal.Ia2_Phase.Value = LimitAngle - (2 * AngleDev); break; }
+                case 3: { Frame.FragDelta.Ia3_Phase.Value = -.5; Frame.FragFinal.Ia3_Phase.Value = LimitAngle - (2 * AngleDev); break; }
                 default: break;
             }
             // Computes the ramp steps from the start, delta and final values, so it must run after
@@ -334,7 +334,7 @@ namespace LorroVan.AMProSequencer
             RampAssessmentData RampAssessment = new RampAssessmentData(XRioData, GlobalSetting, HardwareData)
             { Name = Frame.Header, RampState = $"S{this.TestNear.FrameList.Count}: {Frame.Header}", Condition = TripName, Signal = colSignal };
             // The angle values are bounded to the range from -360 to 360.
-            RampAssessment.Nom = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, AngleTorqueAngleAngleOperatingAngle, 360, -360, false, "na", "na", "", false)
+            RampAssessment.Nom = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, LimitAngle, 360, -360, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
             RampAssessment.DevMinus = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, AngleDev, 360, -360, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
