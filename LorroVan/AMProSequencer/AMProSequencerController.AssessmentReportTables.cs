@@ -60,10 +60,10 @@ namespace LorroVan.AMProSequencer
                         // The level-2 heading has to be written before the level-3 one. Both move
                         // the shared RA_counter values by ref, so swapping them changes the
                         // heading numbers.
-                        reportContent = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H2, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        reportContent = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
 
-                    reportContent += Utilities.ReportAddHeader("Level Assessment", LevelIncludeNumber.H3, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    reportContent += Utilities.ReportAddHeader("Level Assessment", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 }
                 // The repetition loops below run from 0 to repNumCount inclusive. For example, a
                 // count of 2 gives three blocks, #0, #1 and #2. At 0 there is one block and no
@@ -168,7 +168,7 @@ namespace LorroVan.AMProSequencer
 
                 // The first list in RA_inputData is the header row, and every later list is a data
                 // row of the same length.
-                reportContent += Utilities.ReportAddTable_RowHeader1(((ReportDefenitionData)ReportForm).ReportDocumentSettings.FontsHeaders, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.FontsBody, true, RA_inputData, columnWidthCollection.ToArray());
+                reportContent += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, true, RA_inputData, columnWidthCollection.ToArray());
             }
             return reportContent;
         }
@@ -208,10 +208,10 @@ namespace LorroVan.AMProSequencer
                 {
                     if (writeMainTitle)
                     {
-                        reportContent = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H2, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        reportContent = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
 
-                    reportContent += Utilities.ReportAddHeader("Ramp Assessment", LevelIncludeNumber.H3, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    reportContent += Utilities.ReportAddHeader("Ramp Assessment", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 }
                 int repNumCount = GetRepeationCount();
                 bool showName = true;
@@ -534,7 +534,7 @@ namespace LorroVan.AMProSequencer
                     columnWidthCollection.Add(120);
                 }
 
-                reportContent += Utilities.ReportAddTable_RowHeader1(((ReportDefenitionData)ReportForm).ReportDocumentSettings.FontsHeaders, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.FontsBody, true, RA_inputData, columnWidthCollection.ToArray());
+                reportContent += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, true, RA_inputData, columnWidthCollection.ToArray());
             }
             return reportContent;
         }
@@ -572,10 +572,10 @@ namespace LorroVan.AMProSequencer
                 {
                     if (writeMainTitle)
                     {
-                        reportContent = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H2, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        reportContent = Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
 
-                    reportContent += Utilities.ReportAddHeader("Value Assessment", LevelIncludeNumber.H3, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    reportContent += Utilities.ReportAddHeader("Value Assessment", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 }
 
                 bool showName = true;
@@ -809,7 +809,7 @@ namespace LorroVan.AMProSequencer
                     columnWidthCollection.Add(120);
                 }
 
-                reportContent += Utilities.ReportAddTable_RowHeader1(((ReportDefenitionData)ReportForm).ReportDocumentSettings.FontsHeaders, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.FontsBody, true, RA_inputData, columnWidthCollection.ToArray());
+                reportContent += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, true, RA_inputData, columnWidthCollection.ToArray());
             }
             return reportContent;
         }
@@ -850,10 +850,10 @@ namespace LorroVan.AMProSequencer
                     {
                         // Uses += where the other tables assign. reportContent is still empty at
                         // this point, so the result is the same.
-                        reportContent += Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H2, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                        reportContent += Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     }
 
-                    reportContent += Utilities.ReportAddHeader("Calculated Assessment", LevelIncludeNumber.H3, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                    reportContent += Utilities.ReportAddHeader("Calculated Assessment", LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 }
                 int repNumCount = GetRepeationCount();
 
@@ -1102,7 +1102,7 @@ namespace LorroVan.AMProSequencer
                     columnWidthCollection.Add(120);
                 }
 
-                reportContent += Utilities.ReportAddTable_RowHeader1(((ReportDefenitionData)ReportForm).ReportDocumentSettings.FontsHeaders, ((ReportDefenitionData)ReportForm).ReportDocumentSettings.FontsBody, true, RA_inputData, columnWidthCollection.ToArray());
+                reportContent += Utilities.ReportAddTable_RowHeader1(ReportForm.ReportDocumentSettings.FontsHeaders, ReportForm.ReportDocumentSettings.FontsBody, true, RA_inputData, columnWidthCollection.ToArray());
 
 
             }

@@ -26,7 +26,7 @@ namespace LorroVan.AMProSequencer
             int phase2Factor = 0;
             int phase3Factor = 0;
 
-            _Frame frame = new _Frame("", XRioData, HardwareData, GlobalSetting, (CharacteristicViewExtraData)null);
+            _Frame frame = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
 
             TestNear.AddFrame(frame);
             InitialFrame(frame, "");
@@ -71,7 +71,7 @@ namespace LorroVan.AMProSequencer
 
                 // Reusing the frame variable means everything below refers to the fault state, not
                 // the zero-voltage one.
-                frame = new _Frame("", XRioData, HardwareData, GlobalSetting, (CharacteristicViewExtraData)null);
+                frame = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
 
                 TestNear.AddFrame(frame);
                 InitialFrame(frame, "");
@@ -180,7 +180,7 @@ namespace LorroVan.AMProSequencer
                         break;
                 }
 
-                frame = new _Frame("", XRioData, HardwareData, GlobalSetting, (CharacteristicViewExtraData)null);
+                frame = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
 
                 TestNear.AddFrame(frame);
                 InitialFrame(frame, "");
@@ -275,7 +275,7 @@ namespace LorroVan.AMProSequencer
 
                 // Mode 2 injects one sequence quantity through the V2 output mode. The amplitude
                 // is written to V1_Amplitude and is not rounded, unlike in the per-phase modes.
-                frame = new _Frame("", XRioData, HardwareData, GlobalSetting, (CharacteristicViewExtraData)null);
+                frame = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
 
                 TestNear.AddFrame(frame);
                 InitialFrame(frame, "");
@@ -352,7 +352,7 @@ namespace LorroVan.AMProSequencer
                 // Every other OperationQuantity value falls through to here: V2_Amplitude carries
                 // the voltage and V1 is set to zero. Adding a new mode needs its own branch ahead
                 // of this else, or it ends up here.
-                frame = new _Frame("", XRioData, HardwareData, GlobalSetting, (CharacteristicViewExtraData)null);
+                frame = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
 
                 TestNear.AddFrame(frame);
                 InitialFrame(frame, "");
