@@ -46,7 +46,7 @@ namespace LorroVan.AMProSequencer
     }
 
     /// <summary>
-    /// State of the sequencer that its pieces read and write but none declared.
+    /// Curves of the Lissajous and impedance views, and the sequencer's calibration value lists.
     /// </summary>
     public partial class AMProSequencerController
     {
