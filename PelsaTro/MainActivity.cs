@@ -246,8 +246,8 @@ namespace PelsaTro
             SplashActivity.OwnerController.Server.AMTData.IsSmartDelay = Settings.IsSmartDelay;
             // Each flag maps to an all-or-nothing mask: 0xFFF for the 12-bit other and self error
             // groups, and 0xFF for the thermal and overcurrent bytes. A false flag writes 0.
-            SplashActivity.OwnerController.Server.AMTData.Disable_Error_Other = (Settings.IsDisableAllErrorOther) ? 0xFFF : (ushort)0;
-            SplashActivity.OwnerController.Server.AMTData.Disable_Error_Self = (Settings.IsDisableAllErrorSelf) ? 0xFFF : (ushort)0;
+            SplashActivity.OwnerController.Server.AMTData.Disable_Error_Other = (Settings.IsDisableAllErrorOther) ? 0xFFF : 0;
+            SplashActivity.OwnerController.Server.AMTData.Disable_Error_Self = (Settings.IsDisableAllErrorSelf) ? 0xFFF : 0;
             SplashActivity.OwnerController.Server.AMTData.Disable_Error_Thermal = (Settings.IsDisableErrorThermal) ? (byte)0xFF : (byte)0;
             SplashActivity.OwnerController.Server.AMTData.Disable_Error_Overcurrent = (Settings.IsDisableAllErrorOvercurrent) ? (byte)0xFF : (byte)0;
 

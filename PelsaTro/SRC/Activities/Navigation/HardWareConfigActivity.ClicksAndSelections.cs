@@ -382,7 +382,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                 // Each clash is checked with its own if rather than else-if, so every other
                 // spinner holding the same item is cleared. The matching actual-voltage box is
                 // unchecked along with it.
-                if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes._0_4x150V_60VA)
+                if (OwnerController.HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes._0_4x150V_60VA)
                 {
                     // Item 0 is the shared "none" choice, so several spinners may hold it without
                     // clearing one another.
@@ -410,7 +410,7 @@ namespace PelsaTro.SRC.Activities.Navigation
         {
             if (spinnerTouched == true)
             {
-                if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes._0_4x150V_60VA)
+                if (OwnerController.HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes._0_4x150V_60VA)
                 {
                     if (spVoltageX2.SelectedItemId == spVoltageX1.SelectedItemId && spVoltageX2.SelectedItemId != 0)
                     {
@@ -436,7 +436,7 @@ namespace PelsaTro.SRC.Activities.Navigation
         {
             if (spinnerTouched == true)
             {
-                if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes._0_4x150V_60VA)
+                if (OwnerController.HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes._0_4x150V_60VA)
                 {
                     if (spVoltageX3.SelectedItemId == spVoltageX1.SelectedItemId && spVoltageX3.SelectedItemId != 0)
                     {
@@ -463,7 +463,7 @@ namespace PelsaTro.SRC.Activities.Navigation
         {
             if (spinnerTouched == true)
             {
-                if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes._0_4x150V_60VA)
+                if (OwnerController.HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType == AnalogVoltageOutputTypes._0_4x150V_60VA)
                 {
                     if (spVoltageY1.SelectedItemId == spVoltageX1.SelectedItemId && spVoltageY1.SelectedItemId != 0)
                     {

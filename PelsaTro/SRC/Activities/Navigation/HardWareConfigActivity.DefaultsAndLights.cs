@@ -35,18 +35,18 @@ namespace PelsaTro.SRC.Activities.Navigation
                 // 2, one for types 3 and 4, none for type 5.
                 case 0:
                 case 1:
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.IL1;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.IL2;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.IL3;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.IL1;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.IL2;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.IL3;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].ShowActual = false;
                     // These spinner positions go with the Targets written above: positions 1, 2
                     // and 3 for the three assigned channels, and 0 for every None. If you change a
                     // default, change both blocks together, or the screen will show something
@@ -69,18 +69,18 @@ namespace PelsaTro.SRC.Activities.Navigation
                 // Type 2 keeps only the first two assignments from types 0 and 1. Channel 2
                 // becomes None and spCurrentX3 goes back to position 0.
                 case 2:
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.IL1;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.IL2;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.IL1;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.IL2;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].ShowActual = false;
                     // The same spinner pattern again: positions 1 and 2 for the two assigned
                     // channels, 0 for the rest.
                     spCurrentX1.SetSelection(1);
@@ -99,18 +99,18 @@ namespace PelsaTro.SRC.Activities.Navigation
                 // Types 3 and 4 share one default, with only channel 0 assigned.
                 case 3:
                 case 4:
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.IL1;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.IL1;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].ShowActual = false;
                     // Only spCurrentX1 moves away from position 0, which matches the single
                     // assigned channel.
                     spCurrentX1.SetSelection(1);
@@ -131,18 +131,18 @@ namespace PelsaTro.SRC.Activities.Navigation
                 // Type 5 assigns no channel at all. Every Target becomes None and every spinner
                 // goes back to position 0.
                 case 5:
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.Not_Used;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].ShowActual = false;
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target = AnalogOutputI.Not_Used;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].ShowActual = false;
+                    SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].ShowActual = false;
                     spCurrentX1.SetSelection(0);
                     spCurrentX2.SetSelection(0);
                     spCurrentX3.SetSelection(0);
@@ -177,38 +177,38 @@ namespace PelsaTro.SRC.Activities.Navigation
                     // A contact whose Target is None shows the unlit colour "#90000000". Any other
                     // Target shows "#FFFF00". The on-screen light and the panel light always get
                     // the same colour.
-                    lnBin1Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin1PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin1Light.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin1PanelLight.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 case 1:
                     // The same rule for input 2. Each case reads ContactDataList[i] and writes to
                     // the pair of views for i + 1.
-                    lnBin2Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin2PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin2Light.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin2PanelLight.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 case 2:
-                    lnBin3Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin3PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin3Light.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin3PanelLight.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 case 3:
-                    lnBin4Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin4PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin4Light.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin4PanelLight.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 case 4:
-                    lnBin5Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin5PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin5Light.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin5PanelLight.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 case 5:
-                    lnBin6Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin6PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin6Light.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin6PanelLight.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 case 6:
-                    lnBin7Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin7PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin7Light.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin7PanelLight.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 case 7:
-                    lnBin8Light.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
-                    lnBin8PanelLight.SetBackgroundColor(((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin8Light.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+                    lnBin8PanelLight.SetBackgroundColor(SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Target == BinaryInputContactTargets.Not_Used ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
                     break;
                 default:
                     break;
@@ -222,7 +222,7 @@ namespace PelsaTro.SRC.Activities.Navigation
             // Which voltage panel lights can be lit depends on the configured voltage output type.
             // A light is lit only when its spinner position is not 0. Lights that the type cannot
             // use are forced to the unlit colour.
-            switch (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType)
+            switch (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.AnalogVoltageOutputType)
             {
                 // With the 4 x 150 V type, each of the four lights follows its own spinner.
                 case AnalogVoltageOutputTypes._0_4x150V_60VA:
@@ -272,18 +272,18 @@ namespace PelsaTro.SRC.Activities.Navigation
             // elsewhere in this method. Its runtime type must satisfy both casts, or an
             // InvalidCastException is thrown. While the server is disconnected, the power light is
             // red ("#FF0000") instead of the unlit colour.
-            lnPowerLight.SetBackgroundColor(((RoomController)SplashActivity.OwnerController).Server.IsConnected ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#FF0000"));
+            lnPowerLight.SetBackgroundColor(SplashActivity.OwnerController.Server.IsConnected ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#FF0000"));
             // The connected light and the main relay light both follow only IsConnected, so they
             // are always lit or unlit together.
-            lnConnectedLight.SetBackgroundColor(((RoomController)SplashActivity.OwnerController).Server.IsConnected ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#90000000"));
-            lnMainRelayLight.SetBackgroundColor(((RoomController)SplashActivity.OwnerController).Server.IsConnected ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#90000000"));
+            lnConnectedLight.SetBackgroundColor(SplashActivity.OwnerController.Server.IsConnected ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#90000000"));
+            lnMainRelayLight.SetBackgroundColor(SplashActivity.OwnerController.Server.IsConnected ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#90000000"));
             // The error light is lit whenever ErrorsListShow has any entry at all. Both
             // RecivePacketData and ErrorsListShow must be non-null when this runs.
-            lnErrorLight.SetBackgroundColor(((RoomController)SplashActivity.OwnerController).Server.RecivePacketData.ErrorsListShow.Count == 0 ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+            lnErrorLight.SetBackgroundColor(SplashActivity.OwnerController.Server.RecivePacketData.ErrorsListShow.Count == 0 ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
             // The DC supply light follows channel 3 of the voltage ChannelsForDTBL. It is unlit
             // only when that Target converts to 0. Any other value lights it, so the voltage
             // channel list needs at least four entries.
-            lnVdcPanelLight.SetBackgroundColor(Convert.ToInt32(((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target) == 0 ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
+            lnVdcPanelLight.SetBackgroundColor(Convert.ToInt32(SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Target) == 0 ? Android.Graphics.Color.ParseColor("#90000000") : Android.Graphics.Color.ParseColor("#FFFF00"));
         }
     }
 }

@@ -26,7 +26,7 @@ namespace PelsaTro.SRC.Activities.Navigation
         {
             // The owner controller is cast both here and to RoomController below, so the same
             // object must be usable as both types or the cast throws.
-            switch (((MasterController) SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current
+            switch (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current
                 .AnalogCurrentOutputType)
             {
                 case AnalogCurrentOutputTypes._0_6x32A_100VA:
@@ -142,17 +142,17 @@ namespace PelsaTro.SRC.Activities.Navigation
 
             // Power, connection and main relay all follow the same server connection state. Only
             // the power light uses red when disconnected; the other two go dim.
-            lnPowerLight.SetBackgroundColor(((RoomController) SplashActivity.OwnerController).Server.IsConnected
+            lnPowerLight.SetBackgroundColor(SplashActivity.OwnerController.Server.IsConnected
                 ? Color.ParseColor("#FFFF00")
                 : Color.ParseColor("#FF0000"));
-            lnConnectedLight.SetBackgroundColor(((RoomController) SplashActivity.OwnerController).Server.IsConnected
+            lnConnectedLight.SetBackgroundColor(SplashActivity.OwnerController.Server.IsConnected
                 ? Color.ParseColor("#FFFF00")
                 : Color.ParseColor("#90000000"));
-            lnMainRelayLight.SetBackgroundColor(((RoomController) SplashActivity.OwnerController).Server.IsConnected
+            lnMainRelayLight.SetBackgroundColor(SplashActivity.OwnerController.Server.IsConnected
                 ? Color.ParseColor("#FFFF00")
                 : Color.ParseColor("#90000000"));
             // The error light is lit whenever the shown error list holds at least one entry.
-            lnErrorLight.SetBackgroundColor(((RoomController) SplashActivity.OwnerController).Server
+            lnErrorLight.SetBackgroundColor(SplashActivity.OwnerController.Server
                 .RecivePacketData.ErrorsListShow.Count == 0
                 ? Color.ParseColor("#90000000")
                 : Color.ParseColor("#FFFF00"));
@@ -160,7 +160,7 @@ namespace PelsaTro.SRC.Activities.Navigation
             // four channels. Convert.ToInt32 rounds to the nearest integer, so a target of 0.4
             // reads as 0 and leaves the light dim, while 0.6 lights it.
             lnVdcPanelLight.SetBackgroundColor(
-                Convert.ToInt32(((MasterController) SplashActivity.OwnerController).HardwareData.AnalogOutputConfig
+                Convert.ToInt32(SplashActivity.OwnerController.HardwareData.AnalogOutputConfig
                     .Voltage.ChannelsForDTBL[3].Target) == 0
                     ? Color.ParseColor("#90000000")
                     : Color.ParseColor("#FFFF00"));
@@ -185,22 +185,22 @@ namespace PelsaTro.SRC.Activities.Navigation
                 ? Color.ParseColor("#FFFF00")
                 : Color.ParseColor("#90000000"));
 
-            lnPowerLight.SetBackgroundColor(((RoomController) SplashActivity.OwnerController).Server.IsConnected
+            lnPowerLight.SetBackgroundColor(SplashActivity.OwnerController.Server.IsConnected
                 ? Color.ParseColor("#FFFF00")
                 : Color.ParseColor("#FF0000"));
-            lnConnectedLight.SetBackgroundColor(((RoomController) SplashActivity.OwnerController).Server.IsConnected
+            lnConnectedLight.SetBackgroundColor(SplashActivity.OwnerController.Server.IsConnected
                 ? Color.ParseColor("#FFFF00")
                 : Color.ParseColor("#90000000"));
-            lnMainRelayLight.SetBackgroundColor(((RoomController) SplashActivity.OwnerController).Server.IsConnected
+            lnMainRelayLight.SetBackgroundColor(SplashActivity.OwnerController.Server.IsConnected
                 ? Color.ParseColor("#FFFF00")
                 : Color.ParseColor("#90000000"));
-            lnErrorLight.SetBackgroundColor(((RoomController) SplashActivity.OwnerController).Server
+            lnErrorLight.SetBackgroundColor(SplashActivity.OwnerController.Server
                 .RecivePacketData.ErrorsListShow.Count == 0
                 ? Color.ParseColor("#90000000")
                 : Color.ParseColor("#FFFF00"));
 
             lnVdcPanelLight.SetBackgroundColor(
-                Convert.ToInt32(((MasterController) SplashActivity.OwnerController).HardwareData.AnalogOutputConfig
+                Convert.ToInt32(SplashActivity.OwnerController.HardwareData.AnalogOutputConfig
                     .Voltage.ChannelsForDTBL[3].Target) == 0
                     ? Color.ParseColor("#90000000")
                     : Color.ParseColor("#FFFF00"));

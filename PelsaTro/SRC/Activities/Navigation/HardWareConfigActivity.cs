@@ -235,9 +235,9 @@ namespace PelsaTro.SRC.Activities.Navigation
             btnBack.Click += (sender, e) =>
             {
                 // Update the software hardware channel data based on the analog output config.
-                ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.UpdateSoftwareHardwawreChannel();
+                SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.UpdateSoftwareHardwawreChannel();
 
-                ((MasterController)SplashActivity.OwnerController).OnHardwareConfigChange();
+                SplashActivity.OwnerController.OnHardwareConfigChange();
 
                 // Only the caller that set this extra to the exact string "true" gets its open
                 // fragments reloaded here; a missing extra returns null and skips the block. The
@@ -280,9 +280,9 @@ namespace PelsaTro.SRC.Activities.Navigation
         public override void OnBackPressed()
         {
             // Update the software hardware channel data based on the analog output config.
-            ((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.UpdateSoftwareHardwawreChannel();
+            SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.UpdateSoftwareHardwawreChannel();
 
-            ((MasterController)SplashActivity.OwnerController).OnHardwareConfigChange();
+            SplashActivity.OwnerController.OnHardwareConfigChange();
 
             // Same caller check as the back button: only an exact "true" extra reloads the quick
             // test fragments.

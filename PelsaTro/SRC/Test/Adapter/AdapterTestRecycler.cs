@@ -73,25 +73,25 @@ namespace PelsaTro.SRC.Test.Adapter
                     // A channel whose target casts to zero is treated as unassigned and its row is
                     // hidden; any other target shows it.
                     vh.lnVa1Step.Visibility = (AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.
-                           ChannelsForDTBL[0].Target == (AnalogOutputV)0 ? ViewStates.Gone : ViewStates.Visible;
+                           ChannelsForDTBL[0].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnVa2Step.Visibility = (AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.
-                           ChannelsForDTBL[1].Target == (AnalogOutputV)0 ? ViewStates.Gone : ViewStates.Visible;
+                           ChannelsForDTBL[1].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnVa3Step.Visibility = (AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.
-                            ChannelsForDTBL[2].Target == (AnalogOutputV)0 ? ViewStates.Gone : ViewStates.Visible;
+                            ChannelsForDTBL[2].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     // In the Ch4 case the fourth voltage row follows channel index 5, not index 3;
                     // indexes 3 and 4 are never read here. ChannelsForDTBL must hold at least six
                     // entries when the type is Ch4.
                     vh.lnVb1Step.Visibility = (AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.
-                           ChannelsForDTBL[5].Target == (AnalogOutputV)0 ? ViewStates.Gone : ViewStates.Visible;
+                           ChannelsForDTBL[5].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
                     break;
                 // Ch3, Ch2 and Ch1 all behave the same: only the first voltage channel can show,
                 // and only when its target is non-zero.
                 case AnalogVoltageOutputTypes._1_1x150V_120VA:
                     vh.lnVa1Step.Visibility = (AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.
-                           ChannelsForDTBL[0].Target == (AnalogOutputV)0 ? ViewStates.Gone : ViewStates.Visible;
+                           ChannelsForDTBL[0].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnVa2Step.Visibility = ViewStates.Gone;
                     vh.lnVa3Step.Visibility = ViewStates.Gone;
@@ -103,7 +103,7 @@ namespace PelsaTro.SRC.Test.Adapter
                     break;
                 case AnalogVoltageOutputTypes._2_1x300V_120VA:
                     vh.lnVa1Step.Visibility = (AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.
-                           ChannelsForDTBL[0].Target == (AnalogOutputV)0 ? ViewStates.Gone : ViewStates.Visible;
+                           ChannelsForDTBL[0].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnVa2Step.Visibility = ViewStates.Gone;
                     vh.lnVa3Step.Visibility = ViewStates.Gone;
@@ -116,7 +116,7 @@ namespace PelsaTro.SRC.Test.Adapter
                     break;
                 case AnalogVoltageOutputTypes._3_1x450V_200VA:
                     vh.lnVa1Step.Visibility = (AnalogOutputV)OwnerController.HardwareData.AnalogOutputConfig.Voltage.
-                             ChannelsForDTBL[0].Target == (AnalogOutputV)0 ? ViewStates.Gone : ViewStates.Visible;
+                             ChannelsForDTBL[0].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnVa2Step.Visibility = ViewStates.Gone;
                     vh.lnVa3Step.Visibility = ViewStates.Gone;
@@ -139,34 +139,34 @@ namespace PelsaTro.SRC.Test.Adapter
                 // least six entries for this type.
                 case AnalogCurrentOutputTypes._0_6x32A_100VA:
                     vh.lnIa1Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
-                           ChannelsForDTBL[0].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
+                           ChannelsForDTBL[0].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnIa2Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
-                           ChannelsForDTBL[1].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
+                           ChannelsForDTBL[1].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnIa3Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
-                            ChannelsForDTBL[2].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
+                            ChannelsForDTBL[2].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnIb1Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
-                           ChannelsForDTBL[3].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
+                           ChannelsForDTBL[3].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnIb2Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
-                           ChannelsForDTBL[4].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
+                           ChannelsForDTBL[4].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnIb3Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
-                           ChannelsForDTBL[5].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
+                           ChannelsForDTBL[5].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
                     break;
                 // Ch5 shows at most the three "a" rows. The "b" rows stay hidden even if their
                 // targets are set.
                 case AnalogCurrentOutputTypes._1_3x64A_200VA:
                     vh.lnIa1Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
-                           ChannelsForDTBL[0].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
+                           ChannelsForDTBL[0].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnIa2Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
-                           ChannelsForDTBL[1].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
+                           ChannelsForDTBL[1].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnIa3Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
-                            ChannelsForDTBL[2].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
+                            ChannelsForDTBL[2].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnIb1Step.Visibility = ViewStates.Gone;
                     vh.lnIb2Step.Visibility = ViewStates.Gone;
@@ -175,10 +175,10 @@ namespace PelsaTro.SRC.Test.Adapter
                 // Ch4 can show at most the first two "a" rows.
                 case AnalogCurrentOutputTypes._2_2x32A_200VA:
                     vh.lnIa1Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
-                           ChannelsForDTBL[0].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
+                           ChannelsForDTBL[0].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnIa2Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
-                           ChannelsForDTBL[1].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
+                           ChannelsForDTBL[1].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnIa3Step.Visibility = ViewStates.Gone;
                     vh.lnIb1Step.Visibility = ViewStates.Gone;
@@ -192,7 +192,7 @@ namespace PelsaTro.SRC.Test.Adapter
                 case AnalogCurrentOutputTypes._3_1x32A_400VA:
                 case AnalogCurrentOutputTypes._4_1x128A_400VA:
                     vh.lnIa1Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.
-                           ChannelsForDTBL[0].Target == (AnalogOutputI)0 ? ViewStates.Gone : ViewStates.Visible;
+                           ChannelsForDTBL[0].Target == 0 ? ViewStates.Gone : ViewStates.Visible;
 
                     vh.lnIa2Step.Visibility = ViewStates.Gone;
                     vh.lnIa3Step.Visibility = ViewStates.Gone;

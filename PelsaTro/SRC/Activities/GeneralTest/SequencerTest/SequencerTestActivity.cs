@@ -234,10 +234,10 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
             // calibration.
             btnPlay.Click += delegate
             {
-                (OwnerController as AMProSequencer.AMProSequencerController).CalibrationSignalForCalibration = -1;
-                (OwnerController as AMProSequencer.AMProSequencerController).CalibrationTypeForCalibration = CalibrationType.None;
+                OwnerController.CalibrationSignalForCalibration = -1;
+                OwnerController.CalibrationTypeForCalibration = CalibrationType.None;
 
-                (OwnerController as AMProSequencer.AMProSequencerController).StartTest();
+                OwnerController.StartTest();
             };
 
             btnStop.Click += delegate
@@ -388,10 +388,10 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
             // The Change subscription is paired with the unsubscribe in both back paths. Leaving
             // the screen any other way keeps the handler attached to the shared controller.
             SplashActivity.OwnerController.Change += OwnerController_Change;
-            (OwnerController as AMProSequencer.AMProSequencerController).TestNear.FrameList[0].ChangeType(FrameType.Normal);
-            (OwnerController as AMProSequencer.AMProSequencerController).TestNear.FrameList[0].Type = FrameType.Normal;
-            (OwnerController as AMProSequencer.AMProSequencerController).CalibrationSignalForCalibration = -1;
-            (OwnerController as AMProSequencer.AMProSequencerController).CalibrationTypeForCalibration = CalibrationType.None;
+            OwnerController.TestNear.FrameList[0].ChangeType(FrameType.Normal);
+            OwnerController.TestNear.FrameList[0].Type = FrameType.Normal;
+            OwnerController.CalibrationSignalForCalibration = -1;
+            OwnerController.CalibrationTypeForCalibration = CalibrationType.None;
             // Fills TripTimeList for frame 0. The StartResult branch of SetEnability reads it
             // later.
             SplashActivity.OwnerController.CalculateTestInfoByFrameIndexAndExtraDataForRamps(0, null);//Filled TripTimeList
@@ -624,7 +624,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
                         btnClear.SetBackgroundResource(Resource.Drawable.sequencer_clear_disable);
 
                         //Initialize TripTime
-                        string[] tripTimeList = ((OwnerController as AMProSequencer.AMProSequencerController).TestNear.FrameList[CurrentFrameIndex].TripTimeValue);
+                        string[] tripTimeList = (OwnerController.TestNear.FrameList[CurrentFrameIndex].TripTimeValue);
                         // Entries 0 to 7 map to the eight bin rows. Entry 9 goes to tvBinInput9
                         // and entry 8 to tvBinInput10, so tripTimeList needs at least 10 entries.
                         // An empty value or one starting with "@" selects the f_n_t_m image, any
@@ -752,8 +752,8 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
                 string gPath = await ShowFolderFiles();
                 // The picker returns "" on cancel. A path is loaded only when it ends with the
                 // controller's file extension, compared case-insensitively.
-                if (gPath.ToLower().EndsWith((SplashActivity.OwnerController as AMProSequencer.AMProSequencerController).FileExtention.ToLower()))
-                    if ((SplashActivity.OwnerController as AMProSequencer.AMProSequencerController).Load(gPath, true, false))
+                if (gPath.ToLower().EndsWith(SplashActivity.OwnerController.FileExtention.ToLower()))
+                    if (SplashActivity.OwnerController.Load(gPath, true, false))
                     {
                         tableViewFragment.LoadData();
                         tableViewFragment.UpdateStateNavigator();
@@ -829,7 +829,7 @@ namespace PelsaTro.SRC.Activities.GeneralTest.SequencerTest
                         }
                     }
                     catch (System.Exception ex) { System.Console.WriteLine(ex.Message); }
-                    (SplashActivity.OwnerController as AMProSequencer.AMProSequencerController).Save(gPath);
+                    SplashActivity.OwnerController.Save(gPath);
                 }
             }
             // The dialog closes whether the save ran or an empty-name warning was shown.

@@ -1167,7 +1167,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                         popupExportDialog.Dismiss();
                         popupExportDialog.Hide();
                     });
-                    Alerter.Create((Android.App.Activity)Instance)
+                    Alerter.Create(Instance)
                    .SetTitle("Warning")
                    .SetText("File can not be empty")
                    .SetBackgroundColorRes(Resource.Color.colorNonFocusWave)
@@ -1210,7 +1210,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                             popupExportDialog.Dismiss();
                             popupExportDialog.Hide();
                         });
-                        Alerter.Create((Android.App.Activity)Instance)
+                        Alerter.Create(Instance)
                        .SetTitle("Information")
                        .SetText("Please Insert Correct File Name")
                        .SetBackgroundColorRes(Resource.Color.colorNonFocusWave)
@@ -1230,7 +1230,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                                 popupExportDialog.Dismiss();
                                 popupExportDialog.Hide();
                             });
-                            Alerter.Create((Android.App.Activity)Instance)
+                            Alerter.Create(Instance)
                             .SetTitle("Warning")
                             .SetText("The report could not be saved")
                             .SetBackgroundColorRes(Resource.Color.colorNonFocusWave)
@@ -1247,7 +1247,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
                             popupExportDialog.Hide();
 
                         });
-                        Alerter.Create((Android.App.Activity)Instance)
+                        Alerter.Create(Instance)
                         .SetTitle("Information")
                         .SetText("The report is successfully saved to \"MyFiles/Elvotec Reports/" + reportFileName.Trim() + "\"")
                         .SetBackgroundColorRes(Resource.Color.colorNonFocusWave)
@@ -1288,7 +1288,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CBTest
             hideKeyboardDialogSaveAs();
             if (string.IsNullOrEmpty(edtPopSaveFileName.Text) || string.IsNullOrWhiteSpace(edtPopSaveFileName.Text))
             {
-                Alerter.Create((Android.App.Activity)Instance)
+                Alerter.Create(Instance)
                 .SetTitle("Warning")
                 .SetText("File name can not be empty")
                 .SetBackgroundColorRes(Resource.Color.colorNonFocusWave)

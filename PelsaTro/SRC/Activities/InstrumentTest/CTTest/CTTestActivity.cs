@@ -819,7 +819,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
                         popupExportDialog.Dismiss();
                         popupExportDialog.Hide();
                     });
-                    Com.Zenvafen.Alerter.Alerter.Create((Activity)CTTestActivity.Instance).SetTitle("Warning").SetText("File can not be empty").SetBackgroundColorRes(Resource.Color.navigation_enabled_color).Show();
+                    Com.Zenvafen.Alerter.Alerter.Create(Instance).SetTitle("Warning").SetText("File can not be empty").SetBackgroundColorRes(Resource.Color.navigation_enabled_color).Show();
                 }
                 else
                 {
@@ -854,7 +854,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
                             popupExportDialog.Dismiss();
                             popupExportDialog.Hide();
                         });
-                        Com.Zenvafen.Alerter.Alerter.Create((Activity)CTTestActivity.Instance).SetTitle("Information").SetText("Please Insert Correct File Name").SetBackgroundColorRes(Resource.Color.navigation_enabled_color).Show();
+                        Com.Zenvafen.Alerter.Alerter.Create(Instance).SetTitle("Information").SetText("Please Insert Correct File Name").SetBackgroundColorRes(Resource.Color.navigation_enabled_color).Show();
 
                         return;
                     }
@@ -871,7 +871,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
                                 popupExportDialog.Dismiss();
                                 popupExportDialog.Hide();
                             });
-                            Com.Zenvafen.Alerter.Alerter.Create((Activity)CTTestActivity.Instance).SetTitle("Warning").SetText("The report could not be saved").SetBackgroundColorRes(Resource.Color.navigation_enabled_color).Show();
+                            Com.Zenvafen.Alerter.Alerter.Create(Instance).SetTitle("Warning").SetText("The report could not be saved").SetBackgroundColorRes(Resource.Color.navigation_enabled_color).Show();
                             return;
                         }
                         cTTestActivityData.fileReportName = exportFileName;
@@ -883,7 +883,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
                         });
                         // The message shows the name as typed, which can differ from
                         // exportFileName when ".pdf" was appended.
-                        Com.Zenvafen.Alerter.Alerter.Create((Activity)CTTestActivity.Instance).SetTitle("Information").SetText("The report is successfully saved to \"MyFiles/Elvotec Reports/" + reportFileName.Trim() + "\"").SetBackgroundColorRes(Resource.Color.navigation_enabled_color).Show();
+                        Com.Zenvafen.Alerter.Alerter.Create(Instance).SetTitle("Information").SetText("The report is successfully saved to \"MyFiles/Elvotec Reports/" + reportFileName.Trim() + "\"").SetBackgroundColorRes(Resource.Color.navigation_enabled_color).Show();
 
                         await View();
                     }
@@ -911,7 +911,7 @@ namespace PelsaTro.SRC.Activities.InstrumentTest.CTTest
             hideKeyboardDialogSaveAs();
             if (string.IsNullOrEmpty(edtPopSaveFileName.Text) || string.IsNullOrWhiteSpace(edtPopSaveFileName.Text))
             {
-                Com.Zenvafen.Alerter.Alerter.Create((Activity)CTTestActivity.Instance).SetTitle("Warning").SetText("File name can not be empty").SetBackgroundColorRes(Resource.Color.navigation_enabled_color).Show();
+                Com.Zenvafen.Alerter.Alerter.Create(Instance).SetTitle("Warning").SetText("File name can not be empty").SetBackgroundColorRes(Resource.Color.navigation_enabled_color).Show();
             }
             else
             {

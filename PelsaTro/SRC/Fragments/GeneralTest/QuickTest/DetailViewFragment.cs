@@ -1264,7 +1264,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         void Spinner_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
             var spinner = (Spinner)sender;
-            ((TextView)(((ViewGroup)spinner).GetChildAt(0))).TextSize = 10;
+            ((TextView)(spinner.GetChildAt(0))).TextSize = 10;
             var spinnerEntry = (EditText)((ViewGroup)spinner.Parent).GetChildAt(0);
             Update_Entries(spinnerEntry);
         }

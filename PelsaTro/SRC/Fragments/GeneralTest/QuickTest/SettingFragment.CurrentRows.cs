@@ -20,7 +20,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         /// </summary>
         void CurrentHardware()
         {
-            MasterController ElvotecApp = (MasterController)SplashActivity.OwnerController;
+            MasterController ElvotecApp = SplashActivity.OwnerController;
 
             // The default branch assigns nothing, so an unlisted output type keeps whatever
             // visibility the rows already had. Each listed case sets all twelve rows so that

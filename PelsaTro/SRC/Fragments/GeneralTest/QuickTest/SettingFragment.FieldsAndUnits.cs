@@ -434,21 +434,21 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 		private void BinInputTrigger()
 		{
 			// Bool option for binaryInput trigger
-			lnBin1Trigger.Visibility = ((MasterController)OwnerController).HardwareData.BinaryInputConfig.ContactDataList[0].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBin1Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[0].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-			lnBin2Trigger.Visibility = ((MasterController)OwnerController).HardwareData.BinaryInputConfig.ContactDataList[1].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBin2Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[1].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-			lnBin3Trigger.Visibility = ((MasterController)OwnerController).HardwareData.BinaryInputConfig.ContactDataList[2].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBin3Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[2].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-			lnBin4Trigger.Visibility = ((MasterController)OwnerController).HardwareData.BinaryInputConfig.ContactDataList[3].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBin4Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[3].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-			lnBin5Trigger.Visibility = ((MasterController)OwnerController).HardwareData.BinaryInputConfig.ContactDataList[4].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBin5Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[4].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-			lnBin6Trigger.Visibility = ((MasterController)OwnerController).HardwareData.BinaryInputConfig.ContactDataList[5].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBin6Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[5].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-			lnBin7Trigger.Visibility = ((MasterController)OwnerController).HardwareData.BinaryInputConfig.ContactDataList[6].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBin7Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[6].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-			lnBin8Trigger.Visibility = ((MasterController)OwnerController).HardwareData.BinaryInputConfig.ContactDataList[7].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+			lnBin8Trigger.Visibility = OwnerController.HardwareData.BinaryInputConfig.ContactDataList[7].Target == BinaryInputContactTargets.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 		}
 
 		#region Convert data
@@ -629,7 +629,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 		}
 		private void SpinnerTrigger_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
 		{
-			((TextView)((ViewGroup)(Spinner)sender).GetChildAt(0)).TextSize = 10;
+			((TextView)((Spinner)sender).GetChildAt(0)).TextSize = 10;
 			// A trigger spinner change is saved immediately, with no separate confirm step.
 			SaveData();
 		}

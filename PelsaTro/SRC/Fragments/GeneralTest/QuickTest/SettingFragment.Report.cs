@@ -199,13 +199,13 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             // both have at least four entries.
             for (int i = 0; i < 4; i++)
             {
-                if (((MasterController)SplashActivity.OwnerController).HardwareData.BinaryOutputConfig.ContactDataList[i].Active == true)
+                if (SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[i].Active == true)
                 {
                     heightRow = heightRow + 20;
-                    binVal = binVal + ((MasterController)SplashActivity.OwnerController).HardwareData.BinaryOutputConfig.ContactDataList[i].Label + "\n";
+                    binVal = binVal + SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[i].Label + "\n";
                     // Status is taken from frame 0 using the same index i as the label, so the two
                     // lists must keep the same contact order.
-                    binValValue = binValValue + ((MasterController)SplashActivity.OwnerController).TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[i].Status.ToString() + "\n";
+                    binValValue = binValValue + SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[i].Status.ToString() + "\n";
                 }
             }
             // A height still equal to 40 means no contact was active, so the binary output row is

@@ -79,7 +79,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         /// if SplashActivity.OwnerController is not a MasterController, and indexing throws if
         /// TestNear.FrameList is empty. Only the first frame in the list is ever used here.
         /// </summary>
-        public QuareLia.DataManager._Frame Frame => ((LorroVan.Master.MasterController)SplashActivity.OwnerController).TestNear.FrameList[0];
+        public QuareLia.DataManager._Frame Frame => SplashActivity.OwnerController.TestNear.FrameList[0];
         /// <summary>
         /// Returned as the sequencer controller type, while Frame casts the same object to
         /// MasterController. Both expect the single shared SplashActivity.OwnerController.

@@ -48,7 +48,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         {
             get
             {
-                return ((MasterController)SplashActivity.OwnerController).FinalTestInfo;
+                return SplashActivity.OwnerController.FinalTestInfo;
             }
         }
 
@@ -56,14 +56,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         {
             get
             {
-                return ((MasterController)SplashActivity.OwnerController).StateTypeIsCurrentState;
+                return SplashActivity.OwnerController.StateTypeIsCurrentState;
             }
         }
         public List<TestResultData> ListResultList
         {
             get
             {
-                return ((MasterController)SplashActivity.OwnerController).TestNear.ResultDataList;
+                return SplashActivity.OwnerController.TestNear.ResultDataList;
             }
         }
         private LorroVan.AMProSequencer.AMProSequencerController OwnerController
@@ -132,7 +132,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             CurrentResultList = new List<TestResultData>();
             snapTimes = new List<double>();
 
-            ((MasterController)OwnerController).SignalViewData.OptimizeAll = false;
+            OwnerController.SignalViewData.OptimizeAll = false;
 
             // Manual bounds are required. The window is set explicitly from TminAll and TmaxAll,
             // and the three graphs are kept aligned by OnXAxisBoundsChanged.
@@ -185,7 +185,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             graph1.AddSeries(lineGraphVoltageZero);
 
             // One point per whole time unit below TimeOut. A TimeOut of 0 or less adds no points.
-            for (int i = 0; i < ((MasterController)OwnerController).TestNear.FrameList[0].TriggerSetting.TimeOut.Value; i++)
+            for (int i = 0; i < OwnerController.TestNear.FrameList[0].TriggerSetting.TimeOut.Value; i++)
             {
                 lineGraphVoltageZero.AppendData(new DataPoint(i, 0), false, 1500);
             }
@@ -308,8 +308,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         /// </summary>
         public void addTminMax() {
 
-            graph.Viewport.SetMaxY(((MasterController)OwnerController).TestNear.FrameList[0].FragList[0].Va1_Amplitude.Max * 1.5);
-            graph1.Viewport.SetMaxY(((MasterController)OwnerController).TestNear.FrameList[0].FragList[0].Ia1_Amplitude.Max * 1.5);
+            graph.Viewport.SetMaxY(OwnerController.TestNear.FrameList[0].FragList[0].Va1_Amplitude.Max * 1.5);
+            graph1.Viewport.SetMaxY(OwnerController.TestNear.FrameList[0].FragList[0].Ia1_Amplitude.Max * 1.5);
 
             this.tminAll = 0;
             this.tmaxAll = 1;
@@ -360,7 +360,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         {
             if (isTestFinish)
             {
-                ((MasterController)SplashActivity.OwnerController).SignalViewData.NumberOfPointInGraph = 1200;
+                SplashActivity.OwnerController.SignalViewData.NumberOfPointInGraph = 1200;
                 // TminAll is zeroed first, so timeDiff is the current right edge of the voltage
                 // graph. The window keeps that width and is slid so its right edge is
                 // TotalTimeResult. Example: right edge 1 and TotalTimeResult 3.4 give a window of
@@ -369,7 +369,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
                 TmaxAll = graph.Viewport.GetMaxX(false);
                 double timeDiff = TmaxAll - TminAll;
-                TmaxAll = ((MasterController)SplashActivity.OwnerController).TotalTimeResult;
+                TmaxAll = SplashActivity.OwnerController.TotalTimeResult;
                 TminAll = TmaxAll - timeDiff;
                 graph.Viewport.SetMinX(TminAll);
                 graph.Viewport.SetMaxX(TmaxAll);
@@ -383,7 +383,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 if (this.stayToWriteOnGraph)
                 {
-                    ((MasterController)SplashActivity.OwnerController).SignalViewData.NumberOfPointInGraph = 120;
+                    SplashActivity.OwnerController.SignalViewData.NumberOfPointInGraph = 120;
                     // These fields hold the last bounds reported by OnXAxisBoundsChanged, so a
                     // live redraw keeps the user's current zoom.
                     TminAll = this.tminAll;
@@ -392,10 +392,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
                     // While running, the window follows the newest result time and keeps its
                     // width, as in the finished case above.
-                    if (((RoomController)SplashActivity.OwnerController).IsTestRunning)
+                    if (SplashActivity.OwnerController.IsTestRunning)
                     {
                         double timeDiff = TmaxAll - TminAll;
-                        TmaxAll = ((MasterController)SplashActivity.OwnerController).TotalTimeResult;
+                        TmaxAll = SplashActivity.OwnerController.TotalTimeResult;
                         TminAll = TmaxAll - timeDiff;
                         graph.Viewport.SetMinX(TminAll);
                         graph.Viewport.SetMaxX(TmaxAll);
@@ -437,40 +437,40 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 // and TmaxAll before any sample time is computed. The parameters of this method
                 // are not read.
                 double tminAll2 = TminAll, tmaxAll2 = TmaxAll, start = 0, end = 0;
-                ((MasterController)SplashActivity.OwnerController).CalculateTminAllTmaxAllAndStartTimeTotalEndTimeTotal(false, ref tminAll2, ref tmaxAll2, ref start, ref end);
+                SplashActivity.OwnerController.CalculateTminAllTmaxAllAndStartTimeTotalEndTimeTotal(false, ref tminAll2, ref tmaxAll2, ref start, ref end);
                 TminAll = tminAll2;
                 TmaxAll = tmaxAll2;
-                ((MasterController)SplashActivity.OwnerController).CalculateTimeArrayAndStartTimeForCurrentState(false);
+                SplashActivity.OwnerController.CalculateTimeArrayAndStartTimeForCurrentState(false);
 
-                for (int i = 0; i < ((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph; i++)
+                for (int i = 0; i < SplashActivity.OwnerController.NumberOfPointInGraph; i++)
                     {
                         // Sample i of N sits at an even step across the window, shifted by
                         // PrefTime into the controller's time base; the plotted X subtracts
                         // PrefTime again. Example: TminAll 0, TmaxAll 1.2, N 1200 gives a step of
                         // 0.001, so i = 5 samples at 0.005 + PrefTime and plots at 0.005.
-                        var time2 = TminAll + (TmaxAll - TminAll) / ((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph * i + ((MasterController)SplashActivity.OwnerController).PrefTime;
+                        var time2 = TminAll + (TmaxAll - TminAll) / SplashActivity.OwnerController.NumberOfPointInGraph * i + SplashActivity.OwnerController.PrefTime;
                         // An exception here drops this sample for the failing channel and for
                         // every channel after it in this pass. Earlier channels keep their point,
                         // so lists can differ in length.
                         try
                         {
 
-                            if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Active)
+                            if (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[0].Active)
                             {
                                 bool isCalculated = false;
-                                if (((MasterController)SplashActivity.OwnerController).HardwareData.ShowActualValue)
+                                if (SplashActivity.OwnerController.HardwareData.ShowActualValue)
                                 {
-                                    if (((RoomController)SplashActivity.OwnerController).IsResultReady || ((RoomController)SplashActivity.OwnerController).HaveError || ((RoomController)SplashActivity.OwnerController).IsTestRunning)
+                                    if (SplashActivity.OwnerController.IsResultReady || SplashActivity.OwnerController.HaveError || SplashActivity.OwnerController.IsTestRunning)
                                     {
 
-                                        if (((MasterController)SplashActivity.OwnerController).TestNear.AnalogActualCount() > 0)
+                                        if (SplashActivity.OwnerController.TestNear.AnalogActualCount() > 0)
                                         {
                                             // && binds before ||. Inside the enclosing check at
                                             // least one of ready, error or running is true, so the
                                             // first group is false here and only the time test
                                             // decides. Samples past TotalTimeResult + PrefTime are
                                             // not calculated and fall through to the zero below.
-                                            if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
+                                            if (SplashActivity.OwnerController.IsResultReady == false && SplashActivity.OwnerController.HaveError == false && SplashActivity.OwnerController.IsTestRunning == false || time2 <= SplashActivity.OwnerController.TotalTimeResult + SplashActivity.OwnerController.PrefTime)
                                             {
 
                                                 // Controller channel numbers are 0–3 for the voltage
@@ -479,7 +479,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                                 // - 1), not the span / N used for time2. Only this
                                                 // channel passes BothRMSINS.all and false as the
                                                 // tenth argument; the other nine pass None and true.
-                                                signalResultVoltage0 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 0, -1, BothRMSINS.all, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, false, false, false);
+                                                signalResultVoltage0 = SplashActivity.OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 0, -1, BothRMSINS.all, SplashActivity.OwnerController.IsRMS, time2 + SplashActivity.OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (SplashActivity.OwnerController.NumberOfPointInGraph - 1), -1, false, false, false, false);
                                                 isCalculated = true;
 
                                             }
@@ -495,24 +495,24 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
                                 // Only this channel is rounded to two decimals; the other nine are
                                 // plotted unrounded.
-                                dataPointVoltageList0.Add(new DataPoint(time2 - ((MasterController)SplashActivity.OwnerController).PrefTime, Math.Round(((MasterController)SplashActivity.OwnerController).IsRMS ? signalResultVoltage0.RMS : signalResultVoltage0.Value, 2)));
+                                dataPointVoltageList0.Add(new DataPoint(time2 - SplashActivity.OwnerController.PrefTime, Math.Round(SplashActivity.OwnerController.IsRMS ? signalResultVoltage0.RMS : signalResultVoltage0.Value, 2)));
                             }
 
 
-                            if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Active)
+                            if (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[1].Active)
                             {
                                 bool isCalculated = false;
-                                if (((MasterController)SplashActivity.OwnerController).HardwareData.ShowActualValue)
+                                if (SplashActivity.OwnerController.HardwareData.ShowActualValue)
                                 {
-                                    if (((RoomController)SplashActivity.OwnerController).IsResultReady || ((RoomController)SplashActivity.OwnerController).HaveError || ((RoomController)SplashActivity.OwnerController).IsTestRunning)
+                                    if (SplashActivity.OwnerController.IsResultReady || SplashActivity.OwnerController.HaveError || SplashActivity.OwnerController.IsTestRunning)
                                     {
 
-                                        if (((MasterController)SplashActivity.OwnerController).TestNear.AnalogActualCount() > 0)
+                                        if (SplashActivity.OwnerController.TestNear.AnalogActualCount() > 0)
                                         {
-                                            if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
+                                            if (SplashActivity.OwnerController.IsResultReady == false && SplashActivity.OwnerController.HaveError == false && SplashActivity.OwnerController.IsTestRunning == false || time2 <= SplashActivity.OwnerController.TotalTimeResult + SplashActivity.OwnerController.PrefTime)
                                             {
 
-                                                signalResultVoltage1 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 1, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultVoltage1 = SplashActivity.OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 1, -1, BothRMSINS.none, SplashActivity.OwnerController.IsRMS, time2 + SplashActivity.OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (SplashActivity.OwnerController.NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -521,23 +521,23 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                 }
                                 if (!isCalculated)
                                     signalResultVoltage1.Value = signalResultVoltage1.RMS = 0;
-                                dataPointVoltageList1.Add(new DataPoint(time2 - ((MasterController)SplashActivity.OwnerController).PrefTime, (((MasterController)SplashActivity.OwnerController).IsRMS ? signalResultVoltage1.RMS : signalResultVoltage1.Value)));
+                                dataPointVoltageList1.Add(new DataPoint(time2 - SplashActivity.OwnerController.PrefTime, (SplashActivity.OwnerController.IsRMS ? signalResultVoltage1.RMS : signalResultVoltage1.Value)));
                             }
 
-                            if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Active)
+                            if (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[2].Active)
                             {
                                 bool isCalculated = false;
-                                if (((MasterController)SplashActivity.OwnerController).HardwareData.ShowActualValue)
+                                if (SplashActivity.OwnerController.HardwareData.ShowActualValue)
                                 {
-                                    if (((RoomController)SplashActivity.OwnerController).IsResultReady || ((RoomController)SplashActivity.OwnerController).HaveError || ((RoomController)SplashActivity.OwnerController).IsTestRunning)
+                                    if (SplashActivity.OwnerController.IsResultReady || SplashActivity.OwnerController.HaveError || SplashActivity.OwnerController.IsTestRunning)
                                     {
 
-                                        if (((MasterController)SplashActivity.OwnerController).TestNear.AnalogActualCount() > 0)
+                                        if (SplashActivity.OwnerController.TestNear.AnalogActualCount() > 0)
                                         {
-                                            if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
+                                            if (SplashActivity.OwnerController.IsResultReady == false && SplashActivity.OwnerController.HaveError == false && SplashActivity.OwnerController.IsTestRunning == false || time2 <= SplashActivity.OwnerController.TotalTimeResult + SplashActivity.OwnerController.PrefTime)
                                             {
 
-                                                signalResultVoltage2 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 2, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultVoltage2 = SplashActivity.OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 2, -1, BothRMSINS.none, SplashActivity.OwnerController.IsRMS, time2 + SplashActivity.OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (SplashActivity.OwnerController.NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -546,23 +546,23 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                 }
                                 if (!isCalculated)
                                     signalResultVoltage2.Value = signalResultVoltage2.RMS = 0;
-                                dataPointVoltageList2.Add(new DataPoint(time2 - ((MasterController)SplashActivity.OwnerController).PrefTime, (((MasterController)SplashActivity.OwnerController).IsRMS ? signalResultVoltage2.RMS : signalResultVoltage2.Value)));
+                                dataPointVoltageList2.Add(new DataPoint(time2 - SplashActivity.OwnerController.PrefTime, (SplashActivity.OwnerController.IsRMS ? signalResultVoltage2.RMS : signalResultVoltage2.Value)));
                             }
 
-                            if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Active)
+                            if (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Voltage.ChannelsForDTBL[3].Active)
                             {
                                 bool isCalculated = false;
-                                if (((MasterController)SplashActivity.OwnerController).HardwareData.ShowActualValue)
+                                if (SplashActivity.OwnerController.HardwareData.ShowActualValue)
                                 {
-                                    if (((RoomController)SplashActivity.OwnerController).IsResultReady || ((RoomController)SplashActivity.OwnerController).HaveError || ((RoomController)SplashActivity.OwnerController).IsTestRunning)
+                                    if (SplashActivity.OwnerController.IsResultReady || SplashActivity.OwnerController.HaveError || SplashActivity.OwnerController.IsTestRunning)
                                     {
 
-                                        if (((MasterController)SplashActivity.OwnerController).TestNear.AnalogActualCount() > 0)
+                                        if (SplashActivity.OwnerController.TestNear.AnalogActualCount() > 0)
                                         {
-                                            if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
+                                            if (SplashActivity.OwnerController.IsResultReady == false && SplashActivity.OwnerController.HaveError == false && SplashActivity.OwnerController.IsTestRunning == false || time2 <= SplashActivity.OwnerController.TotalTimeResult + SplashActivity.OwnerController.PrefTime)
                                             {
 
-                                                signalResultVoltage3 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 3, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultVoltage3 = SplashActivity.OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 3, -1, BothRMSINS.none, SplashActivity.OwnerController.IsRMS, time2 + SplashActivity.OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (SplashActivity.OwnerController.NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -571,23 +571,23 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                 }
                                 if (!isCalculated)
                                     signalResultVoltage3.Value = signalResultVoltage3.RMS = 0;
-                                dataPointVoltageList3.Add(new DataPoint(time2 - ((MasterController)SplashActivity.OwnerController).PrefTime, (((MasterController)SplashActivity.OwnerController).IsRMS ? signalResultVoltage3.RMS : signalResultVoltage3.Value)));
+                                dataPointVoltageList3.Add(new DataPoint(time2 - SplashActivity.OwnerController.PrefTime, (SplashActivity.OwnerController.IsRMS ? signalResultVoltage3.RMS : signalResultVoltage3.Value)));
                             }
 
-                            if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Active)
+                            if (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Active)
                             {
                                 bool isCalculated = false;
-                                if (((MasterController)SplashActivity.OwnerController).HardwareData.ShowActualValue)
+                                if (SplashActivity.OwnerController.HardwareData.ShowActualValue)
                                 {
-                                    if (((RoomController)SplashActivity.OwnerController).IsResultReady || ((RoomController)SplashActivity.OwnerController).HaveError || ((RoomController)SplashActivity.OwnerController).IsTestRunning)
+                                    if (SplashActivity.OwnerController.IsResultReady || SplashActivity.OwnerController.HaveError || SplashActivity.OwnerController.IsTestRunning)
                                     {
 
-                                        if (((MasterController)SplashActivity.OwnerController).TestNear.AnalogActualCount() > 0)
+                                        if (SplashActivity.OwnerController.TestNear.AnalogActualCount() > 0)
                                         {
-                                            if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
+                                            if (SplashActivity.OwnerController.IsResultReady == false && SplashActivity.OwnerController.HaveError == false && SplashActivity.OwnerController.IsTestRunning == false || time2 <= SplashActivity.OwnerController.TotalTimeResult + SplashActivity.OwnerController.PrefTime)
                                             {
 
-                                                signalResultCurrent0 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 6, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultCurrent0 = SplashActivity.OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 6, -1, BothRMSINS.none, SplashActivity.OwnerController.IsRMS, time2 + SplashActivity.OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (SplashActivity.OwnerController.NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -596,23 +596,23 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                 }
                                 if (!isCalculated)
                                     signalResultCurrent0.Value = signalResultCurrent0.RMS = 0;
-                                dataPointCurrentList0.Add(new DataPoint(time2 - ((MasterController)SplashActivity.OwnerController).PrefTime, (((MasterController)SplashActivity.OwnerController).IsRMS ? signalResultCurrent0.RMS : signalResultCurrent0.Value)));
+                                dataPointCurrentList0.Add(new DataPoint(time2 - SplashActivity.OwnerController.PrefTime, (SplashActivity.OwnerController.IsRMS ? signalResultCurrent0.RMS : signalResultCurrent0.Value)));
                             }
 
-                            if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Active)
+                            if (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Active)
                             {
                                 bool isCalculated = false;
-                                if (((MasterController)SplashActivity.OwnerController).HardwareData.ShowActualValue)
+                                if (SplashActivity.OwnerController.HardwareData.ShowActualValue)
                                 {
-                                    if (((RoomController)SplashActivity.OwnerController).IsResultReady || ((RoomController)SplashActivity.OwnerController).HaveError || ((RoomController)SplashActivity.OwnerController).IsTestRunning)
+                                    if (SplashActivity.OwnerController.IsResultReady || SplashActivity.OwnerController.HaveError || SplashActivity.OwnerController.IsTestRunning)
                                     {
 
-                                        if (((MasterController)SplashActivity.OwnerController).TestNear.AnalogActualCount() > 0)
+                                        if (SplashActivity.OwnerController.TestNear.AnalogActualCount() > 0)
                                         {
-                                            if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
+                                            if (SplashActivity.OwnerController.IsResultReady == false && SplashActivity.OwnerController.HaveError == false && SplashActivity.OwnerController.IsTestRunning == false || time2 <= SplashActivity.OwnerController.TotalTimeResult + SplashActivity.OwnerController.PrefTime)
                                             {
 
-                                                signalResultCurrent1 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 7, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultCurrent1 = SplashActivity.OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 7, -1, BothRMSINS.none, SplashActivity.OwnerController.IsRMS, time2 + SplashActivity.OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (SplashActivity.OwnerController.NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -621,23 +621,23 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                 }
                                 if (!isCalculated)
                                     signalResultCurrent1.Value = signalResultCurrent1.RMS = 0;
-                                dataPointCurrentList1.Add(new DataPoint(time2 - ((MasterController)SplashActivity.OwnerController).PrefTime, (((MasterController)SplashActivity.OwnerController).IsRMS ? signalResultCurrent1.RMS : signalResultCurrent1.Value)));
+                                dataPointCurrentList1.Add(new DataPoint(time2 - SplashActivity.OwnerController.PrefTime, (SplashActivity.OwnerController.IsRMS ? signalResultCurrent1.RMS : signalResultCurrent1.Value)));
                             }
 
-                            if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Active)
+                            if (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Active)
                             {
                                 bool isCalculated = false;
-                                if (((MasterController)SplashActivity.OwnerController).HardwareData.ShowActualValue)
+                                if (SplashActivity.OwnerController.HardwareData.ShowActualValue)
                                 {
-                                    if (((RoomController)SplashActivity.OwnerController).IsResultReady || ((RoomController)SplashActivity.OwnerController).HaveError || ((RoomController)SplashActivity.OwnerController).IsTestRunning)
+                                    if (SplashActivity.OwnerController.IsResultReady || SplashActivity.OwnerController.HaveError || SplashActivity.OwnerController.IsTestRunning)
                                     {
 
-                                        if (((MasterController)SplashActivity.OwnerController).TestNear.AnalogActualCount() > 0)
+                                        if (SplashActivity.OwnerController.TestNear.AnalogActualCount() > 0)
                                         {
-                                            if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
+                                            if (SplashActivity.OwnerController.IsResultReady == false && SplashActivity.OwnerController.HaveError == false && SplashActivity.OwnerController.IsTestRunning == false || time2 <= SplashActivity.OwnerController.TotalTimeResult + SplashActivity.OwnerController.PrefTime)
                                             {
 
-                                                signalResultCurrent2 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 8, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultCurrent2 = SplashActivity.OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 8, -1, BothRMSINS.none, SplashActivity.OwnerController.IsRMS, time2 + SplashActivity.OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (SplashActivity.OwnerController.NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -646,23 +646,23 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                 }
                                 if (!isCalculated)
                                     signalResultCurrent2.Value = signalResultCurrent2.RMS = 0;
-                                dataPointCurrentList2.Add(new DataPoint(time2 - ((MasterController)SplashActivity.OwnerController).PrefTime, (((MasterController)SplashActivity.OwnerController).IsRMS ? signalResultCurrent2.RMS : signalResultCurrent2.Value)));
+                                dataPointCurrentList2.Add(new DataPoint(time2 - SplashActivity.OwnerController.PrefTime, (SplashActivity.OwnerController.IsRMS ? signalResultCurrent2.RMS : signalResultCurrent2.Value)));
                             }
 
-                            if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Active)
+                            if (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Active)
                             {
                                 bool isCalculated = false;
-                                if (((MasterController)SplashActivity.OwnerController).HardwareData.ShowActualValue)
+                                if (SplashActivity.OwnerController.HardwareData.ShowActualValue)
                                 {
-                                    if (((RoomController)SplashActivity.OwnerController).IsResultReady || ((RoomController)SplashActivity.OwnerController).HaveError || ((RoomController)SplashActivity.OwnerController).IsTestRunning)
+                                    if (SplashActivity.OwnerController.IsResultReady || SplashActivity.OwnerController.HaveError || SplashActivity.OwnerController.IsTestRunning)
                                     {
 
-                                        if (((MasterController)SplashActivity.OwnerController).TestNear.AnalogActualCount() > 0)
+                                        if (SplashActivity.OwnerController.TestNear.AnalogActualCount() > 0)
                                         {
-                                            if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
+                                            if (SplashActivity.OwnerController.IsResultReady == false && SplashActivity.OwnerController.HaveError == false && SplashActivity.OwnerController.IsTestRunning == false || time2 <= SplashActivity.OwnerController.TotalTimeResult + SplashActivity.OwnerController.PrefTime)
                                             {
 
-                                                signalResultCurrent3 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 9, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultCurrent3 = SplashActivity.OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 9, -1, BothRMSINS.none, SplashActivity.OwnerController.IsRMS, time2 + SplashActivity.OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (SplashActivity.OwnerController.NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -671,23 +671,23 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                 }
                                 if (!isCalculated)
                                     signalResultCurrent3.Value = signalResultCurrent3.RMS = 0;
-                                dataPointCurrentList3.Add(new DataPoint(time2 - ((MasterController)SplashActivity.OwnerController).PrefTime, (((MasterController)SplashActivity.OwnerController).IsRMS ? signalResultCurrent3.RMS : signalResultCurrent3.Value)));
+                                dataPointCurrentList3.Add(new DataPoint(time2 - SplashActivity.OwnerController.PrefTime, (SplashActivity.OwnerController.IsRMS ? signalResultCurrent3.RMS : signalResultCurrent3.Value)));
                             }
 
-                            if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Active)
+                            if (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Active)
                             {
                                 bool isCalculated = false;
-                                if (((MasterController)SplashActivity.OwnerController).HardwareData.ShowActualValue)
+                                if (SplashActivity.OwnerController.HardwareData.ShowActualValue)
                                 {
-                                    if (((RoomController)SplashActivity.OwnerController).IsResultReady || ((RoomController)SplashActivity.OwnerController).HaveError || ((RoomController)SplashActivity.OwnerController).IsTestRunning)
+                                    if (SplashActivity.OwnerController.IsResultReady || SplashActivity.OwnerController.HaveError || SplashActivity.OwnerController.IsTestRunning)
                                     {
 
-                                        if (((MasterController)SplashActivity.OwnerController).TestNear.AnalogActualCount() > 0)
+                                        if (SplashActivity.OwnerController.TestNear.AnalogActualCount() > 0)
                                         {
-                                            if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
+                                            if (SplashActivity.OwnerController.IsResultReady == false && SplashActivity.OwnerController.HaveError == false && SplashActivity.OwnerController.IsTestRunning == false || time2 <= SplashActivity.OwnerController.TotalTimeResult + SplashActivity.OwnerController.PrefTime)
                                             {
 
-                                                signalResultCurrent4 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 10, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultCurrent4 = SplashActivity.OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 10, -1, BothRMSINS.none, SplashActivity.OwnerController.IsRMS, time2 + SplashActivity.OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (SplashActivity.OwnerController.NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -696,23 +696,23 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                 }
                                 if (!isCalculated)
                                     signalResultCurrent4.Value = signalResultCurrent4.RMS = 0;
-                                dataPointCurrentList4.Add(new DataPoint(time2 - ((MasterController)SplashActivity.OwnerController).PrefTime, (((MasterController)SplashActivity.OwnerController).IsRMS ? signalResultCurrent4.RMS : signalResultCurrent4.Value)));
+                                dataPointCurrentList4.Add(new DataPoint(time2 - SplashActivity.OwnerController.PrefTime, (SplashActivity.OwnerController.IsRMS ? signalResultCurrent4.RMS : signalResultCurrent4.Value)));
                             }
 
-                            if (((MasterController)SplashActivity.OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Active)
+                            if (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Active)
                             {
                                 bool isCalculated = false;
-                                if (((MasterController)SplashActivity.OwnerController).HardwareData.ShowActualValue)
+                                if (SplashActivity.OwnerController.HardwareData.ShowActualValue)
                                 {
-                                    if (((RoomController)SplashActivity.OwnerController).IsResultReady || ((RoomController)SplashActivity.OwnerController).HaveError || ((RoomController)SplashActivity.OwnerController).IsTestRunning)
+                                    if (SplashActivity.OwnerController.IsResultReady || SplashActivity.OwnerController.HaveError || SplashActivity.OwnerController.IsTestRunning)
                                     {
 
-                                        if (((MasterController)SplashActivity.OwnerController).TestNear.AnalogActualCount() > 0)
+                                        if (SplashActivity.OwnerController.TestNear.AnalogActualCount() > 0)
                                         {
-                                            if (((RoomController)SplashActivity.OwnerController).IsResultReady == false && ((RoomController)SplashActivity.OwnerController).HaveError == false && ((RoomController)SplashActivity.OwnerController).IsTestRunning == false || time2 <= ((MasterController)SplashActivity.OwnerController).TotalTimeResult + ((MasterController)SplashActivity.OwnerController).PrefTime)
+                                            if (SplashActivity.OwnerController.IsResultReady == false && SplashActivity.OwnerController.HaveError == false && SplashActivity.OwnerController.IsTestRunning == false || time2 <= SplashActivity.OwnerController.TotalTimeResult + SplashActivity.OwnerController.PrefTime)
                                             {
 
-                                                signalResultCurrent5 = ((MasterController)SplashActivity.OwnerController).CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 11, -1, BothRMSINS.none, ((MasterController)SplashActivity.OwnerController).IsRMS, time2 + ((MasterController)SplashActivity.OwnerController).StartTimeForCurrentState, (TmaxAll - TminAll) / (((MasterController)SplashActivity.OwnerController).NumberOfPointInGraph - 1), -1, false, true, false, false);
+                                                signalResultCurrent5 = SplashActivity.OwnerController.CalculatePointByTimeAnySignal(SignalViewCalculateType.Analog, 11, -1, BothRMSINS.none, SplashActivity.OwnerController.IsRMS, time2 + SplashActivity.OwnerController.StartTimeForCurrentState, (TmaxAll - TminAll) / (SplashActivity.OwnerController.NumberOfPointInGraph - 1), -1, false, true, false, false);
                                                 isCalculated = true;
                                             }
                                         }
@@ -721,7 +721,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                 }
                                 if (!isCalculated)
                                     signalResultCurrent5.Value = signalResultCurrent5.RMS = 0;
-                                dataPointCurrentList5.Add(new DataPoint(time2 - ((MasterController)SplashActivity.OwnerController).PrefTime, (((MasterController)SplashActivity.OwnerController).IsRMS ? signalResultCurrent5.RMS : signalResultCurrent5.Value)));
+                                dataPointCurrentList5.Add(new DataPoint(time2 - SplashActivity.OwnerController.PrefTime, (SplashActivity.OwnerController.IsRMS ? signalResultCurrent5.RMS : signalResultCurrent5.Value)));
                             }
 
                         }
@@ -939,7 +939,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 CurrentResultList.Clear();
             }
 
-            start2ndtime = -((MasterController)SplashActivity.OwnerController).PrefTime;
+            start2ndtime = -SplashActivity.OwnerController.PrefTime;
 
              countersignalDigital = 0;
             // Walks channels from the highest index down. Indices below BinaryOutputCount are
@@ -947,9 +947,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             // target is set, ShowResult is on and the state type is not current-state. Outputs
             // only need a target.
             for (int i = Constants.BinaryOutputCount + Constants.BinaryInputCount - 1; i >= 0; i--)
-                if (i < Constants.BinaryOutputCount && ((MasterController)SplashActivity.OwnerController).HardwareData.BinaryOutputConfig.ContactDataList[i].Target != BinaryOutputContactTargets.Not_Used ||
-                    i >= Constants.BinaryOutputCount && ((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i - 4].Target != BinaryInputContactTargets.Not_Used &&
-                    ((MasterController)SplashActivity.OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i - 4].ShowResult && StateTypeIsCurrentState == false)
+                if (i < Constants.BinaryOutputCount && SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[i].Target != BinaryOutputContactTargets.Not_Used ||
+                    i >= Constants.BinaryOutputCount && SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i - 4].Target != BinaryInputContactTargets.Not_Used &&
+                    SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i - 4].ShowResult && StateTypeIsCurrentState == false)
                 {
                     // Each drawn channel gets its own row. countersignalDigital is the row's low
                     // level, and the high level is 0.25 above it. Example: the third drawn channel
@@ -960,24 +960,24 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                         // Every output trace starts at -PrefTime on its low level. The
                         // result-based branch below needs this first point, because it compares
                         // against the last point added.
-                        dataPointDigitalList[i].Add(new DataPoint(-((MasterController)SplashActivity.OwnerController).PrefTime, countersignalDigital));
-                        snapTimes.Add(-((MasterController)SplashActivity.OwnerController).PrefTime);
-                        start2ndtime = -((MasterController)SplashActivity.OwnerController).PrefTime;
+                        dataPointDigitalList[i].Add(new DataPoint(-SplashActivity.OwnerController.PrefTime, countersignalDigital));
+                        snapTimes.Add(-SplashActivity.OwnerController.PrefTime);
+                        start2ndtime = -SplashActivity.OwnerController.PrefTime;
                         // With no results yet, or in current-state mode, outputs are drawn from
                         // the configured frame timings instead of measured values.
                         if (CurrentResultList.Count == 0 || StateTypeIsCurrentState)
                         {
 
-                            for (int j = 0; j < ((MasterController)SplashActivity.OwnerController).TestNear.FrameList.Count; j++)
+                            for (int j = 0; j < SplashActivity.OwnerController.TestNear.FrameList.Count; j++)
                             {
                                 // start2ndtime is advanced to the end of frame j, so frame j
                                 // covers start2ndtime - TimeOut to start2ndtime.
-                                start2ndtime += ((MasterController)SplashActivity.OwnerController).TestNear.TimeArray[j];
+                                start2ndtime += SplashActivity.OwnerController.TestNear.TimeArray[j];
 
                                 // Transient frames whose contact has a transient entry are not
                                 // drawn from the change-state timings.
                                 if (TestInfo.FrameInfoList[j].FrameType != FrameType.Transient ||
-                                    string.IsNullOrEmpty(((MasterController)SplashActivity.OwnerController).TestNear.FrameList[j].OriginalComtrade.BinOutConfig.BinaryOutputContacts[i].Transient))
+                                    string.IsNullOrEmpty(SplashActivity.OwnerController.TestNear.FrameList[j].OriginalComtrade.BinOutConfig.BinaryOutputContacts[i].Transient))
                                 {
 
                                     // Bit i of BinOutShortCircuitContacts selects the starting
@@ -1072,7 +1072,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                                 
                                     // TotalTime is divided by 10000 to match the plotted time
                                     // base. Example: TotalTime 25000 with PrefTime 0.5 gives 2.0.
-                                    start1sttime = CurrentResultList[j].TotalTime / 10000.0 - ((MasterController)SplashActivity.OwnerController).PrefTime;
+                                    start1sttime = CurrentResultList[j].TotalTime / 10000.0 - SplashActivity.OwnerController.PrefTime;
                                     double PPL_datasignal = CurrentResultList[j].BinaryOutputtValues[i] * 0.25 + countersignalDigital;
 
                                     if (PPL_datasignal != dataPointDigitalList[i][dataPointDigitalList[i].Count - 1].GetY())
@@ -1085,10 +1085,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                             }
                             // The last level is held until TotalTimeResult, then drops to low and
                             // stays low to TmaxAll.
-                            dataPointDigitalList[i].Add(new DataPoint(((MasterController)SplashActivity.OwnerController).TotalTimeResult, dataPointDigitalList[i][dataPointDigitalList[i].Count - 1].GetY()));
-                            dataPointDigitalList[i].Add(new DataPoint(((MasterController)SplashActivity.OwnerController).TotalTimeResult, countersignalDigital));
+                            dataPointDigitalList[i].Add(new DataPoint(SplashActivity.OwnerController.TotalTimeResult, dataPointDigitalList[i][dataPointDigitalList[i].Count - 1].GetY()));
+                            dataPointDigitalList[i].Add(new DataPoint(SplashActivity.OwnerController.TotalTimeResult, countersignalDigital));
                             dataPointDigitalList[i].Add(new DataPoint(TmaxAll, countersignalDigital));
-                            snapTimes.Add(((MasterController)SplashActivity.OwnerController).TotalTimeResult);
+                            snapTimes.Add(SplashActivity.OwnerController.TotalTimeResult);
                             snapTimes.Add(TmaxAll);
                         }
                     }
@@ -1103,7 +1103,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                             // channel test above.
                             dataPointDigitalList[i].Add(new DataPoint(TminAll, CurrentResultList[0].TripValues[i - 4] * 0.25 + countersignalDigital));
                         }
-                        else if ((CurrentResultList.Count > 1) && (TminAll >= CurrentResultList[0].TotalTime / 10000.0 - ((MasterController)SplashActivity.OwnerController).PrefTime && TminAll <= CurrentResultList[1].TotalTime / 10000.0 - ((MasterController)SplashActivity.OwnerController).PrefTime))
+                        else if ((CurrentResultList.Count > 1) && (TminAll >= CurrentResultList[0].TotalTime / 10000.0 - SplashActivity.OwnerController.PrefTime && TminAll <= CurrentResultList[1].TotalTime / 10000.0 - SplashActivity.OwnerController.PrefTime))
                         {
                             dataPointDigitalList[i].Add(new DataPoint(TminAll, CurrentResultList[0].TripValues[i - 4] * 0.25 + countersignalDigital));
                         }
@@ -1111,7 +1111,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                             dataPointDigitalList[i].Add(new DataPoint(TminAll, countersignalDigital));
                         snapTimes.Add(TminAll);
 
-                        if (((RoomController)SplashActivity.OwnerController).IsTestRunning == false)
+                        if (SplashActivity.OwnerController.IsTestRunning == false)
                             snapTimes.Add(TminAll);
 
 
@@ -1123,7 +1123,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                             for (int j = 1; j < CurrentResultList.Count; j++)
                             {
                                 
-                                    start1sttime = CurrentResultList[j].TotalTime / 10000.0 - ((MasterController)SplashActivity.OwnerController).PrefTime;
+                                    start1sttime = CurrentResultList[j].TotalTime / 10000.0 - SplashActivity.OwnerController.PrefTime;
                                     double PPL_datasignal = CurrentResultList[j].TripValues[i - 4] * 0.25 + countersignalDigital;
 
 
@@ -1136,22 +1136,22 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
                             }
                         }
-                        dataPointDigitalList[i].Add(new DataPoint(((MasterController)SplashActivity.OwnerController).TotalTimeResult, dataPointDigitalList[i][dataPointDigitalList[i].Count - 1].GetY()));
-                        dataPointDigitalList[i].Add(new DataPoint(((MasterController)SplashActivity.OwnerController).TotalTimeResult, countersignalDigital));
+                        dataPointDigitalList[i].Add(new DataPoint(SplashActivity.OwnerController.TotalTimeResult, dataPointDigitalList[i][dataPointDigitalList[i].Count - 1].GetY()));
+                        dataPointDigitalList[i].Add(new DataPoint(SplashActivity.OwnerController.TotalTimeResult, countersignalDigital));
                         dataPointDigitalList[i].Add(new DataPoint(TmaxAll, countersignalDigital));
-                        snapTimes.Add(((MasterController)SplashActivity.OwnerController).TotalTimeResult);
+                        snapTimes.Add(SplashActivity.OwnerController.TotalTimeResult);
                         snapTimes.Add(TmaxAll);
                     }
                 }
             #region Binary Out
             // Toggle mapping is applied only before a test runs and before results exist, that is,
             // to the timing-based traces.
-            if (((RoomController)SplashActivity.OwnerController).IsTestRunning == false && ((RoomController)SplashActivity.OwnerController).IsResultReady == false)
+            if (SplashActivity.OwnerController.IsTestRunning == false && SplashActivity.OwnerController.IsResultReady == false)
                 for (int i = Constants.BinaryOutputCount - 1; i >= 0; i--)
                 {
-                    if (((MasterController)SplashActivity.OwnerController).HardwareData.BinaryOutputConfig.ContactDataList[i].Target != BinaryOutputContactTargets.Not_Used)
+                    if (SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[i].Target != BinaryOutputContactTargets.Not_Used)
                     {
-                        for (int j = 0; j < ((MasterController)SplashActivity.OwnerController).TestNear.FrameList.Count; j++)
+                        for (int j = 0; j < SplashActivity.OwnerController.TestNear.FrameList.Count; j++)
                         {
                             for (int k = 0; k < TestInfo.FrameInfoList[j].BinOutToggle.Count(); k++)
                             {
@@ -1167,7 +1167,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
 
                                     // Frame j spans the sum of TimeOut for frames 0..j-1 to the
                                     // sum up to j, shifted by -PrefTime.
-                                    double startTime = -((MasterController)SplashActivity.OwnerController).PrefTime;
+                                    double startTime = -SplashActivity.OwnerController.PrefTime;
                                     for (int m = 0; m <= j; m++)
                                     {
                                         startTime += TestInfo.FrameInfoList[m].TimeOut;
@@ -1254,14 +1254,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             int number = 8;
             for (int i = 7; i >= 0; i--)
             {
-                if (((MasterController)OwnerController).HardwareData.BinaryInputConfig.ContactDataList[i].Active == true && StateTypeIsCurrentState == false)
+                if (OwnerController.HardwareData.BinaryInputConfig.ContactDataList[i].Active == true && StateTypeIsCurrentState == false)
                     xAxisBinary.Add("B" + number.ToString());
                 number--;
             }
             number = 4;
             for (int i = 3; i >= 0; i--)
             {
-                if (((MasterController)OwnerController).HardwareData.BinaryOutputConfig.ContactDataList[i].Active == true)
+                if (OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[i].Active == true)
                     xAxisBinary.Add("BO" + number.ToString());
                 number--;
             }
@@ -1278,7 +1278,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             series.Color = Android.Graphics.Color.White;
             series.DrawDataPoints = true;
             series.AppendData(new DataPoint(0, 0), false, 1500);
-            series.AppendData(new DataPoint(((MasterController)OwnerController).TestNear.FrameList[0].TriggerSetting.TimeOut.Value, 0), false, 1500);
+            series.AppendData(new DataPoint(OwnerController.TestNear.FrameList[0].TriggerSetting.TimeOut.Value, 0), false, 1500);
             lineGraphBinaryInputOutputSeriesList.Add(series);
             // Collects the largest X of each channel, used to stretch graph2 so the latest trace
             // is in view.
@@ -1400,15 +1400,15 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         /// </summary>
         private void SetTimeArrayAccordingToResultListAndSnapOfTimeArray()
         {
-            ((MasterController)SplashActivity.OwnerController).CalculateTimeArrayAndStartTimeForCurrentState(false);
+            SplashActivity.OwnerController.CalculateTimeArrayAndStartTimeForCurrentState(false);
             snapTimes.Clear();
 
-            double todayGeneralTime = -((MasterController)SplashActivity.OwnerController).PrefTime;
-            for (int i = 0; i < ((MasterController)SplashActivity.OwnerController).TestNear.FrameList.Count; i++)
+            double todayGeneralTime = -SplashActivity.OwnerController.PrefTime;
+            for (int i = 0; i < SplashActivity.OwnerController.TestNear.FrameList.Count; i++)
             {
-                if (((MasterController)SplashActivity.OwnerController).TestNear.TimeArray.Count <= i)
+                if (SplashActivity.OwnerController.TestNear.TimeArray.Count <= i)
                     break;
-                todayGeneralTime += ((MasterController)SplashActivity.OwnerController).TestNear.TimeArray[i]; snapTimes.Add(todayGeneralTime);
+                todayGeneralTime += SplashActivity.OwnerController.TestNear.TimeArray[i]; snapTimes.Add(todayGeneralTime);
             }
         }
 
@@ -1419,7 +1419,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         public void DrawDigitalSignalBinary(bool afterTest)
         {
             double tminAll = TminAll, tmaxAll = TmaxAll, start = 0, end = 0;
-            ((MasterController)SplashActivity.OwnerController).CalculateTminAllTmaxAllAndStartTimeTotalEndTimeTotal(true, ref tminAll, ref tmaxAll, ref start, ref end);
+            SplashActivity.OwnerController.CalculateTminAllTmaxAllAndStartTimeTotalEndTimeTotal(true, ref tminAll, ref tmaxAll, ref start, ref end);
             TminAll = tminAll;
             TmaxAll = tmaxAll;
 

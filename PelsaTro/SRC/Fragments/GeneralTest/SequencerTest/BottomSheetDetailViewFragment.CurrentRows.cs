@@ -28,7 +28,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // the cast throws InvalidCastException, and if it is null the member access throws
             // NullReferenceException. The hardware data is read at call time, so calling this
             // again after the configuration changes brings the rows up to date.
-            switch (((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType)
+            switch (OwnerController.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType)
             {
  
                 // In this mode every one of the six channels can show, so ChannelsForDTBL must
@@ -40,49 +40,49 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                     // test the same entry, so they are always shown or hidden together. Gone is
                     // used rather than Invisible, so a hidden row takes no space and the rows
                     // below it move up.
-                    lnIa1.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Final.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Reset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Offset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1TransientTable.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIa2.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Final.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Reset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Offset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2TransientTable.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIa3.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Final.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Reset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Offset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3TransientTable.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIb1.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb1Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb1Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb1Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb1Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb1TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb1.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb1Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb1Final.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb1Reset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb1Offset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb1TransientTable.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[3].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIb2.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb2Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb2Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb2Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb2Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb2TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb2.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb2Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb2Final.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb2Reset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb2Offset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb2TransientTable.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[4].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     // Index 5 is the highest index read anywhere in this method, so six entries
                     // cover every mode.
-                    lnIb3.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb3Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb3Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb3Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb3Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIb3TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb3.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb3Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb3Final.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb3Reset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb3Offset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIb3TransientTable.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[5].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
 
                     break;
@@ -91,26 +91,26 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // ChannelsForDTBL are read here.
                 case AnalogCurrentOutputTypes._1_3x64A_200VA:
 
-                    lnIa1.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Final.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Reset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Offset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1TransientTable.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIa2.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Final.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Reset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Offset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2TransientTable.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIa3.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa3TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Final.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Reset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3Offset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa3TransientTable.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[2].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     // The Ib rows are hidden unconditionally. Entries 3 to 5 are not consulted, so
                     // a B channel with a target other than Off still disappears in this mode.
@@ -141,19 +141,19 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // target, the six Ia2 rows show and the other thirty views are gone.
                 case AnalogCurrentOutputTypes._2_2x32A_200VA:
 
-                    lnIa1.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Final.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Reset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Offset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1TransientTable.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
-                    lnIa2.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa2TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Final.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Reset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2Offset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa2TransientTable.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[1].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     // Ia3 is hidden here even when entry 2 is not Off. This mode differs from
                     // single drive exactly in this channel.
@@ -193,12 +193,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 case AnalogCurrentOutputTypes._3_1x32A_400VA:
                 case AnalogCurrentOutputTypes._4_1x128A_400VA:
 
-                    lnIa1.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Step.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Final.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Reset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1Offset.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
-                    lnIa1TransientTable.Visibility = (AnalogOutputI)((MasterController)OwnerController).HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Step.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Final.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Reset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1Offset.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
+                    lnIa1TransientTable.Visibility = (AnalogOutputI)OwnerController.HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[0].Target == AnalogOutputI.Not_Used ? ViewStates.Gone : ViewStates.Visible;
 
                     // From here on every row is hidden regardless of target, leaving at most the
                     // six Ia1 rows on screen.

@@ -32,7 +32,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest {
         /// Casts the shared controller to MasterController on every read; throws
         /// InvalidCastException if it is another type.
         /// </summary>
-        public int CurrentFrameIndex => ((MasterController)SplashActivity.OwnerController).CurrentFrameIndex;
+        public int CurrentFrameIndex => SplashActivity.OwnerController.CurrentFrameIndex;
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState) {
             var dialog = base.OnCreateDialog(savedInstanceState);

@@ -75,7 +75,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                     OwnerController.CalculateTestInfoByFrameIndexAndExtraDataForRamps(CurrentFrameIndex, null);
                     OwnerController.UpdateGraphVisibility();
                     OwnerController.UpdateMeasurementViewResults();
-                    ((RoomController)OwnerController).OnControllerChanged(new OnControllerChangeEventArgs()
+                    OwnerController.OnControllerChanged(new OnControllerChangeEventArgs()
                     {
                         Type = ControllerChangeTypes.PBG_SEQ_START_TIME_CHANGED,
                         Tag1 = this
@@ -106,7 +106,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                     OwnerController.CalculateTestInfoByFrameIndexAndExtraDataForRamps(CurrentFrameIndex, null);
                     OwnerController.UpdateGraphVisibility();
                     OwnerController.UpdateMeasurementViewResults();
-                    ((RoomController)OwnerController).OnControllerChanged(new OnControllerChangeEventArgs()
+                    OwnerController.OnControllerChanged(new OnControllerChangeEventArgs()
                     {
                         Type = ControllerChangeTypes.PBG_SEQ_END_TIME_CHANGED,
                         Tag1 = this
@@ -147,7 +147,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                     // is no UpdateMeasurementViewResults call.
                     OwnerController.CalculateTestInfoByFrameIndexAndExtraDataForRamps(CurrentFrameIndex, null);
                     OwnerController.UpdateGraphVisibility();
-                    ((RoomController)OwnerController).OnControllerChanged(new OnControllerChangeEventArgs()
+                    OwnerController.OnControllerChanged(new OnControllerChangeEventArgs()
                     {
                         Type = ControllerChangeTypes.PBG_SEQ_MAINFREQ_CHANGED,
                         Tag1 = this
@@ -213,7 +213,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
                 ApplyChangedValuesOfTransient();
 
-                ((RoomController)OwnerController).OnControllerChanged(new OnControllerChangeEventArgs()
+                OwnerController.OnControllerChanged(new OnControllerChangeEventArgs()
                 {
                     Tag1 = this,
                     Type = ControllerChangeTypes.PBG_SEQ_UPDATE_TEST_INFO
@@ -575,7 +575,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // event below carries them.
                 ApplyChangedValuesOfTransient();
 
-                ((RoomController)OwnerController).OnControllerChanged(new OnControllerChangeEventArgs()
+                OwnerController.OnControllerChanged(new OnControllerChangeEventArgs()
                 {
                     Tag1 = this,
                     Type = ControllerChangeTypes.PBG_SEQ_UPDATE_TEST_INFO
@@ -633,7 +633,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
             OwnerController.ChangeStateType();
 
-            ((RoomController)OwnerController).OnControllerChanged(new OnControllerChangeEventArgs()
+            OwnerController.OnControllerChanged(new OnControllerChangeEventArgs()
             {
                 Type = ControllerChangeTypes.PBG_SEQ_STATE_CHANGED
             });

@@ -28,16 +28,16 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // throws.
             for (int i = 0; i < 154; i++)
             {
-                (GetEntries(i) as View).FocusChange += Entries_Focused;
-                (GetEntries(i) as TextView).EditorAction += EditText_EditorAction;
+                GetEntries(i).FocusChange += Entries_Focused;
+                GetEntries(i).EditorAction += EditText_EditorAction;
             }
             // Same rule for the transient group: 30 must match the number of fields
             // GetTransientEntries can return. These fields get their own focus handler but share
             // the enter-key handler with the main group.
             for (int i = 0; i < 30; i++)
             {
-                (GetTransientEntries(i) as View).FocusChange += TransientEntries_Focused;
-                (GetTransientEntries(i) as TextView).EditorAction += EditText_EditorAction;
+                GetTransientEntries(i).FocusChange += TransientEntries_Focused;
+                GetTransientEntries(i).EditorAction += EditText_EditorAction;
             }
             edtStartTime.FocusChange += EdtStartTime_FocusChange;
             edtEndTime.FocusChange += EdtEndTime_FocusChange;

@@ -39,16 +39,16 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             vChannels.Add("");
             // Signals keep their order in the recording. With voltage channels X, Y and Z, the
             // list is ["", X, Y, Z], so Va1=X, Va2=Y, Va3=Z and Vb1 is blank.
-            vChannels.AddRange(((MasterController)this.OwnerController).TestNear.FrameList[this.CurrentFrameIndex].OriginalComtrade.AnalogSignals.Where<AnalogSignal>((System.Func<AnalogSignal, bool>)(signal => signal.Unit == FormatTypes.Voltage)).Select<AnalogSignal, string>((System.Func<AnalogSignal, string>)(signal => signal.Channel)));
-            cChannels.AddRange(((MasterController)this.OwnerController).TestNear.FrameList[this.CurrentFrameIndex].OriginalComtrade.AnalogSignals.Where<AnalogSignal>((System.Func<AnalogSignal, bool>)(signal => signal.Unit == FormatTypes.Current)).Select<AnalogSignal, string>((System.Func<AnalogSignal, string>)(signal => signal.Channel)));
+            vChannels.AddRange(OwnerController.TestNear.FrameList[this.CurrentFrameIndex].OriginalComtrade.AnalogSignals.Where<AnalogSignal>(signal => signal.Unit == FormatTypes.Voltage).Select<AnalogSignal, string>(signal => signal.Channel));
+            cChannels.AddRange(OwnerController.TestNear.FrameList[this.CurrentFrameIndex].OriginalComtrade.AnalogSignals.Where<AnalogSignal>(signal => signal.Unit == FormatTypes.Current).Select<AnalogSignal, string>(signal => signal.Channel));
             // All four voltage pickers share one adapter over vChannels. Changing that list after
             // this point affects every one of them.
-            ArrayAdapter<string> vArrayAdapter = new ArrayAdapter<string>((Context)SequencerTestActivity.Instance, Android.Resource.Layout.SimpleSpinnerDropDownItem, (IList<string>)this.vChannels);
+            ArrayAdapter<string> vArrayAdapter = new ArrayAdapter<string>(SequencerTestActivity.Instance, Android.Resource.Layout.SimpleSpinnerDropDownItem, vChannels);
             vArrayAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-            this.spVa1Channel.Adapter = (ISpinnerAdapter)vArrayAdapter;
-            this.spVa2Channel.Adapter = (ISpinnerAdapter)vArrayAdapter;
-            this.spVa3Channel.Adapter = (ISpinnerAdapter)vArrayAdapter;
-            this.spVb1Channel.Adapter = (ISpinnerAdapter)vArrayAdapter;
+            this.spVa1Channel.Adapter = vArrayAdapter;
+            this.spVa2Channel.Adapter = vArrayAdapter;
+            this.spVa3Channel.Adapter = vArrayAdapter;
+            this.spVb1Channel.Adapter = vArrayAdapter;
             // Each picker falls back to the blank entry at 0 when the recording has too few
             // channels of its unit. This keeps SetSelection within the adapter's range.
             if (this.vChannels.Count > 1)
@@ -93,14 +93,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
             // The six current pickers share one adapter over cChannels. Ia1 to Ib3 take indexes 1
             // to 6 in order.
-            ArrayAdapter<string> cArrayAdapter = new ArrayAdapter<string>((Context)SequencerTestActivity.Instance, Android.Resource.Layout.SimpleSpinnerDropDownItem, (IList<string>)this.cChannels);
+            ArrayAdapter<string> cArrayAdapter = new ArrayAdapter<string>(SequencerTestActivity.Instance, Android.Resource.Layout.SimpleSpinnerDropDownItem, cChannels);
             cArrayAdapter.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
-            this.spIa1Channel.Adapter = (ISpinnerAdapter)cArrayAdapter;
-            this.spIa2Channel.Adapter = (ISpinnerAdapter)cArrayAdapter;
-            this.spIa3Channel.Adapter = (ISpinnerAdapter)cArrayAdapter;
-            this.spIb1Channel.Adapter = (ISpinnerAdapter)cArrayAdapter;
-            this.spIb2Channel.Adapter = (ISpinnerAdapter)cArrayAdapter;
-            this.spIb3Channel.Adapter = (ISpinnerAdapter)cArrayAdapter;
+            this.spIa1Channel.Adapter = cArrayAdapter;
+            this.spIa2Channel.Adapter = cArrayAdapter;
+            this.spIa3Channel.Adapter = cArrayAdapter;
+            this.spIb1Channel.Adapter = cArrayAdapter;
+            this.spIb2Channel.Adapter = cArrayAdapter;
+            this.spIb3Channel.Adapter = cArrayAdapter;
 
             if (this.cChannels.Count > 1)
             {
@@ -171,13 +171,13 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         private void LoadBinaryOutput()
         {
             imgBinOut1.SetBackgroundResource(
-                ((MasterController)this.OwnerController).TestNear.FrameList[this.CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0]
+                OwnerController.TestNear.FrameList[this.CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0]
                     .Status == BinaryOutputContactStatus.OpenCircuit
                     ? Resource.Drawable.single_grayOff
                     : Resource.Drawable.single_redOn);
 
             imgBinOut2.SetBackgroundResource(
-                ((MasterController)this.OwnerController).TestNear.FrameList[this.CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1]
+                OwnerController.TestNear.FrameList[this.CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1]
                     .Status == BinaryOutputContactStatus.OpenCircuit
                     ? Resource.Drawable.single_grayOff
                     : Resource.Drawable.single_redOn);
@@ -186,14 +186,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
 
             imgBinOut3.SetBackgroundResource(
-                ((MasterController)this.OwnerController).TestNear.FrameList[this.CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2]
+                OwnerController.TestNear.FrameList[this.CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2]
                     .Status == BinaryOutputContactStatus.OpenCircuit
                     ? Resource.Drawable.single_grayOff
                     : Resource.Drawable.single_redOn);
 
 
             imgBinOut4.SetBackgroundResource(
-                ((MasterController)this.OwnerController).TestNear.FrameList[this.CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3]
+                OwnerController.TestNear.FrameList[this.CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3]
                     .Status == BinaryOutputContactStatus.OpenCircuit
                     ? Resource.Drawable.single_grayOff
                     : Resource.Drawable.single_redOn);

@@ -1297,7 +1297,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         private void ImgSignalSetting_Click(object sender, EventArgs e)
         {
             if ((!this.bottomSheetSignalSetting.IsAdded))
-                this.bottomSheetSignalSetting.Show(((global::Android.Support.V4.App.FragmentActivity)SequencerTestActivity.Instance).SupportFragmentManager, this.bottomSheetSignalSetting.Tag);
+                this.bottomSheetSignalSetting.Show(SequencerTestActivity.Instance.SupportFragmentManager, this.bottomSheetSignalSetting.Tag);
         }
 
         private void ChGraph_CheckedChange(object sender, CompoundButton.CheckedChangeEventArgs e)

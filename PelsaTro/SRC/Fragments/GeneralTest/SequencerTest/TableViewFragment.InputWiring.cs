@@ -111,7 +111,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             for (int i = 0; i < 32; i++)
             {
                 GetEntries(i).FocusChange += Entries_Focused;
-                ((TextView)GetEntries(i)).EditorAction += EditText_EditorAction;
+                GetEntries(i).EditorAction += EditText_EditorAction;
             }
 
 

@@ -37,7 +37,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// </summary>
         public void UpdateStateNavigator()
         {
-            if (((RoomController)SplashActivity.OwnerController).Type == ControllerRoomTypes.Sequencer)
+            if (SplashActivity.OwnerController.Type == ControllerRoomTypes.Sequencer)
             {
                 AMProSequencerController c = SplashActivity.OwnerController;
                 
@@ -82,9 +82,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
                         // The number field is editable only while no test is running; the check
                         // writes Enabled only when it must flip.
-                        if(edtNumberOfState.Enabled == ((RoomController)SplashActivity.OwnerController).IsTestRunning)
+                        if(edtNumberOfState.Enabled == SplashActivity.OwnerController.IsTestRunning)
                         {
-                            edtNumberOfState.Enabled = !((RoomController)SplashActivity.OwnerController).IsTestRunning;
+                            edtNumberOfState.Enabled = !SplashActivity.OwnerController.IsTestRunning;
                         }
 
                         //First
@@ -233,7 +233,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         private void CalculateTimeArrayAndValidationSignalViewData()
         {
             OwnerControllerMaster.CalculateTimeArrayAndStartTimeForCurrentState(true);
-            ((RoomController)SplashActivity.OwnerController).ValidationSignalViewData();
+            SplashActivity.OwnerController.ValidationSignalViewData();
         }
 
 
@@ -334,7 +334,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // The state type is updated first, then listeners are told a binary output changed so
             // they redraw from the updated frame.
             SplashActivity.OwnerController.ChangeStateType();
-            ((RoomController)SplashActivity.OwnerController).OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.BinOutStateChange });
+            SplashActivity.OwnerController.OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.BinOutStateChange });
         }
 
 
@@ -357,7 +357,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
 
             SplashActivity.OwnerController.ChangeStateType();
-            ((RoomController)SplashActivity.OwnerController).OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.BinOutStateChange });
+            SplashActivity.OwnerController.OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.BinOutStateChange });
         }
 
 
@@ -379,7 +379,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
 
             SplashActivity.OwnerController.ChangeStateType();
-            ((RoomController)SplashActivity.OwnerController).OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.BinOutStateChange });
+            SplashActivity.OwnerController.OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.BinOutStateChange });
         }
 
 
@@ -401,7 +401,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
 
             SplashActivity.OwnerController.ChangeStateType();
-            ((RoomController)SplashActivity.OwnerController).OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.BinOutStateChange });
+            SplashActivity.OwnerController.OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.BinOutStateChange });
         }
 
 
@@ -418,10 +418,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
             // Switches the view to the current state only; the blink timers are reset so they
             // restart for this view.
-            OwnerController.stateType = StateType.CurrentState;    
+            OwnerController.stateType = StateType.CurrentState;
 
-            ((RoomController)OwnerControllerMaster).BilbilakTimeOrange = 0;
-            ((RoomController)OwnerControllerMaster).BilbilakTimeGreen = 0;
+            OwnerControllerMaster.BilbilakTimeOrange = 0;
+            OwnerControllerMaster.BilbilakTimeGreen = 0;
 
             // Tmin and Tmax are seeded from the present values and passed by reference, so the
             // calculation can adjust them from where they stand.
@@ -437,11 +437,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             OwnerControllerMaster.SignalViewData.Tmin = _tmin;
             OwnerControllerMaster.SignalViewData.Tmax = _tmax;
 
-            ((RoomController)OwnerControllerMaster).ValidationSignalViewData();
+            OwnerControllerMaster.ValidationSignalViewData();
             // Graph visibility is refreshed after validation so it reflects the corrected time
             // range.
             OwnerControllerMaster.UpdateGraphVisibility();
-            ((RoomController)OwnerController).OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.Speed });
+            OwnerController.OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.Speed });
         }
 
 
@@ -459,9 +459,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // visibility are refreshed.
             OwnerController.stateType = StateType.AllState;
 
-            ((RoomController)OwnerControllerMaster).ValidationSignalViewData();
+            OwnerControllerMaster.ValidationSignalViewData();
             OwnerControllerMaster.UpdateGraphVisibility();
-            ((RoomController)OwnerController).OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.Vs });
+            OwnerController.OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.Vs });
         }
 
 
@@ -489,7 +489,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             OwnerControllerMaster.OnRelativeAbsolutePrimarySecondaryChange();
 
 
-            ((RoomController)SplashActivity.OwnerController).OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.PrimaryChange });
+            SplashActivity.OwnerController.OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.PrimaryChange });
 
             // Reloads the view so the shown values switch to primary after voltage and current
             // were converted above.
@@ -519,7 +519,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             OwnerControllerMaster.OnRelativeAbsolutePrimarySecondaryChange();
 
 
-            ((RoomController)SplashActivity.OwnerController).OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.SecondaryChange });
+            SplashActivity.OwnerController.OnControllerChanged(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.SecondaryChange });
 
             // Reloads the view so the shown values switch to secondary after conversion.
             LoadData();

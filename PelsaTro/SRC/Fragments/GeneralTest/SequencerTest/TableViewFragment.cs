@@ -26,7 +26,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         /// index. If the shared controller is not a MasterController at that moment, the cast
         /// throws InvalidCastException.
         /// </summary>
-        private int CurrentFrameIndex => ((LorroVan.Master.MasterController)Activities.Splash.SplashActivity.OwnerController).CurrentFrameIndex;
+        private int CurrentFrameIndex => SplashActivity.OwnerController.CurrentFrameIndex;
 
         /// <summary>
         /// Returns the same sequencer controller object, converted to its MasterController type,

@@ -213,7 +213,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 		/// </summary>
 		void ConstructorInit()
 		{
-			GlobalSetting = ((MasterController)SplashActivity.OwnerController).GlobalSetting;
+			GlobalSetting = SplashActivity.OwnerController.GlobalSetting;
 
             imgCB_contactRes_image.Tag = "cb_contact_resistance_01";
 
@@ -257,7 +257,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
 				SplashActivity.OwnerController.InsertCBTest();
 
-				((RoomController)SplashActivity.OwnerController).OnControllerChanged(
+				SplashActivity.OwnerController.OnControllerChanged(
 					new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.InstumentParameters_Changed }
 				);
 			};
@@ -285,10 +285,10 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 			// must come after them.
 			LoadData();
 
-			((MasterController)SplashActivity.OwnerController).SelectedInstrumentRows.Clear();
-			((MasterController)SplashActivity.OwnerController).SelectedInstrumentRows.Add(0);
-			((MasterController)SplashActivity.OwnerController).SelectedInstrumentRows.Add(1);
-			((MasterController)SplashActivity.OwnerController).SelectedInstrumentRows.Add(2);
+			SplashActivity.OwnerController.SelectedInstrumentRows.Clear();
+			SplashActivity.OwnerController.SelectedInstrumentRows.Add(0);
+			SplashActivity.OwnerController.SelectedInstrumentRows.Add(1);
+			SplashActivity.OwnerController.SelectedInstrumentRows.Add(2);
 		}
 
         private void BtnDeleteReportOk_Click(object sender, EventArgs e)
@@ -1148,8 +1148,8 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 				rbCB_contactRes_l2.Checked = false;
 				rbCB_contactRes_l3.Checked = false;
 				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.Pol = ContactResistancePols.L1;
-				((MasterController)SplashActivity.OwnerController).SelectedInstrumentRows.Add(0);
-				((MasterController)SplashActivity.OwnerController).CurrentRowIndexOfSelectedInstrumentRows = 0;
+				SplashActivity.OwnerController.SelectedInstrumentRows.Add(0);
+				SplashActivity.OwnerController.CurrentRowIndexOfSelectedInstrumentRows = 0;
 			}
 			Change_pic_ContactRes();
 
@@ -1168,8 +1168,8 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 				rbCB_contactRes_l1.Checked = false;
 				rbCB_contactRes_l3.Checked = false;
 				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.Pol = ContactResistancePols.L2;
-				((MasterController)SplashActivity.OwnerController).SelectedInstrumentRows.Add(1);
-				((MasterController)SplashActivity.OwnerController).CurrentRowIndexOfSelectedInstrumentRows = 1;
+				SplashActivity.OwnerController.SelectedInstrumentRows.Add(1);
+				SplashActivity.OwnerController.CurrentRowIndexOfSelectedInstrumentRows = 1;
 			}
 			Change_pic_ContactRes();
 
@@ -1188,8 +1188,8 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 				rbCB_contactRes_l1.Checked = false;
 				rbCB_contactRes_l2.Checked = false;
 				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.Pol = ContactResistancePols.L3;
-				((MasterController)SplashActivity.OwnerController).SelectedInstrumentRows.Add(2);
-				((MasterController)SplashActivity.OwnerController).CurrentRowIndexOfSelectedInstrumentRows = 2;
+				SplashActivity.OwnerController.SelectedInstrumentRows.Add(2);
+				SplashActivity.OwnerController.CurrentRowIndexOfSelectedInstrumentRows = 2;
 			}
 			Change_pic_ContactRes();
 
@@ -1268,18 +1268,18 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 			if (rbCB_contactRes_l1.Checked)
 			{
 				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.Pol = ContactResistancePols.L1;
-				((MasterController)SplashActivity.OwnerController).CurrentRowIndexOfSelectedInstrumentRows = 0;
+				SplashActivity.OwnerController.CurrentRowIndexOfSelectedInstrumentRows = 0;
 			}
 
 			else if (rbCB_contactRes_l2.Checked)
 			{
 				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.Pol = ContactResistancePols.L2;
-				((MasterController)SplashActivity.OwnerController).CurrentRowIndexOfSelectedInstrumentRows = 1;
+				SplashActivity.OwnerController.CurrentRowIndexOfSelectedInstrumentRows = 1;
 			}
 			else if (rbCB_contactRes_l3.Checked)
 			{
 				SplashActivity.OwnerController.TestTemplate.CBtest.ContactResistance.Pol = ContactResistancePols.L3;
-				((MasterController)SplashActivity.OwnerController).CurrentRowIndexOfSelectedInstrumentRows = 2;
+				SplashActivity.OwnerController.CurrentRowIndexOfSelectedInstrumentRows = 2;
 			}
 
 			if (rbCB_contactRes_bin10.Checked)

@@ -359,7 +359,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             popupDeleteReportDialog.Hide();
             this.cBTestActivityData.docMinVoltage = new PdfDocument();
             counterReport1 = counterReport2 = counterReport3 = 0;
-            Alerter.Create((Android.App.Activity)CBTestActivity.Instance).SetTitle("Information").SetText("The report was Deleted from the list").SetBackgroundColorRes(Resource.Color.colorPrimary).Show();
+            Alerter.Create(CBTestActivity.Instance).SetTitle("Information").SetText("The report was Deleted from the list").SetBackgroundColorRes(Resource.Color.colorPrimary).Show();
         }
 
         private void BtnDeleteReportCancel_Click(object sender, EventArgs e)
@@ -740,7 +740,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             btnAddToReport.Visibility = ViewStates.Visible;
             spinKitMinVAddToReport.Visibility = ViewStates.Gone;
             this.cBTestActivityData.isExportReportPdf = true;
-            Alerter.Create((Android.App.Activity)CBTestActivity.Instance).SetTitle("Information").SetText("The report was added to the list").SetBackgroundColorRes(Resource.Color.colorPrimary).Show();
+            Alerter.Create(CBTestActivity.Instance).SetTitle("Information").SetText("The report was added to the list").SetBackgroundColorRes(Resource.Color.colorPrimary).Show();
         }
 
         /// <summary>
@@ -800,7 +800,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                         {
                             edtFrom.Text = edtFrom.Tag.ToString();
                             spFromUnit.SetSelection(2);
-                            Alerter.Create((Android.App.Activity)CBTestActivity.Instance).SetTitle("Warning").SetText("Value is Less than Min (1.00 V)").SetBackgroundColorRes(Resource.Color.colorPrimary).Show();
+                            Alerter.Create(CBTestActivity.Instance).SetTitle("Warning").SetText("Value is Less than Min (1.00 V)").SetBackgroundColorRes(Resource.Color.colorPrimary).Show();
                         }
                         // Normalises to the range 1–999 by shifting the unit spinner. Example:
                         // 1500 at the base V position stays at the limit and falls back to the

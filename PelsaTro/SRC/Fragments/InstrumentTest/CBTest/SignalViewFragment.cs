@@ -37,10 +37,10 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         #endregion
         #region Other
         private List<double> snapTimes { get; set; }
-        public TestInfo TestInfo => (SplashActivity.OwnerController as MasterController).FinalTestInfo;
+        public TestInfo TestInfo => SplashActivity.OwnerController.FinalTestInfo;
         List<TestResultData> CurrentResultList { get; set; }
-        bool StateTypeIsCurrentState => (SplashActivity.OwnerController as MasterController).StateTypeIsCurrentState;
-        public List<TestResultData> ListResultList => (SplashActivity.OwnerController as MasterController).TestNear.ResultDataList;
+        bool StateTypeIsCurrentState => SplashActivity.OwnerController.StateTypeIsCurrentState;
+        public List<TestResultData> ListResultList => SplashActivity.OwnerController.TestNear.ResultDataList;
         #endregion
         #region Series
         List<LineGraphSeries> lineGraphBinaryInputOutputSeriesList = new List<LineGraphSeries>();
@@ -294,18 +294,18 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                     // copied back right after.
                     double TminAll = this.TminAll, TmaxAll = this.TmaxAll;
                     double startTimeTotal = 0, endTimeTotal = 0;
-                    (SplashActivity.OwnerController as MasterController).CalculateTminAllTmaxAllAndStartTimeTotalEndTimeTotal(
+                    SplashActivity.OwnerController.CalculateTminAllTmaxAllAndStartTimeTotalEndTimeTotal(
                         true, ref TminAll, ref TmaxAll, ref startTimeTotal, ref endTimeTotal);
                     this.TminAll = TminAll;
                     this.TmaxAll = TmaxAll;
-                    (SplashActivity.OwnerController as MasterController).CalculateTimeArrayAndStartTimeForCurrentState(false);
-                    for (int idx = 0; idx < (SplashActivity.OwnerController as MasterController).NumberOfPointInGraph; idx++)
+                    SplashActivity.OwnerController.CalculateTimeArrayAndStartTimeForCurrentState(false);
+                    for (int idx = 0; idx < SplashActivity.OwnerController.NumberOfPointInGraph; idx++)
                     {
                         // Samples are evenly spaced over [TminAll, TmaxAll) and then shifted by
                         // PrefTime. For example, with TminAll 0, TmaxAll 1, 100 points and
                         // PrefTime 0.1, sample 10 lands at 0.2. The last sample never reaches
                         // TmaxAll.
-                        double tRealTime = TminAll + (TmaxAll - TminAll) / (SplashActivity.OwnerController as MasterController).NumberOfPointInGraph * idx + (SplashActivity.OwnerController as MasterController).PrefTime;
+                        double tRealTime = TminAll + (TmaxAll - TminAll) / SplashActivity.OwnerController.NumberOfPointInGraph * idx + SplashActivity.OwnerController.PrefTime;
                         // The empty catch lets a failing sample skip only its own point; the rest
                         // of the curve is still built.
                         try
@@ -314,21 +314,21 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                             {
                                 if (cBTestActivityData.contactResistanceFragmentRbBin == "10")
                                 {
-                                    if ((SplashActivity.OwnerController as MasterController).HardwareData.ShowActualValue &&
-                                        ((SplashActivity.OwnerController as RoomController).IsResultReady || (SplashActivity.OwnerController as RoomController).HaveError || (SplashActivity.OwnerController as RoomController).IsTestRunning) &&
-                                        ((SplashActivity.OwnerController as MasterController).TestNear.AnalogActualCount() > 0))
+                                    if (SplashActivity.OwnerController.HardwareData.ShowActualValue &&
+                                        (SplashActivity.OwnerController.IsResultReady || SplashActivity.OwnerController.HaveError || SplashActivity.OwnerController.IsTestRunning) &&
+                                        (SplashActivity.OwnerController.TestNear.AnalogActualCount() > 0))
                                     {
                                         // Samples are computed when none of the three run states
                                         // is set, or when the sample falls within the result time
                                         // (TotalTimeResult + PrefTime). Later samples are plotted
                                         // as zero.
-                                        if ((!(SplashActivity.OwnerController as RoomController).IsResultReady && !(SplashActivity.OwnerController as RoomController).HaveError && !(SplashActivity.OwnerController as RoomController).IsTestRunning) ||
-                                            (tRealTime <= (SplashActivity.OwnerController as MasterController).TotalTimeResult + (SplashActivity.OwnerController as MasterController).PrefTime))
+                                        if ((!SplashActivity.OwnerController.IsResultReady && !SplashActivity.OwnerController.HaveError && !SplashActivity.OwnerController.IsTestRunning) ||
+                                            (tRealTime <= SplashActivity.OwnerController.TotalTimeResult + SplashActivity.OwnerController.PrefTime))
                                         {
-                                            signalResultVoltage = (SplashActivity.OwnerController as MasterController).CalculatePointByTimeAnySignal
-                                        (SignalViewCalculateType.Digital, -1, 9, BothRMSINS.all, (SplashActivity.OwnerController as MasterController).IsRMS,
-                                            tRealTime + (SplashActivity.OwnerController as MasterController).StartTimeForCurrentState, 
-                                                ((TmaxAll - TminAll) / ((SplashActivity.OwnerController as MasterController).NumberOfPointInGraph - 1)));
+                                            signalResultVoltage = SplashActivity.OwnerController.CalculatePointByTimeAnySignal
+                                        (SignalViewCalculateType.Digital, -1, 9, BothRMSINS.all, SplashActivity.OwnerController.IsRMS,
+                                            tRealTime + SplashActivity.OwnerController.StartTimeForCurrentState, 
+                                                ((TmaxAll - TminAll) / (SplashActivity.OwnerController.NumberOfPointInGraph - 1)));
                                         }
                                         else
                                         {
@@ -342,17 +342,17 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                                 }
                                 else
                                 {
-                                    if ((SplashActivity.OwnerController as MasterController).HardwareData.ShowActualValue &&
-                                        ((SplashActivity.OwnerController as RoomController).IsResultReady || (SplashActivity.OwnerController as RoomController).HaveError || (SplashActivity.OwnerController as RoomController).IsTestRunning) &&
-                                        ((SplashActivity.OwnerController as MasterController).TestNear.AnalogActualCount() > 0))
+                                    if (SplashActivity.OwnerController.HardwareData.ShowActualValue &&
+                                        (SplashActivity.OwnerController.IsResultReady || SplashActivity.OwnerController.HaveError || SplashActivity.OwnerController.IsTestRunning) &&
+                                        (SplashActivity.OwnerController.TestNear.AnalogActualCount() > 0))
                                     {
-                                        if ((!(SplashActivity.OwnerController as RoomController).IsResultReady && !(SplashActivity.OwnerController as RoomController).HaveError && !(SplashActivity.OwnerController as RoomController).IsTestRunning) ||
-                                            (tRealTime <= (SplashActivity.OwnerController as MasterController).TotalTimeResult + (SplashActivity.OwnerController as MasterController).PrefTime))
+                                        if ((!SplashActivity.OwnerController.IsResultReady && !SplashActivity.OwnerController.HaveError && !SplashActivity.OwnerController.IsTestRunning) ||
+                                            (tRealTime <= SplashActivity.OwnerController.TotalTimeResult + SplashActivity.OwnerController.PrefTime))
                                         {
-                                            signalResultVoltage = (SplashActivity.OwnerController as MasterController).CalculatePointByTimeAnySignal
-                                        (SignalViewCalculateType.Digital, -1, 0, BothRMSINS.all, (SplashActivity.OwnerController as MasterController).IsRMS,
-                                            tRealTime + (SplashActivity.OwnerController as MasterController).StartTimeForCurrentState, 
-                                                ((TmaxAll - TminAll) / ((SplashActivity.OwnerController as MasterController).NumberOfPointInGraph - 1)));
+                                            signalResultVoltage = SplashActivity.OwnerController.CalculatePointByTimeAnySignal
+                                        (SignalViewCalculateType.Digital, -1, 0, BothRMSINS.all, SplashActivity.OwnerController.IsRMS,
+                                            tRealTime + SplashActivity.OwnerController.StartTimeForCurrentState, 
+                                                ((TmaxAll - TminAll) / (SplashActivity.OwnerController.NumberOfPointInGraph - 1)));
                                         }
                                         else
                                         {
@@ -365,17 +365,17 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                                     }
                                 }
 
-                                if ((SplashActivity.OwnerController as MasterController).HardwareData.ShowActualValue &&
-                                        ((SplashActivity.OwnerController as RoomController).IsResultReady || (SplashActivity.OwnerController as RoomController).HaveError || (SplashActivity.OwnerController as RoomController).IsTestRunning) &&
-                                        ((SplashActivity.OwnerController as MasterController).TestNear.AnalogActualCount() > 0))
+                                if (SplashActivity.OwnerController.HardwareData.ShowActualValue &&
+                                        (SplashActivity.OwnerController.IsResultReady || SplashActivity.OwnerController.HaveError || SplashActivity.OwnerController.IsTestRunning) &&
+                                        (SplashActivity.OwnerController.TestNear.AnalogActualCount() > 0))
                                 {
-                                    if ((!(SplashActivity.OwnerController as RoomController).IsResultReady && !(SplashActivity.OwnerController as RoomController).HaveError && !(SplashActivity.OwnerController as RoomController).IsTestRunning) ||
-                                            (tRealTime <= (SplashActivity.OwnerController as MasterController).TotalTimeResult + (SplashActivity.OwnerController as MasterController).PrefTime))
+                                    if ((!SplashActivity.OwnerController.IsResultReady && !SplashActivity.OwnerController.HaveError && !SplashActivity.OwnerController.IsTestRunning) ||
+                                            (tRealTime <= SplashActivity.OwnerController.TotalTimeResult + SplashActivity.OwnerController.PrefTime))
                                     {
-                                        signalResultCurrent = (SplashActivity.OwnerController as MasterController).CalculatePointByTimeAnySignal
-                                    (SignalViewCalculateType.Analog, 6, -1, BothRMSINS.none, (SplashActivity.OwnerController as MasterController).IsRMS,
-                                        tRealTime + (SplashActivity.OwnerController as MasterController).StartTimeForCurrentState, 
-                                            ((TmaxAll - TminAll) / ((SplashActivity.OwnerController as MasterController).NumberOfPointInGraph - 1)));
+                                        signalResultCurrent = SplashActivity.OwnerController.CalculatePointByTimeAnySignal
+                                    (SignalViewCalculateType.Analog, 6, -1, BothRMSINS.none, SplashActivity.OwnerController.IsRMS,
+                                        tRealTime + SplashActivity.OwnerController.StartTimeForCurrentState, 
+                                            ((TmaxAll - TminAll) / (SplashActivity.OwnerController.NumberOfPointInGraph - 1)));
                                     }
                                     else
                                     {
@@ -390,31 +390,31 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                                 // Plotted times have PrefTime removed again, so the x axis starts
                                 // at TminAll. A time that is already in the list is skipped, which
                                 // keeps the voltage list and the current list the same length.
-                                if (!timeSignalList.Contains(tRealTime - ((SplashActivity.OwnerController as MasterController).PrefTime)))
+                                if (!timeSignalList.Contains(tRealTime - (SplashActivity.OwnerController.PrefTime)))
                                 {
-                                    timeSignalList.Add(tRealTime - ((SplashActivity.OwnerController as MasterController).PrefTime));
+                                    timeSignalList.Add(tRealTime - (SplashActivity.OwnerController.PrefTime));
                                     // In this branch the voltage point is plotted unrounded while
                                     // the list copy is rounded to 2 places. In the other branch
                                     // both are rounded.
-                                    dataPointVoltageList.Add(new DataPoint(tRealTime - ((SplashActivity.OwnerController as MasterController).PrefTime), (SplashActivity.OwnerController as MasterController).IsRMS ? signalResultVoltage.RMS : signalResultVoltage.Value));
-                                    voltageSignalList.Add(Math.Round((SplashActivity.OwnerController as MasterController).IsRMS ? signalResultVoltage.RMS : signalResultVoltage.Value, 2));
-                                    dataPointCurrentList.Add(new DataPoint(tRealTime - ((SplashActivity.OwnerController as MasterController).PrefTime), (SplashActivity.OwnerController as MasterController).IsRMS ? signalResultCurrent.RMS : signalResultCurrent.Value));
-                                    currentSignalList.Add(Math.Round((SplashActivity.OwnerController as MasterController).IsRMS ? signalResultCurrent.RMS : signalResultCurrent.Value, 2));
+                                    dataPointVoltageList.Add(new DataPoint(tRealTime - (SplashActivity.OwnerController.PrefTime), SplashActivity.OwnerController.IsRMS ? signalResultVoltage.RMS : signalResultVoltage.Value));
+                                    voltageSignalList.Add(Math.Round(SplashActivity.OwnerController.IsRMS ? signalResultVoltage.RMS : signalResultVoltage.Value, 2));
+                                    dataPointCurrentList.Add(new DataPoint(tRealTime - (SplashActivity.OwnerController.PrefTime), SplashActivity.OwnerController.IsRMS ? signalResultCurrent.RMS : signalResultCurrent.Value));
+                                    currentSignalList.Add(Math.Round(SplashActivity.OwnerController.IsRMS ? signalResultCurrent.RMS : signalResultCurrent.Value, 2));
                                 }
                             }
                             else
                             {
-                                if ((SplashActivity.OwnerController as MasterController).HardwareData.ShowActualValue &&
-                                        ((SplashActivity.OwnerController as RoomController).IsResultReady || (SplashActivity.OwnerController as RoomController).HaveError || (SplashActivity.OwnerController as RoomController).IsTestRunning) &&
-                                        ((SplashActivity.OwnerController as MasterController).TestNear.AnalogActualCount() > 0))
+                                if (SplashActivity.OwnerController.HardwareData.ShowActualValue &&
+                                        (SplashActivity.OwnerController.IsResultReady || SplashActivity.OwnerController.HaveError || SplashActivity.OwnerController.IsTestRunning) &&
+                                        (SplashActivity.OwnerController.TestNear.AnalogActualCount() > 0))
                                 {
-                                    if ((!(SplashActivity.OwnerController as RoomController).IsResultReady && !(SplashActivity.OwnerController as RoomController).HaveError && !(SplashActivity.OwnerController as RoomController).IsTestRunning) ||
-                                        (tRealTime <= (SplashActivity.OwnerController as MasterController).TotalTimeResult + (SplashActivity.OwnerController as MasterController).PrefTime))
+                                    if ((!SplashActivity.OwnerController.IsResultReady && !SplashActivity.OwnerController.HaveError && !SplashActivity.OwnerController.IsTestRunning) ||
+                                        (tRealTime <= SplashActivity.OwnerController.TotalTimeResult + SplashActivity.OwnerController.PrefTime))
                                     {
-                                        signalResultVoltage = (SplashActivity.OwnerController as MasterController).CalculatePointByTimeAnySignal
-                                    (SignalViewCalculateType.Analog, 0, -1, BothRMSINS.none, (SplashActivity.OwnerController as MasterController).IsRMS,
-                                        tRealTime + (SplashActivity.OwnerController as MasterController).StartTimeForCurrentState,
-                                            ((TmaxAll - TminAll) / ((SplashActivity.OwnerController as MasterController).NumberOfPointInGraph - 1)));
+                                        signalResultVoltage = SplashActivity.OwnerController.CalculatePointByTimeAnySignal
+                                    (SignalViewCalculateType.Analog, 0, -1, BothRMSINS.none, SplashActivity.OwnerController.IsRMS,
+                                        tRealTime + SplashActivity.OwnerController.StartTimeForCurrentState,
+                                            ((TmaxAll - TminAll) / (SplashActivity.OwnerController.NumberOfPointInGraph - 1)));
                                     }
                                     else
                                     {
@@ -425,17 +425,17 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                                 {
                                     signalResultVoltage.Value = signalResultVoltage.RMS = 0;
                                 }
-                                if ((SplashActivity.OwnerController as MasterController).HardwareData.ShowActualValue &&
-                                        ((SplashActivity.OwnerController as RoomController).IsResultReady || (SplashActivity.OwnerController as RoomController).HaveError || (SplashActivity.OwnerController as RoomController).IsTestRunning) &&
-                                        ((SplashActivity.OwnerController as MasterController).TestNear.AnalogActualCount() > 0))
+                                if (SplashActivity.OwnerController.HardwareData.ShowActualValue &&
+                                        (SplashActivity.OwnerController.IsResultReady || SplashActivity.OwnerController.HaveError || SplashActivity.OwnerController.IsTestRunning) &&
+                                        (SplashActivity.OwnerController.TestNear.AnalogActualCount() > 0))
                                 {
-                                    if ((!(SplashActivity.OwnerController as RoomController).IsResultReady && !(SplashActivity.OwnerController as RoomController).HaveError && !(SplashActivity.OwnerController as RoomController).IsTestRunning) ||
-                                        (tRealTime <= (SplashActivity.OwnerController as MasterController).TotalTimeResult + (SplashActivity.OwnerController as MasterController).PrefTime))
+                                    if ((!SplashActivity.OwnerController.IsResultReady && !SplashActivity.OwnerController.HaveError && !SplashActivity.OwnerController.IsTestRunning) ||
+                                        (tRealTime <= SplashActivity.OwnerController.TotalTimeResult + SplashActivity.OwnerController.PrefTime))
                                     {
-                                        signalResultCurrent = (SplashActivity.OwnerController as MasterController).CalculatePointByTimeAnySignal
-                                    (SignalViewCalculateType.Analog, 12, -1, BothRMSINS.none, (SplashActivity.OwnerController as MasterController).IsRMS,
-                                        tRealTime + (SplashActivity.OwnerController as MasterController).StartTimeForCurrentState, 
-                                            ((TmaxAll - TminAll) / ((SplashActivity.OwnerController as MasterController).NumberOfPointInGraph - 1)));
+                                        signalResultCurrent = SplashActivity.OwnerController.CalculatePointByTimeAnySignal
+                                    (SignalViewCalculateType.Analog, 12, -1, BothRMSINS.none, SplashActivity.OwnerController.IsRMS,
+                                        tRealTime + SplashActivity.OwnerController.StartTimeForCurrentState, 
+                                            ((TmaxAll - TminAll) / (SplashActivity.OwnerController.NumberOfPointInGraph - 1)));
                                     }
                                     else
                                     {
@@ -446,14 +446,14 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                                 {
                                     signalResultCurrent.Value = signalResultCurrent.RMS = 0;
                                 }
-                                if (!timeSignalList.Contains(tRealTime - ((SplashActivity.OwnerController as MasterController).PrefTime)))
+                                if (!timeSignalList.Contains(tRealTime - (SplashActivity.OwnerController.PrefTime)))
                                 {
-                                    timeSignalList.Add(tRealTime - ((SplashActivity.OwnerController as MasterController).PrefTime));
-                                    dataPointVoltageList.Add(new DataPoint(tRealTime - ((SplashActivity.OwnerController as MasterController).PrefTime),
-                                        Math.Round((SplashActivity.OwnerController as MasterController).IsRMS ? signalResultVoltage.RMS : signalResultVoltage.Value, 2)));
-                                    voltageSignalList.Add(Math.Round((SplashActivity.OwnerController as MasterController).IsRMS ? signalResultVoltage.RMS : signalResultVoltage.Value, 2));
-                                    dataPointCurrentList.Add(new DataPoint(tRealTime - ((SplashActivity.OwnerController as MasterController).PrefTime), (SplashActivity.OwnerController as MasterController).IsRMS ? signalResultCurrent.RMS : signalResultCurrent.Value));
-                                    currentSignalList.Add(Math.Round((SplashActivity.OwnerController as MasterController).IsRMS ? signalResultCurrent.RMS : signalResultCurrent.Value, 2));
+                                    timeSignalList.Add(tRealTime - (SplashActivity.OwnerController.PrefTime));
+                                    dataPointVoltageList.Add(new DataPoint(tRealTime - (SplashActivity.OwnerController.PrefTime),
+                                        Math.Round(SplashActivity.OwnerController.IsRMS ? signalResultVoltage.RMS : signalResultVoltage.Value, 2)));
+                                    voltageSignalList.Add(Math.Round(SplashActivity.OwnerController.IsRMS ? signalResultVoltage.RMS : signalResultVoltage.Value, 2));
+                                    dataPointCurrentList.Add(new DataPoint(tRealTime - (SplashActivity.OwnerController.PrefTime), SplashActivity.OwnerController.IsRMS ? signalResultCurrent.RMS : signalResultCurrent.Value));
+                                    currentSignalList.Add(Math.Round(SplashActivity.OwnerController.IsRMS ? signalResultCurrent.RMS : signalResultCurrent.Value, 2));
                                 }
                             }
                         }
@@ -546,7 +546,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                 CurrentResultList.Clear();
             }
 
-            double time = -(SplashActivity.OwnerController as MasterController).PrefTime;
+            double time = -SplashActivity.OwnerController.PrefTime;
             countersignalDigital = 0;
 
             // The loop counts down so the highest channel index takes row 1. Input channels are
@@ -554,13 +554,13 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             for (int n = Constants.BinaryOutputCount + Constants.BinaryInputCount - 1; n >= 0; n--)
             {
                 if ((n < Constants.BinaryOutputCount &&
-                      (SplashActivity.OwnerController as MasterController).HardwareData.BinaryOutputConfig.ContactDataList[n].Target !=
+                      SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[n].Target !=
                       BinaryOutputContactTargets.Not_Used) ||
                      (n >= Constants.BinaryOutputCount &&
-                      (SplashActivity.OwnerController as MasterController).HardwareData.BinaryInputConfig.ContactDataList[
+                      SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[
                           n - Constants.BinaryOutputCount].Target !=
                       BinaryInputContactTargets.Not_Used &&
-                      (SplashActivity.OwnerController as MasterController).HardwareData.BinaryInputConfig.ContactDataList[
+                      SplashActivity.OwnerController.HardwareData.BinaryInputConfig.ContactDataList[
                           n - Constants.BinaryOutputCount].ShowResult == true &&
                       StateTypeIsCurrentState == false))
                 {
@@ -570,22 +570,22 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                         // Every output trace starts at -PrefTime on its baseline, so the step code
                         // below can always read a previous point.
                         dataPointDigitalList[n].Add(new DataPoint(
-                            -(SplashActivity.OwnerController as MasterController).PrefTime, countersignalDigital));
-                        snapTimes.Add(-(SplashActivity.OwnerController as MasterController).PrefTime);
-                        time = -(SplashActivity.OwnerController as MasterController).PrefTime;
+                            -SplashActivity.OwnerController.PrefTime, countersignalDigital));
+                        snapTimes.Add(-SplashActivity.OwnerController.PrefTime);
+                        time = -SplashActivity.OwnerController.PrefTime;
                         // With no recorded results, or in current-state mode, the output trace is
                         // built from the planned frame timing rather than from measurements.
                         if (CurrentResultList.Count == 0 ||
                             StateTypeIsCurrentState == true)
                         {
-                            for (var frameIndex = 0; frameIndex < (SplashActivity.OwnerController as MasterController).TestNear.FrameList.Count; frameIndex++)
+                            for (var frameIndex = 0; frameIndex < SplashActivity.OwnerController.TestNear.FrameList.Count; frameIndex++)
                             {
-                                time += (SplashActivity.OwnerController as MasterController).TestNear.TimeArray[frameIndex];
+                                time += SplashActivity.OwnerController.TestNear.TimeArray[frameIndex];
                                 // A frame that uses external COMTRADE data and has a transient for
                                 // this output is left out of the drawing. Its duration still moves
                                 // time forward.
                                 if (!(TestInfo.FrameInfoList[frameIndex].FrameType == FrameType.Transient &&
-                                    !string.IsNullOrEmpty((SplashActivity.OwnerController as MasterController).TestNear.FrameList[frameIndex].
+                                    !string.IsNullOrEmpty(SplashActivity.OwnerController.TestNear.FrameList[frameIndex].
                                     OriginalComtrade.BinOutConfig.BinaryOutputContacts[n].Transient)))
                                 {
                                     // Bit n of BinOutShortCircuitContacts selects whether the
@@ -732,7 +732,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                             // at the same x.
                             for (var idx = 1; idx < CurrentResultList.Count; idx++)
                             {
-                                var time2 = (CurrentResultList[idx].TotalTime / 10000.0) - (SplashActivity.OwnerController as MasterController).PrefTime;
+                                var time2 = (CurrentResultList[idx].TotalTime / 10000.0) - SplashActivity.OwnerController.PrefTime;
                                 var value = (CurrentResultList[idx].BinaryOutputtValues[n] * 0.25) + countersignalDigital;
                                 // This reads the last point of the trace; the start point added
                                 // above guarantees that one exists.
@@ -748,16 +748,16 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                             }
 
                             dataPointDigitalList[n].Add(new DataPoint(
-                                (SplashActivity.OwnerController as MasterController).TotalTimeResult,
+                                SplashActivity.OwnerController.TotalTimeResult,
                                 dataPointDigitalList[n][dataPointDigitalList[n].Count - 1].GetY()));
                             dataPointDigitalList[n].Add(new DataPoint(
-                                (SplashActivity.OwnerController as MasterController).TotalTimeResult,
+                                SplashActivity.OwnerController.TotalTimeResult,
                                 countersignalDigital));
                             dataPointDigitalList[n].Add(new DataPoint(
                                 TmaxAll,
                                 countersignalDigital));
 
-                            snapTimes.Add((SplashActivity.OwnerController as MasterController).TotalTimeResult);
+                            snapTimes.Add(SplashActivity.OwnerController.TotalTimeResult);
                             snapTimes.Add(TmaxAll);
                         }
                     }
@@ -782,14 +782,14 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
                         snapTimes.Add(TminAll);
 
-                        if (!(SplashActivity.OwnerController as RoomController).IsTestRunning)
+                        if (!SplashActivity.OwnerController.IsTestRunning)
                         {
                             snapTimes.Add(TminAll);
                         }
 
                         for (var idx = 1; idx < CurrentResultList.Count; idx++)
                         {
-                            var time2 = (CurrentResultList[idx].TotalTime / 10000.0) - (SplashActivity.OwnerController as MasterController).PrefTime;
+                            var time2 = (CurrentResultList[idx].TotalTime / 10000.0) - SplashActivity.OwnerController.PrefTime;
                             var value = (CurrentResultList[idx].TripValues[n - 4] * 0.25) + countersignalDigital;
                             if (value != dataPointDigitalList[n][dataPointDigitalList[n].Count - 1].GetY())
                             {
@@ -803,15 +803,15 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                         }
 
                         dataPointDigitalList[n].Add(new DataPoint(
-                            (SplashActivity.OwnerController as MasterController).TotalTimeResult,
+                            SplashActivity.OwnerController.TotalTimeResult,
                             dataPointDigitalList[n][dataPointDigitalList[n].Count - 1].GetY()));
                         dataPointDigitalList[n].Add(new DataPoint(
-                            (SplashActivity.OwnerController as MasterController).TotalTimeResult,
+                            SplashActivity.OwnerController.TotalTimeResult,
                             countersignalDigital));
                         dataPointDigitalList[n].Add(new DataPoint(
                             TmaxAll,
                             countersignalDigital));
-                        snapTimes.Add((SplashActivity.OwnerController as MasterController).TotalTimeResult);
+                        snapTimes.Add(SplashActivity.OwnerController.TotalTimeResult);
                         snapTimes.Add(TmaxAll);
                     }
                 }
@@ -819,14 +819,14 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
             // Before the test runs, an output that another output's frame toggles is redrawn: its
             // points inside that frame are replaced by a copy of the edges of the toggling trace.
-            if ((SplashActivity.OwnerController as RoomController).IsTestRunning == false && (SplashActivity.OwnerController as RoomController).IsResultReady == false)
+            if (SplashActivity.OwnerController.IsTestRunning == false && SplashActivity.OwnerController.IsResultReady == false)
             {
                 for (int binaryOutputIdx = Constants.BinaryOutputCount - 1; binaryOutputIdx >= 0; binaryOutputIdx--)
                 {
-                    if ((SplashActivity.OwnerController as MasterController).HardwareData.BinaryOutputConfig.ContactDataList[binaryOutputIdx].Target !=
+                    if (SplashActivity.OwnerController.HardwareData.BinaryOutputConfig.ContactDataList[binaryOutputIdx].Target !=
                         BinaryOutputContactTargets.Not_Used)
                     {
-                        for (int frameIndex = 0; frameIndex < (SplashActivity.OwnerController as MasterController).TestNear.FrameList.Count; frameIndex++)
+                        for (int frameIndex = 0; frameIndex < SplashActivity.OwnerController.TestNear.FrameList.Count; frameIndex++)
                         {
                             for (int repIndex = 0; repIndex < TestInfo.FrameInfoList[frameIndex].BinOutToggle.Count(); repIndex++)
                             {
@@ -836,7 +836,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                                     // channel index into dataPointDigitalList.
                                     double beforeState = dataPointDigitalList[repIndex][0].GetY();
                                     double currentState = dataPointDigitalList[binaryOutputIdx][0].GetY();
-                                    var frameEndTime = -(SplashActivity.OwnerController as MasterController).PrefTime;
+                                    var frameEndTime = -SplashActivity.OwnerController.PrefTime;
                                     for (int frame = 0; frame <= frameIndex; frame++)
                                         frameEndTime += TestInfo.FrameInfoList[frame].TimeOut;
                                     var beginTime = frameEndTime - TestInfo.FrameInfoList[frameIndex].TimeOut;
@@ -1030,13 +1030,13 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         /// </summary>
         private void SetTimeArrayAccordingToResultListAndSnapOfTimeArray()
         {
-            (SplashActivity.OwnerController as MasterController).CalculateTimeArrayAndStartTimeForCurrentState(false);
+            SplashActivity.OwnerController.CalculateTimeArrayAndStartTimeForCurrentState(false);
             snapTimes.Clear();
-            var test = -(SplashActivity.OwnerController as MasterController).PrefTime;
+            var test = -SplashActivity.OwnerController.PrefTime;
             for (int k = 0;
-                k < (SplashActivity.OwnerController as MasterController).TestNear.FrameList.Count && (SplashActivity.OwnerController as MasterController).TestNear.TimeArray.Count > k; k++)
+                k < SplashActivity.OwnerController.TestNear.FrameList.Count && SplashActivity.OwnerController.TestNear.TimeArray.Count > k; k++)
             {
-                test += (SplashActivity.OwnerController as MasterController).TestNear.TimeArray[k];
+                test += SplashActivity.OwnerController.TestNear.TimeArray[k];
                 snapTimes.Add(test);
             }
         }
@@ -1049,7 +1049,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         {
             double TminAll = this.TminAll, TmaxAll = this.TmaxAll;
             double startTimeTotal = 0, endTimeTotal = 0;
-            (SplashActivity.OwnerController as MasterController).CalculateTminAllTmaxAllAndStartTimeTotalEndTimeTotal(
+            SplashActivity.OwnerController.CalculateTminAllTmaxAllAndStartTimeTotalEndTimeTotal(
                 true, ref TminAll, ref TmaxAll, ref startTimeTotal, ref endTimeTotal);
             this.TminAll = TminAll;
             this.TmaxAll = TmaxAll;

@@ -48,11 +48,11 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
         public GlobalSetting GlobalSetting { get; set; }
         public QuareLia.Arithmetic.Content CBTimingCorentDiffTime { get; set; }
-        public TestInfo TestInfo { get { return ((MasterController)SplashActivity.OwnerController).FinalTestInfo; } }
-        int CurrentFrameIndex { get { return ((MasterController)SplashActivity.OwnerController).CurrentFrameIndex; } }
+        public TestInfo TestInfo { get { return SplashActivity.OwnerController.FinalTestInfo; } }
+        int CurrentFrameIndex { get { return SplashActivity.OwnerController.CurrentFrameIndex; } }
         public Comtrade OriginalComtrade
         {
-            get { return ((MasterController)SplashActivity.OwnerController).TestNear.FrameList[CurrentFrameIndex].OriginalComtrade; }
+            get { return SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].OriginalComtrade; }
         }
         EditText entry;
         RadioButton rbAc, rbDc;
@@ -158,7 +158,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
         // The method contains code for constructor
         void ConstructorInit()
         {
-            GlobalSetting = ((MasterController)SplashActivity.OwnerController).GlobalSetting;
+            GlobalSetting = SplashActivity.OwnerController.GlobalSetting;
             // Disposes the Content from any earlier view creation before replacing it, so creating
             // the view again does not keep the old one.
             if (CBTimingCorentDiffTime != null) CBTimingCorentDiffTime.Dispose();

@@ -63,14 +63,14 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
         {
             get
             {
-                return ((MasterController)SplashActivity.OwnerController).FinalTestInfo;
+                return SplashActivity.OwnerController.FinalTestInfo;
             }
         }
         private int CurrentFrameIndex
         {
             get
             {
-                return ((MasterController)SplashActivity.OwnerController).CurrentFrameIndex;
+                return SplashActivity.OwnerController.CurrentFrameIndex;
             }
         }
 
@@ -81,7 +81,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             {
                 // Reads the frame at the controller's current index, so this value follows that
                 // index as it changes.
-                return ((MasterController)SplashActivity.OwnerController).TestNear.FrameList[CurrentFrameIndex].OriginalComtrade;
+                return SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].OriginalComtrade;
             }
         }
 
@@ -235,7 +235,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
         {
 
 
-            GlobalSetting = ((MasterController)SplashActivity.OwnerController).GlobalSetting;
+            GlobalSetting = SplashActivity.OwnerController.GlobalSetting;
 
             if (CBTimingCorentDiffTime != null)
             {
@@ -421,7 +421,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
         {
             var textView = sender as Spinner;
 
-            (((ViewGroup)textView).GetChildAt(0) as TextView).TextSize = 12;
+            (textView.GetChildAt(0) as TextView).TextSize = 12;
 
 
             if (((Spinner)sender).SelectedItemId == 0)
@@ -453,7 +453,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
         {
             var textView = sender as Spinner;
 
-            (((ViewGroup)textView).GetChildAt(0) as TextView).TextSize = 12;
+            (textView.GetChildAt(0) as TextView).TextSize = 12;
 
             SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.AppliedStandard = (AppliedStandards)spAppliedStandard.SelectedItemId;
 
@@ -463,7 +463,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
         {
             var textView = sender as Spinner;
 
-            (((ViewGroup)textView).GetChildAt(0) as TextView).TextSize = 12;
+            (textView.GetChildAt(0) as TextView).TextSize = 12;
 
         }
 
@@ -474,7 +474,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
         {
             var spInput = sender as Spinner;
             WindingMaterial_CorrectionFactor();
-            (((ViewGroup)spInput).GetChildAt(0) as TextView).TextSize = 12;
+            (spInput.GetChildAt(0) as TextView).TextSize = 12;
         }
 
         /// <summary>
@@ -484,8 +484,8 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
         private void Spinner_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
             var spInput = sender as Spinner;
-            (((ViewGroup)spInput).GetChildAt(0) as TextView).TextSize = 12;
-            var spinnerEntry = (EditText)((ViewGroup)((LinearLayout)spInput.Parent)).GetChildAt(0);
+            (spInput.GetChildAt(0) as TextView).TextSize = 12;
+            var spinnerEntry = (EditText)((LinearLayout)spInput.Parent).GetChildAt(0);
             Update_Entries(spinnerEntry);
         }
 
