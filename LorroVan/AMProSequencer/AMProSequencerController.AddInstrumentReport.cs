@@ -212,7 +212,7 @@ namespace LorroVan.AMProSequencer
                     case CBTestTypes.TimeTest:
                         // A clone is stored rather than the working object, so later changes to
                         // report do not alter the entry already added to the template.
-                        TestTemplateReport.CBtest.TimingTest.Add(((CBTimingReportElement)report as CBTimingReportElement).Clone() as CBTimingReportElement);
+                        TestTemplateReport.CBtest.TimingTest.Add(((CBTimingReportElement)report).Clone() as CBTimingReportElement);
                         break;
                     case CBTestTypes.ContactResistance:
                         TestTemplateReport.CBtest.ContactResistance.Add(((report as InstrumentReportElement)).Clone() as InstrumentReportElement);

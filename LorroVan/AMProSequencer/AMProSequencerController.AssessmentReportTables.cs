@@ -406,7 +406,7 @@ namespace LorroVan.AMProSequencer
                             // indented line per contact whose target is not None.
                             if (rampAssessmentResult == Constants.Logic)
                             {
-                                rampAssessmentResult = "<b>Logic: " + ((Trigger.TriggerLogics)rampAssessmentData.TrigCondition.Logic).GetDescription() + "</b>";
+                                rampAssessmentResult = "<b>Logic: " + rampAssessmentData.TrigCondition.Logic.GetDescription() + "</b>";
                                 for (int bitIndex = 0; bitIndex < rampAssessmentData.TrigCondition.Names.Count; bitIndex++)
                                 {
                                     if (rampAssessmentData.TrigCondition.Names[bitIndex] != BinaryInputContactTargets.None)

@@ -385,7 +385,7 @@ namespace LorroVan.AMProSequencer
                         if (TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == QuareLia.CBResistanceVMM.SeparateVoltmeter)
                         {
                             HardwareData.BinaryInputConfig.ContactDataList[9].Target = BinaryInputContactTargets.I;
-                            HardwareData.BinaryInputConfig.ContactDataList[9].Label = ((BinaryInputContactTargets)HardwareData.BinaryInputConfig.ContactDataList[9].Target).GetDescription();
+                            HardwareData.BinaryInputConfig.ContactDataList[9].Label = HardwareData.BinaryInputConfig.ContactDataList[9].Target.GetDescription();
                             HardwareData.BinaryInputConfig.ContactDataList[9].Type = BinaryInputContactTypes.Frequency;
                             HardwareData.BinaryInputConfig.ContactDataList[9].Threshold = 20;
                             HardwareData.BinaryInputConfig.ContactDataList[9].ShowActualBinaryType = BinaryInputActualType.OpenClose;
@@ -393,7 +393,7 @@ namespace LorroVan.AMProSequencer
                         else if (TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == QuareLia.CBResistanceVMM.OneSingalEndedCBVoltmeter)
                         {
                             HardwareData.BinaryInputConfig.ContactDataList[0].Target = BinaryInputContactTargets.U_RT;
-                            HardwareData.BinaryInputConfig.ContactDataList[0].Label = ((BinaryInputContactTargets)HardwareData.BinaryInputConfig.ContactDataList[0].Target).GetDescription();
+                            HardwareData.BinaryInputConfig.ContactDataList[0].Label = HardwareData.BinaryInputConfig.ContactDataList[0].Target.GetDescription();
                             HardwareData.BinaryInputConfig.ContactDataList[0].ShowActualBinaryType = BinaryInputActualType.OpenClose;
                             HardwareData.BinaryInputConfig.ContactDataList[0].Type = BinaryInputContactTypes.BinarySignalEnded;
                             HardwareData.BinaryInputConfig.ContactDataList[0].ShowResult = false;
@@ -402,7 +402,7 @@ namespace LorroVan.AMProSequencer
                         else if (TestTemplate.CBtest.ContactResistance.VoltageMeasurmentMode == QuareLia.CBResistanceVMM.Differentialy_Input_CBVoltmeter)
                         {
                             HardwareData.BinaryInputConfig.ContactDataList[0].Target = BinaryInputContactTargets.U_RT;
-                            HardwareData.BinaryInputConfig.ContactDataList[0].Label = ((BinaryInputContactTargets)HardwareData.BinaryInputConfig.ContactDataList[0].Target).GetDescription();
+                            HardwareData.BinaryInputConfig.ContactDataList[0].Label = HardwareData.BinaryInputConfig.ContactDataList[0].Target.GetDescription();
                             HardwareData.BinaryInputConfig.ContactDataList[0].ShowActualBinaryType = BinaryInputActualType.OpenClose;
                             HardwareData.BinaryInputConfig.ContactDataList[0].Type = BinaryInputContactTypes.BinaryDiff;
                             HardwareData.BinaryInputConfig.ContactDataList[0].ShowResult = false;
@@ -487,15 +487,15 @@ namespace LorroVan.AMProSequencer
                         if (TestTemplate.CBtest.MinimumVoltage.CBTrigger == QuareLia.CB_MinVoltage_Trigger.Operation_ByBinaryOutput)
                         {
                             HardwareData.BinaryInputConfig.ContactDataList[0].Target = BinaryInputContactTargets.L1;
-                            HardwareData.BinaryInputConfig.ContactDataList[0].Label = ((BinaryInputContactTargets)HardwareData.BinaryInputConfig.ContactDataList[0].Target).GetDescription();
+                            HardwareData.BinaryInputConfig.ContactDataList[0].Label = HardwareData.BinaryInputConfig.ContactDataList[0].Target.GetDescription();
                             HardwareData.BinaryInputConfig.ContactDataList[0].ShowActualBinaryType = BinaryInputActualType.Level;
 
                             HardwareData.BinaryInputConfig.ContactDataList[2].Target = BinaryInputContactTargets.L2;
-                            HardwareData.BinaryInputConfig.ContactDataList[2].Label = ((BinaryInputContactTargets)HardwareData.BinaryInputConfig.ContactDataList[2].Target).GetDescription();
+                            HardwareData.BinaryInputConfig.ContactDataList[2].Label = HardwareData.BinaryInputConfig.ContactDataList[2].Target.GetDescription();
                             HardwareData.BinaryInputConfig.ContactDataList[2].ShowActualBinaryType = BinaryInputActualType.Level;
 
                             HardwareData.BinaryInputConfig.ContactDataList[4].Target = BinaryInputContactTargets.L3;
-                            HardwareData.BinaryInputConfig.ContactDataList[4].Label = ((BinaryInputContactTargets)HardwareData.BinaryInputConfig.ContactDataList[4].Target).GetDescription();
+                            HardwareData.BinaryInputConfig.ContactDataList[4].Label = HardwareData.BinaryInputConfig.ContactDataList[4].Target.GetDescription();
                             HardwareData.BinaryInputConfig.ContactDataList[4].ShowActualBinaryType = BinaryInputActualType.Level;
 
                             // In State mode the contact inputs are switched to edge detection with
@@ -515,14 +515,14 @@ namespace LorroVan.AMProSequencer
                         else if (TestTemplate.CBtest.MinimumVoltage.DCG_Check == true) // check DC- & DC+.
                         {
                             HardwareData.BinaryInputConfig.ContactDataList[6].Target = BinaryInputContactTargets.DCN;
-                            HardwareData.BinaryInputConfig.ContactDataList[6].Label = ((BinaryInputContactTargets)HardwareData.BinaryInputConfig.ContactDataList[6].Target).GetDescription();
+                            HardwareData.BinaryInputConfig.ContactDataList[6].Label = HardwareData.BinaryInputConfig.ContactDataList[6].Target.GetDescription();
                             HardwareData.BinaryInputConfig.ContactDataList[6].ShowActualBinaryType = BinaryInputActualType.OpenClose;
                             HardwareData.BinaryInputConfig.ContactDataList[6].Type = BinaryInputContactTypes.BinaryLevel;
                             // Both DC inputs use a fixed level threshold of 188.
                             HardwareData.BinaryInputConfig.ContactDataList[6].Threshold = 188;
 
                             HardwareData.BinaryInputConfig.ContactDataList[7].Target = BinaryInputContactTargets.DCP;
-                            HardwareData.BinaryInputConfig.ContactDataList[7].Label = ((BinaryInputContactTargets)HardwareData.BinaryInputConfig.ContactDataList[7].Target).GetDescription();
+                            HardwareData.BinaryInputConfig.ContactDataList[7].Label = HardwareData.BinaryInputConfig.ContactDataList[7].Target.GetDescription();
                             HardwareData.BinaryInputConfig.ContactDataList[7].ShowActualBinaryType = BinaryInputActualType.OpenClose;
                             HardwareData.BinaryInputConfig.ContactDataList[7].Type = BinaryInputContactTypes.BinaryLevel;
                             HardwareData.BinaryInputConfig.ContactDataList[7].Threshold = 188;
@@ -531,7 +531,7 @@ namespace LorroVan.AMProSequencer
                         else if (TestTemplate.CBtest.MinimumVoltage.Corresponding_Check == true) // check operation and non operation contact levels...
                         {
                              HardwareData.BinaryInputConfig.ContactDataList[9].Target = BinaryInputContactTargets.I;
-                            HardwareData.BinaryInputConfig.ContactDataList[9].Label = ((BinaryInputContactTargets)HardwareData.BinaryInputConfig.ContactDataList[9].Target).GetDescription();
+                            HardwareData.BinaryInputConfig.ContactDataList[9].Label = HardwareData.BinaryInputConfig.ContactDataList[9].Target.GetDescription();
                             HardwareData.BinaryInputConfig.ContactDataList[9].ShowActualBinaryType = BinaryInputActualType.OpenClose;                           
                         }
 

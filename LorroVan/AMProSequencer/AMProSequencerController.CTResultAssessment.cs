@@ -110,24 +110,24 @@ namespace LorroVan.AMProSequencer
                 // The first window supplies the reference measured sample Io and the injected
                 // sample Vo. The second, third and fourth windows reuse the same millisecond
                 // offset, shifted by the cumulative TimeArray steps 1, 1+2 and 1+2+3.
-                SignalResult measuredWindow1 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, ((double) i) * 0.001, 0.0, -1, false, false, false, false);
-                SignalResult injectedWindow1 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, ((double) i) * 0.001, 0.0, -1, false, false, false, false);
+                SignalResult measuredWindow1 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, i * 0.001, 0.0, -1, false, false, false, false);
+                SignalResult injectedWindow1 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, i * 0.001, 0.0, -1, false, false, false, false);
                 Io.Add(measuredWindow1.Value);
                 Vo.Add(injectedWindow1.Value);
 
 
-                SignalResult measuredWindow2 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1], 0.0, -1, false, false, false, false);
-                SignalResult injectedWindow2 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1], 0.0, -1, false, false, false, false);
+                SignalResult measuredWindow2 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, (i * 0.001) + this.TestNear.TimeArray[1], 0.0, -1, false, false, false, false);
+                SignalResult injectedWindow2 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, (i * 0.001) + this.TestNear.TimeArray[1], 0.0, -1, false, false, false, false);
                 Vp.Add(measuredWindow2.Value);
                 Ip.Add(injectedWindow2.Value);
 
-                SignalResult measuredWindow3 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1]+this.TestNear.TimeArray[2], 0.0, -1, false, false, false, false);
-                SignalResult injectedWindow3 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2], 0.0, -1, false, false, false, false);
+                SignalResult measuredWindow3 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, (i * 0.001) + this.TestNear.TimeArray[1]+this.TestNear.TimeArray[2], 0.0, -1, false, false, false, false);
+                SignalResult injectedWindow3 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, (i * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2], 0.0, -1, false, false, false, false);
                 Vo3.Add(measuredWindow3.Value);
                 Io3.Add(injectedWindow3.Value);
 
-                SignalResult measuredWindow4 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2]+this.TestNear.TimeArray[3], 0.0, -1, false, false, false, false);
-                SignalResult injectedWindow4 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, (((double)i) * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2] + this.TestNear.TimeArray[3], 0.0, -1, false, false, false, false);
+                SignalResult measuredWindow4 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_MeasDC, -1, SignalNumber, BothRMSINS.RMS, true, (i * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2]+this.TestNear.TimeArray[3], 0.0, -1, false, false, false, false);
+                SignalResult injectedWindow4 = this.CalculatePointByTimeAnySignal(SignalViewCalculateType.NMode_GenDC, 0, -1, BothRMSINS.RMS, true, (i * 0.001) + this.TestNear.TimeArray[1] + this.TestNear.TimeArray[2] + this.TestNear.TimeArray[3], 0.0, -1, false, false, false, false);
                 Is3.Add(measuredWindow4.Value);
                 Io2.Add(injectedWindow4.Value);
 

@@ -246,7 +246,7 @@ namespace LorroVan.AMProSequencer
             dr[DtblCalculatedConditionsColumnNames.colAct.ToString()] = data.Act;
             dr[DtblCalculatedConditionsColumnNames.colDev.ToString()] = data.Dev;
             // Each row gets its own clone of the image resource, not the shared instance.
-            dr[DtblCalculatedConditionsColumnNames.colAssessment.ToString()] = (Properties.Resources.notTested as System.Drawing.Image).Clone(); ;
+            dr[DtblCalculatedConditionsColumnNames.colAssessment.ToString()] = Properties.Resources.notTested.Clone(); ;
             dr[DtblCalculatedConditionsColumnNames.colComment.ToString()] = data.Comment;
             dr[DtblCalculatedConditionsColumnNames.colObj.ToString()] = data;
 

@@ -38,10 +38,10 @@ namespace LorroVan.AMProSequencer
             MyExcelFile.InsertinExcelFile(13, 10, XRioData.XRio.Rio.Device.Location.Substation.ToString());
             MyExcelFile.InsertinExcelFile(14, 10, XRioData.XRio.Rio.Device.Location.Bay.ToString());
             // Shown as primary/secondary voltage with the "(L-L)" suffix removed from both parts.
-            MyExcelFile.InsertinExcelFile(15, 10, ((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.VPrimParameter).Data.ValueContent.ToString().Replace("(L-L)", "") + "/" + ((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.VNomParameter).Data.ValueContent.ToString().Replace("(L-L)", ""));
+            MyExcelFile.InsertinExcelFile(15, 10, XRioData.XRio.Rio.Device.NominalValues.VPrimParameter.Data.ValueContent.ToString().Replace("(L-L)", "") + "/" + XRioData.XRio.Rio.Device.NominalValues.VNomParameter.Data.ValueContent.ToString().Replace("(L-L)", ""));
             // Current is written nominal first, then primary. This is the reverse of the voltage
             // order above.
-            MyExcelFile.InsertinExcelFile(16, 10, ((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.INomParameter).Data.ValueContent.ToString() + "/" + ((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.IPrimParameter).Data.ValueContent.ToString());
+            MyExcelFile.InsertinExcelFile(16, 10, XRioData.XRio.Rio.Device.NominalValues.INomParameter.Data.ValueContent.ToString() + "/" + XRioData.XRio.Rio.Device.NominalValues.IPrimParameter.Data.ValueContent.ToString());
 
             // The same phase and neutral pickup are written to rows 14 to 16. Row 17 takes the
             // instantaneous pickups.
@@ -57,8 +57,8 @@ namespace LorroVan.AMProSequencer
             MyExcelFile.InsertinExcelFile(20, 10, XRioData.XRio.Rio.Device.NamePlate.DeviceType.ToString());
             MyExcelFile.InsertinExcelFile(21, 10, XRioData.XRio.Rio.Device.NamePlate.Manufacturer.ToString());
             MyExcelFile.InsertinExcelFile(22, 10, XRioData.XRio.Rio.Device.NamePlate.SerialNumber.ToString());
-            MyExcelFile.InsertinExcelFile(23, 10, ((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.IPrimParameter).Data.ValueContent.ToString());
-            MyExcelFile.InsertinExcelFile(24, 10, ((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.VPrimParameter).Data.ValueContent.ToString());
+            MyExcelFile.InsertinExcelFile(23, 10, XRioData.XRio.Rio.Device.NominalValues.IPrimParameter.Data.ValueContent.ToString());
+            MyExcelFile.InsertinExcelFile(24, 10, XRioData.XRio.Rio.Device.NominalValues.VPrimParameter.Data.ValueContent.ToString());
 
             // Ramp rows map onto a 4 x 3 grid of actual pickup values. Rows 0 to 8 fill sheet rows
             // 30 to 32 and rows 15 to 17 fill row 33. The order is not sequential: for example,
@@ -293,7 +293,7 @@ namespace LorroVan.AMProSequencer
             rqe.CustomImage = customImage;
             // The quick settings and the vector column settings are cloned. Later edits to the
             // caller's objects then do not change a report entry already stored.
-            rqe.Quick = (QuickClass)quick.Clone();
+            rqe.Quick = quick.Clone();
             rqe.Vector_viewColumn = (ShowHideVectorViewColumns)vectorViewSetting.Clone();
             // The ID is taken before the element is added, so it is one more than the largest
             // existing ID in that frame.

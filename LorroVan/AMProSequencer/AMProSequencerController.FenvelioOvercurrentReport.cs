@@ -28,7 +28,7 @@ namespace LorroVan.AMProSequencer
             MyExcelFile.InsertinExcelFile(13, 10, XRioData.XRio.Rio.Device.Location.Bay.ToString());
             // Here the ratio is nominal current over primary current, with no "(L-L)" removal,
             // which is the reverse order of the voltage reports.
-            MyExcelFile.InsertinExcelFile(14, 10, (((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.INomParameter).Data.ValueContent).ToString() + "/" + (((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.IPrimParameter).Data.ValueContent).ToString());
+            MyExcelFile.InsertinExcelFile(14, 10, (XRioData.XRio.Rio.Device.NominalValues.INomParameter.Data.ValueContent).ToString() + "/" + (XRioData.XRio.Rio.Device.NominalValues.IPrimParameter.Data.ValueContent).ToString());
 
             // Each pair writes the same cell twice, so the neutral value from the second call is
             // the one left in the cell. Rows 13 to 15 get the same pickup, and row 16 gets the
@@ -49,7 +49,7 @@ namespace LorroVan.AMProSequencer
             MyExcelFile.InsertinExcelFile(20, 10, XRioData.XRio.Rio.Device.NamePlate.Manufacturer.ToString());
             MyExcelFile.InsertinExcelFile(21, 10, XRioData.XRio.Rio.Device.NamePlate.SerialNumber.ToString());
             // The nameplate voltage cell takes the primary nominal voltage, not a current.
-            MyExcelFile.InsertinExcelFile(22, 10, (((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.VPrimParameter).Data.ValueContent).ToString());
+            MyExcelFile.InsertinExcelFile(22, 10, (XRioData.XRio.Rio.Device.NominalValues.VPrimParameter.Data.ValueContent).ToString());
 
             // Ramp rows are laid out by column. Column 10 takes rows 0, 2, 4 and 9, column 19
             // takes rows 1, 3, 5 and 10, and column 28 takes rows 6, 7, 8 and 11.

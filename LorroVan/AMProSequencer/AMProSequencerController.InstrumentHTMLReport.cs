@@ -113,18 +113,18 @@ namespace LorroVan.AMProSequencer
             // Without a title, the heading becomes prefix plus test type, for example "CB "
             // followed by the test type.
             string reportResult = Utilities.ReportAddHeader(String.IsNullOrEmpty(report.Title) ? (extention + " " + report.TestType) : report.Title, LevelIncludeNumber.H2, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
-            if ((reportSettings as TestTemplatesReportSettings).Test_Setting)
+            if (reportSettings.Test_Setting)
             {
                 reportResult += Utilities.ReportAddHeader("Test Setting: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 // "@@@@@@" in the stored HTML marks where the instrument image folder goes.
                 reportResult += report.Test_Setting.Replace("@@@@@@", ImagePathOfInstrument) ;
             }
-            if ((reportSettings as TestTemplatesReportSettings).Wiring)
+            if (reportSettings.Wiring)
             {
                 reportResult += Utilities.ReportAddHeader("Wiring: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 reportResult += report.Wiring.Replace("@@@@@@", ImagePathOfInstrument);
             }
-            if ((reportSettings as TestTemplatesReportSettings).Assessment)
+            if (reportSettings.Assessment)
             {
                 reportResult += Utilities.ReportAddHeader("Assessment: ", LevelIncludeNumber.H3, includeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                 // Rewrites every img src prefix up to "ImagesOfInstrument" so that it starts with

@@ -87,8 +87,8 @@ namespace LorroVan.AMProSequencer
                         // Points per block uses integer division, so with 1000 points each block
                         // holds 100. iMain picks the block and ii2 the position inside it. Each
                         // block covers one PeriodForRMS.
-                        int iMain = (int)(ii / (NumberOfPointInGraph / iInDt));
-                        int ii2 = (int)(ii % (NumberOfPointInGraph / iInDt));
+                        int iMain = ii / (NumberOfPointInGraph / iInDt);
+                        int ii2 = ii % (NumberOfPointInGraph / iInDt);
 
                         t1 = startTimes[iMain] + ii2 * SignalViewData.PeriodForRMS / (NumberOfPointInGraph / iInDt);
                         // At the first point of each block the running integral is restarted at

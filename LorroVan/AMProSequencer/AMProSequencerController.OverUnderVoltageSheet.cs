@@ -33,7 +33,7 @@ namespace LorroVan.AMProSequencer
             MyExcelFile.InsertinExcelFile(14, 10, XRioData.XRio.Rio.Device.Location.Bay.ToString());
             // Writes primary over secondary nominal voltage as one ratio text, with the "(L-L)"
             // tag removed from both parts so the cell reads like "20000/100".
-            MyExcelFile.InsertinExcelFile(15, 10, (((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.VPrimParameter).Data.ValueContent).ToString().Replace("(L-L)", "") + "/" + (((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.VNomParameter).Data.ValueContent).ToString().Replace("(L-L)", ""));
+            MyExcelFile.InsertinExcelFile(15, 10, (XRioData.XRio.Rio.Device.NominalValues.VPrimParameter.Data.ValueContent).ToString().Replace("(L-L)", "") + "/" + (XRioData.XRio.Rio.Device.NominalValues.VNomParameter.Data.ValueContent).ToString().Replace("(L-L)", ""));
 
             // Settings go in as fixed three-decimal text. Columns 28 and 33 hold the under- and
             // over-voltage settings, with pickup in row 13 and trip time in row 14.
@@ -46,7 +46,7 @@ namespace LorroVan.AMProSequencer
             MyExcelFile.InsertinExcelFile(19, 10, XRioData.XRio.Rio.Device.NamePlate.Manufacturer.ToString());
             MyExcelFile.InsertinExcelFile(20, 10, XRioData.XRio.Rio.Device.NamePlate.SerialNumber.ToString());
             // This is the primary nominal voltage again, written without removing "(L-L)".
-            MyExcelFile.InsertinExcelFile(21, 10, (((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.VPrimParameter).Data.ValueContent).ToString());
+            MyExcelFile.InsertinExcelFile(21, 10, (XRioData.XRio.Rio.Device.NominalValues.VPrimParameter.Data.ValueContent).ToString());
 
             // Ramp rows 0 to 5 fill columns 26 and 32, and rows 6 to 11 fill columns 14 and 20.
             // Each consecutive pair of rows shares one sheet row (27, 28 or 29), so reordering the

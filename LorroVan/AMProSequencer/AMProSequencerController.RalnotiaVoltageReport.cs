@@ -18,7 +18,7 @@ namespace LorroVan.AMProSequencer
             // machine settings.
             MyExcelFile.InsertinExcelFile(6, 5, DateTime.Now.ToString());
             MyExcelFile.InsertinExcelFile(6, 10, XRioData.XRio.Rio.Device.Location.Substation.ToString());
-            MyExcelFile.InsertinExcelFile(13, 10, (((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.VPrimParameter).Data.ValueContent).ToString().Replace("(L-L)", "") + "/" + (((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.VNomParameter).Data.ValueContent).ToString().Replace("(L-L)", ""));
+            MyExcelFile.InsertinExcelFile(13, 10, (XRioData.XRio.Rio.Device.NominalValues.VPrimParameter.Data.ValueContent).ToString().Replace("(L-L)", "") + "/" + (XRioData.XRio.Rio.Device.NominalValues.VNomParameter.Data.ValueContent).ToString().Replace("(L-L)", ""));
 
             MyExcelFile.InsertinExcelFile(13, 1, TestTemplate.overCurrentOverUnderVoltage.VoltagePickupUnder.ToString("0.000"));
             MyExcelFile.InsertinExcelFile(13, 5, TestTemplate.overCurrentOverUnderVoltage.TimeTripUnderVoltage.ToString("0.000"));
@@ -26,7 +26,7 @@ namespace LorroVan.AMProSequencer
             MyExcelFile.InsertinExcelFile(9, 1, XRioData.XRio.Rio.Device.NamePlate.DeviceType.ToString());
             MyExcelFile.InsertinExcelFile(9, 4, XRioData.XRio.Rio.Device.NamePlate.Manufacturer.ToString());
             MyExcelFile.InsertinExcelFile(9, 6, XRioData.XRio.Rio.Device.NamePlate.SerialNumber.ToString());
-            MyExcelFile.InsertinExcelFile(9, 9, (((ParameterBlock)XRioData.XRio.Rio.Device.NominalValues.VPrimParameter).Data.ValueContent).ToString());
+            MyExcelFile.InsertinExcelFile(9, 9, (XRioData.XRio.Rio.Device.NominalValues.VPrimParameter.Data.ValueContent).ToString());
 
             // The marker cells in columns 2 and 8 are always written black here, and no
             // transparent branch exists.

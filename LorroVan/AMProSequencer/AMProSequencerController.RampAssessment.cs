@@ -544,7 +544,7 @@ namespace LorroVan.AMProSequencer
             row[DtblValueAssessmentColumnNames.colAct.ToString()] = data.Act;
             row[DtblValueAssessmentColumnNames.colDev.ToString()] = data.Dev;
             // The image is cloned so that each row owns its own instance.
-            row[DtblValueAssessmentColumnNames.colAssessment.ToString()] = ((Image)Resources.notTested).Clone();
+            row[DtblValueAssessmentColumnNames.colAssessment.ToString()] = Resources.notTested.Clone();
             row[DtblValueAssessmentColumnNames.colResult.ToString()] = data.ResultContent;
             row[DtblValueAssessmentColumnNames.colComment.ToString()] = data.Comment;
             row[DtblValueAssessmentColumnNames.colObj.ToString()] = data;

@@ -28,7 +28,7 @@ namespace LorroVan.AMProSequencer
             _Frame stateIntial = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
             TestNear.AddFrame(stateIntial);
 
-            InitialFrame((_Frame)stateIntial, "");
+            InitialFrame(stateIntial, "");
 
             stateIntial.HaveUserHeader = true;
             // The start state ends on binary input 1 (Conditions[0]) or on its time limit. All
@@ -64,7 +64,7 @@ namespace LorroVan.AMProSequencer
                 stateIntial = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
                 TestNear.AddFrame(stateIntial);
 
-                InitialFrame((_Frame)stateIntial, "");
+                InitialFrame(stateIntial, "");
 
                 stateIntial.HaveUserHeader = true;
 
@@ -196,7 +196,7 @@ namespace LorroVan.AMProSequencer
                 stateIntial = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
                 TestNear.AddFrame(stateIntial);
 
-                InitialFrame((_Frame)stateIntial, "");
+                InitialFrame(stateIntial, "");
 
                 stateIntial.HaveUserHeader = true;
 
@@ -255,7 +255,7 @@ namespace LorroVan.AMProSequencer
                 stateIntial = new _Frame("", XRioData, HardwareData, GlobalSetting, null);
                 TestNear.AddFrame(stateIntial);
 
-                InitialFrame((_Frame)stateIntial, "");
+                InitialFrame(stateIntial, "");
 
                 stateIntial.HaveUserHeader = true;
 

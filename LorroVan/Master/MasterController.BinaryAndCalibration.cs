@@ -438,7 +438,7 @@ namespace LorroVan.Master
         {
             // Build a snapshot of the current room and compare it with the last saved baseline.
             MasterControllerRoomFile newFile = new MasterControllerRoomFile(GetXml(false), GetXmlAnalogActualValue(false), XRioData.XRio.GetXml(true), HardwareData.GetXml(false), ReportSettings.ReportForm.GetXml(false), GetXmlXRioBlockReportItems());
-            return ((MasterControllerRoomFile)OldRoomFile).IsChanged(newFile, writeToFile);
+            return OldRoomFile.IsChanged(newFile, writeToFile);
         }
 
         public override Boolean IsAutoSaveChanged(Boolean writeToFile = false)
@@ -446,7 +446,7 @@ namespace LorroVan.Master
             // Same comparison, but against the separate auto-save baseline, so auto-save and
             // manual save track changes independently.
             MasterControllerRoomFile newFile = new MasterControllerRoomFile(GetXml(false), GetXmlAnalogActualValue(false), XRioData.XRio.GetXml(true), HardwareData.GetXml(false), ReportSettings.ReportForm.GetXml(false), GetXmlXRioBlockReportItems());
-            return ((MasterControllerRoomFile)OldRoomFileAutoSave).IsChanged(newFile, writeToFile);
+            return OldRoomFileAutoSave.IsChanged(newFile, writeToFile);
         }
 
         /// <summary>
@@ -454,7 +454,7 @@ namespace LorroVan.Master
         /// </summary>
         public override void SetOldRoomFile()
         {
-            ((MasterControllerRoomFile)OldRoomFile).Set(XRioData.XRio.GetXml(true), HardwareData.GetXml(false), ReportSettings.ReportForm.GetXml(false), GetXml(false), GetXmlAnalogActualValue(false), GetXmlXRioBlockReportItems());
+            OldRoomFile.Set(XRioData.XRio.GetXml(true), HardwareData.GetXml(false), ReportSettings.ReportForm.GetXml(false), GetXml(false), GetXmlAnalogActualValue(false), GetXmlXRioBlockReportItems());
         }
 
         public CalibrationMode NewOldTypeForCalibration { get; set; }

@@ -280,7 +280,7 @@ namespace LorroVan.Master
                                 case "RioDataContainer":
                                     if (oldVersion)
                                     {
-                                        XRioData.LoadXml((XElement)xelement);
+                                        XRioData.LoadXml(xelement);
                                         CalcUpdaters();
                                         ErrorWarnings.AddRange(XRioData.GetErrors());
                                     }
@@ -296,7 +296,7 @@ namespace LorroVan.Master
                                 case "ReportForms":
                                     if (oldVersion)
                                     {
-                                        ReportSettings.LoadXml((XElement)xelement);
+                                        ReportSettings.LoadXml(xelement);
                                     }
                                     break;
                                 case "ReportSettings":
@@ -308,7 +308,7 @@ namespace LorroVan.Master
                                 case "XRioBlockReportItems":
                                     if (oldVersion)
                                     {
-                                        LoadXmlXRioBlockReportItems((XElement)xelement);
+                                        LoadXmlXRioBlockReportItems(xelement);
                                     }
                                     break;
                                 default: ErrorWarnings.Add(new ErrorWarning("Unknown element", thisClassName, xelement.Name.LocalName, Utilities.GetPath(xelement), ErrorWarningTypes.Error)); break;

@@ -191,15 +191,15 @@ namespace LorroVan.Master
                 string signalTitle = "";
                 for (int i = 0; i < CurrentFrameOriginalComtradeAnalogSignalsCount; i++)
                 {
-                    signalTitle = ((Signal)CurrentFrame.OriginalComtrade.AnalogSignals[i]).Channel;
+                    signalTitle = CurrentFrame.OriginalComtrade.AnalogSignals[i].Channel;
                     for (int j = 0; j < CurrentFrame.OriginalComtrade.DTBLAnalogSignal.Rows.Count; j++)
                     {
                         // This is a reference comparison. A row's Signal cell must be the same
                         // object as the analog signal for its Name to be used as a prefix.
                         // Otherwise only the channel is shown.
-                        if (CurrentFrame.OriginalComtrade.DTBLAnalogSignal.Rows[j][ComtradeDTBLAnalogColumnName.colReferenceSignal.ToString()] == (object)CurrentFrame.OriginalComtrade.AnalogSignals[i])
+                        if (CurrentFrame.OriginalComtrade.DTBLAnalogSignal.Rows[j][ComtradeDTBLAnalogColumnName.colReferenceSignal.ToString()] == CurrentFrame.OriginalComtrade.AnalogSignals[i])
                         {
-                            signalTitle = CurrentFrame.OriginalComtrade.DTBLAnalogSignal.Rows[j][ComtradeDTBLAnalogColumnName.colSignal.ToString()] + ": " + ((Signal)CurrentFrame.OriginalComtrade.AnalogSignals[i]).Channel;
+                            signalTitle = CurrentFrame.OriginalComtrade.DTBLAnalogSignal.Rows[j][ComtradeDTBLAnalogColumnName.colSignal.ToString()] + ": " + CurrentFrame.OriginalComtrade.AnalogSignals[i].Channel;
                             break;
                         }
                     }
@@ -320,7 +320,7 @@ namespace LorroVan.Master
                     // from ticks: a FrameTime of 123456 gives 12.3456, truncated to 1 ten, then
                     // plus one gives 20. An exact multiple such as 100000 (10) still becomes 20,
                     // so this always adds a full step.
-                    TestNear.TimeArray[lastFrameNumber] = ((int)((double)lastFrameTime / MathConst.Pow_10_4 / 10) + 1) * 10;
+                    TestNear.TimeArray[lastFrameNumber] = ((int)(lastFrameTime / MathConst.Pow_10_4 / 10) + 1) * 10;
                 }
                 else
                 {

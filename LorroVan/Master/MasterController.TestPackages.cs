@@ -70,7 +70,7 @@ namespace LorroVan.Master
                 // first later result, so the list is assumed to be ordered by time.
                 int removedResultCount = 0;
                 int resultIndex = 0;
-                while (resultIndex < TestNear.ResultDataList.Count && (double)TestNear.ResultDataList[resultIndex].TotalTime / MathConst.Pow_10_4 <= firstTime)
+                while (resultIndex < TestNear.ResultDataList.Count && TestNear.ResultDataList[resultIndex].TotalTime / MathConst.Pow_10_4 <= firstTime)
                 {
                     resultIndex++;
                     removedResultCount = resultIndex;

@@ -121,9 +121,9 @@ namespace LorroVan.Master
                 // MagneticStability and PickUpDropOff are cast to BaseTestPointElement. They are
                 // set only in the room type that uses them.
                 if (Type == ControllerRoomTypes.DifferentialNormal)
-                    ((DataManager.BaseTestPointElement)MagneticStability).FaultType = value;
+                    MagneticStability.FaultType = value;
                 if (Type == ControllerRoomTypes.Overcurrent)
-                    ((DataManager.BaseTestPointElement)PickUpDropOff).FaultType = value;
+                    PickUpDropOff.FaultType = value;
             }
         }
 

@@ -24,7 +24,7 @@ namespace LorroVan.Medium
 		{
 			BaseTestLineElement lineElement = (BaseTestLineElement)searchRow[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
 
-			if (((ShapeElement)lineElement.LineElement).LineItem.IsVisible)
+			if (lineElement.LineElement.LineItem.IsVisible)
 			{
 				if (lineElement.TestFolks.Count > 0)
 				{

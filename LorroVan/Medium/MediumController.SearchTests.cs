@@ -58,7 +58,7 @@ namespace LorroVan.Medium
 				tpe.Position = (PointPair)(point1 + (TotalTimeResult / TestNear.FrameList[1].TriggerSetting.TimeOut.Value) * (point2 - point1)); ;
 			}
 			
-			CalcTestPointTimes(tpe as SynchronizerTestPointElement);
+			CalcTestPointTimes(tpe);
             }
 			CalculateShotCheckSearchStabilityState(currentTestPoint,isOnlineTestResult);
             if(!IsSingleTest)

@@ -171,7 +171,7 @@ namespace LorroVan.AMProDifferential.Normal
         /// </summary>
         protected override void UpdateLinks()
         {
-            Utilities.UpdateValueByLink(this, (System.Collections.Generic.List<string>)null);
+            Utilities.UpdateValueByLink(this, null);
         }
 
         /// <summary>
