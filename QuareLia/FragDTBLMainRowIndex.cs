@@ -7,17 +7,17 @@ namespace QuareLia
     /// </summary>
     public enum FragDTBLMainRowIndex
     {
-        V_E = (int)PowerTypes.VE,
-        I_E = (int)PowerTypes.IE,
-        I_E_B = (int)PowerTypes.IE_B,
-        VLL_A = (int)PowerTypes.VL1L2,
-        VLL_B = (int)PowerTypes.VL2L3,
-        VLL_C = (int)PowerTypes.VL3L1,
-        S_Tot = (int)PowerTypes.Sa,
-        S_Tot_A = (int)PowerTypes.Sc,
-        S_Tot_B = (int)PowerTypes.PFv,
-        S_Tot_C = (int)PowerTypes.PFa,
-        S_Tot_Vec = (int)PowerTypes.PFc,
-        Z_TEST = (int)PowerTypes.ZFault
+        V_E = PowerTypes.VE,
+        I_E = PowerTypes.IE,
+        I_E_B = PowerTypes.IE_B,
+        VLL_A = PowerTypes.VL1L2,
+        VLL_B = PowerTypes.VL2L3,
+        VLL_C = PowerTypes.VL3L1,
+        S_Tot = PowerTypes.Sa,
+        S_Tot_A = PowerTypes.Sc,
+        S_Tot_B = PowerTypes.PFv,
+        S_Tot_C = PowerTypes.PFa,
+        S_Tot_Vec = PowerTypes.PFc,
+        Z_TEST = PowerTypes.ZFault
     }
 }

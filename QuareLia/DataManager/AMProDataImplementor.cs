@@ -196,7 +196,7 @@ namespace QuareLia.DataManager
                 // reserved area this packet carries.
                 for (int i = 0; i < 313; i++)
                 {
-                    data.Add((byte)0);
+                    data.Add(0);
                 }
             }
             return new AMProSendPacket(data.ToArray());
@@ -517,13 +517,13 @@ namespace QuareLia.DataManager
                 switch (frameInfo.OvercurrentErrorType)
                 {
                     case 0:
-                        data.Add((byte)0);
+                        data.Add(0);
                         break;
                     case 1:
-                        data.Add((byte)1);
+                        data.Add(1);
                         break;
                     case 2:
-                        data.Add((byte)2);
+                        data.Add(2);
                         break;
                     default:
                         // Only types 0, 1 and 2 are encoded. Any other value throws, and no packet

@@ -66,7 +66,7 @@ namespace QuareLia.DataManager
             {
                 // Both IsPrimary branches are identical. PS value 0 applies Secondary / Primary;
                 // example: Scale 100, Secondary 1, Primary 1000 gives 0.1.
-                return this.Scale * (this.GlobalSetting.IsPrimary ? ((int)this.PS == 0 ? (this.Secondary / this.Primary) : 1) : ((int)this.PS == 0 ? (this.Secondary / this.Primary) : 1));
+                return this.Scale * (this.GlobalSetting.IsPrimary ? (PS == 0 ? (this.Secondary / this.Primary) : 1) : (PS == 0 ? (this.Secondary / this.Primary) : 1));
             }
         }
 

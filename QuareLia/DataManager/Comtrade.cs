@@ -1099,7 +1099,7 @@ namespace QuareLia.DataManager
                 (this.EndTime.Max) = this.T.Last() / (double)(1000000);
                 (this.StartTime.Max) = this.T.Last() / (double)(1000000);
                 this.EndTime.Value = this.T.Last() / (double)(1000000);
-                this.StartTime.Value = (double)0;
+                this.StartTime.Value = 0;
             }
             return true;
         }
@@ -1196,7 +1196,7 @@ namespace QuareLia.DataManager
             {
                 // The 13 fields are written in the order that ReadDataFrom_cfg_dat_Records reads.
                 // P/S is written as "P" only when the enum's underlying value is 0.
-                this.CfgRecords.Add(string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12}", (i + 1), this.AnalogSignals[i].Channel, this.AnalogSignals[i].ChannelPhase, this.AnalogSignals[i].CCBM, this.AnalogSignals[i].Unit == FormatTypes.Voltage ? "V" : (this.AnalogSignals[i].Unit == FormatTypes.Current ? "A" : "Other"), this.AnalogSignals[i].A, this.AnalogSignals[i].B, this.AnalogSignals[i].Skew, this.AnalogSignals[i].Min, this.AnalogSignals[i].Max, this.AnalogSignals[i].Primary, this.AnalogSignals[i].Secondary, (int)this.AnalogSignals[i].PS == 0 ? "P" : "S"));
+                this.CfgRecords.Add(string.Format("{0},{1},{2},{3},{4},{5},{6},{7},{8},{9},{10},{11},{12}", (i + 1), this.AnalogSignals[i].Channel, this.AnalogSignals[i].ChannelPhase, this.AnalogSignals[i].CCBM, this.AnalogSignals[i].Unit == FormatTypes.Voltage ? "V" : (this.AnalogSignals[i].Unit == FormatTypes.Current ? "A" : "Other"), this.AnalogSignals[i].A, this.AnalogSignals[i].B, this.AnalogSignals[i].Skew, this.AnalogSignals[i].Min, this.AnalogSignals[i].Max, this.AnalogSignals[i].Primary, this.AnalogSignals[i].Secondary, AnalogSignals[i].PS == 0 ? "P" : "S"));
             }
             for (int i = 0; i < this.DigitalSignals.Count; i++)
             {

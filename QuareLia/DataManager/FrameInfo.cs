@@ -1369,8 +1369,8 @@ namespace QuareLia.DataManager
 									    // sample p positions back, so the sums always cover
 									    // exactly one cycle. Before j reaches p, the subtracted
 									    // sample is taken as zero.
-									    iRealVal = iRealVal - ( 2.0 / p ) * pVal * Math.Cos( 2 * Math.PI * ( j - p ) / (double)p * h ) + ( 2.0 / p ) * points[i, Math.Min( j, countI - 1 )] * Math.Cos( 2 * Math.PI * j * h / (double)p );
-									    iImageVal = iImageVal - ( 2.0 / p ) * pVal * Math.Sin( 2 * Math.PI * ( j - p ) / (double)p * h ) + ( 2.0 / p ) * points[i, Math.Min( j, countI - 1 )] * Math.Sin( 2 * Math.PI * j * h / (double)p );
+									    iRealVal = iRealVal - ( 2.0 / p ) * pVal * Math.Cos( 2 * Math.PI * ( j - p ) / p * h ) + ( 2.0 / p ) * points[i, Math.Min( j, countI - 1 )] * Math.Cos( 2 * Math.PI * j * h / p);
+									    iImageVal = iImageVal - ( 2.0 / p ) * pVal * Math.Sin( 2 * Math.PI * ( j - p ) / p * h ) + ( 2.0 / p ) * points[i, Math.Min( j, countI - 1 )] * Math.Sin( 2 * Math.PI * j * h / p);
 
 									    // Harmonic 0 is divided by 2, which gives the mean. The
 									    // other harmonics are divided by sqrt(2), which turns peak
@@ -1415,7 +1415,7 @@ namespace QuareLia.DataManager
 
 								    for( int h = 0 ; h < Constants.HarmonicCount + 1 ; h++ )
 								    {
-									    var val = Mathematics.Interpolation( index * ts , ( index + 1 ) * ts , result[j,index,h]  , result[ j , index + 1 , h ] , (double)i/sampleRate );
+									    var val = Mathematics.Interpolation( index * ts , ( index + 1 ) * ts , result[j,index,h]  , result[ j , index + 1 , h ] , i/sampleRate );
 
 									    FragInfoListForHTransientMagnitude[ h ][ i / 3 ].Table[ i % 3 ][ j ] = val.Magnitude;
 									    FragInfoListForHTransientPhase[ h ][ i / 3 ].Table[ i % 3 ][ j ] = val.Angle;

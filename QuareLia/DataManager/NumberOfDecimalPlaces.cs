@@ -122,8 +122,8 @@ namespace QuareLia.DataManager
             }
             else
             {
-                Row[DTBLNumberOfDecimalPlaces.colAbsoluteEngineeringFactor.ToString()] = new Content(FormatTypes.NoUnit_Integer, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, (double)data.AbsoluteEngineeringFactor, 15, 0, false, "na", "na", "", false, Multipliers.NoMultiplier);
-                Row[DTBLNumberOfDecimalPlaces.colAbsoluteAccuracy.ToString()] = new Content(FormatTypes.NoUnit_Integer, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, (double)data.AbsoluteAccuracy, 15, 0, false, "na", "na", "", false, Multipliers.NoMultiplier);
+                Row[DTBLNumberOfDecimalPlaces.colAbsoluteEngineeringFactor.ToString()] = new Content(FormatTypes.NoUnit_Integer, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, data.AbsoluteEngineeringFactor, 15, 0, false, "na", "na", "", false, Multipliers.NoMultiplier);
+                Row[DTBLNumberOfDecimalPlaces.colAbsoluteAccuracy.ToString()] = new Content(FormatTypes.NoUnit_Integer, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, data.AbsoluteAccuracy, 15, 0, false, "na", "na", "", false, Multipliers.NoMultiplier);
             }
             Row[DTBLNumberOfDecimalPlaces.colAbsoluteDisplay.ToString()] = new Content("", true);
 
@@ -138,8 +138,8 @@ namespace QuareLia.DataManager
             else
             {
                 Row[DTBLNumberOfDecimalPlaces.colRelativeUnit.ToString()] = new Content(data.RelativeUnit, false);
-                Row[DTBLNumberOfDecimalPlaces.colRelativeEngineeringFactor.ToString()] = new Content(FormatTypes.NoUnit_Integer, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, (double)data.RelativeEngineeringFactor, 15, 0, false, "na", "na", "", false, Multipliers.NoMultiplier);
-                Row[DTBLNumberOfDecimalPlaces.colRelativeAccuracy.ToString()] = new Content(FormatTypes.NoUnit_Integer, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, (double)data.RelativeAccuracy, 15, 0, false, "na", "na", "", false, Multipliers.NoMultiplier);
+                Row[DTBLNumberOfDecimalPlaces.colRelativeEngineeringFactor.ToString()] = new Content(FormatTypes.NoUnit_Integer, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, data.RelativeEngineeringFactor, 15, 0, false, "na", "na", "", false, Multipliers.NoMultiplier);
+                Row[DTBLNumberOfDecimalPlaces.colRelativeAccuracy.ToString()] = new Content(FormatTypes.NoUnit_Integer, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, data.RelativeAccuracy, 15, 0, false, "na", "na", "", false, Multipliers.NoMultiplier);
             }
             Row[DTBLNumberOfDecimalPlaces.colRelativeDisplay.ToString()] = new Content("", true);
 

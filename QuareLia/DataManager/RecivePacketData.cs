@@ -332,7 +332,7 @@ namespace QuareLia.DataManager
             // Indices 102..119 are rescaled in place by dividing by 1,000,000. The divide is
             // integer, so any value below 1,000,000 becomes 0.
             for (int i = 102; i <= 119; i++)
-            { Data_SSPRed[i] = (int)(Data_SSPRed[i] / 1000000); }
+            { Data_SSPRed[i] = Data_SSPRed[i] / 1000000; }
 
 
             // Only the enum names in 44..77 that start with "Other" are rescaled, by

@@ -124,7 +124,7 @@ namespace QuareLia.DataManager
             if (!LimitNumberOfPoints)
                 NumberOfPoints = (int)Math.Ceiling((tMax - tMin) * SampleRate);
             else
-                SampleRate = (int)Math.Ceiling((double)NumberOfPoints / (tMax - tMin));
+                SampleRate = (int)Math.Ceiling(NumberOfPoints / (tMax - tMin));
 
             // A single point would make the step divide by zero, so it becomes two points, one at
             // each end. A zero count is not caught here.

@@ -824,7 +824,7 @@ namespace QuareLia.DataManager
                         // For three-phase sec-pri an enum whose underlying value is 0 means "not
                         // available", per the inline note. The whole calculation is then skipped,
                         // so PhaseNom keeps whatever value it held before.
-                        if(TestObject.IsEvenThree ? (Int32)TestObject.ConNomThreeEven != 0 : (Int32)TestObject.ConNomThreeOdd != 0)
+                        if(TestObject.IsEvenThree ? TestObject.ConNomThreeEven != 0 : TestObject.ConNomThreeOdd != 0)
                         {
                             // Only reached when the underlying value is non-zero. The description
                             // text, not the enum value, picks the angle, so the two must be kept

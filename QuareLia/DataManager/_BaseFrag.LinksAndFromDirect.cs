@@ -532,7 +532,7 @@ namespace QuareLia.DataManager
 
             // Only a transducer function whose Phases casts to 0 is treated as single-phase. Every
             // other mode, and a missing Transducer, sums all three phases.
-            int phaseCount = (AnalogeOutputMode == AnalogOutputModes.Transducer && XRioData.XRio.Rio.Transducer != null && (int)XRioData.XRio.Rio.Transducer.Function((TransducerFunctionTypes)FaultType).Phases == 0) ? 1 : 3;
+            int phaseCount = (AnalogeOutputMode == AnalogOutputModes.Transducer && XRioData.XRio.Rio.Transducer != null && XRioData.XRio.Rio.Transducer.Function((TransducerFunctionTypes)FaultType).Phases == 0) ? 1 : 3;
 
             // In single-phase mode the total power comes from the active test phase only. If
             // testPhaseActive is none of L1, L2 or L3, the code falls through to the three-phase

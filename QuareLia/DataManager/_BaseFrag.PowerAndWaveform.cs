@@ -349,7 +349,7 @@ namespace QuareLia.DataManager
             // A transducer function whose Phases value is 0 counts as single-phase (phaseCount =
             // 1). In that case only the phase chosen by testPhaseActive stays active. With no
             // transducer, or any other Phases value, all three phases are active.
-            int phaseCount = ((XRioData.XRio.Rio.Transducer != null && (int)XRioData.XRio.Rio.Transducer.Function((QuareLia.Rio.TransducerFunctionTypes)FaultType).Phases == 0) ? 1 : 3);
+            int phaseCount = ((XRioData.XRio.Rio.Transducer != null && XRioData.XRio.Rio.Transducer.Function((TransducerFunctionTypes)FaultType).Phases == 0) ? 1 : 3);
             bool isFrequency = FaultType == 3;
             bool isAcCurrent = FaultType == 4;
             bool isAcVoltage = FaultType == 5;
@@ -477,9 +477,9 @@ namespace QuareLia.DataManager
                             Ia1_Phase.Value = details.IL1_Phase.Value + details.PhaseShift.Value;
                             Ia2_Phase.Value = details.IL2_Phase.Value + details.PhaseShift.Value;
                             Ia3_Phase.Value = details.IL3_Phase.Value + details.PhaseShift.Value;
-                            Ia1_Frequency.Value = details.Frequency.Value * (double)details.HarmonicIndex;
-                            Ia2_Frequency.Value = details.Frequency.Value * (double)details.HarmonicIndex;
-                            Ia3_Frequency.Value = details.Frequency.Value * (double)details.HarmonicIndex;
+                            Ia1_Frequency.Value = details.Frequency.Value * details.HarmonicIndex;
+                            Ia2_Frequency.Value = details.Frequency.Value * details.HarmonicIndex;
+                            Ia3_Frequency.Value = details.Frequency.Value * details.HarmonicIndex;
                         }
                         else
                         {
@@ -489,9 +489,9 @@ namespace QuareLia.DataManager
                             Va1_Phase.Value = details.VL1_Phase.Value + details.PhaseShift.Value;
                             Va2_Phase.Value = details.VL2_Phase.Value + details.PhaseShift.Value;
                             Va3_Phase.Value = details.VL3_Phase.Value + details.PhaseShift.Value;
-                            Va1_Frequency.Value = details.Frequency.Value * (double)details.HarmonicIndex;
-                            Va2_Frequency.Value = details.Frequency.Value * (double)details.HarmonicIndex;
-                            Va3_Frequency.Value = details.Frequency.Value * (double)details.HarmonicIndex;
+                            Va1_Frequency.Value = details.Frequency.Value * details.HarmonicIndex;
+                            Va2_Frequency.Value = details.Frequency.Value * details.HarmonicIndex;
+                            Va3_Frequency.Value = details.Frequency.Value * details.HarmonicIndex;
                         }
                         break;
                     }
@@ -593,7 +593,7 @@ namespace QuareLia.DataManager
                 // Rows where any of the four cells is the shared Temp_Null object are skipped.
                 // This is a reference comparison, so a different Content that merely looks empty
                 // is still processed.
-                if (DtblMain.Rows[i][FragDTBLColumn.colMagnitude.ToString()] == (object)Temp_Null || DtblMain.Rows[i][FragDTBLColumn.colPhase.ToString()] == (object)Temp_Null || DtblMain.Rows[i][FragDTBLColumn.colReal.ToString()] == (object)Temp_Null || DtblMain.Rows[i][FragDTBLColumn.colImaginary.ToString()] == (object)Temp_Null)
+                if (DtblMain.Rows[i][FragDTBLColumn.colMagnitude.ToString()] == Temp_Null || DtblMain.Rows[i][FragDTBLColumn.colPhase.ToString()] == Temp_Null || DtblMain.Rows[i][FragDTBLColumn.colReal.ToString()] == Temp_Null || DtblMain.Rows[i][FragDTBLColumn.colImaginary.ToString()] == Temp_Null)
                 {
                     continue;
                 }

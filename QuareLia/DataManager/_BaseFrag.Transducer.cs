@@ -9,7 +9,7 @@ namespace QuareLia.DataManager
 			// phaseCount shares the requested total between the phases: 1 only when a transducer is
 			// configured and its function reports Phases 0, otherwise 3, including when no
 			// transducer is configured.
-			int phaseCount = (XRioData.XRio.Rio.Transducer == null || (int)XRioData.XRio.Rio.Transducer.Function((QuareLia.Rio.TransducerFunctionTypes)FaultType).Phases != 0) ? 3 : 1;
+			int phaseCount = (XRioData.XRio.Rio.Transducer == null || XRioData.XRio.Rio.Transducer.Function((Rio.TransducerFunctionTypes)FaultType).Phases != 0) ? 3 : 1;
 			// With three phases all three flags are true. With one phase only the flag matching
 			// testPhaseActive is set, so every per-phase block below touches just that phase.
 			bool TransducerL1 = phaseCount == 3 || testPhaseActive == TestPhaseActives.L1;
@@ -34,7 +34,7 @@ namespace QuareLia.DataManager
 							// cos 0 = 1. Example: 300 W over 3 phases at 57.74 V gives 100 / 57.74
 							// = 1.732 A. A zero voltage amplitude gives an infinite or NaN double;
 							// it does not throw.
-							Ia1_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va1_Amplitude.Value / Math.Cos((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
+							Ia1_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Va1_Amplitude.Value / Math.Cos((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL2)
 						{
@@ -43,14 +43,14 @@ namespace QuareLia.DataManager
 							// phase with voltage, so each phase carries pure active power.
 							Va2PhaseDoub = -120.0;
 							Ia2PhaseDoub = -120.0;
-							Ia2_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va2_Amplitude.Value / Math.Cos((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
+							Ia2_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Va2_Amplitude.Value / Math.Cos((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL3)
 						{
 							Va3AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
 							Va3PhaseDoub = 120.0;
 							Ia3PhaseDoub = 120.0;
-							Ia3_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va3_Amplitude.Value / Math.Cos((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
+							Ia3_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Va3_Amplitude.Value / Math.Cos((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
 						}
 						break;
 					case TransducerReferencesVariable.Voltage:
@@ -61,21 +61,21 @@ namespace QuareLia.DataManager
 							Va1PhaseDoub = 0.0;
 							// This is the mirror case: the current is held at nominal and the
 							// voltage is solved from P / (I·cos φ), again with cos 0 = 1.
-							Va1_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia1_Amplitude.Value / Math.Cos((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
+							Va1_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Ia1_Amplitude.Value / Math.Cos((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL2)
 						{
 							Ia2AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Ia2PhaseDoub = -120.0;
 							Va2PhaseDoub = -120.0;
-							Va2_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia2_Amplitude.Value / Math.Cos((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
+							Va2_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Ia2_Amplitude.Value / Math.Cos((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL3)
 						{
 							Ia3AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Ia3PhaseDoub = 120.0;
 							Va3PhaseDoub = 120.0;
-							Va3_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia3_Amplitude.Value / Math.Cos((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
+							Va3_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Ia3_Amplitude.Value / Math.Cos((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
 						}
 						break;
 					}
@@ -272,7 +272,7 @@ namespace QuareLia.DataManager
 							// For reactive power the current lags the voltage by 90°, so sin(0 -
 							// (-90)) = 1 and the full per-phase share becomes Q.
 							Ia1PhaseDoub = -90.0;
-							Ia1_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va1_Amplitude.Value / Math.Sin((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
+							Ia1_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Va1_Amplitude.Value / Math.Sin((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL2)
 						{
@@ -282,14 +282,14 @@ namespace QuareLia.DataManager
 							// All three phases therefore divide by +1, and the sign of the
 							// requested value is kept.
 							Ia2PhaseDoub = 150.0;
-							Ia2_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va2_Amplitude.Value / Math.Sin((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
+							Ia2_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Va2_Amplitude.Value / Math.Sin((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL3)
 						{
 							Va3AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
 							Va3PhaseDoub = 120.0;
 							Ia3PhaseDoub = 30.0;
-							Ia3_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va3_Amplitude.Value / Math.Sin((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
+							Ia3_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Va3_Amplitude.Value / Math.Sin((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
 						}
 						break;
 					case TransducerReferencesVariable.Voltage:
@@ -300,21 +300,21 @@ namespace QuareLia.DataManager
 							Va1PhaseDoub = 0.0;
 							// The voltage is solved from Q / (I·sin φ) with the same 90° lag, so
 							// the divisor is 1.
-							Va1_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia1_Amplitude.Value / Math.Sin((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
+							Va1_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Ia1_Amplitude.Value / Math.Sin((Va1PhaseDoub - Ia1PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL2)
 						{
 							Ia2AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Ia2PhaseDoub = 150.0;
 							Va2PhaseDoub = -120.0;
-							Va2_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia2_Amplitude.Value / Math.Sin((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
+							Va2_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Ia2_Amplitude.Value / Math.Sin((Va2PhaseDoub - Ia2PhaseDoub) * Math.PI / 180.0);
 						}
 						if (TransducerL3)
 						{
 							Ia3AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Ia3PhaseDoub = 30.0;
 							Va3PhaseDoub = 120.0;
-							Va3_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia3_Amplitude.Value / Math.Sin((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
+							Va3_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Ia3_Amplitude.Value / Math.Sin((Va3PhaseDoub - Ia3PhaseDoub) * Math.PI / 180.0);
 						}
 						break;
 					}
@@ -496,21 +496,21 @@ namespace QuareLia.DataManager
 							// nonzero. L2 (-120 to -165) and L3 (120 to 75) keep the same 45°
 							// difference.
 							Ia1PhaseDoub = -45.0;
-							Ia1_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va1_Amplitude.Value;
+							Ia1_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Va1_Amplitude.Value;
 						}
 						if (TransducerL2)
 						{
 							Va2AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
 							Va2PhaseDoub = -120.0;
 							Ia2PhaseDoub = -165.0;
-							Ia2_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va2_Amplitude.Value;
+							Ia2_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Va2_Amplitude.Value;
 						}
 						if (TransducerL3)
 						{
 							Va3AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.VNomLN;
 							Va3PhaseDoub = 120.0;
 							Ia3PhaseDoub = 75.0;
-							Ia3_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Va3_Amplitude.Value;
+							Ia3_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Va3_Amplitude.Value;
 						}
 						break;
 					case TransducerReferencesVariable.Voltage:
@@ -519,21 +519,21 @@ namespace QuareLia.DataManager
 							Ia1AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Va1PhaseDoub = 0.0;
 							Ia1PhaseDoub = -45.0;
-							Va1_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia1_Amplitude.Value;
+							Va1_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Ia1_Amplitude.Value;
 						}
 						if (TransducerL2)
 						{
 							Ia2AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Va2PhaseDoub = -120.0;
 							Ia2PhaseDoub = -165.0;
-							Va2_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia2_Amplitude.Value;
+							Va2_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Ia2_Amplitude.Value;
 						}
 						if (TransducerL3)
 						{
 							Ia3AmplitudeDoub = XRioData.XRio.Rio.Device.NominalValues.INom;
 							Va3PhaseDoub = 120.0;
 							Ia3PhaseDoub = 75.0;
-							Va3_Amplitude.Value = InputValue_Transducer.Value / (double)phaseCount / Ia3_Amplitude.Value;
+							Va3_Amplitude.Value = InputValue_Transducer.Value / phaseCount / Ia3_Amplitude.Value;
 						}
 						break;
 					}

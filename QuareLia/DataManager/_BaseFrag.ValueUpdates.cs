@@ -716,7 +716,7 @@ namespace QuareLia.DataManager
                 case AnalogOutputModes.Transducer:
                     // Uses 1 phase when the transducer function reports 0 phases and 3 otherwise,
                     // including when there is no transducer.
-                    int isAre3Angles = XRioData.XRio.Rio.Transducer != null && (int)XRioData.XRio.Rio.Transducer.Function((TransducerFunctionTypes)FaultType).Phases == 0 ? 1 : 3;
+                    int isAre3Angles = XRioData.XRio.Rio.Transducer != null && XRioData.XRio.Rio.Transducer.Function((TransducerFunctionTypes)FaultType).Phases == 0 ? 1 : 3;
                     // With 3 phases all flags are true. With 1 phase the flags choose L1, L2 or
                     // L3, and L3 is used when neither L1 nor L2 is active.
                     bool is3ph = isAre3Angles == 3 || testPhaseActive == TestPhaseActives.L1;

@@ -1491,7 +1491,7 @@ namespace QuareLia.Rio
             for (int i = 0; i < steps; i++)
             {
                 // summit is the offset from point1 after i steps, i from 0 to 999.
-                Complex summit = (double)i * increment;
+                Complex summit = i * increment;
                 // summit.Y is the output rise since point1, not the absolute output, so the
                 // relative part grows from zero at the start of every segment. ToleranceRel is in
                 // percent, hence the division by 100. Example on (0, 0)→(1.1, 0.022) with 0.5% and
