@@ -118,8 +118,7 @@ namespace LorroVan.Master
                     MagneticCheckLine.FaultType = value;
                     MagneticSearchLine.FaultType = value;
                 }
-                // MagneticStability and PickUpDropOff are cast to BaseTestPointElement. They are
-                // set only in the room type that uses them.
+                // MagneticStability and PickUpDropOff are set only in the room type that uses them.
                 if (Type == ControllerRoomTypes.DifferentialNormal)
                     MagneticStability.FaultType = value;
                 if (Type == ControllerRoomTypes.Overcurrent)

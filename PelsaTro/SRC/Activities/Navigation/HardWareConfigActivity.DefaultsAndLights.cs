@@ -268,9 +268,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                 default:
                     break;
             }
-            // The same OwnerController is cast to RoomController here and to MasterController
-            // elsewhere in this method. Its runtime type must satisfy both casts, or an
-            // InvalidCastException is thrown. While the server is disconnected, the power light is
+            // While the server is disconnected, the power light is
             // red ("#FF0000") instead of the unlit colour.
             lnPowerLight.SetBackgroundColor(SplashActivity.OwnerController.Server.IsConnected ? Android.Graphics.Color.ParseColor("#FFFF00") : Android.Graphics.Color.ParseColor("#FF0000"));
             // The connected light and the main relay light both follow only IsConnected, so they

@@ -24,8 +24,6 @@ namespace PelsaTro.SRC.Activities.Navigation
         /// </summary>
         private void CurrentPanelLight()
         {
-            // The owner controller is cast both here and to RoomController below, so the same
-            // object must be usable as both types or the cast throws.
             switch (SplashActivity.OwnerController.HardwareData.AnalogOutputConfig.Current
                 .AnalogCurrentOutputType)
             {

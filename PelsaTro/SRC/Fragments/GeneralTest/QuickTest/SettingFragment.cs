@@ -75,14 +75,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         public static QuickTestActivity quickTestActivity;
         public QuickTestActivityData quickTestActivityData;
         /// <summary>
-        /// Looked up again on every access rather than cached. The cast throws InvalidCastException
-        /// if SplashActivity.OwnerController is not a MasterController, and indexing throws if
+        /// Looked up again on every access rather than cached. Indexing throws if
         /// TestNear.FrameList is empty. Only the first frame in the list is ever used here.
         /// </summary>
         public QuareLia.DataManager._Frame Frame => SplashActivity.OwnerController.TestNear.FrameList[0];
         /// <summary>
-        /// Returned as the sequencer controller type, while Frame casts the same object to
-        /// MasterController. Both expect the single shared SplashActivity.OwnerController.
+        /// This and Frame both read the single shared SplashActivity.OwnerController.
         /// </summary>
         private LorroVan.AMProSequencer.AMProSequencerController OwnerController => SplashActivity.OwnerController;
         public Thread checkManualOrAuto;

@@ -24,9 +24,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         private void CurrentHardware()
         {
 
-            // OwnerController is cast to MasterController on every read. If it is some other type
-            // the cast throws InvalidCastException, and if it is null the member access throws
-            // NullReferenceException. The hardware data is read at call time, so calling this
+            // If OwnerController is null the member access throws NullReferenceException. The hardware data is read at call time, so calling this
             // again after the configuration changes brings the rows up to date.
             switch (OwnerController.HardwareData.AnalogOutputConfig.Current.AnalogCurrentOutputType)
             {

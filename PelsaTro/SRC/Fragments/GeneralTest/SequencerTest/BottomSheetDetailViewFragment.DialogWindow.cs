@@ -29,8 +29,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest {
         private AMProSequencerController OwnerController
             => SplashActivity.OwnerController;
         /// <summary>
-        /// Casts the shared controller to MasterController on every read; throws
-        /// InvalidCastException if it is another type.
+        /// Reads the shared controller's frame index on every read.
         /// </summary>
         public int CurrentFrameIndex => SplashActivity.OwnerController.CurrentFrameIndex;
 

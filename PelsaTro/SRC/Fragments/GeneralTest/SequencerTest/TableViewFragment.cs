@@ -21,10 +21,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
     {
         #region Fields
         /// <summary>
-        /// Reads the shared controller held statically on SplashActivity and casts it to
-        /// MasterController on every access, so it always reflects the controller's current frame
-        /// index. If the shared controller is not a MasterController at that moment, the cast
-        /// throws InvalidCastException.
+        /// Reads the shared controller held statically on SplashActivity on every access, so it
+        /// always reflects the controller's current frame index.
         /// </summary>
         private int CurrentFrameIndex => SplashActivity.OwnerController.CurrentFrameIndex;
 
