@@ -33,8 +33,8 @@ namespace QuareLia.DataManager
             // built with the parameterless one has them null.
             Name = "";
 
-            DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, 10000000000000000, -10000000000000000,false,"na","na","",false) { Tag = "DevMinus", CanLinkToXRIO = true,MenuItemNames=Constants.LinkToXrioContexMenuItems ,Lable="Dev-" };
-            DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, 10000000000000000, -10000000000000000,false,"na","na","",false) { Tag = "DevPlus", CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Lable="Dev+"};
+            DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, Constants.DoubleMax, Constants.DoubleMin,false,"na","na","",false) { Tag = "DevMinus", CanLinkToXRIO = true,MenuItemNames=Constants.LinkToXrioContexMenuItems ,Lable="Dev-" };
+            DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, Constants.DoubleMax, Constants.DoubleMin,false,"na","na","",false) { Tag = "DevPlus", CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Lable="Dev+"};
             Comment = new QuareLia.Arithmetic.Content("", XRioData,false);
             State = TestState.Not_Tested;
         }

@@ -112,34 +112,34 @@ namespace QuareLia.DataManager
 			xRioData2 = base.XRioData;
 			// Pick-up and drop-off start in the empty state with default 0.0 and limits of plus or
 			// minus 1E+16; "No-Trip" and "na" are passed as the texts tied to that state.
-			PickupAct = new Content(base.GlobalSetting, FormatTypes.Current, xRioData2, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0.0, 1E+16, -1E+16, readOnly: true, "No-Trip", "na")
+			PickupAct = new Content(base.GlobalSetting, FormatTypes.Current, xRioData2, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, readOnly: true, "No-Trip", "na")
 			{
 				Tag = "PickupAct"
 			};
 			xRioData2 = base.XRioData;
-			DropoffAct = new Content(base.GlobalSetting, FormatTypes.Current, xRioData2, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0.0, 1E+16, -1E+16, readOnly: true, "No-Trip", "na")
+			DropoffAct = new Content(base.GlobalSetting, FormatTypes.Current, xRioData2, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, readOnly: true, "No-Trip", "na")
 			{
 				Tag = "DropoffAct"
 			};
 			xRioData2 = base.XRioData;
-			RatioPickupDropoff = new Content(base.GlobalSetting, FormatTypes.NoUnit_Double, xRioData2, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0.0, 1E+16, -1E+16, readOnly: true, "na", "na")
+			RatioPickupDropoff = new Content(base.GlobalSetting, FormatTypes.NoUnit_Double, xRioData2, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, readOnly: true, "na", "na")
 			{
 				Tag = "RatioPickupDropoff"
 			};
 			xRioData2 = base.XRioData;
 			// Reset ratio is the only value that must hold a number: empty text is refused and it
 			// starts at 0.95.
-			ResetRatio = new Content(base.GlobalSetting, FormatTypes.NoUnit_Double, xRioData2, TypeOfTextNumbers.NumberWithoutEmpty, 0.95, 1E+16, -1E+16, readOnly: false, "na", "na")
+			ResetRatio = new Content(base.GlobalSetting, FormatTypes.NoUnit_Double, xRioData2, TypeOfTextNumbers.NumberWithoutEmpty, 0.95, Constants.DoubleMax, Constants.DoubleMin, readOnly: false, "na", "na")
 			{
 				Tag = "ResetRatio"
 			};
 			xRioData2 = base.XRioData;
-			ErrorPickupAct = new Content(base.GlobalSetting, FormatTypes.Percent_Dev, xRioData2, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0.0, 1E+16, -1E+16, readOnly: true, "na", "na")
+			ErrorPickupAct = new Content(base.GlobalSetting, FormatTypes.Percent_Dev, xRioData2, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, readOnly: true, "na", "na")
 			{
 				Tag = "ErrorPickupAct"
 			};
 			xRioData2 = base.XRioData;
-			ErrorDropoffAct = new Content(base.GlobalSetting, FormatTypes.Percent_Dev, xRioData2, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0.0, 1E+16, -1E+16, readOnly: true, "na", "na")
+			ErrorDropoffAct = new Content(base.GlobalSetting, FormatTypes.Percent_Dev, xRioData2, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, readOnly: true, "na", "na")
 			{
 				Tag = "ErrorDropoffAct"
 			};

@@ -29,8 +29,8 @@ namespace QuareLia.DataManager
             LineElement = new LineElement__StartPoint_Angle_Length(new PointPair(), 0, 0);
 
             Angle = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 360, -360);
-            Length = new Content(GlobalSetting, FormatTypes.Impedance, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16);
-            Ignore = new Content(GlobalSetting, FormatTypes.Impedance, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, 0);
+            Length = new Content(GlobalSetting, FormatTypes.Impedance, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin);
+            Ignore = new Content(GlobalSetting, FormatTypes.Impedance, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, 0);
             Reach = new Content("", XRioData, true);
             StateContent = new Content(TestState.Not_Tested.GetDescription(), XRioData, true);
             UserComment = new Content("", XRioData, false);

@@ -96,10 +96,10 @@ namespace QuareLia.DataManager
             Status = BinaryOutputContactStatus.OpenCircuit;
             // Four identical time fields allowing 0 to 1E+16 and shown as "na"; each one needs its
             // own instance so it can be changed on its own.
-            ChangeState1 = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, 1E+16, 0, false, "na", "na", "", false);
-            ChangeState2 = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, 1E+16, 0, false, "na", "na", "", false);
-            ChangeState3 = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, 1E+16, 0, false, "na", "na", "", false);
-            ChangeState4 = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, 1E+16, 0, false, "na", "na", "", false);
+            ChangeState1 = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, Constants.DoubleMax, 0, false, "na", "na", "", false);
+            ChangeState2 = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, Constants.DoubleMax, 0, false, "na", "na", "", false);
+            ChangeState3 = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, Constants.DoubleMax, 0, false, "na", "na", "", false);
+            ChangeState4 = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, Constants.DoubleMax, 0, false, "na", "na", "", false);
             InputTriger = "";
             Toggle = "";
             Transient = "";

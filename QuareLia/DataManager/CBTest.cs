@@ -1977,9 +1977,9 @@ namespace QuareLia.DataManager
 
                 this.Name = new Content(phase.GetDescription(), XRioData, false);
                 this.Phase = new Content(phase.GetDescription(), XRioData, false);
-                this.VDC = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na", string.Empty, false);
-                this.IDC = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na", string.Empty, false);
-                this.Rmeas = new Content(GlobalSetting, FormatTypes.Impedance, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na", string.Empty, false);
+                this.VDC = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", string.Empty, false);
+                this.IDC = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", string.Empty, false);
+                this.Rmeas = new Content(GlobalSetting, FormatTypes.Impedance, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", string.Empty, false);
                 this.Assessment = TestState.Not_Tested.GetDescription();
 
             }

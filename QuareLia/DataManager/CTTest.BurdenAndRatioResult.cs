@@ -301,61 +301,61 @@ namespace QuareLia.DataManager
                 GlobalSetting = globalSetting;
                 // ErrorColor is the colour used when the cell has an error.
                 Burden = new Content(GlobalSetting, FormatTypes.Power_S,
-                XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, true, "na",
+                XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na",
                 "na", "", false)
                 {
                     ErrorColor = Color.FromArgb(255, 128, 128)
                 };
                 PowerFactor = new Content(GlobalSetting, FormatTypes.NoUnit_Double,
-                XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, true, "na",
+                XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na",
                     "na", "", false)
                 {
                     ErrorColor = Color.FromArgb(255, 128, 128)
                 };
                 _1Per = new Content(GlobalSetting,
-                    FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, true, "na", "na",
+                    FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na",
                     "", false)
                 {
                     ErrorColor = Color.FromArgb(255, 128, 128)
                 };
                 _5Per = new Content(GlobalSetting,
-              FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, true, "na", "na",
+              FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na",
               "", false)
                 {
                     ErrorColor = Color.FromArgb(255, 128, 128)
                 };
                 _10Per = new Content(GlobalSetting,
-              FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, true, "na", "na",
+              FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na",
               "", false)
                 {
                     ErrorColor = Color.FromArgb(255, 128, 128)
                 };
                 _20Per = new Content(GlobalSetting,
-    FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, true, "na", "na",
+    FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na",
     "", false)
                 {
                     ErrorColor = Color.FromArgb(255, 128, 128)
                 };
                 _50Per = new Content(GlobalSetting,
-              FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, true, "na", "na",
+              FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na",
               "", false)
                 {
                     ErrorColor = Color.FromArgb(255, 128, 128)
                 };
                 _100Per = new Content(GlobalSetting,
-                    FormatTypes.NoUnit_Double,XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, true, "na",
+                    FormatTypes.NoUnit_Double,XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na",
                     "na", "", false)
                 {
                     ErrorColor = Color.FromArgb(255, 128, 128)
                 };
                 _120Per = new Content(GlobalSetting,
-                            FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, true, "na",
+                            FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na",
                     "na", "", false)
                 {
                     ErrorColor = Color.FromArgb(255, 128, 128)
                 };
                 _200Per = new Content(GlobalSetting,
-                    FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, true, "na",
+                    FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na",
                     "na", "", false)
                 {
                     ErrorColor = Color.FromArgb(255, 128, 128)

@@ -167,17 +167,17 @@ namespace QuareLia.DataManager
                 this.GlobalSetting = globalSetting;
 
                 this.Terminal = "S1-S2";
-                this.VDC = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na");
-                this.IDC = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na");
+                this.VDC = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na");
+                this.IDC = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na");
                 // Rnom is the only Content built with false in this argument position; the other
                 // quantities pass true.
-                this.Rnom = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na");
-                this.Rmeas = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na");
-                this.Rcorr = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na");
+                this.Rnom = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na");
+                this.Rmeas = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na");
+                this.Rcorr = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na");
                 // Rdev is a percentage and uses "Infinity" as its placeholder text instead of
                 // "na", unlike the other quantities.
-                this.Rdev = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "Infinity");
-                this.TempManufacturer = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Temperature, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na");
+                this.Rdev = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "Infinity");
+                this.TempManufacturer = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Temperature, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na");
                 this.Assessment = PolAssessment.Not_Tested;
             }
 

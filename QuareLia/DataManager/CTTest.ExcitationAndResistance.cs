@@ -522,11 +522,11 @@ namespace QuareLia.DataManager
                     var xrio = this.XRioData;
                     // Voltage and Current use NumberWithoutEmpty. Dev uses
                     // NumberWithEmptyandNowIsEmpty, so it starts out empty.
-                    this.Voltage = new Content(this.GlobalSetting, FormatTypes.Voltage, xrio, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1E+16, true, "na", "na", "", false);
+                    this.Voltage = new Content(this.GlobalSetting, FormatTypes.Voltage, xrio, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                     xrio = this.XRioData;
-                    this.Current = new Content(this.GlobalSetting, FormatTypes.Current, xrio, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1E+16, true, "na", "na", "", false);
+                    this.Current = new Content(this.GlobalSetting, FormatTypes.Current, xrio, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                     xrio = this.XRioData;
-                    this.Dev = new Content(this.GlobalSetting, FormatTypes.Percent_Dev, xrio, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, 1e+16, -1E+16, true, "na", "na", "", false);
+                    this.Dev = new Content(this.GlobalSetting, FormatTypes.Percent_Dev, xrio, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                 }
 
                 /// <summary>
@@ -546,13 +546,13 @@ namespace QuareLia.DataManager
                     this.Name = new Content("", XRioData, true);
                     this.Name.LoadXml(other.Name.GetXml(false));
                     this.Voltage?.Dispose();
-                    this.Voltage = new Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1E+16, true, "na", "na", "", false);
+                    this.Voltage = new Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                     this.Voltage.LoadXml(other.Voltage.GetXml(false));
                     this.Current?.Dispose();
-                    this.Current = new Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1E+16, true, "na", "na", "", false);
+                    this.Current = new Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                     this.Current.LoadXml(other.Current.GetXml(false));
                     this.Dev?.Dispose();
-                    this.Dev = new Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, 1e+16, -1E+16, true, "na", "na", "", false);
+                    this.Dev = new Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                     this.Dev.LoadXml(other.Dev.GetXml(false));
 
                 }

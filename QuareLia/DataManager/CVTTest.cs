@@ -705,9 +705,9 @@ namespace QuareLia.DataManager
                 // and 75 for the reference.
                 this.WindingTemp = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Angle, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 20);
                 this.ReferenceTemp = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Angle, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 75);
-                this.CorrectionFactor = new Arithmetic.Content(this.GlobalSetting, FormatTypes.NoUnit_Double, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true) { ToolTipText = "C.f.=(Tk+Tr)/(Tk+Tm)\n TK For Copper = 234.5\n TK For Aluminium = 225" };
+                this.CorrectionFactor = new Arithmetic.Content(this.GlobalSetting, FormatTypes.NoUnit_Double, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true) { ToolTipText = "C.f.=(Tk+Tr)/(Tk+Tm)\n TK For Copper = 234.5\n TK For Aluminium = 225" };
                 // The averaging count defaults to 1, with a maximum of 1e16 and a minimum of 1.
-                this.AveragingRMS = new Arithmetic.Content(this.GlobalSetting, FormatTypes.NoUnit_Integer, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 1e+16, 1);
+                this.AveragingRMS = new Arithmetic.Content(this.GlobalSetting, FormatTypes.NoUnit_Integer, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, Constants.DoubleMax, 1);
                 this.Frequency = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Frequency, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 50);
                 // Runs through the setter, so the time of day is kept as it is.
                 this.TestDateTime = DateTime.Now;
@@ -1105,14 +1105,14 @@ namespace QuareLia.DataManager
 
                 Terminal = "1a-1n";
                 Core = new Arithmetic.Content(this.GlobalSetting, FormatTypes.NoUnit_Integer, this.XRioData);
-                VDC = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                IDC = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
+                VDC = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                IDC = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
                 Rnom = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData);
-                Rmeas = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Rcorr = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
+                Rmeas = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Rcorr = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
                 // The deviation content is given the text "Infinity", in the same argument
                 // position the other fields use for their defaults.
-                Rdev = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true, "Infinity");
+                Rdev = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "Infinity");
                 this.Assessment = PolAssessment.Not_Tested;
             }
 
@@ -1444,7 +1444,7 @@ namespace QuareLia.DataManager
                 // The test current defaults to 1, with a maximum of 32 and a minimum of 0.
                 this.Itest = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 32, 0);
                 // The settle time defaults to 5, with a minimum of 0.001.
-                this.StateTime = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 5, 1e+16, 0.001);
+                this.StateTime = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 5, Constants.DoubleMax, 0.001);
                 this.MagneticResult = new CVT_Resistance_Result(this.XRioData, HardwareData, this.GlobalSetting, TestObject);
                 // Nominal resistance comes from the nameplate, so it is shown read-only on the
                 // working copy. SetMagneticResult sets this again after every copy.
@@ -1812,15 +1812,15 @@ namespace QuareLia.DataManager
                 UkNom = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData);
                 BasePower = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Power_S, this.XRioData);
                 BaseVoltage = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData);
-                Iact = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Vmeas = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Vphase = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Angle, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Rk = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Xk = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Zk = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Ukcalc = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Ukcalcref = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Ukdev = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
+                Iact = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Vmeas = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Vphase = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Angle, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Rk = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Xk = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Zk = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Ukcalc = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Ukcalcref = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Ukdev = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
             }
 
             //COPY CONSTRUCTOR
@@ -2292,8 +2292,8 @@ namespace QuareLia.DataManager
                 this.GlobalSetting = globalSetting;
                 this.TestObject = testObject;
                 // The test current defaults to 1, with a maximum of 32.
-                this.Itest = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 32, -1e+16);
-                this.StateTime = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 1e+16, 0.001);
+                this.Itest = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 32, Constants.DoubleMin);
+                this.StateTime = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, Constants.DoubleMax, 0.001);
                 this.MagneticResult = new CVT_UK_Result(this.XRioData, hardwareData, this.GlobalSetting, TestObject);
                 // Tap insertion defaults to the Specific mode.
                 this.InsertTapMode = new InsertModel(XRioData, HardwareData, this.GlobalSetting) { InsertMode = InsertModes.Specific };
@@ -2698,12 +2698,12 @@ namespace QuareLia.DataManager
                 #endregion Container
                 ErrorWarnings = new List<ErrorWarning>();
                 #region :::::::: Start Values ::::::::
-                Vtest = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 450, -1e+16);
+                Vtest = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 450, Constants.DoubleMin);
                 Frequency = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Frequency, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 10, 60, 3);
                 StateTime = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 15);
-                Vexc = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Iexc = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                DeMagTime = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 10, 450, -1e+16);
+                Vexc = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Iexc = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                DeMagTime = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 10, 450, Constants.DoubleMin);
                 DeMagVol = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 30, 100, 5);
                 Ampermeter = CTEXCtMeasurmentModes.HighCurrent;
                 DontChangeHardwareSettings = false;
@@ -2926,17 +2926,17 @@ namespace QuareLia.DataManager
                 // The Phase text holds the description of a TransPhase value. AddRow fills it from
                 // TransPhase.GetDescription.
                 Phase = new Arithmetic.Content("A", this.XRioData);
-                VTestAct = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Vsec = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Vmeas = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                RatioNom = new Arithmetic.Content(this.GlobalSetting, FormatTypes.NoUnit_Double, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                RatioAct = new Arithmetic.Content(this.GlobalSetting, FormatTypes.NoUnit_Double, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                RatioDev = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                PhaseNom = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Angle, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                PhaseAct = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Angle, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
+                VTestAct = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Vsec = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Vmeas = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                RatioNom = new Arithmetic.Content(this.GlobalSetting, FormatTypes.NoUnit_Double, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                RatioAct = new Arithmetic.Content(this.GlobalSetting, FormatTypes.NoUnit_Double, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                RatioDev = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                PhaseNom = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Angle, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                PhaseAct = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Angle, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
                 // The phase deviation uses the Minute format, and CVTAssessment compares it
                 // against limits given in minutes.
-                PhaseDev = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Minute, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
+                PhaseDev = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Minute, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
                 // PolCheck starts as the description of Not_Tested. CVTAssessment later writes the
                 // enum name (ToString), not the description.
                 PolCheck = TestState.Not_Tested.GetDescription();
@@ -3345,7 +3345,7 @@ namespace QuareLia.DataManager
                 // The test voltage defaults to 50, with a range of 0 to 450.
                 VTest = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 50, 450, 0);
                 // The settle time defaults to 0.3, with a minimum of 0.001.
-                StateTime = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.3, 1e+16, 0.001);
+                StateTime = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.3, Constants.DoubleMax, 0.001);
                 _1st_Binary = CVTActiveBinary._01;
                 ChoiceAssessment = CVTRatioAssessment.Protection;
                 SelectedRowIndexOfTable = 0;
@@ -4053,13 +4053,13 @@ namespace QuareLia.DataManager
                 Itest = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 32, 0);
                 // The settle time defaults to 5, with a range of 0.001 to 4000.
                 StateTime = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 5, 4000, 0.001);
-                Impedance = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Angle = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Angle, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                R = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                X = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Power = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Power_S, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Iinj = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
-                Vmeas = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true);
+                Impedance = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Angle = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Angle, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                R = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                X = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Power = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Power_S, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Iinj = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Vmeas = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
                 DontChangeHardwareSettings = false;
                 #endregion Start Values
             }

@@ -31,16 +31,16 @@ namespace QuareLia.DataManager
             this.DigitalSignals = new List<DigitalSignal>();
 
             #region Initialize Data
-            this.SampleRate = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Frequency, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true) { Tag = "SampleRate" };
-            this.MainFrequency = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Frequency, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16) { Tag = "MainFrequency" };
+            this.SampleRate = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Frequency, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true) { Tag = "SampleRate" };
+            this.MainFrequency = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Frequency, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin) { Tag = "MainFrequency" };
             this.StationName = new Arithmetic.Content("", this.XRioData) { Tag = "StationName" };
             this.DeviceId = new Arithmetic.Content("", this.XRioData) { Tag = "DeviceId" };
-            this.RevisionYear = new Arithmetic.Content(this.GlobalSetting, FormatTypes.NoUnit_Integer, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1999, 1e16, -1e16) { Tag = "RevisionYear" };
-            this.LineFrequency = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Frequency, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 50, 1e16, -1e16) { Tag = "LineFrequency" };
+            this.RevisionYear = new Arithmetic.Content(this.GlobalSetting, FormatTypes.NoUnit_Integer, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1999, Constants.DoubleMax, Constants.DoubleMin) { Tag = "RevisionYear" };
+            this.LineFrequency = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Frequency, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 50, Constants.DoubleMax, Constants.DoubleMin) { Tag = "LineFrequency" };
             this.FileName = "";
             this.UsedSampleRate = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Frequency, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.NominalComtradeSampleRate, 0) { Tag = "UsedSampleRate" };
-            this.StartTime = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, 0) { Tag = "StartTime" };
-            this.EndTime = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, 0) { Tag = "EndTime" };
+            this.StartTime = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, 0) { Tag = "StartTime" };
+            this.EndTime = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, 0) { Tag = "EndTime" };
             this.MaxSampleRate = new Arithmetic.Content("", this.XRioData, true) { Tag = "MaxFrequency" };
             TriggerTimeForSignalView = 0;
             TriggerForVerticalLine = "";
@@ -308,11 +308,11 @@ namespace QuareLia.DataManager
                 rowValues[0] = signalName;
                 rowValues[1] = new Arithmetic.Content("", this.XRioData, false);
                 rowValues[2] = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_ForComtradeSignalScale, this.XRioData, TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly, 0, 1000000, -1000000) { ReadOnly = true, DefaultBackColor = backColor };
-                rowValues[3] = new Arithmetic.Content(this.GlobalSetting, formatType, this.XRioData, TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly, 0, 1e16, -1e16) { ReadOnly = true, DefaultBackColor = backColor };
-                rowValues[4] = new Arithmetic.Content(this.GlobalSetting, formatType, this.XRioData, TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly, 0, 1e16, -1e16) { ReadOnly = true, DefaultBackColor = backColor };
-                rowValues[5] = new Arithmetic.Content(this.GlobalSetting, formatType, this.XRioData, TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly, 0, 1e16, -1e16)
+                rowValues[3] = new Arithmetic.Content(this.GlobalSetting, formatType, this.XRioData, TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly, 0, Constants.DoubleMax, Constants.DoubleMin) { ReadOnly = true, DefaultBackColor = backColor };
+                rowValues[4] = new Arithmetic.Content(this.GlobalSetting, formatType, this.XRioData, TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly, 0, Constants.DoubleMax, Constants.DoubleMin) { ReadOnly = true, DefaultBackColor = backColor };
+                rowValues[5] = new Arithmetic.Content(this.GlobalSetting, formatType, this.XRioData, TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly, 0, Constants.DoubleMax, Constants.DoubleMin)
                 { ReadOnly = true, DefaultBackColor = backColor, BlockMultiplier = true };
-                rowValues[6] = new Arithmetic.Content(this.GlobalSetting, formatType, this.XRioData, TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly, 0, 1e16, -1e16)
+                rowValues[6] = new Arithmetic.Content(this.GlobalSetting, formatType, this.XRioData, TypeOfTextNumbers.NumberWithoutEmptyAndNowIsTextAndReadOnly, 0, Constants.DoubleMax, Constants.DoubleMin)
                 { ReadOnly = true, DefaultBackColor = backColor, BlockMultiplier = true };
                 rowValues[7] = new Arithmetic.Content("", this.XRioData, false);
                 rowValues[8] = isVoltage ? Color.FromArgb(0, 0, 255) : Color.FromArgb(255, 0, 0);
@@ -1696,7 +1696,7 @@ namespace QuareLia.DataManager
                                                     {
                                                         if (element.FirstNode is XElement)
                                                         {
-                                                            Arithmetic.Content content = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_ForComtradeSignalScale, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16) { DefaultBackColor = (row[ComtradeDTBLAnalogColumnName.colScale.ToString()] as Arithmetic.Content).DefaultBackColor };
+                                                            Arithmetic.Content content = new Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_ForComtradeSignalScale, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin) { DefaultBackColor = (row[ComtradeDTBLAnalogColumnName.colScale.ToString()] as Arithmetic.Content).DefaultBackColor };
                                                             content.LoadXml(element.FirstNode as XElement);
                                                             row[ComtradeDTBLAnalogColumnName.colScale.ToString()] = content;
                                                         }
@@ -1714,7 +1714,7 @@ namespace QuareLia.DataManager
                                                             // column, which holds the voltage or current format
                                                             // of the row.
                                                             var formatType = (row[ComtradeDTBLAnalogColumnName.colMin.ToString()] as Arithmetic.Content).FormatType;
-                                                            Arithmetic.Content content = new Arithmetic.Content(this.GlobalSetting, formatType, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16) { DefaultBackColor = (row[ComtradeDTBLAnalogColumnName.colPrimary.ToString()] as Arithmetic.Content).DefaultBackColor };
+                                                            Arithmetic.Content content = new Arithmetic.Content(this.GlobalSetting, formatType, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin) { DefaultBackColor = (row[ComtradeDTBLAnalogColumnName.colPrimary.ToString()] as Arithmetic.Content).DefaultBackColor };
                                                             content.LoadXml(element.FirstNode as XElement);
                                                             row[ComtradeDTBLAnalogColumnName.colPrimary.ToString()] = content;
                                                         }
@@ -1729,7 +1729,7 @@ namespace QuareLia.DataManager
                                                         if (element.FirstNode is XElement)
                                                         {
                                                             var formatType = (row[ComtradeDTBLAnalogColumnName.colMin.ToString()] as Arithmetic.Content).FormatType;
-                                                            Arithmetic.Content content = new Arithmetic.Content(this.GlobalSetting, formatType, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16) { DefaultBackColor = (row[ComtradeDTBLAnalogColumnName.colSecondary.ToString()] as Arithmetic.Content).DefaultBackColor };
+                                                            Arithmetic.Content content = new Arithmetic.Content(this.GlobalSetting, formatType, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin) { DefaultBackColor = (row[ComtradeDTBLAnalogColumnName.colSecondary.ToString()] as Arithmetic.Content).DefaultBackColor };
                                                             content.LoadXml(element.FirstNode as XElement);
                                                             row[ComtradeDTBLAnalogColumnName.colSecondary.ToString()] = content;
                                                         }

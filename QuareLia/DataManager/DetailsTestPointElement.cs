@@ -35,56 +35,56 @@ namespace QuareLia.DataManager
 			HardwareData = hardwareData;
 			GlobalSetting = globalSetting;
 
-			TestRuns = new Content(GlobalSetting, FormatTypes.NoUnit_Integer, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "TestRuns" };
+			TestRuns = new Content(GlobalSetting, FormatTypes.NoUnit_Integer, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "TestRuns" };
 			// Frequency is limited to 10 to 1000 and every angle to -360 to 360 through Min and
 			// Max.
-			Frequency = new Content(GlobalSetting, FormatTypes.Frequency, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "Frequency", Min = 10, Max = 1000 };
+			Frequency = new Content(GlobalSetting, FormatTypes.Frequency, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "Frequency", Min = 10, Max = 1000 };
 
-			VL1_Amplitude = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VL1_Amplitude" };
-			VL1_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VL1_Phase", Min = -360, Max = 360 };
+			VL1_Amplitude = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VL1_Amplitude" };
+			VL1_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VL1_Phase", Min = -360, Max = 360 };
 
-			VL2_Amplitude = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VL2_Amplitude" };
-			VL2_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VL2_Phase", Min = -360, Max = 360 };
+			VL2_Amplitude = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VL2_Amplitude" };
+			VL2_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VL2_Phase", Min = -360, Max = 360 };
 
-			VL3_Amplitude = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VL3_Amplitude" };
-			VL3_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VL3_Phase", Min = -360, Max = 360 };
+			VL3_Amplitude = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VL3_Amplitude" };
+			VL3_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VL3_Phase", Min = -360, Max = 360 };
 
-			IL1_Amplitude = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "IL1_Amplitude" };
-			IL1_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "IL1_Phase", Min = -360, Max = 360 };
+			IL1_Amplitude = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "IL1_Amplitude" };
+			IL1_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "IL1_Phase", Min = -360, Max = 360 };
 
-			IL2_Amplitude = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "IL2_Amplitude" };
-			IL2_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "IL2_Phase", Min = -360, Max = 360 };
+			IL2_Amplitude = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "IL2_Amplitude" };
+			IL2_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "IL2_Phase", Min = -360, Max = 360 };
 
-			IL3_Amplitude = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "IL3_Amplitude" };
-			IL3_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "IL3_Phase", Min = -360, Max = 360 };
+			IL3_Amplitude = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "IL3_Amplitude" };
+			IL3_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "IL3_Phase", Min = -360, Max = 360 };
 
 			// The CosPhi fields pass true where the other fields pass false and get no XRIO link,
 			// because UpdateCosPhi writes their values.
-			CosPhiL1 = new Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "");
-			CosPhiL2 = new Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "");
-			CosPhiL3 = new Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "");
+			CosPhiL1 = new Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "");
+			CosPhiL2 = new Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "");
+			CosPhiL3 = new Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "");
 
-			ApparentPowerL1 = new Content(GlobalSetting, FormatTypes.Power_S, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ApparentPowerL1" };
-			ApparentPowerL2 = new Content(GlobalSetting, FormatTypes.Power_S, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ApparentPowerL2" };
-			ApparentPowerL3 = new Content(GlobalSetting, FormatTypes.Power_S, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ApparentPowerL3" };
-			ApparentPower3Ph = new Content(GlobalSetting, FormatTypes.Power_S, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ApparentPower3Ph" };
+			ApparentPowerL1 = new Content(GlobalSetting, FormatTypes.Power_S, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ApparentPowerL1" };
+			ApparentPowerL2 = new Content(GlobalSetting, FormatTypes.Power_S, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ApparentPowerL2" };
+			ApparentPowerL3 = new Content(GlobalSetting, FormatTypes.Power_S, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ApparentPowerL3" };
+			ApparentPower3Ph = new Content(GlobalSetting, FormatTypes.Power_S, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ApparentPower3Ph" };
 
-			ActivePowerL1 = new Content(GlobalSetting, FormatTypes.Power_P, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ActivePowerL1" };
-			ActivePowerL2 = new Content(GlobalSetting, FormatTypes.Power_P, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ActivePowerL2" };
-			ActivePowerL3 = new Content(GlobalSetting, FormatTypes.Power_P, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ActivePowerL3" };
-			ActivePower3Ph = new Content(GlobalSetting, FormatTypes.Power_P, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ActivePower3Ph" };
+			ActivePowerL1 = new Content(GlobalSetting, FormatTypes.Power_P, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ActivePowerL1" };
+			ActivePowerL2 = new Content(GlobalSetting, FormatTypes.Power_P, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ActivePowerL2" };
+			ActivePowerL3 = new Content(GlobalSetting, FormatTypes.Power_P, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ActivePowerL3" };
+			ActivePower3Ph = new Content(GlobalSetting, FormatTypes.Power_P, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ActivePower3Ph" };
 
-			ReActivePowerL1 = new Content(GlobalSetting, FormatTypes.Power_Q, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ReActivePowerL1" };
-			ReActivePowerL2 = new Content(GlobalSetting, FormatTypes.Power_Q, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ReActivePowerL2" };
-			ReActivePowerL3 = new Content(GlobalSetting, FormatTypes.Power_Q, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ReActivePowerL3" };
-			ReActivePower3Ph = new Content(GlobalSetting, FormatTypes.Power_Q, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ReActivePower3Ph" };
+			ReActivePowerL1 = new Content(GlobalSetting, FormatTypes.Power_Q, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ReActivePowerL1" };
+			ReActivePowerL2 = new Content(GlobalSetting, FormatTypes.Power_Q, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ReActivePowerL2" };
+			ReActivePowerL3 = new Content(GlobalSetting, FormatTypes.Power_Q, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ReActivePowerL3" };
+			ReActivePower3Ph = new Content(GlobalSetting, FormatTypes.Power_Q, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ReActivePower3Ph" };
 
 
 			ApplyTo = TransducerApplyTo.Current;
 			WaveForm = TransducerWaveForm.Sin;
 			// PercentOf and PhaseShift pass 0 where the other fields pass -10000000000000000.
-			PercentOf = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, 0, false, "na", "na", "");
-			PhaseShift = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, 0, false, "na", "na", "");
+			PercentOf = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, 0, false, "na", "na", "");
+			PhaseShift = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, 0, false, "na", "na", "");
 
 
 			// The backing field is set directly so the setter's reset and Changed event do not run

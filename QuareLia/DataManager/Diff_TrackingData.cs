@@ -24,8 +24,8 @@ namespace QuareLia.DataManager
         public Diff_TrackingData(XRioDataContainer xRioData, GlobalSetting globalSetting, HardwareConfiguration hardwareData)
             : base(xRioData, globalSetting, hardwareData)
         {
-            Idiff = new Content(this.GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na") { Tag = "Idiff" };
-            Ibias = new Content(this.GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na") { Tag = "Ibias" };
+            Idiff = new Content(this.GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na") { Tag = "Idiff" };
+            Ibias = new Content(this.GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na") { Tag = "Ibias" };
         }
 
         /// <summary>

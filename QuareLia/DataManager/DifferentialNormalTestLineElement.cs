@@ -21,8 +21,8 @@ namespace QuareLia.DataManager
         public DifferentialNormalTestLineElement(XRioDataContainer xRioData, HardwareConfiguration hardwareData, GlobalSetting globalSetting)
             : base(xRioData, hardwareData, globalSetting)
         {
-            Idiff = new Content(GlobalSetting, FormatTypes.Current_Differential, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000);
-            Ibias = new Content(GlobalSetting, FormatTypes.Current_Differential, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000);
+            Idiff = new Content(GlobalSetting, FormatTypes.Current_Differential, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin);
+            Ibias = new Content(GlobalSetting, FormatTypes.Current_Differential, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin);
 
             // This sets the format on the Length created by the base; that object is replaced a
             // few lines below, so it is not the one that stays in use.
@@ -31,7 +31,7 @@ namespace QuareLia.DataManager
 
             // Angle is limited to -360..360 degrees.
             Angle = new Content(GlobalSetting, FormatTypes.Angle, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 360, -360);
-            Length = new Content(GlobalSetting, FormatTypes.Current_Differential, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000);
+            Length = new Content(GlobalSetting, FormatTypes.Current_Differential, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin);
             // Idiff is the Y and Ibias the X of the start point.
             Ignore.FormatType = FormatTypes.Current_Differential;
 

@@ -19,8 +19,8 @@ namespace QuareLia.DataManager
         public DifferentialNormalTestPointElement(XRioDataContainer xRioData, HardwareConfiguration hardwareData, GlobalSetting globalSetting)
             : base(xRioData, hardwareData, globalSetting)
         {
-            Idiff = new Content(GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16,false,"na","na","",false);
-            Ibias = new Content(GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16,false,"na","na","",false);
+            Idiff = new Content(GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin,false,"na","na","",false);
+            Ibias = new Content(GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin,false,"na","na","",false);
             // Either current changing rebuilds Position from both values, so setting one alone
             // moves the point along a single axis.
             Idiff.ValueChanged += IdiffIbias_ValueChanged;

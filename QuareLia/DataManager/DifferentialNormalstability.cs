@@ -23,20 +23,20 @@ namespace QuareLia.DataManager
 
             // ITest is the only value that can be linked to XRIO and the only one whose changes
             // move the plotted point.
-            ITest = new Content(GlobalSetting, FormatTypes.Current_Differential, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000,-10000000000000000) 
+            ITest = new Content(GlobalSetting, FormatTypes.Current_Differential, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax,Constants.DoubleMin) 
             {
                 Tag = "ITest",
                 CanLinkToXRIO = true,
                 MenuItemNames = Constants.LinkToXrioContexMenuItems,
             };
-            Ia1 = new Content(GlobalSetting, FormatTypes.Current, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000,-10000000000000000);
-            Ia2 = new Content(GlobalSetting, FormatTypes.Current, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000,-10000000000000000);
-            Ia3 = new Content(GlobalSetting, FormatTypes.Current, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000,-10000000000000000);
-            Ib1 = new Content(GlobalSetting, FormatTypes.Current, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000,-10000000000000000);
-            Ib2 = new Content(GlobalSetting, FormatTypes.Current, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000,-10000000000000000);
-            Ib3 = new Content(GlobalSetting, FormatTypes.Current, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000,-10000000000000000);
-            IdiffMeasur = new Content(GlobalSetting, FormatTypes.Current_Differential, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000,-10000000000000000);
-            IbiasMesure = new Content(GlobalSetting, FormatTypes.Current_Differential, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000,-10000000000000000);
+            Ia1 = new Content(GlobalSetting, FormatTypes.Current, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax,Constants.DoubleMin);
+            Ia2 = new Content(GlobalSetting, FormatTypes.Current, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax,Constants.DoubleMin);
+            Ia3 = new Content(GlobalSetting, FormatTypes.Current, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax,Constants.DoubleMin);
+            Ib1 = new Content(GlobalSetting, FormatTypes.Current, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax,Constants.DoubleMin);
+            Ib2 = new Content(GlobalSetting, FormatTypes.Current, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax,Constants.DoubleMin);
+            Ib3 = new Content(GlobalSetting, FormatTypes.Current, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax,Constants.DoubleMin);
+            IdiffMeasur = new Content(GlobalSetting, FormatTypes.Current_Differential, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax,Constants.DoubleMin);
+            IbiasMesure = new Content(GlobalSetting, FormatTypes.Current_Differential, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax,Constants.DoubleMin);
 
             // Seeds one point so that LineItem.Points[0] exists before any position change handler
             // runs and writes its Y.

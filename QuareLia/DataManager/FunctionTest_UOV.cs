@@ -219,19 +219,19 @@ namespace QuareLia.DataManager
 
                 XRioDataContainer xioDataContainer = this.XRioData;
 
-                this.VoltageSetting = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+                this.VoltageSetting = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
                 xioDataContainer = this.XRioData;
-                this.TimeSetting = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+                this.TimeSetting = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
                 xioDataContainer = this.XRioData;
-                this.ResetRatio = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.NoUnit_Double, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+                this.ResetRatio = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.NoUnit_Double, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
                 xioDataContainer = this.XRioData;
-                this.TolTime = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+                this.TolTime = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
                 xioDataContainer = this.XRioData;
-                this.TolVoltage = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+                this.TolVoltage = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Percent_Dev, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
 
             }
@@ -468,10 +468,10 @@ namespace QuareLia.DataManager
                 XRioDataContainer xioDataContainer = this.XRioData;
                 // Current output and the minimum-voltage block are off by default, even though
                 // these thresholds (0.2 and 10) already carry values.
-                this.MinCurrent = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0.2, 1e16, -1e16, false, "na", "na", "", false);
+                this.MinCurrent = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Current, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0.2, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
                 xioDataContainer = this.XRioData;
-                this.MinVoltageBlock = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 10, 1e16, -1e16, false, "na", "na", "", false);
+                this.MinVoltageBlock = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 10, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
                 this.FunctionType = FunctionalType.OverVoltage;
                 this.PTSecondary = UO_PTSecondary.PT100;
@@ -891,28 +891,28 @@ namespace QuareLia.DataManager
 
 
                 XRioDataContainer xioDataContainer = this.XRioData;
-                this.From = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+                this.From = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
                 xioDataContainer = this.XRioData;
-                this.To = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+                this.To = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
                 xioDataContainer = this.XRioData;
-                this.End = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+                this.End = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
                 xioDataContainer = this.XRioData;
-                this.dt = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+                this.dt = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
                 xioDataContainer = this.XRioData;
-                this.dtDropoff = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+                this.dtDropoff = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Time, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
                 xioDataContainer = this.XRioData;
-                this.dv = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+                this.dv = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
                 xioDataContainer = this.XRioData;
-                this.VtestTrip = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+                this.VtestTrip = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
                 xioDataContainer = this.XRioData;
-                this.AssessmentPU = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+                this.AssessmentPU = new QuareLia.Arithmetic.Content(this.GlobalSetting, FormatTypes.Voltage, xioDataContainer, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
             }
             /// <summary>

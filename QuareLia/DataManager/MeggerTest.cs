@@ -38,8 +38,8 @@ namespace QuareLia.DataManager
             Title = new Content("Type your Title...", XRioData, false);
             // Row and Column are integer inputs with no unit. Row starts at 1 and Column at 5, so
             // a table built from the defaults has 1 row and 5 columns.
-            Row = new Content(GlobalSetting, FormatTypes.NoUnit_Integer, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 10000000000000000, -10000000000000000, false, "na", "na", "", false);
-            Column = new Content(GlobalSetting, FormatTypes.NoUnit_Integer, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 5, 10000000000000000, -10000000000000000, false, "na", "na", "", false);
+            Row = new Content(GlobalSetting, FormatTypes.NoUnit_Integer, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            Column = new Content(GlobalSetting, FormatTypes.NoUnit_Integer, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 5, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             dt_Megger = new DataTable();
         }
 

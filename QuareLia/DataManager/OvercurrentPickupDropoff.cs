@@ -15,8 +15,8 @@ namespace QuareLia.DataManager
         {
             // The time steps have a lower limit of 0.1. The current fields start with defaults of
             // 0.8/1.2 × and are limited by the device IMax.
-            DeltaTPickup = new Content(this.GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 10000000000000000, 0, false, "na", "na", "", false);
-            DeltaTDropOff = new Content(this.GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 10000000000000000, 0, false, "na", "na", "", false);
+            DeltaTPickup = new Content(this.GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, Constants.DoubleMax, 0, false, "na", "na", "", false);
+            DeltaTDropOff = new Content(this.GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, Constants.DoubleMax, 0, false, "na", "na", "", false);
             DeltaVar = new Content(this.GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.02, RioData.Device.Limits.IMax, 0, false, "na", "na", "", false);
             StartVar = new Content(this.GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.8, RioData.Device.Limits.IMax, 0, false, "na", "na", "", false);
             EndPickup = new Content(this.GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1.2, RioData.Device.Limits.IMax, 0, false, "na", "na", "", false);
@@ -34,8 +34,8 @@ namespace QuareLia.DataManager
 
             IPD = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, RioData.Device.Limits.IMax, 0, false, "na", "na", "", false);
             // The reset value allows negative values, unlike the other fields.
-            ITestXResetRatio = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "", false);
-            DirectionalAngle = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "", false);
+            ITestXResetRatio = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
+            DirectionalAngle = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             ResetRatio.ValueChanged += ResetRatio_ValueChanged;
             IPD.ValueChanged += ITest_ValueChanged;
             DirectionalAngle.ValueChanged += Angle_ValueChanged;

@@ -27,11 +27,11 @@ namespace QuareLia.DataManager
             DirectionalLineItem.AddPoint(0, 0);
             DirectionalLineItem.Symbol.DoChangeSizeScale = false;
 
-            ITest = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1E+16, -1E+16, false, "na", "na", "", false);
-            DirectionalAngle = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1E+16, -1E+16, false, "na", "na", "", false);
-            Time = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1E+16, -1E+16, false, "na", "na", "", false);
+            ITest = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            DirectionalAngle = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            Time = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             UnitName = "Inom";
-            Factor = new Content(GlobalSetting, FormatTypes.Factor, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1E+16, -1E+16, false, "na", "na", "", false);
+            Factor = new Content(GlobalSetting, FormatTypes.Factor, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             IPickUpRelative = false;
             // IPickUpRelative is false at this point, so this assignment recomputes Factor from
             // ITest rather than ITest from Factor.

@@ -48,26 +48,26 @@ namespace QuareLia.DataManager
             TypeOvercurrent = CurveTypeOvercurrent.IEC_NI;
             IntStep = -1;
             Phase = new Content("A", false);
-            PickupAct = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1E+16, -1E+16, true, "na", "na", "", false);
-            DropAct = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1E+16, -1E+16, true, "na", "na", "", false);
+            PickupAct = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
+            DropAct = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
             // Default pickup is 1.0, with an allowed range of ±1E+16.
-            Is = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1.0, 1E+16, -1E+16, false, "na", "na", "", false);
+            Is = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             // Default time multiplier is 0.1, which feeds every curve in CalcInomOvercurrent.
-            IsTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 1E+16, -1E+16, false, "na", "na", "", false);
+            IsTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             // Default instantaneous pickup is 6.0.
-            Iins = new Content(GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 6.0, 1E+16, -1E+16, false, "na", "na", "", false);
-            IinsTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 1E+16, -1E+16, false, "na", "na", "", false);
-            StartValue = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 1E+16, -1E+16, false, "na", "na", "", false);
+            Iins = new Content(GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 6.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            IinsTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            StartValue = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             // Measured trip times start as the text "0.0 s" and are right-aligned for grid
             // display.
             TimeIn2 = new Content("0.0 s", XRioData, true) { TextAlignment = System.Windows.Forms.DataGridViewContentAlignment.TopRight };
             TimeIn4 = new Content("0.0 s", XRioData, true) { TextAlignment = System.Windows.Forms.DataGridViewContentAlignment.TopRight };
             TimeHighSet = new Content("0.0 s", XRioData, true) { TextAlignment = System.Windows.Forms.DataGridViewContentAlignment.TopRight };
             // Deviations are stored as percent values starting at 0.0.
-            DevTimeIn2 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1E+16, -1E+16, true, "na", "na", "", false);
-            DevTimeIn4 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1E+16, -1E+16, true, "na", "na", "", false);
-            DevTimeHighSet = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1E+16, -1E+16, true, "na", "na", "", false);
-            InomOC = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1E+16, -1E+16, false, "na", "na", "", false);
+            DevTimeIn2 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
+            DevTimeIn4 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
+            DevTimeHighSet = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
+            InomOC = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
         }
         public QuickTest(QuickTest other)
         {

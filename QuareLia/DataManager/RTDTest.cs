@@ -624,15 +624,15 @@ namespace QuareLia.DataManager
                 // The extra numbers appear to be maximum and minimum bounds, as the later calls
                 // use 1E16 and -1E16. StateTime therefore starts at 1, with a lower bound of
                 // 0.001.
-                StateTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 1E16, 0.001);
+                StateTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, Constants.DoubleMax, 0.001);
                 DevTemp = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.35);
                 Value_Cell_01 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.9);
                 // These cells start at 0 with the widest range. The trailing true is passed to
                 // Content, and its meaning is not visible here.
-                ActualValue_Cell_02 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1E16, -1E16, true);
-                Temp_Cell_03 = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1E16, -1E16, true);
+                ActualValue_Cell_02 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
+                Temp_Cell_03 = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
                 ActTemp_Cell_04 = new Content(GlobalSetting, FormatTypes.Angle, XRioData);
-                Dev_Cell_05 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1E16, -1E16, true);
+                Dev_Cell_05 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true);
 
                 // dt holds one row whose cells are the same Content objects as the properties, not
                 // copies. Changes through either path are visible in both. Column 5

@@ -125,11 +125,11 @@ namespace QuareLia.DataManager
             Calculated = CalculatedTypes.Calculated_01;
             // Time uses the time format; the four values use plain numbers with the same limits
             // and a default of 0.
-            Time = new Arithmetic.Content(globalSetting, FormatTypes.Time, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
-            ValueFinal = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
-            ValueSlope = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
-            ValueSig1 = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
-            ValueSig2 = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+            Time = new Arithmetic.Content(globalSetting, FormatTypes.Time, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            ValueFinal = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            ValueSlope = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            ValueSig1 = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            ValueSig2 = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
         }
         /// <summary>
         /// Copy from another one

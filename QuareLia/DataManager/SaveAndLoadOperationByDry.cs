@@ -146,21 +146,21 @@ namespace QuareLia.DataManager
             // Every coefficient gets the same settings and data container; the limits are 1e16 and
             // -1e16 with a default of 0.
             XRioDataContainer tmp = xRioData;
-            C1_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+            C1_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             tmp = xRioData;
-            C2_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+            C2_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             tmp = xRioData;
-            C3_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+            C3_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             tmp = xRioData;
-            C4_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+            C4_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             tmp = xRioData;
-            C5_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+            C5_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             tmp = xRioData;
-            C6_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+            C6_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             tmp = xRioData;
-            C7_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+            C7_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             tmp = xRioData;
-            C8_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na", "", false);
+            C8_Coe = new Arithmetic.Content(globalSetting, FormatTypes.NoUnit_Double, tmp, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             ErrorWarnings = new List<ErrorWarning>();
         }
         /// <summary>

@@ -533,15 +533,15 @@ namespace QuareLia.DataManager
             DataRow newRow = DtblTripCharTable.NewRow();
 
             newRow["colFrom"] = new Content("From", true);
-            newRow["colFromIbias"] = new Content(FormatTypes.Current_Differential, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, _Point1.X, 1e16, -1e16, false, "na", "na", "", false, Multipliers.NoMultiplier);
-            newRow["colFromIdiff"] = new Content(FormatTypes.Current_Differential, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, _Point1.Y, 1e16, -1e16, false, "na", "na", "", false, Multipliers.NoMultiplier);
+            newRow["colFromIbias"] = new Content(FormatTypes.Current_Differential, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, _Point1.X, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false, Multipliers.NoMultiplier);
+            newRow["colFromIdiff"] = new Content(FormatTypes.Current_Differential, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, _Point1.Y, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false, Multipliers.NoMultiplier);
             newRow["colTo"] = new Content("To", true);
-            newRow["colToIbias"] = new Content(FormatTypes.Current_Differential, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, _Point2.X, 1e16, -1e16, false, "na", "na", "", false, Multipliers.NoMultiplier);
-            newRow["colToIdiff"] = new Content(FormatTypes.Current_Differential, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, _Point2.Y, 1e16, -1e16, false, "na", "na", "", false, Multipliers.NoMultiplier);
+            newRow["colToIbias"] = new Content(FormatTypes.Current_Differential, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, _Point2.X, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false, Multipliers.NoMultiplier);
+            newRow["colToIdiff"] = new Content(FormatTypes.Current_Differential, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, _Point2.Y, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false, Multipliers.NoMultiplier);
             // The slope is the tangent of the angle of the vector between the two points, treated
             // as complex numbers. A vertical segment, such as Sepam's step at Option5, gives a
             // huge or infinite value. The order of the two points does not change the tangent.
-            newRow["colSlope"] = new Content(FormatTypes.NoUnit_Slope, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, Math.Tan(((Complex)_Point1 - (Complex)_Point2).Angle * Math.PI / 180), 1e16, -1e16, true, "na", "na", "", false, Multipliers.NoMultiplier);
+            newRow["colSlope"] = new Content(FormatTypes.NoUnit_Slope, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, Math.Tan(((Complex)_Point1 - (Complex)_Point2).Angle * Math.PI / 180), Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false, Multipliers.NoMultiplier);
 
             DtblTripCharTable.Rows.Add(newRow);
         }

@@ -115,11 +115,11 @@ namespace QuareLia.DataManager
 
             // Both rates start at fixed defaults, 0.8 per second for voltage and 0.2 per second
             // for frequency, and may not be left empty; the ramp type starts as "Linear".
-            DV_DT = new Content(this.GlobalSetting, FormatTypes.VoltagePerSecond, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.8, 1e16, -1e16, false, "na", "na", "", false) 
+            DV_DT = new Content(this.GlobalSetting, FormatTypes.VoltagePerSecond, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.8, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false) 
             { 
                 Tag = "Delta V / Delta t",
             };
-            DF_DT = new Content(this.GlobalSetting, FormatTypes.FrequencyPerSecond, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.2, 1e16, -1e16, false, "na", "na", "", false) 
+            DF_DT = new Content(this.GlobalSetting, FormatTypes.FrequencyPerSecond, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.2, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false) 
             { 
                 Tag = "Delta F / Delta t",
             };

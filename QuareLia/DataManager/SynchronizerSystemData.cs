@@ -134,19 +134,19 @@ namespace QuareLia.DataManager
 
             // Voltage and frequency values take almost any magnitude, while the angles further
             // down are held between -360 and 360 degrees; all start at zero.
-            DV = new Content(this.GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, 1E+16, -1E+16, false, "na", "na", "", false)
+            DV = new Content(this.GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false)
             {
                 Tag = "Delta V",
             };
-            V = new Content(this.GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, 1E+16, -1E+16, false, "na", "na", "", false)
+            V = new Content(this.GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false)
             {
                 Tag = "Voltage",
             };
-            F = new Content(this.GlobalSetting, FormatTypes.Frequency, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, 1E+16, -1E+16, false, "na", "na", "", false)
+            F = new Content(this.GlobalSetting, FormatTypes.Frequency, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false)
             {
                 Tag = "Frequency",
             };
-            DF = new Content(this.GlobalSetting, FormatTypes.Frequency, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, 1E+16, -1E+16, false, "na", "na", "", false)
+            DF = new Content(this.GlobalSetting, FormatTypes.Frequency, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsNumber, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false)
             {
                 Tag = "Delta F",
             };

@@ -157,8 +157,8 @@ namespace QuareLia.DataManager
             this.FinalPoint = new SynchronizerSystemData(xRioData, hardwareData, globalSetting);
             this.WhenCBCloses = new SynchronizerSystemData(xRioData, hardwareData, globalSetting);
 
-            this.TAct = new Content(globalSetting, FormatTypes.Time, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1E+16, -1E+16, true, "na", "na") { Tag = "TAct" };
-            this.TNom = new Content(globalSetting, FormatTypes.Time, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1E+16, -1E+16, true, "na", "na") { Tag = "TNom" };
+            this.TAct = new Content(globalSetting, FormatTypes.Time, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na") { Tag = "TAct" };
+            this.TNom = new Content(globalSetting, FormatTypes.Time, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na") { Tag = "TNom" };
 
             this.System1.V.Value = this.XRioData.XRio.Rio.Device.NominalValues.VNom;
             this.System1.F.Value = this.XRioData.XRio.Rio.Device.NominalValues.FNom;

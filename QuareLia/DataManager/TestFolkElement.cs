@@ -352,12 +352,12 @@ namespace QuareLia.DataManager
 
             // All three deviations share one setup: percent deviation format, a starting value of
             // 0.0 and a range of -1e16 to 1e16. Only the Tag differs.
-            DevReal = new Content(this.GlobalSetting, FormatTypes.Percent_Dev, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e+16, -1e+16, false, "na", "na", "", false);
+            DevReal = new Content(this.GlobalSetting, FormatTypes.Percent_Dev, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             // The Tag matches the XML element name used for this value in GetXml and LoadXml.
             DevReal.Tag = "DevReal";
-            DevImaginary = new Content(this.GlobalSetting, FormatTypes.Percent_Dev, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e+16, -1e+16, false, "na", "na", "", false);
+            DevImaginary = new Content(this.GlobalSetting, FormatTypes.Percent_Dev, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             DevImaginary.Tag = "DevImaginary";
-            DevMagnitude = new Content(this.GlobalSetting, FormatTypes.Percent_Dev, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e+16, -1e+16, false, "na", "na", "", false);
+            DevMagnitude = new Content(this.GlobalSetting, FormatTypes.Percent_Dev, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
             DevMagnitude.Tag = "DevMagnitude";
         }
         public TestFolkElement(

@@ -27,9 +27,9 @@ namespace QuareLia.DataManager
 
             // Only TNom can be linked to XRio. TDev and TAct are results and are created with a
             // different boolean argument.
-            TNom = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, 10000000000000000, -10000000000000000, false, "No-Time", "na", "", false) { Tag = "TNom", CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems,Lable="T. Nom" };
-            TDev = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "",false) {Lable="T. Dev" };
-            TAct = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "",false) {Lable="T. act" };
+            TNom = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "No-Time", "na", "", false) { Tag = "TNom", CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems,Lable="T. Nom" };
+            TDev = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "",false) {Lable="T. Dev" };
+            TAct = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "",false) {Lable="T. act" };
 
             TrigStart = new Trigger(XRioData, HardwareData, GlobalSetting);
             TrigStop = new Trigger(XRioData, HardwareData, GlobalSetting);

@@ -37,8 +37,8 @@ namespace QuareLia.DataManager
 
             RowIndex = 0;
             // Nominal time, read as a number that may not be empty.
-            Tnom = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na");
-            TnomTemp = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na");
+            Tnom = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na");
+            TnomTemp = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na");
             // Step count is an integer in 0..200 and may be left empty.
             NumberOfStep = new Content(GlobalSetting, FormatTypes.NoUnit_Integer, XRioData, TypeOfTextNumbers.NumberWithEmptyandNowIsEmpty, 0, 200, 0, true, "na", "na");
 

@@ -132,7 +132,7 @@ namespace QuareLia.DataManager
                 XRioData,
                 TypeOfTextNumbers.NumberWithoutEmpty,
                 0,
-                1e+16, -1e+16, false,
+                Constants.DoubleMax, Constants.DoubleMin, false,
                 "na", "na", "", false)
             {
                 CanLinkToXRIO = true,
@@ -144,7 +144,7 @@ namespace QuareLia.DataManager
                 XRioData,
                 TypeOfTextNumbers.NumberWithoutEmpty,
                 0,
-                1e+16, -1e+16, false,
+                Constants.DoubleMax, Constants.DoubleMin, false,
                 "na", "na", "", false)
             {
                 ReadOnly = true,
@@ -524,8 +524,8 @@ namespace QuareLia.DataManager
             // always restarts at 0; for power factor (type 6) it is limited to the cosine range
             // -1..1.
             ReferencesVariable = TransducerReferencesVariable.Current;
-            InputValue.Min = FaultType == 6 ? -1 : -1e+16;
-            InputValue.Max = FaultType == 6 ? 1 : 1e+16;
+            InputValue.Min = FaultType == 6 ? -1 : Constants.DoubleMin;
+            InputValue.Max = FaultType == 6 ? 1 : Constants.DoubleMax;
             InputValue.Value = 0;
             // The format types are set before the field attributes so the fields show in the units
             // of the new fault type.

@@ -260,7 +260,7 @@ namespace QuareLia.DataManager
                                             Transformer_WindingResistance_Result transformer_WindingResistance_Result = new Transformer_WindingResistance_Result(XRioData, HardwareData, GlobalSetting, TestObject, "1", TransPhase.PhaseA, "");
                                             for (; cell != null; cell = (XElement)cell.NextNode)
                                             {
-                                                new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 10000000000000000.0, -10000000000000000.0, false, "na", "na", "", false);
+                                                new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
                                                 cellName = cell.Name.ToString();
                                                 if (cellName != null)
                                                 {

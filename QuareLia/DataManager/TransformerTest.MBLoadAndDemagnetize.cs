@@ -550,7 +550,7 @@ namespace QuareLia.DataManager
                 // the last two arguments.
                 ITest = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 5, 10, 0, false, "na", "na");
                 // StateTime uses a Time format with a range from -1e16 to 1e16.
-                StateTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 20, 1e16, -1e16, false, "na", "na");
+                StateTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 20, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na");
                 DontChangeHardwareSettings = false;
             }
             #endregion

@@ -25,200 +25,200 @@ namespace QuareLia.DataManager
                 // reads them as three triples per phase.
                 Trans_MB_S1_A1 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_A2 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_A3 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_A4 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_A5 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_A6 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_A7 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_A8 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_A9 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_B1 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_B2 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_B3 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_B4 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_B5 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_B6 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_B7 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_B8 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_B9 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_C1 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_C2 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_C3 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_C4 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_C5 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_C6 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_C7 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_C8 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S1_C9 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
 
 
                 // The S2 set mirrors S1 field by field and is zeroed together with it in
                 // ResetValue.
                 Trans_MB_S2_A1 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_A2 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_A3 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_A4 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_A5 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_A6 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_A7 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_A8 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_A9 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_B1 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_B2 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_B3 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_B4 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_B5 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_B6 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_B7 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_B8 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_B9 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_C1 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_C2 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_C3 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_C4 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_C5 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_C6 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_C7 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_C8 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_S2_C9 = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
 
                 // There are nine deviation fields, three per phase, one for each S1 triple. They
                 // are set by MB_Dev.
                 Trans_MB_Dev_A1 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_Dev_A2 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_Dev_A3 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_Dev_B1 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_Dev_B2 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_Dev_B3 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_Dev_C1 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_Dev_C2 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
                 Trans_MB_Dev_C3 = new Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData,
                                                 TypeOfTextNumbers.NumberWithoutEmpty,
-                                                0.0, 1e16, -1e16);
+                                                0.0, Constants.DoubleMax, Constants.DoubleMin);
 
                 // The selected row starts at the first row. Trans_MB_Add clamps this value before
                 // using it.

@@ -276,44 +276,44 @@ namespace QuareLia.DataManager
                 TransManufacturerYear = new Arithmetic.Content("", XRioData, false);
                 FeederBay = new Arithmetic.Content("", XRioData, false);
                 CoolingClass = new Arithmetic.Content("ONAF", XRioData, false);
-                TempRiseWinding = new Arithmetic.Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 56.0, 1e+16, -1e+16, false, "na", "na", "", false);
+                TempRiseWinding = new Arithmetic.Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 56.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
                 TestedBy = new Arithmetic.Content("", XRioData, false);
                 ApprovedBy = new Arithmetic.Content("", XRioData, false);
                 VectorGroup = new Arithmetic.Content("", XRioData, true);
                 VectorGroupLabel = new Arithmetic.Content("", XRioData, false);
-                UHV = new Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 63000.0, 1e+16, -1e+16, false, "na", "na", "", false);
-                ULV = new Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 20000.0, 1e+16, -1e+16, false, "na", "na", "", false);
-                UTV = new Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e+16, -1e+16, false, "na", "na", "", false);
-                Power = new Arithmetic.Content(GlobalSetting, FormatTypes.Power_S, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 30000.0, 1e+16, -1e+16, false, "na", "na", "", false);
-                Uk = new Arithmetic.Content(GlobalSetting, FormatTypes.Percent_ForComtradeSignalScale, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 4.0, 1e+16, -1e+16, false, "na", "na", "", false);
-                TTR_Tol_Ratiodev = new Arithmetic.Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.5, 1e+16, -1e+16, false, "na", "na", "", false);
-                TTR_Tol_Phasedev = new Arithmetic.Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 5.0, 1e+16, -1e+16, false, "na", "na", "", false);
-                WindingResistance = new Arithmetic.Content(GlobalSetting, FormatTypes.Impedance, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 1e+16, -1e+16, false, "na", "na", "", false);
-                WindingTemp = new Arithmetic.Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 20.0, 1e+16, -1e+16, false, "na", "na", "", false);
-                WindingRefTemp = new Arithmetic.Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 75.0, 1e+16, -1e+16, false, "na", "na", "", false);
+                UHV = new Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 63000.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+                ULV = new Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 20000.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+                UTV = new Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+                Power = new Arithmetic.Content(GlobalSetting, FormatTypes.Power_S, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 30000.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+                Uk = new Arithmetic.Content(GlobalSetting, FormatTypes.Percent_ForComtradeSignalScale, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 4.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+                TTR_Tol_Ratiodev = new Arithmetic.Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.5, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+                TTR_Tol_Phasedev = new Arithmetic.Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 5.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+                WindingResistance = new Arithmetic.Content(GlobalSetting, FormatTypes.Impedance, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+                WindingTemp = new Arithmetic.Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 20.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+                WindingRefTemp = new Arithmetic.Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 75.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
                 // The trailing true differs from the other numeric Contents. The value is
                 // calculated by SetCorrectionFactorTemp rather than entered.
-                CorrectionFactorTemp = new Arithmetic.Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e+16, -1e+16, true, "na", "na", "", false)
+                CorrectionFactorTemp = new Arithmetic.Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false)
                 {
                     ToolTipText = "C.f.=(Tk+Tr)/(Tk+Tm)\n TK For Copper = 234.5\n TK For Aluminium = 225"
                 };
 
-                StartTapsNo = new Arithmetic.Content(GlobalSetting, FormatTypes.None, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1.0, 1e+16, -1e+16, false, "na", "na", "", false);
+                StartTapsNo = new Arithmetic.Content(GlobalSetting, FormatTypes.None, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
                 // The minimum of 1 keeps the tap count positive for the table build and the FML
                 // divisor.
-                NoOfTaps = new Arithmetic.Content(GlobalSetting, FormatTypes.None, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1.0, 1e+16, 1.0, false, "na", "na", "", false);
+                NoOfTaps = new Arithmetic.Content(GlobalSetting, FormatTypes.None, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1.0, Constants.DoubleMax, 1.0, false, "na", "na", "", false);
 
-                Taps_FirstVoltage = new Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 72450.0, 1e+16, -1e+16, false, "na", "na", "", false);
-                Taps_MiddleVoltage = new Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 63000.0, 1e+16, -1e+16, false, "na", "na", "", false);
-                Taps_LastVoltage = new Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 53550.0, 1e+16, -1e+16, false, "na", "na", "", false);
+                Taps_FirstVoltage = new Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 72450.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+                Taps_MiddleVoltage = new Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 63000.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+                Taps_LastVoltage = new Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 53550.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
-                TapOpertion_Time = new Arithmetic.Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 10.0, 1e+16, -1e+16, false, "na", "na", "", false);
-                TapOpertion_Pulse = new Arithmetic.Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1.0, 1e+16, -1e+16, false, "na", "na", "", false);
-                TapOpertion_Threshold = new Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 100.0, 1e+16, -1e+16, false, "na", "na", "", false);
+                TapOpertion_Time = new Arithmetic.Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 10.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+                TapOpertion_Pulse = new Arithmetic.Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+                TapOpertion_Threshold = new Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 100.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
-                WindingTemp_W2 = new Arithmetic.Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 20.0d, 1e+16, -1e+16, false, "na", "na", "", false);
-                WindingRefTemp_W2 = new Arithmetic.Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 75.0d, 1e+16, -1e+16, false, "na", "na", "", false);
-                CorrectionFactorTemp_W2 = new Arithmetic.Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e+16, -1e+16, true, "na", "na", "", false)
+                WindingTemp_W2 = new Arithmetic.Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 20.0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+                WindingRefTemp_W2 = new Arithmetic.Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 75.0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+                CorrectionFactorTemp_W2 = new Arithmetic.Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false)
                 {
                     ToolTipText = "C.f.=(Tk+Tr)/(Tk+Tm)\n TK For Copper = 234.5\n TK For Aluminium = 225"
                 };

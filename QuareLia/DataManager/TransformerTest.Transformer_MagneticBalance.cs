@@ -738,7 +738,7 @@ namespace QuareLia.DataManager
                 // Vtest but with its own numeric arguments. It is created before the data table
                 // and InitData run, so both can already read it.
                 this.StateTime = new Content(this.GlobalSetting, FormatTypes.Time, this.XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 1d, 1e16, 1e-3, false, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 1d, Constants.DoubleMax, 1e-3, false, "na", "na", "", false);
 
                 // When this is false, no data table is built here and dt_Trans_MB stays null until
                 // something else assigns it. Code that binds the table must allow for that.

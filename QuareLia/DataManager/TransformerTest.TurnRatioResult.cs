@@ -64,19 +64,19 @@ namespace QuareLia.DataManager
                 Label = new Content(phase.GetDescription(), XRioData, false);
                 // Each numeric Content uses range 0..1e16 with a -1e16 bound and "na" for both
                 // empty-text values, matching the arguments passed here.
-                Vin = new Content(GlobalSetting, FormatTypes.Voltage, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na");
-                Vcalc = new Content(GlobalSetting, FormatTypes.Voltage, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na");
-                RatioNom = new Content(GlobalSetting, FormatTypes.NoUnit_Double, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na");
+                Vin = new Content(GlobalSetting, FormatTypes.Voltage, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na");
+                Vcalc = new Content(GlobalSetting, FormatTypes.Voltage, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na");
+                RatioNom = new Content(GlobalSetting, FormatTypes.NoUnit_Double, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na");
                 // Tooltip shows how the nominal ratio depends on winding type: for a ratio a of 10
                 // on a 3-phase Y winding it is 10/√3 ≈ 5.77, and on a D winding 10*√3 ≈ 17.32.
                 RatioNom.ToolTipText = " if Type=3ph & W1=Y -> a/√3 \n if Type=3ph &  W1=D -> a*√3";
-                PhaseNom = new Content(GlobalSetting, FormatTypes.Angle, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na");
-                NoLoad = new Content(GlobalSetting, FormatTypes.Current, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na");
-                MeaVoltage = new Content(GlobalSetting, FormatTypes.Voltage, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na");
-                PhaseAct = new Content(GlobalSetting, FormatTypes.Angle, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na");
-                PhaseDev = new Content(GlobalSetting, FormatTypes.Angle, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na");
-                RatioAct = new Content(GlobalSetting, FormatTypes.NoUnit_Double, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na");
-                RatioDev = new Content(GlobalSetting, FormatTypes.Percent_Dev, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na");
+                PhaseNom = new Content(GlobalSetting, FormatTypes.Angle, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na");
+                NoLoad = new Content(GlobalSetting, FormatTypes.Current, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na");
+                MeaVoltage = new Content(GlobalSetting, FormatTypes.Voltage, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na");
+                PhaseAct = new Content(GlobalSetting, FormatTypes.Angle, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na");
+                PhaseDev = new Content(GlobalSetting, FormatTypes.Angle, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na");
+                RatioAct = new Content(GlobalSetting, FormatTypes.NoUnit_Double, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na");
+                RatioDev = new Content(GlobalSetting, FormatTypes.Percent_Dev, xRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na");
                 Assessment = TestState.Not_Tested.GetDescription();
                 NextTap = TransNextTap.Nothing;
                 // OldParameter always exists, so LoadXml can fill the per-phase values from older

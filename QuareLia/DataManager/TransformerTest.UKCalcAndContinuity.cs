@@ -377,9 +377,9 @@ namespace QuareLia.DataManager
                 // Content arguments are the format, the text rule, the default, the maximum and
                 // the minimum. VTest starts at 50, ITest at 0.5, and StateTime at 1 with a minimum
                 // of 0.001.
-                VTest = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 50, 1E+16, 0, false);
-                ITest = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.5, 1E+16, 0, false);
-                StateTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 1E+16, 0.001, false);
+                VTest = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 50, Constants.DoubleMax, 0, false);
+                ITest = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.5, Constants.DoubleMax, 0, false);
+                StateTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, Constants.DoubleMax, 0.001, false);
                 DontChangeHardwareSettings = false;
             }
             /// <summary>

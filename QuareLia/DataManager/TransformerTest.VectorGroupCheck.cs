@@ -152,40 +152,40 @@ namespace QuareLia.DataManager
                 // Content arguments are positional and every entry below uses the same order.
                 // Change them with care, because a swapped pair of numbers still compiles.
                 PriNumberConnction = new Content(GlobalSetting, FormatTypes.NoUnit_Integer, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 4, 10000000000000000, -10000000000000000, false, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 4, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
                 SecNumberConnction = new Content(GlobalSetting, FormatTypes.NoUnit_Integer, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 3, 10000000000000000, -10000000000000000, false, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 3, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
                 Vtest = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 20, 150, -10000000000000000, false, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 20, 150, Constants.DoubleMin, false, "na", "na", "", false);
                 StateTime = new Content(GlobalSetting, FormatTypes.Time, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 1, 10000000000000000, 0.001, false, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 1, Constants.DoubleMax, 0.001, false, "na", "na", "", false);
                 // The measured Va and Vb entries all take identical arguments except for the
                 // Voltage or Angle format. They differ from the settings above in the boolean that
                 // follows the two limits.
                 Va1_Amp = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                 Va1_Ang = new Content(GlobalSetting, FormatTypes.Angle, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                 Va2_Amp = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                 Va2_Ang = new Content(GlobalSetting, FormatTypes.Angle, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                 Va3_Amp = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                 Va3_Ang = new Content(GlobalSetting, FormatTypes.Angle, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                 Vb1_Amp = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                 Vb1_Ang = new Content(GlobalSetting, FormatTypes.Angle, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                 Vb2_Amp = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                 Vb2_Ang = new Content(GlobalSetting, FormatTypes.Angle, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                 Vb3_Amp = new Content(GlobalSetting, FormatTypes.Voltage, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                 Vb3_Ang = new Content(GlobalSetting, FormatTypes.Angle, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, true, "na", "na", "", false);
+                    TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                 DontChangeHardwareSettings = false;
             }
 

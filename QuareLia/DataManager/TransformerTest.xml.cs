@@ -374,7 +374,7 @@ namespace QuareLia.DataManager
                     this.TapNo = new Content("", this.XRioData, false);
                     // Voltage is stored as a number that may not be empty, starting at 0 and
                     // limited to the range -1e16 to 1e16.
-                    this.Value = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, false, "na", "na", "", false);
+                    this.Value = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
                 }
 
                 /// <summary>
@@ -545,14 +545,14 @@ namespace QuareLia.DataManager
                 this.Phase = new Content(phase.GetDescription(), this.XRioData, true);
                 this.Label = new Content(phase.GetDescription(), this.XRioData, false);
                 // All numeric results start at 0 and are limited to the range -1e16 to 1e16.
-                this.Time = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, true, "na", "na", "", false);
-                this.VDC = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, true, "na", "na", "", false);
-                this.IDC = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, true, "na", "na", "", false);
-                this.Ract = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, true, "na", "na", "", false);
-                this.Error = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, true, "na", "na", "", false);
-                this.ErrorNom = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, true, "na", "na", "", false);
-                this.Rcorr = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, true, "na", "na", "", false);
-                this.Rdev = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, true, "na", "na", "", false);
+                this.Time = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
+                this.VDC = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Voltage, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
+                this.IDC = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Current, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
+                this.Ract = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
+                this.Error = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
+                this.ErrorNom = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
+                this.Rcorr = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Impedance, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
+                this.Rdev = new Content(GlobalSetting: this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
                 this.NextTap = TransNextTap.Nothing;
             }
             /// <summary>

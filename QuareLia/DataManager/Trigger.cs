@@ -311,7 +311,7 @@ namespace QuareLia.DataManager
 				CanLinkToXRIO = true,
 				MenuItemNames = Constants.LinkToXrioContexMenuItems
 			};
-			this.OvercurrentError = new Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1E+16, -1E+16, false, "na", "na", "", false)
+			this.OvercurrentError = new Content(this.GlobalSetting, FormatTypes.Percent_Dev, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false)
 			{
 				Tag = "OvercurrentError",
 				DefaultSelectionBackColor = System.Drawing.Color.White

@@ -21,22 +21,22 @@ namespace QuareLia.DataManager
         {
             // All eight measured currents get the same range and format arguments. Only ITest can
             // be linked to XRIO data and carries a tag.
-            ITest = new Content(this.GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, false, "na", "na", "", false)
+            ITest = new Content(this.GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false)
             {
                 CanLinkToXRIO = true,
                 MenuItemNames = Constants.LinkToXrioContexMenuItems,
                 Tag = "ITest"
             };
-            Ia1 = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, false, "na", "na", "", false);
-            Ia2 = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, false, "na", "na", "", false);
-            Ia3 = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, false, "na", "na", "", false);
+            Ia1 = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            Ia2 = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            Ia3 = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
-            Ib1 = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, false, "na", "na", "", false);
-            Ib2 = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, false, "na", "na", "", false);
-            Ib3 = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, false, "na", "na", "", false);
+            Ib1 = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            Ib2 = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            Ib3 = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
 
-            IdiffMeasur = new Content(GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, false, "na", "na", "", false);
-            IbiasMesure = new Content(GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, 1e+16, -1e+16, false, "na", "na", "", false);
+            IdiffMeasur = new Content(GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            IbiasMesure = new Content(GlobalSetting, FormatTypes.Current_Differential, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0d, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
           
             // LineItem starts with one point, so the Position handler can write Points[0] before
             // CorrectLineItem has run. CorrectLineItem then keeps exactly one point, at (ITest,

@@ -17,13 +17,13 @@ namespace QuareLia.DataManager
         public VIStartingTestLineElement(XRioDataContainer xRioData, HardwareConfiguration hardwareData, GlobalSetting globalSetting) : base(xRioData, hardwareData, globalSetting)
         {
             // Each Content starts at 0.0, takes only numeric text, and is bounded by ±1e16.
-            Voltage = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, false, "na", "na", "", false);
-            Current = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, false, "na", "na", "", false);
-            Phi = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, false, "na", "na", "", false);
-            Pickup = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, true, "na", "na", "", false);
-            Deviation = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, true, "na", "na", "", false);
-            DropOff = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, true, "na", "na", "", false);
-            ResetRatio = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, 1e16, -1e16, true, "na", "na", "", false);
+            Voltage = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            Current = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            Phi = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            Pickup = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
+            Deviation = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Percent_Dev, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
+            DropOff = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
+            ResetRatio = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
             // Content that holds the view name "Characteristic".
             ActiveViewContent = new QuareLia.Arithmetic.Content("Characteristic", XRioData, true);
 

@@ -300,11 +300,11 @@ namespace QuareLia.DataManager
                         // The characteristic builders are called with fault type 0 and a
                         // placeholder Content. Whatever that Content renders to appears after
                         // "Angle=" in the note above the image.
-                        RA_dataHTML += ___ReportForm_Test_Object___Overcurrent_Parameters_Characteristics(0, new Content(FormatTypes.Angle, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, false, "na", "na", "", false, Multipliers.NoMultiplier));
+                        RA_dataHTML += ___ReportForm_Test_Object___Overcurrent_Parameters_Characteristics(0, new Content(FormatTypes.Angle, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false, Multipliers.NoMultiplier));
                     }
                     if (ReportForm.Test_Object___Overcurrent_Parameters.Directional_Plane)
                     {
-                        RA_dataHTML += ___ReportForm_Test_Object___Overcurrent_Parameters_Directional_Plane(0, new Content(FormatTypes.Angle, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, false, "na", "na", "", false, Multipliers.NoMultiplier));
+                        RA_dataHTML += ___ReportForm_Test_Object___Overcurrent_Parameters_Directional_Plane(0, new Content(FormatTypes.Angle, "XXXXXXXXXX", -1, -1, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false, Multipliers.NoMultiplier));
                     }
                     if (ReportForm.Test_Object___Overcurrent_Parameters.Custom_Report)
                     {

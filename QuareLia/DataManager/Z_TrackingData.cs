@@ -27,9 +27,9 @@ namespace QuareLia.DataManager
         public Z_TrackingData(XRioDataContainer xRioData, GlobalSetting globalSetting, HardwareConfiguration hardwareData)
             : base(xRioData, globalSetting, hardwareData)
         {
-            R = new Content(this.GlobalSetting, FormatTypes.Impedance, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na") { Tag = "R" };
-            X = new Content(this.GlobalSetting, FormatTypes.Impedance, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na") { Tag = "X" };
-            Itest = new Content(this.GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, true, "na", "na");
+            R = new Content(this.GlobalSetting, FormatTypes.Impedance, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na") { Tag = "R" };
+            X = new Content(this.GlobalSetting, FormatTypes.Impedance, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na") { Tag = "X" };
+            Itest = new Content(this.GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na");
         }
 
         /// <summary>

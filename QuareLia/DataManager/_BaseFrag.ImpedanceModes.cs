@@ -13,8 +13,8 @@ namespace QuareLia.DataManager
         {
             // Impedance limits are widened to plus and minus 1e16 so that no fault impedance entry
             // is clipped in constant-current mode.
-            ZPercent.Max = ZFault_Amplitude.Max = ZFault_Real.Max = ZFault_Image.Max = 10000000000000000;
-            ZPercent.Min = ZFault_Amplitude.Min = ZFault_Real.Min = ZFault_Image.Min = -10000000000000000;
+            ZPercent.Max = ZFault_Amplitude.Max = ZFault_Real.Max = ZFault_Image.Max = Constants.DoubleMax;
+            ZPercent.Min = ZFault_Amplitude.Min = ZFault_Real.Min = ZFault_Image.Min = Constants.DoubleMin;
 
             ((Content)DtblAnalogOutputMode.Rows[0][DTBLAnalogOutputModeColumn.colValue.ToString()]).Value = Vmax / (new Complex(1 + KL).Magnitude * ITest.Value);
             ((Content)DtblAnalogOutputMode.Rows[1][DTBLAnalogOutputModeColumn.colValue.ToString()]).Value = Vmax * Constants.Sqrt3 / (2 * ITest.Value);
@@ -50,8 +50,8 @@ namespace QuareLia.DataManager
         {
             // The same wide limits as in constant-current mode, so the fault impedance is not
             // bounded here.
-            ZPercent.Max = ZFault_Amplitude.Max = ZFault_Real.Max = ZFault_Image.Max = 10000000000000000;
-            ZPercent.Min = ZFault_Amplitude.Min = ZFault_Real.Min = ZFault_Image.Min = -10000000000000000;
+            ZPercent.Max = ZFault_Amplitude.Max = ZFault_Real.Max = ZFault_Image.Max = Constants.DoubleMax;
+            ZPercent.Min = ZFault_Amplitude.Min = ZFault_Real.Min = ZFault_Image.Min = Constants.DoubleMin;
             ((Content)DtblAnalogOutputMode.Rows[0][DTBLAnalogOutputModeColumn.colValue.ToString()]).Value = VTest.Value / (2 * Imax);
             ((Content)DtblAnalogOutputMode.Rows[1][DTBLAnalogOutputModeColumn.colValue.ToString()]).Value = VTest.Value / (2 * Imax);
             ((Content)DtblAnalogOutputMode.Rows[2][DTBLAnalogOutputModeColumn.colValue.ToString()]).Value = 2 * (VTest.Value / (2 * Imax));
@@ -87,8 +87,8 @@ namespace QuareLia.DataManager
         {
             // Only the upper limits are raised here; the lower limits keep whatever value they had
             // before.
-            ZFault_Amplitude.Max = 10000000000000000;
-            ZPercent.Max = 10000000000000000;
+            ZFault_Amplitude.Max = Constants.DoubleMax;
+            ZPercent.Max = Constants.DoubleMax;
             bool _ZSKS = ConstantSourceImpedanceType == ConstantSourceImpedanceTypes.ZsKs;
             bool _Zs1Zs0 = ConstantSourceImpedanceType == ConstantSourceImpedanceTypes.Zs1Zs0;
             bool _RS_x0RS = ConstantSourceImpedanceType == ConstantSourceImpedanceTypes.RsXsRsersXsexs;

@@ -572,8 +572,8 @@ namespace QuareLia.DataManager
             Synchronizer_System2 = AnalogSignals.Va2;
             // DAmp starts at the nominal voltage and DFreq at the nominal frequency, both without
             // range limits in practice (±1e16).
-            Synchronizer_DAmp = new Arithmetic.Content(GlobalSetting, FormatTypes.VoltagePerSecond, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, RioData.Device.NominalValues.VNom, 1e16, -1e16, false, "na", "na");
-            Synchronizer_DFreq = new Arithmetic.Content(GlobalSetting, FormatTypes.FrequencyPerSecond, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, RioData.Device.NominalValues.FNom, 1e16, -1e16, false, "na", "na");
+            Synchronizer_DAmp = new Arithmetic.Content(GlobalSetting, FormatTypes.VoltagePerSecond, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, RioData.Device.NominalValues.VNom, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na");
+            Synchronizer_DFreq = new Arithmetic.Content(GlobalSetting, FormatTypes.FrequencyPerSecond, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, RioData.Device.NominalValues.FNom, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na");
             Synchronizer_AmpUp = 0;
             Synchronizer_AmpDown = 1;
             Synchronizer_FreqUp = 2;
@@ -2045,9 +2045,9 @@ namespace QuareLia.DataManager
         public void UpdateRampSimpleModeContent()
         {
             if (SimpleMode_Voltage_StepValue == null)
-                SimpleMode_Voltage_StepValue = new Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na");
+                SimpleMode_Voltage_StepValue = new Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na");
             if (SimpleMode_Voltage_FinalValue == null)
-                SimpleMode_Voltage_FinalValue = new Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na");
+                SimpleMode_Voltage_FinalValue = new Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na");
             switch (SimpleMode_Voltage_RampType)
             {
                 case SimpleModeRampType.None:
@@ -2105,9 +2105,9 @@ namespace QuareLia.DataManager
 
             // current
             if (SimpleMode_Current_StepValue == null)
-                SimpleMode_Current_StepValue = new Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na");
+                SimpleMode_Current_StepValue = new Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na");
             if (SimpleMode_Current_FinalValue == null)
-                SimpleMode_Current_FinalValue = new Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e16, -1e16, false, "na", "na");
+                SimpleMode_Current_FinalValue = new Content(GlobalSetting, FormatTypes.NoUnit_Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na");
             switch (SimpleMode_Current_RampType)
             {
                 case SimpleModeRampType.None:

@@ -314,15 +314,15 @@ namespace QuareLia.DataManager
             TestDelay = new Content(GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.TestDelayTMax, 0, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems };
             RepetitionDelay = new Content(GlobalSetting, FormatTypes.Time, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.RepetitionDelayTMax, 0, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems };
             Watt_HourPerPulsStatus = false;
-            Watt_PulseSettings_PulseNumber = new Content(GlobalSetting, FormatTypes.Pulse, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "", false);
-            Watt_PulseSettings_ValueOfPowerPer = new Content(GlobalSetting, FormatTypes.NoUnit_Double, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, 0.0000001, false, "na", "na", "", false);
+            Watt_PulseSettings_PulseNumber = new Content(GlobalSetting, FormatTypes.Pulse, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            Watt_PulseSettings_ValueOfPowerPer = new Content(GlobalSetting, FormatTypes.NoUnit_Double, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, 0.0000001, false, "na", "na", "", false);
             Watt_SelectedIndexPulsePer = 0;
             Watt_PulseSettings_isPrimary = true;
             // -1 is the initial contact number for both pulse meters.
             Watt_BinaryContactForPulseMeter = -1;
             Var_HourPerPulsStatus = false;
-            Var_PulseSettings_PulseNumber = new Content(GlobalSetting, FormatTypes.Pulse, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000, false, "na", "na", "", false);
-            Var_PulseSettings_ValueOfPowerPer = new Content(GlobalSetting, FormatTypes.NoUnit_Double, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, 0.0000001, false, "na", "na", "", false);
+            Var_PulseSettings_PulseNumber = new Content(GlobalSetting, FormatTypes.Pulse, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false);
+            Var_PulseSettings_ValueOfPowerPer = new Content(GlobalSetting, FormatTypes.NoUnit_Double, this.XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, 0.0000001, false, "na", "na", "", false);
             Var_SelectedIndexPulsePer = 0;
             Var_PulseSettings_isPrimary = true;
             Var_BinaryContactForPulseMeter = -1;
