@@ -435,7 +435,7 @@ namespace QuareLia
             using (Content c =
                 new Content(globalSetting,
                             FormatType, null,
-                            TypeOfTextNumbers.NumberWithoutEmpty, x, 1E+16, -1E+16, false, positiveInfinityValue: positiveInfinityValue, negativeInfinityValue: "na"))
+                            TypeOfTextNumbers.NumberWithoutEmpty, x, Constants.DoubleMax, Constants.DoubleMin, false, positiveInfinityValue: positiveInfinityValue, negativeInfinityValue: "na"))
             {
                 c.Tag = "ToContentString";
                 return c.ToString();
@@ -463,7 +463,7 @@ namespace QuareLia
                 using (Content c =
                     new Content(globalSettingTemp,
                                 FormatType, null, TypeOfTextNumbers.NumberWithoutEmpty,
-                                x, 1E+16, -1E+16, false, positiveInfinityValue: "na", negativeInfinityValue: "na"))
+                                x, Constants.DoubleMax, Constants.DoubleMin, false, positiveInfinityValue: "na", negativeInfinityValue: "na"))
                 {
                     c.Tag = "ToContentString";
                     return c.ToString();
@@ -475,7 +475,7 @@ namespace QuareLia
         {
             using (Content c =
                 new Content(FormatType, customrio_Unit, customrio_EngineeringFactor, customrio_Accuracy,
-                            TypeOfTextNumbers.NumberWithoutEmpty, x, 1E+16, -1E+16, false, positiveInfinityValue: positiveInfinityValue, negativeInfinityValue: "na"))
+                            TypeOfTextNumbers.NumberWithoutEmpty, x, Constants.DoubleMax, Constants.DoubleMin, false, positiveInfinityValue: positiveInfinityValue, negativeInfinityValue: "na"))
             {
                 c.Tag = "ToContentString";
                 return c.ToString();

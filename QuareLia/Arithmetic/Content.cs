@@ -1003,7 +1003,7 @@ namespace QuareLia.Arithmetic
 
         #region Content(format, typesOfTextNumber, sValue, max, min, readOnly, losChar, unit)
 
-        public Content(GlobalSetting GlobalSetting, FormatTypes format, XRioDataContainer xRioData, TypeOfTextNumbers typesOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty, double sValue = 0, double max = 10000000000000000.0, double min = -10000000000000000.0, bool readOnly = false, string positiveInfinityValue = "na", string negativeInfinityValue = "na", string linkAddress = "", bool useManulaMultiplier = false)
+        public Content(GlobalSetting GlobalSetting, FormatTypes format, XRioDataContainer xRioData, TypeOfTextNumbers typesOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty, double sValue = 0, double max = Constants.DoubleMax, double min = Constants.DoubleMin, bool readOnly = false, string positiveInfinityValue = "na", string negativeInfinityValue = "na", string linkAddress = "", bool useManulaMultiplier = false)
             : this()
         {
             XRioData = xRioData;
@@ -1018,7 +1018,7 @@ namespace QuareLia.Arithmetic
             TextValueRelation = TextValueRelations.TextBeforeValue;
         }
 
-        public Content(FormatTypes format, string customrio_Unit = "XXXXXXXXXX", int customrio_EngineeringFactor = -1, int customrio_Accuracy = -1, TypeOfTextNumbers typesOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty, double sValue = 0, double max = 10000000000000000.0, double min = -10000000000000000.0, bool readOnly = false, string positiveInfinityValue = "na", string negativeInfinityValue = "na", string linkAddress = "", bool useManulaMultiplier = false, Multipliers manualMultiPlier = Multipliers.NoMultiplier)
+        public Content(FormatTypes format, string customrio_Unit = "XXXXXXXXXX", int customrio_EngineeringFactor = -1, int customrio_Accuracy = -1, TypeOfTextNumbers typesOfTextNumber = TypeOfTextNumbers.NumberWithoutEmpty, double sValue = 0, double max = Constants.DoubleMax, double min = Constants.DoubleMin, bool readOnly = false, string positiveInfinityValue = "na", string negativeInfinityValue = "na", string linkAddress = "", bool useManulaMultiplier = false, Multipliers manualMultiPlier = Multipliers.NoMultiplier)
             : this()
         {
             // This is set first so the CustomRIO setters that follow accept their values.
@@ -1051,7 +1051,7 @@ namespace QuareLia.Arithmetic
             HaveError = false;
             _Value = 0;
             //new added for reorot
-            maximum = 10000000000000000.0; minimum = -10000000000000000.0;
+            maximum = Constants.DoubleMax; minimum = Constants.DoubleMin;
 
             CustomText = "";
             TextValueRelation = TextValueRelations.TextBeforeValue;
@@ -1071,7 +1071,7 @@ namespace QuareLia.Arithmetic
             HaveError = false;
             _Value = 0;
             //new added for reorot
-            maximum = 10000000000000000.0; minimum = -10000000000000000.0;
+            maximum = Constants.DoubleMax; minimum = Constants.DoubleMin;
 
             CustomText = "";
             TextValueRelation = TextValueRelations.TextBeforeValue;
