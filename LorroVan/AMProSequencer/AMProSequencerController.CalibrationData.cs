@@ -370,7 +370,7 @@ namespace LorroVan.AMProSequencer
 			{
 				// Even positions are unsigned editable and odd ones signed; the limits are 0 as
 				// value, 1e+16 as maximum and -1e+16 as minimum.
-				CalibrationVoltageCurrentList.Add(new Content(GlobalSetting, (i % 2 == 0 ? FormatTypes.UnsignedEditable : FormatTypes.SignedEditableGrid), XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, i % 2 == 0));
+				CalibrationVoltageCurrentList.Add(new Content(GlobalSetting, (i % 2 == 0 ? FormatTypes.UnsignedEditable : FormatTypes.SignedEditableGrid), XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, i % 2 == 0));
 			}
 
 			SetDefaultCalibrationVoltageCurrentValues();

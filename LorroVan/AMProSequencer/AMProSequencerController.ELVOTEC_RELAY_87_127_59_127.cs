@@ -107,17 +107,17 @@ namespace LorroVan.AMProSequencer
                 rampAssessmentData.Signal = "V L" + PhCounter + "-E: V L" + PhCounter + "-E->Amplitude";
                 // The nominal reset level is Vsetting*ResetRatio, and the deviation on each side
                 // is acc% of Vsetting. The allowed band is symmetric.
-                rampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, QuareLia.DataManager.Constants.DoubleMax, QuareLia.DataManager.Constants.DoubleMin, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 };
-                rampAssessmentData.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, QuareLia.DataManager.Constants.DoubleMax, QuareLia.DataManager.Constants.DoubleMin, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 };
-                rampAssessmentData.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, QuareLia.DataManager.Constants.DoubleMax, QuareLia.DataManager.Constants.DoubleMin, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
@@ -224,19 +224,19 @@ namespace LorroVan.AMProSequencer
                 rampAssessmentData.Signal = "V L" + PhCounter + "-E: V L" + PhCounter + "-E->Amplitude";
                 // The nominal is stated as the per-phase value, which is half of
                 // Vsetting*ResetRatio. The Signal label still names V L<PhCounter>-E.
-                rampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, 0.5 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, QuareLia.DataManager.Constants.DoubleMax, QuareLia.DataManager.Constants.DoubleMin, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 };
                 // Here the deviation is scaled by ResetRatio as well, unlike in the single-phase
                 // branch.
-                rampAssessmentData.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100.0, QuareLia.DataManager.Constants.DoubleMax, QuareLia.DataManager.Constants.DoubleMin, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 };
-                rampAssessmentData.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100.0, QuareLia.DataManager.Constants.DoubleMax, QuareLia.DataManager.Constants.DoubleMin, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
@@ -285,17 +285,17 @@ namespace LorroVan.AMProSequencer
                 rampAssessmentData.RampState = "S" + count + ": " + fr.Header;
                 rampAssessmentData.Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 1>0";
                 rampAssessmentData.Signal = "V 1->Amplitude";
-                rampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127, QuareLia.DataManager.Constants.DoubleMax, QuareLia.DataManager.Constants.DoubleMin, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 };
-                rampAssessmentData.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, QuareLia.DataManager.Constants.DoubleMax, QuareLia.DataManager.Constants.DoubleMin, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
                 };
-                rampAssessmentData.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+                rampAssessmentData.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, QuareLia.DataManager.Constants.DoubleMax, QuareLia.DataManager.Constants.DoubleMin, false, "na", "na", "", false)
                 {
                     CanLinkToXRIO = true,
                     MenuItemNames = LinkToXrio_RemoveLink_MenuItems
@@ -342,17 +342,17 @@ namespace LorroVan.AMProSequencer
             v2RampAssessmentData.Signal = "V 2->Amplitude";
             // The nominal and deviation here still use ResetRatio, even though the end value above
             // does not.
-            v2RampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127, 1E+16, -1E+16, false, "na", "na", "", false)
+            v2RampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127, QuareLia.DataManager.Constants.DoubleMax, QuareLia.DataManager.Constants.DoubleMin, false, "na", "na", "", false)
             {
                 CanLinkToXRIO = true,
                 MenuItemNames = LinkToXrio_RemoveLink_MenuItems
             };
-            v2RampAssessmentData.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+            v2RampAssessmentData.DevMinus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, QuareLia.DataManager.Constants.DoubleMax, QuareLia.DataManager.Constants.DoubleMin, false, "na", "na", "", false)
             {
                 CanLinkToXRIO = true,
                 MenuItemNames = LinkToXrio_RemoveLink_MenuItems
             };
-            v2RampAssessmentData.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, 1E+16, -1E+16, false, "na", "na", "", false)
+            v2RampAssessmentData.DevPlus = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_59_127 / 100.0, QuareLia.DataManager.Constants.DoubleMax, QuareLia.DataManager.Constants.DoubleMin, false, "na", "na", "", false)
             {
                 CanLinkToXRIO = true,
                 MenuItemNames = LinkToXrio_RemoveLink_MenuItems

@@ -64,13 +64,13 @@ namespace LorroVan.AMProSequencer
             RampAssessmentData RampAssessment = new RampAssessmentData(XRioData, GlobalSetting, HardwareData) { Name = Frame.Header, RampState = $"S{this.TestNear.FrameList.Count}: {Frame.Header}", Condition = TripName, Signal = colSignalText };
             // The bounds of plus and minus 1e16 leave the nominal value and the deviations
             // effectively unlimited.
-            RampAssessment.Nom = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, VoltagePickupOver, 1e16, -1e16, false, "na", "na", "", false)
+            RampAssessment.Nom = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, VoltagePickupOver, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
             // The same deviation is used for the minus and plus sides, so the tolerance band is
             // symmetric around the nominal value.
-            RampAssessment.DevMinus = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, VoltageDevOver, 1e16, -1e16, false, "na", "na", "", false)
+            RampAssessment.DevMinus = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, VoltageDevOver, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
-            RampAssessment.DevPlus = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, VoltageDevOver, 1e16, -1e16, false, "na", "na", "", false)
+            RampAssessment.DevPlus = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, VoltageDevOver, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
 
             this.AddRampAssessmentItem(RampAssessment);
@@ -201,11 +201,11 @@ namespace LorroVan.AMProSequencer
 
             RampAssessmentData RampAssessment = new RampAssessmentData(XRioData, GlobalSetting, HardwareData)
             { Name = Frame.Header, RampState = $"S{this.TestNear.FrameList.Count}: {Frame.Header}", Condition = TripName, Signal = strColSignal };
-            RampAssessment.Nom = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentPickup, 1e16, -1e16, false, "na", "na", "", false)
+            RampAssessment.Nom = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentPickup, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
-            RampAssessment.DevMinus = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentDev, 1e16, -1e16, false, "na", "na", "", false)
+            RampAssessment.DevMinus = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentDev, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
-            RampAssessment.DevPlus = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentDev, 1e16, -1e16, false, "na", "na", "", false)
+            RampAssessment.DevPlus = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentDev, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false)
             { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
             this.AddRampAssessmentItem(RampAssessment);
 

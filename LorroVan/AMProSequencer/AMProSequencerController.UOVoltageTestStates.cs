@@ -507,11 +507,11 @@ namespace LorroVan.AMProSequencer
                 "End of State");
             assessmentData.Signal = "V L" + 1 + "-E: V L" + 1 + "-E";
             assessmentData.SignalType = "Amplitude";
-            assessmentData.Nom = new Content(GlobalSetting, FormatTypes.APercentage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.UOVoltageTest.TestObject.MinVoltageBlock.Value, 1E+16, -1E+16, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+            assessmentData.Nom = new Content(GlobalSetting, FormatTypes.APercentage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.UOVoltageTest.TestObject.MinVoltageBlock.Value, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
             // The lower and upper deviations are both ten percent of the blocking value, so a
             // block setting of 40 accepts a pick-up between 36 and 44.
-            assessmentData.DevMinus = new Content(GlobalSetting, FormatTypes.APercentage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.UOVoltageTest.TestObject.MinVoltageBlock.Value * 0.1, 1E+16, -1E+16, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
-            assessmentData.DevPlus = new Content(GlobalSetting, FormatTypes.APercentage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.UOVoltageTest.TestObject.MinVoltageBlock.Value * 0.1, 1E+16, -1E+16, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+            assessmentData.DevMinus = new Content(GlobalSetting, FormatTypes.APercentage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.UOVoltageTest.TestObject.MinVoltageBlock.Value * 0.1, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+            assessmentData.DevPlus = new Content(GlobalSetting, FormatTypes.APercentage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.UOVoltageTest.TestObject.MinVoltageBlock.Value * 0.1, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "") { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
             AddRampAssessmentItem(assessmentData);
         }
     }

@@ -176,11 +176,11 @@ namespace LorroVan.AMProSequencer
                     RampState = "S" + TestNear.FrameList.Count.ToString() + ": " + stateIntial.Header,
                     Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 1>0",
                     Signal = "V L" + PhCounter.ToString() + "-E: V L" + PhCounter.ToString() + "-E->Amplitude",
-                    Nom = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 10000000000000000, -10000000000000000, false, "na", "na")
+                    Nom = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems},
-                    DevMinus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, 10000000000000000, -10000000000000000, false, "na", "na")
+                    DevMinus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems},
-                    DevPlus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, 10000000000000000, -10000000000000000, false, "na", "na")
+                    DevPlus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
                 };
 
@@ -235,11 +235,11 @@ namespace LorroVan.AMProSequencer
                     RampState = "S" + TestNear.FrameList.Count.ToString() + ": " + stateIntial.Header,
                     Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 1>0",
                     Signal = "V 12->Amplitude",
-                    Nom = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 10000000000000000, -10000000000000000, false, "na", "na")
+                    Nom = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems},
-                    DevMinus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_27_127 / 100, 10000000000000000, -10000000000000000, false, "na", "na")
+                    DevMinus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_27_127 / 100, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems},
-                    DevPlus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_27_127 / 100, 10000000000000000, -10000000000000000, false, "na", "na")
+                    DevPlus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_27_127 / 100, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems}
                 };
 
@@ -289,11 +289,11 @@ namespace LorroVan.AMProSequencer
                     RampState = "S" + TestNear.FrameList.Count.ToString() + ": " + stateIntial.Header,
                     Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 1>0",
                     Signal = "V 1->Amplitude",
-                    Nom = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, 10000000000000000, -10000000000000000, false, "na", "na")
+                    Nom = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems},
-                    DevMinus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, 10000000000000000, -10000000000000000, false, "na", "na")
+                    DevMinus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems},
-                    DevPlus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, 10000000000000000, -10000000000000000, false, "na", "na")
+                    DevPlus = new Content(GlobalSetting, FormatTypes.Decimal3, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.AccuracyOfReset_127 * TestTemplate.elvotecRelay.Vsetting_27_127 * TestTemplate.elvotecRelay.ResetRatioSetting_127 / 100, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na")
                     { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
                 };
 

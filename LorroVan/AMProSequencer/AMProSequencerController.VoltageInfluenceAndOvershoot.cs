@@ -129,11 +129,11 @@ namespace LorroVan.AMProSequencer
                 // The nominal pickup is 1.1 × IN. Both deviations are the accuracy percentage of
                 // IN, not of that nominal, e.g. IN = 1 and 5 % give ±0.05 around 1.1.
                 RampAssessmentDataItem.Nom = new Content(GlobalSetting, FormatTypes.Hotkey, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 1.1 * IN, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+                    TypeOfTextNumbers.NumberWithoutEmpty, 1.1 * IN, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
                 RampAssessmentDataItem.DevMinus = new Content(GlobalSetting, FormatTypes.Hotkey, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, AccuracyOfPickupVoltageInfluence * IN / 100, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+                    TypeOfTextNumbers.NumberWithoutEmpty, AccuracyOfPickupVoltageInfluence * IN / 100, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
                 RampAssessmentDataItem.DevPlus = new Content(GlobalSetting, FormatTypes.Hotkey, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, AccuracyOfPickupVoltageInfluence * IN / 100, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+                    TypeOfTextNumbers.NumberWithoutEmpty, AccuracyOfPickupVoltageInfluence * IN / 100, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
                 AddRampAssessmentItem(RampAssessmentDataItem);
 
                 AddLevelAssessmentItem(new LevelAssessmentData(XRioData, HardwareData, GlobalSetting) { StateName = Frame.Header });
@@ -193,11 +193,11 @@ namespace LorroVan.AMProSequencer
                 // The nominal scales with pickupFactor, unlike the restraint branch. The deviations still
                 // use IN alone.
                 RampAssessmentDataItem.Nom = new Content(GlobalSetting, FormatTypes.Hotkey, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, 1.1 * IN * pickupFactor, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+                    TypeOfTextNumbers.NumberWithoutEmpty, 1.1 * IN * pickupFactor, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
                 RampAssessmentDataItem.DevMinus = new Content(GlobalSetting, FormatTypes.Hotkey, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, AccuracyOfPickupVoltageInfluence * IN / 100, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+                    TypeOfTextNumbers.NumberWithoutEmpty, AccuracyOfPickupVoltageInfluence * IN / 100, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
                 RampAssessmentDataItem.DevPlus = new Content(GlobalSetting, FormatTypes.Hotkey, XRioData,
-                    TypeOfTextNumbers.NumberWithoutEmpty, AccuracyOfPickupVoltageInfluence * IN / 100, 1e+16, -1e+16, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
+                    TypeOfTextNumbers.NumberWithoutEmpty, AccuracyOfPickupVoltageInfluence * IN / 100, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems };
                 AddRampAssessmentItem(RampAssessmentDataItem);
 
                 AddLevelAssessmentItem(new LevelAssessmentData(XRioData, HardwareData, GlobalSetting) { StateName = Frame.Header });

@@ -239,7 +239,7 @@ namespace LorroVan.AMProSequencer
                 // Odd indices get CURRENT in the first CountCalibrationAnalogInputRowsOnlyCurrent
                 // rows and VoltageForCal after them. With 2 columns and 24 current-only rows, for
                 // example, index 47 is CURRENT and index 49 is VoltageForCal.
-                CalibrationAnalogInputList.Add(new Content(GlobalSetting, (i % 2 == 0 ? FormatTypes.SPI : (i < Constants.CountCalibrationAnalogInputColumns * Constants.CountCalibrationAnalogInputRowsOnlyCurrent ? FormatTypes.Current : FormatTypes.VoltageForCal)), XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, false, "na", "na", "", false));
+                CalibrationAnalogInputList.Add(new Content(GlobalSetting, (i % 2 == 0 ? FormatTypes.SPI : (i < Constants.CountCalibrationAnalogInputColumns * Constants.CountCalibrationAnalogInputRowsOnlyCurrent ? FormatTypes.Current : FormatTypes.VoltageForCal)), XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, false, "na", "na", "", false));
             }
 
             SetDefaultCalibrationAnalogInputValues();

@@ -123,9 +123,9 @@ namespace LorroVan.AMProSequencer
                 RampState = "S" + TestNear.FrameList.Count + ": " + TmpFrame.Header,
                 Condition = "C1: " + HardwareData.BinaryInputConfig.ContactDataList[0].Label + " 0>1",
                 Signal = "I L" + PhCounter + ": I L" + PhCounter + "->Amplitude",
-                Nom = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
-                DevMinus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((TestTemplate.elvotecRelay.Rel_Accuracy_AccuracyOfSettingValue_151 * CurrentBase * TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_AccuracyOfSettingValue_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
-                DevPlus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((TestTemplate.elvotecRelay.Rel_Accuracy_AccuracyOfSettingValue_151 * CurrentBase * TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_AccuracyOfSettingValue_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
+                Nom = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151 * CurrentBase, Constants.DoubleMax, Constants.DoubleMin, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
+                DevMinus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((TestTemplate.elvotecRelay.Rel_Accuracy_AccuracyOfSettingValue_151 * CurrentBase * TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_AccuracyOfSettingValue_151), Constants.DoubleMax, Constants.DoubleMin, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
+                DevPlus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((TestTemplate.elvotecRelay.Rel_Accuracy_AccuracyOfSettingValue_151 * CurrentBase * TestTemplate.elvotecRelay.GT_AccuracyOfSettingValue_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_AccuracyOfSettingValue_151), Constants.DoubleMax, Constants.DoubleMin, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
             };
             AddRampAssessmentItem(TmpRA);
             AddLevelAssessmentItem(new LevelAssessmentData(XRioData, HardwareData, GlobalSetting) { StateName = TmpFrame.Header });
@@ -296,9 +296,9 @@ namespace LorroVan.AMProSequencer
                 RampState = "S" + TestNear.FrameList.Count + ": " + TmpFrame.Header,
                 Condition = tripCondition,
                 Signal = "I L" + PhCounter + ": I L" + PhCounter + "->Amplitude",
-                Nom = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, resetNominal, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
-                DevMinus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((resetNominal * TestTemplate.elvotecRelay.Rel_Accuracy_ResetRatioDetermination_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_ResetRatioDetermination_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
-                DevPlus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((resetNominal * TestTemplate.elvotecRelay.Rel_Accuracy_ResetRatioDetermination_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_ResetRatioDetermination_151), 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
+                Nom = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, resetNominal, Constants.DoubleMax, Constants.DoubleMin, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
+                DevMinus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((resetNominal * TestTemplate.elvotecRelay.Rel_Accuracy_ResetRatioDetermination_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_ResetRatioDetermination_151), Constants.DoubleMax, Constants.DoubleMin, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
+                DevPlus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, Math.Max((resetNominal * TestTemplate.elvotecRelay.Rel_Accuracy_ResetRatioDetermination_151) / 100, TestTemplate.elvotecRelay.Abs_Accuracy_ResetRatioDetermination_151), Constants.DoubleMax, Constants.DoubleMin, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
             };
             AddRampAssessmentItem(TmpRA);
             AddLevelAssessmentItem(new LevelAssessmentData(XRioData, HardwareData, GlobalSetting) { StateName = TmpFrame.Header });
@@ -374,9 +374,9 @@ namespace LorroVan.AMProSequencer
                 RampState = "S" + TestNear.FrameList.Count + ": " + TmpFrame.Header,
                 Condition = tripCondition,
                 Signal = strColSignal,
-                Nom = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentPickupIns, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
-                DevMinus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentDev, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
-                DevPlus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentDev, 1e16, -1e16, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
+                Nom = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentPickupIns, Constants.DoubleMax, Constants.DoubleMin, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
+                DevMinus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentDev, Constants.DoubleMax, Constants.DoubleMin, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems },
+                DevPlus = new Content(GlobalSetting, FormatTypes.Double, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, CurrentDev, Constants.DoubleMax, Constants.DoubleMin, false) { CanLinkToXRIO = true, MenuItemNames = LinkToXrio_RemoveLink_MenuItems }
             };
             AddRampAssessmentItem(TmpRA);
             AddLevelAssessmentItem(new LevelAssessmentData(XRioData, HardwareData, GlobalSetting) { StateName = TmpFrame.Header });

@@ -534,10 +534,10 @@ namespace LorroVan.Medium
             double Imin = TestNear.FrameList[0].FragMain.Inom;
             double Imax = TestNear.FrameList[0].FragMain.Imax;
             // 10000000000000000 is used throughout as an effectively unbounded limit.
-            AbsoluteSearchResolution = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.5, 10000000000000000, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "AbsoluteSearchResolution", DefaultSelectionBackColor = Color.White };
+            AbsoluteSearchResolution = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.5, Constants.DoubleMax, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "AbsoluteSearchResolution", DefaultSelectionBackColor = Color.White };
             RelativeSearchResolution = new Content(GlobalSetting, FormatTypes.Percent, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1, 100) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "RelativeSearchResolution", DefaultSelectionBackColor = Color.White };
-            SearchInterval = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.4, 10000000000000000, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "SearchInterval", DefaultSelectionBackColor = Color.White };
-            FaultInceptionAngle = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "FaultInceptionAngle", DefaultSelectionBackColor = Color.White };
+            SearchInterval = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.4, Constants.DoubleMax, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "SearchInterval", DefaultSelectionBackColor = Color.White };
+            FaultInceptionAngle = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "FaultInceptionAngle", DefaultSelectionBackColor = Color.White };
             // The point-count value is restricted to the range 4 to 20.
             SearchMaxPointNumber = new Content(GlobalSetting, FormatTypes.FaultInceptionPointsNumber, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 12, 20, 4) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "SearchMaxPointNumber", DefaultSelectionBackColor = Color.White };
             // The load current may range from zero up to the first frame's Imax.
@@ -545,7 +545,7 @@ namespace LorroVan.Medium
             ILoadAngle = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 180, -180) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "ILoadAngle" };
             // The object initializer sets Max and Min after the constructor runs, so
             // Constants.DcDelayMax and DcDelayMin replace the limits passed to the constructor.
-            DCDelay = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 10000000000000000, -10000000000000000) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "DCDelay", Max = Constants.DcDelayMax, Min = Constants.DcDelayMin };
+            DCDelay = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "DCDelay", Max = Constants.DcDelayMax, Min = Constants.DcDelayMin };
             // The line-to-neutral voltage is bounded by the first frame's Vnom and Vmax.
             VoltageLN = new Content(GlobalSetting, FormatTypes.Voltage, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, xmin, xmax, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VoltageLN" };
             // The line-to-line bounds are the line-to-neutral bounds scaled by the square root of
@@ -555,14 +555,14 @@ namespace LorroVan.Medium
             VoltageVB_Phase = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0, 360, 0) { CanLinkToXRIO = true, MenuItemNames = Constants.LinkToXrioContexMenuItems, Tag = "VoltageVB_Phase" };
             // These fault-time and added-signal values have no XRIO link menu, unlike the settings
             // above.
-            MaxFaultTimeAbs = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1.5, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeAbs" };
-            MaxFaultTimeRel_AddPercentOfTNom = new Content(GlobalSetting, FormatTypes.Time_Percent, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeRel_AddPercentOfTNom" };
-            MaxFaultTimeRel_AddAbsolute = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeRel_AddAbsolute" };
-            MaxFaultTimeRel_NoTripTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 10000000000000000, -10000000000000000) { Tag = "MaxFaultTimeRel_NoTripTime" };
-            DCDecayPhase_AddSignal = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 10000000000000000, -10000000000000000) { Tag = "DCDecayTime_AddSignal" };
-            DCDecayAmplitiude_AddSignal = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 15, 10000000000000000, -10000000000000000) { Tag = "DCDecayAmplitiude_AddSignal" };
-            Amplitude_AddSignal = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 10000000000000000, -10000000000000000) { Tag = "Amplitude_AddSignal" };
-            Phase_AddSignal = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, 10000000000000000, -10000000000000000) { Tag = "Phase_AddSignal" };
+            MaxFaultTimeAbs = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 1.5, Constants.DoubleMax, Constants.DoubleMin) { Tag = "MaxFaultTimeAbs" };
+            MaxFaultTimeRel_AddPercentOfTNom = new Content(GlobalSetting, FormatTypes.Time_Percent, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, Constants.DoubleMax, Constants.DoubleMin) { Tag = "MaxFaultTimeRel_AddPercentOfTNom" };
+            MaxFaultTimeRel_AddAbsolute = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, Constants.DoubleMax, Constants.DoubleMin) { Tag = "MaxFaultTimeRel_AddAbsolute" };
+            MaxFaultTimeRel_NoTripTime = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, Constants.DoubleMax, Constants.DoubleMin) { Tag = "MaxFaultTimeRel_NoTripTime" };
+            DCDecayPhase_AddSignal = new Content(GlobalSetting, FormatTypes.Time, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, Constants.DoubleMax, Constants.DoubleMin) { Tag = "DCDecayTime_AddSignal" };
+            DCDecayAmplitiude_AddSignal = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 15, Constants.DoubleMax, Constants.DoubleMin) { Tag = "DCDecayAmplitiude_AddSignal" };
+            Amplitude_AddSignal = new Content(GlobalSetting, FormatTypes.Current, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, Constants.DoubleMax, Constants.DoubleMin) { Tag = "Amplitude_AddSignal" };
+            Phase_AddSignal = new Content(GlobalSetting, FormatTypes.Angle, XRioData, TypeOfTextNumbers.NumberWithoutEmpty, 0.1, Constants.DoubleMax, Constants.DoubleMin) { Tag = "Phase_AddSignal" };
         }
 
         /// <summary>
