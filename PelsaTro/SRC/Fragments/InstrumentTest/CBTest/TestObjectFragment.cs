@@ -162,7 +162,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             // Disposes the Content from any earlier view creation before replacing it, so creating
             // the view again does not keep the old one.
             if (CBTimingCorentDiffTime != null) CBTimingCorentDiffTime.Dispose();
-            CBTimingCorentDiffTime = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Time, null, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1e+16, -1e+16, true, "na", "na", "", false);
+            CBTimingCorentDiffTime = new QuareLia.Arithmetic.Content(GlobalSetting, FormatTypes.Time, null, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
             // Setup the appropriate test type to allow the test controller to determine the correct functionality
             SplashActivity.OwnerController.TestType = SequencerTestTypes.CB;
 

@@ -243,7 +243,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             }
             // The Content object from any previous view is disposed before it is replaced, so
             // recreating the view does not leave the old one open.
-            CBTimingCorentDiffTime = new Content(GlobalSetting, FormatTypes.Time, null, TypeOfTextNumbers.NumberWithoutEmpty, 0, 1E+16, -1E+16, true, "na", "na", "", false);
+            CBTimingCorentDiffTime = new Content(GlobalSetting, FormatTypes.Time, null, TypeOfTextNumbers.NumberWithoutEmpty, 0, Constants.DoubleMax, Constants.DoubleMin, true, "na", "na", "", false);
 
 
             SplashActivity.OwnerController.TestType = SequencerTestTypes.CT;
