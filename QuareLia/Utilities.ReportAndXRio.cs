@@ -305,7 +305,7 @@ namespace QuareLia
         /// <summary>
         /// A cell of a fragment table as the Content it holds (null for any other cell).
         /// </summary>
-        internal static Content Asm(this object cell)
+        internal static Content AsContent(this object cell)
         {
             return cell as Content;
         }

@@ -570,16 +570,16 @@ namespace QuareLia.DataManager
 
             //Valid to be in any cases
             Complex VEE = F_VE();
-            DtblMain.Rows[(int)FragDTBLMainRowIndex.V_E][FragDTBLColumn.colMagnitude.ToString()].Asm().Value = VEE.Magnitude;
-            DtblMain.Rows[(int)FragDTBLMainRowIndex.V_E][FragDTBLColumn.colPhase.ToString()].Asm().Value = VEE.Angle;
+            DtblMain.Rows[(int)FragDTBLMainRowIndex.V_E][FragDTBLColumn.colMagnitude.ToString()].AsContent().Value = VEE.Magnitude;
+            DtblMain.Rows[(int)FragDTBLMainRowIndex.V_E][FragDTBLColumn.colPhase.ToString()].AsContent().Value = VEE.Angle;
 
             Complex IEE = F_IE();
-            DtblMain.Rows[(int)FragDTBLMainRowIndex.I_E][FragDTBLColumn.colMagnitude.ToString()].Asm().Value = IEE.Magnitude;
-            DtblMain.Rows[(int)FragDTBLMainRowIndex.I_E][FragDTBLColumn.colPhase.ToString()].Asm().Value = IEE.Angle;
+            DtblMain.Rows[(int)FragDTBLMainRowIndex.I_E][FragDTBLColumn.colMagnitude.ToString()].AsContent().Value = IEE.Magnitude;
+            DtblMain.Rows[(int)FragDTBLMainRowIndex.I_E][FragDTBLColumn.colPhase.ToString()].AsContent().Value = IEE.Angle;
 
             Complex IEEb = F_IE_B();
-            DtblMain.Rows[(int)FragDTBLMainRowIndex.I_E_B][FragDTBLColumn.colMagnitude.ToString()].Asm().Value = IEEb.Magnitude;
-            DtblMain.Rows[(int)FragDTBLMainRowIndex.I_E_B][FragDTBLColumn.colPhase.ToString()].Asm().Value = IEEb.Angle;
+            DtblMain.Rows[(int)FragDTBLMainRowIndex.I_E_B][FragDTBLColumn.colMagnitude.ToString()].AsContent().Value = IEEb.Magnitude;
+            DtblMain.Rows[(int)FragDTBLMainRowIndex.I_E_B][FragDTBLColumn.colPhase.ToString()].AsContent().Value = IEEb.Angle;
 
 
             // The angle between residual voltage and residual current, in degrees, as a difference
@@ -596,12 +596,12 @@ namespace QuareLia.DataManager
             Complex VLLB = new Complex(0, 0);
             Complex VLLC = new Complex(0, 0);
             F_VLL(out VLLA, out VLLB, out VLLC);
-            DtblMain.Rows[(int)FragDTBLMainRowIndex.VLL_A][FragDTBLColumn.colMagnitude.ToString()].Asm().Value = VLLA.Magnitude;
-            DtblMain.Rows[(int)FragDTBLMainRowIndex.VLL_A][FragDTBLColumn.colPhase.ToString()].Asm().Value = VLLA.Angle;
-            DtblMain.Rows[(int)FragDTBLMainRowIndex.VLL_B][FragDTBLColumn.colMagnitude.ToString()].Asm().Value = VLLB.Magnitude;
-            DtblMain.Rows[(int)FragDTBLMainRowIndex.VLL_B][FragDTBLColumn.colPhase.ToString()].Asm().Value = VLLB.Angle;
-            DtblMain.Rows[(int)FragDTBLMainRowIndex.VLL_C][FragDTBLColumn.colMagnitude.ToString()].Asm().Value = VLLC.Magnitude;
-            DtblMain.Rows[(int)FragDTBLMainRowIndex.VLL_C][FragDTBLColumn.colPhase.ToString()].Asm().Value = VLLC.Angle;
+            DtblMain.Rows[(int)FragDTBLMainRowIndex.VLL_A][FragDTBLColumn.colMagnitude.ToString()].AsContent().Value = VLLA.Magnitude;
+            DtblMain.Rows[(int)FragDTBLMainRowIndex.VLL_A][FragDTBLColumn.colPhase.ToString()].AsContent().Value = VLLA.Angle;
+            DtblMain.Rows[(int)FragDTBLMainRowIndex.VLL_B][FragDTBLColumn.colMagnitude.ToString()].AsContent().Value = VLLB.Magnitude;
+            DtblMain.Rows[(int)FragDTBLMainRowIndex.VLL_B][FragDTBLColumn.colPhase.ToString()].AsContent().Value = VLLB.Angle;
+            DtblMain.Rows[(int)FragDTBLMainRowIndex.VLL_C][FragDTBLColumn.colMagnitude.ToString()].AsContent().Value = VLLC.Magnitude;
+            DtblMain.Rows[(int)FragDTBLMainRowIndex.VLL_C][FragDTBLColumn.colPhase.ToString()].AsContent().Value = VLLC.Angle;
 
             // Every representation except the active one is regenerated from the phase values.
             // Overwriting the active one would undo the user's edit.
@@ -616,11 +616,11 @@ namespace QuareLia.DataManager
             {
                 double STot, STota, STotb, STotc,STotv;
                 F_Direct_To_Powers(out STot,out STota,out STotb,out STotc,out STotv);
-                DtblMain.Rows[(int)FragDTBLMainRowIndex.S_Tot     ][FragDTBLColumn.colMagnitude.ToString()].Asm().Value = STot;
-                DtblMain.Rows[(int)FragDTBLMainRowIndex.S_Tot_A   ][FragDTBLColumn.colMagnitude.ToString()].Asm().Value = STota;
-                DtblMain.Rows[(int)FragDTBLMainRowIndex.S_Tot_B   ][FragDTBLColumn.colMagnitude.ToString()].Asm().Value = STotb;
-                DtblMain.Rows[(int)FragDTBLMainRowIndex.S_Tot_C   ][FragDTBLColumn.colMagnitude.ToString()].Asm().Value = STotc;
-                DtblMain.Rows[(int)FragDTBLMainRowIndex.S_Tot_Vec ][FragDTBLColumn.colMagnitude.ToString()].Asm().Value = STotv;
+                DtblMain.Rows[(int)FragDTBLMainRowIndex.S_Tot     ][FragDTBLColumn.colMagnitude.ToString()].AsContent().Value = STot;
+                DtblMain.Rows[(int)FragDTBLMainRowIndex.S_Tot_A   ][FragDTBLColumn.colMagnitude.ToString()].AsContent().Value = STota;
+                DtblMain.Rows[(int)FragDTBLMainRowIndex.S_Tot_B   ][FragDTBLColumn.colMagnitude.ToString()].AsContent().Value = STotb;
+                DtblMain.Rows[(int)FragDTBLMainRowIndex.S_Tot_C   ][FragDTBLColumn.colMagnitude.ToString()].AsContent().Value = STotc;
+                DtblMain.Rows[(int)FragDTBLMainRowIndex.S_Tot_Vec ][FragDTBLColumn.colMagnitude.ToString()].AsContent().Value = STotv;
             }
 
             if (AnalogeOutputMode != AnalogOutputModes.SymmetricalComponents)
@@ -643,7 +643,7 @@ namespace QuareLia.DataManager
 
             // The test impedance angle is V minus I, wrapped by Angle360. For example, 10 - 350
             // gives 20 rather than -340.
-            DtblMain.Rows[(int)FragDTBLMainRowIndex.Z_TEST        ][FragDTBLColumn.colPhase.ToString()].Asm().Value =
+            DtblMain.Rows[(int)FragDTBLMainRowIndex.Z_TEST        ][FragDTBLColumn.colPhase.ToString()].AsContent().Value =
                 QuareLia.Arithmetic.Mathematics.Angle360(VFault_Phase.Value- IFault_Phase.Value);
             // ZPercent is recomputed from the final ZFault so both stay consistent. OfValue must
             // be non-zero.
