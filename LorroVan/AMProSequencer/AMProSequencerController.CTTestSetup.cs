@@ -4,7 +4,6 @@ using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using static QuareLia.DataManager.Trigger;
 using System.Drawing;
-using System.Drawing;
 using System.Drawing.Drawing2D;
 using ZedGraph;
 using MySystem;

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using MySystem.Windows.Forms;
 using System;
-using System.Drawing;
 using ZedGraph;
 
 namespace LorroVan.AMProSequencer

@@ -5,7 +5,6 @@ using QuareLia.Arithmetic;
 using QuareLia.DataManager;
 using QuareLia.Rio;
 using QuareLia.Rio.ObjectModel;
-using QuareLia.Rio;
 using System;
 using System.Collections.Generic;
 using System.Linq;
