@@ -82,5 +82,18 @@ namespace PelsaTro.Tests
 
             Assert.Equal(atZero, Mathematics.AngleFullSimplify(fault.Ib1_Phase.Value - fault.Ia1_Phase.Value), 6);
         }
+
+        // The harmonic plane has the harmonic percent on X and Idiff on Y; loading the cursor
+        // into the fault fragment takes each from its own axis.
+        [Fact]
+        public void MagneticCursorLoadsHarmonicPercentFromX()
+        {
+            var room = new AMProDifferentialHarmonicController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+            room.MagneticCursor.Position = new PointPair(10, 1);
+            room.LoadMagneticCursorToFaultFrag();
+            var fault = room.TestNear.FrameList[1].FragMain;
+
+            Assert.Equal(10, fault.IxfIdiffPercent.Value, 6);
+        }
     }
 }

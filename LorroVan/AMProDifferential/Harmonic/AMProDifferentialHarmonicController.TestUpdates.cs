@@ -320,8 +320,8 @@ namespace LorroVan.AMProDifferential.Harmonic
         {
             var Frag_Fault_BasicMain = TestNear.FrameList[1].FragMain;
             Frag_Fault_BasicMain.Idiff.Value = MagneticCursor.Position.Y;
-            // Both Idiff and the harmonic percent take the cursor's Y value.
-            Frag_Fault_BasicMain.IxfIdiffPercent.Value = MagneticCursor.Position.Y;
+            // Idiff takes the cursor's Y value and the harmonic percent its X value.
+            Frag_Fault_BasicMain.IxfIdiffPercent.Value = MagneticCursor.Position.X;
             base.LoadMagneticCursorToFaultFrag();
         }
 
