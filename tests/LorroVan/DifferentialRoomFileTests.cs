@@ -95,5 +95,17 @@ namespace PelsaTro.Tests
 
             Assert.Equal(10, fault.IxfIdiffPercent.Value, 6);
         }
+
+        // A report of check lines alone heads its check section once, as the check test.
+        [Fact]
+        public void CheckSectionIsHeadedOnceAsCheckTest()
+        {
+            var room = new AMProDifferentialNormalController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+            room.CheckAdd();
+            string html = room.GenerateHTML();
+
+            Assert.DoesNotContain("Shot Test", html);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(html, "Check Test: <"));
+        }
     }
 }

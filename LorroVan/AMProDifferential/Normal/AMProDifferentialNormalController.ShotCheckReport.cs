@@ -339,7 +339,7 @@ namespace LorroVan.AMProDifferential.Normal
                     GetActiveColumnsOfDtblCheck();
                 }
 
-                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: ", LevelIncludeNumber.H2,
+                Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: ", LevelIncludeNumber.H2,
                         ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                         ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -412,20 +412,10 @@ namespace LorroVan.AMProDifferential.Normal
                 if (ReportForm.Test_Results.Check_Test.Tables._checked || ReportForm.Test_Results.Check_Test.Characteristic_Plane)
                 {
 
-                    // Counts the fault types that have check lines, so the level-2 "Check Test"
-                    // heading is added only before the first one.
-                    int idiffNOTZEROCount = 0;
                     for (int fType = 0; fType < FaultTypeCount; fType++)
                     {
                         if (DtblCheck[fType].Rows.Count != 0)
                         {
-                            if (idiffNOTZEROCount == 0)
-                            {
-                                Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: ", LevelIncludeNumber.H2,
-                                    ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
-                                    ref RA_counter2, ref RA_counter3, ref RA_counter4));
-                            }
-                            idiffNOTZEROCount++;
                             Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: Fault Type " + ((FaultTypesx)fType).GetDescription(), LevelIncludeNumber.H3,
                                 ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                                 ref RA_counter2, ref RA_counter3, ref RA_counter4));
