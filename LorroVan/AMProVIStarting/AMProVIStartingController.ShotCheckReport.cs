@@ -262,7 +262,7 @@ namespace LorroVan.AMProVIStarting
                 }
                 #endregion
 
-                Add_Data_To_Array(Utilities.ReportAddHeader("Shot Test: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                 if (ReportForm.Test_Results.Check_Test.Short_Table)
                 {
                     #region Short
@@ -346,15 +346,10 @@ namespace LorroVan.AMProVIStarting
 
                 if (ReportForm.Test_Results.Check_Test.Tables._checked || ReportForm.Test_Results.Check_Test.Characteristic_Plane)
                 {
-                    // Counts fault types written so far; the "Check Test:" heading is added once,
-                    // before the first fault type that has rows.
-                    int printnumber = 0;
                     for (int Fault_Type = 0; Fault_Type < FaultTypeCount; Fault_Type++)
                     {
                         if (DtblCheck[Fault_Type].Rows.Count != 0)//if we had any data in fault type
                         {
-                            if (printnumber == 0) Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: ", LevelIncludeNumber.H2, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
-                            printnumber++;
                             Add_Data_To_Array(Utilities.ReportAddHeader("Check Test: Fault Type " + ((FaultTypesx)Fault_Type).GetDescription(), LevelIncludeNumber.H3, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                             // Every line gets its own level-4 heading even when neither
                             // Check_Lines nor Check_Shots is set, so that setting alone yields

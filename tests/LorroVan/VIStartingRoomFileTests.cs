@@ -40,5 +40,17 @@ namespace PelsaTro.Tests
             Assert.Equal(2, sent[Constants.AnalogVoltageOutputCount], 6);
             Assert.Equal(TestState.Passed, shot.State);
         }
+
+        // A report of check lines alone heads its check section once, as the check test.
+        [Fact]
+        public void CheckSectionIsHeadedOnceAsCheckTest()
+        {
+            var room = new AMProVIStartingController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+            room.CheckAdd();
+            string html = room.GenerateHTML();
+
+            Assert.DoesNotContain("Shot Test", html);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(html, "Check Test: <"));
+        }
     }
 }
