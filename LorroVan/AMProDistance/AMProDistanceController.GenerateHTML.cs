@@ -846,7 +846,7 @@ namespace LorroVan.AMProDistance
                     "ZS mag.:",
                     TestModel.ZS.Magnitude.ToContentString(FormatTypes.NoUnit_Double, globalSetting: GlobalSetting, positiveInfinityValue: "+∞"),
                     "ZS angle:",
-                    TestModel.ZS.Magnitude.ToContentString(FormatTypes.Engineering, globalSetting: GlobalSetting, positiveInfinityValue: "+∞")
+                    TestModel.ZS.Angle.ToContentString(FormatTypes.Engineering, globalSetting: GlobalSetting, positiveInfinityValue: "+∞")
                 });
             // kS follows the same layout as ZS: decimal first, then engineering, with "+∞"
             // standing in for infinity.
@@ -856,7 +856,7 @@ namespace LorroVan.AMProDistance
                     "kS mag.:",
                     TestModel.KS.Magnitude.ToContentString(FormatTypes.NoUnit_Double, globalSetting: GlobalSetting, positiveInfinityValue: "+∞"),
                     "kS angle:",
-                    TestModel.KS.Magnitude.ToContentString(FormatTypes.Engineering, globalSetting: GlobalSetting, positiveInfinityValue: "+∞")
+                    TestModel.KS.Angle.ToContentString(FormatTypes.Engineering, globalSetting: GlobalSetting, positiveInfinityValue: "+∞")
                 });
 
             // Five widths match the five cells per row. The first, 10 wide, is the empty indent

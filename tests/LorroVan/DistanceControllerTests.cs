@@ -2,6 +2,7 @@ using System.IO;
 using LorroVan.AMProDistance;
 using LorroVan.Medium;
 using QuareLia;
+using QuareLia.Arithmetic;
 using QuareLia.DataManager;
 using QuareLia.Extra;
 using Xunit;
@@ -61,6 +62,22 @@ namespace PelsaTro.Tests
             Assert.InRange(loaded.TestPackages[0].TestSets[0].TestInfoList[0].FrameInfoList[1].FragInfoList[0].TableOutput[0][0], 1, 60);
             Assert.Equal(0.05, shot.OutputActDouble, 6);
             Assert.Equal(TestState.Passed, shot.State);
+        }
+
+        [Fact]
+        public void TestModelReportShowsTheSourceImpedanceAndKsAngles()
+        {
+            var room = NewController();
+            var model = room.TestNear.FrameList[1].FragMain;
+            model.ZS = new Complex(2, 60, Complex.EnumComplexType.Polar);
+            model.KS = new Complex(0.5, 20, Complex.EnumComplexType.Polar);
+            room.ReportForm.Test_Settings.Test_model = true;
+
+            string html = room.GenerateHTML();
+
+            // Each angle cell follows its label and shows the angle, not the magnitude again.
+            Assert.Matches("ZS angle:.*?<td[^>]*>\\s*60", html);
+            Assert.Matches("kS angle:.*?<td[^>]*>\\s*20", html);
         }
     }
 }
