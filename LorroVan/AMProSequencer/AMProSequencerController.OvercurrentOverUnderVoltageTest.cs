@@ -182,19 +182,19 @@ namespace LorroVan.AMProSequencer
                 InsertPickupDropOffOverUnderVoltage("UnderVoltage: Pickup L1E", QuareLia.DataManager.Trigger.TriggerConditions._01, 1, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L1-E: V L1-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
 
                 //State31:DropOff VL1E
-                InsertPickupDropOffOverUnderVoltage("UnderVoltage: DropOff L1E", QuareLia.DataManager.Trigger.TriggerConditions._10, 1, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L1-E: V L1-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
+                InsertPickupDropOffOverUnderVoltage("UnderVoltage: DropOff L1E", QuareLia.DataManager.Trigger.TriggerConditions._10, 1, VoltageFinalUnder, VoltageStartUnder, TimeForEachState, "V L1-E: V L1-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
 
                 //State33:Pickup VL2E
                 InsertPickupDropOffOverUnderVoltage("UnderVoltage: Pickup L2E", QuareLia.DataManager.Trigger.TriggerConditions._01, 2, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L2-E: V L2-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
 
                 //State35:Drop Off VL2E
-                InsertPickupDropOffOverUnderVoltage("UnderVoltage: DropOff L2E", QuareLia.DataManager.Trigger.TriggerConditions._10, 2, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L2-E: V L2-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
+                InsertPickupDropOffOverUnderVoltage("UnderVoltage: DropOff L2E", QuareLia.DataManager.Trigger.TriggerConditions._10, 2, VoltageFinalUnder, VoltageStartUnder, TimeForEachState, "V L2-E: V L2-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
 
                 //State37:Pickup VL3E
                 InsertPickupDropOffOverUnderVoltage("UnderVoltage: Pickup L3E", QuareLia.DataManager.Trigger.TriggerConditions._01, 3, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L3-E: V L3-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
 
                 //State39:Drop Off VL3E
-                InsertPickupDropOffOverUnderVoltage("UnderVoltage: DropOff L3E", QuareLia.DataManager.Trigger.TriggerConditions._10, 3, VoltageStartUnder, VoltageFinalUnder, TimeForEachState, "V L3-E: V L3-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
+                InsertPickupDropOffOverUnderVoltage("UnderVoltage: DropOff L3E", QuareLia.DataManager.Trigger.TriggerConditions._10, 3, VoltageFinalUnder, VoltageStartUnder, TimeForEachState, "V L3-E: V L3-E->Amplitude", VoltagePickupUnder, VoltageDevUnder);
 
                 //State41:Pause
                 InsertFirstStateOverUnderVoltage("UnderVoltage: Pause", "تنظیم زمانی قسمت ولتاژ کم رله را به حالت قبل برگردانید");

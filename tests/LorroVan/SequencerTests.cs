@@ -98,6 +98,22 @@ namespace PelsaTro.Tests
             Assert.Equal(controller.AllStateNames[2], rows[rows.Count - 1][DtblRampAssessmentColumnNames.colRampState.ToString()]);
         }
 
+        // An under-voltage drop-off state ramps back up through the pickup, as the over-voltage
+        // drop-off ramps back down.
+        [Fact]
+        public void UnderVoltageDropOffRampsBackUp()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            var template = controller.TestTemplate.overCurrentOverUnderVoltage;
+            template.OvercurrentType = OvercurrentTypes.OverUnderVoltage;
+
+            controller.InserOverVoltageTest();
+
+            _Frame dropOff = controller.TestNear.FrameList.Single(f => f.Header == "UnderVoltage: DropOff L1E");
+            Assert.Equal(template.VoltageFinalUnder, dropOff.FragMain.Va1_Amplitude.Value, 6);
+            Assert.Equal(template.VoltageStartUnder, dropOff.FragFinal.Va1_Amplitude.Value, 6);
+        }
+
         // A new CB test starts without the transient assessments of the states it replaced.
         [Fact]
         public void ANewCBTestDropsTheOldTransientAssessments()
