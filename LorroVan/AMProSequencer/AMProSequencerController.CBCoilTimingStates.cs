@@ -393,8 +393,8 @@ namespace LorroVan.AMProSequencer {
                         // ChangeState1 is the delay and ChangeState2 is the pulse. The paired
                         // branch above always uses the two-step form, even when DeadTime2 is 0.
                         if (TestTemplate.CBtest.TimingTest.CB_O_CO_2_DeadTime2 == 0) {
-                            CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].Status = BinaryOutputContactStatus.OpenCircuit;
-                            CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB4].Status = BinaryOutputContactStatus.OpenCircuit;
+                            CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].Status = BinaryOutputContactStatus.ShortCircuit;
+                            CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB4].Status = BinaryOutputContactStatus.ShortCircuit;
                             CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB2].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_OpenTime2 / 1000;
                             CB_OCCO_2.BinOutConfig.BinaryOutputContacts[binOutputIndexCB4].ChangeState1.Value = TestTemplate.CBtest.TimingTest.CB_O_CO_2_OpenTime2 / 1000;
                         } else {

@@ -114,6 +114,26 @@ namespace PelsaTro.Tests
             Assert.Equal(template.VoltageStartUnder, dropOff.FragFinal.Va1_Amplitude.Value, 6);
         }
 
+        // With four outputs and no second dead time, the second open command is on from the start
+        // of its state and released after its pulse, like the close command beside it.
+        [Fact]
+        public void SecondOpenWithoutDeadTimeStartsClosedOnFourOutputs()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.CB);
+            controller.TestTemplate.TemplateType = TestTemplateTypes.CBTest;
+            controller.TestTemplate.CBtest.CBTestType = CBTestTypes.TimeTest;
+            var timing = controller.TestTemplate.CBtest.TimingTest;
+            timing.Situation = CBTimingSituation.Open_Close_Open_2;
+            timing.CB_Binout_BinMode = CBBinaryoutputMode.Series;
+            timing.CB_O_CO_2_DeadTime2 = 0;
+
+            controller.InsertCBTest();
+
+            var outputs = controller.TestNear.FrameList.Single(f => f.Header == "Close Time").BinOutConfig.BinaryOutputContacts;
+            Assert.Equal(BinaryOutputContactStatus.ShortCircuit, outputs[1].Status);
+            Assert.Equal(BinaryOutputContactStatus.ShortCircuit, outputs[3].Status);
+        }
+
         // A new CB test starts without the transient assessments of the states it replaced.
         [Fact]
         public void ANewCBTestDropsTheOldTransientAssessments()
