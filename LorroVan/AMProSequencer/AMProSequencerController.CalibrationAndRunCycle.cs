@@ -358,9 +358,9 @@ namespace LorroVan.AMProSequencer
                             return;
                         }
 
-                        // A zero change time drops the latest change-frame info. The Bin test below then
-                        // reads Last() again, which throws if that removal left the list empty.
-                        if (changeTime == 0)
+                        // A zero change time drops the latest change-frame info, but never the one
+                        // seeded at the start, so the Bin test below always has a Last() to read.
+                        if (changeTime == 0 && frame.ChangeFrameInfoes.Count > 1)
                         {
                             frame.ChangeFrameInfoes.Remove(frame.ChangeFrameInfoes.Last());
                         }

@@ -134,6 +134,23 @@ namespace PelsaTro.Tests
             Assert.Equal(BinaryOutputContactStatus.ShortCircuit, outputs[3].Status);
         }
 
+        // A quick state's acknowledgement with no change time, while the state holds only the
+        // values it started with, keeps those values and the test goes on.
+        [Fact]
+        public void AZeroTimeQuickAcknowledgementKeepsTheStartValues()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            controller.TestNear.FrameList[0].ChangeType(FrameType.Quick);
+            controller.RoomGetReadyToStart();
+            controller.RoomState = LorroVan.General.StartStopClearStates._010;
+            controller.TestNear.ResultDataList.Add(new TestResultData { FrameNumber = 0 });
+
+            typeof(AMProSequencerController).GetMethod("RoomChangeFrameAck", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(controller, new object[] { 0, new int[0], (byte)0 });
+
+            Assert.Single(controller.TestNear.FrameList[0].ChangeFrameInfoes);
+        }
+
         // A new CB test starts without the transient assessments of the states it replaced.
         [Fact]
         public void ANewCBTestDropsTheOldTransientAssessments()
