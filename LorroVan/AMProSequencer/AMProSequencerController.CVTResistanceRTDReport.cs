@@ -49,14 +49,13 @@ namespace LorroVan.AMProSequencer
 
                     report.Test_Setting += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 150, -80 } );
 
-                    // RA_inputData is not cleared before the demagnetize rows are added, so the
-                    // list passed to the next table call still holds the three state rows as well. The table
-                    // after the current mode heading likewise carries every row added so far.
+                    RA_inputData.Clear();
                     report.Test_Setting += Utilities.ReportAddHeader("Demagnetize: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     RA_inputData.Add(new List<string> { "Time", TestTemplate.CVTtest.Excitation.DeMagTime.ToString() });
                     RA_inputData.Add(new List<string> { "% of V test", TestTemplate.CVTtest.Excitation.DeMagVol.ToString() });
 
                     report.Test_Setting += Utilities.ReportAddTable_ColumnHeader1(RA_inputData, new int[] { 150, -80 } );
+                    RA_inputData.Clear();
                     report.Test_Setting += Utilities.ReportAddHeader("Current Measurement Mode: ", LevelIncludeNumber.H6, false, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
                     // This row is two free-text cells rather than a label and value: the
                     // description of the chosen ammeter mode, then a range text. Only V7_1_1 maps
