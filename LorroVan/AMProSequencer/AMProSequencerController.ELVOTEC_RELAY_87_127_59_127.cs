@@ -320,10 +320,9 @@ namespace LorroVan.AMProSequencer
             fr.FragDelta.RampTime.Value = 0.08;
             fr.FragMain.V2_Amplitude.Value = ((TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= TestTemplate.elvotecRelay.Vsetting_59_127 + 2.0) ? (TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))) : (TestTemplate.elvotecRelay.Vsetting_59_127 + 2.0)) >= 150.0 ? 149.0 : ((TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) >= TestTemplate.elvotecRelay.Vsetting_59_127 + 2.0) ? (TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 + 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))) : (TestTemplate.elvotecRelay.Vsetting_59_127 + 2.0));
             fr.FragDelta.V2_Amplitude.Value = ((TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0) <= 0.01) ? 0.01 : (TestTemplate.elvotecRelay.Vsetting_59_127 * (0.1 * TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)));
-            // The end uses Vsetting alone, not ResetRatio*Vsetting. It is the smaller of
-            // Vsetting*(1-2*acc/100) and Vsetting-1, floored at 0. Example: Vsetting=20 and acc=5
-            // give 18.
-            fr.FragFinal.V2_Amplitude.Value = ((TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) <= TestTemplate.elvotecRelay.Vsetting_59_127 - 1.0) ? (TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))) : (TestTemplate.elvotecRelay.Vsetting_59_127 - 1.0)) < 0.0 ? 0.0 : ((TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) <= TestTemplate.elvotecRelay.Vsetting_59_127 - 1.0) ? (TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))) : (TestTemplate.elvotecRelay.Vsetting_59_127 - 1.0));
+            // The end is the smaller of ResetRatio*Vsetting*(1-2*acc/100) and ResetRatio*Vsetting-1,
+            // floored at 0, as for V1. Example: 0.95*20 gives 19, and min(17.1, 18) gives 17.1.
+            fr.FragFinal.V2_Amplitude.Value = ((TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) <= TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127 - 1.0) ? (TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))) : (TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127 - 1.0)) < 0.0 ? 0.0 : ((TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0)) <= TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127 - 1.0) ? (TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127 * (1.0 - 2.0 * (TestTemplate.elvotecRelay.AccuracyOfReset_127 / 100.0))) : (TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127 - 1.0));
             // V1 is zeroed in the main, delta and final fragments so that only V2 moves during the
             // ramp.
             fr.FragMain.V1_Amplitude.Value = 0.0;
@@ -340,8 +339,6 @@ namespace LorroVan.AMProSequencer
             v2RampAssessmentData.RampState = "S" + count2 + ": " + fr.Header;
             v2RampAssessmentData.Condition = "C2: " + HardwareData.BinaryInputConfig.ContactDataList[1].Label + " 1>0";
             v2RampAssessmentData.Signal = "V 2->Amplitude";
-            // The nominal and deviation here still use ResetRatio, even though the end value above
-            // does not.
             v2RampAssessmentData.Nom = new QuareLia.Arithmetic.Content(GlobalSetting, QuareLia.FormatTypes.General, XRioData, QuareLia.TypeOfTextNumbers.NumberWithoutEmpty, TestTemplate.elvotecRelay.ResetRatioSetting_127 * TestTemplate.elvotecRelay.Vsetting_59_127, QuareLia.DataManager.Constants.DoubleMax, QuareLia.DataManager.Constants.DoubleMin, false, "na", "na", "", false)
             {
                 CanLinkToXRIO = true,

@@ -192,6 +192,30 @@ namespace PelsaTro.Tests
             Assert.Equal(1e6, timing.Var07);
         }
 
+        // 59 reset ratio on V2 (quantity 3) with a 0.9 ratio: the ramp down ends below the lowest
+        // reset level that passes (ratio × setting − tolerance), so the reset is reached.
+        [Fact]
+        public void NegativeSequenceResetRampEndsBelowTheResetBand()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            var relay = controller.TestTemplate.elvotecRelay;
+            relay.RelayTestType = RelayTestTypes.Miscellaneous;
+            relay.IEC60255127 = IEC_60255_127.ResetRatio_127;
+            relay.VoltageProtectionResetTime_127 = 1; // overvoltage
+            relay.OperationQuantityResetTime_59_127 = 3;
+            relay.StartResetRangeResetRatio_127 = relay.EndResetRangeResetRatio_127 = 0.9;
+
+            controller.InsertElvotecRelayTest();
+
+            var ramps = controller.DtblRampAssessment.Rows.Cast<DataRow>().Select(r => (RampAssessmentData)r[DtblRampAssessmentColumnNames.colObj.ToString()]).ToList();
+            Assert.NotEmpty(ramps);
+            Assert.All(ramps, r =>
+            {
+                _Frame ramp = controller.TestNear.FrameList[int.Parse(r.RampState.Substring(1, r.RampState.IndexOf(':') - 1)) - 1];
+                Assert.True(ramp.FragFinal.V2_Amplitude.Value < r.Nom.Value - r.DevMinus.Value, ramp.FragFinal.V2_Amplitude.Value + " V, reset " + r.Nom.Value + " V - " + r.DevMinus.Value + " V");
+            });
+        }
+
         // A reset time is assessed against the curve between the current tolerance edges, widened
         // by the time tolerance, so the band below the expected time is at least that tolerance.
         [Fact]
