@@ -79,10 +79,10 @@ namespace LorroVan.AMProSequencer
                 // This state ends on a trigger instead of a timeout, so its length is set by the
                 // relay's response.
                 frame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
-                // Mode 0 sets trigger condition index 1, while the other modes set index 0. The
+                // Trigger condition index 0 (trip contact, input 1), as in the other modes. The
                 // start-time and trip-time checks below are timed from contact events on inputs 2
                 // and 1, so the index here decides which input ends the state.
-                frame.TriggerSetting.Conditions[1] = TriggerConditions._0;
+                frame.TriggerSetting.Conditions[0] = TriggerConditions._0;
 
                 // Rounded to 3 decimals. With InjectVoltage_59_127 = 57.7355 and PhCounter = 1,
                 // Va1 = 57.736 and Va2 = Va3 = 0.

@@ -216,6 +216,26 @@ namespace PelsaTro.Tests
             });
         }
 
+        // 59 start and operate time on one phase (quantity 0): the fault state ends on the trip
+        // contact (C1), where the operate time stops, not on the start contact.
+        [Fact]
+        public void SinglePhaseOperateTimeStateEndsOnTheTripContact()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            var relay = controller.TestTemplate.elvotecRelay;
+            relay.RelayTestType = RelayTestTypes.Miscellaneous;
+            relay.IEC60255127 = IEC_60255_127.StartAndOperateTime_127;
+            relay.VoltageProtectionStartAndOperateTime_127 = 1; // overvoltage
+            relay.OperationQuantityStartAndOperateTime_59_127 = 0;
+
+            controller.InsertElvotecRelayTest();
+
+            var operate = controller.DtblTimeAssessment.Rows.Cast<DataRow>().Select(r => (TimeAssessmentData)r[DtblTimeAssessmentColumnNames.colObj.ToString()]).Where(t => t.Stop.StartsWith("C1:")).ToList();
+            Assert.NotEmpty(operate);
+            Assert.All(operate, t => Assert.NotEqual(Trigger.TriggerConditions._X,
+                controller.TestNear.FrameList[int.Parse(t.IgnoreAfter.Substring(1, t.IgnoreAfter.IndexOf(':') - 1)) - 1].TriggerSetting.Conditions[0]));
+        }
+
         // A reset time is assessed against the curve between the current tolerance edges, widened
         // by the time tolerance, so the band below the expected time is at least that tolerance.
         [Fact]
