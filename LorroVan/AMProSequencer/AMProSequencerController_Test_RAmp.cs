@@ -218,7 +218,7 @@ namespace LorroVan.AMProSequencer
                     resetNominal = (TestTemplate.elvotecRelay.ResetRatioInstant_ResetRatioDetermination_151 /
                                      100) * TestTemplate.elvotecRelay.GT_ResetRatioDetermination_151 * TestTemplate.elvotecRelay.IsettingResetRatioDetermination;
                     tripCondition = "C1: " + HardwareData.BinaryInputConfig.ContactDataList[0].Label + " 1>0";
-                    TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions._01;
+                    TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions._10;
                     break;
                 case 1:
                     resetNominal = (TestTemplate.elvotecRelay.ResetRatioDiskEmulation_ResetRatioDetermination_151 /100
@@ -229,7 +229,7 @@ namespace LorroVan.AMProSequencer
                     if (TestTemplate.elvotecRelay.Trigger_ResetRatioDetermination_151 == 0)
                     {
                         tripCondition = "C1: " + HardwareData.BinaryInputConfig.ContactDataList[0].Label + " 1>0";
-                        TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions._01;
+                        TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions._10;
                     }
                     else
                     {

@@ -270,5 +270,22 @@ namespace PelsaTro.Tests
 
             Assert.Equal(0.8 * frag.Imax, frag.ITest.Value, 6);
         }
+
+        // The reset ratio ramp falls from above pickup; the start contact, picked up in the state
+        // before, drops 1>0 at the reset, so the ramp is triggered on that falling edge.
+        [Fact]
+        public void ResetRatioRampsTriggerOnTheFallingStartContact()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            var relay = controller.TestTemplate.elvotecRelay;
+            relay.RelayTestType = RelayTestTypes.Elvotec;
+            relay.IEC60255151 = IEC_60255_151.ResetRatioDetermination;
+            relay.ProtectionType_ResetRatioDetermination_151 = 1; // one phase
+
+            controller.InsertElvotecRelayTest();
+
+            var ramps = controller.TestNear.FrameList.Where(f => f.Type == FrameType.StepRamp).ToList();
+            Assert.Equal(Trigger.TriggerConditions._10, Assert.Single(ramps.Select(f => f.TriggerSetting.Conditions[0]).Distinct()));
+        }
     }
 }
