@@ -25,8 +25,8 @@ namespace LorroVan.AMProSequencer
             // stops at this count so that all rows of a table have the same number of cells.
             var RowLimit = 4;/*ثبت تعداد حالت در هر جدول*/
             // line counts the checked states seen by the current row loop. Each row resets it to
-            // zero before its own loop, and its value after the last row loop gives how far
-            // counter advances.
+            // zero before its own loop, and its value after the last row loop is the number of
+            // checked states the table shows.
             int line = 0;
 
             // The first frame's FragMain decides which analog rows appear and what their labels
@@ -779,8 +779,9 @@ namespace LorroVan.AMProSequencer
                 //الگوریتم ثبت داده های همه ی حالت به جدول مجازی در مرحله ی بالا انجام شده
                 RA_inputData.Clear();
 
-                //در مرحله ی زیر با جمع متغییر کانتر و خط عمل جلو رفتن در حلقه برای جدول های بعدی محاسبه میشه
-                counter += line;
+                // The next table starts after the last frame this one scanned: its line-th
+                // checked state, past any unchecked frames among them.
+                for (int shown = 0; shown < line; counter++) shown += TestNear.FrameList[counter].Test_Settings.State_Group._checked ? 1 : 0;
 
                 // در مرحله ی زیر بعد از ساخت جدول و خالی شدن متغییر جدول مجازی 
                 // اگر شرط خط کوچکتر از حالت ادرس دهی جدول های فوق باشد حلقه تمام و از

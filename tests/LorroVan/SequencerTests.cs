@@ -287,5 +287,27 @@ namespace PelsaTro.Tests
             var ramps = controller.TestNear.FrameList.Where(f => f.Type == FrameType.StepRamp).ToList();
             Assert.Equal(Trigger.TriggerConditions._10, Assert.Single(ramps.Select(f => f.TriggerSetting.Conditions[0]).Distinct()));
         }
+
+        // The state report shows four checked states to a table; an unchecked state among them
+        // does not make the next table show them again.
+        [Fact]
+        public void AllStateReportShowsEachCheckedStateOnce()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            for (int i = 0; i < 5; i++)
+                controller.AddState();
+            var frames = controller.TestNear.FrameList;
+            for (int i = 0; i < frames.Count; i++)
+                frames[i].Header = "Step" + (char)('A' + i);
+            var hidden = frames[1].Test_Settings.State_Group;
+            hidden.Analog_Outputs = hidden.Fault_Calculator = hidden.Binary_Outputs = hidden.Trigger_Details = false;
+            controller.ReportForm.Test_Settings.State_Group.Analog_Outputs = false;
+            controller.HtmlData = new System.Text.StringBuilder();
+
+            controller.__________Show_All_State_Data();
+
+            string html = controller.HtmlData.ToString();
+            Assert.All(new[] { "StepA", "StepC", "StepD", "StepE", "StepF" }, h => Assert.Single(System.Text.RegularExpressions.Regex.Matches(html, h)));
+        }
     }
 }
