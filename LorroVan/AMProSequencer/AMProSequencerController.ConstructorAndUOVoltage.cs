@@ -252,22 +252,22 @@ namespace LorroVan.AMProSequencer
         private void ___Assessment(UOVoltageTestTypes testType, UV_VoltageReportElement report)
         {
             string _assessment = "";
-            // Each of the three assessment blocks is written only when DtblTimeAssessment holds at
-            // least one row; with an empty table the result is just two "<br/>" separators and no
-            // headings.
+            // Each of the three assessment blocks is written only when its own table holds at
+            // least one row; with all three empty the result is just two "<br/>" separators and
+            // no headings.
             if (DtblTimeAssessment.Rows.Count > 0)
             {
                 _assessment += ("Time Assessment");
                 _assessment += ___ReportForm_Test_Results_Assessment_Time_Assessment(true, false);
             }
             _assessment += ("<br/>");
-            if (DtblTimeAssessment.Rows.Count > 0)
+            if (DtblRampAssessment.Rows.Count > 0)
             {
                 _assessment += ("Ramp Assessment");
                 _assessment += ___ReportForm_Test_Results_Assessment_Ramp_Assessment(true, false);
             }
             _assessment += ("<br/>");
-            if (DtblTimeAssessment.Rows.Count > 0)
+            if (DtblCalculatedConditions.Rows.Count > 0)
             {
                 _assessment += ("Drop Ratio Assessment");
                 _assessment += ___ReportForm_Test_Results_Assessment_Calculated_Assessment(true, false);

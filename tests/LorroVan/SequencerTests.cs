@@ -309,5 +309,22 @@ namespace PelsaTro.Tests
             string html = controller.HtmlData.ToString();
             Assert.All(new[] { "StepA", "StepC", "StepD", "StepE", "StepF" }, h => Assert.Single(System.Text.RegularExpressions.Regex.Matches(html, h)));
         }
+
+        // An over/under-voltage test with pickup and drop-off ramps but no time test (its insert
+        // starts from empty tables) still reports its ramp and drop-ratio assessments.
+        [Fact]
+        public void UOVoltageReportHasTheRampAssessmentWithoutTimeRows()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            controller.DtblTimeAssessment.Rows.Clear();
+            controller.AddRampAssessmentItem(new RampAssessmentData(controller.XRioData, controller.GlobalSetting, controller.HardwareData));
+            controller.AddCalculatedConditionsItem();
+            var report = new UV_VoltageReportElement();
+
+            controller.GenerateReportInstrument(report, "", false, false, false, true, false, false, false, false, false, false, false, UOVoltageTestTypes.UOVoltageTest);
+
+            Assert.Contains("Ramp Assessment", report.Assessment);
+            Assert.Contains("Drop Ratio Assessment", report.Assessment);
+        }
     }
 }
