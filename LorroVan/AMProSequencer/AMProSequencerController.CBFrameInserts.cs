@@ -152,9 +152,11 @@ namespace LorroVan.AMProSequencer
                         }
                         else
                         {
-                            // With OR logic on a closing status, only input 0 is armed for a
-                            // rising edge. Inputs 2 and 4 keep their earlier condition.
+                            // With OR logic on a closing status, inputs 0, 2 and 4 are armed
+                            // for a rising edge, and the first contact to close ends the ramp.
                             NewFrame.TriggerSetting.Conditions[0] = TriggerConditions._01;
+                            NewFrame.TriggerSetting.Conditions[2] = TriggerConditions._01;
+                            NewFrame.TriggerSetting.Conditions[4] = TriggerConditions._01;
                             NewFrame.TriggerSetting.Logic = TriggerLogics.Or; ;
                         }
                     }

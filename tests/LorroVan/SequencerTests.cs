@@ -326,5 +326,25 @@ namespace PelsaTro.Tests
             Assert.Contains("Ramp Assessment", report.Assessment);
             Assert.Contains("Drop Ratio Assessment", report.Assessment);
         }
+
+        // A minimum-voltage ramp on a closing coil with 1-pole (OR) logic stops when any main
+        // contact closes, as the opening statuses do.
+        [Fact]
+        public void MinVoltageCloseRampOnOnePoleArmsAllThreeContacts()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.CB);
+            controller.TestTemplate.TemplateType = TestTemplateTypes.CBTest;
+            controller.TestTemplate.CBtest.CBTestType = CBTestTypes.MinVoltageCB;
+            var minVoltage = controller.TestTemplate.CBtest.MinimumVoltage;
+            minVoltage.StateType = CB_MinVoltage_StateType.PulseRamp;
+            minVoltage.Status = CB_MinVoltage_Status.Close1;
+            minVoltage.CBTrigger = CB_MinVoltage_Trigger.Conntact;
+            minVoltage.CBTriggerLogic = CB_MinVoltage_Triggerlogic.SinglePole;
+
+            controller.InsertCBTest();
+
+            var conditions = controller.TestNear.FrameList.Last().TriggerSetting.Conditions;
+            Assert.Equal(new[] { Trigger.TriggerConditions._01, Trigger.TriggerConditions._01, Trigger.TriggerConditions._01 }, new[] { conditions[0], conditions[2], conditions[4] });
+        }
     }
 }
