@@ -1636,6 +1636,7 @@ namespace LorroVan.DorvaVioSynchronizer
 
             CalcFunctionPointValues(test, btpelet);
 
+            btpelet.CreateCursorResult();
             btpelet.CursorResult.LoadXml(btpelet.GetXml(ForReport));
 
             DataRow newRow = DtblFunction[faultType].NewRow();
@@ -1660,8 +1661,6 @@ namespace LorroVan.DorvaVioSynchronizer
             newRow[SynchronizerFunctionTableColumns.coltSync.ToString()] = btpelet.OutputAct;
             newRow[MutualShotCheckSearchPDStabilityTableColumns.colUserComment.ToString()] = btpelet.UserComment;
             newRow[MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()] = btpelet;
-
-            btpelet.CreateCursorResult();
 
             CharacteristicViewCurveListAddAndAntiAlias(btpelet.LineItem);
             CharacteristicViewCurveListAddAndAntiAlias(btpelet.CursorResult.LineItem);

@@ -3,6 +3,7 @@ using LorroVan.AMProTransducer;
 using LorroVan.DorvaVioMeter;
 using LorroVan.DorvaVioSynchronizer;
 using LorroVan.Master;
+using LorroVan.Medium;
 using QuareLia;
 using QuareLia.DataManager;
 using QuareLia.Extra;
@@ -99,6 +100,22 @@ namespace PelsaTro.Tests
             Assert.Equal(system[0] + 2, system[1], 6);
             Assert.Equal(TestState.Passed, shot.State);
             Assert.Contains("Test Module", loaded.GenerateHTML());
+        }
+
+        // Inserting a function test at a row puts the new row there, with its result cursor.
+        [Fact]
+        public void SynchronizerFunctionTestInsertsAtTheChosenRow()
+        {
+            var controller = new DorvaVioSynchronizerController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+            controller.FunctionAdd();
+            var added = controller.DtblFunction[controller.FaultType].Rows[0][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
+
+            controller.FunctionInsert(0);
+
+            Assert.Equal(2, controller.DtblFunction[controller.FaultType].Rows.Count);
+            Assert.Same(added, controller.DtblFunction[controller.FaultType].Rows[1][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()]);
+            var inserted = (SynchronizerTestFunctionElement)controller.DtblFunction[controller.FaultType].Rows[0][MutualShotCheckSearchPDStabilityTableColumns.colObject.ToString()];
+            Assert.NotNull(inserted.CursorResult);
         }
     }
 }
