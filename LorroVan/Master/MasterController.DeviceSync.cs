@@ -579,15 +579,15 @@ namespace LorroVan.Master
                 // inner index resets to 0 when the next outer index rolls over. If TestPackages
                 // was cleared above (Count == 0), every level rolls over at once and the run ends.
                 CurrentTestInfoNumberForPackage++;
-                if (TestPackages.Count == 0 || CurrentTestInfoNumberForPackage >= TestPackages[CurrentPackageNumberForPackage].TestSets[CurrentSetNumberForPackage].TestInfoList.Count)
+                if (TestPackages == null || TestPackages.Count == 0 || CurrentTestInfoNumberForPackage >= TestPackages[CurrentPackageNumberForPackage].TestSets[CurrentSetNumberForPackage].TestInfoList.Count)
                 {
                     CurrentSetNumberForPackage++;
                     CurrentTestInfoNumberForPackage = 0;
-                    if (TestPackages.Count == 0 || CurrentSetNumberForPackage >= TestPackages[CurrentPackageNumberForPackage].TestSets.Count)
+                    if (TestPackages == null || TestPackages.Count == 0 || CurrentSetNumberForPackage >= TestPackages[CurrentPackageNumberForPackage].TestSets.Count)
                     {
                         CurrentPackageNumberForPackage++;
                         CurrentSetNumberForPackage = 0;
-                        if (TestPackages.Count == 0 || CurrentPackageNumberForPackage >= TestPackages.Count)
+                        if (TestPackages == null || TestPackages.Count == 0 || CurrentPackageNumberForPackage >= TestPackages.Count)
                         {
                             this.flagPauseTestForCooling = false;
                             this.SetToZeroAllTestPackageCounter();

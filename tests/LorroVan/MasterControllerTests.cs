@@ -1,0 +1,39 @@
+using System;
+using System.Reflection;
+using LorroVan.AMProOvercurrent;
+using LorroVan.General;
+using LorroVan.Master;
+using QuareLia;
+using QuareLia.DataManager;
+using QuareLia.Extra;
+using Xunit;
+
+namespace PelsaTro.Tests
+{
+    // What every room does through MasterController: the test end the test set reports, the
+    // operations of the signal view and the signals of the states.
+    [Collection("Constants.Path_Rooming")]
+    public class MasterControllerTests
+    {
+        static AMProOvercurrentController NewOvercurrent()
+        {
+            return new AMProOvercurrentController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+        }
+
+        // A test end on the sync with no package list (TestPackages null) ends the run.
+        [Fact]
+        public void TestEndOnSyncWithoutPackagesEndsTheRun()
+        {
+            AMProOvercurrentController room = NewOvercurrent();
+            room.TestPackages = null;
+            byte[] data = new byte[4096];
+            BitConverter.GetBytes((int)SendAndRecievePacketTypes.Sync).CopyTo(data, 0);
+            var sync = new AMProRecievePacket(data, data.Length);
+            sync.Data[sync.offset_Sync_TestEnd] = 1;
+
+            typeof(MasterController).GetMethod("SyncAnalyze", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(room, new object[] { sync });
+
+            Assert.Equal(CommunicationStates.TestEnd, room.CommunicationState);
+        }
+    }
+}
