@@ -617,11 +617,10 @@ namespace LorroVan.Master
 
                             // An explicit unit on the operand takes priority: "V" gives volts,
                             // "wb" gives Wb, and any other non-empty text gives amperes. With no
-                            // unit set, the operand falls back to signalResultCal.FormatType,
-                            // which is still its default at this point.
+                            // unit set, the operand keeps the unit its own calculation gave it.
                             operandResult.FormatType = !string.IsNullOrEmpty(SignalViewData.OperationList[operationIndex].Signals[signalIndex].UnitCoef) ?
                                 SignalViewData.OperationList[operationIndex].Signals[signalIndex].UnitCoef == "V" ? FormatTypes.Voltage : SignalViewData.OperationList[operationIndex].Signals[signalIndex].UnitCoef == "wb" ?
-                                FormatTypes.Wb : FormatTypes.Current : signalResultCal.FormatType;
+                                FormatTypes.Wb : FormatTypes.Current : operandResult.FormatType;
 
                             signalResult.Add(operandResult);
                         }

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using LorroVan.AMProOvercurrent;
+using LorroVan.AMProSequencer;
 using LorroVan.General;
 using LorroVan.Master;
 using QuareLia;
@@ -20,6 +21,11 @@ namespace PelsaTro.Tests
             return new AMProOvercurrentController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
         }
 
+        static AMProSequencerController NewSequencer()
+        {
+            return new AMProSequencerController(SequencerTestTypes.Normal, null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+        }
+
         // A test end on the sync with no package list (TestPackages null) ends the run.
         [Fact]
         public void TestEndOnSyncWithoutPackagesEndsTheRun()
@@ -34,6 +40,23 @@ namespace PelsaTro.Tests
             typeof(MasterController).GetMethod("SyncAnalyze", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(room, new object[] { sync });
 
             Assert.Equal(CommunicationStates.TestEnd, room.CommunicationState);
+        }
+
+        // An operation of a voltage over a current, with no unit set on its signals, is in ohm.
+        [Fact]
+        public void VoltageOverCurrentOperationIsAnImpedance()
+        {
+            AMProSequencerController room = NewSequencer();
+            SaveAndLoadOperationParameters operation = room.SignalViewData.OperationList[0];
+            operation.OperationType = SignalViewOperation.DivideRMS;
+            operation.Signals[0].Operation_CalcType = SignalViewCalculateType.Analog;
+            operation.Signals[0].Operation_Signal_Analog = 0;
+            operation.Signals[1].Operation_CalcType = SignalViewCalculateType.Analog;
+            operation.Signals[1].Operation_Signal_Analog = Constants.AnalogVoltageOutputCount;
+
+            SignalResult result = room.CalculatePointByTimeAnySignal(SignalViewCalculateType.Operation, -1, -1, BothRMSINS.all, false, 0.05, 0, 0);
+
+            Assert.Equal(FormatTypes.Impedance, result.FormatType);
         }
     }
 }
