@@ -198,9 +198,10 @@ namespace LorroVan.Master
                         amplitudeSignalCalc = CalculateAmplituseFrequencyPhaseStepRampAcording2FragForNormalAndExtraForOtherType(index, framenumber, step, frmInfo, FrameInfoColumns.Amplitude);
                         frequencySignalCalc = CalculateAmplituseFrequencyPhaseStepRampAcording2FragForNormalAndExtraForOtherType(index, framenumber, step, frmInfo, FrameInfoColumns.Frequency);
 
-                        // The continuous-frequency phase reads PhaseAdd[step - 1]. When step is 0
-                        // the index is -1, so this branch relies on step being at least 1 here.
-                        phaseSignalCalc = frmInfo.ContinuseFreq && step <= TestNear.PhaseAdd[index][framenumber].Count ? Mathematics.AngleFullSimplify(TestNear.PhaseAdd[index][framenumber][step -1]) : CalculateAmplituseFrequencyPhaseStepRampAcording2FragForNormalAndExtraForOtherType(index, framenumber, step, frmInfo, FrameInfoColumns.Phase);
+                        // The continuous-frequency phase reads PhaseAdd[step - 1]. Step 0 has no
+                        // entry there, so it takes its phase from the fragments, as a step past
+                        // the end of the list does.
+                        phaseSignalCalc = frmInfo.ContinuseFreq && step >= 1 && step <= TestNear.PhaseAdd[index][framenumber].Count ? Mathematics.AngleFullSimplify(TestNear.PhaseAdd[index][framenumber][step -1]) : CalculateAmplituseFrequencyPhaseStepRampAcording2FragForNormalAndExtraForOtherType(index, framenumber, step, frmInfo, FrameInfoColumns.Phase);
                         SignalProperty.ResetRMSPhaseFrequencyFinalValue();
                         CalculateWave(time, frametime, isRMS, forDataTable, SignalProperty, tafazolForSignalView, frequencySignalCalc, amplitudeSignalCalc, phaseSignalCalc, frmInfo.TimeRefrenceFromThisState, index, dontChangeOneStepBefore);
                         // Unless withoutOffset is set, the last fragment's amplitude, phase and

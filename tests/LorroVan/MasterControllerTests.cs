@@ -58,5 +58,27 @@ namespace PelsaTro.Tests
 
             Assert.Equal(FormatTypes.Impedance, result.FormatType);
         }
+
+        // A pulse ramp (reset time between the steps) with continuous frequency: in the reset
+        // part of a period the signal is worked out from the reset values.
+        [Fact]
+        public void ContinuousFrequencyPulseRampHasASignalInItsResetTime()
+        {
+            AMProSequencerController room = NewSequencer();
+            _Frame ramp = room.TestNear.FrameList[0];
+            ramp.ChangeType(FrameType.StepRamp);
+            ramp.ContinuesFrequency = true;
+            ramp.FragReset.EnableResetTime = true;
+            ramp.FragReset.RampTime.Value = 0.1;
+            ramp.FragDelta.RampTime.Value = 0.2;
+            room.CalculateTestInfoByFrameIndexAndExtraDataForRamps(0);
+            room.CalculateTimeArrayAndStartTimeForCurrentState(false, true);
+            room.CreatePhaseAddedForContinuseFrequency(0);
+
+            // 0.25 s into the ramp: past the 0.2 s step, within the 0.1 s reset.
+            SignalResult result = room.CalculatePointByTimeAnySignal(SignalViewCalculateType.FL, 0, -1, BothRMSINS.all, false, 0.25, 0, -1, true);
+
+            Assert.Equal(0, result.FrameNumber);
+        }
     }
 }
