@@ -602,7 +602,7 @@ namespace LorroVan.Medium
             string msg = ___ReportForm_Test_Results_Cursor_Data();
             if (!string.IsNullOrEmpty(msg))
             {
-                msg = Utilities.ReportAddHeader("Cursor Data", LevelIncludeNumber.H2, base.ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4);
+                msg = Utilities.ReportAddHeader("Cursor Data", LevelIncludeNumber.H2, base.ReportSettings.ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4) + msg;
                 
                 Add_Data_To_Array(msg);
             }

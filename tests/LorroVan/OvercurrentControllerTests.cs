@@ -47,5 +47,19 @@ namespace PelsaTro.Tests
             loaded.RoomState = StartStopClearStates._101;
             Assert.Contains("PickUp-DropOff", loaded.GenerateHTML());
         }
+
+        [Fact]
+        public void ReportFinalShotsCursorDataKeepsTheCursorTableUnderItsHeader()
+        {
+            var room = NewController();
+            room.SignalViewData.ShowTable_C1 = true;
+            room.SignalViewData.C1Time = 0.25;
+            room.ReportForm.Test_Results.Final_Shots.Cursor_Data = true;
+
+            string html = room.GenerateHTML();
+
+            Assert.Contains("Cursor Data", html);
+            Assert.Contains("Cursor 1", html);
+        }
     }
 }
