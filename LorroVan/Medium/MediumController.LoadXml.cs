@@ -13,16 +13,16 @@ namespace LorroVan.Medium
     public partial class MediumController : MasterController
     {
         /// <summary>
-        /// All six helpers, including the Remove ones, call
-        /// CharacteristicViewCurveListAddAndAntiAlias on each point's LineItem, so a Remove call on
-        /// the chart goes through the same add path as an Add call.
+        /// The Add helpers put each point's LineItem on the chart through
+        /// CharacteristicViewCurveListAddAndAntiAlias; the Remove helpers take it off GraphCurveList,
+        /// the RemovePointsAll ones every copy of it.
         /// </summary>
-        private void CharacteristicViewRemovePoints(TestFolkElement tfe) { tfe.TestPointElements.ForEach(tpeP => CharacteristicViewCurveListAddAndAntiAlias(tpeP.LineItem));; }
-        private void CharacteristicViewRemovePoints(BaseTestPointElement tpeP) { CharacteristicViewCurveListAddAndAntiAlias(tpeP.LineItem); }
+        private void CharacteristicViewRemovePoints(TestFolkElement tfe) { tfe.TestPointElements.ForEach(tpeP => GraphCurveList.Remove(tpeP.LineItem));; }
+        private void CharacteristicViewRemovePoints(BaseTestPointElement tpeP) { GraphCurveList.Remove(tpeP.LineItem); }
         private void CharacteristicViewAddPoints(TestFolkElement tfe) { tfe.TestPointElements.ForEach(tpeP => CharacteristicViewCurveListAddAndAntiAlias(tpeP.LineItem));; }
         private void CharacteristicViewAddPoints(BaseTestPointElement tpeP) { CharacteristicViewCurveListAddAndAntiAlias(tpeP.LineItem); }
-        private void CharacteristicViewRemovePointsAll(TestFolkElement tfe) { tfe.TestPointElements.ForEach(tpeP => CharacteristicViewCurveListAddAndAntiAlias(tpeP.LineItem)); }
-        private void CharacteristicViewRemovePointsAll(BaseTestPointElement tpeP) { CharacteristicViewCurveListAddAndAntiAlias(tpeP.LineItem); }
+        private void CharacteristicViewRemovePointsAll(TestFolkElement tfe) { tfe.TestPointElements.ForEach(tpeP => GraphCurveList.RemoveAll(c => c == tpeP.LineItem)); }
+        private void CharacteristicViewRemovePointsAll(BaseTestPointElement tpeP) { GraphCurveList.RemoveAll(c => c == tpeP.LineItem); }
 
         /// <summary>
         /// Reads a MediumController element by walking its direct children one at a time. Unknown
