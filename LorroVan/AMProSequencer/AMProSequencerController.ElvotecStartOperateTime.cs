@@ -60,9 +60,9 @@ namespace LorroVan.AMProSequencer
 
 				f.HaveUserHeader = true;
 				f.TriggerSetting.StateTerminationType = Trigger.StateTerminationTypes.BinaryInput;
-				// The state ends on a trip. This branch switches trigger condition index 1 off,
-				// while the other two branches switch off index 0.
-				f.TriggerSetting.Conditions[1] = Trigger.TriggerConditions._0;
+				// The state ends on a trip: trigger condition index 0 (trip contact, input 1), as
+				// in the other two branches.
+				f.TriggerSetting.Conditions[0] = Trigger.TriggerConditions._0;
 
 				f.FragMain.Va1_Amplitude.Value = Math.Round(A * TestTemplate.elvotecRelay.InjectVoltage_27_127, 3);
 				f.FragMain.Va2_Amplitude.Value = Math.Round(B * TestTemplate.elvotecRelay.InjectVoltage_27_127, 3);

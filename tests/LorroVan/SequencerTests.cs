@@ -216,17 +216,20 @@ namespace PelsaTro.Tests
             });
         }
 
-        // 59 start and operate time on one phase (quantity 0): the fault state ends on the trip
-        // contact (C1), where the operate time stops, not on the start contact.
-        [Fact]
-        public void SinglePhaseOperateTimeStateEndsOnTheTripContact()
+        // 59 and 27 start and operate time on one phase (quantity 0): the fault state ends on the
+        // trip contact (C1), where the operate time stops, not on the start contact.
+        [Theory]
+        [InlineData(1)] // overvoltage (59)
+        [InlineData(0)] // undervoltage (27)
+        public void SinglePhaseOperateTimeStateEndsOnTheTripContact(int voltageProtection)
         {
             AMProSequencerController controller = Create(SequencerTestTypes.Normal);
             var relay = controller.TestTemplate.elvotecRelay;
             relay.RelayTestType = RelayTestTypes.Miscellaneous;
             relay.IEC60255127 = IEC_60255_127.StartAndOperateTime_127;
-            relay.VoltageProtectionStartAndOperateTime_127 = 1; // overvoltage
+            relay.VoltageProtectionStartAndOperateTime_127 = voltageProtection;
             relay.OperationQuantityStartAndOperateTime_59_127 = 0;
+            relay.OperationQuantityStartAndOperateTime_27_127 = 0;
 
             controller.InsertElvotecRelayTest();
 
