@@ -54,8 +54,8 @@ namespace LorroVan.AMProDistance
             #region Convert Secondary To Primary  
             if (RioData.Distance.ProtectionDevice.ImpedanceInPrimaryValues)
             {
-                // The scaling happens in place on the shared RioData objects, so each call while
-                // ImpedanceInPrimaryValues is set multiplies the stored values by isPrimary again.
+                // The scaling happens in place on the shared RioData objects, on the parts that
+                // GenerateGraphic above has just rebuilt from their settings, so each call scales once.
                 RioData.Distance.ProtectedObject.SystemLine.Points[1].X *= isPrimary;
                 RioData.Distance.ProtectedObject.SystemLine.Points[1].Y *= isPrimary;
             }
