@@ -82,6 +82,30 @@ namespace AMProAppLuncherController
                         });
                         break;
                     }
+                case DeviceCommunicationControllerChangeEventArgs.Types.SyncRecieved:
+                    this.EnqueueChange(new AppLuncherControllerChangeEventArgs()
+                    {
+                        Type = AppLuncherControllerChangeEventArgs.Types.SyncRecieved,
+                        Msg = e.Msg,
+                        Option = e.Option
+                    });
+                    break;
+                case DeviceCommunicationControllerChangeEventArgs.Types.IPConfig:
+                    this.EnqueueChange(new AppLuncherControllerChangeEventArgs()
+                    {
+                        Type = AppLuncherControllerChangeEventArgs.Types.IPConfig,
+                        Msg = e.Msg,
+                        Option = e.Option
+                    });
+                    break;
+                case DeviceCommunicationControllerChangeEventArgs.Types.ErrorFromDevice:
+                    this.EnqueueChange(new AppLuncherControllerChangeEventArgs()
+                    {
+                        Type = AppLuncherControllerChangeEventArgs.Types.ErrorFromDevice,
+                        Msg = e.Msg,
+                        Option = e.Option
+                    });
+                    break;
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Xml.Linq;
 using AMProAppLuncherController;
@@ -94,6 +95,14 @@ namespace PelsaTro.Tests
 
             WaitFor(() => server.RecivePacketData.Has_Error == 1);
             Assert.Single(server.RecivePacketData.ErrorsListShow);
+        }
+
+        [Fact]
+        public void DeviceSyncsReachTheAppEvents()
+        {
+            // Nothing pumps the app events' timer here, so they wait in its queue.
+            ConnectTo(StartStandIn());
+            WaitFor(() => AppLuncherController.Instance.EventQueue.ToArray().Any(e => e.Type == AppLuncherControllerChangeEventArgs.Types.SyncRecieved));
         }
 
         public void Dispose()
