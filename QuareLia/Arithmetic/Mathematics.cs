@@ -175,6 +175,13 @@ namespace QuareLia.Arithmetic
                 return Angle;
             }
 
+            // Whole turns past the first are taken off at once, keeping the sign, so the loops
+            // below run at most once even for a huge angle such as 1E+16.
+            if (Math.Abs(Angle) > 360.0)
+            {
+                Angle = Angle % 360.0 + Math.Sign(Angle) * 360.0;
+            }
+
             while (Angle > 360.0)
             {
                 Angle -= 360.0;
@@ -196,6 +203,9 @@ namespace QuareLia.Arithmetic
             {
                 return Angle;
             }
+
+            // Whole turns are taken off at once, so the loops below run at most once.
+            Angle %= 360.0;
 
             while (Angle > 180.0)
             {

@@ -126,5 +126,14 @@ namespace PelsaTro.Tests
                 ref iDiffLN, ref iDiffLL, ref i, ref i, ref i, ref i, ref i, ref i, ref i, ref i, ref i, ref i);
             return new[] { System.Math.Round(iDiffLN, 9), System.Math.Round(iDiffLL, 9) };
         }
+
+        // A phase typed as infinity is stored as 1E+16; folding it must end, as for 720 or -720.
+        [Fact]
+        public void HugeAnglesFoldAtOnce()
+        {
+            var fold = System.Threading.Tasks.Task.Run(() => new[] { Mathematics.Angle360(1E+16), Mathematics.Angle180(1E+16 - 120), Mathematics.Angle360(720), Mathematics.Angle360(-720) });
+            Assert.True(fold.Wait(5000));
+            Assert.Equal(new[] { 280d, 160d, 360d, -360d }, fold.Result);
+        }
     }
 }
