@@ -38,10 +38,9 @@ namespace QuareLia.ComponentModel
             EnumDescriptionAttribute[] attributes = (EnumDescriptionAttribute[])field.GetCustomAttributes(typeof(EnumDescriptionAttribute), false);
             if ((attributes != null) && (attributes.Length > 0))
             {
-                // Picks the attribute by array position, not by its Index property as GetTag and
-                // GetEnumAttribute do; an index at or past the attribute count throws
-                // IndexOutOfRangeException.
-                EnumDescriptionAttribute attribute = attributes[index];
+                // Matches on the attribute's Index property, as GetTag and GetEnumAttribute do, so a
+                // missing index falls back to the name instead of throwing.
+                EnumDescriptionAttribute attribute = attributes.FirstOrDefault(item => item.Index == index);
                 if (attribute != null)
                     strDescription = attribute.Description;
             }

@@ -17,5 +17,12 @@ namespace PelsaTro.Tests
             // A field with a label matches only on that label, never on its own name.
             Assert.Equal(default(Multipliers), "Kilo".GetValue<Multipliers>());
         }
+
+        [Fact]
+        public void DescriptionPicksTheLabelByItsIndexAsTheAttributeDoes()
+        {
+            // No label has index 1, so both give the field name.
+            Assert.Equal(TestState.Passed.GetEnumAttribute(1).Description, TestState.Passed.GetDescription(1));
+        }
     }
 }
