@@ -16,8 +16,6 @@ namespace QuareLia.DataManager
             /// </summary>
             public XElement GetXml(bool forReport = false)
             {
-                // Element names written here are "CT_TempCorrection" and "CT_Rref", while LoadXml
-                // below matches "TempCorrection" and "Rref".
                 XElement xml = new XElement("ResistanceTest");
                 xml.Add(new XElement("Vtest", Vtest));
                 xml.Add(new XElement("StateTime", StateTime));
@@ -54,12 +52,14 @@ namespace QuareLia.DataManager
                                 case "ResistanceAct":
                                     this.ResistanceAct = Utilities.ParseDouble(subElement, Caption, ErrorWarnings);
                                     break;
+                                case "CT_TempCorrection":
                                 case "TempCorrection":
                                     // bool.Parse throws on anything other than "True" or "False"
                                     // (case-insensitive). That also ends the loop through the
                                     // catch below.
                                     this.TempCorrection = bool.Parse(subElement.Value);
                                     break;
+                                case "CT_Rref":
                                 case "Rref":
                                     this.Rref = Utilities.ParseDouble(subElement, Caption, ErrorWarnings);
                                     break;

@@ -132,5 +132,23 @@ namespace PelsaTro.Tests
             Assert.Equal(1.25, "1.25s".ValueFromContentString(FormatTypes.Time, Settings, false), 9);
             Assert.Equal(0.04, "40 ms".ValueFromContentString(FormatTypes.Time, Settings, false), 9);
         }
+
+        // The reference resistance and the temperature correction of a CT resistance test are
+        // read back under the names they are saved with.
+        [Fact]
+        public void CtResistanceTestKeepsRrefAndTemperatureCorrection()
+        {
+            var testObject = new CTTest.CT_TestObject(XRio, Hardware, Settings);
+            var test = new CTTest.CT_ResistanceTest(XRio, Hardware, Settings, testObject);
+            test.TempCorrection = true;
+            test.Rref = 2.5;
+
+            var loaded = new CTTest.CT_ResistanceTest(XRio, Hardware, Settings, testObject);
+            loaded.LoadXml(test.GetXml());
+
+            Assert.True(loaded.TempCorrection);
+            Assert.Equal(2.5, loaded.Rref, 9);
+            Assert.Empty(loaded.GetErrors());
+        }
     }
 }
