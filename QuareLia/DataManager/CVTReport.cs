@@ -23,7 +23,7 @@ namespace QuareLia.DataManager
         }
 
         /// <summary>
-        /// Copy constructor. Element objects are shared with other, and each list is created if the
+        /// Copy constructor. Element objects are cloned from other, and each list is created if the
         /// base left it unset, then cleared before it is filled.
         /// </summary>
         public CVTReport(CVTReport other)
@@ -32,32 +32,32 @@ namespace QuareLia.DataManager
             if (UK == null)
                 UK = new InstrumentReportList();
             Utilities.DisposeClear(UK);
-            UK.AddRange(other.UK);
+            UK.AddRange(new InstrumentReportList(other.UK));
 
             if (Resistance == null)
                 Resistance = new InstrumentReportList();
             Utilities.DisposeClear(Resistance);
-            Resistance.AddRange(other.Resistance);
+            Resistance.AddRange(new InstrumentReportList(other.Resistance));
 
             if (Excitation == null)
                 Excitation = new ExitationReportList();
             Utilities.DisposeClear(Excitation);
-            Excitation.AddRange(other.Excitation);
+            Excitation.AddRange(new ExitationReportList(other.Excitation));
 
             if (Ratio == null)
                 Ratio = new InstrumentReportList();
             Utilities.DisposeClear(Ratio);
-            Ratio.AddRange(other.Ratio);
+            Ratio.AddRange(new InstrumentReportList(other.Ratio));
 
             if (Megger == null)
                 Megger = new InstrumentReportList();
             Utilities.DisposeClear(Megger);
-            Megger.AddRange(other.Megger);
+            Megger.AddRange(new InstrumentReportList(other.Megger));
 
             if (SecondaryBurden == null)
                 SecondaryBurden = new InstrumentReportList();
             Utilities.DisposeClear(SecondaryBurden);
-            SecondaryBurden.AddRange(other.SecondaryBurden);
+            SecondaryBurden.AddRange(new InstrumentReportList(other.SecondaryBurden));
         }
 
         public InstrumentReportList UK
