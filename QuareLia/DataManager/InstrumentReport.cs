@@ -19,7 +19,7 @@ namespace QuareLia.DataManager
         }
 
         /// <summary>
-        /// Copy constructor. Element objects are shared with other, and each list is created if the
+        /// Copy constructor. Element objects are cloned from other, and each list is created if the
         /// base left it unset, then cleared before copying.
         /// </summary>
         public InstrumentReport(InstrumentReport other)
@@ -28,12 +28,12 @@ namespace QuareLia.DataManager
             if (Tests == null)
                 Tests = new InstrumentReportList();
             Utilities.DisposeClear(Tests);
-            Tests.AddRange(other.Tests);
+            Tests.AddRange(new InstrumentReportList(other.Tests));
 
             if (Megger == null)
                 Megger = new InstrumentReportList();
             Utilities.DisposeClear(Megger);
-            Megger.AddRange(other.Megger);
+            Megger.AddRange(new InstrumentReportList(other.Megger));
 
         }
 

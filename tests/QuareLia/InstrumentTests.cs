@@ -150,5 +150,25 @@ namespace PelsaTro.Tests
             Assert.Equal(2.5, loaded.Rref, 9);
             Assert.Empty(loaded.GetErrors());
         }
+
+        // A copied report owns its entries: disposing the copy or the source leaves the other's
+        // entries as they were.
+        [Fact]
+        public void ReportCopyAndSourceKeepTheirEntriesWhenTheOtherIsDisposed()
+        {
+            var warning = new ErrorWarning("Unknown element", "InstrumentReportElement", "x", "", ErrorWarningTypes.Warning);
+            var cvt = new CVTReport(TestTemplateTypes.CVTTest);
+            cvt.Ratio.Add(new InstrumentReportElement());
+            cvt.Ratio[0].ErrorWarnings.Add(warning);
+            cvt.Clone().Dispose();
+            Assert.Single(cvt.Ratio[0].GetErrors());
+
+            var resistance = new InstrumentReport(TestTemplateTypes.ResistanceTest);
+            resistance.Tests.Add(new InstrumentReportElement());
+            resistance.Tests[0].ErrorWarnings.Add(warning);
+            var copy = resistance.Clone();
+            resistance.Dispose();
+            Assert.Single(copy.Tests[0].GetErrors());
+        }
     }
 }
