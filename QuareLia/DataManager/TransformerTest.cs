@@ -83,34 +83,42 @@ namespace QuareLia.DataManager
             this.TransTestType = other.TransTestType;
 
             this.TestObject?.Dispose();
-            // Each sub-test is cloned from other on its own. Sub-tests built here around
-            // TestObject and TTR are replaced too, so any link they hold comes from the clone of
-            // other's sub-test, not from this new TestObject.
+            // Each sub-test is cloned from other on its own and then pointed at this clone's
+            // TestObject, and MagneticBalance at this clone's TTR, the way the main constructor
+            // links them.
             this.TestObject = (Transformer_TestObject)other.TestObject.Clone();
 
             this.WindingResistance?.Dispose();
             this.WindingResistance = (Transformer_WindingResistance)other.WindingResistance.Clone();
+            this.WindingResistance.TestObject = this.TestObject;
 
             this.UKPercent?.Dispose();
             this.UKPercent = (Transformer_UK)other.UKPercent.Clone();
+            this.UKPercent.TestObject = this.TestObject;
 
             this.TTR?.Dispose();
             this.TTR = (Transformer_VectorGroup_TurnRatio_NoLoadTest)other.TTR.Clone();
+            this.TTR.TestObject = this.TestObject;
 
             this.MagneticBalance?.Dispose();
             this.MagneticBalance = (Transformer_MagneticBalance)other.MagneticBalance.Clone();
+            this.MagneticBalance.TestObject = this.TestObject;
+            this.MagneticBalance.TransTTR = this.TTR;
 
             this.Demagnetize?.Dispose();
             this.Demagnetize = (Transformer_Demagnetize)other.Demagnetize.Clone();
+            this.Demagnetize.TestObject = this.TestObject;
 
             this.ContinuityTapChanger?.Dispose();
             this.ContinuityTapChanger = (Transformer_ContinuityTapChanger)other.ContinuityTapChanger.Clone();
+            this.ContinuityTapChanger.TestObject = this.TestObject;
 
             this.Megger?.Dispose();
             this.Megger = (MeggerTest)other.Megger.Clone();
 
             this.VectorGroupCheck?.Dispose();
             this.VectorGroupCheck = (Transformer_VectorGroupCheck)other.VectorGroupCheck.Clone();
+            this.VectorGroupCheck.TestObject = this.TestObject;
         }
 
         /// <summary>

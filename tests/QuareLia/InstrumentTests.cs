@@ -170,5 +170,18 @@ namespace PelsaTro.Tests
             resistance.Dispose();
             Assert.Single(copy.Tests[0].GetErrors());
         }
+
+        // A copied transformer session: its sub-tests follow its own test object, 63 kV over
+        // 20 kV first, then over 10 kV, and the magnetic balance reads the session's own TTR.
+        [Fact]
+        public void CopiedTransformerSessionFollowsItsOwnTestObject()
+        {
+            var copy = (TransformerTest)new TransformerTest(XRio, Hardware, Settings).Clone();
+            double ratio = copy.TTR.CalcTTR(63000, "");
+            copy.TestObject.ULV.Value = 10000;
+
+            Assert.Equal(2 * ratio, copy.TTR.CalcTTR(63000, ""), 9);
+            Assert.Same(copy.TTR, copy.MagneticBalance.TransTTR);
+        }
     }
 }
