@@ -140,8 +140,8 @@ namespace QuareLia.DataManager
             }
             /// <summary>
             /// Copy constructor. XRioData, HardwareData and GlobalSetting are shared by reference
-            /// with the source. The test object, the Content values and the insert mode are cloned,
-            /// so edits to them do not reach the source.
+            /// with the source. The test object, the Content values, the insert mode and the table
+            /// rows are cloned, so edits to them do not reach the source.
             /// </summary>
             public Transformer_WindingResistance(Transformer_WindingResistance other)
             {
@@ -179,6 +179,14 @@ namespace QuareLia.DataManager
                 InsertTapMode = (InsertModel)other.InsertTapMode.Clone();
 
                 DontChangeHardwareSettings = other.DontChangeHardwareSettings;
+
+                // The rows are rebuilt from clones of the source's result objects, so the copy
+                // keeps the measured rows without sharing them.
+                InitialTrans_Winding_DataTable();
+                for (int i = 0; i < other.dt_Trans_Winding.Rows.Count; i++)
+                {
+                    Trans_Winding_Add((Transformer_WindingResistance_Result)((Transformer_WindingResistance_Result)other.dt_Trans_Winding.Rows[i][(int)colTransWindingDataTable.colObject]).Clone(), i);
+                }
             }
             private void InitialTrans_Winding_DataTable()
             {

@@ -183,5 +183,21 @@ namespace PelsaTro.Tests
             Assert.Equal(2 * ratio, copy.TTR.CalcTTR(63000, ""), 9);
             Assert.Same(copy.TTR, copy.MagneticBalance.TransTTR);
         }
+
+        // A copied winding resistance test keeps the measured rows, and removing them from the
+        // copy leaves the source's rows.
+        [Fact]
+        public void CopiedWindingResistanceKeepsItsRows()
+        {
+            var source = new TransformerTest(XRio, Hardware, Settings).WindingResistance;
+            var row = new TransformerTest.Transformer_WindingResistance_Result(XRio, Hardware, Settings, source.TestObject);
+            row.Ract.Value = 0.5;
+            source.Trans_Winding_Add(row, 0);
+
+            var copy = (TransformerTest.Transformer_WindingResistance)source.Clone();
+            Assert.Equal(0.5, ((TransformerTest.Transformer_WindingResistance_Result)copy.dt_Trans_Winding.Rows[0]["colObject"]).Ract.Value, 9);
+            copy.Trans_Winding_RemoveAll();
+            Assert.Equal(0.5, ((TransformerTest.Transformer_WindingResistance_Result)source.dt_Trans_Winding.Rows[0]["colObject"]).Ract.Value, 9);
+        }
     }
 }
