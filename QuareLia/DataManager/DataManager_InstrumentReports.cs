@@ -146,13 +146,13 @@ namespace QuareLia.DataManager
             : base(other) // calls base copy constructor
         {
             if (TimingTest == null) { TimingTest = new CBTimingReportList(); }
-            if (TimingTest != null) Utilities.DisposeClear(TimingTest); TimingTest.AddRange(other.TimingTest);
+            if (TimingTest != null) Utilities.DisposeClear(TimingTest); TimingTest.AddRange(new CBTimingReportList(other.TimingTest));
             if (ContactResistance == null) { ContactResistance = new InstrumentReportList(); }
-            if (ContactResistance != null) Utilities.DisposeClear(ContactResistance); ContactResistance.AddRange(other.ContactResistance);
+            if (ContactResistance != null) Utilities.DisposeClear(ContactResistance); ContactResistance.AddRange(new InstrumentReportList(other.ContactResistance));
             if (MinimumVoltage == null) { MinimumVoltage = new InstrumentReportList(); }
-            if (MinimumVoltage != null) Utilities.DisposeClear(MinimumVoltage); MinimumVoltage.AddRange(other.MinimumVoltage);
+            if (MinimumVoltage != null) Utilities.DisposeClear(MinimumVoltage); MinimumVoltage.AddRange(new InstrumentReportList(other.MinimumVoltage));
             if (Megger == null) { Megger = new InstrumentReportList(); }
-            if (Megger != null) Utilities.DisposeClear(Megger); Megger.AddRange(other.Megger);
+            if (Megger != null) Utilities.DisposeClear(Megger); Megger.AddRange(new InstrumentReportList(other.Megger));
         }
 
         public CBTimingReportList TimingTest { get; set; }
@@ -288,21 +288,21 @@ namespace QuareLia.DataManager
             : base(other) // calls base copy constructor
         {
             if (this.ExcitationTest == null) { ExcitationTest = new ExitationReportList(); }
-            if (ExcitationTest != null) Utilities.DisposeClear(ExcitationTest); ExcitationTest.AddRange(other.ExcitationTest);
+            if (ExcitationTest != null) Utilities.DisposeClear(ExcitationTest); ExcitationTest.AddRange(new ExitationReportList(other.ExcitationTest));
             if (Resistance_WithVoltage == null) { Resistance_WithVoltage = new InstrumentReportList(); }
-            if (Resistance_WithVoltage != null) Utilities.DisposeClear(Resistance_WithVoltage); Resistance_WithVoltage.AddRange(other.Resistance_WithVoltage);
+            if (Resistance_WithVoltage != null) Utilities.DisposeClear(Resistance_WithVoltage); Resistance_WithVoltage.AddRange(new InstrumentReportList(other.Resistance_WithVoltage));
             if (Resistance_WithCurrent == null) { Resistance_WithCurrent = new InstrumentReportList(); }
-            if (Resistance_WithCurrent != null) Utilities.DisposeClear(Resistance_WithCurrent); Resistance_WithCurrent.AddRange(other.Resistance_WithCurrent);
+            if (Resistance_WithCurrent != null) Utilities.DisposeClear(Resistance_WithCurrent); Resistance_WithCurrent.AddRange(new InstrumentReportList(other.Resistance_WithCurrent));
             if (this.RatioAndPolarity_WithCurrent == null) { RatioAndPolarity_WithCurrent = new InstrumentReportList(); }
-            if (RatioAndPolarity_WithCurrent != null) Utilities.DisposeClear(RatioAndPolarity_WithCurrent); RatioAndPolarity_WithCurrent.AddRange(other.RatioAndPolarity_WithCurrent);
+            if (RatioAndPolarity_WithCurrent != null) Utilities.DisposeClear(RatioAndPolarity_WithCurrent); RatioAndPolarity_WithCurrent.AddRange(new InstrumentReportList(other.RatioAndPolarity_WithCurrent));
             if (this.RatioAndPolarity_WithVoltage == null) { RatioAndPolarity_WithVoltage = new InstrumentReportList(); }
-            if (RatioAndPolarity_WithVoltage != null) Utilities.DisposeClear(RatioAndPolarity_WithVoltage); RatioAndPolarity_WithVoltage.AddRange(other.RatioAndPolarity_WithVoltage);
+            if (RatioAndPolarity_WithVoltage != null) Utilities.DisposeClear(RatioAndPolarity_WithVoltage); RatioAndPolarity_WithVoltage.AddRange(new InstrumentReportList(other.RatioAndPolarity_WithVoltage));
             if (this.SecondaryBurden_WithVoltage == null) { SecondaryBurden_WithVoltage = new InstrumentReportList(); }
-            if (SecondaryBurden_WithVoltage != null) Utilities.DisposeClear(SecondaryBurden_WithVoltage); SecondaryBurden_WithVoltage.AddRange(other.SecondaryBurden_WithVoltage);
+            if (SecondaryBurden_WithVoltage != null) Utilities.DisposeClear(SecondaryBurden_WithVoltage); SecondaryBurden_WithVoltage.AddRange(new InstrumentReportList(other.SecondaryBurden_WithVoltage));
             if (this.SecondaryBurden_WithCurrent == null) { SecondaryBurden_WithCurrent = new InstrumentReportList(); }
-            if (SecondaryBurden_WithCurrent != null) Utilities.DisposeClear(SecondaryBurden_WithCurrent); SecondaryBurden_WithCurrent.AddRange(other.SecondaryBurden_WithCurrent);
+            if (SecondaryBurden_WithCurrent != null) Utilities.DisposeClear(SecondaryBurden_WithCurrent); SecondaryBurden_WithCurrent.AddRange(new InstrumentReportList(other.SecondaryBurden_WithCurrent));
             if (Megger == null) { Megger = new InstrumentReportList(); }
-            if (Megger != null) Utilities.DisposeClear(Megger); Megger.AddRange(other.Megger);
+            if (Megger != null) Utilities.DisposeClear(Megger); Megger.AddRange(new InstrumentReportList(other.Megger));
         }
         public ExitationReportList ExcitationTest { get; set; }
         public InstrumentReportList Resistance_WithVoltage { get; set; }
