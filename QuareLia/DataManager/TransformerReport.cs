@@ -9,9 +9,6 @@ namespace QuareLia.DataManager
     /// </summary>
     public class TransformerReport : Base_InstrumentReports
     {
-        // True when the lists hold element objects owned by the report this one was copied from.
-        private readonly bool sharesElements;
-
         public TransformerReport(TestTemplateTypes testTemplateType)
             : base(testTemplateType)
         {
@@ -26,8 +23,8 @@ namespace QuareLia.DataManager
         }
 
         /// <summary>
-        /// Copy constructor. Each list ends up holding the same elements as the matching list in
-        /// other, so both reports share the element objects rather than copies of them.
+        /// Copy constructor. Each list ends up holding clones of the elements of the matching list
+        /// in other, so neither report shares the other's element objects.
         /// </summary>
         public TransformerReport(TransformerReport other)
             : base(other)
@@ -39,43 +36,42 @@ namespace QuareLia.DataManager
             // The list is cleared before copying so that other's elements are not appended after
             // entries that are already present.
             Utilities.DisposeClear(WindingResistance);
-            WindingResistance.AddRange(other.WindingResistance);
+            WindingResistance.AddRange(new InstrumentReportList(other.WindingResistance));
 
             if (TTR == null)
                 TTR = new InstrumentReportList();
             Utilities.DisposeClear(TTR);
-            TTR.AddRange(other.TTR);
+            TTR.AddRange(new InstrumentReportList(other.TTR));
 
             if (MagneticBalance == null)
                 MagneticBalance = new InstrumentReportList();
             Utilities.DisposeClear(MagneticBalance);
-            MagneticBalance.AddRange(other.MagneticBalance);
+            MagneticBalance.AddRange(new InstrumentReportList(other.MagneticBalance));
 
             if (UkPercent == null)
                 UkPercent = new InstrumentReportList();
             Utilities.DisposeClear(UkPercent);
-            UkPercent.AddRange(other.UkPercent);
+            UkPercent.AddRange(new InstrumentReportList(other.UkPercent));
 
             if (Demagnetize == null)
                 Demagnetize = new InstrumentReportList();
             Utilities.DisposeClear(Demagnetize);
-            Demagnetize.AddRange(other.Demagnetize);
+            Demagnetize.AddRange(new InstrumentReportList(other.Demagnetize));
 
             if (ContinuityTapChanger == null)
                 ContinuityTapChanger = new InstrumentReportList();
             Utilities.DisposeClear(ContinuityTapChanger);
-            ContinuityTapChanger.AddRange(other.ContinuityTapChanger);
+            ContinuityTapChanger.AddRange(new InstrumentReportList(other.ContinuityTapChanger));
 
             if (Megger == null)
                 Megger = new InstrumentReportList();
             Utilities.DisposeClear(Megger);
-            Megger.AddRange(other.Megger);
+            Megger.AddRange(new InstrumentReportList(other.Megger));
 
             if (VectorGroupCheck == null)
                 VectorGroupCheck = new InstrumentReportList();
             Utilities.DisposeClear(VectorGroupCheck);
-            VectorGroupCheck.AddRange(other.VectorGroupCheck);
-            sharesElements = true;
+            VectorGroupCheck.AddRange(new InstrumentReportList(other.VectorGroupCheck));
         }
 
         public InstrumentReportList WindingResistance
@@ -307,18 +303,6 @@ namespace QuareLia.DataManager
         /// </summary>
         public void Dispose()
         {
-            // Shared element objects belong to the source report, so only the lists are released.
-            if (sharesElements)
-            {
-                WindingResistance = null;
-                TTR = null;
-                MagneticBalance = null;
-                UkPercent = null;
-                Demagnetize = null;
-                ContinuityTapChanger = null;
-                Megger = null;
-                VectorGroupCheck = null;
-            }
             if (WindingResistance != null)
                 Utilities.DisposeClear(WindingResistance);
             WindingResistance = null;
