@@ -62,6 +62,15 @@ namespace QuareLia.DataManager
             RatioAndPolarity_WithVoltage?.Dispose(); RatioAndPolarity_WithVoltage = (CT_Ratio_WithVoltage)other.RatioAndPolarity_WithVoltage.Clone();
             RatioTable?.Dispose(); RatioTable = (CT_RatioTable)other.RatioTable.Clone();
             SecondaryBurden_WithCurrent?.Dispose(); SecondaryBurden_WithCurrent = (CT_SecondaryBurden_WithCurrent)other.SecondaryBurden_WithCurrent.Clone();
+            // The cloned sub-tests still hold other's test object; they are pointed at this
+            // clone's, the way the main constructor links them.
+            ExcitationTest.TestObject = TestObject;
+            Resistance_WithVoltage.TestObject = TestObject;
+            Resistance_WithCurrent.TestObject = TestObject;
+            RatioAndPolarity_WithCurrent.TestObject = TestObject;
+            RatioAndPolarity_WithVoltage.TestObject = TestObject;
+            RatioTable.TestObject = TestObject;
+            SecondaryBurden_WithCurrent.TestObject = TestObject;
             Megger?.Dispose(); Megger = (MeggerTest)other.Megger.Clone();
             CTTestType = other.CTTestType;
 
