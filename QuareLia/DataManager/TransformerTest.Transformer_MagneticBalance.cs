@@ -787,8 +787,8 @@ namespace QuareLia.DataManager
                 this.SelectionPhase = other.SelectionPhase;
                 this.DisplayValue = other.DisplayValue;
                 this.Report = other.Report;
-                // SelectedRowIndexOfTable and dt_Trans_MB are not copied, so the copy has their
-                // type defaults and no data table.
+                // SelectedRowIndexOfTable is not copied, so the copy has its type default. The
+                // table rows are cloned at the end.
                 this.TapPosition = other.TapPosition;
 
                 // Each Content is replaced by a clone of the source's value, so the copy owns its
@@ -981,6 +981,12 @@ namespace QuareLia.DataManager
                 // test object.
                 this.W2_visible = other.W2_visible;
                 this.Dev_visible = other.Dev_visible;
+
+                this.InitialTransformer_MB_DataTable();
+                for (int i = 0; i < other.dt_Trans_MB.Rows.Count; i++)
+                {
+                    this.Trans_MB_Add((Transformer_MB_Result)((Transformer_MB_Result)other.dt_Trans_MB.Rows[i][colTransMBDataTable.colObject.ToString()]).Clone(), i);
+                }
             }
         }
     }

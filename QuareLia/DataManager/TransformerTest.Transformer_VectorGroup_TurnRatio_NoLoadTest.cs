@@ -550,8 +550,8 @@ namespace QuareLia.DataManager
                 ReadInputVoltage = other.ReadInputVoltage;
                 Direction = other.Direction;
                 ReportType = other.ReportType;
-                // dt_TTR and SelectedRowIndexOfTable are not copied, so the copy starts with a
-                // null table and row index 0. Tap-row access needs a table assigned first.
+                // SelectedRowIndexOfTable is not copied, so the copy starts at row index 0. The
+                // table rows are cloned at the end.
                 Side_3W = other.Side_3W;
                 // On a newly constructed object these properties are still null, so each Dispose
                 // here is skipped. The check only matters if the same pattern is reused on an
@@ -609,6 +609,11 @@ namespace QuareLia.DataManager
                 Chart_NoLoad = other.Chart_NoLoad;
                 InsertTapMode = (InsertModel)other.InsertTapMode.Clone();
                 DontChangeHardwareSettings = other.DontChangeHardwareSettings;
+                InitialTransformer_VectorGroup_TurnRatio_NoLoadTest_DataTable();
+                for (int i = 0; i < other.dt_TTR.Rows.Count; i++)
+                {
+                    Trans_TTR_Add((Transformer_VectorGroup_TurnRatio_NoLoadTest_Result)((Transformer_VectorGroup_TurnRatio_NoLoadTest_Result)other.dt_TTR.Rows[i][colTransTTRDataTable.colObject.ToString()]).Clone(), i);
+                }
             }
 
             #endregion

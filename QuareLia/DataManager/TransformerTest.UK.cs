@@ -62,8 +62,8 @@ namespace QuareLia.DataManager
 
             /// <summary>
             /// Copy constructor. The test object, the Contents and the insert mode are cloned, and
-            /// the XRio, hardware and global settings are shared. dt_Trans_UK is not copied, so the
-            /// copy has no table.
+            /// the XRio, hardware and global settings are shared. The rows of dt_Trans_UK are
+            /// cloned too.
             /// </summary>
             public Transformer_UK(Transformer_UK other)
             {
@@ -100,6 +100,11 @@ namespace QuareLia.DataManager
                 SelectedRowIndexOfTable = other.SelectedRowIndexOfTable;
                 InsertTapMode = (InsertModel) other.InsertTapMode.Clone();
                 DontChangeHardwareSettings = other.DontChangeHardwareSettings;
+                InitialTrans_UK_DataTable();
+                for (int i = 0; i < other.dt_Trans_UK.Rows.Count; i++)
+                {
+                    Trans_Uk_Add((Transformer_UK_Result)((Transformer_UK_Result)other.dt_Trans_UK.Rows[i][colTransUKDataTable.colObject.ToString()]).Clone(), i);
+                }
             }
             #endregion //Constructors
 
