@@ -1,6 +1,8 @@
 using QuareLia.Arithmetic;
 using QuareLia.Interfaces;
 using System;
+using System.Data;
+using System.Linq;
 using System.Xml.Linq;
 
 namespace QuareLia.DataManager
@@ -161,6 +163,7 @@ namespace QuareLia.DataManager
                 // the same columns.
                 xml.Add(new XElement(XName.Get("W2_visible"), W2_visible));
                 xml.Add(new XElement(XName.Get("Dev_visible"), Dev_visible));
+                xml.Add(new XElement(XName.Get("dt_Trans_MB"), dt_Trans_MB.Rows.Cast<DataRow>().Select(r => (r[colTransMBDataTable.colObject.ToString()] as Transformer_MB_Result).GetXml(forReport))));
 
                 // The element is returned without a parent; the caller attaches it to the
                 // surrounding document.

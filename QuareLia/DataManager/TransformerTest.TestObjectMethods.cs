@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using System.Xml.Linq;
 using QuareLia;
 using QuareLia.Arithmetic;
@@ -500,6 +502,7 @@ namespace QuareLia.DataManager
                 // timestamp.
                 node.Add(new XElement("TestDateTime", TestDateTime.ToOADate()));
                 node.Add(new XElement("TapValueCalculated", TapValueCalculated));
+                node.Add(new XElement("dt_Trans_TestObject", dt_Trans_TestObject.Rows.Cast<DataRow>().Select(r => (r[colTransTestObjectDataTable.colObject.ToString()] as Transformer_TestObject_VoltageValue).GetXml(forReport))));
                 return node;
             }
 

@@ -435,6 +435,7 @@ namespace QuareLia.DataManager
                 new XElement(XName.Get("Chart_NoLoad"), Chart_NoLoad),
                 new XElement(XName.Get("InsertTapMode"), InsertTapMode.GetXml(false)),
                     new XElement(XName.Get("DontChangeHardwareSettings"), DontChangeHardwareSettings));
+                VectorGroup_TurnRatio_NoLoad.Add(new XElement(XName.Get("dt_TTR"), dt_TTR.Rows.Cast<DataRow>().Select(r => (r[colTransTTRDataTable.colObject.ToString()] as Transformer_VectorGroup_TurnRatio_NoLoadTest_Result).GetXml(forReport))));
 
                 return VectorGroup_TurnRatio_NoLoad;
             }

@@ -171,6 +171,7 @@ namespace QuareLia.DataManager
                 result.Add(new XElement(XName.Get("InsertTapMode"), InsertTapMode.GetXml()));
                 result.Add(new XElement(XName.Get("Direction"), Direction));
                 result.Add(new XElement(XName.Get("DontChangeHardwareSettings"), DontChangeHardwareSettings));
+                result.Add(new XElement(XName.Get("dt_Trans_UK"), dt_Trans_UK.Rows.Cast<DataRow>().Select(r => (r[colTransUKDataTable.colObject.ToString()] as Transformer_UK_Result).GetXml(forReport))));
                 return result;
             }
             public void LoadXml(XElement xElement)

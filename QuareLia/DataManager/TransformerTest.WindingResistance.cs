@@ -632,8 +632,8 @@ namespace QuareLia.DataManager
 
             }
             /// <summary>
-            /// Writes the test settings and chart and mode flags only. The rows of dt_Trans_Winding
-            /// are not written here.
+            /// Writes the test settings, chart and mode flags, and the rows of dt_Trans_Winding as
+            /// a dt_Trans_Winding element with one Result per row, the layout LoadXml reads.
             /// </summary>
             public XElement GetXml(bool forReport = false)
             {
@@ -660,6 +660,7 @@ namespace QuareLia.DataManager
                 winding.Add(new XElement(XName.Get("Trans_dt_EqualTap_Winding"), Trans_dt_EqualTap_Winding));
                 winding.Add(new XElement(XName.Get("InsertTapMode"), InsertTapMode.GetXml()));
                 winding.Add(new XElement(XName.Get("DontChangeHardwareSettings"), DontChangeHardwareSettings));
+                winding.Add(new XElement(XName.Get("dt_Trans_Winding"), dt_Trans_Winding.Rows.Cast<DataRow>().Select(r => (r[colTransWindingDataTable.colObject.ToString()] as Transformer_WindingResistance_Result).GetXml(forReport))));
                 return winding;
             }
         }

@@ -199,5 +199,21 @@ namespace PelsaTro.Tests
             copy.Trans_Winding_RemoveAll();
             Assert.Equal(0.5, ((TransformerTest.Transformer_WindingResistance_Result)source.dt_Trans_Winding.Rows[0]["colObject"]).Ract.Value, 9);
         }
+
+        // A transformer session saved with a measured winding resistance row of 0.5 ohm keeps
+        // the row when it is loaded back.
+        [Fact]
+        public void SavedTransformerSessionKeepsItsWindingResistanceRows()
+        {
+            var saved = new TransformerTest(XRio, Hardware, Settings);
+            var row = new TransformerTest.Transformer_WindingResistance_Result(XRio, Hardware, Settings, saved.TestObject);
+            row.Ract.Value = 0.5;
+            saved.WindingResistance.Trans_Winding_Add(row, 0);
+
+            var loaded = new TransformerTest(XRio, Hardware, Settings);
+            loaded.LoadXml(saved.GetXml());
+            Assert.Equal(saved.WindingResistance.dt_Trans_Winding.Rows.Count, loaded.WindingResistance.dt_Trans_Winding.Rows.Count);
+            Assert.Equal(0.5, ((TransformerTest.Transformer_WindingResistance_Result)loaded.WindingResistance.dt_Trans_Winding.Rows[0]["colObject"]).Ract.Value, 9);
+        }
     }
 }
