@@ -183,7 +183,7 @@ namespace QuareLia.DataManager
 
             /// <summary>
             /// Copy constructor. XRioData, HardwareData and GlobalSetting are shared references
-            /// with the source, not copies. Only the error list is cloned.
+            /// with the source, not copies. The error list and the Content values are cloned.
             /// </summary>
             public CT_Resistance_WithCurrent_Result(CT_Resistance_WithCurrent_Result other)
             {
@@ -192,13 +192,13 @@ namespace QuareLia.DataManager
                 this.HardwareData = other.HardwareData;
                 this.GlobalSetting = other.GlobalSetting;
                 this.Terminal = other.Terminal;
-                this.VDC?.Dispose(); this.VDC = null;
-                this.IDC?.Dispose(); this.IDC = null;
-                this.Rnom?.Dispose(); this.Rnom = null;
-                this.Rmeas?.Dispose(); this.Rmeas = null;
-                this.Rcorr?.Dispose(); this.Rcorr = null;
-                this.Rdev?.Dispose(); this.Rdev = null;
-                this.TempManufacturer?.Dispose(); this.TempManufacturer = null;
+                this.VDC?.Dispose(); this.VDC = other.VDC.Clone();
+                this.IDC?.Dispose(); this.IDC = other.IDC.Clone();
+                this.Rnom?.Dispose(); this.Rnom = other.Rnom.Clone();
+                this.Rmeas?.Dispose(); this.Rmeas = other.Rmeas.Clone();
+                this.Rcorr?.Dispose(); this.Rcorr = other.Rcorr.Clone();
+                this.Rdev?.Dispose(); this.Rdev = other.Rdev.Clone();
+                this.TempManufacturer?.Dispose(); this.TempManufacturer = other.TempManufacturer.Clone();
                 this.Assessment = other.Assessment;
             }
             #endregion Constructor
@@ -454,9 +454,8 @@ return TestState.Failed;
             }
 
             /// <summary>
-            /// Copy constructor. dt_CT_Resistance is not assigned here, so a clone starts with no
-            /// table. The referenced settings and the test object are shared with the source, not
-            /// copied.
+            /// Copy constructor. The rows of dt_CT_Resistance are cloned. The referenced settings
+            /// and the test object are shared with the source, not copied.
             /// </summary>
             public CT_Resistance_WithCurrent(CT_Resistance_WithCurrent other)
             {
@@ -476,6 +475,11 @@ return TestState.Failed;
                 this.IDC = other.IDC;
                 this.VoltageMeasurmentMode = other.VoltageMeasurmentMode;
                 DontChangeHardwareSettings = other.DontChangeHardwareSettings;
+                Initialize_DataTable();
+                for (int i = 0; i < other.dt_CT_Resistance.Rows.Count; i++)
+                {
+                    AddNewRowInDataTable((CT_Resistance_WithCurrent_Result)((CT_Resistance_WithCurrent_Result)other.dt_CT_Resistance.Rows[i][colCTResistance.colObject.ToString()]).Clone());
+                }
             }
             #endregion Constructor
 
@@ -675,6 +679,7 @@ return TestState.Failed;
                 xml.Add(new XElement("IDC", IDC));
                 xml.Add(new XElement("VoltageMeasurmentMode", VoltageMeasurmentMode));
                 xml.Add(new XElement("DontChangeHardwareSettings", DontChangeHardwareSettings));
+                xml.Add(new XElement("dt_CT_Resistance", dt_CT_Resistance.Rows.Cast<DataRow>().Select(r => (r[colCTResistance.colObject.ToString()] as CT_Resistance_WithCurrent_Result).GetXml(forReport))));
 
                 return xml;
             }
