@@ -75,6 +75,9 @@ namespace QuareLia.DataManager
                                 case "MagneticBalanceTest":
                                     MagneticBalance.LoadXml(firstNode.FirstNode as XElement);
                                     continue;
+                                case "Demagnetize":
+                                    Demagnetize.LoadXml(firstNode.FirstNode as XElement);
+                                    continue;
                                 case "UKPercent":
                                     UKPercent.LoadXml(firstNode.FirstNode as XElement);
                                     continue;

@@ -60,6 +60,7 @@ namespace QuareLia.DataManager
                                     break;
                                 case "TransReport":
                                 case "ReportType":
+                                case "Report":
                                     ReportType = (Trans_Report)Enum.Parse(typeof(Trans_Report), xNode_child.Value);
                                     break;
                                 case "TransVGRT_Side_3W":

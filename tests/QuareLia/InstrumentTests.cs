@@ -200,20 +200,25 @@ namespace PelsaTro.Tests
             Assert.Equal(0.5, ((TransformerTest.Transformer_WindingResistance_Result)source.dt_Trans_Winding.Rows[0]["colObject"]).Ract.Value, 9);
         }
 
-        // A transformer session saved with a measured winding resistance row of 0.5 ohm keeps
-        // the row when it is loaded back.
+        // A transformer session saved with a measured winding resistance row of 0.5 ohm, the
+        // TTR report set to all tables and a 7 A demagnetizing current keeps all three when it
+        // is loaded back.
         [Fact]
-        public void SavedTransformerSessionKeepsItsWindingResistanceRows()
+        public void SavedTransformerSessionLoadsBackItsRowsAndSettings()
         {
             var saved = new TransformerTest(XRio, Hardware, Settings);
             var row = new TransformerTest.Transformer_WindingResistance_Result(XRio, Hardware, Settings, saved.TestObject);
             row.Ract.Value = 0.5;
             saved.WindingResistance.Trans_Winding_Add(row, 0);
+            saved.TTR.ReportType = Trans_Report.AllTable;
+            saved.Demagnetize.ITest.Value = 7;
 
             var loaded = new TransformerTest(XRio, Hardware, Settings);
             loaded.LoadXml(saved.GetXml());
             Assert.Equal(saved.WindingResistance.dt_Trans_Winding.Rows.Count, loaded.WindingResistance.dt_Trans_Winding.Rows.Count);
             Assert.Equal(0.5, ((TransformerTest.Transformer_WindingResistance_Result)loaded.WindingResistance.dt_Trans_Winding.Rows[0]["colObject"]).Ract.Value, 9);
+            Assert.Equal(Trans_Report.AllTable, loaded.TTR.ReportType);
+            Assert.Equal(7, loaded.Demagnetize.ITest.Value, 9);
         }
     }
 }
