@@ -87,7 +87,7 @@ namespace LorroVan.Master
                         // Current channels sit after the voltage channels, so the signal number is
                         // shifted back by AnalogVoltageOutputCount before the 1-based Target
                         // comparison.
-                        for (int i = 0; i < Constants.AnalogVoltageOutputCount && indx == -1; i++)
+                        for (int i = 0; i < Constants.AnalogCurrentOutputCount && indx == -1; i++)
                             if ((int)(AnalogOutputI)HardwareData.AnalogOutputConfig.Current.ChannelsForDTBL[i].Target == (signalNumberAnalog - Constants.AnalogVoltageOutputCount + 1))
                                 indx = i;
 

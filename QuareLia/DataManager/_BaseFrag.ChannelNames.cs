@@ -174,9 +174,7 @@ namespace QuareLia.DataManager
         private string GetLabelOfSelectedChannels(AnalogOutputI target)
         {
             string res = "";
-            // The current channels are walked with the voltage output count as the bound, so the
-            // current channel list must hold at least that many entries.
-            for (int i = 0; i < Constants.AnalogVoltageOutputCount && res == ""; i++)
+            for (int i = 0; i < Constants.AnalogCurrentOutputCount && res == ""; i++)
             {
                 if ((AnalogOutputI)HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[i].Target == target)
                     res = HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[i].Label;
