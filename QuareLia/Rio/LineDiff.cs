@@ -43,9 +43,9 @@ namespace QuareLia.Rio
                         switch (child.Name.LocalName)
                         {
                             case "ACTIVE":
-                                // Only the exact, case-sensitive value "YES" sets Active; any
-                                // other value clears it.
-                                Active = child.Value == "YES" ? true : false;
+                                // "YES" or the "1" that GetRio writes sets Active; any other
+                                // value clears it.
+                                Active = child.Value == "YES" || child.Value == "1";
                                 break;
                             default:
                                 break;

@@ -301,6 +301,21 @@ namespace PelsaTro.Tests
             Assert.Equal(20, zone2.Data.ValueContent.Value);
         }
 
+        // A line differential switched on is written as Rio text and read back switched on.
+        [Fact]
+        public void ActiveLineDifferentialComesBackActiveFromTheRioText()
+        {
+            var rio = new _Rio(false);
+            rio.AddChild(new _Differential(false), false);
+            rio.OrderBlocks();
+            rio.Differential.LINEDIFF.Active = true;
+
+            var loaded = new _Rio(false);
+            loaded.LoadRio(rio.GetRio().Split(new[] { "\r\n" }, StringSplitOptions.None).ToList());
+
+            Assert.True(loaded.Differential.LINEDIFF.Active);
+        }
+
         private static Comtrade NewComtrade()
         {
             var settings = new GlobalSetting(ReportAndSettingTypes.Sequencer);
