@@ -316,6 +316,16 @@ namespace PelsaTro.Tests
             Assert.True(loaded.Differential.LINEDIFF.Active);
         }
 
+        // A parameter read for a report keeps the name in its XML.
+        [Fact]
+        public void ReportParameterKeepsItsLoadedName()
+        {
+            var parameter = new ParameterBlock(true);
+            parameter.LoadXml(XElement.Parse("<Parameter Id=\"P1\"><Name>Reach</Name><DataType>Real</DataType><Value>2.5</Value></Parameter>"));
+
+            Assert.Equal("Reach", parameter.Name);
+        }
+
         private static Comtrade NewComtrade()
         {
             var settings = new GlobalSetting(ReportAndSettingTypes.Sequencer);

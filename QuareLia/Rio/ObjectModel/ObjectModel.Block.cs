@@ -1786,9 +1786,8 @@ namespace QuareLia.Rio.ObjectModel
         }
 
         /// <summary>
-        /// Mirrors a non-blank name into the tree node text. A blank or whitespace name is rolled
-        /// back to the previous value. The rollback is skipped when there is no previous value, or
-        /// when ForReport is set.
+        /// Mirrors a non-blank name into the tree node text; ForReport blocks have no tree node. A
+        /// blank or whitespace name is rolled back to the previous value, unless there is none.
         /// </summary>
         private void NameContent_ValueChanged(object sender, ContentChangedEventArgs e)
         {
@@ -1796,7 +1795,7 @@ namespace QuareLia.Rio.ObjectModel
             {
                 TN.Text = Name;
             }
-            else if (e.OldValue != null)
+            else if (string.IsNullOrWhiteSpace(Name) && e.OldValue != null)
             {
                 // Detached so restoring the old name does not trigger this handler again.
                 NameContent.ValueChanged -= new EventHandler<ContentChangedEventArgs>(NameContent_ValueChanged);
