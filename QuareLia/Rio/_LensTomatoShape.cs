@@ -366,15 +366,15 @@ namespace QuareLia.Rio
       }
 
       /// <summary>
-      /// Reads a DISTANCE element. Any exception while parsing is recorded as an error, and the
-      /// values already assigned are kept. Each assignment to Width or AB fires its handler, so
-      /// whichever of the two is read last decides the pair.
+      /// Reads a LENSTOMATOSHAPE element. Any exception while parsing is recorded as an error,
+      /// and the values already assigned are kept. Each assignment to Width or AB fires its
+      /// handler, so whichever of the two is read last decides the pair.
       /// </summary>
       public override void LoadRio(XElement xElement)
       {
          try
          {
-            if (xElement.Name == "DISTANCE")
+            if (xElement.Name == "LENSTOMATOSHAPE")
             {
                XElement xChildElement = null;
                xChildElement = xElement.FirstNode as XElement;
@@ -395,9 +395,8 @@ namespace QuareLia.Rio
                         break;
 
                      case "INVERT":
-                        // INVERT is read as an integer here, where 1 means true, while GetRio
-                        // writes YES/NO.
-                        Invert = int.Parse(xChildElement.Value) == 1;
+                        // GetRio writes YES/NO; "1" is read as true too.
+                        Invert = xChildElement.Value == "YES" || xChildElement.Value == "1";
                         break;
 
                      case "WIDTH":

@@ -326,6 +326,24 @@ namespace PelsaTro.Tests
             Assert.Equal("Reach", parameter.Name);
         }
 
+        // An inverted lens zone, 2 ohm reach and 0.5 ohm wide, comes back the same from Rio text.
+        [Fact]
+        public void InvertedLensZoneComesBackFromTheRioText()
+        {
+            var rio = new _Rio(false);
+            rio.AddChild(new _Distance(false), false);
+            rio.OrderBlocks();
+            var lens = new _LensTomatoShape(false) { Reach = 2, Width = 0.5, Invert = true };
+            rio.Distance.ProtectionDevice.Zones.Add(new _Zone(false) { Shape = lens });
+
+            var loaded = new _Rio(false);
+            loaded.LoadRio(rio.GetRio().Split(new[] { "\r\n" }, StringSplitOptions.None).ToList());
+
+            var shape = (_LensTomatoShape)loaded.Distance.ProtectionDevice.Zones[0].Shape;
+            Assert.True(shape.Invert);
+            Assert.Equal(new[] { 2, 0.5 }, new[] { shape.Reach, shape.Width });
+        }
+
         private static Comtrade NewComtrade()
         {
             var settings = new GlobalSetting(ReportAndSettingTypes.Sequencer);
