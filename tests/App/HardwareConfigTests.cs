@@ -107,5 +107,19 @@ namespace PelsaTro.Tests
             Assert.Equal("V", View<Spinner>("spBinaryThresholdUnit").SelectedItem.ToString());
             Assert.Equal(0, hardware.BinaryInputConfig.ContactDataList[0].Threshold);
         }
+
+        [Fact]
+        public void Output4TakingAnotherOutputsTargetTakesItsLabelToo()
+        {
+            HardwareConfiguration hardware = Open();
+
+            Tap("btnBinaryOutput");
+            // Output 1 holds Bin. Out 1 at the start; output 4 takes it, output 1 is freed.
+            Pick("spBinaryOutputTarget4", 1);
+
+            BinaryOutputContactData fourth = hardware.BinaryOutputConfig.ContactDataList[3];
+            Assert.Equal(BinaryOutputContactTargets.BinOut1, fourth.Target);
+            Assert.Equal("Bin. Out 1", fourth.Label);
+        }
     }
 }

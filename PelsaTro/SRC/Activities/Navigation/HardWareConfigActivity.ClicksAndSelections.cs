@@ -340,8 +340,7 @@ namespace PelsaTro.SRC.Activities.Navigation
         }
 
         /// <summary>
-        /// Same rule as the other binary outputs. Output 4 syncs its own label only when no clash
-        /// was found.
+        /// Same rule as the other binary outputs.
         /// </summary>
         private void SpinnerBinOut4_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
@@ -360,12 +359,7 @@ namespace PelsaTro.SRC.Activities.Navigation
                 spBinaryOutputTarget3.SetSelection(0);
                 spBinaryOutputLabel3.SetSelection(0);
             }
-            else
-            {
-                // This sync sits in the else branch, unlike outputs 1 to 3. After a clash, label 4
-                // keeps its previous position.
-                spBinaryOutputLabel4.SetSelection((int)spBinaryOutputTarget4.SelectedItemId);
-            }
+            spBinaryOutputLabel4.SetSelection((int)spBinaryOutputTarget4.SelectedItemId);
             saveBinaryOutputData();
         }
 
