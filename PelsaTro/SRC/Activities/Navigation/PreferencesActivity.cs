@@ -664,7 +664,10 @@ namespace PelsaTro.SRC.Activities.Navigation
             }
             catch
             {
-                Alerter.Create(this).SetTitle("Error").SetText("Unknown Error Occurs").SetBackgroundColorRes(Resource.Color.AMPro_Font_Red).Show();
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    Alerter.Create(this).SetTitle("Error").SetText("Unknown Error Occurs").SetBackgroundColorRes(Resource.Color.AMPro_Font_Red).Show();
+                });
                 isDuringUpdate = false;
             }
         }
