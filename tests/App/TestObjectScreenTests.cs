@@ -100,5 +100,21 @@ namespace PelsaTro.Tests
                 Assert.Equal(new[] { 5.0, 20.0 }, new[] { session.Controller.TestTemplate.CTtest.TestObject.SecondaryCurrent, session.Controller.TestTemplate.CTtest.TestObject.Kssc });
             }
         }
+
+        [Fact]
+        public void TheCTTestObjectOpensOnItsStoredCoreTypeAndClass()
+        {
+            AMProSequencerController controller = AppScreens.Start(SequencerTestTypes.CT);
+            controller.TestTemplate.CTtest.TestObject.CoreType = CoreTypes.Protection;
+            controller.TestTemplate.CTtest.TestObject.TestSettingClass = TestSettingClasss.TPX;
+            Host.Launch(typeof(CTTestActivity));
+            AppScreens.RunUntil(() => Host.FindView("sp_ct_test_obiect_class")?.IsShown ?? false);
+            MainLoop.RunPending();
+
+            Assert.Equal("TPX", ((Spinner)Host.FindView("sp_ct_test_obiect_class")).SelectedItem.ToString());
+            Assert.Equal(TestSettingClasss.TPX, controller.TestTemplate.CTtest.TestObject.TestSettingClass);
+            Host.Back();
+            MainLoop.RunPending();
+        }
     }
 }

@@ -8,6 +8,7 @@ using Android.Views;
 using Android.Widget;
 using QuareLia;
 using QuareLia.Arithmetic;
+using QuareLia.ComponentModel;
 using QuareLia.DataManager;
 using Com.Zenvafen.Alerter;
 using System;
@@ -415,7 +416,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
         /// <summary>
         /// Core type index 0 uses the bushing class list and any other index uses the current
         /// transformer class list. Assigning a new adapter resets the class selection, which fires
-        /// Class_ItemSelected.
+        /// Class_ItemSelected; the stored class is selected again when the new list holds it.
         /// </summary>
         private void CoreType_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
         {
@@ -423,6 +424,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
 
             (textView.GetChildAt(0) as TextView).TextSize = 12;
 
+            SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.CoreType = (CoreTypes)spCoreType.SelectedItemId;
 
             if (((Spinner)sender).SelectedItemId == 0)
             {
@@ -436,6 +438,17 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
                 adapterClassArray.SetDropDownViewResource(Android.Resource.Layout.SimpleSpinnerDropDownItem);
                 spClass.Adapter = adapterClassArray;
             }
+            loadClass();
+        }
+
+        /// <summary>
+        /// Selects the stored class when the class list shown holds it, matched by its label.
+        /// </summary>
+        private void loadClass()
+        {
+            for (int i = 0; i < spClass.Count; i++)
+                if (spClass.GetItemAtPosition(i).ToString() == SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass.GetDescription())
+                    spClass.SetSelection(i);
         }
 
         private void Class_ItemSelected(object sender, AdapterView.ItemSelectedEventArgs e)
@@ -755,6 +768,10 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             // The enum is cast straight to a spinner position, which relies on the same ordering
             // rule as SaveData.
             spAppliedStandard.SetSelection((int)SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.AppliedStandard);
+            // A changed core type swaps the class list later, in CoreType_ItemSelected, which
+            // selects the stored class again.
+            spCoreType.SetSelection((int)SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.CoreType);
+            loadClass();
 
             edtClassMultiplier.Text = SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.ClassMultiplier.ToString();
             load(edtPrimaryCurrent, spPrimaryCurrentUnit, SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.PrimaryCurrent, "A");
