@@ -206,6 +206,19 @@ namespace PelsaTro.Tests
             Assert.Equal(0.5, controller.TestTemplate.CBtest.MinimumVoltage.DCG_Tol, 9);
         }
 
+        // Close-open (CO): the current rows follow the operations, close first.
+        [Fact]
+        public void TheCloseOpenTestLabelsItsCurrentRowsCloseThenOpen()
+        {
+            OpenCBTest(true, "--trip-ms 40");
+            TestSetSession.Tab("Time Test");
+            Assert.True(Host.Pick((Spinner)Host.FindView("spTimingTest"), 3));
+            MainLoop.RunPending();
+            Run("btnInitTestTimingTest");
+            AppScreens.RunUntil(() => ((TextView)Host.FindView("txtCB_Serie1_A")).Text != "Not Tested");
+            Assert.Equal(new[] { "Close", "Open" }, new[] { "txtCB_Current1Label", "txtCB_Current2Label" }.Select(id => ((TextView)Host.FindView(id)).Text));
+        }
+
         public void Dispose()
         {
             session?.Dispose();

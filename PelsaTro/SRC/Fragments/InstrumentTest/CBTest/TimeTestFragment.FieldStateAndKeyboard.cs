@@ -222,8 +222,8 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                         SummaryOfResultSeries3();
                         break;
                     case CBTimingSituation.Close_Open:
-                        txtCB_Current1Label.Text = "Open";
-                        txtCB_Current2Label.Text = "Close";
+                        txtCB_Current1Label.Text = "Close";
+                        txtCB_Current2Label.Text = "Open";
                         lnCB_CurrentResult1.Visibility = ViewStates.Visible;
                         lnCB_CurrentResult2.Visibility = ViewStates.Visible;
                         lnCB_CurrentResult3.Visibility = ViewStates.Gone;
