@@ -56,6 +56,27 @@ namespace PelsaTro.Tests
             }
         }
 
+        // The Time Test's own saves to a folder that is a file: the user is told they failed.
+        [Fact]
+        public void ATimeTestReportThatCannotBeWrittenIsTold()
+        {
+            using (new TestSetSession(false, SequencerTestTypes.CB))
+            {
+                Directory.CreateDirectory(Host.ExternalStorageDirectory);
+                string reports = Path.Combine(Host.ExternalStorageDirectory, "Elvotec Reports");
+                File.WriteAllText(reports, "");
+                TestSetSession.Open("btnCBTest", "btnAddToReport");
+                var fragment = PelsaTro.SRC.Activities.InstrumentTest.CBTest.CBTestActivity.timeTestFragment;
+                fragment.Save(Path.Combine(reports, "timing.pdf"), "application/pdf", new MemoryStream(new byte[] { 1 })).Wait();
+                MainLoop.RunPending();
+                Assert.Contains("The report could not be saved", Alerts());
+                AppScreens.RunUntil(() => Alerts().Count == 0);
+                fragment.SaveFileCBTest("timing.pdf", new MemoryStream(new byte[] { 1 })).Wait();
+                MainLoop.RunPending();
+                Assert.Contains("The report could not be saved", Alerts());
+            }
+        }
+
         /// <summary>Opens the CB test, adds the test object to the report and exports it from the menu under the name.</summary>
         private static void AddToTheReportAndExportIt(string name)
         {

@@ -417,7 +417,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             try
             {
                 // Only Java.Lang.Exception is caught here; a failed write leaves no report and is
-                // not passed back to the caller.
+                // not passed back to the caller, but the user is told.
                 Java.IO.FileOutputStream output = new Java.IO.FileOutputStream(reportFileNameWithExtension);
                 output.Write(stream.ToArray());
                 output.Flush();
@@ -426,6 +426,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             catch (Java.Lang.Exception e)
             {
                 var mess = e.Message;
+                Com.Zenvafen.Alerter.Alerter.Create(PelsaTro.SRC.Activities.InstrumentTest.CBTest.CBTestActivity.Instance).SetTitle("Warning").SetText("The report could not be saved").SetBackgroundColorRes(Resource.Color.MyDarkRed).Show();
             }
         }
     }

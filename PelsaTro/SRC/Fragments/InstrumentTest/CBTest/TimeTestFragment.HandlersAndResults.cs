@@ -434,6 +434,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             }
             catch (System.Exception ex)
             {
+                Alerter.Create(CBTestActivity.Instance).SetTitle("Warning").SetText("The report could not be saved").SetBackgroundColorRes(Resource.Color.MyDarkRed).Show();
             }
         }
 
