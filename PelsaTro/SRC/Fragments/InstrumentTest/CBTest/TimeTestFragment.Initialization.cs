@@ -178,13 +178,13 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             chCommandTermination.CheckedChange += new EventHandler<CompoundButton.CheckedChangeEventArgs>(ChCommandTermination_CheckedChange);
 
             // Order matters here: the test type is set first so that SaveChangesOfCBTest stores
-            // the form under CB_C_O. The insert then runs, then the controller is told to refresh
+            // the form as the timing test. The insert then runs, then the controller is told to refresh
             // the graph, and only then is the binary signal redrawn. This way the drawing reads
             // the test that was just saved.
             btnInitTestTimingTest.Click += delegate
             {
-                // This overwrites whatever test type was chosen before. The Init button always
-                // saves and draws as CB_C_O, whatever the timing-test spinner shows.
+                // This makes the CB test the timing test (not contact resistance or minimum voltage).
+                // The timing situation (O, C, OC, CO, O-CO) stays the one the spinner shows.
                 SplashActivity.OwnerController.TestTemplate.CBtest.CBTestType = CBTestTypes.TimeTest;
                 SaveChangesOfCBTest();
 
