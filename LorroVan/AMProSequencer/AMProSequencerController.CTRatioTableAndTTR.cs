@@ -188,6 +188,7 @@ namespace LorroVan.AMProSequencer
             }
             catch
             {
+                OnControllerShowMessageBox(new OnControllerShowMessageEventArgs() { Message = "Ratio table could not be calculated" });
             }
             FillExternalEventList(new OnControllerChangeEventArgs() { Type = ControllerChangeTypes.f01_Abstract_EndCalculateTestResultRatioTable });
         }

@@ -349,5 +349,21 @@ namespace PelsaTro.Tests
             var conditions = controller.TestNear.FrameList.Last().TriggerSetting.Conditions;
             Assert.Equal(new[] { Trigger.TriggerConditions._01, Trigger.TriggerConditions._01, Trigger.TriggerConditions._01 }, new[] { conditions[0], conditions[2], conditions[4] });
         }
+
+        // A CT ratio table that cannot be worked out (here: no excitation samples) says so.
+        [Fact]
+        public void RatioTableThatCannotBeCalculatedIsReported()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.CT);
+            controller.TestTemplate.TemplateType = TestTemplateTypes.CTTest;
+            controller.TestTemplate.CTtest.CTTestType = CTTestTypes.Excitation;
+            controller.TestTemplate.CTtest.ExcitationTest.ISRatioTable = true;
+            string shown = null;
+            controller.ShowMessageBox += (s, e) => { shown = e.Message; return LorroVan.General.AMPro_DialogResult.OK; };
+
+            controller.CalculateTestResultOfInstrument();
+
+            Assert.NotNull(shown);
+        }
     }
 }
