@@ -332,7 +332,7 @@ namespace LorroVan.AMProSequencer
             TmpFrame.FragMain.Ia3_Phase.Value = Ia3_Phase;
             // The type is switched to Step after the main values are set, and the final value is
             // written afterwards for the chosen phase only.
-            TmpFrame.ChangeType(FrameType.Normal);
+            TmpFrame.ChangeType(FrameType.StepRamp);
 
             // Phases other than 1 to 3 leave every final amplitude untouched.
             switch (AmplitudeVoltagePhase)
