@@ -528,7 +528,7 @@ namespace LorroVan.AMProSequencer
                     InsertStateForPause3Second(OvercurrentType.ToString() + ": Pause", TimeForRest);
 
                     //State 99:Pick Up I0 In
-                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Pickup IN", QuareLia.DataManager.Trigger.TriggerConditions._01, 1, VoltageStart, 90, -30, 210, CurrentStartInsNeutral, 0, 0, 0, 0, AngleTorqueAngle, CurrentFinalInsNeutral, "I L1: I L1->Amplitude", TimeForEachState, CurrentPickupInsNeutral, CurrentDev);
+                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Pickup IN", QuareLia.DataManager.Trigger.TriggerConditions._01, 1, VoltageStart, 90, -30, 210, CurrentStartInsNeutral, 0, 0, AngleTorqueAngle, 0, 0, CurrentFinalInsNeutral, "I L1: I L1->Amplitude", TimeForEachState, CurrentPickupInsNeutral, CurrentDev);
                     #endregion
 
                     #region State 91

@@ -350,6 +350,22 @@ namespace PelsaTro.Tests
             Assert.Equal(new[] { Trigger.TriggerConditions._01, Trigger.TriggerConditions._01, Trigger.TriggerConditions._01 }, new[] { conditions[0], conditions[2], conditions[4] });
         }
 
+        // The neutral instantaneous pickup injects on L1, so L1 carries the torque angle, as in
+        // the other pickup states of the overcurrent test.
+        [Fact]
+        public void NeutralInstantaneousPickupTurnsTheInjectedCurrent()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            var template = controller.TestTemplate.overCurrentOverUnderVoltage;
+            template.OvercurrentType = OvercurrentTypes.Overcurrent;
+
+            controller.InserOverVoltageTest();
+
+            var pickups = controller.TestNear.FrameList.Where(f => f.Header == "Overcurrent: Pickup IN").ToList();
+            Assert.Equal(2, pickups.Count);
+            Assert.All(pickups, f => Assert.Equal(template.AngleTorqueAngle, f.FragMain.Ia1_Phase.Value, 6));
+        }
+
         // A CT ratio table that cannot be worked out (here: no excitation samples) says so.
         [Fact]
         public void RatioTableThatCannotBeCalculatedIsReported()
