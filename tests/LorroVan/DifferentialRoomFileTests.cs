@@ -107,5 +107,28 @@ namespace PelsaTro.Tests
             Assert.DoesNotContain("Shot Test", html);
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(html, "Check Test: <"));
         }
+
+        // With the per-type table off, a fault type's section (here its characteristic plane)
+        // holds no table: the short table is not written again under it, where its columns
+        // don't fit.
+        [Fact]
+        public void ShotSectionWithoutTableRepeatsNoTable()
+        {
+            var room = new AMProDifferentialNormalController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+            room.MagneticCursor.Position = new PointPair(1, 0.5);
+            room.AddShotTest(room.TestNear, room.MagneticCursor, 0);
+            var shot = room.ReportForm.Test_Results.Shot_Test;
+            shot.Short_Table = shot.Characteristic_Plane = true;
+            shot.Table = false;
+            var output = new System.IO.StringWriter();
+            var console = Console.Out;
+            Console.SetOut(output);
+            string html;
+            try { html = room.GenerateHTML(); }
+            finally { Console.SetOut(console); }
+
+            Assert.Contains("Characteristic Plane: Fault Type", html);
+            Assert.DoesNotContain("Size Of array", output.ToString());
+        }
     }
 }

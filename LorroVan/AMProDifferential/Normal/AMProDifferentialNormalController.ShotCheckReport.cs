@@ -283,10 +283,8 @@ namespace LorroVan.AMProDifferential.Normal
                                 }
                             }
                             // Without per-row views the accumulated table for this fault type is
-                            // written once here, after all rows have been added. It also runs when
-                            // Table is off; RA_inputData then still holds data from an earlier
-                            // table.
-                            if (!sigOrVec_Check)
+                            // written once here, after all rows have been added, when Table is on.
+                            if (!sigOrVec_Check && ReportForm.Test_Results.Shot_Test.Table)
                             {
                                 List<int> colW = new List<int>();
                                 colW.Add(-20);
@@ -307,7 +305,7 @@ namespace LorroVan.AMProDifferential.Normal
                             // {ImagePath}{Type}_ImpedanceViewShot{fType}.{ImageType}.
                             if (ReportForm.Test_Results.Shot_Test.Characteristic_Plane)
                             {
-                                Add_Data_To_Array(Utilities.ReportAddHeader("Characteristic Plane: Fault Type" + ((FaultTypesx)fType).GetDescription(), LevelIncludeNumber.H5,
+                                Add_Data_To_Array(Utilities.ReportAddHeader("Characteristic Plane: Fault Type" + ((FaultTypesx)fType).GetDescription(), LevelIncludeNumber.H4,
                                               ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                                               ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
