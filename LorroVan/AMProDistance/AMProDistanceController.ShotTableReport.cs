@@ -338,7 +338,7 @@ namespace LorroVan.AMProDistance
                                         // The heading shows a 1-based row number, while the lookup
                                         // key below uses the 0-based index.
                                         Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (rows + 1).ToString(),
-                                                                     LevelIncludeNumber.H5,
+                                                                     LevelIncludeNumber.H4,
                                                                      ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                                                      ContinuousHeadingNumber,
                                                                      ref RA_counter1,
@@ -376,7 +376,7 @@ namespace LorroVan.AMProDistance
                                         DataRow dataRow = DtblShot[csvDataTableCount].Rows[rows];
                                         #region Add Title
                                         Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (rows + 1).ToString(),
-                                                                      LevelIncludeNumber.H5,
+                                                                      LevelIncludeNumber.H4,
                                                                       ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                                                       ContinuousHeadingNumber,
                                                                       ref RA_counter1,

@@ -186,7 +186,7 @@ namespace LorroVan.AMProVIStarting
                                     for (int Row = 0; Row < DtblShot[Fault_Type].Rows.Count; Row++)
                                     {
                                         var currentrow = DtblShot[Fault_Type].Rows[Row];
-                                        Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (Row + 1).ToString(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                        Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (Row + 1).ToString(), LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
                                         for (var item = 0; item < VectorViewTableForReport.Count; item++)
                                         {
@@ -214,7 +214,7 @@ namespace LorroVan.AMProVIStarting
                                     for (int Row = 0; Row < DtblShot[Fault_Type].Rows.Count; Row++)
                                     {
                                         var currentrow = DtblShot[Fault_Type].Rows[Row];
-                                        Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (Row + 1).ToString(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                        Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (Row + 1).ToString(), LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                         // The signal view is requested by the key
                                         // "Shot{faultType}_{row}", with zero-based fault type and
                                         // row, while the heading shows the row one-based.

@@ -130,5 +130,17 @@ namespace PelsaTro.Tests
             Assert.Contains("Characteristic Plane: Fault Type", html);
             Assert.DoesNotContain("Size Of array", output.ToString());
         }
+
+        // A shot row's network view is headed under its fault type's heading.
+        [Fact]
+        public void ShotRowViewIsHeadedUnderTheFaultType()
+        {
+            var room = new AMProDifferentialNormalController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+            room.MagneticCursor.Position = new PointPair(1, 0.5);
+            room.AddShotTest(room.TestNear, room.MagneticCursor, 0);
+            room.ReportForm.Test_Results.Shot_Test.Network = true;
+
+            Assert.Contains("Network of Row: 1", room.GenerateHTML());
+        }
     }
 }

@@ -527,7 +527,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                                 {
                                     for (int l_shot = 0; l_shot < DtblShot[FaultCount].Rows.Count; l_shot++)
                                     {
-                                        Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (l_shot + 1).ToString(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                        Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (l_shot + 1).ToString(), LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                         for (int l_cnt = 0; l_cnt < VectorViewTableForReport.Count; l_cnt++)
                                         {
                                             // Every cached vector-view entry whose text contains
@@ -552,7 +552,7 @@ namespace LorroVan.AMProDifferential.Harmonic
                                 {
                                     for (int l_shot = 0; l_shot < DtblShot[FaultCount].Rows.Count; l_shot++)
                                     {
-                                        Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (l_shot + 1).ToString(), LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
+                                        Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (l_shot + 1).ToString(), LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                         // The key passed on is "Shot" + fault index + '_' +
                                         // zero-based row, for example "Shot2_3" for the fourth row
                                         // of fault type 2. The heading above shows that row as row

@@ -243,7 +243,7 @@ namespace LorroVan.AMProDifferential.Normal
                                 {
                                     _ = DtblShot[fType].Rows[rowLoop];
 
-                                    Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (rowLoop + 1), LevelIncludeNumber.H5,
+                                    Add_Data_To_Array(Utilities.ReportAddHeader("Vector view of Row: " + (rowLoop + 1), LevelIncludeNumber.H4,
                                         ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                                         ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     for (int loop = 0; loop < VectorViewTableForReport.Count; loop++)
@@ -264,7 +264,7 @@ namespace LorroVan.AMProDifferential.Normal
                                 {
                                     _ = DtblShot[fType].Rows[rowLoop];
 
-                                    Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (rowLoop + 1), LevelIncludeNumber.H5,
+                                    Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (rowLoop + 1), LevelIncludeNumber.H4,
                                         ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                                         ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -276,7 +276,7 @@ namespace LorroVan.AMProDifferential.Normal
                                 // {ImagePath}{Type}_Network_Shot{fType}_{row}.{ImageType}.
                                 if (ReportForm.Test_Results.Shot_Test.Network)
                                 {
-                                    Add_Data_To_Array(Utilities.ReportAddHeader("Network of Row: " + (rowLoop + 1), LevelIncludeNumber.H5,
+                                    Add_Data_To_Array(Utilities.ReportAddHeader("Network of Row: " + (rowLoop + 1), LevelIncludeNumber.H4,
                                         ReportForm.ReportDocumentSettings.ReportIncludeNumber, ContinuousHeadingNumber, ref RA_counter1,
                                         ref RA_counter2, ref RA_counter3, ref RA_counter4));
                                     Add_Data_To_Array(Utilities.ReportAddImage(ImagePath + Type.ToString() + "_Network_Shot" + fType.ToString() + "_" + rowLoop.ToString() + "." + ReportForm.ReportDocumentSettings.ImageType, ReportForm.ReportDocumentSettings.DetailViewImageWidth, true));

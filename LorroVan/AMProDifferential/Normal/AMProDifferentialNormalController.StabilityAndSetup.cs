@@ -360,7 +360,7 @@ namespace LorroVan.AMProDifferential.Normal
                                 // The image key "Stability<faultType>_<row>" uses zero-based
                                 // indexes while the heading shows the row number as one-based.
                                 Add_Data_To_Array(Utilities.ReportAddHeader("Signal view of Row: " + (rowIndex + 1).ToString(),
-                                               LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                               LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                                ContinuousHeadingNumber,
                                                ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
@@ -371,7 +371,7 @@ namespace LorroVan.AMProDifferential.Normal
                             if (ReportForm.Test_Results.Stability_Test.Network)
                             {
                                 Add_Data_To_Array(Utilities.ReportAddHeader("Network of Row: " + (rowIndex + 1).ToString(),
-                                               LevelIncludeNumber.H5, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
+                                               LevelIncludeNumber.H4, ReportForm.ReportDocumentSettings.ReportIncludeNumber,
                                                ContinuousHeadingNumber,
                                                ref RA_counter1, ref RA_counter2, ref RA_counter3, ref RA_counter4));
 
