@@ -173,6 +173,19 @@ namespace PelsaTro.Tests
             Assert.Equal(300, controller.SignalViewData.NumberOfPointInGraph);
         }
 
+        // A binary output loaded as closed opens on the first tap.
+        [Fact]
+        public void ABinaryOutputLoadedClosedOpensOnTheFirstTap()
+        {
+            AMProSequencerController controller = Open(false);
+            TestSetSession.Tab("Detail View");
+            BinaryOutputContact contact = controller.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[0];
+            contact.Status = BinaryOutputContactStatus.ShortCircuit;
+            global::PelsaTro.SRC.Activities.GeneralTest.QuickTest.QuickTestActivity.detailViewFragment.LoadData();
+            Assert.True(Host.Tap(Host.FindView("lnBinOut1")));
+            Assert.Equal(BinaryOutputContactStatus.OpenCircuit, contact.Status);
+        }
+
         public void Dispose()
         {
             session?.Dispose();

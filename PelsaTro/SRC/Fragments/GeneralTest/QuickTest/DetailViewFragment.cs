@@ -302,7 +302,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         /// </summary>
         private void BinOut1_Click(object sender, EventArgs e)
         {
-            IsBinOut1Short = !IsBinOut1Short;
+            IsBinOut1Short = SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[0].Status != BinaryOutputContactStatus.ShortCircuit;
             imgBinOut1.SetBackgroundResource(IsBinOut1Short == true ? Resource.Drawable.binary_Short : Resource.Drawable.binary_Open);
             if (IsBinOut1Short == true)
                 SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[0].Status = BinaryOutputContactStatus.ShortCircuit;
@@ -318,7 +318,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         }
         private void BinOut2_Click(object sender, EventArgs e)
         {
-            IsBinOut2Short = !IsBinOut2Short;
+            IsBinOut2Short = SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[1].Status != BinaryOutputContactStatus.ShortCircuit;
             imgBinOut2.SetBackgroundResource(IsBinOut2Short == true ? Resource.Drawable.binary_Short : Resource.Drawable.binary_Open);
             if (IsBinOut2Short == true)
                 SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[1].Status = BinaryOutputContactStatus.ShortCircuit;
@@ -334,7 +334,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         }
         private void BinOut3_Click(object sender, EventArgs e)
         {
-            IsBinOut3Short = !IsBinOut3Short;
+            IsBinOut3Short = SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[2].Status != BinaryOutputContactStatus.ShortCircuit;
             imgBinOut3.SetBackgroundResource(IsBinOut3Short == true ? Resource.Drawable.binary_Short : Resource.Drawable.binary_Open);
             if (IsBinOut3Short == true)
                 SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[2].Status = BinaryOutputContactStatus.ShortCircuit;
@@ -350,7 +350,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         }
         private void BinOut4_Click(object sender, EventArgs e)
         {
-            IsBinOut4Short = !IsBinOut4Short;
+            IsBinOut4Short = SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[3].Status != BinaryOutputContactStatus.ShortCircuit;
             imgBinOut4.SetBackgroundResource(IsBinOut4Short == true ? Resource.Drawable.binary_Short : Resource.Drawable.binary_Open);
             if (IsBinOut4Short == true)
                 SplashActivity.OwnerController.TestNear.FrameList[0].BinOutConfig.BinaryOutputContacts[3].Status = BinaryOutputContactStatus.ShortCircuit;
@@ -366,9 +366,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
         }
 
         /// <summary>
-        /// Populates every field and binary-output icon from FrameList[0]. The IsBinOutNShort flags
-        /// are not updated here, so the first tap toggles from the flag's own value, not from the
-        /// loaded contact status.
+        /// Populates every field and binary-output icon from FrameList[0]. A tap on a binary output
+        /// toggles from the contact's stored status, so the first tap after loading changes it.
         /// </summary>
         public void LoadData()
         {

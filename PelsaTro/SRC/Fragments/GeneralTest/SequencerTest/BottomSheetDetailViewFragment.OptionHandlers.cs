@@ -596,9 +596,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
         private void BinOut1_Click(object sender, EventArgs e)
         {
-            // The flag is toggled first; the image and the contact status then follow its new
-            // value. BinOut1 through BinOut4 map to contact indexes 0 through 3.
-            IsBinOut1Short = !IsBinOut1Short;
+            // The flag is set to the opposite of the contact's stored status; the image and the
+            // contact status then follow it. BinOut1 through BinOut4 map to contact indexes 0
+            // through 3.
+            IsBinOut1Short = OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0].Status != BinaryOutputContactStatus.ShortCircuit;
             if (IsBinOut1Short)
             {
                 imgBinOut1.SetBackgroundResource(Resource.Drawable.contact_short);
@@ -617,7 +618,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         private void BinOut2_Click(object sender, EventArgs e)
         {
 
-            IsBinOut2Short = !IsBinOut2Short;
+            IsBinOut2Short = OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1].Status != BinaryOutputContactStatus.ShortCircuit;
             if (IsBinOut2Short)
             {
                 imgBinOut2.SetBackgroundResource(Resource.Drawable.contact_short);
@@ -633,7 +634,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
         private void BinOut3_Click(object sender, EventArgs e)
         {
-            IsBinOut3Short = !IsBinOut3Short;
+            IsBinOut3Short = OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2].Status != BinaryOutputContactStatus.ShortCircuit;
             if (IsBinOut3Short)
             {
                 imgBinOut3.SetBackgroundResource(Resource.Drawable.contact_short);
@@ -648,7 +649,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
 
         private void BinOut4_Click(object sender, EventArgs e)
         {
-            IsBinOut4Short = !IsBinOut4Short;
+            IsBinOut4Short = OwnerController.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3].Status != BinaryOutputContactStatus.ShortCircuit;
             if (IsBinOut4Short)
             {
                 imgBinOut4.SetBackgroundResource(Resource.Drawable.contact_short);

@@ -322,7 +322,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // Each binary output button toggles one contact of the current frame: this one is
             // contact index 0, BinOut2 to BinOut4 use indexes 1 to 3, so the frame must have at
             // least four contacts.
-            IsBinOut1Short = !IsBinOut1Short;
+            IsBinOut1Short = OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[0].Status != BinaryOutputContactStatus.ShortCircuit;
             imgBinOut1.SetBackgroundResource((IsBinOut1Short == true) ? Resource.Drawable.BinaryOn : Resource.Drawable.BinaryOff);
 
             if (IsBinOut1Short == true)
@@ -347,7 +347,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         {
             // Toggles contact index 1 of the current frame; the icon follows the new short/open
             // value.
-            IsBinOut2Short = !IsBinOut2Short;
+            IsBinOut2Short = OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[1].Status != BinaryOutputContactStatus.ShortCircuit;
             imgBinOut2.SetBackgroundResource(IsBinOut2Short == true ? Resource.Drawable.BinaryOn : Resource.Drawable.BinaryOff);
 
             if (IsBinOut2Short == true)
@@ -369,7 +369,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         private void BinOut3_Click(object sender, EventArgs e)
         {
             // Toggles contact index 2 of the current frame.
-            IsBinOut3Short = !IsBinOut3Short;
+            IsBinOut3Short = OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[2].Status != BinaryOutputContactStatus.ShortCircuit;
             imgBinOut3.SetBackgroundResource(IsBinOut3Short == true ? Resource.Drawable.BinaryOn : Resource.Drawable.BinaryOff);
 
             if (IsBinOut3Short == true)
@@ -391,7 +391,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
         private void BinOut4_Click(object sender, EventArgs e)
         {
             // Toggles contact index 3 of the current frame.
-            IsBinOut4Short = !IsBinOut4Short;
+            IsBinOut4Short = OwnerControllerMaster.TestNear.FrameList[CurrentFrameIndex].BinOutConfig.BinaryOutputContacts[3].Status != BinaryOutputContactStatus.ShortCircuit;
             imgBinOut4.SetBackgroundResource(IsBinOut4Short == true ? Resource.Drawable.BinaryOn : Resource.Drawable.BinaryOff);
 
             if (IsBinOut4Short == true)
