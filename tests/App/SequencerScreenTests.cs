@@ -224,6 +224,18 @@ namespace PelsaTro.Tests
             Assert.Equal(1200, controller.SignalViewData.NumberOfPointInGraph);
         }
 
+        // 0 typed in the state box goes to the first state, as a number above the count goes to the last.
+        [Fact]
+        public void StateZeroTypedInTheStateBoxGoesToTheFirstState()
+        {
+            AMProSequencerController controller = Open(false);
+            Assert.True(Host.Tap(Host.FindView("imgInsertState")));
+            MainLoop.RunPending();
+            TestSetSession.Type("edtNumberOfState", "0");
+            Assert.Equal(0, controller.CurrentFrameIndex);
+            Assert.Equal("1/2", ((EditText)Host.FindView("edtNumberOfState")).Text);
+        }
+
         public void Dispose()
         {
             session?.Dispose();

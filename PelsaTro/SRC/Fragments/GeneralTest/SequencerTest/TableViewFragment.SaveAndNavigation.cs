@@ -381,10 +381,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // TryParse overwrites state with 0 on failure, so the initial value is never used;
                 // isNumber decides what happens next.
                 bool isNumber = int.TryParse(textBox[0].Trim(), out state);
-                state = Mathematics.GetInBoundValue(state, 0, OwnerController.FrameCount);
-                // A typed number is 1-based and clamped to 0..FrameCount before the minus one, so
-                // 0 gives index -1; text that is not a number leaves the current state unchanged
-                // and fires no EXACT event.
+                state = Mathematics.GetInBoundValue(state, 1, OwnerController.FrameCount);
+                // A typed number is 1-based and clamped to 1..FrameCount before the minus one, so
+                // 0 gives the first state as a number above the count gives the last; text that is
+                // not a number leaves the current state unchanged and fires no EXACT event.
                 if (OwnerController.CurrentFrameIndex != (isNumber ? state - 1 : OwnerController.CurrentFrameIndex))
                 {
                     OwnerController.CurrentFrameIndex = isNumber ? state - 1 : OwnerController.CurrentFrameIndex;
