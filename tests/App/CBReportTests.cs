@@ -77,6 +77,29 @@ namespace PelsaTro.Tests
             }
         }
 
+        // The contact-resistance section with the three signal graphs ticked (as they start): its
+        // graph page has all three, after the wiring picture of its first page (an image and its mask).
+        [Fact]
+        public void TheContactResistanceSectionHasAllThreeTickedGraphs()
+        {
+            using (new TestSetSession(false, SequencerTestTypes.CB))
+            {
+                TestSetSession.Open("btnCBTest", "btnAddToReport");
+                TestSetSession.Tab("Contact Resistance");
+                Button add = (Button)Host.FindView("btnCB_contactRes_AddToReport");
+                Assert.True(Host.Tap(add));
+                AppScreens.RunUntil(() => add.IsShown);
+                Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "saveReport")));
+                MainLoop.RunPending();
+                Assert.True(Host.TypeText((EditText)Host.FindView("edtPopExportFileName"), "contact"));
+                Assert.True(Host.Tap(Host.FindView("btnOkPopExport")));
+                string pdf = Path.Combine(Host.ExternalStorageDirectory, "Elvotec Reports", "contact.pdf");
+                AppScreens.RunUntil(() => File.Exists(pdf) && Host.ShowingDialogs.Count == 0);
+
+                Assert.Equal(2 + 3, System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(pdf), "/Subtype ?/Image").Count);
+            }
+        }
+
         /// <summary>Opens the CB test, adds the test object to the report and exports it from the menu under the name.</summary>
         private static void AddToTheReportAndExportIt(string name)
         {

@@ -758,6 +758,21 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
                         g.DrawImage(PdfImage.FromStream(memoryStream), 0, moveY, newPdfPage.GetClientSize().Width, newPdfPage.GetClientSize().Height / sumCheck);
                     }
                 }
+                if (CBTestActivity.signalViewFragment.chGraph2.Checked)
+                {
+                    moveY = 50;
+                    // The third graph is moved down for each graph drawn above it.
+                    if (CBTestActivity.signalViewFragment.chGraph.Checked)
+                        moveY += moveHeight;
+                    if (CBTestActivity.signalViewFragment.chGraph1.Checked)
+                        moveY += moveHeight;
+                    using (MemoryStream memoryStream = new MemoryStream())
+                    {
+
+                        CBTestActivity.signalViewFragment.GetBitmap2().Compress(Bitmap.CompressFormat.Png, 100, memoryStream);
+                        g.DrawImage(PdfImage.FromStream(memoryStream), 0, moveY, newPdfPage.GetClientSize().Width, newPdfPage.GetClientSize().Height / sumCheck);
+                    }
+                }
 				#endregion
 
 				// counterReport1 is kept while the sub-level counters restart. The next section is
