@@ -244,12 +244,10 @@ namespace AMProAppLuncherController
                         AMTDevices[opt].SetVDC_CtrlD();
                         break;
                     case InterCommunicationCommands.IsSilentFalse:
-                        // Changes the AMTData last placed in LiveData, which is the shared device
-                        // data, not a copy; this throws until a live-data request has set it.
-                        LiveData.AMTData.IsSilent = false;
+                        AMTDevices[opt].AMTData.IsSilent = false;
                         break;
                     case InterCommunicationCommands.IsSilentTrue:
-                        LiveData.AMTData.IsSilent = true;
+                        AMTDevices[opt].AMTData.IsSilent = true;
                         break;
                     case InterCommunicationCommands.LiveData:
                         UpdateLiveDeviceInfos(sourceID);

@@ -105,6 +105,21 @@ namespace PelsaTro.Tests
             WaitFor(() => AppLuncherController.Instance.EventQueue.ToArray().Any(e => e.Type == AppLuncherControllerChangeEventArgs.Types.SyncRecieved));
         }
 
+        [Fact]
+        public void SilentRequestsSwitchTheIndexedDevice()
+        {
+            using (DeviceCommunicationController communication = new DeviceCommunicationController())
+            {
+                AMTData device = communication.AMTDevices[0].AMTData;
+                bool wasSilent = device.IsSilent;
+                communication.NotifyRequest_String("test", InterCommunicationCommands.IsSilentFalse.ToString(), "0");
+                Assert.False(device.IsSilent);
+                communication.NotifyRequest_String("test", InterCommunicationCommands.IsSilentTrue.ToString(), "0");
+                Assert.True(device.IsSilent);
+                device.IsSilent = wasSilent;
+            }
+        }
+
         public void Dispose()
         {
             AppLuncherController.Instance.Communication.DisconnectAll();
