@@ -174,12 +174,12 @@ namespace QuareLia.DataManager
         private void FillAnalogSignals(int channelNumber)
         {
             bool isChannelActive = false;
-            // Channels from AnalogVoltageOutputCount onward wrap back into the voltage
-            // ChannelsForSoftware list, offset by that count.
+            // Channels from AnalogVoltageOutputCount onward are the current channels, offset by
+            // that count.
             if (channelNumber < Constants.AnalogVoltageOutputCount)
                 isChannelActive = this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[channelNumber].Active;
             else
-                isChannelActive = this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[channelNumber - Constants.AnalogVoltageOutputCount].Active;
+                isChannelActive = this.HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[channelNumber - Constants.AnalogVoltageOutputCount].Active;
 
             if (isChannelActive)
             {
@@ -202,7 +202,7 @@ namespace QuareLia.DataManager
                 if (channelNumber < Constants.AnalogVoltageOutputCount)
                     isChannelActive = this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[channelNumber].Active;
                 else
-                    isChannelActive = this.HardwareData.AnalogOutputConfig.Voltage.ChannelsForSoftware[channelNumber - Constants.AnalogVoltageOutputCount].Active;
+                    isChannelActive = this.HardwareData.AnalogOutputConfig.Current.ChannelsForSoftware[channelNumber - Constants.AnalogVoltageOutputCount].Active;
 
                 AnalogSignals[channelNumber].Fill(isChannelActive, this.TimeFrameValueList, fragInfo.Table[0][channelNumber], fragInfo.Table[1][channelNumber], fragInfo.Table[2][channelNumber]);
             }
