@@ -436,10 +436,11 @@ namespace LorroVan.AMProSequencer
                 #region  Binary outputs
                 bool checker_Binary_Out = false;
                 // The loop has an empty body. The update step records the Binary_Outputs flag of
-                // frame i before moving on, so the scan stops just after the first state that has
-                // binary outputs enabled. The condition tests line without resetting it, so it
-                // uses the count left by the last row loop.
-                for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit && !checker_Binary_Out; checker_Binary_Out = TestNear.FrameList[i].Test_Settings.State_Group.Binary_Outputs, i++) { }
+                // frame i and counts it like the row loops before moving on, so the scan stops
+                // just after the first state that has binary outputs enabled, or after this
+                // table's checked states.
+                line = 0;
+                for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit && !checker_Binary_Out; checker_Binary_Out = TestNear.FrameList[i].Test_Settings.State_Group.Binary_Outputs, line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0, i++) { }
                 // The binary-output row needs both the report-wide setting and at least one state
                 // with binary outputs enabled.
                 if (ReportForm.Test_Settings.State_Group.Binary_Outputs & checker_Binary_Out)
@@ -587,8 +588,9 @@ namespace LorroVan.AMProSequencer
                             ShowBinaryInputTriggerC6 = false,
                             ShowBinaryInputTriggerC7 = false,
                             ShowBinaryInputTriggerC8 = false;
-                        // The scan starts at counter but does not reset line, so its bound uses
-                        // the count left by the previous row loop.
+                        // The scan covers this table's checked states, counted as in the row
+                        // loops.
+                        line = 0;
                         for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                         {
                             ShowBinaryInputTriggerC1 = ShowBinaryInputTriggerC1 || (HardwareData.BinaryInputConfig.ContactDataList[0].Target != BinaryInputContactTargets.NoTriggerListening &&
@@ -607,6 +609,7 @@ namespace LorroVan.AMProSequencer
                                 (ReportForm.ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[6] != TriggerConditions._X));
                             ShowBinaryInputTriggerC8 = ShowBinaryInputTriggerC8 || (HardwareData.BinaryInputConfig.ContactDataList[7].Target != BinaryInputContactTargets.NoTriggerListening &&
                                 (ReportForm.ShowBinaryInputTriggerWhenIsX || TestNear.FrameList[i].TriggerSetting.Conditions[7] != TriggerConditions._X));
+                            line += TestNear.FrameList[i].Test_Settings.State_Group._checked ? 1 : 0;
                         }
                         // The bold tags are written into the cell text for the report renderer.
                         // The title plus a blank line sit above the contact lines.

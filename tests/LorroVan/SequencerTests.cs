@@ -381,5 +381,27 @@ namespace PelsaTro.Tests
 
             Assert.NotNull(shown);
         }
+
+        // A full table (four checked states) still shows the binary output row and the binary
+        // input contacts that its states use.
+        [Fact]
+        public void AllStateReportShowsBinaryRowsOfAFullTable()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            for (int i = 0; i < 3; i++)
+                controller.AddState();
+            controller.HardwareData.BinaryOutputConfig.ContactDataList[0].Target = BinaryOutputContactTargets.FirstOutput;
+            controller.HardwareData.BinaryOutputConfig.ContactDataList[0].Label = "Out1";
+            controller.HardwareData.BinaryInputConfig.ContactDataList[0].Label = "Trip";
+            controller.TestNear.FrameList[1].TriggerSetting.Conditions[0] = Trigger.TriggerConditions._01;
+            controller.ReportForm.Test_Settings.State_Group.Analog_Outputs = false;
+            controller.HtmlData = new System.Text.StringBuilder();
+
+            controller.__________Show_All_State_Data();
+
+            string html = controller.HtmlData.ToString();
+            Assert.Contains("Out1", html);
+            Assert.Contains("C1: Trip", html);
+        }
     }
 }
