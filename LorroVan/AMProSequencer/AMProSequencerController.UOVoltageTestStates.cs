@@ -16,8 +16,8 @@ namespace LorroVan.AMProSequencer
         /// <param name="FaultType"></param>
         public void UOVoltage_State_TimeTest(int RowIndex, string FaultType)
         {
-            Function_TestObject_Result a = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[RowIndex][ColUOVoltageTest.FaultSetting.ToString()] as Function_TestObject_Result;
-            Function_UnderOver_Voltage_result b = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[RowIndex][ColUOVTest.FunctionResult.ToString()] as Function_UnderOver_Voltage_result;
+            Function_TestObject_Result a = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[RowIndex][ColUOVoltageTest.colObject.ToString()] as Function_TestObject_Result;
+            Function_UnderOver_Voltage_result b = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[RowIndex][ColUOVTest.colObject.ToString()] as Function_UnderOver_Voltage_result;
 
            
             bool EnableCurrentOutput = TestTemplate.UOVoltageTest.TestObject.EnableCurrentOutput;
@@ -139,8 +139,8 @@ namespace LorroVan.AMProSequencer
         public void Pause_UOVoltage(int RowIndex, double StateTime)
         {
 
-            Function_TestObject_Result TestObjectData = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[RowIndex][ColUOVoltageTest.FaultSetting.ToString()] as Function_TestObject_Result;
-            Function_UnderOver_Voltage_result a = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[RowIndex][ColUOVTest.FunctionResult.ToString()] as Function_UnderOver_Voltage_result;
+            Function_TestObject_Result TestObjectData = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[RowIndex][ColUOVoltageTest.colObject.ToString()] as Function_TestObject_Result;
+            Function_UnderOver_Voltage_result a = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[RowIndex][ColUOVTest.colObject.ToString()] as Function_UnderOver_Voltage_result;
 
             bool EnableCurrentOutput = TestTemplate.UOVoltageTest.TestObject.EnableCurrentOutput;
             double Amplitude = 0;
@@ -262,8 +262,8 @@ namespace LorroVan.AMProSequencer
         public void UOVoltage_Pause_Intermediate(int RowIndex, double StateTime)
         {
 
-            Function_TestObject_Result TestObjectData = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[RowIndex][ColUOVoltageTest.FaultSetting.ToString()] as Function_TestObject_Result;
-            Function_UnderOver_Voltage_result a = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[RowIndex][ColUOVTest.FunctionResult.ToString()] as Function_UnderOver_Voltage_result;
+            Function_TestObject_Result TestObjectData = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[RowIndex][ColUOVoltageTest.colObject.ToString()] as Function_TestObject_Result;
+            Function_UnderOver_Voltage_result a = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[RowIndex][ColUOVTest.colObject.ToString()] as Function_UnderOver_Voltage_result;
 
             bool EnableCurrentOutput = TestTemplate.UOVoltageTest.TestObject.EnableCurrentOutput;
 

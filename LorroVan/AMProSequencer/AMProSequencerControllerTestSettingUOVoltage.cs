@@ -30,7 +30,7 @@ namespace LorroVan.AMProSequencer
             double Volatge_FinalAngle_a2 = 0;
             double Volatge_DeltaAngle_a2 = 0;
 
-            var T_value = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[RowIndex][ColUOVoltageTest.T.ToString()];
+            var T_value = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[RowIndex][ColUOVoltageTest.colTimeSetting.ToString()];
             Function_UnderOver_Voltage_result Result_UandO_Voltage = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[RowIndex][ColUOVTest.colObject.ToString()] as Function_UnderOver_Voltage_result;
             bool EnableCurrentOutput = TestTemplate.UOVoltageTest.TestObject.EnableCurrentOutput;
             // True only for the seven per-element fault types. It selects two behaviours below: no
@@ -358,7 +358,7 @@ namespace LorroVan.AMProSequencer
             double Volatge_FinalAngle_a2 = 0;
             double Volatge_DeltaAngle_a2 = 0;
 
-            var T_Value = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[RowIndex][ColUOVoltageTest.T.ToString()];
+            var T_Value = TestTemplate.UOVoltageTest.TestObject.dt_TestObject.Rows[RowIndex][ColUOVoltageTest.colTimeSetting.ToString()];
             Function_UnderOver_Voltage_result UandO_Voltage_Results = TestTemplate.UOVoltageTest.UOVoltage.dt_UOVTest.Rows[RowIndex][ColUOVTest.colObject.ToString()] as Function_UnderOver_Voltage_result;
             bool EnableCurrentOutput = TestTemplate.UOVoltageTest.TestObject.EnableCurrentOutput;
             bool SelectedTransducerMeter = (UandO_Voltage_Results.FaultType == UO_FaultType.P_NPhase_InnUrelay ||
