@@ -146,9 +146,9 @@ namespace LorroVan.AMProSequencer
             double Amplitude = 0;
             if (TestTemplate.UOVoltageTest.TestObject.FunctionType == FunctionalType.UnderVoltage)
             {
-                // The under-voltage reset level is 80 percent of the setting, expressed per phase;
-                // a setting of 100 gives 80 / sqrt(3), which is about 46.2.
-                Amplitude = TestObjectData.VoltageSetting.Value * 0.8 / Math.Sqrt(3);
+                // The under-voltage reset level is 120 percent of the setting, expressed per phase,
+                // so the relay resets; a setting of 100 gives 120 / sqrt(3), which is about 69.3.
+                Amplitude = TestObjectData.VoltageSetting.Value * 1.2 / Math.Sqrt(3);
             }
             else
             {

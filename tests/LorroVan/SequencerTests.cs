@@ -114,6 +114,21 @@ namespace PelsaTro.Tests
             Assert.Equal(template.VoltageStartUnder, dropOff.FragFinal.Va1_Amplitude.Value, 6);
         }
 
+        // The reset state before an under-voltage pickup or time test sits above the setting, where
+        // the relay resets, as the over-voltage one sits at nominal below its setting.
+        [Fact]
+        public void UnderVoltageResetStateSitsAboveTheSetting()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            var testObject = controller.TestTemplate.UOVoltageTest.TestObject;
+            testObject.FunctionType = FunctionalType.UnderVoltage;
+            var setting = (FunctionTest_UOV.Function_TestObject_Result)testObject.dt_TestObject.Rows[0][ColUOVoltageTest.colObject.ToString()];
+
+            controller.Pause_UOVoltage(0, 2);
+
+            Assert.True(controller.TestNear.FrameList.Last().FragMain.Va1_Amplitude.Value * Math.Sqrt(3) > setting.VoltageSetting.Value);
+        }
+
         // With four outputs and no second dead time, the second open command is on from the start
         // of its state and released after its pulse, like the close command beside it.
         [Fact]
