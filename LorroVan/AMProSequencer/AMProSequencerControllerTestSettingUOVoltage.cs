@@ -43,10 +43,9 @@ namespace LorroVan.AMProSequencer
             Result_UandO_Voltage.FaultType == UO_FaultType.P_PhaseElements_AgainstPhaseToN ||
             Result_UandO_Voltage.FaultType == UO_FaultType.P_PhaseElements_AgainstSingle_and_DoublePhase ||
             Result_UandO_Voltage.FaultType == UO_FaultType.P_PhaseElements_AgainstcrossFault);
-            // Non-element fault types treat From and To as line-to-line values and convert them to
-            // phase-to-neutral. For example, From = 110 gives 110 / 1.732 ≈ 63.5 V per phase.
-            // Element types pass the value through unchanged. The step dv is never divided, so it
-            // stays in the units it was entered in.
+            // Non-element fault types treat From, To and the step dv as line-to-line values and
+            // convert them to phase-to-neutral. For example, From = 110 gives 110 / 1.732 ≈ 63.5 V
+            // per phase. Element types pass the value through unchanged.
             double UmagnitudeCorrection = SelectedTransducerMeter ? 1 : Constants.Sqrt3;
             // Each case decides which phases move. The a1 value goes to Va1, b1 to Va2 and a2 to
             // Va3. For element types, the FaultType string below can still zero a phase that was
@@ -262,15 +261,15 @@ namespace LorroVan.AMProSequencer
                     }
                     else
                     {
-                        frame.FragDelta.Va1_Amplitude.Value = Volatge_DeltaAngle_a1;
+                        frame.FragDelta.Va1_Amplitude.Value = Volatge_DeltaAngle_a1 / UmagnitudeCorrection;
                         frame.FragDelta.Va1_Phase.Value = 0;
                         frame.FragDelta.Va1_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
 
-                        frame.FragDelta.Va2_Amplitude.Value = Volatge_DeltaAngle_b1;
+                        frame.FragDelta.Va2_Amplitude.Value = Volatge_DeltaAngle_b1 / UmagnitudeCorrection;
                         frame.FragDelta.Va2_Phase.Value = 0;
                         frame.FragDelta.Va2_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
 
-                        frame.FragDelta.Va3_Amplitude.Value = Volatge_DeltaAngle_a2;
+                        frame.FragDelta.Va3_Amplitude.Value = Volatge_DeltaAngle_a2 / UmagnitudeCorrection;
                         frame.FragDelta.Va3_Phase.Value = 0;
                         frame.FragDelta.Va3_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
                     }
@@ -567,15 +566,15 @@ namespace LorroVan.AMProSequencer
                     }
                     else
                     {
-                        frame.FragDelta.Va1_Amplitude.Value = Volatge_DeltaAngle_a1;
+                        frame.FragDelta.Va1_Amplitude.Value = Volatge_DeltaAngle_a1 / UmagnitudeCorrection;
                         frame.FragDelta.Va1_Phase.Value = 0;
                         frame.FragDelta.Va1_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
 
-                        frame.FragDelta.Va2_Amplitude.Value = Volatge_DeltaAngle_b1;
+                        frame.FragDelta.Va2_Amplitude.Value = Volatge_DeltaAngle_b1 / UmagnitudeCorrection;
                         frame.FragDelta.Va2_Phase.Value = 0;
                         frame.FragDelta.Va2_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
 
-                        frame.FragDelta.Va3_Amplitude.Value = Volatge_DeltaAngle_a2;
+                        frame.FragDelta.Va3_Amplitude.Value = Volatge_DeltaAngle_a2 / UmagnitudeCorrection;
                         frame.FragDelta.Va3_Phase.Value = 0;
                         frame.FragDelta.Va3_Frequency.Value = XRioData.XRio.Rio.Device.NominalValues.FNom;
                     }

@@ -129,6 +129,26 @@ namespace PelsaTro.Tests
             Assert.True(controller.TestNear.FrameList.Last().FragMain.Va1_Amplitude.Value * Math.Sqrt(3) > setting.VoltageSetting.Value);
         }
 
+        // A line-to-line (AB two-phase) ramp takes From, To and its step dv in line-to-line volts:
+        // each step moves V L1-L2 by dv, so the phase voltages move by dv / √3.
+        [Fact]
+        public void LineToLineUOVoltageRampStepsByDvBetweenThePhases()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            var uov = controller.TestTemplate.UOVoltageTest.UOVoltage;
+            uov.StateType = UO_StateType.RampingMethod;
+            var row = (FunctionTest_UOV.Function_UnderOver_Voltage_result)uov.dt_UOVTest.Rows[0][ColUOVTest.colObject.ToString()];
+            row.FaultType = UO_FaultType.P_AB2F;
+            row.ISPickuptest = YesNoQuestion.Yes;
+            row.From.Value = 110;
+            row.To.Value = 90;
+            row.dv.Value = 1;
+
+            controller.Pickup_State_UOVoltage(0, "LL");
+
+            Assert.Equal(row.dv.Value, Math.Abs(controller.TestNear.FrameList.Last().FragDelta.Va1_Amplitude.Value) * Math.Sqrt(3), 6);
+        }
+
         // With four outputs and no second dead time, the second open command is on from the start
         // of its state and released after its pulse, like the close command beside it.
         [Fact]
