@@ -7,6 +7,7 @@ using LorroVan.Medium;
 using QuareLia;
 using QuareLia.DataManager;
 using QuareLia.Extra;
+using QuareLia.Rio;
 using Xunit;
 
 namespace PelsaTro.Tests
@@ -100,6 +101,28 @@ namespace PelsaTro.Tests
             Assert.Equal(system[0] + 2, system[1], 6);
             Assert.Equal(TestState.Passed, shot.State);
             Assert.Contains("Test Module", loaded.GenerateHTML());
+        }
+
+        // A shot's verdict follows the trip type at its position: a trip passes a shot inside the
+        // closing zone (TRIPPING) and fails one outside it (NONTRIPPING).
+        [Fact]
+        public void SynchronizerShotPassesATripOnlyInsideTheClosingZone()
+        {
+            Func<double, double, BaseTestPointElement> tripAt = (df, dv) =>
+            {
+                var room = new DorvaVioSynchronizerController(null, new NewArgumentParameters(), InitialControllerTypes.WhitoutTimerAndSyncThread);
+                room.MagneticCursor.System2.DF.Value = df;
+                room.MagneticCursor.System2.DV.Value = dv;
+                room.AddShotTest(room.TestNear, room.MagneticCursor, 0);
+                return RoomingFolder.AssessFirstShot(room, 0.05);
+            };
+
+            BaseTestPointElement inside = tripAt(0, 0), outside = tripAt(0.3, 5);
+
+            Assert.Equal(SynchronizerTripTypes.TRIPPING.ToString(), inside.OutputNom.PositiveInfinityValue);
+            Assert.Equal(TestState.Passed, inside.State);
+            Assert.Equal(SynchronizerTripTypes.NONTRIPPING.ToString(), outside.OutputNom.PositiveInfinityValue);
+            Assert.Equal(TestState.Failed, outside.State);
         }
 
         // Inserting a function test at a row puts the new row there, with its result cursor.
