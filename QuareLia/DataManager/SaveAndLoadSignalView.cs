@@ -499,6 +499,8 @@ namespace QuareLia.DataManager
             // child element.
             doc.Add(new XElement(XName.Get("ZedgraphData"), ZedgraphData.Select(zedgraph => zedgraph.GetXml(false))));
             doc.Add(new XElement(XName.Get("LineItemAnalogActualValue"), LineItemAnalogActualValue.Select(curve => curve.GetXml(false))));
+            doc.Add(new XElement(XName.Get("DataOfAutoAddTime"), DataOfAutoAddTime.Rows.Cast<DataRow>().Select(r => (r[SignalViewCalculatedColumns.colObject.ToString()] as SaveAndLoadCalculated).GetXml(false))));
+            doc.Add(new XElement(XName.Get("DtblCalculated"), DtblCalculated.Rows.Cast<DataRow>().Select(r => (r[SignalViewCalculatedColumns.colObject.ToString()] as SaveAndLoadCalculated).GetXml(false))));
 
 
             doc.Add(new XElement(XName.Get("ShowActualSignalsInDiagrams"), ShowActualSignalsInDiagrams.Select(showActualSignalsInDiagram => showActualSignalsInDiagram.GetXml(false))));
