@@ -344,6 +344,24 @@ namespace PelsaTro.Tests
             Assert.Equal(new[] { 2, 0.5 }, new[] { shape.Reach, shape.Width });
         }
 
+        // Creating R/A/X where block A already exists adds X under A and returns it, with no
+        // second A under R; R/AB is made under R, not taken for a path inside A.
+        [Fact]
+        public void CreateBlockByPathUnderAnExistingBlockReturnsTheNewBlock()
+        {
+            var root = new Block(false, "Block", "R");
+            var a = new Block(false, "Block", "A");
+            root.AddChild(a);
+
+            Block created = root.CreateBlockByPath("R/A/X");
+
+            Assert.NotNull(created);
+            Assert.Equal("X", created.Id);
+            Assert.Same(a, created.ParentBlock);
+            Assert.Single(root.ChildBlocks);
+            Assert.Same(root, root.CreateBlockByPath("R/AB").ParentBlock);
+        }
+
         private static Comtrade NewComtrade()
         {
             var settings = new GlobalSetting(ReportAndSettingTypes.Sequencer);

@@ -1521,9 +1521,9 @@ namespace QuareLia.Rio.ObjectModel
             return null;
         }
         /// <summary>
-        /// Works like GetBlockByPath, but when no child matches it adds a Block whose Id is the
-        /// next path segment and recurses into it. The result of that recursion is discarded, so
-        /// this call returns null whenever it had to create something.
+        /// Works like GetBlockByPath, but takes up a path only where the Id is followed by the
+        /// separator, and when no child matches it adds a Block whose Id is the next path segment
+        /// and returns what the recursion into it finds or creates.
         /// </summary>
         public Block CreateBlockByPath(string path, string seperator = "/", bool trace = false)
         {
@@ -1536,7 +1536,7 @@ namespace QuareLia.Rio.ObjectModel
                 }
                 return this;
             }
-            else if (path.StartsWith(Id))
+            else if (path.StartsWith(Id + seperator))
             {
                 if (trace && this.TN.TreeView != null)
                 {
@@ -1583,7 +1583,7 @@ namespace QuareLia.Rio.ObjectModel
                 string nextId = path.Split(new string[] { seperator }, System.StringSplitOptions.RemoveEmptyEntries)[0];
                 Block newBlock = new Block(ForReport, "Block", nextId);
                 AddChild(newBlock);
-                newBlock.CreateBlockByPath(path, seperator, trace);
+                return newBlock.CreateBlockByPath(path, seperator, trace);
             }
             return null;
         }
