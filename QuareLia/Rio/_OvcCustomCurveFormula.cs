@@ -45,6 +45,7 @@ namespace QuareLia.Rio
         public string Formula { get { return (FormulaParameter.Data.Value as QuareLia.Arithmetic.Content).SText; } set { (FormulaParameter.Data.Value as QuareLia.Arithmetic.Content).SText = value; } }
 
         public List<List<double>> MainArray { get; set; }
+        private string mainArrayKey;
 
         public override void LoadParameters(XElement element)
         {
@@ -59,8 +60,10 @@ namespace QuareLia.Rio
         public override double GetTAt(double M, double Td)
         {
             bool loadResult = true;
-            if (MainArray == null || MainArray.Count == 0)
+            string key = string.Join(";", Td, Formula, A, B, C, D, E, F);
+            if (MainArray == null || MainArray.Count == 0 || key != mainArrayKey)
                 loadResult = FillArrayForMTAt(Td);
+            mainArrayKey = key;
 
             if (loadResult)
             {

@@ -67,5 +67,17 @@ namespace PelsaTro.Tests
             Assert.Equal(0.14 / (Math.Pow(2, 0.02) - 1), double.Parse(t[1]), 6);
             Assert.Equal(0.14 / (Math.Pow(10, 0.02) - 1), double.Parse(t[2]), 6);
         }
+
+        // A custom formula curve gives the trip time of the time dial and formula it is asked with,
+        // not those of its first call.
+        [Fact]
+        public void CustomCurveTimeFollowsTheTimeDialAndTheFormula()
+        {
+            var curve = new QuareLia.Rio._OvcCustomCurveFormula(false, "Td");
+            Assert.Equal(1, curve.GetTAt(2, 1), 9);
+            Assert.Equal(2, curve.GetTAt(2, 2), 9);
+            curve.Formula = "3*Td";
+            Assert.Equal(6, curve.GetTAt(2, 2), 9);
+        }
     }
 }
