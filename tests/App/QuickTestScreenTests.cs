@@ -173,6 +173,19 @@ namespace PelsaTro.Tests
             Assert.Equal(300, controller.SignalViewData.NumberOfPointInGraph);
         }
 
+        // An amplitude out of range, typed while the field shows mA, goes back to the value saved
+        // (0.5 A, shown as 500 mA), not to the shown number read in A.
+        [Fact]
+        public void AnAmplitudeOutOfRangeGoesBackToTheSavedValueInItsUnit()
+        {
+            AMProSequencerController controller = Open(false);
+            TestSetSession.Tab("Detail View");
+            TestSetSession.Type("edtIa1Amp", "0.5");
+            TestSetSession.Type("edtIa1Amp", "99999");
+            Assert.Equal(0.5, controller.TestNear.FrameList[0].FragMain.Ia1AmplitudeDoub);
+            Assert.Equal("mA", ((Spinner)Host.FindView("spIa1AmpUnit")).SelectedItem.ToString());
+        }
+
         // A binary output loaded as closed opens on the first tap.
         [Fact]
         public void ABinaryOutputLoadedClosedOpensOnTheFirstTap()

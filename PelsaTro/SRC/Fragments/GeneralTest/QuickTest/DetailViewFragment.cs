@@ -560,14 +560,12 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             }
             else if (entry == edtVa1Amp)
             {
-                // If the amplitude is out of range, the text goes back to its on-focus value and
-                // the unit spinner moves to index 2. The restored text is then read in that unit,
-                // whatever unit it was typed in.
+                // If the amplitude is out of range, the field goes back to the saved value, shown
+                // in its own unit.
                 if (changeToNumber(edtVa1Amp.Text, spVa1AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Va1_Amplitude.Min ||
                    changeToNumber(edtVa1Amp.Text, spVa1AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Va1_Amplitude.Max)
                 {
-                    edtVa1Amp.Text = edtVa1Amp.Tag.ToString();
-                    spVa1AmpUnit.SetSelection(2);
+                    load(edtVa1Amp, spVa1AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Va1AmplitudeDoub, "V");
                 }
 
                 // SetSelection here can raise ItemSelected, which calls Update_Entries again for
@@ -618,8 +616,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 if (changeToNumber(edtVa2Amp.Text, spVa2AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Va2_Amplitude.Min ||
                    changeToNumber(edtVa2Amp.Text, spVa2AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Va2_Amplitude.Max)
                 {
-                    edtVa2Amp.Text = edtVa2Amp.Tag.ToString();
-                    spVa2AmpUnit.SetSelection(2);
+                    load(edtVa2Amp, spVa2AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Va2AmplitudeDoub, "V");
                 }
 
                 Tuple<string, int> correctValues = correctNumberAndUnit(edtVa2Amp.Text, spVa2AmpUnit.SelectedItemPosition, "V");
@@ -659,8 +656,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 if (changeToNumber(edtVa3Amp.Text, spVa3AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Va3_Amplitude.Min ||
                   changeToNumber(edtVa3Amp.Text, spVa3AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Va3_Amplitude.Max)
                 {
-                    edtVa3Amp.Text = edtVa3Amp.Tag.ToString();
-                    spVa3AmpUnit.SetSelection(2);
+                    load(edtVa3Amp, spVa3AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Va3AmplitudeDoub, "V");
                 }
 
                 Tuple<string, int> correctValues = correctNumberAndUnit(edtVa3Amp.Text, spVa3AmpUnit.SelectedItemPosition, "V");
@@ -700,8 +696,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 if (changeToNumber(edtVb1Amp.Text, spVb1AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Vb1_Amplitude.Min ||
                    changeToNumber(edtVb1Amp.Text, spVb1AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Vb1_Amplitude.Max)
                 {
-                    edtVb1Amp.Text = edtVb1Amp.Tag.ToString();
-                    spVb1AmpUnit.SetSelection(2);
+                    load(edtVb1Amp, spVb1AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Vb1AmplitudeDoub, "V");
                 }
 
                 Tuple<string, int> correctValues = correctNumberAndUnit(edtVb1Amp.Text, spVb1AmpUnit.SelectedItemPosition, "V");
@@ -741,8 +736,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 if (changeToNumber(edtIa1Amp.Text, spIa1AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ia1_Amplitude.Min ||
                    changeToNumber(edtIa1Amp.Text, spIa1AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ia1_Amplitude.Max)
                 {
-                    edtIa1Amp.Text = edtIa1Amp.Tag.ToString();
-                    spIa1AmpUnit.SetSelection(2);
+                    load(edtIa1Amp, spIa1AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ia1AmplitudeDoub, "A");
                 }
 
                 // Current amplitudes are passed "V" as the base unit. Both "V" and "A" map to
@@ -784,8 +778,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 if (changeToNumber(edtIa2Amp.Text, spIa2AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ia2_Amplitude.Min ||
                   changeToNumber(edtIa2Amp.Text, spIa2AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ia2_Amplitude.Max)
                 {
-                    edtIa2Amp.Text = edtIa2Amp.Tag.ToString();
-                    spIa2AmpUnit.SetSelection(2);
+                    load(edtIa2Amp, spIa2AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ia2AmplitudeDoub, "A");
                 }
 
                 Tuple<string, int> correctValues = correctNumberAndUnit(edtIa2Amp.Text, spIa2AmpUnit.SelectedItemPosition, "V");
@@ -825,8 +818,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 if (changeToNumber(edtIa3Amp.Text, spIa3AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ia3_Amplitude.Min ||
                   changeToNumber(edtIa3Amp.Text, spIa3AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ia3_Amplitude.Max)
                 {
-                    edtIa3Amp.Text = edtIa3Amp.Tag.ToString();
-                    spIa3AmpUnit.SetSelection(2);
+                    load(edtIa3Amp, spIa3AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ia3AmplitudeDoub, "A");
                 }
 
                 Tuple<string, int> correctValues = correctNumberAndUnit(edtIa3Amp.Text, spIa3AmpUnit.SelectedItemPosition, "V");
@@ -866,8 +858,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 if (changeToNumber(edtIb1Amp.Text, spIb1AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ib1_Amplitude.Min ||
                   changeToNumber(edtIb1Amp.Text, spIb1AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ib1_Amplitude.Max)
                 {
-                    edtIb1Amp.Text = edtIb1Amp.Tag.ToString();
-                    spIb1AmpUnit.SetSelection(2);
+                    load(edtIb1Amp, spIb1AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ib1AmplitudeDoub, "A");
                 }
 
                 Tuple<string, int> correctValues = correctNumberAndUnit(edtIb1Amp.Text, spIb1AmpUnit.SelectedItemPosition, "V");
@@ -907,8 +898,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 if (changeToNumber(edtIb2Amp.Text, spIb2AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ib2_Amplitude.Min ||
                   changeToNumber(edtIb2Amp.Text, spIb2AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ib2_Amplitude.Max)
                 {
-                    edtIb2Amp.Text = edtIb2Amp.Tag.ToString();
-                    spIb2AmpUnit.SetSelection(2);
+                    load(edtIb2Amp, spIb2AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ib2AmplitudeDoub, "A");
                 }
 
                 Tuple<string, int> correctValues = correctNumberAndUnit(edtIb2Amp.Text, spIb2AmpUnit.SelectedItemPosition, "V");
@@ -948,8 +938,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 if (changeToNumber(edtIb3Amp.Text, spIb3AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ib3_Amplitude.Min ||
                   changeToNumber(edtIb3Amp.Text, spIb3AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ib3_Amplitude.Max)
                 {
-                    edtIb3Amp.Text = edtIb3Amp.Tag.ToString();
-                    spIb3AmpUnit.SetSelection(2);
+                    load(edtIb3Amp, spIb3AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[0].FragList[0].Ib3AmplitudeDoub, "A");
                 }
 
                 Tuple<string, int> correctValues = correctNumberAndUnit(edtIb3Amp.Text, spIb3AmpUnit.SelectedItemPosition, "V");

@@ -136,9 +136,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 #region Voltage A1 Amp -------------------------------------------------
                 // Amplitude limits come from Frame.FragList[0], so the first entry must exist
                 // whenever this runs. A value outside Min..Max in either direction is not clamped.
-                // It reverts to the Tag text at spinner position 2, so the Tag is read as a value
-                // in the unit at position 2.
-                if (changeToNumber(this.edtVa1AmpStep.Text, this.spVa1AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Va1_Amplitude.Min || changeToNumber(this.edtVa1AmpStep.Text, this.spVa1AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Va1_Amplitude.Max) { this.edtVa1AmpStep.Text = this.edtVa1AmpStep.Tag.ToString(); this.spVa1AmpStepUnit.SetSelection(2); }
+                // It reverts to the saved value, shown in its own unit.
+                if (changeToNumber(this.edtVa1AmpStep.Text, this.spVa1AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Va1_Amplitude.Min || changeToNumber(this.edtVa1AmpStep.Text, this.spVa1AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Va1_Amplitude.Max) { load(edtVa1AmpStep, spVa1AmpStepUnit, Frame.FragDelta.Va1AmplitudeDoub, "V"); }
 
                 // Amplitudes normalise against the "V" base unit. Current channels further down
                 // use "A".
@@ -183,9 +182,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             else if (entry == this.edtVa2AmpStep)
             {
                 #region Voltage A2 Amp -------------------------------------------------
-                // Va2 amplitude follows the same revert-to-Tag rule as Va1, using the
+                // Va2 amplitude follows the same revert-to-saved-value rule as Va1, using the
                 // Va2_Amplitude limits.
-                if (changeToNumber(this.edtVa2AmpStep.Text, this.spVa2AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Va2_Amplitude.Min || changeToNumber(this.edtVa2AmpStep.Text, this.spVa2AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Va2_Amplitude.Max) { this.edtVa2AmpStep.Text = this.edtVa2AmpStep.Tag.ToString(); this.spVa2AmpStepUnit.SetSelection(2); }
+                if (changeToNumber(this.edtVa2AmpStep.Text, this.spVa2AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Va2_Amplitude.Min || changeToNumber(this.edtVa2AmpStep.Text, this.spVa2AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Va2_Amplitude.Max) { load(edtVa2AmpStep, spVa2AmpStepUnit, Frame.FragDelta.Va2AmplitudeDoub, "V"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtVa2AmpStep.Text, this.spVa2AmpStepUnit.SelectedItemPosition, "V");
 
@@ -223,9 +222,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             else if (entry == this.edtVa3AmpStep)
             {
                 #region Voltage A3 Amp -------------------------------------------------
-                // Va3 amplitude uses the same revert-to-Tag rule as Va1, using the Va3_Amplitude
-                // limits.
-                if (changeToNumber(this.edtVa3AmpStep.Text, this.spVa3AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Va3_Amplitude.Min || changeToNumber(this.edtVa3AmpStep.Text, this.spVa3AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Va3_Amplitude.Max) { this.edtVa3AmpStep.Text = this.edtVa3AmpStep.Tag.ToString(); this.spVa3AmpStepUnit.SetSelection(2); }
+                // Va3 amplitude uses the same revert-to-saved-value rule as Va1, using the
+                // Va3_Amplitude limits.
+                if (changeToNumber(this.edtVa3AmpStep.Text, this.spVa3AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Va3_Amplitude.Min || changeToNumber(this.edtVa3AmpStep.Text, this.spVa3AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Va3_Amplitude.Max) { load(edtVa3AmpStep, spVa3AmpStepUnit, Frame.FragDelta.Va3AmplitudeDoub, "V"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtVa3AmpStep.Text, this.spVa3AmpStepUnit.SelectedItemPosition, "V");
 
@@ -259,9 +258,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             else if (entry == this.edtVb1AmpStep)
             {
                 #region Voltage B1 Amp -------------------------------------------------
-                // Vb1 amplitude uses the same revert-to-Tag rule as the Va fields, using the
-                // Vb1_Amplitude limits.
-                if (changeToNumber(this.edtVb1AmpStep.Text, this.spVb1AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Vb1_Amplitude.Min || changeToNumber(this.edtVb1AmpStep.Text, this.spVb1AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Vb1_Amplitude.Max) { this.edtVb1AmpStep.Text = this.edtVb1AmpStep.Tag.ToString(); this.spVb1AmpStepUnit.SetSelection(2); }
+                // Vb1 amplitude uses the same revert-to-saved-value rule as the Va fields, using
+                // the Vb1_Amplitude limits.
+                if (changeToNumber(this.edtVb1AmpStep.Text, this.spVb1AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Vb1_Amplitude.Min || changeToNumber(this.edtVb1AmpStep.Text, this.spVb1AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Vb1_Amplitude.Max) { load(edtVb1AmpStep, spVb1AmpStepUnit, Frame.FragDelta.Vb1AmplitudeDoub, "V"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtVb1AmpStep.Text, this.spVb1AmpStepUnit.SelectedItemPosition, "V");
 
@@ -295,9 +294,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             else if (entry == this.edtIa1AmpStep)
             {
                 #region Current A1 Amp -------------------------------------------------
-                // Current amplitudes use the same revert-to-Tag rule at position 2, but normalise
-                // against "A" instead of "V".
-                if (changeToNumber(this.edtIa1AmpStep.Text, this.spIa1AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Ia1_Amplitude.Min || changeToNumber(this.edtIa1AmpStep.Text, this.spIa1AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Ia1_Amplitude.Max) { this.edtIa1AmpStep.Text = this.edtIa1AmpStep.Tag.ToString(); this.spIa1AmpStepUnit.SetSelection(2); }
+                // Current amplitudes use the same revert-to-saved-value rule, but normalise against
+                // "A" instead of "V".
+                if (changeToNumber(this.edtIa1AmpStep.Text, this.spIa1AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Ia1_Amplitude.Min || changeToNumber(this.edtIa1AmpStep.Text, this.spIa1AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Ia1_Amplitude.Max) { load(edtIa1AmpStep, spIa1AmpStepUnit, Frame.FragDelta.Ia1AmplitudeDoub, "A"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtIa1AmpStep.Text, this.spIa1AmpStepUnit.SelectedItemPosition, "A");
 
@@ -334,7 +333,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 #region Current A2 Amp -------------------------------------------------
                 // Ia2 amplitude uses the same rule, against the Ia2_Amplitude limits.
-                if (changeToNumber(this.edtIa2AmpStep.Text, this.spIa2AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Ia2_Amplitude.Min || changeToNumber(this.edtIa2AmpStep.Text, this.spIa2AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Ia2_Amplitude.Max) { this.edtIa2AmpStep.Text = this.edtIa2AmpStep.Tag.ToString(); this.spIa2AmpStepUnit.SetSelection(2); }
+                if (changeToNumber(this.edtIa2AmpStep.Text, this.spIa2AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Ia2_Amplitude.Min || changeToNumber(this.edtIa2AmpStep.Text, this.spIa2AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Ia2_Amplitude.Max) { load(edtIa2AmpStep, spIa2AmpStepUnit, Frame.FragDelta.Ia2AmplitudeDoub, "A"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtIa2AmpStep.Text, this.spIa2AmpStepUnit.SelectedItemPosition, "A");
 
@@ -369,7 +368,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 #region Current A3 Amp ---------------------------------------------------
                 // Ia3 amplitude uses the same rule, against the Ia3_Amplitude limits.
-                if (changeToNumber(this.edtIa3AmpStep.Text, this.spIa3AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Ia3_Amplitude.Min || changeToNumber(this.edtIa3AmpStep.Text, this.spIa3AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Ia3_Amplitude.Max) { this.edtIa3AmpStep.Text = this.edtIa3AmpStep.Tag.ToString(); this.spIa3AmpStepUnit.SetSelection(2); }
+                if (changeToNumber(this.edtIa3AmpStep.Text, this.spIa3AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Ia3_Amplitude.Min || changeToNumber(this.edtIa3AmpStep.Text, this.spIa3AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Ia3_Amplitude.Max) { load(edtIa3AmpStep, spIa3AmpStepUnit, Frame.FragDelta.Ia3AmplitudeDoub, "A"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtIa3AmpStep.Text, this.spIa3AmpStepUnit.SelectedItemPosition, "A");
 
@@ -404,7 +403,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 #region Current B1 Amp ---------------------------------------------------
                 // Ib1 amplitude uses the same rule, against the Ib1_Amplitude limits.
-                if (changeToNumber(this.edtIb1AmpStep.Text, this.spIb1AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Ib1_Amplitude.Min || changeToNumber(this.edtIb1AmpStep.Text, this.spIb1AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Ib1_Amplitude.Max) { this.edtIb1AmpStep.Text = this.edtIb1AmpStep.Tag.ToString(); this.spIb1AmpStepUnit.SetSelection(2); }
+                if (changeToNumber(this.edtIb1AmpStep.Text, this.spIb1AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Ib1_Amplitude.Min || changeToNumber(this.edtIb1AmpStep.Text, this.spIb1AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Ib1_Amplitude.Max) { load(edtIb1AmpStep, spIb1AmpStepUnit, Frame.FragDelta.Ib1AmplitudeDoub, "A"); }
                 Tuple<string, int> output = correctNumberAndUnit(this.edtIb1AmpStep.Text, this.spIb1AmpStepUnit.SelectedItemPosition, "A");
 
                 this.edtIb1AmpStep.Text = output.Item1;
@@ -439,7 +438,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 #region Current B2 Amp -------------------------------------------------
                 // Ib2 amplitude uses the same rule, against the Ib2_Amplitude limits.
-                if (changeToNumber(this.edtIb2AmpStep.Text, this.spIb2AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Ib2_Amplitude.Min || changeToNumber(this.edtIb2AmpStep.Text, this.spIb2AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Ib2_Amplitude.Max) { this.edtIb2AmpStep.Text = this.edtIb2AmpStep.Tag.ToString(); this.spIb2AmpStepUnit.SetSelection(2); }
+                if (changeToNumber(this.edtIb2AmpStep.Text, this.spIb2AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Ib2_Amplitude.Min || changeToNumber(this.edtIb2AmpStep.Text, this.spIb2AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Ib2_Amplitude.Max) { load(edtIb2AmpStep, spIb2AmpStepUnit, Frame.FragDelta.Ib2AmplitudeDoub, "A"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtIb2AmpStep.Text, this.spIb2AmpStepUnit.SelectedItemPosition, "A");
 
@@ -474,7 +473,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 #region Current B3 Amp -------------------------------------------------
                 // Ib3 amplitude uses the same rule, against the Ib3_Amplitude limits.
-                if (changeToNumber(this.edtIb3AmpStep.Text, this.spIb3AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Ib3_Amplitude.Min || changeToNumber(this.edtIb3AmpStep.Text, this.spIb3AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Ib3_Amplitude.Max) { this.edtIb3AmpStep.Text = this.edtIb3AmpStep.Tag.ToString(); this.spIb3AmpStepUnit.SetSelection(2); }
+                if (changeToNumber(this.edtIb3AmpStep.Text, this.spIb3AmpStepUnit.SelectedItem.ToString()) < Frame.FragList[0].Ib3_Amplitude.Min || changeToNumber(this.edtIb3AmpStep.Text, this.spIb3AmpStepUnit.SelectedItem.ToString()) > Frame.FragList[0].Ib3_Amplitude.Max) { load(edtIb3AmpStep, spIb3AmpStepUnit, Frame.FragDelta.Ib3AmplitudeDoub, "A"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtIb3AmpStep.Text, this.spIb3AmpStepUnit.SelectedItemPosition, "A");
 
@@ -510,8 +509,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
                 #region Voltage A1 Reset ---------------------------------------------------
                 // Reset amplitudes are checked against the same Frame.FragList[0] limits as the
                 // matching step amplitudes. A value out of range reverts to this reset field's own
-                // Tag, not the step field's Tag.
-                if (changeToNumber(this.edtVa1AmpReset.Text, this.spVa1AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Va1_Amplitude.Min || changeToNumber(this.edtVa1AmpReset.Text, this.spVa1AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Va1_Amplitude.Max) { this.edtVa1AmpReset.Text = this.edtVa1AmpReset.Tag.ToString(); this.spVa1AmpResetUnit.SetSelection(2); }
+                // saved value, not the step field's.
+                if (changeToNumber(this.edtVa1AmpReset.Text, this.spVa1AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Va1_Amplitude.Min || changeToNumber(this.edtVa1AmpReset.Text, this.spVa1AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Va1_Amplitude.Max) { load(edtVa1AmpReset, spVa1AmpResetUnit, Frame.FragReset.Va1AmplitudeDoub, "V"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtVa1AmpReset.Text, this.spVa1AmpResetUnit.SelectedItemPosition, "V");
 
@@ -549,7 +548,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 #region Voltage A2 Amp Reset -------------------------------------------------
                 // Va2 reset amplitude uses the Va2_Amplitude limits shared with the step field.
-                if (changeToNumber(this.edtVa2AmpReset.Text, this.spVa2AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Va2_Amplitude.Min || changeToNumber(this.edtVa2AmpReset.Text, this.spVa2AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Va2_Amplitude.Max) { this.edtVa2AmpReset.Text = this.edtVa2AmpReset.Tag.ToString(); this.spVa2AmpResetUnit.SetSelection(2); }
+                if (changeToNumber(this.edtVa2AmpReset.Text, this.spVa2AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Va2_Amplitude.Min || changeToNumber(this.edtVa2AmpReset.Text, this.spVa2AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Va2_Amplitude.Max) { load(edtVa2AmpReset, spVa2AmpResetUnit, Frame.FragReset.Va2AmplitudeDoub, "V"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtVa2AmpReset.Text, this.spVa2AmpResetUnit.SelectedItemPosition, "V");
 
@@ -584,7 +583,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 #region Voltage A3 Amp Reset -------------------------------------------------
                 // Va3 reset amplitude uses the Va3_Amplitude limits shared with the step field.
-                if (changeToNumber(this.edtVa3AmpReset.Text, this.spVa3AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Va3_Amplitude.Min || changeToNumber(this.edtVa3AmpReset.Text, this.spVa3AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Va3_Amplitude.Max) { this.edtVa3AmpReset.Text = this.edtVa3AmpReset.Tag.ToString(); this.spVa3AmpResetUnit.SetSelection(2); }
+                if (changeToNumber(this.edtVa3AmpReset.Text, this.spVa3AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Va3_Amplitude.Min || changeToNumber(this.edtVa3AmpReset.Text, this.spVa3AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Va3_Amplitude.Max) { load(edtVa3AmpReset, spVa3AmpResetUnit, Frame.FragReset.Va3AmplitudeDoub, "V"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtVa3AmpReset.Text, this.spVa3AmpResetUnit.SelectedItemPosition, "V");
 
@@ -619,7 +618,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 #region Voltage B1 Amp Reset -------------------------------------------------
                 // Vb1 reset amplitude uses the Vb1_Amplitude limits shared with the step field.
-                if (changeToNumber(this.edtVb1AmpReset.Text, this.spVb1AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Vb1_Amplitude.Min || changeToNumber(this.edtVb1AmpReset.Text, this.spVb1AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Vb1_Amplitude.Max) { this.edtVb1AmpReset.Text = this.edtVb1AmpReset.Tag.ToString(); this.spVb1AmpResetUnit.SetSelection(2); }
+                if (changeToNumber(this.edtVb1AmpReset.Text, this.spVb1AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Vb1_Amplitude.Min || changeToNumber(this.edtVb1AmpReset.Text, this.spVb1AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Vb1_Amplitude.Max) { load(edtVb1AmpReset, spVb1AmpResetUnit, Frame.FragReset.Vb1AmplitudeDoub, "V"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtVb1AmpReset.Text, this.spVb1AmpResetUnit.SelectedItemPosition, "V");
 
@@ -654,7 +653,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 #region Current A1 Amp Reset ---------------------------------------------------
                 // Current reset amplitudes normalise against "A" and share the step limits.
-                if (changeToNumber(this.edtIa1AmpReset.Text, this.spIa1AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Ia1_Amplitude.Min || changeToNumber(this.edtIa1AmpReset.Text, this.spIa1AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Ia1_Amplitude.Max) { this.edtIa1AmpReset.Text = this.edtIa1AmpReset.Tag.ToString(); this.spIa1AmpResetUnit.SetSelection(2); }
+                if (changeToNumber(this.edtIa1AmpReset.Text, this.spIa1AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Ia1_Amplitude.Min || changeToNumber(this.edtIa1AmpReset.Text, this.spIa1AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Ia1_Amplitude.Max) { load(edtIa1AmpReset, spIa1AmpResetUnit, Frame.FragReset.Ia1AmplitudeDoub, "A"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtIa1AmpReset.Text, this.spIa1AmpResetUnit.SelectedItemPosition, "A");
 
@@ -689,7 +688,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 #region Current A2 Amp Reset ---------------------------------------------------
                 // Ia2 reset amplitude uses the Ia2_Amplitude limits shared with the step field.
-                if (changeToNumber(this.edtIa2AmpReset.Text, this.spIa2AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Ia2_Amplitude.Min || changeToNumber(this.edtIa2AmpReset.Text, this.spIa2AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Ia2_Amplitude.Max) { this.edtIa2AmpReset.Text = this.edtIa2AmpReset.Tag.ToString(); this.spIa2AmpResetUnit.SetSelection(2); }
+                if (changeToNumber(this.edtIa2AmpReset.Text, this.spIa2AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Ia2_Amplitude.Min || changeToNumber(this.edtIa2AmpReset.Text, this.spIa2AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Ia2_Amplitude.Max) { load(edtIa2AmpReset, spIa2AmpResetUnit, Frame.FragReset.Ia2AmplitudeDoub, "A"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtIa2AmpReset.Text, this.spIa2AmpResetUnit.SelectedItemPosition, "A");
 
@@ -724,7 +723,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 #region Current A3 Amp Reset ---------------------------------------------------
                 // Ia3 reset amplitude uses the Ia3_Amplitude limits shared with the step field.
-                if (changeToNumber(this.edtIa3AmpReset.Text, this.spIa3AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Ia3_Amplitude.Min || changeToNumber(this.edtIa3AmpReset.Text, this.spIa3AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Ia3_Amplitude.Max) { this.edtIa3AmpReset.Text = this.edtIa3AmpReset.Tag.ToString(); this.spIa3AmpResetUnit.SetSelection(2); }
+                if (changeToNumber(this.edtIa3AmpReset.Text, this.spIa3AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Ia3_Amplitude.Min || changeToNumber(this.edtIa3AmpReset.Text, this.spIa3AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Ia3_Amplitude.Max) { load(edtIa3AmpReset, spIa3AmpResetUnit, Frame.FragReset.Ia3AmplitudeDoub, "A"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtIa3AmpReset.Text, this.spIa3AmpResetUnit.SelectedItemPosition, "A");
 
@@ -759,7 +758,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 #region Current B1 Amp Reset ---------------------------------------------------
                 // Ib1 reset amplitude uses the Ib1_Amplitude limits shared with the step field.
-                if (changeToNumber(this.edtIb1AmpReset.Text, this.spIb1AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Ib1_Amplitude.Min || changeToNumber(this.edtIb1AmpReset.Text, this.spIb1AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Ib1_Amplitude.Max) { this.edtIb1AmpReset.Text = this.edtIb1AmpReset.Tag.ToString(); this.spIb1AmpResetUnit.SetSelection(2); }
+                if (changeToNumber(this.edtIb1AmpReset.Text, this.spIb1AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Ib1_Amplitude.Min || changeToNumber(this.edtIb1AmpReset.Text, this.spIb1AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Ib1_Amplitude.Max) { load(edtIb1AmpReset, spIb1AmpResetUnit, Frame.FragReset.Ib1AmplitudeDoub, "A"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtIb1AmpReset.Text, this.spIb1AmpResetUnit.SelectedItemPosition, "A");
 
@@ -794,7 +793,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 #region Current B2 Amp Reset ---------------------------------------------------
                 // Ib2 reset amplitude uses the Ib2_Amplitude limits shared with the step field.
-                if (changeToNumber(this.edtIb2AmpReset.Text, this.spIb2AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Ib2_Amplitude.Min || changeToNumber(this.edtIb2AmpReset.Text, this.spIb2AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Ib2_Amplitude.Max) { this.edtIb2AmpReset.Text = this.edtIb2AmpReset.Tag.ToString(); this.spIb2AmpResetUnit.SetSelection(2); }
+                if (changeToNumber(this.edtIb2AmpReset.Text, this.spIb2AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Ib2_Amplitude.Min || changeToNumber(this.edtIb2AmpReset.Text, this.spIb2AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Ib2_Amplitude.Max) { load(edtIb2AmpReset, spIb2AmpResetUnit, Frame.FragReset.Ib2AmplitudeDoub, "A"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtIb2AmpReset.Text, this.spIb2AmpResetUnit.SelectedItemPosition, "A");
 
@@ -829,7 +828,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.QuickTest
             {
                 #region Current B3 Amp Reset ---------------------------------------------------
                 // Ib3 reset amplitude uses the Ib3_Amplitude limits shared with the step field.
-                if (changeToNumber(this.edtIb3AmpReset.Text, this.spIb3AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Ib3_Amplitude.Min || changeToNumber(this.edtIb3AmpReset.Text, this.spIb3AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Ib3_Amplitude.Max) { this.edtIb3AmpReset.Text = this.edtIb3AmpReset.Tag.ToString(); this.spIb3AmpResetUnit.SetSelection(2); }
+                if (changeToNumber(this.edtIb3AmpReset.Text, this.spIb3AmpResetUnit.SelectedItem.ToString()) < Frame.FragList[0].Ib3_Amplitude.Min || changeToNumber(this.edtIb3AmpReset.Text, this.spIb3AmpResetUnit.SelectedItem.ToString()) > Frame.FragList[0].Ib3_Amplitude.Max) { load(edtIb3AmpReset, spIb3AmpResetUnit, Frame.FragReset.Ib3AmplitudeDoub, "A"); }
 
                 Tuple<string, int> output = correctNumberAndUnit(this.edtIb3AmpReset.Text, this.spIb3AmpResetUnit.SelectedItemPosition, "A");
 

@@ -29,17 +29,14 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtVa1Amp)
             {
-                // Amplitude limits here come from FragList[0] of the current frame. Both bounds
-                // are checked in one condition, so any value outside them is reset to the Tag text
+                // Amplitude limits here come from FragList[0] of the current frame. Both bounds are
+                // checked in one condition, so any value outside them is reset to the saved value
                 // rather than clamped to the nearer bound.
                 if (changeToNumber(edtVa1Amp.Text, spVa1AmpUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1_Amplitude.Min || changeToNumber(edtVa1Amp.Text, spVa1AmpUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1_Amplitude.Max)
                 {
                     // Unlike frequency, an out-of-range amplitude is not clamped. It falls back to
-                    // the field's Tag text.
-                    edtVa1Amp.Text = edtVa1Amp.Tag.ToString();
-                    // The Tag text is always shown with spinner position 2, so the Tag must hold a
-                    // value expressed in that unit.
-                    spVa1AmpUnit.SetSelection(2);
+                    // the field's saved value, shown in its own unit.
+                    load(edtVa1Amp, spVa1AmpUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Va1AmplitudeDoub, "V");
                 }
                 // The value reaching this line has passed the range check or been reset. The "V"
                 // argument is the unit symbol handed to correctNumberAndUnit.
@@ -111,16 +108,15 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             //Va2
             else if (entry == edtVa2Amp)
             {
-                // Va2 amplitude limits are read from FragMain, while the Va1 amplitude branch
-                // above reads FragList[0]. An out-of-range value falls back to the Tag text with
-                // spinner position 2.
+                // Va2 amplitude limits are read from FragMain, while the Va1 amplitude branch above
+                // reads FragList[0]. An out-of-range value falls back to the saved value in its
+                // unit.
                 if (changeToNumber(edtVa2Amp.Text, spVa2AmpUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Va2_Amplitude.Min || changeToNumber(edtVa2Amp.Text, spVa2AmpUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Va2_Amplitude.Max)
                 {
-                    edtVa2Amp.Text = edtVa2Amp.Tag.ToString();
-                    spVa2AmpUnit.SetSelection(2);
+                    load(edtVa2Amp, spVa2AmpUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Va2AmplitudeDoub, "V");
                 }
-                // This is normalised after the range check, so a reset Tag value is also put into
-                // its fitting unit.
+                // This is normalised after the range check, so a restored saved value is also put
+                // into its fitting unit.
                 var res = correctNumberAndUnit(edtVa2Amp.Text, spVa2AmpUnit.SelectedItemPosition, "V");
                 edtVa2Amp.Text = res.Item1; spVa2AmpUnit.SetSelection(res.Item2);
 
@@ -168,11 +164,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             else if (entry == edtVa3Amp)
             {
                 // Va3 amplitude is range-checked against FragMain, and an out-of-range value goes
-                // back to the Tag text in spinner position 2.
+                // back to the saved value in its unit.
                 if (changeToNumber(edtVa3Amp.Text, spVa3AmpUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Va3_Amplitude.Min || changeToNumber(edtVa3Amp.Text, spVa3AmpUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Va3_Amplitude.Max)
                 {
-                    edtVa3Amp.Text = edtVa3Amp.Tag.ToString();
-                    spVa3AmpUnit.SetSelection(2);
+                    load(edtVa3Amp, spVa3AmpUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Va3AmplitudeDoub, "V");
                 }
                 // "V" is the unit symbol for this amplitude field.
                 var res = correctNumberAndUnit(edtVa3Amp.Text, spVa3AmpUnit.SelectedItemPosition, "V");
@@ -217,12 +212,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             //Vb1
             else if (entry == edtVb1Amp)
             {
-                // Vb1 amplitude goes out of range, then back to the Tag text with spinner position
-                // 2, then normalised.
+                // Vb1 amplitude goes out of range, then back to the saved value in its unit, then
+                // normalised.
                 if (changeToNumber(edtVb1Amp.Text, spVb1AmpUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Vb1_Amplitude.Min || changeToNumber(edtVb1Amp.Text, spVb1AmpUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Vb1_Amplitude.Max)
                 {
-                    edtVb1Amp.Text = edtVb1Amp.Tag.ToString();
-                    spVb1AmpUnit.SetSelection(2);
+                    load(edtVb1Amp, spVb1AmpUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Vb1AmplitudeDoub, "V");
                 }
                 var res = correctNumberAndUnit(edtVb1Amp.Text, spVb1AmpUnit.SelectedItemPosition, "V");
                 edtVb1Amp.Text = res.Item1; spVb1AmpUnit.SetSelection(res.Item2);
@@ -262,12 +256,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIa1Amp)
             {
-                // Ia1 amplitude is range-checked against FragMain. The Tag text with spinner
-                // position 2 is the fallback.
+                // Ia1 amplitude is range-checked against FragMain. The saved value in its unit is
+                // the fallback.
                 if (changeToNumber(edtIa1Amp.Text, spIa1AmpUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ia1_Amplitude.Min || changeToNumber(edtIa1Amp.Text, spIa1AmpUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ia1_Amplitude.Max)
                 {
-                    edtIa1Amp.Text = edtIa1Amp.Tag.ToString();
-                    spIa1AmpUnit.SetSelection(2);
+                    load(edtIa1Amp, spIa1AmpUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ia1AmplitudeDoub, "A");
                 }
                 // "V" is passed here as the unit symbol for correctNumberAndUnit.
                 var res = correctNumberAndUnit(edtIa1Amp.Text, spIa1AmpUnit.SelectedItemPosition, "V");
@@ -308,12 +301,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIa2Amp)
             {
-                // For Ia2 amplitude, a value outside either bound falls back to the Tag text and
-                // spinner position 2.
+                // For Ia2 amplitude, a value outside either bound falls back to the saved value in
+                // its unit.
                 if (changeToNumber(edtIa2Amp.Text, spIa2AmpUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ia2_Amplitude.Min || changeToNumber(edtIa2Amp.Text, spIa2AmpUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ia2_Amplitude.Max)
                 {
-                    edtIa2Amp.Text = edtIa2Amp.Tag.ToString();
-                    spIa2AmpUnit.SetSelection(2);
+                    load(edtIa2Amp, spIa2AmpUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ia2AmplitudeDoub, "A");
                 }
                 // This normalises the checked or reset Ia2 amplitude.
                 var res = correctNumberAndUnit(edtIa2Amp.Text, spIa2AmpUnit.SelectedItemPosition, "V");
@@ -355,12 +347,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIa3Amp)
             {
-                // Ia3 amplitude is checked on both bounds in one condition and reset to the Tag
-                // text when outside them.
+                // Ia3 amplitude is checked on both bounds in one condition and reset to the saved
+                // value when outside them.
                 if (changeToNumber(edtIa3Amp.Text, spIa3AmpUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ia3_Amplitude.Min || changeToNumber(edtIa3Amp.Text, spIa3AmpUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ia3_Amplitude.Max)
                 {
-                    edtIa3Amp.Text = edtIa3Amp.Tag.ToString();
-                    spIa3AmpUnit.SetSelection(2);
+                    load(edtIa3Amp, spIa3AmpUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ia3AmplitudeDoub, "A");
                 }
                 // This normalises after the range check, with "V" as the unit symbol.
                 var res = correctNumberAndUnit(edtIa3Amp.Text, spIa3AmpUnit.SelectedItemPosition, "V");
@@ -400,12 +391,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIb1Amp)
             {
-                // For Ib1 amplitude, the FragMain range applies, and the fallback is the Tag text
-                // in spinner position 2.
+                // For Ib1 amplitude, the FragMain range applies, and the fallback is the saved
+                // value in its unit.
                 if (changeToNumber(edtIb1Amp.Text, spIb1AmpUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ib1_Amplitude.Min || changeToNumber(edtIb1Amp.Text, spIb1AmpUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ib1_Amplitude.Max)
                 {
-                    edtIb1Amp.Text = edtIb1Amp.Tag.ToString();
-                    spIb1AmpUnit.SetSelection(2);
+                    load(edtIb1Amp, spIb1AmpUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ib1AmplitudeDoub, "A");
                 }
                 // This normalises the Ib1 amplitude into its fitting unit form.
                 var res = correctNumberAndUnit(edtIb1Amp.Text, spIb1AmpUnit.SelectedItemPosition, "V");
@@ -445,12 +435,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIb2Amp)
             {
-                // Ib2 amplitude outside the FragMain limits falls back to the Tag text with
-                // spinner position 2.
+                // Ib2 amplitude outside the FragMain limits falls back to the saved value in its
+                // unit.
                 if (changeToNumber(edtIb2Amp.Text, spIb2AmpUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ib2_Amplitude.Min || changeToNumber(edtIb2Amp.Text, spIb2AmpUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ib2_Amplitude.Max)
                 {
-                    edtIb2Amp.Text = edtIb2Amp.Tag.ToString();
-                    spIb2AmpUnit.SetSelection(2);
+                    load(edtIb2Amp, spIb2AmpUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ib2AmplitudeDoub, "A");
                 }
                 // This normalises the Ib2 amplitude after the check.
                 var res = correctNumberAndUnit(edtIb2Amp.Text, spIb2AmpUnit.SelectedItemPosition, "V");
@@ -490,12 +479,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIb3Amp)
             {
-                // Ib3 amplitude is range-checked, and the Tag text with spinner position 2 is used
-                // when it is outside.
+                // Ib3 amplitude is range-checked, and the saved value in its unit is used when it
+                // is outside.
                 if (changeToNumber(edtIb3Amp.Text, spIb3AmpUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ib3_Amplitude.Min || changeToNumber(edtIb3Amp.Text, spIb3AmpUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ib3_Amplitude.Max)
                 {
-                    edtIb3Amp.Text = edtIb3Amp.Tag.ToString();
-                    spIb3AmpUnit.SetSelection(2);
+                    load(edtIb3Amp, spIb3AmpUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Ib3AmplitudeDoub, "A");
                 }
                 // This normalises the Ib3 amplitude.
                 var res = correctNumberAndUnit(edtIb3Amp.Text, spIb3AmpUnit.SelectedItemPosition, "V");
@@ -567,10 +555,8 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // The step value is bounded like a full amplitude, not by a separate step range.
                 if (changeToNumber(edtVa1AmpStep.Text, spVa1AmpStepUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1_Amplitude.Min || changeToNumber(edtVa1AmpStep.Text, spVa1AmpStepUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1_Amplitude.Max)
                 {
-                    // The Tag text is the fallback for the step field, paired with spinner
-                    // position 2 on the next line.
-                    edtVa1AmpStep.Text = edtVa1AmpStep.Tag.ToString();
-                    spVa1AmpStepUnit.SetSelection(2);
+                    // The saved step value, in its own unit, is the fallback for the step field.
+                    load(edtVa1AmpStep, spVa1AmpStepUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragDelta.Va1AmplitudeDoub, "V");
                 }
                 // The step value is normalised after the range check.
                 var res = correctNumberAndUnit(edtVa1AmpStep.Text, spVa1AmpStepUnit.SelectedItemPosition, "V");
@@ -619,11 +605,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             else if (entry == edtVa2AmpStep)
             {
                 // For the Va2 step amplitude, values outside the FragList[0] limits fall back to
-                // the Tag text with spinner position 2.
+                // the saved value in its unit.
                 if (changeToNumber(edtVa2AmpStep.Text, spVa2AmpStepUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va2_Amplitude.Min || changeToNumber(edtVa2AmpStep.Text, spVa2AmpStepUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va2_Amplitude.Max)
                 {
-                    edtVa2AmpStep.Text = edtVa2AmpStep.Tag.ToString();
-                    spVa2AmpStepUnit.SetSelection(2);
+                    load(edtVa2AmpStep, spVa2AmpStepUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragDelta.Va2AmplitudeDoub, "V");
                 }
                 // This normalises the Va2 step amplitude after the check.
                 var res = correctNumberAndUnit(edtVa2AmpStep.Text, spVa2AmpStepUnit.SelectedItemPosition, "V");
@@ -668,12 +653,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             //Va3
             else if (entry == edtVa3AmpStep)
             {
-                // For the Va3 step amplitude, the FragList[0] range applies, with the Tag text and
-                // spinner position 2 as the fallback.
+                // For the Va3 step amplitude, the FragList[0] range applies, with the saved value
+                // in its unit as the fallback.
                 if (changeToNumber(edtVa3AmpStep.Text, spVa3AmpStepUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va3_Amplitude.Min || changeToNumber(edtVa3AmpStep.Text, spVa3AmpStepUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va3_Amplitude.Max)
                 {
-                    edtVa3AmpStep.Text = edtVa3AmpStep.Tag.ToString();
-                    spVa3AmpStepUnit.SetSelection(2);
+                    load(edtVa3AmpStep, spVa3AmpStepUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragDelta.Va3AmplitudeDoub, "V");
                 }
                 var res = correctNumberAndUnit(edtVa3AmpStep.Text, spVa3AmpStepUnit.SelectedItemPosition, "V");
                 edtVa3AmpStep.Text = res.Item1; spVa3AmpStepUnit.SetSelection(res.Item2);
@@ -711,12 +695,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             //Vb1
             else if (entry == edtVb1AmpStep)
             {
-                // For the Vb1 step amplitude, the Tag text with spinner position 2 is used when it
-                // is outside the FragList[0] limits.
+                // For the Vb1 step amplitude, the saved value in its unit is used when it is
+                // outside the FragList[0] limits.
                 if (changeToNumber(edtVb1AmpStep.Text, spVb1AmpStepUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Vb1_Amplitude.Min || changeToNumber(edtVb1AmpStep.Text, spVb1AmpStepUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Vb1_Amplitude.Max)
                 {
-                    edtVb1AmpStep.Text = edtVb1AmpStep.Tag.ToString();
-                    spVb1AmpStepUnit.SetSelection(2);
+                    load(edtVb1AmpStep, spVb1AmpStepUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragDelta.Vb1AmplitudeDoub, "V");
                 }
                 var res = correctNumberAndUnit(edtVb1AmpStep.Text, spVb1AmpStepUnit.SelectedItemPosition, "V");
                 edtVb1AmpStep.Text = res.Item1; spVb1AmpStepUnit.SetSelection(res.Item2);
@@ -753,12 +736,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIa1AmpStep)
             {
-                // For the Ia1 step amplitude, the FragList[0] range applies, with the Tag text and
-                // spinner position 2 as the fallback.
+                // For the Ia1 step amplitude, the FragList[0] range applies, with the saved value
+                // in its unit as the fallback.
                 if (changeToNumber(edtIa1AmpStep.Text, spIa1AmpStepUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia1_Amplitude.Min || changeToNumber(edtIa1AmpStep.Text, spIa1AmpStepUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia1_Amplitude.Max)
                 {
-                    edtIa1AmpStep.Text = edtIa1AmpStep.Tag.ToString();
-                    spIa1AmpStepUnit.SetSelection(2);
+                    load(edtIa1AmpStep, spIa1AmpStepUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragDelta.Ia1AmplitudeDoub, "A");
                 }
                 // "A" is the unit symbol passed for this step amplitude.
                 var res = correctNumberAndUnit(edtIa1AmpStep.Text, spIa1AmpStepUnit.SelectedItemPosition, "A");
@@ -797,11 +779,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIa2AmpStep)
             {
-                // For the Ia2 step amplitude, values outside its limits are reset to the Tag text.
+                // For the Ia2 step amplitude, values outside its limits are reset to the saved
+                // value.
                 if (changeToNumber(edtIa2AmpStep.Text, spIa2AmpStepUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia2_Amplitude.Min || changeToNumber(edtIa2AmpStep.Text, spIa2AmpStepUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia2_Amplitude.Max)
                 {
-                    edtIa2AmpStep.Text = edtIa2AmpStep.Tag.ToString();
-                    spIa2AmpStepUnit.SetSelection(2);
+                    load(edtIa2AmpStep, spIa2AmpStepUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragDelta.Ia2AmplitudeDoub, "A");
                 }
                 // This normalises with "A" as the unit symbol.
                 var res = correctNumberAndUnit(edtIa2AmpStep.Text, spIa2AmpStepUnit.SelectedItemPosition, "A");
@@ -841,12 +823,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIa3AmpStep)
             {
-                // The Ia3 step amplitude is range-checked on both bounds and reset to the Tag text
-                // with spinner position 2.
+                // The Ia3 step amplitude is range-checked on both bounds and reset to the saved
+                // value in its unit.
                 if (changeToNumber(edtIa3AmpStep.Text, spIa3AmpStepUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia3_Amplitude.Min || changeToNumber(edtIa3AmpStep.Text, spIa3AmpStepUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia3_Amplitude.Max)
                 {
-                    edtIa3AmpStep.Text = edtIa3AmpStep.Tag.ToString();
-                    spIa3AmpStepUnit.SetSelection(2);
+                    load(edtIa3AmpStep, spIa3AmpStepUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragDelta.Ia3AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIa3AmpStep.Text, spIa3AmpStepUnit.SelectedItemPosition, "A");
                 edtIa3AmpStep.Text = res.Item1; spIa3AmpStepUnit.SetSelection(res.Item2);
@@ -883,12 +864,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIb1AmpStep)
             {
-                // The Ib1 step amplitude falls back to the Tag text in spinner position 2 when it
-                // is out of range.
+                // The Ib1 step amplitude falls back to the saved value in its unit when it is out
+                // of range.
                 if (changeToNumber(edtIb1AmpStep.Text, spIb1AmpStepUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib1_Amplitude.Min || changeToNumber(edtIb1AmpStep.Text, spIb1AmpStepUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib1_Amplitude.Max)
                 {
-                    edtIb1AmpStep.Text = edtIb1AmpStep.Tag.ToString();
-                    spIb1AmpStepUnit.SetSelection(2);
+                    load(edtIb1AmpStep, spIb1AmpStepUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragDelta.Ib1AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIb1AmpStep.Text, spIb1AmpStepUnit.SelectedItemPosition, "A");
                 edtIb1AmpStep.Text = res.Item1; spIb1AmpStepUnit.SetSelection(res.Item2);
@@ -925,12 +905,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIb2AmpStep)
             {
-                // The Ib2 step amplitude is range-checked against FragList[0], with the Tag text
+                // The Ib2 step amplitude is range-checked against FragList[0], with the saved value
                 // as the fallback.
                 if (changeToNumber(edtIb2AmpStep.Text, spIb2AmpStepUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib2_Amplitude.Min || changeToNumber(edtIb2AmpStep.Text, spIb2AmpStepUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib2_Amplitude.Max)
                 {
-                    edtIb2AmpStep.Text = edtIb2AmpStep.Tag.ToString();
-                    spIb2AmpStepUnit.SetSelection(2);
+                    load(edtIb2AmpStep, spIb2AmpStepUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragDelta.Ib2AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIb2AmpStep.Text, spIb2AmpStepUnit.SelectedItemPosition, "A");
                 edtIb2AmpStep.Text = res.Item1; spIb2AmpStepUnit.SetSelection(res.Item2);
@@ -968,12 +947,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIb3AmpStep)
             {
-                // The Ib3 step amplitude uses the Tag text with spinner position 2 when it is
-                // outside the FragList[0] limits.
+                // The Ib3 step amplitude uses the saved value in its unit when it is outside the
+                // FragList[0] limits.
                 if (changeToNumber(edtIb3AmpStep.Text, spIb3AmpStepUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib3_Amplitude.Min || changeToNumber(edtIb3AmpStep.Text, spIb3AmpStepUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib3_Amplitude.Max)
                 {
-                    edtIb3AmpStep.Text = edtIb3AmpStep.Tag.ToString();
-                    spIb3AmpStepUnit.SetSelection(2);
+                    load(edtIb3AmpStep, spIb3AmpStepUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragDelta.Ib3AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIb3AmpStep.Text, spIb3AmpStepUnit.SelectedItemPosition, "A");
                 edtIb3AmpStep.Text = res.Item1; spIb3AmpStepUnit.SetSelection(res.Item2);
@@ -1036,8 +1014,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // fields. Out-of-range values fall back to the Tag text with spinner position 2.
                 if (changeToNumber(edtVa1AmpFinal.Text, spVa1AmpFinalUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1_Amplitude.Min || changeToNumber(edtVa1AmpFinal.Text, spVa1AmpFinalUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1_Amplitude.Max)
                 {
-                    edtVa1AmpFinal.Text = edtVa1AmpFinal.Tag.ToString();
-                    spVa1AmpFinalUnit.SetSelection(2);
+                    load(edtVa1AmpFinal, spVa1AmpFinalUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragFinal.Va1AmplitudeDoub, "V");
                 }
                 // The final amplitude is normalised after the check.
                 var res = correctNumberAndUnit(edtVa1AmpFinal.Text, spVa1AmpFinalUnit.SelectedItemPosition, "V");
@@ -1082,12 +1059,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             //Va2
             else if (entry == edtVa2AmpFinal)
             {
-                // The Va2 final amplitude is reset to the Tag text with spinner position 2 when it
-                // is outside its limits.
+                // The Va2 final amplitude is reset to the saved value in its unit when it is
+                // outside its limits.
                 if (changeToNumber(edtVa2AmpFinal.Text, spVa2AmpFinalUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va2_Amplitude.Min || changeToNumber(edtVa2AmpFinal.Text, spVa2AmpFinalUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va2_Amplitude.Max)
                 {
-                    edtVa2AmpFinal.Text = edtVa2AmpFinal.Tag.ToString();
-                    spVa2AmpFinalUnit.SetSelection(2);
+                    load(edtVa2AmpFinal, spVa2AmpFinalUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragFinal.Va2AmplitudeDoub, "V");
                 }
                 var res = correctNumberAndUnit(edtVa2AmpFinal.Text, spVa2AmpFinalUnit.SelectedItemPosition, "V");
                 edtVa2AmpFinal.Text = res.Item1; spVa2AmpFinalUnit.SetSelection(res.Item2);
@@ -1128,12 +1104,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             //Va3
             else if (entry == edtVa3AmpFinal)
             {
-                // The Va3 final amplitude is range-checked on both bounds, with the Tag text as
+                // The Va3 final amplitude is range-checked on both bounds, with the saved value as
                 // the fallback.
                 if (changeToNumber(edtVa3AmpFinal.Text, spVa3AmpFinalUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va3_Amplitude.Min || changeToNumber(edtVa3AmpFinal.Text, spVa3AmpFinalUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va3_Amplitude.Max)
                 {
-                    edtVa3AmpFinal.Text = edtVa3AmpFinal.Tag.ToString();
-                    spVa3AmpFinalUnit.SetSelection(2);
+                    load(edtVa3AmpFinal, spVa3AmpFinalUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragFinal.Va3AmplitudeDoub, "V");
                 }
                 var res = correctNumberAndUnit(edtVa3AmpFinal.Text, spVa3AmpFinalUnit.SelectedItemPosition, "V");
                 edtVa3AmpFinal.Text = res.Item1; spVa3AmpFinalUnit.SetSelection(res.Item2);
@@ -1171,12 +1146,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             //Vb1
             else if (entry == edtVb1AmpFinal)
             {
-                // The Vb1 final amplitude uses the Tag text and spinner position 2 when it is out
-                // of range.
+                // The Vb1 final amplitude uses the saved value in its unit when it is out of range.
                 if (changeToNumber(edtVb1AmpFinal.Text, spVb1AmpFinalUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Vb1_Amplitude.Min || changeToNumber(edtVb1AmpFinal.Text, spVb1AmpFinalUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Vb1_Amplitude.Max)
                 {
-                    edtVb1AmpFinal.Text = edtVb1AmpFinal.Tag.ToString();
-                    spVb1AmpFinalUnit.SetSelection(2);
+                    load(edtVb1AmpFinal, spVb1AmpFinalUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragFinal.Vb1AmplitudeDoub, "V");
                 }
                 var res = correctNumberAndUnit(edtVb1AmpFinal.Text, spVb1AmpFinalUnit.SelectedItemPosition, "V");
                 edtVb1AmpFinal.Text = res.Item1; spVb1AmpFinalUnit.SetSelection(res.Item2);
@@ -1213,12 +1186,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIa1AmpFinal)
             {
-                // The Ia1 final amplitude is range-checked, and the Tag text is restored when it
+                // The Ia1 final amplitude is range-checked, and the saved value is restored when it
                 // is outside.
                 if (changeToNumber(edtIa1AmpFinal.Text, spIa1AmpFinalUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia1_Amplitude.Min || changeToNumber(edtIa1AmpFinal.Text, spIa1AmpFinalUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia1_Amplitude.Max)
                 {
-                    edtIa1AmpFinal.Text = edtIa1AmpFinal.Tag.ToString();
-                    spIa1AmpFinalUnit.SetSelection(2);
+                    load(edtIa1AmpFinal, spIa1AmpFinalUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragFinal.Ia1AmplitudeDoub, "A");
                 }
                 // "A" is the unit symbol for this final amplitude.
                 var res = correctNumberAndUnit(edtIa1AmpFinal.Text, spIa1AmpFinalUnit.SelectedItemPosition, "A");
@@ -1257,11 +1229,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIa2AmpFinal)
             {
-                // The Ia2 final amplitude falls back to the Tag text with spinner position 2.
+                // The Ia2 final amplitude falls back to the saved value in its unit.
                 if (changeToNumber(edtIa2AmpFinal.Text, spIa2AmpFinalUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia2_Amplitude.Min || changeToNumber(edtIa2AmpFinal.Text, spIa2AmpFinalUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia2_Amplitude.Max)
                 {
-                    edtIa2AmpFinal.Text = edtIa2AmpFinal.Tag.ToString();
-                    spIa2AmpFinalUnit.SetSelection(2);
+                    load(edtIa2AmpFinal, spIa2AmpFinalUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragFinal.Ia2AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIa2AmpFinal.Text, spIa2AmpFinalUnit.SelectedItemPosition, "A");
                 edtIa2AmpFinal.Text = res.Item1; spIa2AmpFinalUnit.SetSelection(res.Item2);
@@ -1298,12 +1269,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIa3AmpFinal)
             {
-                // The Ia3 final amplitude is checked on both bounds and reset to the Tag text when
-                // outside.
+                // The Ia3 final amplitude is checked on both bounds and reset to the saved value
+                // when outside.
                 if (changeToNumber(edtIa3AmpFinal.Text, spIa3AmpFinalUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia3_Amplitude.Min || changeToNumber(edtIa3AmpFinal.Text, spIa3AmpFinalUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia3_Amplitude.Max)
                 {
-                    edtIa3AmpFinal.Text = edtIa3AmpFinal.Tag.ToString();
-                    spIa3AmpFinalUnit.SetSelection(2);
+                    load(edtIa3AmpFinal, spIa3AmpFinalUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragFinal.Ia3AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIa3AmpFinal.Text, spIa3AmpFinalUnit.SelectedItemPosition, "A");
                 edtIa3AmpFinal.Text = res.Item1; spIa3AmpFinalUnit.SetSelection(res.Item2);
@@ -1340,12 +1310,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIb1AmpFinal)
             {
-                // The Ib1 final amplitude uses the Tag text in spinner position 2 when it is out
-                // of range.
+                // The Ib1 final amplitude uses the saved value in its unit when it is out of range.
                 if (changeToNumber(edtIb1AmpFinal.Text, spIb1AmpFinalUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib1_Amplitude.Min || changeToNumber(edtIb1AmpFinal.Text, spIb1AmpFinalUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib1_Amplitude.Max)
                 {
-                    edtIb1AmpFinal.Text = edtIb1AmpFinal.Tag.ToString();
-                    spIb1AmpFinalUnit.SetSelection(2);
+                    load(edtIb1AmpFinal, spIb1AmpFinalUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragFinal.Ib1AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIb1AmpFinal.Text, spIb1AmpFinalUnit.SelectedItemPosition, "A");
                 edtIb1AmpFinal.Text = res.Item1; spIb1AmpFinalUnit.SetSelection(res.Item2);
@@ -1382,11 +1350,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIb2AmpFinal)
             {
-                // The Ib2 final amplitude is range-checked, with the Tag text as the fallback.
+                // The Ib2 final amplitude is range-checked, with the saved value as the fallback.
                 if (changeToNumber(edtIb2AmpFinal.Text, spIb2AmpFinalUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib2_Amplitude.Min || changeToNumber(edtIb2AmpFinal.Text, spIb2AmpFinalUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib2_Amplitude.Max)
                 {
-                    edtIb2AmpFinal.Text = edtIb2AmpFinal.Tag.ToString();
-                    spIb2AmpFinalUnit.SetSelection(2);
+                    load(edtIb2AmpFinal, spIb2AmpFinalUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragFinal.Ib2AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIb2AmpFinal.Text, spIb2AmpFinalUnit.SelectedItemPosition, "A");
                 edtIb2AmpFinal.Text = res.Item1; spIb2AmpFinalUnit.SetSelection(res.Item2);
@@ -1423,11 +1390,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIb3AmpFinal)
             {
-                // The Ib3 final amplitude is reset to the Tag text when it is outside its limits.
+                // The Ib3 final amplitude is reset to the saved value when it is outside its
+                // limits.
                 if (changeToNumber(edtIb3AmpFinal.Text, spIb3AmpFinalUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib3_Amplitude.Min || changeToNumber(edtIb3AmpFinal.Text, spIb3AmpFinalUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib3_Amplitude.Max)
                 {
-                    edtIb3AmpFinal.Text = edtIb3AmpFinal.Tag.ToString();
-                    spIb3AmpFinalUnit.SetSelection(2);
+                    load(edtIb3AmpFinal, spIb3AmpFinalUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragFinal.Ib3AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIb3AmpFinal.Text, spIb3AmpFinalUnit.SelectedItemPosition, "A");
                 edtIb3AmpFinal.Text = res.Item1; spIb3AmpFinalUnit.SetSelection(res.Item2);
@@ -1466,11 +1433,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             else if (entry == edtVa1AmpReset)
             {
                 // Reset amplitudes use the same FragList[0] limits. Out-of-range values fall back
-                // to the Tag text with spinner position 2.
+                // to the saved value in its unit.
                 if (changeToNumber(edtVa1AmpReset.Text, spVa1AmpResetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1_Amplitude.Min || changeToNumber(edtVa1AmpReset.Text, spVa1AmpResetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1_Amplitude.Max)
                 {
-                    edtVa1AmpReset.Text = edtVa1AmpReset.Tag.ToString();
-                    spVa1AmpResetUnit.SetSelection(2);
+                    load(edtVa1AmpReset, spVa1AmpResetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragReset.Va1AmplitudeDoub, "V");
                 }
                 // The reset amplitude is normalised after the range check.
                 var res = correctNumberAndUnit(edtVa1AmpReset.Text, spVa1AmpResetUnit.SelectedItemPosition, "V");
@@ -1515,11 +1481,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             //Va2
             else if (entry == edtVa2AmpReset)
             {
-                // The Va2 reset amplitude falls back to the Tag text with spinner position 2.
+                // The Va2 reset amplitude falls back to the saved value in its unit.
                 if (changeToNumber(edtVa2AmpReset.Text, spVa2AmpResetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va2_Amplitude.Min || changeToNumber(edtVa2AmpReset.Text, spVa2AmpResetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va2_Amplitude.Max)
                 {
-                    edtVa2AmpReset.Text = edtVa2AmpReset.Tag.ToString();
-                    spVa2AmpResetUnit.SetSelection(2);
+                    load(edtVa2AmpReset, spVa2AmpResetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragReset.Va2AmplitudeDoub, "V");
                 }
                 var res = correctNumberAndUnit(edtVa2AmpReset.Text, spVa2AmpResetUnit.SelectedItemPosition, "V");
                 edtVa2AmpReset.Text = res.Item1; spVa2AmpResetUnit.SetSelection(res.Item2);
@@ -1560,12 +1525,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             //Va3
             else if (entry == edtVa3AmpReset)
             {
-                // The Va3 reset amplitude is checked on both bounds, with the Tag text as the
+                // The Va3 reset amplitude is checked on both bounds, with the saved value as the
                 // fallback.
                 if (changeToNumber(edtVa3AmpReset.Text, spVa3AmpResetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va3_Amplitude.Min || changeToNumber(edtVa3AmpReset.Text, spVa3AmpResetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va3_Amplitude.Max)
                 {
-                    edtVa3AmpReset.Text = edtVa3AmpReset.Tag.ToString();
-                    spVa3AmpResetUnit.SetSelection(2);
+                    load(edtVa3AmpReset, spVa3AmpResetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragReset.Va3AmplitudeDoub, "V");
                 }
                 var res = correctNumberAndUnit(edtVa3AmpReset.Text, spVa3AmpResetUnit.SelectedItemPosition, "V");
                 edtVa3AmpReset.Text = res.Item1; spVa3AmpResetUnit.SetSelection(res.Item2);
@@ -1602,12 +1566,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtVb1AmpReset)
             {
-                // The Vb1 reset amplitude uses the Tag text and spinner position 2 when it is out
-                // of range.
+                // The Vb1 reset amplitude uses the saved value in its unit when it is out of range.
                 if (changeToNumber(edtVb1AmpReset.Text, spVb1AmpResetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Vb1_Amplitude.Min || changeToNumber(edtVb1AmpReset.Text, spVb1AmpResetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Vb1_Amplitude.Max)
                 {
-                    edtVb1AmpReset.Text = edtVb1AmpReset.Tag.ToString();
-                    spVb1AmpResetUnit.SetSelection(2);
+                    load(edtVb1AmpReset, spVb1AmpResetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragReset.Vb1AmplitudeDoub, "V");
                 }
                 var res = correctNumberAndUnit(edtVb1AmpReset.Text, spVb1AmpResetUnit.SelectedItemPosition, "V");
                 edtVb1AmpReset.Text = res.Item1; spVb1AmpResetUnit.SetSelection(res.Item2);
@@ -1645,12 +1607,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIa1AmpReset)
             {
-                // The Ia1 reset amplitude is range-checked, and the Tag text is restored when it
+                // The Ia1 reset amplitude is range-checked, and the saved value is restored when it
                 // is outside.
                 if (changeToNumber(edtIa1AmpReset.Text, spIa1AmpResetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia1_Amplitude.Min || changeToNumber(edtIa1AmpReset.Text, spIa1AmpResetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia1_Amplitude.Max)
                 {
-                    edtIa1AmpReset.Text = edtIa1AmpReset.Tag.ToString();
-                    spIa1AmpResetUnit.SetSelection(2);
+                    load(edtIa1AmpReset, spIa1AmpResetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragReset.Ia1AmplitudeDoub, "A");
                 }
                 // "A" is the unit symbol for this reset amplitude.
                 var res = correctNumberAndUnit(edtIa1AmpReset.Text, spIa1AmpResetUnit.SelectedItemPosition, "A");
@@ -1688,11 +1649,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIa2AmpReset)
             {
-                // The Ia2 reset amplitude falls back to the Tag text with spinner position 2.
+                // The Ia2 reset amplitude falls back to the saved value in its unit.
                 if (changeToNumber(edtIa2AmpReset.Text, spIa2AmpResetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia2_Amplitude.Min || changeToNumber(edtIa2AmpReset.Text, spIa2AmpResetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia2_Amplitude.Max)
                 {
-                    edtIa2AmpReset.Text = edtIa2AmpReset.Tag.ToString();
-                    spIa2AmpResetUnit.SetSelection(2);
+                    load(edtIa2AmpReset, spIa2AmpResetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragReset.Ia2AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIa2AmpReset.Text, spIa2AmpResetUnit.SelectedItemPosition, "A");
                 edtIa2AmpReset.Text = res.Item1; spIa2AmpResetUnit.SetSelection(res.Item2);
@@ -1729,12 +1689,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIa3AmpReset)
             {
-                // The Ia3 reset amplitude is checked on both bounds and reset to the Tag text when
-                // outside.
+                // The Ia3 reset amplitude is checked on both bounds and reset to the saved value
+                // when outside.
                 if (changeToNumber(edtIa3AmpReset.Text, spIa3AmpResetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia3_Amplitude.Min || changeToNumber(edtIa3AmpReset.Text, spIa3AmpResetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia3_Amplitude.Max)
                 {
-                    edtIa3AmpReset.Text = edtIa3AmpReset.Tag.ToString();
-                    spIa3AmpResetUnit.SetSelection(2);
+                    load(edtIa3AmpReset, spIa3AmpResetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragReset.Ia3AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIa3AmpReset.Text, spIa3AmpResetUnit.SelectedItemPosition, "A");
                 edtIa3AmpReset.Text = res.Item1; spIa3AmpResetUnit.SetSelection(res.Item2);
@@ -1771,12 +1730,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIb1AmpReset)
             {
-                // The Ib1 reset amplitude uses the Tag text in spinner position 2 when it is out
-                // of range.
+                // The Ib1 reset amplitude uses the saved value in its unit when it is out of range.
                 if (changeToNumber(edtIb1AmpReset.Text, spIb1AmpResetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib1_Amplitude.Min || changeToNumber(edtIb1AmpReset.Text, spIb1AmpResetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib1_Amplitude.Max)
                 {
-                    edtIb1AmpReset.Text = edtIb1AmpReset.Tag.ToString();
-                    spIb1AmpResetUnit.SetSelection(2);
+                    load(edtIb1AmpReset, spIb1AmpResetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragReset.Ib1AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIb1AmpReset.Text, spIb1AmpResetUnit.SelectedItemPosition, "A");
                 edtIb1AmpReset.Text = res.Item1; spIb1AmpResetUnit.SetSelection(res.Item2);
@@ -1813,11 +1770,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIb2AmpReset)
             {
-                // The Ib2 reset amplitude is range-checked, with the Tag text as the fallback.
+                // The Ib2 reset amplitude is range-checked, with the saved value as the fallback.
                 if (changeToNumber(edtIb2AmpReset.Text, spIb2AmpResetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib2_Amplitude.Min || changeToNumber(edtIb2AmpReset.Text, spIb2AmpResetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib2_Amplitude.Max)
                 {
-                    edtIb2AmpReset.Text = edtIb2AmpReset.Tag.ToString();
-                    spIb2AmpResetUnit.SetSelection(2);
+                    load(edtIb2AmpReset, spIb2AmpResetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragReset.Ib2AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIb2AmpReset.Text, spIb2AmpResetUnit.SelectedItemPosition, "A");
                 edtIb2AmpReset.Text = res.Item1; spIb2AmpResetUnit.SetSelection(res.Item2);
@@ -1854,11 +1810,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIb3AmpReset)
             {
-                // The Ib3 reset amplitude is reset to the Tag text when it is outside its limits.
+                // The Ib3 reset amplitude is reset to the saved value when it is outside its
+                // limits.
                 if (changeToNumber(edtIb3AmpReset.Text, spIb3AmpResetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib3_Amplitude.Min || changeToNumber(edtIb3AmpReset.Text, spIb3AmpResetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib3_Amplitude.Max)
                 {
-                    edtIb3AmpReset.Text = edtIb3AmpReset.Tag.ToString();
-                    spIb3AmpResetUnit.SetSelection(2);
+                    load(edtIb3AmpReset, spIb3AmpResetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragReset.Ib3AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIb3AmpReset.Text, spIb3AmpResetUnit.SelectedItemPosition, "A");
                 edtIb3AmpReset.Text = res.Item1; spIb3AmpResetUnit.SetSelection(res.Item2);
@@ -1907,12 +1863,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             else if (entry == edtVa1AmpOffset)
             {
                 // Offset amplitudes are bounded by the same FragList[0] amplitude limits as a full
-                // amplitude. Out-of-range values fall back to the Tag text with spinner position
-                // 2.
+                // amplitude. Out-of-range values fall back to the saved value in its unit.
                 if (changeToNumber(edtVa1AmpOffset.Text, spVa1AmpOffsetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1_Amplitude.Min || changeToNumber(edtVa1AmpOffset.Text, spVa1AmpOffsetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1_Amplitude.Max)
                 {
-                    edtVa1AmpOffset.Text = edtVa1AmpOffset.Tag.ToString();
-                    spVa1AmpOffsetUnit.SetSelection(2);
+                    load(edtVa1AmpOffset, spVa1AmpOffsetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragOffset.Va1AmplitudeDoub, "V");
                 }
                 // The offset amplitude is normalised after the range check.
                 var res = correctNumberAndUnit(edtVa1AmpOffset.Text, spVa1AmpOffsetUnit.SelectedItemPosition, "V");
@@ -1957,11 +1911,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             //Va2
             else if (entry == edtVa2AmpOffset)
             {
-                // The Va2 offset amplitude falls back to the Tag text with spinner position 2.
+                // The Va2 offset amplitude falls back to the saved value in its unit.
                 if (changeToNumber(edtVa2AmpOffset.Text, spVa2AmpOffsetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va2_Amplitude.Min || changeToNumber(edtVa2AmpOffset.Text, spVa2AmpOffsetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va2_Amplitude.Max)
                 {
-                    edtVa2AmpOffset.Text = edtVa2AmpOffset.Tag.ToString();
-                    spVa2AmpOffsetUnit.SetSelection(2);
+                    load(edtVa2AmpOffset, spVa2AmpOffsetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragOffset.Va2AmplitudeDoub, "V");
                 }
                 var res = correctNumberAndUnit(edtVa2AmpOffset.Text, spVa2AmpOffsetUnit.SelectedItemPosition, "V");
                 edtVa2AmpOffset.Text = res.Item1; spVa2AmpOffsetUnit.SetSelection(res.Item2);
@@ -2002,12 +1955,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             //Va3
             else if (entry == edtVa3AmpOffset)
             {
-                // The Va3 offset amplitude is checked on both bounds, with the Tag text as the
+                // The Va3 offset amplitude is checked on both bounds, with the saved value as the
                 // fallback.
                 if (changeToNumber(edtVa3AmpOffset.Text, spVa3AmpOffsetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va3_Amplitude.Min || changeToNumber(edtVa3AmpOffset.Text, spVa3AmpOffsetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va3_Amplitude.Max)
                 {
-                    edtVa3AmpOffset.Text = edtVa3AmpOffset.Tag.ToString();
-                    spVa3AmpOffsetUnit.SetSelection(2);
+                    load(edtVa3AmpOffset, spVa3AmpOffsetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragOffset.Va3AmplitudeDoub, "V");
                 }
                 var res = correctNumberAndUnit(edtVa3AmpOffset.Text, spVa3AmpOffsetUnit.SelectedItemPosition, "V");
                 edtVa3AmpOffset.Text = res.Item1; spVa3AmpOffsetUnit.SetSelection(res.Item2);
@@ -2044,12 +1996,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtVb1AmpOffset)
             {
-                // The Vb1 offset amplitude uses the Tag text and spinner position 2 when it is out
-                // of range.
+                // The Vb1 offset amplitude uses the saved value in its unit when it is out of
+                // range.
                 if (changeToNumber(edtVb1AmpOffset.Text, spVb1AmpOffsetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Vb1_Amplitude.Min || changeToNumber(edtVb1AmpOffset.Text, spVb1AmpOffsetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Vb1_Amplitude.Max)
                 {
-                    edtVb1AmpOffset.Text = edtVb1AmpOffset.Tag.ToString();
-                    spVb1AmpOffsetUnit.SetSelection(2);
+                    load(edtVb1AmpOffset, spVb1AmpOffsetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragOffset.Vb1AmplitudeDoub, "V");
                 }
                 var res = correctNumberAndUnit(edtVb1AmpOffset.Text, spVb1AmpOffsetUnit.SelectedItemPosition, "V");
                 edtVb1AmpOffset.Text = res.Item1; spVb1AmpOffsetUnit.SetSelection(res.Item2);
@@ -2087,12 +2038,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIa1AmpOffset)
             {
-                // The Ia1 offset amplitude is range-checked, and the Tag text is restored when it
-                // is outside.
+                // The Ia1 offset amplitude is range-checked, and the saved value is restored when
+                // it is outside.
                 if (changeToNumber(edtIa1AmpOffset.Text, spIa1AmpOffsetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia1_Amplitude.Min || changeToNumber(edtIa1AmpOffset.Text, spIa1AmpOffsetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia1_Amplitude.Max)
                 {
-                    edtIa1AmpOffset.Text = edtIa1AmpOffset.Tag.ToString();
-                    spIa1AmpOffsetUnit.SetSelection(2);
+                    load(edtIa1AmpOffset, spIa1AmpOffsetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragOffset.Ia1AmplitudeDoub, "A");
                 }
                 // "A" is the unit symbol for this offset amplitude.
                 var res = correctNumberAndUnit(edtIa1AmpOffset.Text, spIa1AmpOffsetUnit.SelectedItemPosition, "A");
@@ -2130,11 +2080,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIa2AmpOffset)
             {
-                // The Ia2 offset amplitude falls back to the Tag text with spinner position 2.
+                // The Ia2 offset amplitude falls back to the saved value in its unit.
                 if (changeToNumber(edtIa2AmpOffset.Text, spIa2AmpOffsetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia2_Amplitude.Min || changeToNumber(edtIa2AmpOffset.Text, spIa2AmpOffsetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia2_Amplitude.Max)
                 {
-                    edtIa2AmpOffset.Text = edtIa2AmpOffset.Tag.ToString();
-                    spIa2AmpOffsetUnit.SetSelection(2);
+                    load(edtIa2AmpOffset, spIa2AmpOffsetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragOffset.Ia2AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIa2AmpOffset.Text, spIa2AmpOffsetUnit.SelectedItemPosition, "A");
                 edtIa2AmpOffset.Text = res.Item1; spIa2AmpOffsetUnit.SetSelection(res.Item2);
@@ -2171,12 +2120,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIa3AmpOffset)
             {
-                // The Ia3 offset amplitude is checked on both bounds and reset to the Tag text
+                // The Ia3 offset amplitude is checked on both bounds and reset to the saved value
                 // when outside.
                 if (changeToNumber(edtIa3AmpOffset.Text, spIa3AmpOffsetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia3_Amplitude.Min || changeToNumber(edtIa3AmpOffset.Text, spIa3AmpOffsetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia3_Amplitude.Max)
                 {
-                    edtIa3AmpOffset.Text = edtIa3AmpOffset.Tag.ToString();
-                    spIa3AmpOffsetUnit.SetSelection(2);
+                    load(edtIa3AmpOffset, spIa3AmpOffsetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragOffset.Ia3AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIa3AmpOffset.Text, spIa3AmpOffsetUnit.SelectedItemPosition, "A");
                 edtIa3AmpOffset.Text = res.Item1; spIa3AmpOffsetUnit.SetSelection(res.Item2);
@@ -2213,12 +2161,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIb1AmpOffset)
             {
-                // The Ib1 offset amplitude uses the Tag text in spinner position 2 when it is out
-                // of range.
+                // The Ib1 offset amplitude uses the saved value in its unit when it is out of
+                // range.
                 if (changeToNumber(edtIb1AmpOffset.Text, spIb1AmpOffsetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib1_Amplitude.Min || changeToNumber(edtIb1AmpOffset.Text, spIb1AmpOffsetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib1_Amplitude.Max)
                 {
-                    edtIb1AmpOffset.Text = edtIb1AmpOffset.Tag.ToString();
-                    spIb1AmpOffsetUnit.SetSelection(2);
+                    load(edtIb1AmpOffset, spIb1AmpOffsetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragOffset.Ib1AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIb1AmpOffset.Text, spIb1AmpOffsetUnit.SelectedItemPosition, "A");
                 edtIb1AmpOffset.Text = res.Item1; spIb1AmpOffsetUnit.SetSelection(res.Item2);
@@ -2255,11 +2202,10 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIb2AmpOffset)
             {
-                // The Ib2 offset amplitude is range-checked, with the Tag text as the fallback.
+                // The Ib2 offset amplitude is range-checked, with the saved value as the fallback.
                 if (changeToNumber(edtIb2AmpOffset.Text, spIb2AmpOffsetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib2_Amplitude.Min || changeToNumber(edtIb2AmpOffset.Text, spIb2AmpOffsetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib2_Amplitude.Max)
                 {
-                    edtIb2AmpOffset.Text = edtIb2AmpOffset.Tag.ToString();
-                    spIb2AmpOffsetUnit.SetSelection(2);
+                    load(edtIb2AmpOffset, spIb2AmpOffsetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragOffset.Ib2AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIb2AmpOffset.Text, spIb2AmpOffsetUnit.SelectedItemPosition, "A");
                 edtIb2AmpOffset.Text = res.Item1; spIb2AmpOffsetUnit.SetSelection(res.Item2);
@@ -2296,11 +2242,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtIb3AmpOffset)
             {
-                // The Ib3 offset amplitude is reset to the Tag text when it is outside its limits.
+                // The Ib3 offset amplitude is reset to the saved value when it is outside its
+                // limits.
                 if (changeToNumber(edtIb3AmpOffset.Text, spIb3AmpOffsetUnit.SelectedItem.ToString()) < OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib3_Amplitude.Min || changeToNumber(edtIb3AmpOffset.Text, spIb3AmpOffsetUnit.SelectedItem.ToString()) > OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib3_Amplitude.Max)
                 {
-                    edtIb3AmpOffset.Text = edtIb3AmpOffset.Tag.ToString();
-                    spIb3AmpOffsetUnit.SetSelection(2);
+                    load(edtIb3AmpOffset, spIb3AmpOffsetUnit, OwnerController.TestNear.FrameList[CurrentFrameIndex].FragOffset.Ib3AmplitudeDoub, "A");
                 }
                 var res = correctNumberAndUnit(edtIb3AmpOffset.Text, spIb3AmpOffsetUnit.SelectedItemPosition, "A");
                 edtIb3AmpOffset.Text = res.Item1; spIb3AmpOffsetUnit.SetSelection(res.Item2);

@@ -41,13 +41,9 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // FragList[0] of the frame at CurrentFrameIndex.
                 if (changeToNumber(edtVa1Amp.Text, spVa1AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1_Amplitude.Min || changeToNumber(edtVa1Amp.Text, spVa1AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1_Amplitude.Max)
                 {
-                    // An out-of-range amplitude falls back to the Tag text, not to the nearest
-                    // limit. Unit position 2 is then selected, so the Tag text is read in that
-                    // unit's scale.
-                    edtVa1Amp.Text = edtVa1Amp.Tag.ToString();
-                    // The Tag is restored and this unit is selected without a second range check.
-                    // The value is only normalized below.
-                    spVa1AmpUnit.SetSelection(2);
+                    // An out-of-range amplitude falls back to the saved value, shown in its own
+                    // unit, not to the nearest limit.
+                    load(edtVa1Amp, spVa1AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragMain.Va1AmplitudeDoub, "V");
                 }
                 // Normalizing runs after the range check on every path, including the fallback. It
                 // may rewrite both the number and the unit position, so both results must be
@@ -108,12 +104,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtVa2Amp)
             {
-                // The same rule as for Va1 applies: out of range is checked in scaled units
-                // against FragList[0], with a fallback to the Tag and unit position 2.
+                // The same rule as for Va1 applies: out of range is checked in scaled units against
+                // FragList[0], with a fallback to the saved value in its unit.
                 if (changeToNumber(edtVa2Amp.Text, spVa2AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va2_Amplitude.Min || changeToNumber(edtVa2Amp.Text, spVa2AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va2_Amplitude.Max)
                 {
-                    edtVa2Amp.Text = edtVa2Amp.Tag.ToString();
-                    spVa2AmpUnit.SetSelection(2);
+                    load(edtVa2Amp, spVa2AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va2AmplitudeDoub, "V");
                 }
                 // Normalization follows the range check, as for every amplitude.
                 var tup = correctNumberAndUnit(edtVa2Amp.Text, spVa2AmpUnit.SelectedItemPosition, "V");
@@ -155,12 +150,11 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             }
             else if (entry == edtVa3Amp)
             {
-                // The same amplitude rule applies: scaled comparison, a Tag fallback with unit
-                // position 2, then normalization.
+                // The same amplitude rule applies: scaled comparison, a fallback to the saved value
+                // in its unit, then normalization.
                 if (changeToNumber(edtVa3Amp.Text, spVa3AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va3_Amplitude.Min || changeToNumber(edtVa3Amp.Text, spVa3AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va3_Amplitude.Max)
                 {
-                    edtVa3Amp.Text = edtVa3Amp.Tag.ToString();
-                    spVa3AmpUnit.SetSelection(2);
+                    load(edtVa3Amp, spVa3AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va3AmplitudeDoub, "V");
                 }
                 var tup = correctNumberAndUnit(edtVa3Amp.Text, spVa3AmpUnit.SelectedItemPosition, "V");
                 edtVa3Amp.Text = tup.Item1;
@@ -203,8 +197,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // The same amplitude rule applies, using the Vb1 limits.
                 if (changeToNumber(edtVb1Amp.Text, spVb1AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Vb1_Amplitude.Min || changeToNumber(edtVb1Amp.Text, spVb1AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Vb1_Amplitude.Max)
                 {
-                    edtVb1Amp.Text = edtVb1Amp.Tag.ToString();
-                    spVb1AmpUnit.SetSelection(2);
+                    load(edtVb1Amp, spVb1AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Vb1AmplitudeDoub, "V");
                 }
                 var tup = correctNumberAndUnit(edtVb1Amp.Text, spVb1AmpUnit.SelectedItemPosition, "V");
                 edtVb1Amp.Text = tup.Item1;
@@ -245,8 +238,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // The same amplitude rule applies, using the Ia1 limits from FragList[0].
                 if (changeToNumber(edtIa1Amp.Text, spIa1AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia1_Amplitude.Min || changeToNumber(edtIa1Amp.Text, spIa1AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia1_Amplitude.Max)
                 {
-                    edtIa1Amp.Text = edtIa1Amp.Tag.ToString();
-                    spIa1AmpUnit.SetSelection(2);
+                    load(edtIa1Amp, spIa1AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia1AmplitudeDoub, "A");
                 }
                 // The unit text passed to the normalizer is "V", as in every amplitude branch.
                 var tup = correctNumberAndUnit(edtIa1Amp.Text, spIa1AmpUnit.SelectedItemPosition, "V");
@@ -288,8 +280,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // The same amplitude rule applies, using the Ia2 limits.
                 if (changeToNumber(edtIa2Amp.Text, spIa2AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia2_Amplitude.Min || changeToNumber(edtIa2Amp.Text, spIa2AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia2_Amplitude.Max)
                 {
-                    edtIa2Amp.Text = edtIa2Amp.Tag.ToString();
-                    spIa2AmpUnit.SetSelection(2);
+                    load(edtIa2Amp, spIa2AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia2AmplitudeDoub, "A");
                 }
                 var tup = correctNumberAndUnit(edtIa2Amp.Text, spIa2AmpUnit.SelectedItemPosition, "V");
                 edtIa2Amp.Text = tup.Item1;
@@ -330,8 +321,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // The same amplitude rule applies, using the Ia3 limits.
                 if (changeToNumber(edtIa3Amp.Text, spIa3AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia3_Amplitude.Min || changeToNumber(edtIa3Amp.Text, spIa3AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia3_Amplitude.Max)
                 {
-                    edtIa3Amp.Text = edtIa3Amp.Tag.ToString();
-                    spIa3AmpUnit.SetSelection(2);
+                    load(edtIa3Amp, spIa3AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia3AmplitudeDoub, "A");
                 }
                 var tup = correctNumberAndUnit(edtIa3Amp.Text, spIa3AmpUnit.SelectedItemPosition, "V");
                 edtIa3Amp.Text = tup.Item1;
@@ -372,8 +362,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // The same amplitude rule applies, using the Ib1 limits.
                 if (changeToNumber(edtIb1Amp.Text, spIb1AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib1_Amplitude.Min || changeToNumber(edtIb1Amp.Text, spIb1AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib1_Amplitude.Max)
                 {
-                    edtIb1Amp.Text = edtIb1Amp.Tag.ToString();
-                    spIb1AmpUnit.SetSelection(2);
+                    load(edtIb1Amp, spIb1AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib1AmplitudeDoub, "A");
                 }
                 var tup = correctNumberAndUnit(edtIb1Amp.Text, spIb1AmpUnit.SelectedItemPosition, "V");
                 edtIb1Amp.Text = tup.Item1;
@@ -414,8 +403,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // The same amplitude rule applies, using the Ib2 limits.
                 if (changeToNumber(edtIb2Amp.Text, spIb2AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib2_Amplitude.Min || changeToNumber(edtIb2Amp.Text, spIb2AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib2_Amplitude.Max)
                 {
-                    edtIb2Amp.Text = edtIb2Amp.Tag.ToString();
-                    spIb2AmpUnit.SetSelection(2);
+                    load(edtIb2Amp, spIb2AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib2AmplitudeDoub, "A");
                 }
                 var tup = correctNumberAndUnit(edtIb2Amp.Text, spIb2AmpUnit.SelectedItemPosition, "V");
                 edtIb2Amp.Text = tup.Item1;
@@ -456,8 +444,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                 // The same amplitude rule applies, using the Ib3 limits.
                 if (changeToNumber(edtIb3Amp.Text, spIb3AmpUnit.SelectedItem.ToString()) < SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib3_Amplitude.Min || changeToNumber(edtIb3Amp.Text, spIb3AmpUnit.SelectedItem.ToString()) > SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib3_Amplitude.Max)
                 {
-                    edtIb3Amp.Text = edtIb3Amp.Tag.ToString();
-                    spIb3AmpUnit.SetSelection(2);
+                    load(edtIb3Amp, spIb3AmpUnit, SplashActivity.OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib3AmplitudeDoub, "A");
                 }
                 var tup = correctNumberAndUnit(edtIb3Amp.Text, spIb3AmpUnit.SelectedItemPosition, "V");
                 edtIb3Amp.Text = tup.Item1;
