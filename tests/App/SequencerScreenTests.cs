@@ -207,13 +207,24 @@ namespace PelsaTro.Tests
         }
 
         // A phase left as "-." in the table and a point count with decimals in the signal settings go
-        // back to the values they had.
+        // back to the values they had; a phase left empty while a unit of another field is picked
+        // lets the state be saved, and goes back to its value when the field is left.
         [Fact]
         public void AnEntryThatIsNotANumberGoesBackToItsValue()
         {
             AMProSequencerController controller = Open(false);
             TestSetSession.Type("edtIa2Phase", "-.");
             Assert.Equal("-120", ((EditText)Host.FindView("edtIa2Phase")).Text);
+            Assert.Equal(-120, controller.TestNear.FrameList[0].FragList[0].Ia2PhaseDoub);
+
+            var phase = (EditText)Host.FindView("edtIa2Phase");
+            Assert.True(Host.TypeText(phase, ""));
+            Assert.True(Host.Pick((Spinner)Host.FindView("spIa1AmpUnit"), 1));
+            MainLoop.RunPending();
+            Assert.Equal(0.001, controller.TestNear.FrameList[0].FragList[0].Ia1AmplitudeDoub);
+            Assert.True(Host.PressImeAction(phase, Android.Views.InputMethods.ImeAction.Done));
+            MainLoop.RunPending();
+            Assert.Equal("-120", phase.Text);
             Assert.Equal(-120, controller.TestNear.FrameList[0].FragList[0].Ia2PhaseDoub);
 
             TestSetSession.Tab("Signal View");

@@ -308,7 +308,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                     break;
             }
 
-            if (EntryNumber == "" || EntryNumber == "-" || EntryNumber == ".") EntryNumber = "0";
+            if (EntryNumber == "" || EntryNumber == "-" || EntryNumber == "." || EntryNumber == "-.") EntryNumber = "0";
             return Convert.ToDouble(EntryNumber) * factor;
         }
         /// solve problems set bigger number on each edit when change unit 

@@ -416,7 +416,7 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
                     break;
             }
 
-            if (EntryNumber == "" || EntryNumber == "-" || EntryNumber == ".")
+            if (EntryNumber == "" || EntryNumber == "-" || EntryNumber == "." || EntryNumber == "-.")
             {
                 EntryNumber = "0";
             }

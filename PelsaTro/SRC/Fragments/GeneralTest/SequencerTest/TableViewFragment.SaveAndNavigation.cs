@@ -32,43 +32,43 @@ namespace PelsaTro.SRC.Fragments.GeneralTest.SequencerTest
             // Only FragList[0] of the current state is written; amplitude and frequency are scaled
             // by the unit chosen in the matching spinner.
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1AmplitudeDoub = changeToNumber(edtVa1Amp.Text, spVa1AmpUnit.SelectedItem.ToString());
-            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1PhaseDoub = Convert.ToDouble(edtVa1Phase.Text);
+            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1PhaseDoub = changeToNumber(edtVa1Phase.Text, "");
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va1FrequencyDoub = changeToNumber(edtVa1Freq.Text, spVa1FreqUnit.SelectedItem.ToString());
 
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va2AmplitudeDoub = changeToNumber(edtVa2Amp.Text, spVa2AmpUnit.SelectedItem.ToString());
-            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va2PhaseDoub = Convert.ToDouble(edtVa2Phase.Text);
+            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va2PhaseDoub = changeToNumber(edtVa2Phase.Text, "");
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va2FrequencyDoub = changeToNumber(edtVa2Freq.Text, spVa2FreqUnit.SelectedItem.ToString());
 
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va3AmplitudeDoub = changeToNumber(edtVa3Amp.Text, spVa3AmpUnit.SelectedItem.ToString());
-            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va3PhaseDoub = Convert.ToDouble(edtVa3Phase.Text);
+            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va3PhaseDoub = changeToNumber(edtVa3Phase.Text, "");
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Va3FrequencyDoub = changeToNumber(edtVa3Freq.Text, spVa3FreqUnit.SelectedItem.ToString());
 
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Vb1AmplitudeDoub = changeToNumber(edtVb1Amp.Text, spVb1AmpUnit.SelectedItem.ToString());
-            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Vb1PhaseDoub = Convert.ToDouble(edtVb1Phase.Text);
+            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Vb1PhaseDoub = changeToNumber(edtVb1Phase.Text, "");
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Vb1FrequencyDoub = changeToNumber(edtVb1Freq.Text, spVb1FreqUnit.SelectedItem.ToString());
 
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia1AmplitudeDoub = changeToNumber(edtIa1Amp.Text, spIa1AmpUnit.SelectedItem.ToString());
-            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia1PhaseDoub = Convert.ToDouble(edtIa1Phase.Text);
+            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia1PhaseDoub = changeToNumber(edtIa1Phase.Text, "");
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia1FrequencyDoub = changeToNumber(edtIa1Freq.Text, spIa1FreqUnit.SelectedItem.ToString());
 
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia2AmplitudeDoub = changeToNumber(edtIa2Amp.Text, spIa2AmpUnit.SelectedItem.ToString());
-            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia2PhaseDoub = Convert.ToDouble(edtIa2Phase.Text);
+            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia2PhaseDoub = changeToNumber(edtIa2Phase.Text, "");
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia2FrequencyDoub = changeToNumber(edtIa2Freq.Text, spIa2FreqUnit.SelectedItem.ToString());
 
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia3AmplitudeDoub = changeToNumber(edtIa3Amp.Text, spIa3AmpUnit.SelectedItem.ToString());
-            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia3PhaseDoub = Convert.ToDouble(edtIa3Phase.Text);
+            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia3PhaseDoub = changeToNumber(edtIa3Phase.Text, "");
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ia3FrequencyDoub = changeToNumber(edtIa3Freq.Text, spIa3FreqUnit.SelectedItem.ToString());
 
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib1AmplitudeDoub = changeToNumber(edtIb1Amp.Text, spIb1AmpUnit.SelectedItem.ToString());
-            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib1PhaseDoub = Convert.ToDouble(edtIb1Phase.Text);
+            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib1PhaseDoub = changeToNumber(edtIb1Phase.Text, "");
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib1FrequencyDoub = changeToNumber(edtIb1Freq.Text, spIb1FreqUnit.SelectedItem.ToString());
 
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib2AmplitudeDoub = changeToNumber(edtIb2Amp.Text, spIb2AmpUnit.SelectedItem.ToString());
-            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib2PhaseDoub = Convert.ToDouble(edtIb2Phase.Text);
+            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib2PhaseDoub = changeToNumber(edtIb2Phase.Text, "");
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib2FrequencyDoub = changeToNumber(edtIb2Freq.Text, spIb2FreqUnit.SelectedItem.ToString());
 
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib3AmplitudeDoub = changeToNumber(edtIb3Amp.Text, spIb3AmpUnit.SelectedItem.ToString());
-            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib3PhaseDoub = Convert.ToDouble(edtIb3Phase.Text);
+            OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib3PhaseDoub = changeToNumber(edtIb3Phase.Text, "");
             OwnerController.TestNear.FrameList[CurrentFrameIndex].FragList[0].Ib3FrequencyDoub = changeToNumber(edtIb3Freq.Text, spIb3FreqUnit.SelectedItem.ToString());
 
             // The time-out uses the same unit conversion as amplitudes and belongs to the state's
