@@ -78,13 +78,15 @@ namespace PelsaTro.Tests
             {
                 Host.Launch(typeof(CTTestActivity));
                 AppScreens.RunUntil(() => Host.FindView("sp_ct_test_obiect_class")?.IsShown ?? false);
-                // Kssc is shown for the protection class TPX.
+                // Kssc and Rb (kept as the burden) are shown for the protection class TPX.
                 Assert.True(Host.Pick((Spinner)Host.FindView("sp_ct_test_obiect_core_type"), 1));
                 MainLoop.RunPending();
                 Assert.True(Host.Pick((Spinner)Host.FindView("sp_ct_test_obiect_class"), 4));
                 MainLoop.RunPending();
                 TestSetSession.Type("edt_test_obiect_secondary_current", "5");
                 TestSetSession.Type("edt_test_obiect_kssc", "20");
+                TestSetSession.Type("edt_test_obiect_rb", "2");
+                Assert.Equal(2, session.Controller.TestTemplate.CTtest.TestObject.Burden);
                 Assert.True(Host.SelectMenuItem(ResourceTable.IdOf("id", "menuReportSaveAs")));
                 MainLoop.RunPending();
                 Assert.True(Host.TypeText((EditText)Host.FindView("edtPopupSaveFileName"), "ct_file1"));
@@ -94,10 +96,11 @@ namespace PelsaTro.Tests
 
                 TestSetSession.Type("edt_test_obiect_secondary_current", "1");
                 TestSetSession.Type("edt_test_obiect_kssc", "3");
+                TestSetSession.Type("edt_test_obiect_rb", "7");
                 var kssc = (EditText)Host.FindView("edt_test_obiect_kssc");
                 TestSetSession.LoadFile("menuReportLoad", file, () => kssc.Text == "20");
-                Assert.Equal(new[] { "5", "20" }, new[] { ((EditText)Host.FindView("edt_test_obiect_secondary_current")).Text, kssc.Text });
-                Assert.Equal(new[] { 5.0, 20.0 }, new[] { session.Controller.TestTemplate.CTtest.TestObject.SecondaryCurrent, session.Controller.TestTemplate.CTtest.TestObject.Kssc });
+                Assert.Equal(new[] { "5", "20", "2" }, new[] { ((EditText)Host.FindView("edt_test_obiect_secondary_current")).Text, kssc.Text, ((EditText)Host.FindView("edt_test_obiect_rb")).Text });
+                Assert.Equal(new[] { 5.0, 20.0, 2.0 }, new[] { session.Controller.TestTemplate.CTtest.TestObject.SecondaryCurrent, session.Controller.TestTemplate.CTtest.TestObject.Kssc, session.Controller.TestTemplate.CTtest.TestObject.Burden });
             }
         }
 

@@ -785,6 +785,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             edtAmbientTemperature.Text = SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.AmbientTemperature.ToString();
 
             load(edtBurden, spBurdenUnit, SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.Burden, "VA");
+            load(edtRb, spRbUnit, SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.Burden, "Ω");
             load(edtActualBurden, spActualBurdenUnit, SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.ActualBurden, "VA");
             edtFs.Text = SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.Fs.ToString();
             edtAlf.Text = SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.ALF.ToString();
@@ -1118,6 +1119,10 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CTTest
             SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.AmbientTemperature = Convert.ToDouble(edtAmbientTemperature.Text);
 
             SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.Burden = changeToNumber(edtBurden.Text, spBurdenUnit.SelectedItem.ToString());
+            // TPX, TPY and TPZ give their burden as Rb, in Ω, in the row shown instead of Burden; the
+            // test object keeps it as its Burden, which is reported as Rb for these classes.
+            if (SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss.TPX || SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss.TPY || SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.TestSettingClass == TestSettingClasss.TPZ)
+                SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.Burden = changeToNumber(edtRb.Text, spRbUnit.SelectedItem.ToString());
 
             SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.ActualBurden = changeToNumber(edtActualBurden.Text, spActualBurdenUnit.SelectedItem.ToString());
             SplashActivity.OwnerController.TestTemplate.CTtest.TestObject.Fs = Convert.ToDouble(edtFs.Text);
