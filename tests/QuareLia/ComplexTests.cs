@@ -131,7 +131,7 @@ namespace PelsaTro.Tests
         [Fact]
         public void HugeAnglesFoldAtOnce()
         {
-            var fold = System.Threading.Tasks.Task.Run(() => new[] { Mathematics.Angle360(1E+16), Mathematics.Angle180(1E+16 - 120), Mathematics.Angle360(720), Mathematics.Angle360(-720) });
+            var fold = System.Threading.Tasks.Task.Factory.StartNew(() => new[] { Mathematics.Angle360(1E+16), Mathematics.Angle180(1E+16 - 120), Mathematics.Angle360(720), Mathematics.Angle360(-720) }, System.Threading.Tasks.TaskCreationOptions.LongRunning);
             Assert.True(fold.Wait(5000));
             Assert.Equal(new[] { 280d, 160d, 360d, -360d }, fold.Result);
         }
