@@ -303,7 +303,7 @@ namespace LorroVan.AMProSequencer
             Frame.FragMain.Ia2_Phase.Value = Ia2_Phase;
             Frame.FragMain.Ia3_Phase.Value = Ia3_Phase;
 
-            Frame.ChangeType(FrameType.Normal);
+            Frame.ChangeType(FrameType.StepRamp);
             // The ramp steps by -0.5 degrees every 0.5 s, so the angle of the selected current
             // falls at 1 degree per second.
             Frame.FragDelta.RampTime.Value = .5;
