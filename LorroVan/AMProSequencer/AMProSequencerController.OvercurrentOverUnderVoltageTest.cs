@@ -359,13 +359,13 @@ namespace LorroVan.AMProSequencer
                     InsertStateForPause3Second(OvercurrentType.ToString() + ": Pause", TimeForRest);
 
                     //State 25:Instantaneous Pickup IL2
-                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Ins.Pickup IL2", QuareLia.DataManager.Trigger.TriggerConditions._01, 2, VoltageStart, 90, -30, 210, 0, CurrentStartIns, 0, 0, AngleTorqueAngle, 0, CurrentFinalIns, "I L2: I L2->Amplitude", TimeForEachState, CurrentPickupIns, CurrentDev);
+                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Ins.Pickup IL2", QuareLia.DataManager.Trigger.TriggerConditions._01, 2, VoltageStart, -150, 90, -30, 0, CurrentStartIns, 0, 0, AngleTorqueAngle, 0, CurrentFinalIns, "I L2: I L2->Amplitude", TimeForEachState, CurrentPickupIns, CurrentDev);
 
                     //State 27:Pause
                     InsertStateForPause3Second(OvercurrentType.ToString() + ": Pause", TimeForRest);
 
                     //State 29:Instantaneous Pickup IL3
-                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Ins.Pickup IL3", QuareLia.DataManager.Trigger.TriggerConditions._01, 3, VoltageStart, 90, -30, 210, 0, 0, CurrentStartIns, 0, 0, AngleTorqueAngle, CurrentFinalIns, "I L3: I L3->Amplitude", TimeForEachState, CurrentPickupIns, CurrentDev);
+                    InsertStateInstantaneousPickup(OvercurrentType.ToString() + ": Ins.Pickup IL3", QuareLia.DataManager.Trigger.TriggerConditions._01, 3, VoltageStart, -30, -150, 90, 0, 0, CurrentStartIns, 0, 0, AngleTorqueAngle, CurrentFinalIns, "I L3: I L3->Amplitude", TimeForEachState, CurrentPickupIns, CurrentDev);
                     #endregion
                 }
                 // This Normal Condition is queued for the same three types that ran the

@@ -320,7 +320,8 @@ namespace LorroVan.AMProSequencer
             TmpFrame.HaveUserHeader = true;
             TmpFrame.TriggerSetting.StateTerminationType = StateTerminationTypes.BinaryInput;
             TmpFrame.TriggerSetting.Conditions[0] = TriggerConditions;
-            TmpFrame.FragMain.Va1_Amplitude.Value = VoltageStart;
+            // The selected phase carries the voltage, as in the pickup and drop-off states.
+            (AmplitudeVoltagePhase == 2 ? TmpFrame.FragMain.Va2_Amplitude : AmplitudeVoltagePhase == 3 ? TmpFrame.FragMain.Va3_Amplitude : TmpFrame.FragMain.Va1_Amplitude).Value = VoltageStart;
             TmpFrame.FragMain.Va1_Phase.Value = Va1_Phase;
             TmpFrame.FragMain.Va2_Phase.Value = Va2_Phase;
             TmpFrame.FragMain.Va3_Phase.Value = Va3_Phase;

@@ -401,6 +401,26 @@ namespace PelsaTro.Tests
             Assert.All(pickups, f => Assert.Equal(template.AngleTorqueAngle, f.FragMain.Ia1_Phase.Value, 6));
         }
 
+        // The directional instantaneous pickups on L2 and L3 get the voltages of the L2 and L3
+        // pickup states: the injected phase's voltage at 90°, so its current keeps the torque angle
+        // to it.
+        [Fact]
+        public void DirectionalInstantaneousPickupTurnsTheVoltagesWithThePhase()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            controller.TestTemplate.overCurrentOverUnderVoltage.OvercurrentType = OvercurrentTypes.DirectinalOvercurrent;
+
+            controller.InserOverVoltageTest();
+
+            foreach (string phase in new[] { "IL2", "IL3" })
+            {
+                _BaseFrag pickup = controller.TestNear.FrameList.First(f => f.Header == "DirectinalOvercurrent: Pickup " + phase).FragMain;
+                _BaseFrag instantaneous = controller.TestNear.FrameList.Single(f => f.Header == "DirectinalOvercurrent: Ins.Pickup " + phase).FragMain;
+                Assert.Equal(new[] { pickup.Va1_Amplitude.Value, pickup.Va2_Amplitude.Value, pickup.Va3_Amplitude.Value, pickup.Va1_Phase.Value, pickup.Va2_Phase.Value, pickup.Va3_Phase.Value },
+                    new[] { instantaneous.Va1_Amplitude.Value, instantaneous.Va2_Amplitude.Value, instantaneous.Va3_Amplitude.Value, instantaneous.Va1_Phase.Value, instantaneous.Va2_Phase.Value, instantaneous.Va3_Phase.Value });
+            }
+        }
+
         // A CT ratio table that cannot be worked out (here: no excitation samples) says so.
         [Fact]
         public void RatioTableThatCannotBeCalculatedIsReported()
