@@ -395,9 +395,9 @@ namespace LorroVan.AMProSequencer
 
             if (this.TimerAutoForQuick && this.Block_Quick_Stuff == BlockQuickTypes.None)
             {
-                // Under AND logic the block is set whenever the quick timer is active. Only the OR
-                // branch below reacts to matching contacts.
-                bool isSelectedBinaryInContact = frame.TriggerSetting.Logic == TriggerLogics.And;
+                // Under AND logic the block holds unless a used contact below does not match; under
+                // OR logic any matching contact sets it.
+                bool isSelectedBinaryInContact = frame.TriggerSettingForQuick.Logic == TriggerLogics.And;
                 // The trip status byte is unpacked least significant bit first, with a set bit
                 // meaning CLOSE. Bit 0 maps to binary input index 0, which limits this to eight
                 // inputs.
@@ -415,6 +415,10 @@ namespace LorroVan.AMProSequencer
                                 // matches under OR logic sets the block.
                                 isSelectedBinaryInContact = true ? true : one;
                             }
+                        }
+                        else if (frame.TriggerSettingForQuick.Logic == TriggerLogics.And && frame.TriggerSettingForQuick.Conditions[index] != TriggerConditions._X)
+                        {
+                            isSelectedBinaryInContact = false;
                         }
                     }
                 }

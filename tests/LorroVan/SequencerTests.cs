@@ -421,6 +421,26 @@ namespace PelsaTro.Tests
             }
         }
 
+        // The automatic quick ramp stops when the contacts meet its quick trigger under AND logic,
+        // not at once because the state's own trigger logic is AND.
+        [Fact]
+        public void AutoQuickStopsWhenAllItsAndContactsMatch()
+        {
+            AMProSequencerController controller = Create(SequencerTestTypes.Normal);
+            _Frame frame = controller.TestNear.FrameList[0];
+            frame.TriggerSetting.Logic = Trigger.TriggerLogics.And;
+            frame.TriggerSettingForQuick.Logic = Trigger.TriggerLogics.And;
+            frame.TriggerSettingForQuick.Conditions[0] = Trigger.TriggerConditions._1;
+            controller.TimerAutoForQuick = true;
+            var check = typeof(AMProSequencerController).GetMethod("CheckBinaryForAutoUpAutoDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+
+            check.Invoke(controller, new object[] { (byte)0b0, frame, false });
+            Assert.Equal(BlockQuickTypes.None, controller.Block_Quick_Stuff);
+
+            check.Invoke(controller, new object[] { (byte)0b1, frame, false });
+            Assert.Equal(BlockQuickTypes.AutoWithQuick, controller.Block_Quick_Stuff);
+        }
+
         // A CT ratio table that cannot be worked out (here: no excitation samples) says so.
         [Fact]
         public void RatioTableThatCannotBeCalculatedIsReported()
