@@ -743,10 +743,8 @@ namespace LorroVan.AMProSequencer
                     line = 0;/*setting contecnt with selected fram data*/
                     for (int i = counter; i < TestNear.FrameList.Count() && line < RowLimit; i++)
                     {
-                        // This filter reads Test_Settings._checked, while line is advanced by
-                        // State_Group._checked. The number of comment cells follows the first
-                        // flag.
-                        if (line < RowLimit && TestNear.FrameList[i].Test_Settings._checked)
+                        // One cell per checked state, as in the header row.
+                        if (line < RowLimit && TestNear.FrameList[i].Test_Settings.State_Group._checked)
                         {
                             commentRow.Add(TestNear.FrameList[i].TriggerSetting.CommentForSpaceKey.SText.ToString());
                         }

@@ -339,13 +339,15 @@ namespace PelsaTro.Tests
                 frames[i].Header = "Step" + (char)('A' + i);
             var hidden = frames[1].Test_Settings.State_Group;
             hidden.Analog_Outputs = hidden.Fault_Calculator = hidden.Binary_Outputs = hidden.Trigger_Details = false;
+            // A space-key comment gets a cell only in its own (checked) state's column.
+            frames[2].TriggerSetting.CommentForSpaceKey.SText = "CloseBreaker";
             controller.ReportForm.Test_Settings.State_Group.Analog_Outputs = false;
             controller.HtmlData = new System.Text.StringBuilder();
 
             controller.__________Show_All_State_Data();
 
             string html = controller.HtmlData.ToString();
-            Assert.All(new[] { "StepA", "StepC", "StepD", "StepE", "StepF" }, h => Assert.Single(System.Text.RegularExpressions.Regex.Matches(html, h)));
+            Assert.All(new[] { "StepA", "StepC", "StepD", "StepE", "StepF", "CloseBreaker" }, h => Assert.Single(System.Text.RegularExpressions.Regex.Matches(html, h)));
         }
 
         // An over/under-voltage test with pickup and drop-off ramps but no time test (its insert
