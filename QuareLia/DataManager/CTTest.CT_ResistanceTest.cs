@@ -773,11 +773,11 @@ return TestState.Failed;
                                 firstRes.IDC.Value = this.Itest;
                                 firstRes.Rmeas.Value = this.Rmeas;
                                 // Rref, not a corrected value from CorrectionFactor, fills the
-                                // row's Rcorr. The row is marked Passed here without any
-                                // comparison.
+                                // row's Rcorr. The row is assessed as CTResistance assesses Rref
+                                // against Rnom; with no measured resistance it stays Not_Tested.
                                 firstRes.Rcorr.Value = this.Rref;
                                 firstRes.Rdev.Value = this.Rdev;
-                                firstRes.Assessment = PolAssessment.Passed;
+                                firstRes.Assessment = this.Rmeas == 0 ? PolAssessment.Not_Tested : CTResistance == TestState.Passed ? PolAssessment.Passed : PolAssessment.Failed;
                             }
                             subElement = (XElement)subElement.NextNode;
                         }

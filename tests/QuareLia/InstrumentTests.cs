@@ -151,6 +151,23 @@ namespace PelsaTro.Tests
             Assert.Empty(loaded.GetErrors());
         }
 
+        // An older CT resistance with current file holds only the results of one measurement,
+        // no VDC: 12 ohm corrected against 10 ohm nominal with 5 % tolerance fails, and a file
+        // with nothing measured stays not tested.
+        [Fact]
+        public void CtResistanceWithCurrentOlderFileAssessesItsRow()
+        {
+            var testObject = new CTTest.CT_TestObject(XRio, Hardware, Settings);
+            testObject.TolRelativeResistanceTest = 0.05;
+            var test = new CTTest.CT_Resistance_WithCurrent(XRio, Hardware, Settings, testObject);
+            test.LoadXml(System.Xml.Linq.XElement.Parse("<ResistanceTest><Itest>1</Itest><Rmeas>12</Rmeas><Rnom>10</Rnom><Rref>12</Rref><Rdev>20</Rdev></ResistanceTest>"));
+            Assert.Equal(PolAssessment.Failed, ((CTTest.CT_Resistance_WithCurrent_Result)test.dt_CT_Resistance.Rows[0]["colObject"]).Assessment);
+
+            var unmeasured = new CTTest.CT_Resistance_WithCurrent(XRio, Hardware, Settings, testObject);
+            unmeasured.LoadXml(System.Xml.Linq.XElement.Parse("<ResistanceTest><Itest>1</Itest><Rmeas>0</Rmeas></ResistanceTest>"));
+            Assert.Equal(PolAssessment.Not_Tested, ((CTTest.CT_Resistance_WithCurrent_Result)unmeasured.dt_CT_Resistance.Rows[0]["colObject"]).Assessment);
+        }
+
         // A copied report owns its entries: disposing the copy or the source leaves the other's
         // entries as they were.
         [Fact]
