@@ -1771,14 +1771,15 @@ namespace QuareLia.DataManager
             {
                 for(int i = 0; i < dt_CVT_Resistance.Rows.Count; i++)
                 {
-                    CVT_Ratio_Polarity_Result data_Ratio = dt_CVT_Resistance.Rows[i][colCVTRatio.colObject.ToString()] as CVT_Ratio_Polarity_Result;
+                    CVT_Resistance_Result data_Resistance = dt_CVT_Resistance.Rows[i][colCVTResistance.colObject.ToString()] as CVT_Resistance_Result;
                     for (int j = 0; j < TestObject.dt_TestObject.Rows.Count; j++)
                     {
                         CVT_TestObject_Result data_TestObject = TestObject.dt_TestObject.Rows[j][colCVTTestObject.colObject.ToString()] as CVT_TestObject_Result;
-                        if(data_TestObject.CoreNumber.SText == data_Ratio.CoreNumber.SText)
+                        if(data_TestObject.CoreNumber.SText == data_Resistance.Core.Value.ToString())
                         {
                             double prim = data_TestObject.PrimFactor.ToString() == "Sqrt3" ? Math.Sqrt(3) : data_TestObject.PrimFactor.ToString() == "_3" ? 3 : 1;
                             double sec = data_TestObject.SecFactor.ToString() == "Sqrt3" ? Math.Sqrt(3) : data_TestObject.SecFactor.ToString() == "_3" ? 3 : 1;
+                            data_Resistance.Rnom.Value = data_TestObject.Rnom.Value;
                         }
                     }
                 }

@@ -168,6 +168,19 @@ namespace PelsaTro.Tests
             Assert.Equal(PolAssessment.Not_Tested, ((CTTest.CT_Resistance_WithCurrent_Result)unmeasured.dt_CT_Resistance.Rows[0]["colObject"]).Assessment);
         }
 
+        // A CVT resistance row on core 1 takes the 3 ohm nominal resistance typed in core 1's
+        // nameplate row after the row was made.
+        [Fact]
+        public void CvtResistanceRowTakesTheNominalResistanceOfItsCore()
+        {
+            var testObject = new CVTTest.CVT_TestObject(XRio, Hardware, Settings);
+            var resistance = new CVTTest.CVT_Resistance(XRio, Hardware, Settings, testObject);
+            ((CVTTest.CVT_TestObject_Result)testObject.dt_TestObject.Rows[0]["colObject"]).Rnom.Value = 3;
+
+            resistance.CVT_Resistance_Rnom();
+            Assert.Equal(3, ((CVTTest.CVT_Resistance_Result)resistance.dt_CVT_Resistance.Rows[0]["colObject"]).Rnom.Value, 9);
+        }
+
         // A copied report owns its entries: disposing the copy or the source leaves the other's
         // entries as they were.
         [Fact]
