@@ -151,6 +151,27 @@ namespace PelsaTro.Tests
             Assert.Empty(loaded.GetErrors());
         }
 
+        // A CT resistance test with current keeps its two measured rows when saved and loaded,
+        // and a copy of it adds and calculates rows on its own table.
+        [Fact]
+        public void CtResistanceWithCurrentRowsAreSavedLoadedAndCopied()
+        {
+            var test = new CTTest.CT_Resistance_WithCurrent(XRio, Hardware, Settings, new CTTest.CT_TestObject(XRio, Hardware, Settings));
+            test.CT_Resistance_DataTable();
+            ((CTTest.CT_Resistance_WithCurrent_Result)test.dt_CT_Resistance.Rows[1]["colObject"]).Rmeas.Value = 3.5;
+
+            var loaded = new CTTest.CT_Resistance_WithCurrent(XRio, Hardware, Settings, test.TestObject);
+            loaded.LoadXml(test.GetXml());
+            Assert.Equal(2, loaded.dt_CT_Resistance.Rows.Count);
+            Assert.Equal(3.5, ((CTTest.CT_Resistance_WithCurrent_Result)loaded.dt_CT_Resistance.Rows[1]["colObject"]).Rmeas.Value, 9);
+
+            var copy = (CTTest.CT_Resistance_WithCurrent)test.Clone();
+            copy.CT_Resistance_DataTable();
+            copy.CalcResistanceByTempereture();
+            Assert.Equal(3, copy.dt_CT_Resistance.Rows.Count);
+            Assert.Equal(2, test.dt_CT_Resistance.Rows.Count);
+        }
+
         // An older CT resistance with current file holds only the results of one measurement,
         // no VDC: 12 ohm corrected against 10 ohm nominal with 5 % tolerance fails, and a file
         // with nothing measured stays not tested.
