@@ -588,9 +588,9 @@ namespace QuareLia.DataManager
             a.Add(new XElement(XName.Get("have_Earth_Error"), have_Earth_Error));
             a.Add(new XElement(XName.Get("Temperature"), Temperature));
             a.Add(new XElement(XName.Get("TemperatureWithoutDegreee"), TemperatureWithoutDegreee));
-            // Arrays and lists are written as comma-separated text with a trailing comma. LoadXml
-            // splits them with RemoveEmptyEntries, so the trailing comma produces no empty entry.
-            // A comma inside an error text would split it into two entries on reload.
+            // Arrays are written as comma-separated text with a trailing comma. LoadXml splits
+            // them with RemoveEmptyEntries, so the trailing comma produces no empty entry. The
+            // error lists are written one child element per text, as an error text can hold commas.
             a.Add(new XElement(XName.Get("Data_SSPRed"), Utilities.Sum(Data_SSPRed, (int r) => r.ToString() + ",")));
             a.Add(new XElement(XName.Get("Error_High_Pririty_Error_Switching1"), Error_High_Pririty_Error_Switching1));
             a.Add(new XElement(XName.Get("Error_High_Pririty_Error_Switching2"), Error_High_Pririty_Error_Switching2));
@@ -608,8 +608,8 @@ namespace QuareLia.DataManager
             a.Add(new XElement(XName.Get("Sync_TimerAccuracy"), Sync_TimerAccuracy_Str));
             a.Add(new XElement(XName.Get("Sync_TimerAccuracy_Value"), Sync_TimerAccuracy_Value));
             a.Add(new XElement(XName.Get("Sync_GPSSyncStatus"), Sync_GPSSyncStatus));
-            a.Add(new XElement(XName.Get("ErrorsListShow"), Utilities.Sum(ErrorsListShow, (string r) => r + ",")));
-            a.Add(new XElement(XName.Get("ErrorsListRow"), Utilities.Sum(ErrorsListRow, (string r) => r + ",")));
+            a.Add(new XElement(XName.Get("ErrorsListShow"), ErrorsListShow.Select(r => new XElement(XName.Get("Error"), r))));
+            a.Add(new XElement(XName.Get("ErrorsListRow"), ErrorsListRow.Select(r => new XElement(XName.Get("Error"), r))));
             // A null array is written as an empty element. LoadXml then rebuilds an all-zero array
             // of full length from it.
             a.Add(new XElement(XName.Get("SatteliteInformation"), (SatteliteInformation != null) ? Utilities.Sum(SatteliteInformation.ToList(), (byte r) => r.ToString() + ",") : ""));
@@ -771,10 +771,10 @@ namespace QuareLia.DataManager
                             Sync_GPSSyncStatus = (int)Utilities.ParseDouble(XelementChild, elementCaption, ErrorWarnings);
                             break;
                         case "ErrorsListShow":
-                            ErrorsListShow = XelementChild.Value.Split(new string[1] { "," }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                            ErrorsListShow = XelementChild.Elements().Select(r => r.Value).ToList();
                             break;
                         case "ErrorsListRow":
-                            ErrorsListRow = XelementChild.Value.Split(new string[1] { "," }, StringSplitOptions.RemoveEmptyEntries).ToList();
+                            ErrorsListRow = XelementChild.Elements().Select(r => r.Value).ToList();
                             break;
                         case "SatteliteInformation":
                             {

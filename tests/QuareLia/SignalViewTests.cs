@@ -29,5 +29,24 @@ namespace PelsaTro.Tests
             Assert.Equal(1, loaded.DataOfAutoAddTime.Rows.Count);
             Assert.Equal(7, ((SaveAndLoadCalculated)loaded.DataOfAutoAddTime.Rows[0][SignalViewCalculatedColumns.colObject.ToString()]).ValueFinal.Value);
         }
+
+        // A device error whose text holds a comma (a calibration or communication error) comes
+        // back as one entry, at the same index as its raw name, after the live data is saved and
+        // loaded.
+        [Fact]
+        public void DeviceErrorTextWithACommaSurvivesSaveAndLoad()
+        {
+            var sent = new RecivePacketData();
+            sent.ErrorsListShow.Add("Error VA1 Self Calibration: Calibration0=3, Calibration1=4");
+            sent.ErrorsListRow.Add("S_Error_VA1_Self_Calibration");
+            sent.ErrorsListShow.Add("Error Null Current 1: Null Current=2");
+            sent.ErrorsListRow.Add("S_Error_Null_Current_1");
+
+            var loaded = new RecivePacketData();
+            loaded.LoadXml(System.Xml.Linq.XElement.Parse(sent.GetXml().ToString()));
+
+            Assert.Equal(sent.ErrorsListShow, loaded.ErrorsListShow);
+            Assert.Equal(sent.ErrorsListRow, loaded.ErrorsListRow);
+        }
     }
 }
