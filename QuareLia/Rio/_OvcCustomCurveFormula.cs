@@ -74,7 +74,7 @@ namespace QuareLia.Rio
 
                 if (index != -1)
                 {
-                    index = index >= MainArray.Count - 1 ? index - 2 : index;
+                    index = index > 0 ? index - 1 : index;
                     return Mathematics.Interpolation(MainArray[index][0], MainArray[index + 1][0], MainArray[index][1], MainArray[index + 1][1], M);
                 }
             }

@@ -79,5 +79,18 @@ namespace PelsaTro.Tests
             curve.Formula = "3*Td";
             Assert.Equal(6, curve.GetTAt(2, 2), 9);
         }
+
+        // A custom formula curve reads a trip time on the line through the two table multiples
+        // around M, also in the table's last segment.
+        [Fact]
+        public void CustomCurveInterpolatesBetweenTheMultiplesAroundM()
+        {
+            var curve = new QuareLia.Rio._OvcCustomCurveFormula(false, "M*M/50");
+            curve.GetTAt(2, 1);
+            List<List<double>> t = curve.MainArray;
+            foreach (int k in new[] { t.FindIndex(r => r[0] > 2), t.Count - 1 })
+                Assert.Equal((t[k - 1][1] + t[k][1]) / 2, curve.GetTAt((t[k - 1][0] + t[k][0]) / 2, 1), 6);
+        }
+
     }
 }
