@@ -129,7 +129,7 @@ namespace QuareLia.Rio
       TolAngle_VALIDParameter =
         new RioParameterBlock(forReport,
                                        "ANGLETOL_VALID",
-                                       "Tol. Z abs. valid",
+                                       "Tol angle valid",
                                        "Flag for zone specific tolerance",
                                        RioDataTypes.Boolean,
                                        -10000000000000000,
@@ -218,14 +218,14 @@ namespace QuareLia.Rio
       TolAngleParameter =
         new RioParameterBlock(forReport,
                                        "ANGLETOL",
-                                       "Tol Z abs.",
+                                       "Tol angle",
                                        "Angle tolerance",
                                        RioDataTypes.Real,
                                        0,
                                        10000000000000000,
                                        true,
-                                       Arithmetic.Multipliers.Mili,
-                                       "Ω",
+                                       Arithmetic.Multipliers.NoMultiplier,
+                                       "°",
                                        2,
                                        4,
                                        XRioVersions.Universal);

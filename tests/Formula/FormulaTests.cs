@@ -92,5 +92,15 @@ namespace PelsaTro.Tests
                 Assert.Equal((t[k - 1][1] + t[k][1]) / 2, curve.GetTAt((t[k - 1][0] + t[k][0]) / 2, 1), 6);
         }
 
+        // A power zone's own angle tolerance is shown and typed in degrees, not in milliohms.
+        [Fact]
+        public void PowerZoneAngleToleranceIsInDegrees()
+        {
+            var tols = new QuareLia.Rio._PowerZoneTolerances(false);
+            tols.TolAngle_VALID = true;
+            Content angle = tols.TolAngleParameter.Data.ValueContent;
+            Assert.True(angle.TryParse("3"));
+            Assert.Equal("Tol angle: 3.00 °", tols.TolAngleParameter.Name + ": " + angle.Text);
+        }
     }
 }
