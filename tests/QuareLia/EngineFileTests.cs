@@ -345,7 +345,7 @@ namespace PelsaTro.Tests
         }
 
         // Creating R/A/X where block A already exists adds X under A and returns it, with no
-        // second A under R; R/AB is made under R, not taken for a path inside A.
+        // second A under R; R/A/ gives A; R/AB is made under R, not taken for a path inside A.
         [Fact]
         public void CreateBlockByPathUnderAnExistingBlockReturnsTheNewBlock()
         {
@@ -359,6 +359,7 @@ namespace PelsaTro.Tests
             Assert.Equal("X", created.Id);
             Assert.Same(a, created.ParentBlock);
             Assert.Single(root.ChildBlocks);
+            Assert.Same(a, root.CreateBlockByPath("R/A/"));
             Assert.Same(root, root.CreateBlockByPath("R/AB").ParentBlock);
         }
 

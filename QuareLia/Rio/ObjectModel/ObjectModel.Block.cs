@@ -1578,9 +1578,11 @@ namespace QuareLia.Rio.ObjectModel
             }
             if (resultBuff == null)
             {
-                // If the remaining path is empty or holds only separators, the split is empty and
-                // indexing [0] throws.
-                string nextId = path.Split(new string[] { seperator }, System.StringSplitOptions.RemoveEmptyEntries)[0];
+                // A remaining path that is empty or holds only separators (the path ended in a
+                // separator) names this block itself.
+                string nextId = path.Split(new string[] { seperator }, System.StringSplitOptions.RemoveEmptyEntries).FirstOrDefault();
+                if (nextId == null)
+                    return this;
                 Block newBlock = new Block(ForReport, "Block", nextId);
                 AddChild(newBlock);
                 return newBlock.CreateBlockByPath(path, seperator, trace);
