@@ -363,6 +363,20 @@ namespace PelsaTro.Tests
             Assert.Same(root, root.CreateBlockByPath("R/AB").ParentBlock);
         }
 
+        // Report blocks have no tree node; moving one down puts it after the next block.
+        [Fact]
+        public void ReportBlockMovesDownPastTheNextBlock()
+        {
+            var root = new Block(true, "Block", "R");
+            var a = new Block(true, "Block", "A");
+            root.AddChild(a);
+            root.AddChild(new Block(true, "Block", "B"));
+
+            a.MoveDown();
+
+            Assert.Equal(new[] { "B", "A" }, root.ChildBlocks.Select(b => b.Id));
+        }
+
         private static Comtrade NewComtrade()
         {
             var settings = new GlobalSetting(ReportAndSettingTypes.Sequencer);

@@ -799,8 +799,8 @@ namespace QuareLia.Rio.ObjectModel
                 //一つ後ろの要素の直後に挿入するにより、一つ下がる
                 parent.InsertChild(index + 1, this);
 
-                // Reads TN even when ForReport is set, when there are no tree nodes.
-                if (this.TN.TreeView != null)
+                // ForReport blocks have no tree node to select.
+                if (!this.ForReport && this.TN.TreeView != null)
                 {
                     //選択状態をする
                     this.TN.TreeView.SelectedNode = this.TN;
