@@ -130,7 +130,7 @@ namespace QuareLia.Rio
                 if (xElement.Name.LocalName == TagName)
                 {
                     //Delete - empty description node
-                    XElement xe = xElement.FirstNode as XElement;
+                    XElement xe = xElement.Elements().FirstOrDefault();
                     //هر چیزی که توضیحات آن خالی باشد پاک شود
                     //هر یونتی که خالی باشد و هیچ ویژگی هم نداشته باشد پاک شود
                     xElement.Descendants().Where(x => (x.Name == "Description" && x.IsEmpty)
@@ -181,7 +181,7 @@ namespace QuareLia.Rio
                                     xe.Name.LocalName, xe.GetPath("/"), ErrorWarningTypes.Warning));
                                 break;
                         }
-                        xe = xe.NextNode as XElement;
+                        xe = xe.ElementsAfterSelf().FirstOrDefault();
                     }
                     // References are relinked after all children are loaded, because they can
                     // cross between Custom and Rio.

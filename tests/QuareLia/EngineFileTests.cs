@@ -377,6 +377,24 @@ namespace PelsaTro.Tests
             Assert.Equal(new[] { "B", "A" }, root.ChildBlocks.Select(b => b.Id));
         }
 
+        // The nominal frequency (RIO/DEVICE/NOMINALVALUES/FNOM) is read on every XRio load.
+        private const string Rio50Hz = "<DEVICE><NOMINALVALUES><FNOM><Value>50</Value></FNOM></NOMINALVALUES></DEVICE></RIO></XRio>";
+
+        // Comments among the elements of an XRio file are skipped and what follows them loads.
+        [Fact]
+        public void XRioElementsAfterACommentAreLoaded()
+        {
+            var xRio = new _XRio(false);
+            xRio.LoadXml(XElement.Parse("<XRio><Version>2.8.0</Version><!-- c --><CUSTOM><Block Id=\"B\"><!-- c --><Name>One</Name>"
+                + "<Parameter Id=\"P\"><!-- c --><DataType>Real</DataType><Value>5</Value></Parameter></Block></CUSTOM>"
+                + "<RIO><!-- c --><Name>Relay</Name>" + Rio50Hz));
+
+            var block = xRio.Custom.ChildBlocks.Single();
+            Assert.Equal("One", block.Name);
+            Assert.Equal(5, block.ChildParameters.Single().Data.ValueContent.Value);
+            Assert.Equal("Relay", xRio.Rio.Name);
+        }
+
         private static Comtrade NewComtrade()
         {
             var settings = new GlobalSetting(ReportAndSettingTypes.Sequencer);

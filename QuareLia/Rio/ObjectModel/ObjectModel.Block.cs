@@ -909,9 +909,8 @@ namespace QuareLia.Rio.ObjectModel
                     xAttribute = xAttribute.NextAttribute;
                 }
 
-                // Stops at the first child node that is not an element, such as text or a comment.
-                // Elements after it are not read.
-                System.Xml.Linq.XElement xSubElement = xElement.FirstNode as System.Xml.Linq.XElement;
+                // Walks the child elements only; text or comment nodes between them are skipped.
+                System.Xml.Linq.XElement xSubElement = xElement.Elements().FirstOrDefault();
                 while (xSubElement != null)
                 {
                     string cName = xSubElement.Name.LocalName;
@@ -999,7 +998,7 @@ namespace QuareLia.Rio.ObjectModel
                                 break;
                             }
                     }
-                    xSubElement = xSubElement.NextNode as System.Xml.Linq.XElement;
+                    xSubElement = xSubElement.ElementsAfterSelf().FirstOrDefault();
                 }
             }
             else

@@ -171,9 +171,8 @@ namespace QuareLia.Rio.ObjectModel
                     }
                     xAttribute = xAttribute.NextAttribute;
                 }
-                // Only element nodes are walked. If the first child node is text or a comment, the
-                // cast yields null and no children are read at all.
-                XElement xElementChild = xElement.FirstNode as XElement;
+                // Only element nodes are walked; text or comment nodes between them are skipped.
+                XElement xElementChild = xElement.Elements().FirstOrDefault();
                 while (xElementChild != null)
                 {
                     switch (xElementChild.Name.LocalName)

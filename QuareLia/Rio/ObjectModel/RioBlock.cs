@@ -336,7 +336,7 @@ namespace QuareLia.Rio.ObjectModel
                 }
 
                 // Nodes
-                XElement element = xElement.FirstNode as XElement;
+                XElement element = xElement.Elements().FirstOrDefault();
                 while (element != null)
                 {
                     switch (element.Name.LocalName)
@@ -884,9 +884,8 @@ namespace QuareLia.Rio.ObjectModel
                             break;
                     }
 
-                    // NextNode is cast to XElement, so reading stops at the first following node
-                    // that is not an element.
-                    element = element.NextNode as XElement;
+                    // Only elements are read; text or comment nodes between them are skipped.
+                    element = element.ElementsAfterSelf().FirstOrDefault();
                 }
             }
         }

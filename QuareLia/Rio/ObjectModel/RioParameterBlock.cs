@@ -134,9 +134,8 @@ namespace QuareLia.Rio.ObjectModel
                         default: ErrorWarnings.Add(new ErrorWarning("Unknown attribute", TagName, xElement.Name.LocalName, Utilities.GetPath(xElement, "/", false), ErrorWarningTypes.Warning)); break;
                     }
                 }
-                // Walks child elements only; a text or comment node between them is skipped, but
-                // one that comes first makes the cast yield null and no child is read.
-                for (var item = xElement.FirstNode as XElement; item != null; item = item.ElementsAfterSelf().FirstOrDefault())
+                // Walks child elements only; a text or comment node among them is skipped.
+                for (var item = xElement.Elements().FirstOrDefault(); item != null; item = item.ElementsAfterSelf().FirstOrDefault())
                 {
                     switch (item.Name.LocalName)
                     {
