@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using QuareLia;
 using QuareLia.Arithmetic;
@@ -393,6 +394,24 @@ namespace PelsaTro.Tests
             Assert.Equal("One", block.Name);
             Assert.Equal(5, block.ChildParameters.Single().Data.ValueContent.Value);
             Assert.Equal("Relay", xRio.Rio.Name);
+        }
+
+        // A = C + D and D = A read each other; a change of C runs the formulas once and returns.
+        [Fact]
+        public void FormulasThatReadEachOtherRunWithoutHanging()
+        {
+            var xRio = new _XRio(false);
+            xRio.LoadXml(XElement.Parse("<XRio><CUSTOM><Block Id=\"B\">"
+                + "<Parameter Id=\"C\"><DataType>Real</DataType><Value>1</Value></Parameter>"
+                + "<Parameter Id=\"A\"><DataType>Real</DataType><Value>0</Value><ValueFormula>x + y</ValueFormula><ValueRefList>"
+                + "<RefParam RefId=\"x\">CUSTOM.B.C</RefParam><RefParam RefId=\"y\">CUSTOM.B.D</RefParam></ValueRefList></Parameter>"
+                + "<Parameter Id=\"D\"><DataType>Real</DataType><Value>0</Value><ValueFormula>a</ValueFormula><ValueRefList>"
+                + "<RefParam RefId=\"a\">CUSTOM.B.A</RefParam></ValueRefList></Parameter></Block></CUSTOM><RIO>" + Rio50Hz));
+            ParameterBlock c = xRio.Custom.ChildBlocks.Single().ChildParameters[0];
+
+            Task<bool> run = Task.Run(() => c.ExecVB());
+
+            Assert.True(run.Wait(TimeSpan.FromSeconds(60)), "ExecVB still running after 60 s");
         }
 
         private static Comtrade NewComtrade()

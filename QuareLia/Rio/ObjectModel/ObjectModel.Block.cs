@@ -1690,7 +1690,8 @@ namespace QuareLia.Rio.ObjectModel
         /// to a block with a higher sortIndex, that block is moved to the caller's index and the
         /// blocks in between shift down by one. Example: indices A=0, B=1, C=2, and A reads C. C
         /// takes index 0, and A and B become 1 and 2. The pass then restarts from the same i. A
-        /// reference cycle keeps swapping, so this loop never ends on cyclic input.
+        /// reference cycle keeps swapping for ever, so the passes stop after as many as there are
+        /// blocks, which is enough to settle an order without a cycle.
         /// </summary>
         private void SortFormula(List<ParameterBlock> parameterBlocks)
         {
@@ -1702,7 +1703,8 @@ namespace QuareLia.Rio.ObjectModel
                 parameterBlocks[i].sortIndex = i;
             }
             bool finished = false;
-            while (!finished)
+            int passes = 0;
+            while (!finished && passes++ < l)
             {
                 finished = true;
                 for (int i = 0; i < l; i++)
