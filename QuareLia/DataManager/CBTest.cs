@@ -1244,7 +1244,8 @@ namespace QuareLia.DataManager
 
             /// <summary>
             /// The fifth series exists only in the two open-close-open sequences and uses the
-            /// close-open window.
+            /// close-open window; its sync uses the close sync window, like the second-series sync
+            /// of the close-open sequence.
             /// </summary>
             public TestState State_Serie5_A
             {
@@ -1340,7 +1341,7 @@ namespace QuareLia.DataManager
                     switch (Situation)
                     {
                         case CBTimingSituation.Open_Close_Open:
-                            if (Var22 >= TestObject.CB_C_O_Tmin && Var22 <= TestObject.CB_C_O_Tmax)
+                            if (Var22 >= TestObject.CB_C_Sync_Tmin && Var22 <= TestObject.CB_C_Sync_Tmax)
                             {
                                 return TestState.Passed;
                             }
@@ -1349,7 +1350,7 @@ namespace QuareLia.DataManager
                                 return TestState.Failed;
                             }
                         case CBTimingSituation.Open_Close_Open_2:
-                            if (Var22 >= TestObject.CB_C_O_Tmin && Var22 <= TestObject.CB_C_O_Tmax)
+                            if (Var22 >= TestObject.CB_C_Sync_Tmin && Var22 <= TestObject.CB_C_Sync_Tmax)
                             {
                                 return TestState.Passed;
                             }

@@ -81,9 +81,12 @@ namespace PelsaTro.Tests
 
             // O-CO (2): open, close 100 + 250 ms after the open command, open 60 ms after the close.
             // The rows: open and close times, O-C and C-O times, each phase; the C-O time is below
-            // its 70 ms minimum, the open times within 100 ms.
+            // its 70 ms minimum, the open times within 100 ms. The C-O times' spread (0) is graded by the
+            // close sync window (0 to 5 ms), not by the C-O time's window nor the open sync window (from
+            // 1 ms here).
             TestSetSession.Tap("btnClear");
             controller.TestTemplate.CBtest.TestObject.CB_C_O_Tmin = 70e-3;
+            controller.TestTemplate.CBtest.TestObject.CB_O_Sync_Tmin = 1e-3;
             controller.TestTemplate.CBtest.TestObject.CB_O_Tmax = 100e-3;
             Assert.True(Host.Pick((Spinner)Host.FindView("spTimingTest"), 5));
             MainLoop.RunPending();
@@ -95,7 +98,7 @@ namespace PelsaTro.Tests
             foreach (var row in new[] { ("1", "40.00 ms"), ("2", "40.00 ms"), ("3", "350.0 ms"), ("4", "60.00 ms") })
                 Assert.Equal(new[] { row.Item2, row.Item2, row.Item2 }, new[] { "A", "B", "C" }.Select(p => ((TextView)Host.FindView("txtCB_Serie" + row.Item1 + "_" + p)).Text));
             Assert.Equal(new[] { "Open", "Close", "Open Close", "Close Open" }, Enumerable.Range(1, 4).Select(r => ((TextView)Host.FindView("txtCB_Serie" + r + "Name")).Text));
-            Assert.Equal("ic_error_red", ResourceTable.NameOf(Host.FindView("imgSerie4_A").BackgroundResourceId));
+            Assert.Equal(new[] { "ic_error_red", "ic_check_green" }, new[] { "imgSerie4_A", "imgSerie4_Sync" }.Select(id => ResourceTable.NameOf(Host.FindView(id).BackgroundResourceId)));
         }
 
         // Each Init test builds the frames of its test anew: the contact-resistance test and then the

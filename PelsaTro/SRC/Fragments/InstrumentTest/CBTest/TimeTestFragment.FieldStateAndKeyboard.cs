@@ -50,8 +50,8 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
 
             // Nested conditional: when the result is ready, the icon depends on whether the state
             // is TestState.Passed. Otherwise the same resource that ClearAll uses for untested series
-            // is shown. The phase values of this row are the C-O times that the fifth-series
-            // states grade.
+            // is shown. The phase and sync values of this row are the C-O times that the
+            // fifth-series states grade.
             imgSerie4_A.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady
             ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie5_A
             == TestState.Passed ? 2131230952 : 2131230956
@@ -68,7 +68,7 @@ namespace PelsaTro.SRC.Fragments.InstrumentTest.CBTest
             : 2131231043);
 
             imgSerie4_Sync.SetBackgroundResource(SplashActivity.OwnerController.IsResultReady
-            ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie4_Sync
+            ? SplashActivity.OwnerController.TestTemplate.CBtest.TimingTest.State_Serie5_Sync
             == TestState.Passed ? 2131230952 : 2131230956
             : 2131231043);
         }
